@@ -1,0 +1,6 @@
+namespace BRASATEC.Analysis.Simulation.Conjoint.ExcelSimulator
+{
+    public static partial class ExcelSimulatorWriter
+    {
+    }
+}

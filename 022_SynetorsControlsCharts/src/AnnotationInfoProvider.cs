@@ -1,0 +1,10 @@
+namespace Synetors.Controls.Charts
+{
+    /// <summary>
+    /// Empty type with no members; it is registered as the factory result for
+    /// IAnnotationInfoProvider.
+    /// </summary>
+    class AnnotationInfoProvider
+    {
+    }
+}

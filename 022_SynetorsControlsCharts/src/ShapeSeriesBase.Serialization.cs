@@ -1,0 +1,6 @@
+namespace Synetors.Controls.Charts 
+{
+	public abstract partial class ShapeSeriesBase
+	{
+	}
+}

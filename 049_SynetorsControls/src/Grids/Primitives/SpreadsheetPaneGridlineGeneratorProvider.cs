@@ -1,0 +1,19 @@
+namespace Synetors.Controls.Grids.Primitives
+{
+	/// <summary>
+	/// SpreadsheetPaneGridlineGeneratorProvider provides the <see cref="Synetors.Controls.Primitives.LayerContentGenerator&lt;TSource&gt;"/> for the <see cref="PredefinedSpreadsheetLayers.Gridlines"/>
+	/// </summary>
+	internal class SpreadsheetPaneGridlineGeneratorProvider : Synetors.Controls.Primitives.LayerContentGeneratorProvider<SpreadsheetPane>
+	{
+		/// <summary>
+		/// Creates the <see cref="Synetors.Controls.Primitives.LayerContentGenerator&lt;TSource&gt;"/> for a source object.
+		/// </summary>
+		/// <param name="sheetPane">The relevant <see cref="SpreadsheetPane"/> object.</param>
+		/// <returns>The <see cref="Synetors.Controls.Primitives.LayerContentGenerator&lt;TSource&gt;"/> instance.</returns>
+		public override Synetors.Controls.Primitives.LayerContentGenerator<SpreadsheetPane> CreateContentGenerator(SpreadsheetPane sheetPane)
+		{
+			// Creates the gridline generator for the given pane on the predefined gridlines layer.
+			return new SpreadsheetPaneGridlineGenerator(sheetPane, PredefinedSpreadsheetLayers.Gridlines);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Synetors.Controls.Grids
+{
+    /// <summary>
+    /// Selection commands; only Select exists.
+    /// </summary>
+    public enum PivotSelectionCommand
+    {
+        Select,
+    }
+}

@@ -1,0 +1,13 @@
+using Synetors.Olap;
+using Synetors.Controls.Grids.Primitives;
+
+namespace Synetors.Controls.Grids
+{
+    public enum RowInfoType
+    {
+        DataRow,
+        GroupByRow
+    }
+
+
+}

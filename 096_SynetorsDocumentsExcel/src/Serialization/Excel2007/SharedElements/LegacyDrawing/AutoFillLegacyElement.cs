@@ -1,0 +1,53 @@
+namespace Synetors.Documents.Excel.Serialization.Excel2007.SharedElements.LegacyDrawing
+{
+    /// <summary>
+    /// Legacy x:AutoFill value, stored as raw text on the current legacy shape.
+    /// </summary>
+    internal class AutoFillLegacyElement : XmlElementBase
+    {
+        #region Constants
+                	
+	#region LocalName
+
+	public const string LocalName = "AutoFill";
+
+	#endregion // LocalName
+		
+	#region QualifiedName
+
+	public const string QualifiedName = "urn:schemas-microsoft-com:office:excel/AutoFill";
+
+	#endregion // QualifiedName
+
+	#endregion // Constants
+
+	#region Load
+
+	protected override void Load( Excel2007WorkbookSerializationManager manager, ExcelXmlElement element, string value, ref bool isReaderOnNextNode )
+	{
+	    LegacyShapeData shapeData = manager.ContextStack.Get<LegacyShapeData>( );
+            if ( shapeData == null )
+                return;
+
+            // Null is stored as empty so that "element present without text" can be told apart
+            // from "element not seen".
+            shapeData.AutoFill = value ?? string.Empty;
+	}
+
+	#endregion // Load
+	
+	#region Save
+
+	protected override void Save( Excel2007WorkbookSerializationManager manager, ExcelXmlElement element, ref string value )
+	{
+            LegacyShapeData shapeData = manager.ContextStack.Get<LegacyShapeData>( );
+            if ( shapeData == null )
+                return;
+
+            // The stored text is written back as it was read.
+            value = shapeData.AutoFill;
+	}
+
+	#endregion Save
+    }
+}

@@ -1,0 +1,6 @@
+namespace Synetors.Controls.Maps.XamMapDesign
+{
+    internal partial class MetadataStore : Microsoft.Windows.Design.Metadata.IProvideAttributeTable
+    {
+    }
+}

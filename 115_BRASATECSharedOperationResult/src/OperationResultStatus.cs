@@ -1,0 +1,13 @@
+namespace BRASATEC.Shared.OperationResult
+{
+    public enum OperationResultStatus
+    {
+        /// <summary>
+        /// Success is declared first, so it is the default value of this enum.
+        /// </summary>
+        Success,
+        Canceled,
+        Warning,
+        Failure
+    }
+}

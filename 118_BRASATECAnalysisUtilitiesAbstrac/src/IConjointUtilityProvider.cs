@@ -1,0 +1,15 @@
+using BRASATEC.Analysis.Abstractions;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace BRASATEC.Analysis.Utilities.Abstractions
+{
+    public interface IConjointUtilityProvider : IUtilityProvider, IRespondentIdsProvider
+    {
+        /// <summary>
+        /// Supplies the attribute model and none-parameter flag on top of the plain metadata, so
+        /// callers need one call rather than two.
+        /// </summary>
+        Task<ConjointUtilityProviderMetaData> GetConjointMetaDataAsync(CancellationToken cancellationToken);
+    }
+}

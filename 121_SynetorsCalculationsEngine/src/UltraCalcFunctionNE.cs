@@ -1,0 +1,37 @@
+namespace Synetors.Calculations.Engine
+{
+    class UltraCalcFunctionNE : BuiltInFunctionBase
+    {
+        /// <summary>
+        /// Inequality is the exact negation of the equality comparison, after the error checks.
+        /// </summary>
+        protected override CalculationValue Evaluate(CalculationNumberStack numberStack, int argumentCount )
+        {
+            CalculationValue value1 = numberStack.Pop();
+            CalculationValue value2 = numberStack.Pop();
+
+            if (value2.IsError)
+                return new CalculationValue(value2.ToErrorValue());
+
+            if (value1.IsError)
+                return new CalculationValue(value1.ToErrorValue());
+
+            return new CalculationValue( !CalculationValue.AreValuesEqual( value2, value1 ) );
+        }
+
+        public override string Name
+        {
+            get { return "<>"; }
+        }
+
+        public override int MinArgs
+        {
+            get { return 2; }
+        }
+
+        public override int MaxArgs
+        {
+            get { return 2; }
+        }
+    }
+}

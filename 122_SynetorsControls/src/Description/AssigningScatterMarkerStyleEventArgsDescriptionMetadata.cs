@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+namespace Synetors.Controls.Description
+{
+/// <exclude />
+public class AssigningScatterMarkerStyleEventArgsDescriptionMetadata
+{
+	private static Dictionary<string, string> _metadata;
+	private static void EnsureMetadata(TypeDescriptionContext context)
+	{
+		if (_metadata == null)
+		{
+			_metadata = new Dictionary<string, string>();
+			FillMetadata(_metadata);
+		}
+		if (context.HasMetadata(_metadata))
+		{
+			return;
+		}
+		context.MarkSeen(_metadata);
+	}
+	internal static void FillMetadata(Dictionary<string, string> metadata)
+	{
+		// This type only inherits the settings of the scatter base.
+		AssigningScatterStyleEventArgsBaseDescriptionMetadata.FillMetadata(metadata);
+	}
+	/// <exclude />
+	public static void Register(TypeDescriptionContext context)
+	{
+		// The base chain is registered before this type.
+		AssigningScatterStyleEventArgsBaseDescriptionMetadata.Register(context);
+		EnsureMetadata(context);
+		// The factory key must match the Type value.
+		context.RegisterDescriptionConstructor("AssigningScatterMarkerStyleEventArgs",
+			() => 
+				{
+					return new AssigningScatterMarkerStyleEventArgsDescription();
+				});
+		context.Register("AssigningScatterMarkerStyleEventArgs", _metadata);
+	}
+}
+}

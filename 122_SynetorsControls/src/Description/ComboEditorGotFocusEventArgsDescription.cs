@@ -1,0 +1,16 @@
+using Synetors.Shared.Serialization;
+
+namespace Synetors.Controls.Description
+{
+    /// <summary>
+    /// Description of the argument object passed to the combo editor's got-focus event.
+    /// </summary>
+    [System.Runtime.CompilerServices.DontHideAttribute]
+    [System.Runtime.CompilerServices.DontObfuscateAttribute]
+    public class ComboEditorGotFocusEventArgsDescription : Synetors.Description
+    {
+        #region Properties
+        public virtual string Type { get { return @"ComboEditorGotFocusEventArgs"; } }
+        #endregion
+    }
+}

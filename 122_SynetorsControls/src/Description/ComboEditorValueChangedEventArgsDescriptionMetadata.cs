@@ -1,0 +1,59 @@
+using Synetors.Shared.Serialization;
+using System.ComponentModel;
+using Synetors;
+using System.Runtime.CompilerServices;
+using System.Windows.Controls;
+using System.Windows;
+using System.Collections.Generic;
+using Synetors.Shared;
+using Synetors.ComponentModel;
+
+namespace Synetors.Controls.Description
+{
+    /// <summary>
+    /// Registers the "ComboEditorValueChangedEventArgs" description, which has no properties, so
+    /// its metadata table stays empty.
+    /// </summary>
+    public class ComboEditorValueChangedEventArgsDescriptionMetadata
+    {
+        #region Methods
+        private static Dictionary<string, string> _metadata = null;
+
+        private static void EnsureMetadata(TypeDescriptionContext context)
+        {
+            if (_metadata == null)
+            {
+                _metadata = new Dictionary<string, string>();
+                FillMetadata(_metadata);
+            }
+
+            // Returns early when this context has already seen the table; the shared empty table
+            // acts only as the marker.
+            if (context.HasMetadata(_metadata))
+                return;
+
+            context.MarkSeen(_metadata);
+                    }
+
+        internal static void FillMetadata(Dictionary<string, string> metadata)
+        {
+        }
+
+        /// <summary>
+        /// The type name must match the "SelectedValueChangedRef@args" value in the combo editor
+        /// metadata.
+        /// </summary>
+        public static void Register(TypeDescriptionContext context)
+        {
+            EnsureMetadata(context);
+
+            context.RegisterDescriptionConstructor(@"ComboEditorValueChangedEventArgs", () =>
+            {
+                return new Synetors.Controls.Description.ComboEditorValueChangedEventArgsDescription();
+            });
+
+            context.Register(@"ComboEditorValueChangedEventArgs", _metadata);
+        }
+        #endregion
+    }
+}

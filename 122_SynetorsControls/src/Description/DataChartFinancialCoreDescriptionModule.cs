@@ -1,0 +1,27 @@
+using Synetors;
+using System.Windows.Markup;
+
+using System.Windows;
+using System.Windows.Controls;
+using System.Runtime.CompilerServices;
+
+namespace Synetors.Controls.Description
+{
+    [DontObfuscate]
+    [SwiftExposedToObjC]
+    public class DataChartFinancialCoreDescriptionModule
+    {
+        /// <summary>
+        /// Registers components into the dictionary.
+        /// </summary>
+        /// <param name="context">The context object holding the dictionary to register descriptions into.</param>
+        public static void Register(TypeDescriptionContext context)
+        {
+            // Same axes and core as the category core module.
+            CategoryXAxisDescriptionModule.Register(context);
+            NumericYAxisDescriptionModule.Register(context);
+            DataChartCoreDescriptionModule.Register(context);
+
+        }
+    }
+}

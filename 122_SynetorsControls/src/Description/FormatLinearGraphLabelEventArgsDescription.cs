@@ -1,0 +1,22 @@
+using System.Runtime.CompilerServices;
+using Synetors.Serialization;
+namespace Synetors.Controls.Description
+{
+    /// <summary>
+    /// Used for initialization, this class is suitable for describing how to create object with state using JSON notation.
+    /// </summary>
+    [DontObfuscateAttribute()]
+    [DontHide()]
+    public class FormatLinearGraphLabelEventArgsDescription 
+        : Description
+    {
+        /// <summary>
+        /// A reference that identifies this type in type descriptions.
+        /// </summary>
+        public virtual string Type
+		{ get { return "FormatLinearGraphLabelEventArgs"; } }
+
+        #region Properties
+		#endregion //Properties
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Runtime.CompilerServices;
+using Synetors;
+using Synetors.Controls;
+using Synetors.Controls.Menus;
+using Synetors.Controls.Charts;
+using Synetors.Controls.Editors;
+using Synetors.Controls.Interactions;
+using Synetors.Controls.Schedules;
+using Synetors.Controls.Layouts;
+using Synetors.Controls.Maps;
+using Synetors.Controls.Data;
+using Synetors.Controls.Grids;
+using Synetors.Controls.Charts.Resolvers;
+using Synetors.Controls.Grids.Primitives;
+using Synetors.Controls.Editors.Primitives;
+using Synetors.Controls.Charts.Primitives;
+using Synetors.Controls.Layouts.Primitives;
+using Synetors.Controls.Charts.Util;
+using Synetors.Controls.Editors.Primitives;
+using Synetors.Controls.Maps.DataSources;
+using Synetors.Controls.Grids.Primitives;
+using Synetors.Controls.Maps.DataSources;
+using Synetors.Controls.Charts.Resolvers;
+using Synetors.Controls.Maps.Symbols;
+using Synetors.Controls.Grids.Primitives;
+using Synetors.Controls.Data;
+
+namespace Synetors.Controls.Description {
+	/// <summary>
+	/// Arguments used by both YValueChanging and YValueChanged. The only payload is Value.
+	/// </summary>
+	[DontObfuscate]
+	[DontHide]
+    public class MultiSliderYValueChangingEventArgsDescription : Description {
+		public virtual string Type {
+			get {
+				return "MultiSliderYValueChangingEventArgs";
+			}
+		}
+		public MultiSliderYValueChangingEventArgsDescription() {
+		}
+		private double _value;
+		[ClientName("value")]
+		public double Value {
+			get {
+				return this._value;
+			}
+			// Any double is stored. It is not checked against YMin or YMax here.
+			set {
+				this._value = value; 
+				MarkDirty("Value");
+			}	
+		}
+	}
+}

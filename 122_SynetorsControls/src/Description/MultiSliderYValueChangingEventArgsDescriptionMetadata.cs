@@ -1,0 +1,66 @@
+using System.Runtime.CompilerServices;
+using System.Collections.Generic;
+using Synetors;
+using Synetors.Controls;
+using Synetors.Controls.Menus;
+using Synetors.Controls.Charts;
+using Synetors.Controls.Editors;
+using Synetors.Controls.Interactions;
+using Synetors.Controls.Schedules;
+using Synetors.Controls.Layouts;
+using Synetors.Controls.Maps;
+using Synetors.Controls.Data;
+using Synetors.Controls.Grids;
+using Synetors.Controls.Charts.Resolvers;
+using Synetors.Controls.Grids.Primitives;
+using Synetors.Controls.Editors.Primitives;
+using Synetors.Controls.Charts.Primitives;
+using Synetors.Controls.Layouts.Primitives;
+using Synetors.Controls.Charts.Util;
+using Synetors.Controls.Editors.Primitives;
+using Synetors.Controls.Maps.DataSources;
+using Synetors.Controls.Grids.Primitives;
+using Synetors.Controls.Maps.DataSources;
+using Synetors.Controls.Charts.Resolvers;
+using Synetors.Controls.Maps.Symbols;
+using Synetors.Controls.Grids.Primitives;
+using Synetors.Controls.Data;
+
+namespace Synetors.Controls.Description {
+	/// <summary>
+	/// Registers MultiSliderYValueChangingEventArgs. Its single entry names no other described
+	/// type.
+	/// </summary>
+	public class MultiSliderYValueChangingEventArgsDescriptionMetadata {
+		static Dictionary<string, string> _metadata;
+
+		/// <summary>
+		/// Builds the shared dictionary once per process and marks it seen once per context.
+		/// </summary>
+		static void EnsureMetadata(TypeDescriptionContext context) {
+			if (_metadata == null) {
+				_metadata = new Dictionary<string, string>();
+				FillMetadata(_metadata);
+			}
+			if (context.HasMetadata(_metadata)) {
+				return;
+			}
+			context.MarkSeen(_metadata);
+		}
+
+		[PreserveCodeAttribute]
+		internal static void FillMetadata(Dictionary<string, string> metadata) {
+			metadata["Value"] = "Number:double";
+		}
+
+		/// <summary>
+		/// Constructor and metadata are registered again on every call. EnsureMetadata must precede
+		/// them so _metadata is not null.
+		/// </summary>
+		public static void Register( TypeDescriptionContext context ) {
+			EnsureMetadata(context);
+		    context.RegisterDescriptionConstructor("MultiSliderYValueChangingEventArgs", () => { return new MultiSliderYValueChangingEventArgsDescription(); });
+			context.Register("MultiSliderYValueChangingEventArgs", _metadata);
+        }
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.CompilerServices;
+
+
+namespace Synetors.Controls.Description
+{
+	/// <summary>
+	/// Describes event arguments that have no properties.
+	/// </summary>
+	[DontHide]
+	[DontObfuscate]
+	public class OperatorSelectorClosingEventArgsDescription : Description
+	{
+		public virtual string Type { get { return "OperatorSelectorClosingEventArgs"; } }
+	}
+}

@@ -1,0 +1,29 @@
+namespace Synetors.Controls.Description
+{
+    /// <summary>
+    /// Describes a wrapper expression for the first quarter, with no properties of its own.
+    /// </summary>
+    [global::System.Runtime.CompilerServices.DontHideAttribute]
+    [global::System.Runtime.CompilerServices.DontObfuscateAttribute]
+    public class Q1ExpressionDescription : WrapperExpressionDescription
+    {
+        
+        /// <summary>
+        /// These static fields mark this description to be passed by value under the Q1Expression
+        /// alias.
+        /// </summary>
+        [global::System.Runtime.CompilerServices.DontObfuscateAttribute]
+        private static bool __marshalByValue = true;
+        
+        [global::System.Runtime.CompilerServices.DontObfuscateAttribute]
+        private static string __marshalByValueAlias = "Q1Expression";
+        
+        public Q1ExpressionDescription()
+        {}
+    
+        public override string Type
+        {
+            get { return "Q1Expression"; }
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+
+namespace Synetors.Controls.Description
+{
+    /// <summary>
+    /// Holds metadata for Q4Expression, which only inherits wrapper expression entries.
+    /// </summary>
+    public class Q4ExpressionDescriptionMetadata
+    {
+        private static Dictionary<string, string> _metadata;
+
+        internal static void FillMetadata(Dictionary<string, string> metadata)
+        {
+            
+            // Every entry comes from the wrapper expression, since there are no properties of its
+            // own.
+            WrapperExpressionDescriptionMetadata.FillMetadata(metadata);
+        }
+
+        private static void EnsureMetadata(TypeDescriptionContext context)
+        {
+            if (_metadata == null)
+            {
+                _metadata = new Dictionary<string, string>();
+                FillMetadata(_metadata);
+            }
+            
+            if (context.HasMetadata(_metadata))
+            {
+                return;
+            }
+            context.MarkSeen(_metadata);
+            
+      
+        }
+    
+        /// <summary>
+        /// Registers the metadata & constructor for the Q4Expression description
+        /// </summary>
+        public static void Register(TypeDescriptionContext context)
+        {
+            // The wrapper expression is registered first, so this type never appears before its
+            // base.
+            WrapperExpressionDescriptionMetadata.Register(context);
+            EnsureMetadata(context);
+            
+            context.RegisterDescriptionConstructor("Q4Expression", () =>
+            {
+                return new Q4ExpressionDescription();
+            });
+          
+            context.Register("Q4Expression", _metadata);
+            }
+    }
+}

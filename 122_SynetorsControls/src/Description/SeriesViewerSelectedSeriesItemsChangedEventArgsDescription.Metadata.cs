@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+namespace Synetors.Controls.Description
+{
+	/// <summary>
+	/// Defines member and type metadata for description serialization.
+	/// </summary>
+	public class SeriesViewerSelectedSeriesItemsChangedEventArgsDescriptionMetadata
+	{
+		private static Dictionary<string, string> _metadata = null;
+		private static void EnsureMetadata(TypeDescriptionContext context)
+		{
+			if (_metadata == null)
+			{
+				_metadata = new Dictionary<string, string>();
+				FillMetadata(_metadata);
+			}
+			if (context.HasMetadata(_metadata))
+				return;
+
+			context.MarkSeen(_metadata);
+		}
+		internal static void FillMetadata(Dictionary<string, string> metadata)
+		{
+			// Each selection list is described as a collection of ChartSelection items in a
+			// ChartSelectedItemCollection.
+			metadata["OldItems"] = "Collection:ChartSelection:ChartSelectedItemCollection:ChartSelection";
+			metadata["NewItems"] = "Collection:ChartSelection:ChartSelectedItemCollection:ChartSelection";
+			metadata["CurrentItems"] = "Collection:ChartSelection:ChartSelectedItemCollection:ChartSelection";
+		}
+
+		/// <summary>
+		/// Registers types with the context.
+		/// </summary>
+		public static void Register(TypeDescriptionContext context)
+		{
+			EnsureMetadata(context);
+			context.RegisterDescriptionConstructor("SeriesViewerSelectedSeriesItemsChangedEventArgs", (Func<object>)delegate() { return new SeriesViewerSelectedSeriesItemsChangedEventArgsDescription(); });
+			context.Register("SeriesViewerSelectedSeriesItemsChangedEventArgs", _metadata);
+		}
+	}	
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using Synetors.Shared;
+using Synetors.Controls.Charts;
+using Synetors.Controls.Charts.Util;
+
+namespace Synetors.Controls.Description
+{
+    public class StrategyBasedIndicatorDescriptionMetadata
+    {
+        #region Methods
+
+        static Dictionary<String, String> _metadata;
+
+        static void EnsureMetadata(TypeDescriptionContext context)
+        {
+            if (_metadata == null)
+            {
+                _metadata = new Dictionary<string, string>();
+                StrategyBasedIndicatorDescriptionMetadata.FillMetadata(_metadata);
+            }
+            if (context.HasMetadata(_metadata))
+                return;
+            context.MarkSeen(_metadata);
+            
+            
+        }
+
+        internal static void FillMetadata(Dictionary<String, String> metadata)
+        {
+
+            FinancialIndicatorDescriptionMetadata.FillMetadata(metadata);
+        }
+
+        /// <summary>
+        /// Registers the StrategyBasedIndicator metadata on the provided context.
+        /// </summary>
+        /// <param name="context">The context on which to register metadata.</param>
+        public static void Register(TypeDescriptionContext context)
+        {
+            FinancialIndicatorDescriptionMetadata.Register(context);
+            
+            EnsureMetadata(context);
+            context.Register("StrategyBasedIndicator", _metadata);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+
+namespace Synetors.Controls.Description
+{
+    /// <summary>
+    /// Registers the price channel overlay metadata, with Period typed as an int.
+    /// </summary>
+    public class PriceChannelOverlayDescriptionMetadata
+    {
+        private static Dictionary<string, string> _metadata;
+
+        /// <summary>
+        /// Built once per process and reused; a context that already holds this dictionary is left
+        /// unchanged.
+        /// </summary>
+        private static void EnsureMetadata(TypeDescriptionContext context)
+        {
+            if (_metadata == null)
+            {
+                _metadata = new Dictionary<string, string>();
+                FillMetadata(_metadata);
+            }
+
+            if (context.HasMetadata(_metadata))
+            {
+                return;
+            }
+
+            context.MarkSeen(_metadata);
+        }
+
+        internal static void FillMetadata(Dictionary<string, string> metadata)
+        {
+            FinancialOverlayDescriptionMetadata.FillMetadata(metadata);
+
+            metadata["Period"] = "Number:int";
+        }
+
+        public static void Register(TypeDescriptionContext context)
+        {
+            // The base is registered first so its metadata and factory exist before this type is
+            // added.
+            FinancialOverlayDescriptionMetadata.Register(context);
+
+            EnsureMetadata(context);
+
+            context.RegisterDescriptionConstructor(
+                "PriceChannelOverlay",
+                () => { return new PriceChannelOverlayDescription(); });
+
+            context.Register("PriceChannelOverlay", _metadata);
+        }
+    }
+}

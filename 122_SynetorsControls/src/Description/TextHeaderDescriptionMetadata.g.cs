@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using Synetors.Shared;
+using Synetors.Controls.Charts;
+using Synetors.Controls.Charts.Util;
+
+namespace Synetors.Controls.Description
+{
+    public class TextHeaderDescriptionMetadata
+    {
+        #region Methods
+
+        static Dictionary<String, String> _metadata;
+
+        static void EnsureMetadata(TypeDescriptionContext context)
+        {
+            if (_metadata == null)
+            {
+                _metadata = new Dictionary<string, string>();
+                TextHeaderDescriptionMetadata.FillMetadata(_metadata);
+            }
+            if (context.HasMetadata(_metadata))
+                return;
+            context.MarkSeen(_metadata);
+            
+            
+        }
+
+        internal static void FillMetadata(Dictionary<String, String> metadata)
+        {
+
+            HeaderDescriptionMetadata.FillMetadata(metadata);
+        }
+
+        /// <summary>
+        /// Registers the TextHeader metadata on the provided context.
+        /// </summary>
+        /// <param name="context">The context on which to register metadata.</param>
+        public static void Register(TypeDescriptionContext context)
+        {
+            HeaderDescriptionMetadata.Register(context);
+            
+            EnsureMetadata(context);
+            context.RegisterDescriptionConstructor("TextHeader", () => { return new TextHeaderDescription();});
+            context.Register("TextHeader", _metadata);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,24 @@
+using System.Windows;
+using System.Runtime.CompilerServices;
+using System.ComponentModel;
+
+namespace Synetors.Controls.Description
+{
+    /// <summary>
+    /// A class exposing description info types to Swift.
+    /// </summary>
+    [SwiftExposedToObjC]
+    [DontObfuscate]
+    public class ToolActionRadioDescriptionModule
+    {
+        /// <summary>
+        /// Registers types. Used internally.
+        /// </summary>
+        public static void Register(TypeDescriptionContext context)
+        {
+            // Entry point for registering ToolActionRadio; all the work is done by the metadata
+            // class.
+            ToolActionRadioDescriptionMetadata.Register(context);
+        }
+    }
+}

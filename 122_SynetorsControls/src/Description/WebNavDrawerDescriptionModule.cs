@@ -1,0 +1,28 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using System.Runtime.CompilerServices;
+using System.ComponentModel.Composition;
+using Synetors.Clients.Framework.Serialization;
+
+namespace Synetors.Controls.Description
+{
+	/// <summary>
+    /// The factory class that serializes public properties of WebNavDrawerDescription to WebNavDrawerDescriptionMetadata dictionary
+    /// </summary>
+    [SwiftExposedToObjC]
+	[DontObfuscate]
+    public partial class WebNavDrawerDescriptionModule
+    {
+        /// <summary>
+        /// A method that registers the class with a Description provider.
+        /// </summary>
+        public static void Register(TypeDescriptionContext context) 
+        {
+            // The only registration needed; the drawer metadata registers VoidEventArgs itself.
+            WebNavDrawerDescriptionMetadata.Register(context);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Synetors.Controls.Grids.Serialization;
+using Synetors.Clients.Framework.Serialization;
+using System;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using System.Runtime.CompilerServices;
+
+
+namespace Synetors.Controls.Description
+{
+    [DontHide]
+    [DontObfuscate]
+    public partial class WebNumberSummaryOperandDescription : WebSummaryOperandDescription
+    {
+        /// <summary>
+        /// No properties of its own. Only Type differs from WebSummaryOperandDescription.
+        /// </summary>
+        [DontObfuscate]
+        public override string Type { get { return "WebNumberSummaryOperand"; } }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Windows.Media.Animation;
+using Synetors;
+using Synetors.Shared;
+using Synetors.Controls.Layouts;
+using Synetors.Controls.Docks;
+using Synetors.Controls.Menus;
+using Synetors.Controls;
+using System.Runtime.CompilerServices;
+
+namespace Synetors.Controls.Description
+{
+	/// <summary>
+	/// The description engine helper class for the [[WebPaneScrollEventArgs]].
+	/// </summary>
+	[DontHide]
+	[DontObfuscate]
+	public class WebPaneScrollEventArgsDescription : Description
+	{
+		/// <summary>
+		/// The only payload is the detail object.
+		/// </summary>
+		WebPaneScrollEventArgsDetailDescription _detail;
+
+		public virtual String Type
+		{
+			get
+			{
+				return "WebPaneScrollEventArgs";
+			}
+		}
+		/// <summary>
+		/// Instantiates a new instance of the [[WebPaneScrollEventArgsDescription]] class.
+		/// </summary>
+		public WebPaneScrollEventArgsDescription () { }
+
+		/// <summary>
+		/// This pairs with the "__marshalByValue" metadata key, and the alias gives the client type
+		/// name.
+		/// </summary>
+		[DontObfuscate]
+		static bool __marshalByValue = true;
+		[DontObfuscate]
+		static string __marshalByValueAlias = "PaneScrollEventArgs";
+		/// <summary>
+		/// If Detail is left null, no scroll data is carried.
+		/// </summary>
+		[ClientName("detail")]
+		public WebPaneScrollEventArgsDetailDescription Detail
+		{
+			get { return _detail; }
+			set { _detail = value; MarkDirty("Detail"); }
+		}
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+using System.ComponentModel;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using Synetors.Controls.Grids;
+
+namespace Synetors.Controls.Description
+{
+	/// <exclude/>
+	public class WebPivotDimensionEventArgsDescriptionMetadata
+	{
+		#if EXCLUDE_FROM_IG_TEST_COVERAGE
+		[ExcludeFromCodeCoverage]
+		#endif
+		private static Dictionary<string, string> _metadata;
+		private static void EnsureMetadata(TypeDescriptionContext context)
+		{
+			if (_metadata == null)
+			{
+				_metadata = new Dictionary<string, string>();
+				FillMetadata(_metadata);
+			}
+
+			if (context.HasMetadata(_metadata))
+			{
+				return;
+			}
+			context.MarkSeen(_metadata);
+
+			WebPivotDimensionDetailDescriptionMetadata.Register(context);
+
+		}
+
+		internal static void FillMetadata(Dictionary<string, string> metadata)
+		{
+			metadata["__qualifiedNameTS"] = "String:PivotDimensionEventArgs";
+			metadata["__packageNameWC"] = "String:grids";
+			metadata["__skipModuleRegisterWebComponents"] = "Boolean";
+			metadata["__importOverrideWebComponents"] = "String:igniteui-webcomponents-grids/grids/combined";
+			metadata["__importTypesWebComponents"] = "String:igniteui-webcomponents-grids/grids";
+			metadata["__marshalByValue"] = "Boolean";
+			metadata["Detail"] = "ExportedType:WebPivotDimensionDetail";
+		}
+
+		public static void Register(TypeDescriptionContext context)
+		{
+			EnsureMetadata(context);
+
+			context.RegisterDescriptionConstructor("WebPivotDimensionEventArgs", delegate { return new WebPivotDimensionEventArgsDescription(); } );
+			context.Register("WebPivotDimensionEventArgs", _metadata);
+		}
+	}
+}

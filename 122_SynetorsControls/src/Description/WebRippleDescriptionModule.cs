@@ -1,0 +1,23 @@
+namespace Synetors.Controls.Description
+{
+    using System.Windows;
+    using System.Windows.Markup;
+    using System.ComponentModel;
+    using System.Windows.Controls;
+    using System.Runtime.CompilerServices;
+    
+    
+    [DontObfuscate()]
+    [SwiftExposedToObjC()]
+    public class WebRippleDescriptionModule
+    {
+        
+        /// <summary>
+        /// Entry point for the ripple; it only forwards to the metadata class.
+        /// </summary>
+        public static void Register(TypeDescriptionContext context)
+        {
+            WebRippleDescriptionMetadata.Register(context);
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+
+namespace Synetors.Controls.Description
+{
+    /// <summary>
+    /// Metadata for WebValuesChangeDescription class.
+    /// </summary>
+    public class WebValuesChangeDescriptionMetadata
+    {
+        #region Fields
+
+        private static Dictionary<string, string> _metadata;
+
+        #endregion
+
+        #region Metadata
+
+        private static void EnsureMetadata(TypeDescriptionContext context)
+        {
+            if (_metadata == null)
+            {
+                _metadata = new Dictionary<string, string>();
+                FillMetadata(_metadata);
+            }
+
+            if (context.HasMetadata(_metadata))
+            {
+                return;
+            }
+
+            // The pivot value metadata is registered so the Values array can resolve its element
+            // type.
+            context.MarkSeen(_metadata);
+
+            // the types this type depends on, so that they are added to the Description JSON
+            // with $dependencies as well.
+            WebPivotValueDescriptionMetadata.Register(context);
+
+        }
+
+        internal static void FillMetadata(Dictionary<string, string> metadata)
+        {
+            metadata["__qualifiedNameTS"] = "String:ValuesChange";
+            metadata["__packageNameWC"] = "String:grids";
+            metadata["__skipModuleRegisterWebComponents"] = "Boolean";
+            metadata["__importOverrideWebComponents"] = "String:igniteui-webcomponents-grids/grids/combined";
+            metadata["__importTypesWebComponents"] = "String:igniteui-webcomponents-grids/grids";
+            // This type is flagged __isPlainObject but not __marshalByValue. The detail variant
+            // sets the opposite pair.
+            metadata["__isPlainObject"] = "Boolean";
+            metadata["__skipSuffix"] = "Boolean";
+            metadata["Values"] = "Array:WebPivotValueDescription:PivotValue";
+        }
+
+        public static void Register(TypeDescriptionContext context)
+        {
+            EnsureMetadata(context);
+            // Register creation method
+            context.RegisterDescriptionConstructor("WebValuesChange",
+                () => new WebValuesChangeDescription());
+            context.Register("WebValuesChange", _metadata);
+        }
+
+
+        #endregion
+    }
+}

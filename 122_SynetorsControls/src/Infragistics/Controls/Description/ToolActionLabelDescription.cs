@@ -1,0 +1,25 @@
+namespace Infragistics.Controls.Description
+{
+    using System;
+	using System.Runtime.CompilerServices;
+
+
+    /// <summary>
+    /// Label tool action; it adds nothing to the base action description except its type name.
+    /// </summary>
+    [DontHideAttribute]
+    [DontObfuscateAttribute]
+	
+    public class ToolActionLabelDescription : ToolActionDescription
+    {
+        public override String Type
+        { 
+            get
+            {
+                return "ToolActionLabel";
+            }
+        }
+
+        public ToolActionLabelDescription() { }
+    }
+}

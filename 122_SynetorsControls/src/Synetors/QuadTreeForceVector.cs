@@ -1,0 +1,13 @@
+namespace Synetors
+{
+    internal class QuadTreeForceVector
+    {
+        public QuadTreeForceVector()
+        {
+        }
+
+        public double X;
+
+        public double Y;
+    }
+}

@@ -1,0 +1,156 @@
+namespace System.Runtime.CompilerServices
+{
+	/// <summary>
+	/// Marks a member for the code generator to leave out. AllowMultiple is false, so applying it
+	/// twice to one target is a compile error; it carries no state and does nothing at runtime.
+	/// </summary>
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+	public class SuppressWidgetMemberAttribute : System.Attribute
+	{
+		public SuppressWidgetMemberAttribute() : base()
+		{
+		}
+	}
+
+	/// <summary>
+	/// Same marker, applied only for the target its prefix names; each prefixed variant is a
+	/// separate type, so checking for one never matches another.
+	/// </summary>
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+	public class WFSuppressWidgetMemberAttribute : System.Attribute
+	{
+		public WFSuppressWidgetMemberAttribute() : base()
+		{
+		}
+	}
+
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+	public class JAVASuppressWidgetMemberAttribute : System.Attribute
+	{
+		public JAVASuppressWidgetMemberAttribute() : base()
+		{
+		}
+	}
+
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+	public class XamSuppressWidgetMemberAttribute : System.Attribute
+	{
+		public XamSuppressWidgetMemberAttribute() : base()
+		{
+		}
+	}
+
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+	public class XamiOSSuppressWidgetMemberAttribute : System.Attribute
+	{
+		public XamiOSSuppressWidgetMemberAttribute() : base()
+		{
+		}
+	}
+
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+	public class XamAndroidSuppressWidgetMemberAttribute : System.Attribute
+	{
+		public XamAndroidSuppressWidgetMemberAttribute() : base()
+		{
+		}
+	}
+
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+	public class XamWPSuppressWidgetMemberAttribute : System.Attribute
+	{
+		public XamWPSuppressWidgetMemberAttribute() : base()
+		{
+		}
+	}
+
+
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+	public class XamWrapperSuppressWidgetMemberAttribute : System.Attribute
+	{
+		public XamWrapperSuppressWidgetMemberAttribute() : base()
+		{
+		}
+	}
+
+
+	/// <summary>
+	/// Carries no data; its presence alone is the signal, and nothing in this attribute checks the
+	/// type of the member it is placed on.
+	/// </summary>
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+	public class XamiOSTreatAsDoubleAttribute : System.Attribute
+	{
+		public XamiOSTreatAsDoubleAttribute() : base()
+		{
+		}
+	}
+
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+	public class XamiOSTreatAsFloatAttribute : System.Attribute
+	{
+		public XamiOSTreatAsFloatAttribute() : base()
+		{
+		}
+	}
+	
+	/// <summary>
+	/// Usage is limited to properties and enums, so placing it on a class or field fails to
+	/// compile.
+	/// </summary>
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.Property | AttributeTargets.Enum, AllowMultiple = false)]
+	public class XamiOSEnumNameAttribute : System.Attribute
+	{
+		/// <summary>
+		/// The name is stored as given, with no check for null or empty.
+		/// </summary>
+		public XamiOSEnumNameAttribute(string value)
+		{
+			Value = value;
+		}
+
+		public string Value { get; set; }
+	}
+
+	/// <summary>
+	/// The default is held as a string, so a generator reading it gets text and does no parsing
+	/// here.
+	/// </summary>
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.Property, AllowMultiple = false)]
+	public class WidgetDefaultStringAttribute : System.Attribute
+	{
+		public WidgetDefaultStringAttribute(string value)
+		{
+			Value = value;
+		}
+
+		public string Value { get; set; }
+	}
+
+	/// <summary>
+	/// The default is a compile-time bool constant, as attribute arguments require.
+	/// </summary>
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.Property, AllowMultiple = false)]
+	public class WidgetDefaultBooleanAttribute : System.Attribute
+	{
+		public WidgetDefaultBooleanAttribute(bool value)
+		{
+			Value = value;
+		}
+
+		public bool Value { get; set; }
+	}
+}

@@ -1,0 +1,1 @@
+using Synetors.Controls.Description;

@@ -1,0 +1,3 @@
+using System.Windows;
+using System.Xaml;
+using Synetors.Controls.Description;

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+
+namespace Synetors.Calculations.Engine
+{
+    /// <summary>
+    /// Computes the value for the absolute value expression.
+    /// </summary>
+    internal class UltraCalcFunctionAbs : BuiltInFunctionBase
+    {
+        /// <summary>
+        /// Function evaluation
+        /// </summary>
+        /// <param name="numberStack">Stack where the first parameter is at the top.</param>
+        /// <param name="argumentCount">Number of parameters for this function.</param>
+        /// <returns>Returns a value that represents the evaluation result.</returns>
+        protected override CalculationValue Evaluate(CalculationNumberStack numberStack, int argumentCount)
+        {
+            // An error argument is passed through unchanged. A value that does not convert to a
+            // number gives a Value error.
+            CalculationValue value0 = numberStack.Pop();
+
+            if (value0.IsError)
+            {
+                return new CalculationValue(value0.ToErrorValue());
+            }
+
+			double number;
+			if (false == value0.ToDouble(out number))
+			{
+				return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Value));
+			}
+
+			return new CalculationValue(Math.Abs(number));
+        }
+
+        #region Properties
+
+        /// <summary>
+        /// Returns the function name.
+        /// </summary>
+        public override string Name
+        {
+            get { return "abs"; }
+        }
+
+        /// <summary>
+        /// Min number of parameters.
+        /// </summary>
+        public override int MinArgs
+        {
+            get { return 1; }
+        }
+
+        /// <summary>
+        /// Max number of parameters.
+        /// </summary>
+        public override int MaxArgs
+        {
+            get { return 1; }
+        }
+
+        #endregion //Properties
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+
+namespace Synetors.Calculations.Engine
+{
+	/// <summary>
+	/// Defines the DAY function.
+	/// </summary>
+	/// <remarks>
+	/// <para class="body">This function returns the day from the specified DateTime value.</para>
+	/// <para class="body">This function takes one parameter.</para>
+	/// <para class="body">The first parameter is the DateTime value you wish to get the day from.</para>
+	/// <para class="body">Supported by Excel.</para>
+	/// </remarks>
+	internal class UltraCalcFunctionDay : BuiltInFunctionBase
+	{
+		#region UltraCalcFunctionDay
+
+		#region Evaluate
+
+		/// <summary>
+		/// Performs the function evaluation for DAY.
+		/// </summary>
+		protected override CalculationValue Evaluate( CalculationNumberStack numberStack,
+			int argumentCount )
+		{
+			// Errors propagate as their own error value.
+			CalculationValue dateValue = numberStack.Pop();
+			if (dateValue.IsError)
+				return new CalculationValue(dateValue.ToErrorValue());
+
+			double d;
+			// Empty input or serial zero gives day 0 to match the spreadsheet's day-zero date,
+			// which DateTime cannot represent.
+			if (dateValue.IsNull || dateValue.ToDouble(out d) && d == 0)
+				return new CalculationValue(0);
+
+			DateTime date = dateValue.ToDateTime();
+            // We don't want to use ToDouble and then come up with the nearest date.
+            // Consider a value of 0.99999. 99.99% of the day has passed. We should
+            // return 2, not 1. Similarly for date - using ToDouble it would compute
+            // it to the nearest date so we may return the day for the wrong date.
+            //
+            return new CalculationValue(date.Day);
+        }
+        #endregion //Evaluate
+
+        #region Name
+
+        /// <summary>
+        /// Returns the name of the function.
+        /// </summary>
+        /// <remarks>
+        /// <para	class="body">This property returns the name of this function that must be used in formulas.</para>
+        /// </remarks>
+        public override string	Name	{ get { return "day"; } }
+		#endregion Name
+
+		#region MinArgs
+
+		/// <summary>
+		/// Returns the minimum number of arguments that the function requires.
+		/// </summary>
+		/// <remarks>
+		/// <para	class="body">This property returns the minimum number of arguments that the function requires.</para>
+		/// </remarks>
+		public override int	MinArgs { get { return 1; } }
+		#endregion MinArgs
+
+		#region MaxArgs
+
+		/// <summary>
+		/// Returns the maximum number of arguments that the function requires.
+		/// </summary>
+		/// <remarks>
+		/// <para	class="body">This property returns the maximum number of arguments that the function requires.</para>
+		/// </remarks>
+		public override int	MaxArgs { get { return 1; } }
+		#endregion MaxArgs
+
+		#endregion //UltraCalcFunctionDay
+	}
+}

@@ -1,0 +1,21 @@
+using System.Globalization;
+
+namespace BRASATEC.Desktop.Application.Abstractions
+{
+    public enum VersionCheckOptions { Latest, Update, Disable };
+    public interface IApplicationSettings
+    {
+        CultureInfo CurrentCulture { get; set; }
+
+        VersionCheckOptions UpdateCheckOption { get; set; }
+
+        bool Load();
+
+        bool Save();
+
+        /// <summary>
+        /// Returns object, so callers must cast to the setting's concrete type.
+        /// </summary>
+        object GetSetting(string strSettingName);
+    }
+}

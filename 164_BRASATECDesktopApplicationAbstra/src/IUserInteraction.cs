@@ -1,0 +1,27 @@
+namespace BRASATEC.Desktop.Application.Abstractions
+{
+    public enum UserInteractionOption { AbortRetryIgnore, OK, OKCancel, RetryCancel, YesNo, YesNoCancel };
+    public enum UserInteractionIcon { None, Question, Information, Warning, Error };
+    
+    public enum UserInteractionResult { Abort, Cancel, Ignore, No, OK, Retry, Yes}
+
+    public interface IUserInteraction
+    {
+        /// <summary>
+        /// Shows a message with fixed buttons and icon; the owner window is untyped so any UI
+        /// toolkit can pass its own.
+        /// </summary>
+        UserInteractionResult Present(string message, string caption, UserInteractionOption options = UserInteractionOption.OK,
+            UserInteractionIcon icon = UserInteractionIcon.None, object ownerWindow = null);
+        /// <summary>
+        /// Presents a dialog chosen by a type key, passing it arbitrary data.
+        /// </summary>
+        UserInteractionResult Present(string dialogType, object data, UserInteractionOption options = UserInteractionOption.OK,
+            UserInteractionIcon icon = UserInteractionIcon.None, object ownerWindow = null);
+        /// <summary>
+        /// Custom choice buttons; the int presumably indexes choiceOptions.
+        /// </summary>
+        int Present(string message, string caption, params string[] choiceOptions);
+        int Present(object ownerWindow, string message, string caption, params string[] choiceOptions);
+    }
+}

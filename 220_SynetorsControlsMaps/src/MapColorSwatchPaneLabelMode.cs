@@ -1,0 +1,12 @@
+namespace Synetors.Controls.Maps
+{
+    /// <summary>
+    /// Order fixes the integer values; add new members at the end.
+    /// </summary>
+    public enum MapColorSwatchPaneLabelMode
+    {
+        Top,
+        Bottom,
+        Alternate
+    }
+}

@@ -1,0 +1,15 @@
+namespace Synetors.Olap.Xmla.Core.OlapSchema
+{
+    /// <summary>
+    /// Column names of the MDSCHEMA_MEASUREGROUPS rowset.
+    /// </summary>
+    internal static class MeasureGroupConstants
+    {
+        public const string CatalogName = "CATALOG_NAME";
+        public const string SchemaName = "SCHEMA_NAME";
+        public const string CubeName = "CUBE_NAME";
+        public const string MeasureGroupName = "MEASUREGROUP_NAME";
+        public const string Description = "DESCRIPTION";
+        public const string MeasureGroupCaption = "MEASUREGROUP_CAPTION";
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace PropertyGrid
+{
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace PrideNex.Desktop
+{
+	public enum AccessTokenValidationResult
+	{
+		Valid,
+		Refreshed,
+		Invalid,
+		Error
+	}
+}

@@ -1,0 +1,28 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using Synetors.Windows;
+
+using BRASATEC.Windows.Application;
+using BRASATEC.Analysis.Simulation;
+
+using BRASATEC.Analysis.Simulation.Conjoint;
+using BRASATEC.Windows.DataGridHelper;
+
+
+namespace BRASATEC.Windows.Simulation.Conjoint
+{
+    /// <summary>
+    /// Interaction logic for AttributeInfoWindow.xaml
+    /// </summary>
+    internal partial class AttributeInfoWindow : ModalWindowBase
+    {
+        /// <summary>
+        /// Dialog with no code-behind logic; it is driven entirely by its XAML and base class.
+        /// </summary>
+        public AttributeInfoWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}

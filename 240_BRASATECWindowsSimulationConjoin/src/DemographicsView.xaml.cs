@@ -1,0 +1,21 @@
+using System.Windows.Controls;
+using System.Dynamic;
+using Synetors.Windows.DataPresenter.Events;
+using Synetors.Windows.DataPresenter;
+using Synetors.Windows;
+using LightsOutStringResources = BRASATEC.Windows.Simulation.Resources.Simulation.LightsOutResources;
+
+namespace BRASATEC.Windows.Simulation.Conjoint
+{
+    /// <summary>
+    /// Interaction logic for DemographicsView.xaml
+    /// </summary>
+    internal partial class DemographicsView : UserControl
+    {
+        public DemographicsView()
+        {
+            // The data grid is declared in XAML; this class only loads it.
+            InitializeComponent();
+        }
+    }
+}

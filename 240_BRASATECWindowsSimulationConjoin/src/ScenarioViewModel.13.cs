@@ -1,0 +1,11 @@
+using BRASATEC.Windows.Application;
+
+namespace BRASATEC.Windows.Simulation.Conjoint
+{
+    /// <summary>
+    /// Defines the single scenario view model.
+    /// </summary>
+    internal partial class ScenarioViewModel : ViewModelBase
+    {
+    }
+}
