@@ -19,7 +19,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.ExcelSimulator
             // Only formulas created after this call pick up the new culture and separator; text
             // already held by existing builders is unchanged.
             _culture = cultureInfo;
-            _argumentSeparator = _culture.NumberFormat.NumberGroupSeparator;
+            _argumentSeparator = _culture.TextInfo.ListSeparator;
         }
 
         /// <summary>

@@ -161,9 +161,9 @@ namespace BRASATEC.Files.Writers.StructuredData
 			{
 				// A null field is written as an empty field.
 				_col = _s ?? "";
-				// Fields containing a quote or comma are wrapped in quotes, with inner quotes
-				// doubled. For example, say "hi", x becomes "say ""hi"", x".
-				if (_col.Contains('"') || _col.Contains(','))
+				// Fields containing a quote, comma or line break are wrapped in quotes, with inner
+				// quotes doubled. For example, say "hi", x becomes "say ""hi"", x".
+				if (_col.Contains('"') || _col.Contains(',') || _col.Contains('\n') || _col.Contains('\r'))
 				{
 					_res.Add(string.Format("\"{0}\"", _col.Replace("\"", "\"\"")));
 				}

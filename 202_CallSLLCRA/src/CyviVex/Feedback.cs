@@ -278,6 +278,7 @@ namespace CyviVex
             if (machineNode == null)
             {
                 machineNode = feedbackDoc.CreateNode(XmlNodeType.Element, "MachineInformation", feedbackDoc.NamespaceURI);
+                feedbackDoc.FirstChild.AppendChild(machineNode);
             }
 
             AddSingleElement("ScreenResolution", resolution, machineNode);
