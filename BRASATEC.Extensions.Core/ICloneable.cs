@@ -1,0 +1,10 @@
+namespace BRASATEC.Extensions.Core
+{
+    /// <summary>
+    /// A typed clone.
+    /// </summary>
+    public interface ICloneable<out T>
+    {
+        T Clone();
+    }
+}
