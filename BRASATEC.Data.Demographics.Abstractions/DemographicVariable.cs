@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BRASATEC.Data.Abstractions;
 
 namespace BRASATEC.Data.Demographics.Abstractions
 {
