@@ -641,7 +641,7 @@ namespace Synetors.Calculations.Engine
         /// Gets the caches of token to hash set mappings
         /// </summary>
         /// <seealso cref="AncestorMapCache"/>
-        internal Dictionary<TokenInfo, HashSet> tokensCache = new Dictionary<TokenInfo, HashSet>( );
+        internal Dictionary<TokenInfo, HashSet<ICalculationReference>> tokensCache = new Dictionary<TokenInfo, HashSet<ICalculationReference>>( );
 
         /// <summary>
         /// Initializes a new <see cref="AncestorMapCache"/>

@@ -37,8 +37,8 @@ namespace Synetors.Calculations.Engine
 			int signOfResultRelativeToDivisor = System.Math.Sign(result);
 			if (signOfResultRelativeToDivisor != 0 && signOfResultRelativeToDivisor != System.Math.Sign(doubleArg1))
 			{
-                // ...adjust the result for that sign...
-                result *= -1;
+                // ...shift the result by one divisor so it takes the divisor's sign...
+                result += doubleArg1;
 			}
 
 			// ...and return the updated value.
