@@ -9,7 +9,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
     using Synetors.Windows.DataPresenter.Events;
     using Synetors.Windows.Editors;
     using Synetors.Windows.Themes;
-    using Microsoft.Xaml.Behaviors;
+    using System.Windows.Interactivity;
 
     /// <summary>
     /// Maps a field name to the hint text shown in its empty add-row cell.

@@ -3,8 +3,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
     using System.Diagnostics.CodeAnalysis;
     using System.Reflection;
     using Synetors.Windows.DataPresenter.Events;
-    using Microsoft.Xaml.Behaviors;
-    using XamDataGridEx = BRASATEC.Desktop.Wpf.Application.Controls.XamDataGridEx;
+    using System.Windows.Interactivity;
 
     /// <summary>
     /// Sets a writable public IsDirty property on the grid's DataContext after any cell edit.

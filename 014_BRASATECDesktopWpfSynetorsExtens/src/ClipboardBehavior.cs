@@ -8,9 +8,8 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
     using Synetors.Windows.Controls.Events;
     using Synetors.Windows.DataPresenter;
     using Synetors.Windows.DataPresenter.Events;
-    using Microsoft.Xaml.Behaviors;
+    using System.Windows.Interactivity;
     using BRASATEC.Desktop.Wpf.Application;
-    using XamDataGridEx = BRASATEC.Desktop.Wpf.Application.Controls.XamDataGridEx;
 
     /// <summary>
     /// Controls paste into the grid: it can add rows for multi-line clipboard text, trim each line,

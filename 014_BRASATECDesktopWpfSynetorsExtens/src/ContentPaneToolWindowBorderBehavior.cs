@@ -2,7 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using Synetors.Windows;
 using Synetors.Windows.DockManager;
-using Microsoft.Xaml.Behaviors;
+using System.Windows.Interactivity;
 
 namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
 {

@@ -6,8 +6,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
     using Synetors.Windows;
     using Synetors.Windows.Controls.Events;
     using Synetors.Windows.DataPresenter.Events;
-    using Microsoft.Xaml.Behaviors;
-    using XamDataGridEx = BRASATEC.Desktop.Wpf.Application.Controls.XamDataGridEx;
+    using System.Windows.Interactivity;
 
     /// <summary>
     /// Replaces the grid's delete prompt with a Yes/No message box built from the two prompt

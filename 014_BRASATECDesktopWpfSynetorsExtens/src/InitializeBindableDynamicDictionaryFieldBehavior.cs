@@ -10,7 +10,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
     using Synetors.Windows.DataPresenter;
     using Synetors.Windows.DataPresenter.Events;
     using Synetors.Windows.Editors;
-    using Microsoft.Xaml.Behaviors;
+    using System.Windows.Interactivity;
 
     #region Code Coverage
 

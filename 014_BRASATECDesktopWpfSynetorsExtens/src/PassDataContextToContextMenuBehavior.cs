@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using Synetors.Controls.Menus;
-using Microsoft.Xaml.Behaviors;
+using System.Windows.Interactivity;
 
 namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
 {

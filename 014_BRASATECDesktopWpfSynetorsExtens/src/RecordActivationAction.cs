@@ -5,7 +5,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
     using System.Windows;
     using System.Windows.Input;
     using Synetors.Windows.DataPresenter;
-    using Microsoft.Xaml.Behaviors;
+    using System.Windows.Interactivity;
     using static Synetors.Windows.Utilities;
 
     #region Code Coverage

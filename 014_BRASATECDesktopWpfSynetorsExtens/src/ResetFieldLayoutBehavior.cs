@@ -3,7 +3,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
     using System;
     using System.Diagnostics.CodeAnalysis;
     using Synetors.Windows.DataPresenter;
-    using Microsoft.Xaml.Behaviors;
+    using System.Windows.Interactivity;
 
     #region Code Coverage
 

@@ -8,7 +8,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
     using Extensions.Core;
     using Synetors.Windows.DataPresenter;
     using Synetors.Windows.DataPresenter.Events;
-    using Microsoft.Xaml.Behaviors;
+    using System.Windows.Interactivity;
 
     #region Code Coverage
 

@@ -11,7 +11,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
     using Synetors.Windows.Controls.Events;
     using Synetors.Windows.DockManager;
     using Synetors.Windows.DockManager.Events;
-    using Microsoft.Xaml.Behaviors;
+    using System.Windows.Interactivity;
     using Prism.Commands;
 
     /// <summary>

@@ -13,6 +13,11 @@ namespace BRASATEC.Shared.Progress.Abstractions {
         public double Value { get; }
 
         /// <summary>
+        /// The task the status belongs to, shown before the status when set.
+        /// </summary>
+        public string Task { get; set; }
+
+        /// <summary>
         /// Create a progress update.
         /// </summary>
         /// <param name="value">The percentage completed, from 0 to 1.</param>
