@@ -8,6 +8,8 @@ namespace BRASATEC.Desktop.Wpf.BoxPlots
 {
     /// <summary>
     /// Formats doubles as fixed-point text for display. Any other value passes through unchanged.
+    /// An element given as the parameter (x:Reference) lends the precision and locale of the
+    /// BoxPlot in its DataContext.
     /// </summary>
     internal class BoxPlotValueConverter : IValueConverter
     {
@@ -21,15 +23,12 @@ namespace BRASATEC.Desktop.Wpf.BoxPlots
                 // Invariant culture is used by default, so the text does not follow the binding's
                 // culture argument.
                 var displayCulture = CultureInfo.InvariantCulture;
-                if ((parameter as string) == "Value")
+                if (parameter is FrameworkElement element)
                 {
-                    if (value is FrameworkElement element)
+                    if (element.DataContext is BoxPlot boxPlot)
                     {
-                        if (element.DataContext is BoxPlot boxPlot)
-                        {
-                            precision = boxPlot.DisplayPrecision ?? DefaultPrecision;
-                            displayCulture = boxPlot.DisplayLocale;
-                        }
+                        precision = boxPlot.DisplayPrecision ?? DefaultPrecision;
+                        displayCulture = boxPlot.DisplayLocale;
                     }
                 }
 

@@ -391,7 +391,7 @@ namespace BRASATEC.Desktop.Wpf.Data.Segmentation
                     {
                         if (!hiddenWeightVariables.Contains(label))
                         {
-                            var currentOption = this.WeightOptions.SingleOrDefault((v) => v.Name == label);
+                            var currentOption = this.WeightOptions.SingleOrDefault((v) => v.Label == label);
                             bool isChecked = (currentOption != null) && currentOption.IsChecked;
                             weightocvm.Add(new Desktop.Wpf.Application.CheckBoxOption(label, isChecked));
                         }

@@ -85,7 +85,7 @@ namespace BRASATEC.Desktop.Wpf.Data.Segmentation
             }
         }
 
-        public SegmentsViewModel(SegmentsViewModel parent)
+        public SegmentsViewModel(SegmentsViewModel parent = null)
         {
             _parent = parent;
         }

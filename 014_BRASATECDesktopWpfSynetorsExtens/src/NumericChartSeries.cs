@@ -1,6 +1,5 @@
 using System.Globalization;
 using System.Diagnostics.CodeAnalysis;
-using Analysis.Mathematics;
 using Synetors.Controls.Charts;
 
 namespace BRASATEC.Desktop.Wpf.SynetorsExtensions

@@ -14,8 +14,6 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
     using System;
     using System.Linq;
 
-    using BRASATEC.Application.Extensions;
-    using BRASATEC.Application.Extensions.Chart;
 
     [ExcludeFromCodeCoverage]
     public class NumericChartSeriesInfo : FrameworkElement

@@ -25,11 +25,15 @@ namespace BRASATEC.Desktop.Wpf.Application
         }
 
         /// <summary>
-        /// Items passed here are copied in without raising CollectionChanged, so
-        /// OnCollectionChanged does not hook them.
+        /// Items passed here are copied in without raising CollectionChanged, so they are hooked
+        /// here as OnCollectionChanged hooks added items.
         /// </summary>
         public DynamicDictionaryCollection(IEnumerable<BindableDynamicDictionary> collection, BindableDynamicDictionary template = null) : base(collection)
         {
+            foreach (BindableDynamicDictionary item in Items)
+            {
+                item.ValueChanged += OnValueChanged;
+            }
             if (template != null)
             {
                 ItemTemplate = template;
@@ -148,8 +152,7 @@ namespace BRASATEC.Desktop.Wpf.Application
         // This is a fake event that is just latched onto all the child objects
         private event DictionaryValueChangedEventHandler valuechanged;
         /// <summary>
-        /// The handler is both kept for forwarding from items added later and attached directly to
-        /// every current item.
+        /// The handler is kept here and reached through the forward every item is hooked to.
         /// </summary>
         public event DictionaryValueChangedEventHandler DictionaryValueChanged
         {
@@ -159,21 +162,10 @@ namespace BRASATEC.Desktop.Wpf.Application
                 {
                     valuechanged += value;
                 }
-
-                foreach (BindableDynamicDictionary bdd in Items)
-                {
-                    bdd.ValueChanged += value;
-                }
             }
             remove
             {
-                // Detaches only from the items present at this moment.
                 valuechanged -= value;
-
-                foreach (BindableDynamicDictionary bdd in Items)
-                {
-                    bdd.ValueChanged -= value;
-                }
             }
         }
 

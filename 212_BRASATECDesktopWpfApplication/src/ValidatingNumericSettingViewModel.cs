@@ -22,12 +22,12 @@ namespace BRASATEC.Desktop.Wpf.Application
         public ValidatingNumericSettingViewModel(T? defaultValue, T? min, T? max, bool isNullable = false, Action valueChanged = null)
         {
             // Value is set before Min and Max, so the first validation runs without bounds. Each
-            // later setter validates again.
+            // later setter validates again; nullability is known before the first one.
+            _isNullable = isNullable;
             Value = defaultValue?.ToString();
             DefaultValue = defaultValue;
             Min = min;
             Max = max;
-            _isNullable = isNullable;
             _valueChanged = valueChanged;
         }
 

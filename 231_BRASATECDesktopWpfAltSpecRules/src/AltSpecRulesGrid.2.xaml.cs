@@ -250,7 +250,7 @@ public class AltSpecRuleViewModel : BindableBase
         }
         vm.Rows = new ObservableCollection<AltSpecRuleRowViewModel>();
         // Rows are built only for levels present as keys in the rule, in the dictionary's key
-        // order; ToRule later renumbers rows by position.
+        // order; each row keeps its level's index, which ToRule writes back.
         foreach (var att in rule.ConditionalAttsByLevel.Keys)
         {
             var row = new AltSpecRuleRowViewModel()
@@ -276,13 +276,13 @@ public class AltSpecRuleViewModel : BindableBase
     public AlternativeSpecificRule ToRule()
     {
         var axn = new AlternativeSpecificRule();
-        // Converts back to one-based numbering: row i becomes level i + 1, and each conditional
-        // index x becomes x + 1, so index 0 is stored as 1.
+        // Converts back to one-based numbering: a row with level index i becomes level i + 1, and
+        // each conditional index x becomes x + 1, so index 0 is stored as 1.
         axn.PrimaryAttribute = PrimaryAttributeIndex + 1;
         axn.ConditionalAttsByLevel = new SortedDictionary<int, SortedSet<int>>();
         for (var i = 0; i < Rows.Count(); i++)
         {
-            var l = i + 1;
+            var l = Rows[i].Index + 1;
             // SortedSet drops duplicate conditional attributes and keeps them in ascending order.
             axn.ConditionalAttsByLevel[l] = new SortedSet<int>(Rows[i].ConditionalAttributes.Select(x => x.Index + 1));
         }

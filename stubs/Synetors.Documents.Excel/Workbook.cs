@@ -1,0 +1,418 @@
+// A small working stand-in for the Synetors Excel workbook, written from its callers in 016 and 240
+// (report grids that write formatted cells into sheets and save them). The workbook is kept in
+// memory and Save writes it as a real .xlsx through ClosedXML.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+
+namespace Synetors.Documents.Excel
+{
+    public enum WorkbookFormat { Excel97To2003, Excel2007 }
+
+    public enum ExcelDefaultableBoolean { Default, True, False }
+
+    /// <summary>
+    /// Default is the ordinary thin line drawn when a border is asked for without a style.
+    /// </summary>
+    public enum CellBorderLineStyle { Default, None, Thin, Medium, Thick }
+
+    public enum HorizontalCellAlignment { Default, Left, Center, Right }
+
+    public enum WorksheetColumnWidthUnit { Character, Character256 }
+
+    [Flags]
+    public enum WorksheetCellFormatOptions { None = 0, ApplyNumberFormatting = 1 }
+
+    public class Workbook
+    {
+        public Workbook()
+        {
+            Worksheets = new WorksheetCollection(this);
+        }
+
+        /// <summary>
+        /// The culture the number format strings are written in.
+        /// </summary>
+        public CultureInfo Culture { get; set; } = CultureInfo.CurrentCulture;
+
+        public WorkbookFormat CurrentFormat { get; private set; } = WorkbookFormat.Excel2007;
+
+        public WorksheetCollection Worksheets { get; }
+
+        public void SetCurrentFormat(WorkbookFormat format)
+        {
+            CurrentFormat = format;
+        }
+
+        /// <summary>
+        /// Writes the workbook to a file; only the Excel 2007 (.xlsx) format can be written.
+        /// </summary>
+        public void Save(string fileName)
+        {
+            if (CurrentFormat != WorkbookFormat.Excel2007)
+                throw new NotSupportedException("Only the Excel 2007 (.xlsx) format can be saved.");
+            XlsxWriter.Save(this, fileName);
+        }
+    }
+
+    public class WorksheetCollection : IEnumerable<Worksheet>
+    {
+        private readonly List<Worksheet> _sheets = new List<Worksheet>();
+        private readonly Workbook _workbook;
+
+        internal WorksheetCollection(Workbook workbook)
+        {
+            _workbook = workbook;
+        }
+
+        public int Count => _sheets.Count;
+
+        public Worksheet this[int index] => _sheets[index];
+
+        public Worksheet this[string name] => _sheets.First(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
+
+        public Worksheet Add(string name)
+        {
+            var sheet = new Worksheet(_workbook, name);
+            _sheets.Add(sheet);
+            return sheet;
+        }
+
+        public void Clear() => _sheets.Clear();
+
+        public IEnumerator<Worksheet> GetEnumerator() => _sheets.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class Worksheet
+    {
+        internal Worksheet(Workbook workbook, string name)
+        {
+            Workbook = workbook;
+            Name = name;
+            Rows = new WorksheetRowCollection(this);
+            MergedCellsRegions = new WorksheetMergedCellsRegionCollection(this);
+        }
+
+        public Workbook Workbook { get; }
+
+        public string Name { get; set; }
+
+        public WorksheetRowCollection Rows { get; }
+
+        public WorksheetColumnCollection Columns { get; } = new WorksheetColumnCollection();
+
+        public WorksheetMergedCellsRegionCollection MergedCellsRegions { get; }
+
+        public WorksheetDisplayOptions DisplayOptions { get; } = new WorksheetDisplayOptions();
+
+        internal List<WorksheetRegion> ArrayFormulaRegions { get; } = new List<WorksheetRegion>();
+    }
+
+    /// <summary>
+    /// Rows are made when first asked for by index; enumeration gives the rows made so far in order.
+    /// </summary>
+    public class WorksheetRowCollection : IEnumerable<WorksheetRow>
+    {
+        private readonly SortedDictionary<int, WorksheetRow> _rows = new SortedDictionary<int, WorksheetRow>();
+        private readonly Worksheet _sheet;
+
+        internal WorksheetRowCollection(Worksheet sheet)
+        {
+            _sheet = sheet;
+        }
+
+        public WorksheetRow this[int index]
+        {
+            get
+            {
+                if (!_rows.TryGetValue(index, out var row))
+                    _rows[index] = row = new WorksheetRow(_sheet, index);
+                return row;
+            }
+        }
+
+        public IEnumerator<WorksheetRow> GetEnumerator() => _rows.Values.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class WorksheetRow
+    {
+        internal WorksheetRow(Worksheet sheet, int index)
+        {
+            Worksheet = sheet;
+            Index = index;
+            Cells = new WorksheetCellCollection(this);
+        }
+
+        public Worksheet Worksheet { get; }
+
+        public int Index { get; }
+
+        public WorksheetCellCollection Cells { get; }
+
+        /// <summary>
+        /// The format applied to the whole row.
+        /// </summary>
+        public WorksheetCellFormat CellFormat { get; } = new WorksheetCellFormat();
+
+        /// <summary>
+        /// In twips (1/20 point); -1 keeps the default height.
+        /// </summary>
+        public int Height { get; set; } = -1;
+    }
+
+    public class WorksheetCellCollection : IEnumerable<WorksheetCell>
+    {
+        private readonly SortedDictionary<int, WorksheetCell> _cells = new SortedDictionary<int, WorksheetCell>();
+        private readonly WorksheetRow _row;
+
+        internal WorksheetCellCollection(WorksheetRow row)
+        {
+            _row = row;
+        }
+
+        public WorksheetCell this[int columnIndex]
+        {
+            get
+            {
+                if (!_cells.TryGetValue(columnIndex, out var cell))
+                {
+                    _cells[columnIndex] = cell = new WorksheetCell(_row, columnIndex);
+                    // Asking for a cell makes its column known, as the copy loops count columns.
+                    _ = _row.Worksheet.Columns[columnIndex];
+                }
+                return cell;
+            }
+        }
+
+        public IEnumerator<WorksheetCell> GetEnumerator() => _cells.Values.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class WorksheetCell
+    {
+        private WorksheetCellFormat _format;
+
+        internal WorksheetCell(WorksheetRow row, int columnIndex)
+        {
+            Row = row;
+            ColumnIndex = columnIndex;
+        }
+
+        public WorksheetRow Row { get; }
+
+        public int RowIndex => Row.Index;
+
+        public int ColumnIndex { get; }
+
+        public object Value { get; set; }
+
+        /// <summary>
+        /// The formula text, as given to ApplyFormula; null for a plain value.
+        /// </summary>
+        public string Formula { get; private set; }
+
+        public bool HasCellFormat => _format != null;
+
+        public WorksheetCellFormat CellFormat => _format ?? (_format = new WorksheetCellFormat());
+
+        public void ApplyFormula(string formula)
+        {
+            Formula = formula;
+            Value = null;
+        }
+    }
+
+    public class WorksheetColumnCollection : IEnumerable<WorksheetColumn>
+    {
+        private readonly SortedDictionary<int, WorksheetColumn> _columns = new SortedDictionary<int, WorksheetColumn>();
+
+        public WorksheetColumn this[int index]
+        {
+            get
+            {
+                if (!_columns.TryGetValue(index, out var column))
+                    _columns[index] = column = new WorksheetColumn(index);
+                return column;
+            }
+        }
+
+        public IEnumerator<WorksheetColumn> GetEnumerator() => _columns.Values.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class WorksheetColumn
+    {
+        internal WorksheetColumn(int index)
+        {
+            Index = index;
+        }
+
+        public int Index { get; }
+
+        /// <summary>
+        /// In 1/256 of a character; -1 keeps the default width.
+        /// </summary>
+        public int Width { get; set; } = -1;
+
+        internal bool AutoFit { get; private set; }
+
+        public void SetWidth(double value, WorksheetColumnWidthUnit unit)
+        {
+            Width = unit == WorksheetColumnWidthUnit.Character ? (int)Math.Round(value * 256) : (int)Math.Round(value);
+            AutoFit = false;
+        }
+
+        /// <summary>
+        /// The width is fitted to the column's contents when the workbook is saved.
+        /// </summary>
+        public void AutoFitWidth()
+        {
+            AutoFit = true;
+        }
+    }
+
+    public class WorksheetCellFormat
+    {
+        public WorksheetCellFormatOptions FormatOptions { get; set; }
+
+        /// <summary>
+        /// A number format in the notation of the workbook's culture.
+        /// </summary>
+        public string FormatString { get; set; }
+
+        public HorizontalCellAlignment Alignment { get; set; }
+
+        public ExcelDefaultableBoolean ShrinkToFit { get; set; }
+
+        public WorkbookFont Font { get; } = new WorkbookFont();
+
+        public CellFill Fill { get; set; }
+
+        public CellBorderLineStyle LeftBorderStyle { get; set; } = CellBorderLineStyle.None;
+        public CellBorderLineStyle RightBorderStyle { get; set; } = CellBorderLineStyle.None;
+        public CellBorderLineStyle TopBorderStyle { get; set; } = CellBorderLineStyle.None;
+        public CellBorderLineStyle BottomBorderStyle { get; set; } = CellBorderLineStyle.None;
+
+        public WorkbookColorInfo LeftBorderColorInfo { get; set; }
+        public WorkbookColorInfo RightBorderColorInfo { get; set; }
+        public WorkbookColorInfo TopBorderColorInfo { get; set; }
+        public WorkbookColorInfo BottomBorderColorInfo { get; set; }
+    }
+
+    public class WorkbookFont
+    {
+        public ExcelDefaultableBoolean Bold { get; set; }
+        public ExcelDefaultableBoolean Italic { get; set; }
+        public ExcelDefaultableBoolean Strikeout { get; set; }
+
+        /// <summary>
+        /// In twips (1/20 point); -1 keeps the default size.
+        /// </summary>
+        public int Height { get; set; } = -1;
+
+        public WorkbookColorInfo ColorInfo { get; set; }
+    }
+
+    public class WorkbookColorInfo
+    {
+        public WorkbookColorInfo(Color color)
+        {
+            Color = color;
+        }
+
+        public Color Color { get; }
+    }
+
+    public class CellFill
+    {
+        private CellFill(Color color)
+        {
+            Color = color;
+        }
+
+        public Color Color { get; }
+
+        public static CellFill CreateSolidFill(Color color) => new CellFill(color);
+    }
+
+    public class WorksheetRegion
+    {
+        public WorksheetRegion(Worksheet worksheet, int firstRow, int firstColumn, int lastRow, int lastColumn)
+        {
+            Worksheet = worksheet;
+            FirstRow = firstRow;
+            FirstColumn = firstColumn;
+            LastRow = lastRow;
+            LastColumn = lastColumn;
+        }
+
+        public Worksheet Worksheet { get; }
+        public int FirstRow { get; }
+        public int FirstColumn { get; }
+        public int LastRow { get; }
+        public int LastColumn { get; }
+
+        internal string ArrayFormula { get; private set; }
+
+        /// <summary>
+        /// One formula over the whole region, entered as an array formula.
+        /// </summary>
+        public void ApplyArrayFormula(string formula)
+        {
+            ArrayFormula = formula;
+            Worksheet.ArrayFormulaRegions.Add(this);
+        }
+    }
+
+    public class WorksheetMergedCellsRegion : WorksheetRegion
+    {
+        internal WorksheetMergedCellsRegion(Worksheet worksheet, int firstRow, int firstColumn, int lastRow, int lastColumn)
+            : base(worksheet, firstRow, firstColumn, lastRow, lastColumn)
+        {
+        }
+    }
+
+    public class WorksheetMergedCellsRegionCollection : IEnumerable<WorksheetMergedCellsRegion>
+    {
+        private readonly List<WorksheetMergedCellsRegion> _regions = new List<WorksheetMergedCellsRegion>();
+        private readonly Worksheet _sheet;
+
+        internal WorksheetMergedCellsRegionCollection(Worksheet sheet)
+        {
+            _sheet = sheet;
+        }
+
+        public WorksheetMergedCellsRegion Add(int firstRow, int firstColumn, int lastRow, int lastColumn)
+        {
+            var region = new WorksheetMergedCellsRegion(_sheet, firstRow, firstColumn, lastRow, lastColumn);
+            _regions.Add(region);
+            return region;
+        }
+
+        public IEnumerator<WorksheetMergedCellsRegion> GetEnumerator() => _regions.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class WorksheetDisplayOptions
+    {
+        public bool ShowRowAndColumnHeaders { get; set; } = true;
+        public bool ShowGridlines { get; set; } = true;
+        public FrozenPaneSettings FrozenPaneSettings { get; } = new FrozenPaneSettings();
+    }
+
+    public class FrozenPaneSettings
+    {
+        public int FrozenRows { get; set; }
+        public int FrozenColumns { get; set; }
+    }
+}

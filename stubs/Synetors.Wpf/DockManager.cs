@@ -1,0 +1,101 @@
+// A compile-only stand-in for the Synetors dock manager (panes, tab groups, document host),
+// written from the members that 014, 240 and their XAML use. WPF does not run here.
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Markup;
+using System.Collections.ObjectModel;
+using Synetors.Windows.DockManager.Events;
+
+[assembly: XmlnsDefinition("http://synetors.com/DockManager", "Synetors.Windows.DockManager")]
+
+namespace Synetors.Windows.DockManager
+{
+    [ContentProperty(nameof(Panes))]
+    public class XamDockManager : ContentControl
+    {
+        public static readonly ResourceKey MenuItemStyleKey = new ComponentResourceKey(typeof(XamDockManager), nameof(MenuItemStyleKey));
+
+        public List<object> Panes { get; } = new List<object>();
+    }
+
+    public enum PaneCloseAction { HidePane, RemovePane }
+
+    public static class ContentPaneCommands
+    {
+        public static readonly RoutedCommand Close = new RoutedCommand(nameof(Close), typeof(ContentPaneCommands));
+    }
+
+    public class DocumentContentHost : ContentControl
+    {
+        public event EventHandler<RoutedPropertyChangedEventArgs<ContentPane>> ActiveDocumentChanged;
+    }
+
+    public class SplitPane : ItemsControl
+    {
+    }
+
+    public class TabGroupPane : TabControl
+    {
+    }
+
+    public class ContentPane : HeaderedContentControl
+    {
+        public PaneCloseAction CloseAction { get; set; }
+        public bool AllowFloatingOnly { get; set; }
+        public bool AllowDocking { get; set; } = true;
+
+        public event EventHandler<PaneClosingEventArgs> Closing;
+        public event EventHandler<PaneOptionsMenuOpeningEventArgs> OptionsMenuOpening;
+
+        /// <summary>
+        /// Runs a pane command on this pane; Close raises Closing and, unless cancelled, takes the
+        /// pane out of its parent's items.
+        /// </summary>
+        public bool ExecuteCommand(RoutedCommand command)
+        {
+            if (command != ContentPaneCommands.Close)
+                return false;
+            var args = new PaneClosingEventArgs();
+            Closing?.Invoke(this, args);
+            if (args.Cancel)
+                return false;
+            (ItemsControl.ItemsControlFromItemContainer(this) ?? Parent as ItemsControl)?.Items.Remove(this);
+            return true;
+        }
+
+        public bool Activate() => Focus();
+    }
+
+    public class PaneToolWindow : Window
+    {
+    }
+}
+
+namespace Synetors.Windows.DockManager.Resources
+{
+    public static class Customizer
+    {
+        private static readonly Dictionary<string, string> _strings = new Dictionary<string, string>();
+
+        public static void SetCustomizedString(string name, string value)
+        {
+            _strings[name] = value;
+        }
+    }
+}
+
+namespace Synetors.Windows.DockManager.Events
+{
+    public class PaneClosingEventArgs : RoutedEventArgs
+    {
+        public bool Cancel { get; set; }
+    }
+
+    public class PaneOptionsMenuOpeningEventArgs : RoutedEventArgs
+    {
+        public ObservableCollection<object> Items { get; } = new ObservableCollection<object>();
+    }
+}

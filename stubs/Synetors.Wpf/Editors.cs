@@ -1,0 +1,79 @@
+// A compile-only stand-in for the Synetors value editors and their theme resource sets, written
+// from the members that 014, 240 and their XAML use. WPF does not run here.
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+
+[assembly: XmlnsDefinition("http://synetors.com/Editors", "Synetors.Windows.Editors")]
+
+namespace Synetors.Windows.Editors
+{
+    public class ValueEditor : Control
+    {
+        public static readonly DependencyProperty ValueProperty = DependencyProperty.Register(nameof(Value), typeof(object), typeof(ValueEditor));
+
+        public object Value
+        {
+            get => GetValue(ValueProperty);
+            set => SetValue(ValueProperty, value);
+        }
+    }
+
+    public class TextEditorBase : ValueEditor
+    {
+        public static readonly DependencyProperty NullTextProperty = DependencyProperty.Register(nameof(NullText), typeof(string), typeof(TextEditorBase));
+
+        public string NullText
+        {
+            get => (string)GetValue(NullTextProperty);
+            set => SetValue(NullTextProperty, value);
+        }
+    }
+
+    public class XamTextEditor : TextEditorBase
+    {
+    }
+
+    public class XamComboEditor : TextEditorBase
+    {
+        public static readonly RoutedEvent SelectedItemChangedEvent = EventManager.RegisterRoutedEvent(
+            "SelectedItemChanged", RoutingStrategy.Bubble, typeof(RoutedPropertyChangedEventHandler<object>), typeof(XamComboEditor));
+
+        public event RoutedPropertyChangedEventHandler<object> SelectedItemChanged
+        {
+            add => AddHandler(SelectedItemChangedEvent, value);
+            remove => RemoveHandler(SelectedItemChangedEvent, value);
+        }
+    }
+
+    public class XamCheckEditor : ValueEditor
+    {
+    }
+
+    public class XamNumericEditor : TextEditorBase
+    {
+    }
+}
+
+namespace Synetors.Windows.Editors.Events
+{
+}
+
+namespace Synetors.Windows.Themes
+{
+    /// <summary>
+    /// The suite's theme resource sets: each names the default style keys of one theme.
+    /// </summary>
+    public static class EditorsResourceSet<TLocator> where TLocator : new()
+    {
+        public static Style XamTextEditor => Application.Current?.TryFindResource(typeof(Editors.XamTextEditor)) as Style;
+    }
+
+    public static class EditorsOffice2013
+    {
+        public class Locator
+        {
+        }
+    }
+}
