@@ -14,7 +14,7 @@ namespace Synetors.Controls.Charts
 {
     public enum CategoryTransitionInMode { Auto, FromZero, SweepFromLeft, SweepFromRight, Expand }
 
-    public enum TransitionInSpeedType { Auto, Normal, ValueScaled, IndexScaled, Random }
+    public enum TransitionInSpeedType { Auto, Normal, ValueScaled, IndexScaled, Random, Constant }
 
     [ContentProperty(nameof(Series))]
     public class XamDataChart : Control
@@ -183,5 +183,6 @@ namespace Synetors.Controls.Charts
 
     public class SliceClickEventArgs : EventArgs
     {
+        public bool IsExploded { get; set; }
     }
 }

@@ -28,7 +28,10 @@ namespace Synetors.Windows.DataPresenter
 
     public enum DataItemUpdateTrigger { Default, OnCellValueChange, OnRecordUpdate }
 
-    public enum ClipboardError { CannotPasteOnReadOnlyDestinationCell, ConversionError, Other }
+    public enum ClipboardError { CannotPasteOnReadOnlyDestinationCell, ConversionError, Other, ReadOnlyCell = CannotPasteOnReadOnlyDestinationCell }
+
+    [Flags]
+    public enum AllowClipboardOperations { None = 0, Copy = 1, Cut = 2, Paste = 4, ClearContents = 8, All = Copy | Cut | Paste | ClearContents }
 
     public struct FieldLength
     {
@@ -54,6 +57,13 @@ namespace Synetors.Windows.DataPresenter
         public static readonly RoutedCommand Paste = new RoutedCommand("Paste", typeof(DataPresenterCommands));
         public static readonly RoutedCommand Copy = new RoutedCommand("Copy", typeof(DataPresenterCommands));
         public static readonly RoutedCommand DeleteSelectedDataRecords = new RoutedCommand("DeleteSelectedDataRecords", typeof(DataPresenterCommands));
+        public static readonly RoutedCommand StartEditMode = new RoutedCommand("StartEditMode", typeof(DataPresenterCommands));
+        public static readonly RoutedCommand EndEditModeAndCommitRecord = new RoutedCommand("EndEditModeAndCommitRecord", typeof(DataPresenterCommands));
+        public static readonly RoutedCommand EndEditModeAndDiscardChanges = new RoutedCommand("EndEditModeAndDiscardChanges", typeof(DataPresenterCommands));
+        public static readonly RoutedCommand CommitChangesToActiveRecord = new RoutedCommand("CommitChangesToActiveRecord", typeof(DataPresenterCommands));
+        public static readonly RoutedCommand CellBelow = new RoutedCommand("CellBelow", typeof(DataPresenterCommands));
+        public static readonly RoutedCommand CellRight = new RoutedCommand("CellRight", typeof(DataPresenterCommands));
+        public static readonly RoutedCommand CellNextByTab = new RoutedCommand("CellNextByTab", typeof(DataPresenterCommands));
     }
 
     public class FieldSettings
@@ -61,6 +71,11 @@ namespace Synetors.Windows.DataPresenter
         public CellClickAction CellClickAction { get; set; }
         public DataItemUpdateTrigger DataItemUpdateTrigger { get; set; }
         public bool? AllowEdit { get; set; }
+        public Type EditAsType { get; set; }
+        public double CellMaxHeight { get; set; } = double.NaN;
+        public Style EditorStyle { get; set; }
+        public Style LabelPresenterStyle { get; set; }
+        public TextAlignment? LabelTextAlignment { get; set; }
     }
 
     public abstract class FieldItem : DependencyObject
@@ -73,6 +88,13 @@ namespace Synetors.Windows.DataPresenter
         public Style CellValuePresenterStyle { get; set; }
         public FieldSettings Settings { get; } = new FieldSettings();
         public int Index { get; internal set; }
+        public int Row { get; set; }
+        public int Column { get; set; }
+        public int RowSpan { get; set; } = 1;
+        public int ColumnSpan { get; set; } = 1;
+        public FieldLength Height { get; set; }
+        public Visibility Visibility { get; set; }
+        public bool? AllowEdit { get; set; }
     }
 
     public class Field : FieldItem
@@ -101,6 +123,7 @@ namespace Synetors.Windows.DataPresenter
         public SelectionType SelectionTypeCell { get; set; }
         public SelectionType SelectionTypeField { get; set; }
         public bool? AutoGenerateFields { get; set; }
+        public AllowClipboardOperations AllowClipboardOperations { get; set; } = AllowClipboardOperations.All;
     }
 
     [System.Windows.Markup.ContentProperty(nameof(Fields))]
@@ -127,6 +150,7 @@ namespace Synetors.Windows.DataPresenter
         public virtual bool IsSpecialRecord => false;
         public FieldLayout FieldLayout { get; internal set; }
         public DataPresenterBase DataPresenter { get; internal set; }
+        public object Tag { get; set; }
     }
 
     public class DataRecord : Record
@@ -137,7 +161,16 @@ namespace Synetors.Windows.DataPresenter
         }
 
         public object DataItem { get; }
+        public int DataItemIndex => Index;
         public override bool IsDataRecord => true;
+
+        /// <summary>
+        /// Drops the edits pending on the record; nothing is pending here.
+        /// </summary>
+        public void CancelUpdate()
+        {
+        }
+
         public bool IsAddRecord { get; internal set; }
         public bool? IsFilteredOut { get; internal set; }
         public CellCollection Cells { get; } = new CellCollection();
@@ -156,6 +189,14 @@ namespace Synetors.Windows.DataPresenter
         public object Value { get; set; }
         public bool IsActive { get; set; }
         public bool IsSelected { get; set; }
+        public bool IsInEditMode { get; internal set; }
+    }
+
+    public class FilterCell : Cell
+    {
+        public FilterCell(DataRecord record, Field field) : base(record, field)
+        {
+        }
     }
 
     public class CellCollection : Collection<Cell>
@@ -259,6 +300,18 @@ namespace Synetors.Windows.DataPresenter
 
         public bool AutoFit { get; set; }
 
+        public object ActiveDataItem => (ActiveRecord as DataRecord)?.DataItem;
+
+        public GroupByArea GroupByArea { get; } = new GroupByArea();
+
+        public RecordManager RecordManager { get; } = new RecordManager();
+
+        /// <summary>
+        /// Runs a grid command on the active record or cell; nothing is shown here, so there is
+        /// nothing to move or edit.
+        /// </summary>
+        public bool ExecuteCommand(RoutedCommand command) => false;
+
         public event RoutedPropertyChangedEventHandler<IEnumerable> DataSourceChanged;
         public event EventHandler<FieldLayoutInitializedEventArgs> FieldLayoutInitialized;
         public event EventHandler<FieldPositionChangingEventArgs> FieldPositionChanging;
@@ -276,6 +329,11 @@ namespace Synetors.Windows.DataPresenter
         public event EventHandler<EditModeEndedEventArgs> EditModeEnded;
         public event EventHandler<ClipboardOperationErrorEventArgs> ClipboardOperationError;
         public event EventHandler<ExecutingCommandEventArgs> ExecutingCommand;
+        public event EventHandler<GroupedEventArgs> Grouped;
+        public event EventHandler<SortedEventArgs> Sorted;
+        public event EventHandler<RecordExpandedEventArgs> RecordExpanded;
+        public event EventHandler<RecordCollapsedEventArgs> RecordCollapsed;
+        public event EventHandler<RecordsInViewChangedEventArgs> RecordsInViewChanged;
 
         /// <summary>
         /// Rebuilds the records from the new source, one data record for each item.
@@ -322,11 +380,33 @@ namespace Synetors.Windows.DataPresenter
     {
     }
 
-    public class CellValuePresenter : ContentControl
+    public class RecordManager
+    {
+        /// <summary>
+        /// Turns the add-record row into a data record; there is no add-record row here.
+        /// </summary>
+        public void CommitAddRecord()
+        {
+        }
+    }
+
+    public class GroupByArea : Control
+    {
+        public event RoutedEventHandler Expanded;
+        public event RoutedEventHandler Collapsed;
+    }
+
+    public class ValuePresenter : ContentControl
+    {
+        public Synetors.Windows.Editors.ValueEditor Editor { get; internal set; }
+    }
+
+    public class CellValuePresenter : ValuePresenter
     {
         public Cell Cell { get; internal set; }
         public Field Field => Cell?.Field;
-        public Record Record => Cell?.Record;
+        public DataRecord Record => Cell?.Record;
+        public DataPresenterBase DataPresenter => Record?.DataPresenter;
         public object Value { get; set; }
         public bool IsInEditMode { get; set; }
 
@@ -363,7 +443,7 @@ namespace Synetors.Windows.DataPresenter.Events
 
     public class RecordAddedEventArgs : RoutedEventArgs
     {
-        public Record Record { get; set; }
+        public DataRecord Record { get; set; }
     }
 
     public class RecordsDeletedEventArgs : RoutedEventArgs
@@ -401,7 +481,29 @@ namespace Synetors.Windows.DataPresenter.Events
 
     public class RecordUpdatedEventArgs : RoutedEventArgs
     {
+        public DataRecord Record { get; set; }
+    }
+
+    public class GroupedEventArgs : RoutedEventArgs
+    {
+    }
+
+    public class SortedEventArgs : RoutedEventArgs
+    {
+    }
+
+    public class RecordExpandedEventArgs : RoutedEventArgs
+    {
         public Record Record { get; set; }
+    }
+
+    public class RecordCollapsedEventArgs : RoutedEventArgs
+    {
+        public Record Record { get; set; }
+    }
+
+    public class RecordsInViewChangedEventArgs : RoutedEventArgs
+    {
     }
 
     public class EditModeStartedEventArgs : RoutedEventArgs
@@ -418,6 +520,7 @@ namespace Synetors.Windows.DataPresenter.Events
     public class EditModeEndedEventArgs : RoutedEventArgs
     {
         public Cell Cell { get; set; }
+        public Synetors.Windows.Editors.ValueEditor Editor { get; set; }
         public bool ChangesAccepted { get; set; }
     }
 

@@ -19,9 +19,33 @@ namespace Synetors.Windows.DockManager
         public static readonly ResourceKey MenuItemStyleKey = new ComponentResourceKey(typeof(XamDockManager), nameof(MenuItemStyleKey));
 
         public List<object> Panes { get; } = new List<object>();
+
+        /// <summary>
+        /// The content panes found below the dock manager's logical tree.
+        /// </summary>
+        public IEnumerable<ContentPane> GetPanes(PaneNavigationOrder order)
+        {
+            var pending = new Stack<object>(Panes);
+            while (pending.Count > 0)
+            {
+                var current = pending.Pop();
+                if (current is ContentPane pane)
+                    yield return pane;
+                if (current is DependencyObject d)
+                    foreach (var child in LogicalTreeHelper.GetChildren(d))
+                        pending.Push(child);
+            }
+        }
     }
 
     public enum PaneCloseAction { HidePane, RemovePane }
+
+    public enum PaneNavigationOrder { ActivationOrder, VisibleOrder }
+
+    public static class DockManagerCommands
+    {
+        public static readonly RoutedCommand CloseActiveDocument = new RoutedCommand(nameof(CloseActiveDocument), typeof(DockManagerCommands));
+    }
 
     public static class ContentPaneCommands
     {

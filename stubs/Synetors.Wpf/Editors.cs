@@ -13,11 +13,22 @@ namespace Synetors.Windows.Editors
     {
         public static readonly DependencyProperty ValueProperty = DependencyProperty.Register(nameof(Value), typeof(object), typeof(ValueEditor));
 
+        public static readonly DependencyProperty FormatProviderProperty = DependencyProperty.Register(nameof(FormatProvider), typeof(IFormatProvider), typeof(ValueEditor));
+
         public object Value
         {
             get => GetValue(ValueProperty);
             set => SetValue(ValueProperty, value);
         }
+
+        public IFormatProvider FormatProvider
+        {
+            get => (IFormatProvider)GetValue(FormatProviderProperty);
+            set => SetValue(FormatProviderProperty, value);
+        }
+
+        public string Text { get; set; }
+        public Type ValueType { get; set; }
     }
 
     public class TextEditorBase : ValueEditor
@@ -49,9 +60,19 @@ namespace Synetors.Windows.Editors
 
     public class XamCheckEditor : ValueEditor
     {
+        public static readonly DependencyProperty IsThreeStateProperty = DependencyProperty.Register("IsThreeState", typeof(bool), typeof(XamCheckEditor));
     }
 
-    public class XamNumericEditor : TextEditorBase
+    public class XamMaskedEditor : TextEditorBase
+    {
+        public static readonly DependencyProperty MaskProperty = DependencyProperty.Register("Mask", typeof(string), typeof(XamMaskedEditor));
+        public static readonly DependencyProperty TrimFractionalZerosProperty = DependencyProperty.Register("TrimFractionalZeros", typeof(bool), typeof(XamMaskedEditor));
+        public static readonly DependencyProperty PromptCharProperty = DependencyProperty.Register("PromptChar", typeof(char), typeof(XamMaskedEditor));
+        public static readonly DependencyProperty PadCharProperty = DependencyProperty.Register("PadChar", typeof(char), typeof(XamMaskedEditor));
+        public static readonly DependencyProperty SpinIncrementProperty = DependencyProperty.Register("SpinIncrement", typeof(object), typeof(XamMaskedEditor));
+    }
+
+    public class XamNumericEditor : XamMaskedEditor
     {
     }
 }

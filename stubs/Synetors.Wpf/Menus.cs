@@ -66,6 +66,8 @@ namespace Synetors.Controls.Grids
 
     public class XamGrid : Control
     {
+        public object ActiveItem { get; set; }
+        public bool AutoGenerateColumns { get; set; } = true;
         public ObservableCollection<Column> Columns { get; } = new ObservableCollection<Column>();
         public SelectionSettings SelectionSettings { get; set; } = new SelectionSettings();
 
@@ -79,13 +81,30 @@ namespace Synetors.Controls.Grids
 
 namespace Synetors.Controls.Editors
 {
-    public class XamMultiColumnComboEditor : ComboBox
+    public class XamMultiColumnComboEditor : Control
     {
-        public event EventHandler<CancelEventArgs> DropDownClosing;
+        public ObservableCollection<ComboRow> Items { get; } = new ObservableCollection<ComboRow>();
+        public int SelectedIndex { get; set; } = -1;
+        public bool IsDropDownOpen { get; set; }
+
+        public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
+        public event EventHandler<System.ComponentModel.CancelEventArgs> DropDownClosing;
     }
 
-    public class CancelEventArgs : EventArgs
+    public class SelectionChangedEventArgs : EventArgs
     {
-        public bool Cancel { get; set; }
+    }
+
+    public class ComboRow : DependencyObject
+    {
+        public object Data { get; set; }
+        public bool IsFocused { get; set; }
+    }
+}
+
+namespace Synetors.Controls.Editors.Primitives
+{
+    public class SpecializedTextBox : TextBox
+    {
     }
 }
