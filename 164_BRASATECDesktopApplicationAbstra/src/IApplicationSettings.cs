@@ -2,7 +2,8 @@ using System.Globalization;
 
 namespace BRASATEC.Desktop.Application.Abstractions
 {
-    public enum VersionCheckOptions { Latest, Update, Disable };
+    // NotifyAllVersions, NotifyUpdates and Disabled are the WPF library's (212) names for these.
+    public enum VersionCheckOptions { Latest, Update, Disable, NotifyAllVersions = Latest, NotifyUpdates = Update, Disabled = Disable };
     public interface IApplicationSettings
     {
         CultureInfo CurrentCulture { get; set; }

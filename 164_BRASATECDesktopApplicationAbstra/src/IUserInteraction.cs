@@ -1,9 +1,12 @@
 namespace BRASATEC.Desktop.Application.Abstractions
 {
-    public enum UserInteractionOption { AbortRetryIgnore, OK, OKCancel, RetryCancel, YesNo, YesNoCancel };
-    public enum UserInteractionIcon { None, Question, Information, Warning, Error };
+    // The WPF library (212) names some members otherwise: Ok, Stop and Exclamation are other words
+    // for OK, Error and Warning; Default (Yes, No and Cancel), OKAndCancel and the *Button results
+    // are members of their own, as they stand beside the others in one switch.
+    public enum UserInteractionOption { AbortRetryIgnore, OK, OKCancel, RetryCancel, YesNo, YesNoCancel, Default, OKAndCancel, Ok = OK };
+    public enum UserInteractionIcon { None, Question, Information, Warning, Error, Stop = Error, Exclamation = Warning };
     
-    public enum UserInteractionResult { Abort, Cancel, Ignore, No, OK, Retry, Yes}
+    public enum UserInteractionResult { Abort, Cancel, Ignore, No, OK, Retry, Yes, NoButton, YesButton, HelpButton, Ok = OK }
 
     public interface IUserInteraction
     {

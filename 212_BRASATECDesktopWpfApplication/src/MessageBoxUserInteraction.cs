@@ -24,5 +24,23 @@ namespace BRASATEC.Desktop.Wpf.Application
                 
             return MessageBox.Show(message, caption, options.ToMessageBoxButtons(), icon.ToMessageBoxIcon()).ToInteractionResult();
         }
+
+        /// <summary>
+        /// A message box has no dialogs by type and no buttons of the caller's own wording.
+        /// </summary>
+        public UserInteractionResult Present(string dialogType, object data, UserInteractionOption options = UserInteractionOption.OK, UserInteractionIcon icon = UserInteractionIcon.None, object ownerWindow = null)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public int Present(string message, string caption, params string[] choiceOptions)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public int Present(object ownerWindow, string message, string caption, params string[] choiceOptions)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -6,7 +6,7 @@ using System.Windows.Navigation;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using BRASATEC.Desktop.Application.Abstractions;
-using BRASATEC.Web.VersionChecker.DesktopClient.Abstractions;
+using BRASATEC.Web.VersionChecker.Client.Abstractions.Models;
 using System.Diagnostics;
 
 namespace BRASATEC.Desktop.Wpf.Application
