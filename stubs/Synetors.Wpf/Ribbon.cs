@@ -31,8 +31,10 @@ namespace Synetors.Windows.Ribbon
         public ApplicationMenu2010 ApplicationMenu2010 { get; set; }
     }
 
+    [ContentProperty(nameof(RibbonGroups))]
     public class RibbonTabItem : TabItem
     {
+        public ObservableCollection<RibbonGroup> RibbonGroups { get; } = new ObservableCollection<RibbonGroup>();
     }
 
     [ContentProperty(nameof(Items))]
