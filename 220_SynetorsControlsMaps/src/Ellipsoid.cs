@@ -130,13 +130,13 @@ namespace Synetors.Controls.Maps
             referenceEllipsoids[EllipsoidType.WGS72] = new Ellipsoid(6378135, 1 / 298.26);
             referenceEllipsoids[EllipsoidType.WGS84] = new Ellipsoid(6378137, 0.0033528131778969143);
             referenceEllipsoids[EllipsoidType.NAD83] = new Ellipsoid(6378137, 0.0033528106647474805);
-            referenceEllipsoids[EllipsoidType.Australian] = new Ellipsoid(6378160, 0.0033500837520938024);
+            referenceEllipsoids[EllipsoidType.Australian] = new Ellipsoid(6378160, 1 / 298.25);
             referenceEllipsoids[EllipsoidType.Krassovsky] = new Ellipsoid(6378245, 1 / 298.3);
             referenceEllipsoids[EllipsoidType.International] = new Ellipsoid(6378388, 1 / 297.0);
             referenceEllipsoids[EllipsoidType.Hayford] = new Ellipsoid(6378388, 1 / 297.0);
             referenceEllipsoids[EllipsoidType.Clarke1880] = new Ellipsoid(6378249.1, 0.0034076194370612693);
             referenceEllipsoids[EllipsoidType.Clarke1866] = new Ellipsoid(6378206.4, 0.0033900603430741063);
-            referenceEllipsoids[EllipsoidType.Airy] = new Ellipsoid(6356256.909, 0.0033409060537217695);
+            referenceEllipsoids[EllipsoidType.Airy] = new Ellipsoid(6377563.396, 0.0033409060537217695);
             referenceEllipsoids[EllipsoidType.Bessel1841] = new Ellipsoid(6377397.155, 0.003342804613070366);
             referenceEllipsoids[EllipsoidType.Everest] = new Ellipsoid(6377276.345, 0.003324468085106383);
         }

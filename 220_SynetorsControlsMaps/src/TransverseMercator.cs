@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Runtime.CompilerServices;
 using System.Windows.Automation.Peers;
 using System.Windows.Automation;
-using Synetors.Shared;
  
 using System.Windows.Media;
  
@@ -47,7 +46,7 @@ namespace Synetors.Controls.Maps
 			// Each zone is 6 degrees wide and the meridian is its centre: zone 1 gives -177, zone
 			// 31 gives 3, zone 60 gives 177.
 			t.CentralMeridian = (zone - 1) * 6 - 180 + 3;
-			t.LatitudeOrigin = 31;
+			t.LatitudeOrigin = 0;
 			// Project and Unproject read only the cached fields, so they must be recomputed after
 			// the meridian and origin change.
 			t.UpdateConstants();
