@@ -32,7 +32,7 @@ namespace Synetors.Controls.Barcodes
             this.FirstPixelOfPattern.Clear();
             this.LastPixelOfPattern.Clear();
             // -1 marks that no start character has been measured yet.
-            this.StartCharPixelsCount = BarcodeReader.Undefined;
+            this.StartCharPixelsCount = NotFound;
         }
 
         /// <summary>
