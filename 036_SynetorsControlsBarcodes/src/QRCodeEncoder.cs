@@ -164,7 +164,7 @@ namespace Synetors.Controls.Barcodes
         /// Consturctor: QRCodeEncoder class
         /// </summary>
         /// <param name="barcode">QR barcode to use for encoding.</param>
-        public QRCodeEncoder(XamQRCodeBarcode barcode)
+        public QRCodeEncoder(IQRCodeBarcode barcode)
             : base(barcode)
         {
             Barcode = barcode;
@@ -2536,7 +2536,7 @@ namespace Synetors.Controls.Barcodes
         /// <summary>
 		/// Gets or sets the QR barcode whose data is encoded.
         /// </summary>
-        private XamQRCodeBarcode Barcode
+        private IQRCodeBarcode Barcode
         {
 			get;
 			set;

@@ -12,7 +12,7 @@ namespace Synetors.Controls.Barcodes
     /// </summary>
     [UltraLicense("XamQRCodeBarcode", UltraLicenseAttribute.WpfProductType.Synetors)]
     [LicenseProvider(typeof(UltraLicenseProvider))]
-    public class XamQRCodeBarcode : XamGridBarcode
+    public class XamQRCodeBarcode : XamGridBarcode, IQRCodeBarcode
     {
         #region Private members
 
