@@ -387,8 +387,8 @@ namespace Synetors.Controls.Charts
         private void NotifyStatus()
         {
             // BeginInvoke queues the notification, so handlers run later on the owning thread
-            // rather than inside the lock.
-            this.Dispatcher.BeginInvoke(new ThreadStart(DoNotifyStatus));
+            // rather than inside the lock. A runtime without a dispatcher (Mono) sends none.
+            this.Dispatcher?.BeginInvoke(new ThreadStart(DoNotifyStatus));
         }
 
         private void DoNotifyStatus()

@@ -15,7 +15,7 @@ namespace Synetors.Controls.Maps
         /// Throws ArgumentNullException for a null array. Null entries are skipped later by
         /// ProgressMonitor, but UriProcessor throws on them.
         /// </summary>
-        internal MultiUriProcessor(Uri[] uris)
+        internal MultiUriProcessor(params Uri[] uris)
         {
             if (uris == null)
             {

@@ -573,21 +573,21 @@ namespace Synetors.Controls.Maps
                             break;
                         case XBaseDataType.Date:
                             DateTime dt;
-                            if (DateTime.TryParse(str, out dt))
+                            if (DateTime.TryParseExact(str.Trim(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dt))
                             {
                                 retVal.Fields.Add(field.Name, dt);
                             }
                             break;
                         case XBaseDataType.FloatingPoint:
                             float flt;
-                            if (float.TryParse(str, out flt))
+                            if (float.TryParse(str, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out flt))
                             {
                                 retVal.Fields.Add(field.Name, flt);
                             }
                             break;
                         case XBaseDataType.Number:
                             double dbl;
-                            if (double.TryParse(str, out dbl))
+                            if (double.TryParse(str, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dbl))
                             {
                                 retVal.Fields.Add(field.Name, dbl);
                             }
