@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Synetors.Collections;
-using Synetors.OLAP.Data;
 using Synetors.Olap;
 using System.Linq;
 namespace Synetors.Olap
@@ -243,9 +241,9 @@ namespace Synetors.Olap
 			if (oldResult == null)
 				return new SingleResult<Nullable<System.Int16>>(value);
 
-			// Lifted addition yields null if either operand is null, so a null value here makes
-			// the running total null. For example, 4 + null gives null.
-			oldResult.Value += value;
+			// A null value leaves the running total unchanged, and a null total takes the first value.
+			if (oldResult.Value == null) oldResult.Value = value;
+			else if (value != null) oldResult.Value += value;
 
 			return oldResult;
 		}
@@ -358,8 +356,9 @@ namespace Synetors.Olap
 			if (oldResult == null)
 				return new SingleResult<Nullable<Int32>>(value);
 
-			// Lifted addition makes the total null whenever either side is null.
-			oldResult.Value += value;
+			// A null value leaves the running total unchanged, and a null total takes the first value.
+			if (oldResult.Value == null) oldResult.Value = value;
+			else if (value != null) oldResult.Value += value;
 
 			return oldResult;
 		}
@@ -477,8 +476,9 @@ namespace Synetors.Olap
 			if (oldResult == null)
 				return new SingleResult<Nullable<Int64>>(value);
 
-			// Lifted addition makes the total null whenever either side is null.
-			oldResult.Value += value;
+			// A null value leaves the running total unchanged, and a null total takes the first value.
+			if (oldResult.Value == null) oldResult.Value = value;
+			else if (value != null) oldResult.Value += value;
 
 			return oldResult;
 		}
@@ -594,8 +594,9 @@ namespace Synetors.Olap
 			if (oldResult == null)
 				return new SingleResult<Nullable<double>>(value);
 
-			// Lifted addition makes the total null whenever either side is null.
-			oldResult.Value += value;
+			// A null value leaves the running total unchanged, and a null total takes the first value.
+			if (oldResult.Value == null) oldResult.Value = value;
+			else if (value != null) oldResult.Value += value;
 
 			return oldResult;
 		}
@@ -711,9 +712,9 @@ namespace Synetors.Olap
 			if (oldResult == null)
 				return new SingleResult<Nullable<decimal>>(value);
 
-			// Lifted addition gives null if either side is null; otherwise an out-of-range total
-			// throws OverflowException.
-			checked { oldResult.Value += value; }
+			// A null value leaves the running total unchanged; an out-of-range total throws OverflowException.
+			if (oldResult.Value == null) oldResult.Value = value;
+			else if (value != null) checked { oldResult.Value += value; }
 
 			return oldResult;
 		}
@@ -827,8 +828,9 @@ namespace Synetors.Olap
 			if (oldResult == null)
 				return new SingleResult<Nullable<float>>(value);
 
-			// Lifted addition makes the total null whenever either side is null.
-			oldResult.Value += value;
+			// A null value leaves the running total unchanged, and a null total takes the first value.
+			if (oldResult.Value == null) oldResult.Value = value;
+			else if (value != null) oldResult.Value += value;
 
 			return oldResult;
 		}

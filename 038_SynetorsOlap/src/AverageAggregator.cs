@@ -47,9 +47,10 @@ namespace Synetors.Olap
             else
             {
                 AverageValue<T> averageValue = oldResult.Cache;
-                // The cached value is changed in place and the same result object is returned, so
-                // any Value it stored when created may be stale.
+                // The cached value is changed in place and the same result object is returned
+                // with its Value brought up to date.
                 averageValue.IncreaseWith(value, Sum);
+                oldResult.Value = averageValue.Result;
                 return oldResult;
             } 
         }

@@ -2,7 +2,7 @@ using System;
 
 namespace Synetors.Olap
 {
-	public class CalculatedMeasureViewModel : CalculatedItemViewModel, IMeasureViewModel
+	public class CalculatedMeasureViewModel : CalculatedItemViewModel, IMeasureViewModel, Data.IMeasure
 	{
 		private string _uniqueName;
 

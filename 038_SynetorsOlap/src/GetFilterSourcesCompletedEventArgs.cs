@@ -1,3 +1,4 @@
+using Synetors.Olap.Data.Base;
 using System;
 using System.Collections.Generic;
 using Synetors.Olap.Data;

@@ -48,6 +48,25 @@ namespace Synetors.Olap
             return new SingleResult<Decimal?>(min);
 		}
 
+
+        /// <summary>
+        /// Evaluates.
+        /// </summary>
+        /// <param name="oldResult">The old result.</param>
+        /// <param name="value">The value which to accumulate.</param>
+        /// <returns>The aggregation result.</returns>
+        public override IAggregationResult<Decimal?, Decimal?> Evaluate(IAggregationResult<Decimal?, Decimal?> oldResult, Decimal? value)
+        {
+            if (oldResult == null)
+                return new SingleResult<Decimal?>(value);
+
+            // A null value leaves the running minimum unchanged; a null minimum takes the first value.
+            if (value != null && (oldResult.Value == null || value.Value < oldResult.Value.Value))
+                oldResult.Value = value;
+
+            return oldResult;
+        }
+
 		#endregion // Evaluate
 	}
 }

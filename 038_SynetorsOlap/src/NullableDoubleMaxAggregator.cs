@@ -49,6 +49,25 @@ namespace Synetors.Olap
             return new SingleResult<Double?>(max);
 		}
 
+
+        /// <summary>
+        /// Evaluates.
+        /// </summary>
+        /// <param name="oldResult">The old result.</param>
+        /// <param name="value">The value which to accumulate.</param>
+        /// <returns>The aggregation result.</returns>
+        public override IAggregationResult<Double?, Double?> Evaluate(IAggregationResult<Double?, Double?> oldResult, Double? value)
+        {
+            if (oldResult == null)
+                return new SingleResult<Double?>(value);
+
+            // A null value leaves the running maximum unchanged; a null maximum takes the first value.
+            if (value != null && (oldResult.Value == null || value.Value > oldResult.Value.Value))
+                oldResult.Value = value;
+
+            return oldResult;
+        }
+
 		#endregion // Evaluate
 	}
 }

@@ -48,6 +48,25 @@ namespace Synetors.Olap
             return new SingleResult<Single?>(max);
         }
 
+
+        /// <summary>
+        /// Evaluates.
+        /// </summary>
+        /// <param name="oldResult">The old result.</param>
+        /// <param name="value">The value which to accumulate.</param>
+        /// <returns>The aggregation result.</returns>
+        public override IAggregationResult<Single?, Single?> Evaluate(IAggregationResult<Single?, Single?> oldResult, Single? value)
+        {
+            if (oldResult == null)
+                return new SingleResult<Single?>(value);
+
+            // A null value leaves the running maximum unchanged; a null maximum takes the first value.
+            if (value != null && (oldResult.Value == null || value.Value > oldResult.Value.Value))
+                oldResult.Value = value;
+
+            return oldResult;
+        }
+
         #endregion // Evaluate
 	}
 }

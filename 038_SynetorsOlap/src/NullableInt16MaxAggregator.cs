@@ -50,6 +50,25 @@ namespace Synetors.Olap
             return new SingleResult<Int16?>(max);
 		}
 
+
+        /// <summary>
+        /// Evaluates.
+        /// </summary>
+        /// <param name="oldResult">The old result.</param>
+        /// <param name="value">The value which to accumulate.</param>
+        /// <returns>The aggregation result.</returns>
+        public override IAggregationResult<Int16?, Int16?> Evaluate(IAggregationResult<Int16?, Int16?> oldResult, Int16? value)
+        {
+            if (oldResult == null)
+                return new SingleResult<Int16?>(value);
+
+            // A null value leaves the running maximum unchanged; a null maximum takes the first value.
+            if (value != null && (oldResult.Value == null || value.Value > oldResult.Value.Value))
+                oldResult.Value = value;
+
+            return oldResult;
+        }
+
 		#endregion // Evaluate
 	}
 }

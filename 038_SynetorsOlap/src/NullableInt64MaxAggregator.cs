@@ -48,6 +48,25 @@ namespace Synetors.Olap
             return new SingleResult<Int64?>(max);
 		}
 
+
+        /// <summary>
+        /// Evaluates.
+        /// </summary>
+        /// <param name="oldResult">The old result.</param>
+        /// <param name="value">The value which to accumulate.</param>
+        /// <returns>The aggregation result.</returns>
+        public override IAggregationResult<Int64?, Int64?> Evaluate(IAggregationResult<Int64?, Int64?> oldResult, Int64? value)
+        {
+            if (oldResult == null)
+                return new SingleResult<Int64?>(value);
+
+            // A null value leaves the running maximum unchanged; a null maximum takes the first value.
+            if (value != null && (oldResult.Value == null || value.Value > oldResult.Value.Value))
+                oldResult.Value = value;
+
+            return oldResult;
+        }
+
 		#endregion // Evaluate
 	}
 }

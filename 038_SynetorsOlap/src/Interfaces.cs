@@ -1,0 +1,251 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using Synetors.Olap.Data;
+using Synetors.Olap.Data.Base;
+
+namespace Synetors.Olap
+{
+    /// <summary>
+    /// The result of an aggregation: its value and the cache kept to extend it with more values.
+    /// </summary>
+    public interface IAggregationResult
+    {
+        object Value { get; }
+
+        object Cache { get; }
+    }
+
+    /// <summary>
+    /// Something that is aggregated: a measure gives its aggregator and reads its value from an item.
+    /// </summary>
+    public interface IAggregateable
+    {
+        object GetValue(object instance);
+
+        IAggregator Aggregator { get; set; }
+    }
+
+    public interface IAreaItemViewModel
+    {
+        object CompareKey { get; }
+    }
+
+    public interface IResultAxis
+    {
+        ReadOnlyCollection<ITuple> Tuples { get; }
+
+        TupleResolver TupleResolver { get; }
+
+        int GetTupleIndex(ITuple tuple);
+
+        int[] MaxDepthAxis { get; }
+    }
+
+    public interface IConnectionSettings
+    {
+    }
+
+    public interface IDataProvider
+    {
+        IConnectionSettings ConnectionSettings { get; }
+
+        event EventHandler<LoadSchemaCompletedEventArgs> LoadSchemaCompleted;
+
+        event EventHandler<LoadCubesCompletedEventArgs> LoadCubesCompleted;
+
+        event EventHandler<AsyncCompletedEventArgs> LoadDimensionsCompleted;
+
+        event EventHandler<AsyncCompletedEventArgs> LoadMeasuresCompleted;
+
+        event EventHandler<AsyncCompletedEventArgs> LoadMeasureGroupsCompleted;
+
+        event EventHandler<AsyncCompletedEventArgs> LoadMeasureGroupDimensionsCompleted;
+
+        event EventHandler<AsyncCompletedEventArgs> LoadMembersCompleted;
+
+        void LoadSchemaAsync();
+
+        void LoadCubesAsync(string catalogName);
+
+        void LoadDimensionsAsync(ICube cube);
+
+        void LoadMeasuresAsync(ICube cube);
+
+        void LoadMeasureGroupsAsync(ICube cube);
+
+        void LoadMeasureGroupDimensionsAsync(ICube cube);
+
+        void LoadMembersAsync(ICube cube, IMember member);
+
+        void LoadMembersAsync(ICube cube, ILevel level);
+
+        void LoadMembersAsync(ICube cube, IHierarchy hierarchy);
+
+        void LoadMembersAsync(ICube cube, IFilterMember filterMember);
+    }
+
+    public interface IOlapViewModel
+    {
+        AreaItemsCollection Columns { get; }
+
+        AreaItemsCollection Rows { get; }
+
+        AreaItemsCollection Filters { get; }
+
+        AreaItemsCollection Measures { get; }
+    }
+
+    /// <summary>
+    /// Aggregates values into an <see cref="IAggregationResult"/>.
+    /// </summary>
+    public interface IAggregator
+    {
+        IAggregationResult Evaluate(IAggregationResult oldResult, IAggregateable aggregateable, IEnumerable items);
+
+        IAggregationResult Evaluate(IAggregationResult oldResult, object value);
+    }
+
+    public interface ICoreOlapElement
+    {
+    }
+
+    public interface IValueConditionViewModel : IViewModel
+    {
+        ILevel SelectedLevel { get; set; }
+
+        ValueConditionExpression ValueExpression { get; }
+
+        TopValueConditionExpression TopValueExpression { get; }
+
+        ValueFilterConditionWrapper SelectedValueFilterCondition { get; set; }
+
+        bool IsComplete { get; }
+
+        void UpdateExpression();
+    }
+
+    public interface IMeasureViewModel : IAreaItemViewModel
+    {
+        IMeasure Measure { get; }
+    }
+
+    public interface IFilterableMeasureViewModel
+    {
+    }
+
+    public interface IOlapComposition
+    {
+        T ResolveOlapPart<T>(params object[] parameters) where T : class;
+    }
+
+    /// <summary>
+    /// An aggregator computed from the results of its parts, for the cells and for the totals.
+    /// </summary>
+    public interface ICompoundAggregator : IAggregator
+    {
+        string Identity { get; }
+
+        List<IAggregator> Parts { get; }
+
+        IAggregationResult Evaluate(IList<IAggregationResult> totalsCache, IList<IAggregationResult> cellsCache);
+    }
+
+    public interface IAggregationResult<TResult, TCache> : IAggregationResult
+    {
+        new TResult Value { get; set; }
+
+        new TCache Cache { get; }
+    }
+
+    public interface IAggregator<T> : IAggregator
+    {
+        IAggregationResult<T, T> Evaluate(IAggregationResult<T, T> oldResult, IAggregateable aggregateable, IEnumerable items);
+
+        IAggregationResult<T, T> Evaluate(IAggregationResult<T, T> oldResult, T value);
+    }
+
+    public interface IAggregator<TResult, TCache> : IAggregator
+    {
+        IAggregationResult<TResult, TCache> Evaluate(IAggregationResult<TResult, TCache> oldResult, IAggregateable aggregateable, IEnumerable items);
+
+        IAggregationResult<TResult, TCache> Evaluate(IAggregationResult<TResult, TCache> oldResult, TResult value);
+    }
+
+    public interface IAggregator<TResult, TCache, T> : IAggregator
+    {
+        IAggregationResult<TResult, TCache> Evaluate(IAggregationResult<TResult, TCache> oldResult, IAggregateable aggregateable, IEnumerable items);
+
+        IAggregationResult<TResult, TCache> Evaluate(IAggregationResult<TResult, TCache> oldResult, T value);
+    }
+
+    public interface IFilterViewModel : IAreaItemViewModel, INotifyPropertyChanged
+    {
+        IHierarchy Hierarchy { get; }
+
+        IOlapViewModel ViewModel { get; }
+
+        IDataProvider DataProvider { get; }
+
+        ReadOnlyObservableCollection<IFilterMember> FilterMembers { get; }
+
+        bool IsLoadingMembers { get; }
+
+        event EventHandler<AsyncCompletedEventArgs> LoadFilterMembersCompleted;
+
+        IFilterMember GetFilterMember(IMember member);
+
+        void LoadFilterMembersAsync();
+
+        void AttachToProvider();
+    }
+
+    public interface IFilterExpression
+    {
+        IFilterExpressionGroup Group { get; set; }
+    }
+
+    public interface IFilterExpressionGroup
+    {
+        IList<IFilterExpression> Expressions { get; }
+    }
+
+    public interface IAdvancedFilterViewModel
+    {
+    }
+
+    public interface IMeasureListViewModel : IAreaItemViewModel
+    {
+        int Index { get; set; }
+
+        MeasureListLocation MeasureListLocation { get; set; }
+
+        OlapElementCollection<IMeasure> Measures { get; }
+    }
+
+    public interface ICalculatedItemViewModel : ICalculatedOlapElement
+    {
+    }
+
+    /// <summary>
+    /// A view model that releases what it holds when it is destroyed.
+    /// </summary>
+    public interface IViewModel
+    {
+        void Destroy();
+    }
+
+    /// <summary>
+    /// A data provider whose source can change and be updated.
+    /// </summary>
+    public interface IChangeableDataProvider : IDataProvider
+    {
+        event EventHandler<DataProviderSourceChangedEventArgs> DataProviderSourceChanged;
+
+        bool HasChanges { get; }
+
+        void Update();
+    }
+}
