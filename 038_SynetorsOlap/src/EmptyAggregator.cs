@@ -15,6 +15,8 @@ namespace Synetors.Olap
 
         #region IAggregator Members
 
+        public string Identity { get; set; }
+
         #region Evaluate
 
         /// <summary>

@@ -103,6 +103,8 @@ namespace Synetors.Olap
     /// </summary>
     public interface IAggregator
     {
+        string Identity { get; }
+
         IAggregationResult Evaluate(IAggregationResult oldResult, IAggregateable aggregateable, IEnumerable items);
 
         IAggregationResult Evaluate(IAggregationResult oldResult, object value);
@@ -146,8 +148,6 @@ namespace Synetors.Olap
     /// </summary>
     public interface ICompoundAggregator : IAggregator
     {
-        string Identity { get; }
-
         List<IAggregator> Parts { get; }
 
         IAggregationResult Evaluate(IList<IAggregationResult> totalsCache, IList<IAggregationResult> cellsCache);
@@ -200,6 +200,10 @@ namespace Synetors.Olap
         void LoadFilterMembersAsync();
 
         void AttachToProvider();
+
+        bool IsDirty { get; set; }
+
+        IFilterMember GetFilterMember(int memberUniqueId);
     }
 
     public interface IFilterExpression
@@ -247,5 +251,7 @@ namespace Synetors.Olap
         bool HasChanges { get; }
 
         void Update();
+
+        int UpdateTimeout { get; set; }
     }
 }

@@ -11,6 +11,7 @@ using Synetors.Olap.Core;
 using Synetors.Olap.Data;
 using Synetors.Olap.Data.Base;
 using ItemInfo = Synetors.Olap.Core.PositionItemInfo<string, object>;
+using ITuple = Synetors.Olap.Data.ITuple;
 
 namespace Synetors.Olap.FlatData
 {

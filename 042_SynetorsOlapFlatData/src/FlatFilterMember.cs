@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Synetors.Olap.Data;
 using Synetors.Olap.Data.Base;
-using Synetors.Olap.ViewModel;
 using System.Collections.ObjectModel;
-using Synetors.Collections;
 
 namespace Synetors.Olap.FlatData
 {

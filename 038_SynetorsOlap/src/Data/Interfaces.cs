@@ -53,7 +53,7 @@ namespace Synetors.Olap.Data
     {
     }
 
-    public interface IFilterMember : IFilterSource
+    public interface IFilterMember : IOlapElement, IFilterSource, ISupportTransactions
     {
         IMember Member { get; }
 
@@ -72,12 +72,6 @@ namespace Synetors.Olap.Data
         bool IsLoaded { get; set; }
 
         bool IsChangeSource { get; }
-
-        bool HasPendingChanges { get; }
-
-        void CommitChanges();
-
-        void RollbackChanges();
 
         void AddFilterMembers(ObservableCollection<IFilterMember> filterMembers);
 
@@ -112,6 +106,7 @@ namespace Synetors.Olap.Data
 
     public interface IPivotDataSlicer
     {
+        IPivotDataSlicerProvider SlicerProvider { get; set; }
     }
 
     public interface IPivotDataSlicerItem
@@ -155,5 +150,11 @@ namespace Synetors.Olap.Data
         bool IsTotal { get; set; }
 
         object OrderByKey { get; }
+
+        int ChildCount { get; }
+
+        bool HasChildren { get; }
+
+        int ParentUniqueId { get; }
     }
 }

@@ -164,9 +164,15 @@ namespace Synetors.Olap.Data.Base
         private static readonly Member empty = new Member(string.Empty, string.Empty, string.Empty, null, string.Empty, 0, null, 0, false, false, false);
         private readonly ObservableCollection<IMember> _members = new ObservableCollection<IMember>();
 
+        private static int lastUniqueId = -1;
+
+        /// <summary>
+        /// Each member made with this constructor gets the next unique id (0, 1, 2, ...).
+        /// </summary>
         public Member(string name, string uniqueName, string caption, string parentUniqueName, string levelName, int levelDepth,
             ILevel parentLevel, int childCount, bool drilledDown, bool parentSameAsPrevious, bool isTotal)
-            : this(name, uniqueName, caption, parentUniqueName, levelName, levelDepth, parentLevel, childCount, drilledDown, parentSameAsPrevious, isTotal, 0)
+            : this(name, uniqueName, caption, parentUniqueName, levelName, levelDepth, parentLevel, childCount, drilledDown, parentSameAsPrevious, isTotal,
+                System.Threading.Interlocked.Increment(ref lastUniqueId))
         {
         }
 
@@ -190,6 +196,28 @@ namespace Synetors.Olap.Data.Base
 
         public static Member Empty { get { return empty; } }
 
+        /// <summary>
+        /// A copy of this member with the same unique id; its children are copied too when asked.
+        /// </summary>
+        public Member Clone(bool withChildren)
+        {
+            var clone = new Member(Name, UniqueName, Caption, ParentUniqueName, LevelName, LevelDepth, ParentLevel, ChildCount,
+                DrilledDown, ParentSameAsPrevious, IsTotal, UniqueId);
+            clone.ParentMember = ParentMember;
+            clone.OrderByKey = OrderByKey;
+            clone.Ordinal = Ordinal;
+            clone.Tag = Tag;
+            clone.IsLoaded = IsLoaded;
+            if (withChildren)
+            {
+                foreach (IMember child in Members)
+                {
+                    clone.MembersCollection.Add(child);
+                }
+            }
+            return clone;
+        }
+
         public string Name { get; private set; }
         public string UniqueName { get; private set; }
         public string Caption { get; set; }
@@ -204,6 +232,10 @@ namespace Synetors.Olap.Data.Base
         public int UniqueId { get; private set; }
         public IMember ParentMember { get; internal set; }
         public object OrderByKey { get; set; }
+        // User data taken from the items for this member.
+        public object Tag { get; set; }
+        public bool HasChildren { get { return ChildCount > 0 || _members.Count > 0; } }
+        public int ParentUniqueId { get { return ParentMember != null ? ParentMember.UniqueId : -1; } }
         public int Ordinal { get; set; }
         // Set once the children of this member have been loaded.
         public bool IsLoaded { get; set; }

@@ -38,5 +38,7 @@ namespace Synetors.Olap.Data.Base
         void CommitChanges();
 
         void RollbackChanges();
+
+        bool HasPendingChanges { get; }
     }
 }
