@@ -31,6 +31,8 @@ namespace Synetors.Olap
     public interface IAreaItemViewModel
     {
         object CompareKey { get; }
+
+        string Caption { get; }
     }
 
     public interface IResultAxis
@@ -110,8 +112,12 @@ namespace Synetors.Olap
         IAggregationResult Evaluate(IAggregationResult oldResult, object value);
     }
 
+    /// <summary>
+    /// An element known to the OLAP core by its unique name.
+    /// </summary>
     public interface ICoreOlapElement
     {
+        string UniqueName { get; }
     }
 
     public interface IValueConditionViewModel : IViewModel
@@ -204,11 +210,19 @@ namespace Synetors.Olap
         bool IsDirty { get; set; }
 
         IFilterMember GetFilterMember(int memberUniqueId);
+
+        bool? IsAllSelected { get; set; }
+
+        bool HasPendingChanges { get; }
+
+        void CommitChanges();
     }
 
     public interface IFilterExpression
     {
         IFilterExpressionGroup Group { get; set; }
+
+        ILevel Level { get; set; }
     }
 
     public interface IFilterExpressionGroup
@@ -229,8 +243,9 @@ namespace Synetors.Olap
         OlapElementCollection<IMeasure> Measures { get; }
     }
 
-    public interface ICalculatedItemViewModel : ICalculatedOlapElement
+    public interface ICalculatedItemViewModel : ICalculatedOlapElement, ICoreCalculatedElement
     {
+        ICalculatedOlapElement Member { get; }
     }
 
     /// <summary>
@@ -253,5 +268,27 @@ namespace Synetors.Olap
         void Update();
 
         int UpdateTimeout { get; set; }
+    }
+
+    /// <summary>
+    /// A connection to an OLAP server.
+    /// </summary>
+    public interface IOlapConnection : Synetors.Olap.Core.IConnection
+    {
+    }
+
+    /// <summary>
+    /// The settings of a connection to an OLAP server.
+    /// </summary>
+    public interface IOlapConnectionSettings : IConnectionSettings
+    {
+    }
+
+    /// <summary>
+    /// A calculated element: its MDX expression under its unique name.
+    /// </summary>
+    public interface ICoreCalculatedElement : ICoreOlapElement
+    {
+        string Expression { get; }
     }
 }

@@ -69,7 +69,7 @@ namespace Synetors.Olap
 
 		public string Name { get; set; }
 
-		public void AddChild(VisualMember child, bool ishierarchyRoot)
+		public void AddChild(VisualMember child, bool ishierarchyRoot = false)
 		{
 			// The child is re-parented but not removed from any previous parent's lists.
 			child.Parent = this;

@@ -51,4 +51,11 @@ namespace Synetors.Olap.Core
 
         bool IsExpandable { get; }
     }
+
+    /// <summary>
+    /// A connection to a server.
+    /// </summary>
+    public interface IConnection
+    {
+    }
 }

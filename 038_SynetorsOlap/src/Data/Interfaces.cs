@@ -13,6 +13,8 @@ namespace Synetors.Olap.Data
         OlapElementCollection<IMeasureGroup> MeasureGroups { get; }
 
         Dictionary<IMeasureGroup, List<IDimension>> MeasureGroupDimensions { get; }
+
+        string CatalogName { get; }
     }
 
     public interface IHierarchy : IOlapElement
@@ -81,6 +83,8 @@ namespace Synetors.Olap.Data
     public interface ICell
     {
         object Value { get; }
+
+        string FormattedValue { get; }
     }
 
     public interface IResult
@@ -107,10 +111,21 @@ namespace Synetors.Olap.Data
     public interface IPivotDataSlicer
     {
         IPivotDataSlicerProvider SlicerProvider { get; set; }
+
+        IHierarchy TargetHierarchy { get; }
+
+        ILevel TargetLevel { get; }
+
+        IEnumerable<IPivotDataSlicerItem> Items { get; }
+
+        IHierarchy GetTargetHierarchy();
     }
 
     public interface IPivotDataSlicerItem
     {
+        IFilterMember FilterSource { get; }
+
+        bool IsSelected { get; }
     }
 
     public interface IPivotDataSlicerProvider
@@ -124,6 +139,7 @@ namespace Synetors.Olap.Data
 
     public interface ICalculatedOlapElement : IOlapElement
     {
+        string Expression { get; }
     }
 
     public interface IAxisNode
@@ -156,5 +172,7 @@ namespace Synetors.Olap.Data
         bool HasChildren { get; }
 
         int ParentUniqueId { get; }
+
+        bool IsCalculated { get; }
     }
 }

@@ -20,6 +20,14 @@ namespace Synetors.Olap.Xmla
         /// </summary>
         private readonly string[] _axisNames = { "COLUMNS", "ROWS", "PAGES" }; 
 
+        /// <summary>
+        /// Axis indexes of the query: the slicer (filter) axis comes after columns and rows.
+        /// </summary>
+        public static class OlapAxisType
+        {
+            public const int FilterAxis = 2;
+        }
+
         public MdxAxis(int axisIndex)
             : this(axisIndex, new MdxSettings())
         { }

@@ -13,7 +13,6 @@ using Synetors.Olap.Xmla.Core;
 using Synetors.Olap.Data.Xmla.Provider.SqlAnalysisServices2008;
 using Synetors.Olap.Data;
 using Synetors.Olap.Data.Base;
-using Synetors.Olap.Xmla.Core.Schemas;
 using Synetors.Olap.Core;
 
 namespace Synetors.Olap.Xmla
@@ -276,8 +275,8 @@ namespace Synetors.Olap.Xmla
             this.EnsureProperty(additionalProperties, XmlaCommand.CatalogPropertyNameStringConstant, query.Cube.CatalogName);
             this.EnsureProperty(additionalProperties, XmlaCommand.CubePropertyNameStringConstant, query.Cube.UniqueName);
 
-            var provider = new XmlaDataProvider(connection, this.OnInitXmlaMethod);
-            var task = provider.ExecuteStatementAsync(mdx, additionalProperties);
+            var provider = new Core.XmlaDataProvider(connection, this.OnInitXmlaMethod);
+            var task = provider.ExecuteStatementAsync(mdx, additionalProperties, null);
             // The continuation runs on UITaskScheduler.Instance, so result handling and the
             // completed event run on that scheduler's thread.
             task.ContinueWith(t => this.XmlaServiceExecuteCompleted(t, query), UITaskScheduler.Instance);

@@ -11,7 +11,6 @@ using Synetors.Olap.Core.Data;
 using Synetors.Olap.Data;
 using Synetors.Olap.Xmla.Core;
 
-using CoreOlapSchema=Synetors.Olap.Core.Data.OlapSchema;
 using CoreLevel=Synetors.Olap.Core.Data.Level;
 using CoreData=Synetors.Olap.Core.Data;
 using Synetors.Olap.Data.Base;

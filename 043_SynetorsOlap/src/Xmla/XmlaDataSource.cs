@@ -20,6 +20,8 @@ using CellData = Synetors.Olap.Data.Xmla.Provider.SqlAnalysisServices2008.CellDa
 using Deserializer = Synetors.Olap.Data.Xmla.Provider.SqlAnalysisServices2008.Deserializer;
 using DeserializeException = Synetors.Olap.Data.Xmla.Provider.SqlAnalysisServices2008.DeserializeException;
 using Tuples = Synetors.Olap.Data.Xmla.Provider.SqlAnalysisServices2008.Tuples;
+using Member = Synetors.Olap.Data.Xmla.SqlAnalysisServices2008.Member;
+using OlapSchema = Synetors.Olap.Data.Xmla.SqlAnalysisServices2008.OlapSchema;
 using System.Xml.Linq;
 using System.ServiceModel.Channels;
 using System.Threading.Tasks;

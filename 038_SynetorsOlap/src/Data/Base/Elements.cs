@@ -103,6 +103,8 @@ namespace Synetors.Olap.Data.Base
         // The display folder under which the hierarchy is grouped.
         public string GroupName { get { return DisplayFolder; } }
         public OlapElementCollection<ILevel> Levels { get; private set; }
+        // Set once the members of all levels have been loaded.
+        public bool IsLoaded { get; set; }
         internal ObservableCollection<ILevel> LevelsCollection { get { return _levels; } }
     }
 
@@ -234,6 +236,8 @@ namespace Synetors.Olap.Data.Base
         public object OrderByKey { get; set; }
         // User data taken from the items for this member.
         public object Tag { get; set; }
+        // Members are not calculated unless a derived member says so.
+        public virtual bool IsCalculated { get { return false; } }
         public bool HasChildren { get { return ChildCount > 0 || _members.Count > 0; } }
         public int ParentUniqueId { get { return ParentMember != null ? ParentMember.UniqueId : -1; } }
         public int Ordinal { get; set; }

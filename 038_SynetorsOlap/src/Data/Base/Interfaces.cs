@@ -21,13 +21,19 @@ namespace Synetors.Olap.Data.Base
     /// <summary>
     /// A member seen as a node of its hierarchy's tree.
     /// </summary>
-    public interface ICoreMember
+    public interface ICoreMember : ICoreOlapElement
     {
         string HierarchyUniqueName { get; }
 
         int LevelDepth { get; }
 
         IEnumerable<ICoreMember> GetChildren();
+
+        string UniqueName { get; }
+
+        bool IsExpanded { get; set; }
+
+        bool? IsSelected { get; set; }
     }
 
     /// <summary>
