@@ -1,0 +1,96 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.ServiceModel;
+using System.Threading;
+using Synetors.Olap.Data;
+using Synetors.Olap.Xmla;
+using XmlaStandIn;
+using Xunit;
+
+namespace Synetors.Olap.Tests
+{
+    public class XmlaTests : IDisposable
+    {
+        private readonly XmlaStandInServer _server;
+        private readonly XmlaConnection _connection;
+
+        public XmlaTests()
+        {
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            _server = new XmlaStandInServer(new StandInCube("Shop", "Sales")
+                .Dimension("Region", "North", "South")
+                .Dimension("Product", "Tea", "Milk")
+                .Measure("Amount")
+                .Fact("Region", "North", "Product", "Tea", "Amount", 2)
+                .Fact("Region", "North", "Product", "Tea", "Amount", 3)
+                .Fact("Region", "North", "Product", "Milk", "Amount", 7)
+                .Fact("Region", "South", "Product", "Tea", "Amount", 11));
+            _connection = new XmlaConnection(new XmlaConnectionSettings { ServerUri = new Uri(_server.Url) });
+        }
+
+        public void Dispose()
+        {
+            _server.Dispose();
+        }
+
+        private static T Wait<T>(Action<EventHandler<T>> subscribe, Action start) where T : EventArgs
+        {
+            T result = null;
+            var done = new ManualResetEventSlim();
+            subscribe((s, e) => { result = e; done.Set(); });
+            start();
+            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+            return result;
+        }
+
+        private static IMdxQuery Query(ICube cube, string columnMember, string rowMember)
+        {
+            var columns = new MdxSet();
+            columns.AddElement(new MdxSingleElement(columnMember, columnMember, 0));
+            var columnAxis = new MdxAxis(0);
+            columnAxis.AddSet(columns);
+            var rows = new MdxSet();
+            rows.AddElement(new MdxSingleElement(rowMember, rowMember, 0));
+            var rowAxis = new MdxAxis(1);
+            rowAxis.AddSet(rows);
+            var measure = new MdxElementCollectionElement();
+            measure.AddElement(new MdxSingleElement("[Measures].[Amount]", "[Measures].[Amount]", 0));
+            var slicer = new MdxSlicerAxis(new MdxSettings()) { MeasureFilter = new MdxAxisFilterElement() };
+            ((MdxAxisFilterElement)slicer.MeasureFilter).AddFilterPart(measure);
+            return new Query(rowAxis, columnAxis, slicer, new MdxSettings(), new MdxCalculatedMembersCache(), cube);
+        }
+
+        [Fact]
+        public void S40_DiscoverCubeDimensionsAndExecuteQueryThroughXmla()
+        {
+            var provider = new XmlaDataProvider(_connection);
+            var cubes = Wait<LoadCubesCompletedEventArgs>(h => provider.LoadCubesCompleted += h, () => provider.LoadCubesAsync("Shop"));
+            ICube cube = cubes.Result.Cubes.Single();
+            Wait<AsyncCompletedEventArgs>(h => provider.LoadDimensionsCompleted += h, () => provider.LoadDimensionsAsync(cube));
+            Assert.Equal(new[] { "Product", "Region" }, cube.Dimensions.Select(d => d.Caption).OrderBy(c => c));
+            Assert.Equal(2, cube.Dimensions["[Region]"].Hierarchies.Single().Levels.Count);
+
+            var command = new XmlaCommand(_connection);
+            var executed = Wait<ExecuteCommandCompletedEventArgs>(h => command.ExecuteCommandCompleted += h,
+                () => command.ExecuteCommandAsync(Query(cube, "[Product].[Product].Children", "[Region].[Region].Children")));
+            Assert.Null(executed.Error);
+            IResult result = executed.Result;
+            var columns = result.ColumnAxis.Tuples.Select(t => t.Members[0].Caption).ToList();
+            var rows = result.RowAxis.Tuples.Select(t => t.Members[0].Caption).ToList();
+            Assert.Equal(5.0, result.Cells[rows.IndexOf("North"), columns.IndexOf("Tea")].Value);
+            Assert.Equal(11.0, result.Cells[rows.IndexOf("South"), columns.IndexOf("Tea")].Value);
+            Assert.Null(result.Cells[rows.IndexOf("South"), columns.IndexOf("Milk")]);
+        }
+
+        [Fact]
+        public void S39_SoapFaultOfTheServerReachesTheCaller()
+        {
+            var command = new XmlaCommand(_connection);
+            var executed = Wait<ExecuteCommandCompletedEventArgs>(h => command.ExecuteCommandCompleted += h,
+                () => command.ExecuteCommandAsync(Query(new Synetors.Olap.Data.Base.Cube("Missing", "Shop", "Missing", ""), "[Product].[Product].Children", "[Region].[Region].Children")));
+            var fault = Assert.IsAssignableFrom<FaultException>(executed.Error.GetBaseException());
+            Assert.Contains("Missing", fault.Message);
+        }
+    }
+}
