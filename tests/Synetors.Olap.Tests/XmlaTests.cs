@@ -84,6 +84,18 @@ namespace Synetors.Olap.Tests
         }
 
         [Fact]
+        public void S41_SapCommandQueriesTheCubeByItsUniqueName()
+        {
+            var command = new Synetors.Olap.Xmla.Sap.XmlaSapCommand(new Synetors.Olap.Xmla.Sap.XmlaSapConnection(
+                new Synetors.Olap.Xmla.Sap.XmlaSapConnectionSettings { ServerUri = new Uri(_server.Url) }));
+            var executed = Wait<ExecuteCommandCompletedEventArgs>(h => command.ExecuteCommandCompleted += h,
+                () => command.ExecuteCommandAsync(Query(new Synetors.Olap.Data.Base.Cube("Sales", "Shop", "Sales", ""), "[Product].[Product].&[Milk]", "[Region].[Region].&[North]")));
+            Assert.Null(executed.Error);
+            Assert.Contains("FROM [Sales]", _server.Statements.Single());
+            Assert.Equal(7.0, executed.Result.Cells[0, 0].Value);
+        }
+
+        [Fact]
         public void S39_SoapFaultOfTheServerReachesTheCaller()
         {
             var command = new XmlaCommand(_connection);

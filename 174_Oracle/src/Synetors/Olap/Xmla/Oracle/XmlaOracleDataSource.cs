@@ -43,7 +43,7 @@ namespace Synetors.Olap.Xmla.Oracle
         {
             // measure group should be set in order to use queries that return metadata
             // for Oracle it is not possible to choose a specific measure group so it is set to MeasureGroup.AllMeasureGroup
-            this.MeasureGroup = MeasureGroup.AllMeasureGroup;
+            this.MeasureGroup = Data.Base.MeasureGroup.AllMeasureGroup;
         } // OnMeasureGroupsLoaded
 
         #endregion // Base Overrides
