@@ -31,7 +31,7 @@ namespace BRASATEC.Analysis.ExcelScript.Core
         {
             if (!this.VariableSymbols.ContainsKey(name))
             {
-                throw new ExcelScriptException($"{name} is not a recognized variable.");
+                throw new ExcelScriptException($"{name} is not a recognized variable.", null);
             }
 
             return this.VariableSymbols[name];
@@ -41,7 +41,7 @@ namespace BRASATEC.Analysis.ExcelScript.Core
         {
             if (!this.FunctionSymbols.ContainsKey(name))
             {
-                throw new ExcelScriptException($"{name} is not a recognized function.");
+                throw new ExcelScriptException($"{name} is not a recognized function.", null);
             }
 
             return this.FunctionSymbols[name];
