@@ -4,8 +4,8 @@ grammar ExcelScript;
 {
 	public ExcelScriptLexer(ICharStream input, System.Globalization.CultureInfo locale) : this(input)
 	{
-		this.listseparator = Convert.ToInt32(locale.TextInfo.ListSeparator[0]);
-		this.decimalseparator = Convert.ToInt32(locale.NumberFormat.NumberDecimalSeparator[0]);
+		this.listseparator = System.Convert.ToInt32(locale.TextInfo.ListSeparator[0]);
+		this.decimalseparator = System.Convert.ToInt32(locale.NumberFormat.NumberDecimalSeparator[0]);
 
 		//to prevent ambigous grammer when List and Decimal separator are the same, use semi-colon as list delimeter.
 		if( (listseparator == (int)','  && decimalseparator == (int)','))

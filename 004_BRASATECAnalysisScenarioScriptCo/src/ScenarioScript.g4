@@ -4,8 +4,8 @@ grammar ScenarioScript;
 {
 	public ScenarioScriptLexer(ICharStream input, System.Globalization.CultureInfo locale) : this(input)
 	{
-		this.listseparator = Convert.ToInt32(locale.TextInfo.ListSeparator[0]);
-		this.decimalseparator = Convert.ToInt32(locale.NumberFormat.NumberDecimalSeparator[0]);
+		this.listseparator = System.Convert.ToInt32(locale.TextInfo.ListSeparator[0]);
+		this.decimalseparator = System.Convert.ToInt32(locale.NumberFormat.NumberDecimalSeparator[0]);
 
 		// When the list and decimal separators are the same, ';' separates lists.
 		if( (listseparator == (int)','  && decimalseparator == (int)','))

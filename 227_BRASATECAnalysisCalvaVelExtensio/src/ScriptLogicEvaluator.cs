@@ -8,7 +8,7 @@ namespace BRASATEC.Analysis.CalvaVelExtensions
 {
     public static class ScriptLogicEvaluator
     {
-        public static bool IsMatch(IDictionary<String, String> demographics, String logic, CultureInfo locale)
+        public static bool IsMatch(this IDictionary<String, String> demographics, String logic, CultureInfo locale)
         {
             SymbolValueTable variableValuePairs = new SymbolValueTable();
             // An empty dictionary gives an empty symbol table; the logic is still evaluated.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using Antlr4.Runtime;
 using BRASATEC.Shared.CalvaVel.Abstractions;
 
@@ -328,12 +329,12 @@ namespace BRASATEC.Shared.CalvaVel.Core
         }
 
         /// <summary>
-        /// Uses the current thread culture, not the script's locale, so "1.5" and "1,5" parse
-        /// differently on different machines.
+        /// The lexer lets only the script locale's decimal separator into a number literal, so any
+        /// character that is not a digit is read as the decimal point, whatever the current culture.
         /// </summary>
         public static double ConvertNumberLiteral(string literalText)
         {
-            if (double.TryParse(literalText, out var result))
+            if (double.TryParse(new string(literalText.Select(c => char.IsDigit(c) ? c : '.').ToArray()), NumberStyles.Float, CultureInfo.InvariantCulture, out var result))
             {
                 return result;
             }

@@ -36,6 +36,13 @@ public class ExpressionBuilderVisitor : CalvaVelParserBaseVisitor<Expression>
     }
 
 
+    public override Expression VisitScript([NotNull] CalvaVelParser.ScriptContext context)
+    {
+        // The statements become one block; empty statements give null and are left out.
+        return Expression.Block(context.scriptStatement().Select(Visit).Where(e => e != null));
+    }
+
+
     public override Expression VisitScriptStatement([NotNull] CalvaVelParser.ScriptStatementContext context)
     {
         if (context.ChildCount == 0)

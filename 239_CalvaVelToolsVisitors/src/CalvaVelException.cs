@@ -1,13 +1,14 @@
 #region Using Directives
 
 using Antlr4.Runtime;
+using BRASATEC.Shared.CalvaVel.Core;
 
 using System;
 using System.Runtime.Serialization;
 
 #endregion
 
-namespace CalvaVel.Tools.Visitors
+namespace BRASATEC.Shared.CalvaVel.Abstractions
 {
 	public abstract class CalvaVelException : Exception
 	{
