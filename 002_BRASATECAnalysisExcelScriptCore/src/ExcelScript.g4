@@ -21,6 +21,7 @@ grammar ExcelScript;
  * Parser rules
  */
 
+// MainExpression takes no EOF: the evaluator returns the result of its last child.
 formula
 	: numberLiteral EOF		# SingleNumberLiteral
 	| Identifier EOF		# SingleIdentifier

@@ -1,5 +1,7 @@
 parser grammar CalvaVelParser;
 
+// Generated after CalvaVelLexer.g4, whose CalvaVelLexer.tokens it reads (tokenVocab).
+
 options
 {
 	tokenVocab = CalvaVelLexer;
