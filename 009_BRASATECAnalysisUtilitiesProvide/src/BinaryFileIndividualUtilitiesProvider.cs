@@ -26,7 +26,7 @@ namespace BRASATEC.Analysis.Utilities.Providers.Individual.Binary
     /// as a length-prefixed UTF-8 string, then the "none" flag, then the length-prefixed UTF-8
     /// attribute model XML. Records keep the same order as the ids, and lookups depend on that.
     /// </summary>
-    public class BinaryFileIndividualUtilitiesProvider : IUtilityProviderFileInfo
+    public class BinaryFileIndividualUtilitiesProvider : IUtilityProviderFileInfo, IConjointUtilityProvider, IDisposable
     {
         public static async Task CreateAsync(string fileName, IConjointUtilityProvider utilityProvider)
         {

@@ -1,4 +1,5 @@
 using BRASATEC.Analysis.Abstractions;
+using BRASATEC.Data.Conjoint.Attributes.Abstractions;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -10,6 +11,8 @@ namespace BRASATEC.Analysis.Utilities.Abstractions
         /// Supplies the attribute model and none-parameter flag on top of the plain metadata, so
         /// callers need one call rather than two.
         /// </summary>
-        Task<ConjointUtilityProviderMetaData> GetConjointMetaDataAsync(CancellationToken cancellationToken);
+        IAttributeModel Model { get; }
+
+        bool ContainsNoneParameter { get; }
     }
 }
