@@ -7,9 +7,9 @@ using System.Text.RegularExpressions;
 
 namespace BRASATEC.Shared.UniqueLabelManager
 {
-    public class UniqueLabelManager
+    public class UniqueLabelManager : IUniqueLabelManager
     {
-        private readonly HashSet<string> _labels = new HashSet<string>();
+        private readonly HashSet<string> _labels;
 
         #region Initialize
 
@@ -22,6 +22,7 @@ namespace BRASATEC.Shared.UniqueLabelManager
         /// </summary>
         public UniqueLabelManager(IEnumerable<string> labels = null, bool caseSensitive = false, bool onlyHandleSuffixes = false, string suffix = null)
         {
+            _labels = new HashSet<string>(this);
             if (labels != null && labels.Any())
                 foreach (var label in labels)
                     Add(label, true);
@@ -182,7 +183,7 @@ namespace BRASATEC.Shared.UniqueLabelManager
         public int GetHashCode(string obj)
         {
             // ReSharper disable once NonReadonlyMemberInGetHashCode
-            return 67 * obj.GetHashCode();
+            return 67 * (CaseSensitive ? obj.GetHashCode() : StringComparer.InvariantCultureIgnoreCase.GetHashCode(obj));
         }
 
         #endregion

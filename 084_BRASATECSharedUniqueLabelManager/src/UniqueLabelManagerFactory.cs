@@ -6,7 +6,7 @@ namespace BRASATEC.Shared.UniqueLabelManager
         {
             // Each call returns a new instance, so separate managers never share registered
             // labels; the arguments only set its initial state.
-            return new BRASATEC.Shared.UniqueLabelManager.UniqueLabelManager(caseSensitive, onlyHandleSuffixes, suffix);
+            return new BRASATEC.Shared.UniqueLabelManager.UniqueLabelManager(null, caseSensitive, onlyHandleSuffixes, suffix);
         }
     }
 }
