@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRASATEC.Analysis.Mathematics.Core.Statistics;
+using BRASATEC.Analysis.Mathematics.Statistics;
 using BRASATEC.Analysis.Utilities.UtilityConversion.Abstractions;
 using BRASATEC.Data.Conjoint.Attributes.Abstractions;
 using BRASATEC.Data.Conjoint.Attributes.Core.Extensions;
