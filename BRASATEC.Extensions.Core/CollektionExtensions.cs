@@ -156,23 +156,16 @@ namespace BRASATEC.Extensions.Core
         }
 
         /// <summary>
-        /// True when both arrays hold equal elements in the same order.
+        /// True when both sequences hold equal elements in the same order.
         /// </summary>
-        public static bool CompareTo<T>(this T[] values, T[] other)
+        public static bool CompareTo<T>(this IEnumerable<T> values, IEnumerable<T> other)
         {
             if (ReferenceEquals(values, other))
                 return true;
-            if (values == null || other == null || values.Length != other.Length)
+            if (values == null || other == null)
                 return false;
 
-            var comparer = EqualityComparer<T>.Default;
-            for (int i = 0; i < values.Length; i++)
-            {
-                if (!comparer.Equals(values[i], other[i]))
-                    return false;
-            }
-
-            return true;
+            return values.SequenceEqual(other);
         }
 
         /// <summary>

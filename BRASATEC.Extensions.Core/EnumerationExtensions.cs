@@ -16,17 +16,18 @@ namespace BRASATEC.Extensions.Core
         }
 
         /// <summary>
-        /// The member's [Description] text, else its name.
+        /// The member's [Description] text, else its name. Of aliases (members with one value)
+        /// the one that carries a description wins, else the first declared.
         /// </summary>
         public static string ToDescription<T>(this T value) where T : struct, Enum
         {
-            string name = Enum.GetName(typeof(T), value);
-            if (name == null)
+            var fields = typeof(T).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static)
+                .Where(f => f.GetValue(null).Equals(value)).ToArray();
+            if (fields.Length == 0)
                 return value.ToString();
 
-            var attribute = typeof(T).GetField(name).GetCustomAttributes(typeof(DescriptionAttribute), false)
-                .OfType<DescriptionAttribute>().FirstOrDefault();
-            return attribute?.Description ?? name;
+            var attribute = fields.SelectMany(f => f.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>()).FirstOrDefault();
+            return attribute?.Description ?? fields[0].Name;
         }
 
         /// <summary>

@@ -12,12 +12,14 @@ namespace BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion
         /// </summary>
         [Description("Raw")]
         Raw,
+        None = Raw,
 
         /// <summary>
         /// Calculate utilities that when summed for each attribute, or levels within an attribute, result in 0.   Compared to "Raw" (i.e., no conversion), The relative size of utilities connected within each variable type are preserved. The interpretation of Raw utilities is preserved.  This may be the best approach for variables with no common scale (e.g., price and continuous attributes) because it allows ranking those variables without advantaging variables whose coefficients will be larger in absolute value, e.g., price.
         /// </summary>
         [Description("Zero-Centered")]
         ZeroCentered,
+        ZeroCenter = ZeroCentered,
 
         /// <summary>
         /// Calculate utilities with an intercept for each variable type of zero. The relative size of level utilities within each variable is preserved.

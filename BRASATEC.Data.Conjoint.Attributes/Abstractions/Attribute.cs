@@ -60,5 +60,10 @@ namespace BRASATEC.Data.Conjoint.Attributes.Abstractions
         public int Attribute1 { get; set; }
 
         public int Attribute2 { get; set; }
+
+        public AttributeInteraction Clone()
+        {
+            return new AttributeInteraction(Attribute1, Attribute2);
+        }
     }
 }
