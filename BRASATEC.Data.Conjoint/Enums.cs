@@ -1,0 +1,114 @@
+namespace BRASATEC.Data
+{
+    /// <summary>
+    /// The kind of values a variable holds. Numerical and Str only respell Numeric and Text.
+    /// </summary>
+    public enum VariableDataType
+    {
+        Unknown,
+        Text,
+        Str = Text,
+        Categorical,
+        Numeric,
+        Numerical = Numeric,
+        Continuous,
+        Integer,
+        Decimal,
+        Discrete,
+        ANCHORED_NUM,
+        ORDINAL_CAT
+    }
+
+    /// <summary>
+    /// How attribute levels are turned into design variables (Effect only respells Effects).
+    /// </summary>
+    public enum VariableCodingMethod
+    {
+        Effects,
+        Effect = Effects,
+        Binary,
+        Indicator,
+        FullProfile,
+        RespondentInterceptEffects
+    }
+}
+
+namespace BRASATEC.Data.Conjoint
+{
+    /// <summary>
+    /// The a-priori order of an attribute's levels; Unranked is another word for None.
+    /// </summary>
+    public enum AttributeRankOrder
+    {
+        None,
+        Unranked = None,
+        Ascending,
+        Descending,
+        ReverseAscending,
+        Best,
+        Worst,
+        BestWorst,
+        BestToWorst
+    }
+
+    /// <summary>
+    /// How an attribute enters the estimation (ACBC, CBC) or simulation. Names that only respell
+    /// another are aliases (EffectsCoding, EffectsCode; CategoricalVariable; NumericVariable);
+    /// the others stay distinct, as the parts switch on them.
+    /// </summary>
+    public enum AttributeCodingMethod
+    {
+        Categorical,
+        CategoricalVariable = Categorical,
+        Effects,
+        EffectsCoding = Effects,
+        EffectsCode = Effects,
+        EffectsCenter,
+        EffectsEdges,
+        DefaultEffects,
+        Dummy,
+        ExplodedDummyCoded,
+        Numeric,
+        NumericVariable = Numeric,
+        Nominal,
+        Ordinal,
+        Ordered,
+        Continuous,
+        Linear,
+        LinearLln,
+        LinearSlope,
+        LogLinear,
+        LogGeometric,
+        Logarithmic,
+        Exponential,
+        Power,
+        Polynomial,
+        Quadratic,
+        Piecewise,
+        Summed,
+        SummedPrice,
+        Conditional,
+        General,
+        FixedCoding,
+        SimpleCoded,
+        SimpleRankOrder,
+        DualCoded,
+        DualCodedLevelCostsOnly,
+        Interaction,
+        Omitted,
+        Unused,
+        Unit,
+        UserSpecified,
+        ALTSpecificConstant,
+        PriceFunction,
+        PriceGrid,
+        PriceSlope,
+        PriceSpline,
+        PriceInDollars,
+        MinPriceConstraint,
+        ExplicitCoding,
+        Direct,
+        NonMetric,
+        BTL
+    }
+}
