@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BRASATEC.Data;
 using BRASATEC.Data.Conjoint;
+using BRASATEC.Lib;
 using BRASATEC;
 namespace BRASATEC.Analysis.ACBC
 {
@@ -60,7 +61,7 @@ namespace BRASATEC.Analysis.ACBC
                 double[] dStdErrors = null;
                 Dictionary<string, double> parameters = null;
                 string strError = string.Empty;
-                if (Logit.Estimate(provider, LogitProgressAdapter.Create(progress), reportgrid, out dUtils, out dStdErrors, out parameters, out strError) == LogitConvergenceStatusCode.Converged)
+                if (Logit.Estimate(provider, LogitProgressAdapter.Create(progress), reportgrid, ref dUtils, ref dStdErrors, ref parameters, ref strError) == LogitResult.Success)
                 {
                     var label = "Main Effects";
                     // These baseline values must be set before any pair is scored, because every
@@ -130,7 +131,7 @@ namespace BRASATEC.Analysis.ACBC
                     for (int i = 0; i < lstResps.Count; i++)
                     {
                         string strError = string.Empty;
-                        var resp = lstResps[i].ToBuildResp(AttributeModel, OmittedLevels, VariableCodingMethod.Effects, SummedAttribute, null, 1.0, IncludeScreenerParameter, EstimationMethod.Logit, out strError);
+                        var resp = lstResps[i].ToBuildResp(AttributeModel, OmittedLevels, VariableCodingMethod.Effects, SummedAttribute, null, 1.0, IncludeScreenerParameter, EstimationMethod.Logit, ref strError);
                         // Respondents whose coding produced no tasks are left out of the fit
                         // rather than passed to Logit with empty data.
                         if (resp.Tasks == null || resp.Tasks.Length == 0)
@@ -150,7 +151,7 @@ namespace BRASATEC.Analysis.ACBC
                 double[] dStdErrors = null;
                 Dictionary<string, double> parameters = null;
                 string strError1 = string.Empty;
-                if (Logit.Estimate(provider, LogitProgressAdapter.Create(progress), reportgrid, out dUtils, out dStdErrors, out parameters, out strError1) == LogitConvergenceStatusCode.Converged)
+                if (Logit.Estimate(provider, LogitProgressAdapter.Create(progress), reportgrid, ref dUtils, ref dStdErrors, ref parameters, ref strError1) == LogitResult.Success)
                 {
                     var label = "Main Effects";
                     if (isbaseline)
@@ -330,7 +331,7 @@ namespace BRASATEC.Analysis.ACBC
                 double[] dStdErrors = null;
                 Dictionary<string, double> parameters = null;
                 string strError = string.Empty;
-                if (Logit.Estimate(provider, LogitProgressAdapter.Create(progress), reportgrid, out dUtils, out dStdErrors, out parameters, out strError) == LogitConvergenceStatusCode.Converged)
+                if (Logit.Estimate(provider, LogitProgressAdapter.Create(progress), reportgrid, ref dUtils, ref dStdErrors, ref parameters, ref strError) == LogitResult.Success)
                 {
                     var label = "Main Effects";
                     
@@ -469,7 +470,7 @@ namespace BRASATEC.Analysis.ACBC
                 for (int i = 0; i < lstResps.Count; i++)
                 {
                     string strError = string.Empty;
-                    var resp = lstResps[i].ToBuildResp(AttributeModel, OmittedLevels, VariableCodingMethod.Effects, SummedAttribute, null, 1.0, IncludeScreenerParameter, EstimationMethod.Logit, out strError);
+                    var resp = lstResps[i].ToBuildResp(AttributeModel, OmittedLevels, VariableCodingMethod.Effects, SummedAttribute, null, 1.0, IncludeScreenerParameter, EstimationMethod.Logit, ref strError);
                     if (resp.Tasks == null || resp.Tasks.Length == 0)
                         continue;
                     rw.Add(resp);

@@ -267,7 +267,7 @@ namespace BRASATEC.Analysis.ACBC
                 reportgrid.Write(error, ReportGridAlignment.Left, ReportGridFontStyle.Regular, ReportGridCellStyles.OmitTop);
                 reportgrid.LineFeed();
 
-                if (Provider.ReportDetail != LogitReportDetail.Basic)
+                if (Provider.ReportDetail != LogitReportDetail.Minimal)
                 {
                     reportgrid.LineFeed();
                     reportgrid.Write("Log-likelihood for this model", ReportGridAlignment.Left);

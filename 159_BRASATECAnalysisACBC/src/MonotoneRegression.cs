@@ -1595,7 +1595,7 @@ namespace BRASATEC.Analysis.ACBC
 										constrained |= CONSTRAINED;
 									}
 								}
-								else if (c.Comparator == ConstraintComparator.LessThanOrEqual)
+								else if (c.Comparator == ConstraintComparator.LessThan)
 								{
 									if (aadRespondentPartWorths[c.Attribute][0] > 0.0)
 									{

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using BRASATEC.Data.Conjoint;
-using ChoiceTaskListItem = CBCData.ChoiceTaskListItem;
+using ChoiceTaskListItem = BRASATEC.Data.CBC.CBCData.ChoiceTaskListItem;
 
 namespace BRASATEC.Data.CBC
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRASATEC.Data.Conjoint;
-using ChoiceTaskListItem = CBCData.ChoiceTaskListItem;
+using ChoiceTaskListItem = BRASATEC.Data.CBC.CBCData.ChoiceTaskListItem;
 
 namespace BRASATEC.Data.CBC
 {

@@ -38,7 +38,7 @@ namespace BRASATEC.Data.CBC
         /// Token source for the open file; null once Close has run, which IsOpen and
         /// ReadNextRespondent both test.
         /// </summary>
-        private BRASATEC.Data.IO.TokenFileReader filData;
+        private BRASATEC.Files.Readers.TokenFileReader.TokenFileReader filData;
         /// <summary>
         /// Fixed at Open from the extension: true for .chs, where each concept carries its own
         /// numeric response.
@@ -83,7 +83,7 @@ namespace BRASATEC.Data.CBC
         /// <returns>A LegacyChoiceFileReader to read the data.</returns>
         public static LegacyChoiceFileReader Open(string strFile)
         {
-            LegacyChoiceFileReader filChr = new LegacyChoiceFileReader() { strDataFile = strFile, filData = BRASATEC.Data.IO.TokenFileReader.Open(strFile) };
+            LegacyChoiceFileReader filChr = new LegacyChoiceFileReader() { strDataFile = strFile, filData = BRASATEC.Files.Readers.TokenFileReader.TokenFileReader.Open(strFile) };
             // The response type depends only on the extension, so a .chs file holding .cho content
             // is read with the wrong layout.
             filChr.bConstantSum = GetResponseType(filChr.strDataFile) == ChoiceTaskResponseType.PerConcept;

@@ -36,8 +36,8 @@ namespace BRASATEC.Data.MaxDiff {
                     dSS += (val * val);
                 }
             }
-            // The count is rows squared, whatever the length of the inner arrays.
-            int count = array.Length * array.Length;
+            // The count is every cell, e.g. items by positions for the position frequencies.
+            int count = System.Linq.Enumerable.Sum(array, a => a.Length);
             return System.Math.Sqrt((dSS - ((dMean * dMean) / count)) / count);
         }
 

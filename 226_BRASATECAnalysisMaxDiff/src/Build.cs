@@ -214,7 +214,7 @@ namespace BRASATEC.Analysis.MaxDiff
 			build.Responses = responses;
 			// With no anchor, one item is the reference level and has no parameter. Example: 10
 			// items gives 9 parameters, or 10 when anchored.
-			build.CodedParameterCount = build.AnchorMethod == AnchorMethod.NoAnchor ? itemcount - 1 : itemcount;
+			build.CodedParameterCount = build.AnchorMethod == AnchorMethod.None ? itemcount - 1 : itemcount;
 			build.aiChosenBest = new int[itemcount];
 			build.aiChosenWorst = new int[itemcount];
 			// Seeds every dual-anchor key with zero so the ++ in Code and the reads in
@@ -422,7 +422,7 @@ namespace BRASATEC.Analysis.MaxDiff
 				best_task.Y = new double[task.Items.Length];
 				for (int i = 0; i < task.Items.Length; i++)
 				{
-					var arr = Code(ItemCount, task.Items[i], AnchorMethod != AnchorMethod.NoAnchor).ToArray();
+					var arr = Code(ItemCount, task.Items[i], AnchorMethod != AnchorMethod.None).ToArray();
 					for (int p = 0; p < CodedParameterCount; p++)
 						best_task.X[i][p] = arr[p];
 				}
@@ -440,7 +440,7 @@ namespace BRASATEC.Analysis.MaxDiff
 				{
 					// Worst choices are coded with -1 so that picking the least preferred item
 					// becomes a choice on negated utilities.
-					var arr = Code(ItemCount, task.Items[i], AnchorMethod != AnchorMethod.NoAnchor, -1.0).ToArray();
+					var arr = Code(ItemCount, task.Items[i], AnchorMethod != AnchorMethod.None, -1.0).ToArray();
 					for (int p = 0; p < CodedParameterCount; p++)
 						worst_task.X[i][p] = arr[p];
 				}
@@ -464,7 +464,7 @@ namespace BRASATEC.Analysis.MaxDiff
 			task_row.Y = new double[task.Items.Length + 1];
 			for (int i = 0; i < task.Items.Length; i++)
 			{
-				var arr = Code(ItemCount, task.Items[i], AnchorMethod != AnchorMethod.NoAnchor, -1.0).ToArray();
+				var arr = Code(ItemCount, task.Items[i], AnchorMethod != AnchorMethod.None, -1.0).ToArray();
 				for (int p = 0; p < CodedParameterCount; p++)
 					task_row.X[i][p] = arr[p];
 			}
@@ -486,7 +486,7 @@ namespace BRASATEC.Analysis.MaxDiff
 				best_task.Y = new double[task.Items.Length + 1];
 				for (int i = 0; i < task.Items.Length; i++)
 				{
-					var arr = Code(ItemCount, task.Items[i], AnchorMethod != AnchorMethod.NoAnchor).ToArray();
+					var arr = Code(ItemCount, task.Items[i], AnchorMethod != AnchorMethod.None).ToArray();
 					for (int p = 0; p < CodedParameterCount; p++)
 						best_task.X[i][p] = arr[p];
 				}
@@ -500,7 +500,7 @@ namespace BRASATEC.Analysis.MaxDiff
 				worst_task.Y = new double[task.Items.Length + 1];
 				for (int i = 0; i < task.Items.Length; i++)
 				{
-					var arr = Code(ItemCount, task.Items[i], AnchorMethod != AnchorMethod.NoAnchor, -1.0).ToArray();
+					var arr = Code(ItemCount, task.Items[i], AnchorMethod != AnchorMethod.None, -1.0).ToArray();
 					for (int p = 0; p < CodedParameterCount; p++)
 						worst_task.X[i][p] = arr[p];
 				}
@@ -522,7 +522,7 @@ namespace BRASATEC.Analysis.MaxDiff
 			task_row.Y = new double[task.Items.Length + 1];
 			for (int i = 0; i < task.Items.Length; i++)
 			{
-				var arr = Code(ItemCount, task.Items[i], AnchorMethod != AnchorMethod.NoAnchor).ToArray();
+				var arr = Code(ItemCount, task.Items[i], AnchorMethod != AnchorMethod.None).ToArray();
 				for (int p = 0; p < CodedParameterCount; p++)
 					task_row.X[i][p] = arr[p];
 			}

@@ -28,7 +28,7 @@ namespace BRASATEC.Analysis.MaxDiff
         {
             var dp = new DataProvider { AnchorMethod = anchor };
             dp.ItemLabels = items;
-            if (anchor == AnchorMethod.DirectBinary)
+            if (anchor == AnchorMethod.None)
                 dp.VariableCount = items.Count() - 1;
             else
                 dp.VariableCount = items.Count();
@@ -58,7 +58,7 @@ namespace BRASATEC.Analysis.MaxDiff
         
         /// <summary>
         /// Gets the number of coded variables (parameters).
-        /// If dual anchoring, parameter count == item count; if direct-binary anchoring, param count === item count - 1.
+        /// With an anchor, parameter count == item count; with none, the last item is the reference: param count == item count - 1.
         /// </summary>
         public int VariableCount { get; private set; }
         /// <summary>

@@ -177,7 +177,7 @@ namespace BRASATEC.Analysis.MaxDiff
 
 				reportgrid.BeginWriting( true, "" );
 
-				if( DataProvider.AnchorMethod == AnchorTypes.ZeroCentered )
+				if( DataProvider.AnchorMethod == AnchorMethod.None )
 				{
 					reportgrid.Write( "Zero-Centered Interval Scores", ReportGridAlignment.LEFT, ReportGridFontStyle.BOLD, ReportGridCellStyles.UNDERLINE );
 					reportgrid.LineFeed( 1 );
@@ -298,7 +298,7 @@ namespace BRASATEC.Analysis.MaxDiff
 					reportgrid.LineFeed( 1 );
 				}
 
-				if( DataProvider.AnchorMethod == AnchorTypes.ZeroCentered )
+				if( DataProvider.AnchorMethod == AnchorMethod.None )
 				{
 					// In zero-centered mode the labels list is not extended, so this row expects
 					// DataProvider.ItemLabels to already hold VariableCount + 1 labels. The

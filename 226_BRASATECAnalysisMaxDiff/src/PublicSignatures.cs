@@ -187,10 +187,10 @@ namespace BRASATEC.Analysis.MaxDiff
     {
         int RespondentCount { get; }
         /// <summary>
-        /// Fills the identifier, the fit value and the utilities through ref parameters for the
+        /// Fills the identifier, the fit value and the utilities through out parameters for the
         /// respondent at idx.
         /// </summary>
-        void GetUtilities(int idx, ref string id, ref double dRLH, ref double[] adUtilities);
+        void GetUtilities(int idx, out string id, out double dRLH, out double[] adUtilities);
     }
 
     /// <summary>
@@ -255,14 +255,14 @@ namespace BRASATEC.Analysis.MaxDiff
         /// <param name="aadUtilities">The utility scores for each class for <paramref name="numgroups"/> lcasses.</param>
         /// <param name="aadStdErrors">The standard error scores of each class for <paramref name="numgroups"/> classes.  This value is null if the <see cref="ILClassSettings.ReportStandardErrors"/> setting is false.</param>
         /// <param name="adMembership">The class membership distribution.</param>
-        void GetSolution(int numgroups, ref double[][] aadUtilities, ref double[][] aadStdErrors, ref double[] adMembership);
+        void GetSolution(int numgroups, out double[][] aadUtilities, out double[][] aadStdErrors, out double[] adMembership);
 
         /// <summary>Returns the number of respondents in the data</summary>
         int RespondentCount { get; }
 
         /// <summary>Returns information about a respondent in the data</summary>
         /// <param name="idx">The zero-based index, must be between zero and <see cref="RespondentCount"/>-1</param>
-        void GetRespondent(int idx, int numgroups, ref string strID, ref double dWeight, ref double[] adProbabilities, ref double[] adUtilities);
+        void GetRespondent(int idx, int numgroups, out string strID, out double dWeight, out double[] adProbabilities, out double[] adUtilities);
     }
 
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text;
 using Core = BRASATEC.Extensions.Core;
 
 namespace BRASATEC
@@ -41,6 +42,64 @@ namespace BRASATEC
 
         public static bool IsValid(this double value) => Core.NumericExtensions.IsValid(value);
 
+        public static void Initialize<T>(this T[] values, T value) => Core.CollektionExtensions.Initialize(values, value);
+
+        public static void Initialize<T>(this T[][] values, T value) => Core.CollektionExtensions.Initialize(values, value);
+
+        public static void Initialize<T>(this T[,] values, T value)
+        {
+            for (int i = 0; i < values.GetLength(0); i++)
+                for (int j = 0; j < values.GetLength(1); j++)
+                    values[i, j] = value;
+        }
+
+        public static int IndexOf<T>(this IEnumerable<T> values, Func<T, bool> predicate) => Core.CollektionExtensions.IndexOf(values, predicate);
+
+        public static T[] Copy<T>(this T[] values) => Core.CollektionExtensions.Copy(values);
+
+        public static T[][] Copy<T>(this T[][] values) => Core.CollektionExtensions.Copy(values);
+
+        /// <summary>
+        /// The count values from start on.
+        /// </summary>
+        public static T[] Subset<T>(this IEnumerable<T> values, int start, int count) => values.Skip(start).Take(count).ToArray();
+
+        /// <summary>
+        /// Each row of the matrix followed by the same row of the other.
+        /// </summary>
+        public static double[][] ConcatColumns(this double[][] matrix, double[][] other)
+        {
+            return matrix.Select((row, r) => row.Concat(other[r]).ToArray()).ToArray();
+        }
+
+        /// <summary>
+        /// The value's 0-based level position among the level values, interpolated between the
+        /// two levels it lies between (20 among 10, 30, 50 gives 0.5), extrapolated past the ends.
+        /// </summary>
+        public static double ToLevelCode(this double value, IReadOnlyList<double> levelValues)
+        {
+            if (levelValues.Count == 1)
+                return 0;
+
+            int i = 0;
+            while (i < levelValues.Count - 2 && (value - levelValues[i + 1]) * (levelValues[i + 1] - levelValues[i]) > 0)
+                i++;
+            return i + (value - levelValues[i]) / (levelValues[i + 1] - levelValues[i]);
+        }
+
+        /// <summary>
+        /// The value at a 0-based level position, interpolated between the levels around it
+        /// (0.5 among 2, 4 gives 3), extrapolated past the ends.
+        /// </summary>
+        public static double ToLevelValue(this double levelCode, IReadOnlyList<double> values)
+        {
+            if (values.Count == 1)
+                return values[0];
+
+            int i = Math.Min(Math.Max((int)Math.Floor(levelCode), 0), values.Count - 2);
+            return values[i] + (levelCode - i) * (values[i + 1] - values[i]);
+        }
+
         /// <summary>
         /// The values less their mean.
         /// </summary>
@@ -54,7 +113,9 @@ namespace BRASATEC
 
     public static class StringExtensions
     {
-        public static string Copy(string text) => text == null ? null : new string(text.ToCharArray());
+        public static string Copy(this string text) => text == null ? null : new string(text.ToCharArray());
+
+        public static StringBuilder AppendLine(this StringBuilder builder, string format, params object[] args) => Core.StringExtensions.AppendLine(builder, format, args);
 
         public static bool IsNumber(this string text, CultureInfo locale) => Core.StringExtensions.IsNumber(text, locale);
 
