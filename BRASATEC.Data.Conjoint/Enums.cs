@@ -53,13 +53,16 @@ namespace BRASATEC.Data.Conjoint
 
     /// <summary>
     /// How an attribute enters the estimation (ACBC, CBC) or simulation. Names that only respell
-    /// another are aliases (EffectsCoding, EffectsCode; CategoricalVariable; NumericVariable);
+    /// another are aliases (EffectsCoding, EffectsCode; CategoricalVariable, Nominal and the
+    /// build file's ExplodedDummyCoded; NumericVariable);
     /// the others stay distinct, as the parts switch on them.
     /// </summary>
     public enum AttributeCodingMethod
     {
         Categorical,
         CategoricalVariable = Categorical,
+        Nominal = Categorical,
+        ExplodedDummyCoded = Categorical,
         Effects,
         EffectsCoding = Effects,
         EffectsCode = Effects,
@@ -67,10 +70,8 @@ namespace BRASATEC.Data.Conjoint
         EffectsEdges,
         DefaultEffects,
         Dummy,
-        ExplodedDummyCoded,
         Numeric,
         NumericVariable = Numeric,
-        Nominal,
         Ordinal,
         Ordered,
         Continuous,

@@ -330,6 +330,7 @@ namespace BRASATEC.Analysis.ACBC
                     AttributeCodingMethod attCode = Provider.AttributeModel.GetAttributeCodingMethod(k);
                     switch (attCode)
                     {
+                        case AttributeCodingMethod.Nominal:
                         case AttributeCodingMethod.Ordinal:
                             // Effects coding keeps levels - 1 betas per ordinal attribute. The
                             // last level is left out here and only rebuilt in the expansion step.
@@ -415,6 +416,7 @@ namespace BRASATEC.Analysis.ACBC
                     AttributeCodingMethod attCode = Provider.AttributeModel.GetAttributeCodingMethod(iAtt1Index);
                     switch (attCode)
                     {
+                        case AttributeCodingMethod.Nominal:
                         case AttributeCodingMethod.Ordinal:
                             // Ordinal attribute so set up a for loop for number of levels
                             for (int lev = 0; lev < Provider.AttributeModel.GetAttributeLevelCount(iAtt1Index) - 1; lev++)
@@ -439,6 +441,7 @@ namespace BRASATEC.Analysis.ACBC
                     attCode = Provider.AttributeModel.GetAttributeCodingMethod(iAtt2Index);
                     switch (attCode)
                     {
+                        case AttributeCodingMethod.Nominal:
                         case AttributeCodingMethod.Ordinal:
                             // Ordinal attribute so set up a for loop for number of levels
                             for (int lev = 0; lev < Provider.AttributeModel.GetAttributeLevelCount(iAtt2Index) - 1; lev++)
@@ -734,6 +737,7 @@ namespace BRASATEC.Analysis.ACBC
             {
                 switch (Provider.AttributeModel.GetAttributeCodingMethod(k))
                 {
+                    case AttributeCodingMethod.Nominal:
                     case AttributeCodingMethod.Ordinal:
                         iParamCount += Provider.AttributeModel.GetAttributeLevelCount(k);
                         break;
@@ -811,6 +815,7 @@ namespace BRASATEC.Analysis.ACBC
                     case AttributeCodingMethod.Unused:
                         continue;
 
+                    case AttributeCodingMethod.Nominal:
                     case AttributeCodingMethod.Ordinal:
                         int iLevelCnt = Provider.AttributeModel.GetAttributeLevelCount(k);
                         double dLevelSum = 0;
