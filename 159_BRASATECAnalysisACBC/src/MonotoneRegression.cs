@@ -156,6 +156,7 @@ namespace BRASATEC.Analysis.ACBC
 						{
 							case AttributeCodingMethod.LogGeometric:
 								break;
+							case AttributeCodingMethod.Nominal:
 							case AttributeCodingMethod.Effects:
 								for (int LevelIndex = 0; LevelIndex < aiNumLevels[AttribIndex]; LevelIndex++)
 								{
@@ -400,6 +401,7 @@ namespace BRASATEC.Analysis.ACBC
 			{
 				switch (AttributeModel.GetAttributeCodingMethod(i))
 				{
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						iNumVariables += aiNumLevels[i];
 						iNumExpandedVariables += aiNumLevels[i];
@@ -450,6 +452,7 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					case AttributeCodingMethod.LogGeometric:
 						break;
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						for (int j = 0; j < aiNumLevels[i]; j++)
 						{
@@ -633,6 +636,7 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					case AttributeCodingMethod.LogGeometric:
 						break;
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						double meanutility = 0.0;
 						for (int level = 0; level < aiNumLevels[att]; level++)
@@ -671,6 +675,7 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					case AttributeCodingMethod.LogGeometric:
 						break;
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						int included = 0;
 						double meanutility = 0.0;
@@ -717,6 +722,7 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					case AttributeCodingMethod.LogGeometric:
 						break;
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						for (int j = 0; j < aiNumLevels[i]; j++)
 						{
@@ -760,6 +766,7 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					case AttributeCodingMethod.LogGeometric:
 						break;
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						for (int j = 0; j < aiNumLevels[i]; j++)
 						{
@@ -807,6 +814,7 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					case AttributeCodingMethod.LogGeometric:
 						break;
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						for (int j = 0; j < aiNumLevels[i]; j++)
 						{
@@ -875,6 +883,7 @@ namespace BRASATEC.Analysis.ACBC
 			{
 				switch (AttributeModel.GetAttributeCodingMethod(att))
 				{
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						bool flag = true;
 						for (int level = 0; level < aiNumLevels[att] && flag; level++)
@@ -952,6 +961,7 @@ namespace BRASATEC.Analysis.ACBC
 			{
 				switch (AttributeModel.GetAttributeCodingMethod(att))
 				{
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						bool bfirst1 = false;
 						for (int level = 0; level < aiNumLevels[att]; level++)
@@ -1070,6 +1080,7 @@ namespace BRASATEC.Analysis.ACBC
 			{
 				switch (AttributeModel.GetAttributeCodingMethod(att))
 				{
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						bool bfirst1 = true;
 						for (int level = 0; level < aiNumLevels[att] && bfirst1; level++)
@@ -1134,6 +1145,7 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					case AttributeCodingMethod.LogGeometric:
 						break;
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						// Re-centers over all levels, the extrapolated ones included, so each
 						// effects attribute sums to zero again.
@@ -1194,6 +1206,7 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					case AttributeCodingMethod.LogGeometric:
 						break;
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						double dmin2 = final[iVariablesIndex];
 						double dmax2 = final[iVariablesIndex];
@@ -1285,6 +1298,7 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					case AttributeCodingMethod.LogGeometric:
 						break;
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						double dmin2 = final[iVariablesIndex];
 						double dmax2 = final[iVariablesIndex];
@@ -1385,6 +1399,7 @@ namespace BRASATEC.Analysis.ACBC
 			{
 				switch (AttributeModel.GetAttributeCodingMethod(att))
 				{
+					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
 						bool bfirst = true;
 						for (int level = 0; level < aiNumLevels[att] && bfirst; level++)

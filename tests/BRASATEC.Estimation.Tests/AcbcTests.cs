@@ -43,8 +43,9 @@ namespace BRASATEC.Estimation.Tests
         /// Respondents answering standard tasks of three concepts by the logit rule; a constant
         /// Color makes the design deficient.
         /// </summary>
-        private static List<Respondent> Respondents(int count, bool constantColor = false)
+        private static List<Respondent> Respondents(int count, bool constantColor = false, bool best = false, Func<int, int, double> utility = null)
         {
+            utility = utility ?? ((brand, color) => PartWorths[0][brand - 1] + PartWorths[1][color - 1]);
             var random = new Random(3);
             return Enumerable.Range(1, count).Select(id =>
             {
@@ -58,11 +59,13 @@ namespace BRASATEC.Estimation.Tests
                         concepts[c, 1] = constantColor ? 1 : (id + 2 * c + t) % 3 + 1;
                     }
 
-                    var weights = Enumerable.Range(0, 3).Select(c => Math.Exp(PartWorths[0][(int)concepts[c, 0] - 1] + PartWorths[1][(int)concepts[c, 1] - 1])).ToArray();
+                    var weights = Enumerable.Range(0, 3).Select(c => Math.Exp(utility((int)concepts[c, 0], (int)concepts[c, 1]))).ToArray();
                     double u = random.NextDouble() * weights.Sum();
                     int chosen = 0;
                     while ((u -= weights[chosen]) > 0 && chosen < 2)
                         chosen++;
+                    if (best)
+                        chosen = Array.IndexOf(weights, weights.Max());
                     var responses = new double[3];
                     responses[chosen] = 1;
                     respondent.AddTask(new Task { Concepts = concepts, Responses = responses });
@@ -82,7 +85,7 @@ namespace BRASATEC.Estimation.Tests
                     Assert.True(writer.AddRespondent(respondent, ref results), results);
                 int built = 0, tasks = 0, variables = 0;
                 Assert.Equal(ACBCBuildFileWriter.BuildResult.Success, writer.EndBuild(false, ref built, ref tasks, ref variables, ref results));
-                Assert.Equal(4, variables);
+                Assert.Equal(method == EstimationMethod.MonotoneRegression ? 6 : 4, variables);
             }
         }
 
@@ -144,6 +147,58 @@ namespace BRASATEC.Estimation.Tests
         }
 
         [Fact]
+        public void B45_MonotoneRegressionOrdersEachRespondentsLevels()
+        {
+            using (var folder = new TempFolder())
+            {
+                string file = folder.File("study.bld");
+                WriteBuildFile(file, Respondents(2, best: true), EstimationMethod.MonotoneRegression);
+                IMonotoneRegressionUtilities utilities = null;
+                string results = string.Empty;
+
+                var result = MonotoneRegression.Estimate(file, new Settings(), new QuietProgress(), ref utilities, ref results);
+
+                Assert.Equal(EstimationResult.OK, result);
+                Assert.Equal(2, utilities.RespondentCount);
+                string id = null;
+                double fit = 0;
+                double[] values = null;
+                utilities.GetUtilities(1, ref id, ref fit, ref values);
+                Assert.Equal("2", id);
+                Assert.Equal(6, values.Length);
+                Assert.True(values[1] > values[0] && values[0] > values[2], string.Join(" ", values));
+                Assert.True(values[3] > values[4] && values[4] > values[5], string.Join(" ", values));
+            }
+        }
+
+        private class SearchProgress : IInteractionSearchProgress
+        {
+            public List<Tuple<string, double>> Reports { get; } = new List<Tuple<string, double>>();
+            public List<InteractionSearchChart> Charts { get; } = new List<InteractionSearchChart>();
+            public void ShowProgress() { }
+            public void AddMessage(string strText, double dProgress) { }
+            public void AddReport(string strTitle, int iNumParameters, double dLogLikelihood, double dChiSq, double dPValue, double dPctCert, ReportGridData reportgrid) => Reports.Add(Tuple.Create(strTitle, dPValue));
+            public void AddChart(InteractionSearchChart chart) => Charts.Add(chart);
+            public bool CheckForCancel() => false;
+        }
+
+        [Fact]
+        public void B46_SearchFindsTheInteractionOfTwoLinearAttributes()
+        {
+            var model = AttributeModel.Create(new[] { 3, 3 }, new[] { "Size", "Speed" }, new[] { AttributeCodingMethod.Linear, AttributeCodingMethod.Linear });
+            var progress = new SearchProgress();
+
+            InteractionSearch.Search(Respondents(40, utility: (size, speed) => 1.5 * (size - 2) * (speed - 2)), model,
+                new[] { OmittedLevelOption.NoLevelsOmitted, OmittedLevelOption.NoLevelsOmitted }, -1, null, 0.05, progress);
+
+            Assert.Equal(new[] { "Main Effects", "+ Size x Speed" }, progress.Reports.Select(r => r.Item1));
+            Assert.InRange(progress.Reports[1].Item2, 0, 0.001);
+            var chart = Assert.Single(progress.Charts);
+            Assert.Equal(new[] { 3, 3 }, new[] { chart.Effects.GetLength(0), chart.Effects.GetLength(1) });
+            Assert.True(chart.Effects[0, 0] > chart.Effects[0, 2] && chart.Effects[2, 2] > chart.Effects[2, 0]);
+        }
+
+        [Fact]
         public void B47_NoneUtilityLandsOnTheThreshold()
         {
             double fit = 0;
@@ -152,6 +207,27 @@ namespace BRASATEC.Estimation.Tests
             Assert.Equal(1.5, none, 10);
             Assert.Equal(1, fit, 10);
             Assert.Equal(4, UtilityCalibrate.Calibrate(new[] { 0.0, 3 }, new[] { 1.0, 1 }, 3, ref fit));
+        }
+
+        [Fact]
+        public void B49_ChoicesExportAsAChoiceFile()
+        {
+            using (var folder = new TempFolder())
+            {
+                string file = folder.File("acbc.cho"), results = string.Empty;
+                var respondent = new Respondent { ID = "7", IncludedLevels = Enumerable.Repeat(true, 6).ToArray() };
+                respondent.AddTask(new Task { Concepts = new double[,] { { 1, 3 }, { 2, 1 } }, Responses = new double[] { 0, 1 } });
+                var unanswered = new Respondent { ID = "8", IncludedLevels = respondent.IncludedLevels };
+                unanswered.AddTask(new Task { Concepts = new double[,] { { 1, 3 }, { 2, 1 } }, Responses = new double[] { 0, 0 } });
+
+                using (var export = ChoiceFileExport.Create(file, Model(), new[] { OmittedLevelOption.NoLevelsOmitted, OmittedLevelOption.NoLevelsOmitted }, -1, 1, new int[0], 1, false))
+                {
+                    Assert.True(export.AddRespondent(respondent, ref results), results);
+                    Assert.False(export.AddRespondent(unanswered, ref results));
+                }
+
+                Assert.Equal(new[] { "7 0 2 1 0", "2 1", " 1 3", " 2 1", "2 99" }, System.IO.File.ReadAllLines(file));
+            }
         }
 
         [Theory]
