@@ -81,6 +81,7 @@ namespace Synetors.Documents
         /// KeepTabs is 0, so tabs are kept unless ReplaceTabsWithSpaces is chosen.
         /// </summary>
         KeepTabs = 0,
+        InsertTabCharacter = KeepTabs,
         ReplaceTabsWithSpaces = 1,
     }
 

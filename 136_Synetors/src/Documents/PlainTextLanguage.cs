@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using Synetors.SyntaxParsing;
 using Synetors.SyntaxParsing.Parser;
+using LALRParser = Synetors.SyntaxParsing.Parser.LALRParser;
 
 #endregion // Using directives
 

@@ -418,7 +418,7 @@ namespace Synetors.SyntaxParsing
 				
 				// either return the language element value or the terminal symbol's name
 
-				return default(LanguageElementType) != terminal.LanguageElement
+				return default(LanguageElement) != terminal.LanguageElement
 					? terminal.LanguageElement.ToString()
 					: terminal.Name;
 			}

@@ -22,5 +22,7 @@ namespace Synetors.SyntaxParsing
         /// The error text.
         /// </summary>
         public string Text { get { return this._errorNode.GetText(); } }
+
+        public SyntaxNode Node { get { return this._errorNode; } }
     }
 }

@@ -82,6 +82,7 @@ namespace Synetors.SyntaxParsing
         /// designers and from IntelliSense.
         /// </summary>
         Undefined = 0,
+        None = Undefined,
         Comment = 1,
         NewLine = 2,
         Whitespace = 3,
@@ -120,6 +121,7 @@ namespace Synetors.SyntaxParsing
         /// CarriageReturnAndLineFeed to Environment.NewLine.
         /// </summary>
         EnvironmentNewLine = 0,
+        None = EnvironmentNewLine,
         LineFeed = 1,
         CarriageReturn = 2,
         CarriageReturnAndLineFeed = 3,
@@ -183,6 +185,7 @@ namespace Synetors.SyntaxParsing
     public enum SyntaxRuleType
     {
         None = 0,
+        Undefined = None,
         Terminal = 1,
         NonTerminal = 2,
         Alternation = 3,
@@ -227,6 +230,7 @@ namespace Synetors.SyntaxParsing
     public enum TerminalSymbolComparison
     {
         Literal = 0,
+        Same = Literal,
         LiteralIgnoreCase = 1,
         RegularExpression = 2,
     }

@@ -1,5 +1,4 @@
 using System;
-using Synetors.Documents.Text;
 
 namespace Synetors.SyntaxParsing
 {

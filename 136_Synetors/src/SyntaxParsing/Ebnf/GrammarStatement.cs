@@ -654,7 +654,7 @@ namespace Synetors.SyntaxParsing.Ebnf
             this.charPos = charPos;
 
             EbnfParser importer = this.Importer;
-            EbnfGrammar grammar = importer.Grammar;
+            Grammar grammar = importer.Grammar;
 
             if (IsNonTerminalSymbolDeclaration)
             {

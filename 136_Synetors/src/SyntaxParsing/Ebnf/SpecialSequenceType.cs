@@ -13,6 +13,11 @@ namespace Synetors.SyntaxParsing.Ebnf
         Unknown = 0,
 
         /// <summary>
+        /// Another word for Unknown: a special sequence the parser leaves to its user.
+        /// </summary>
+        CustomSpecialSequence = Unknown,
+
+        /// <summary>
         /// The special sequence is an Xml tag.
         /// </summary>
         Xml = 1,

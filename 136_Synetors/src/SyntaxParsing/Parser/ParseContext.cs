@@ -1,7 +1,6 @@
 #region Using Statements
 using System.Linq;
 using Synetors.SyntaxParsing.Parser.LALRParser;
-using Synetors.SyntaxParsing.Parser.Cfg;
 
 #endregion
 

@@ -1045,7 +1045,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
                 {
                     // We found a node that we want to make sure ends up as the error. This will walk
                     // back up the dfs path and replace the nodes on the way out.
-                    parentNode = parentNode.ReplaceNodes(index, 1, replacementNode);
+                    parentNode = parentNode.ReplaceNode(index, replacementNode);
                     return true;
                 }
             }

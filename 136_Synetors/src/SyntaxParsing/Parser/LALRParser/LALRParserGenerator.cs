@@ -556,7 +556,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 			// Since the grammar builder is interning these symbols any instances here
 			// may actually already exist in the grammar's various tables.
 			//
-			var epsilon = Epsilon.Create(grammar);
+			Epsilon.Create(grammar);
 
 			// Key on the parent nonterminal, perform a lookup, and if it exists then
 			// increment its sequence number.  Keying on the parent is essential otherwise
@@ -626,7 +626,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 			////
 			// Used for an alternation, where each alternative gets its own copy
 			// of what has been processed so far and they are merged at the end.
-			List<TermList> alternation = null;
+			List<List<TermList>> alternation = null;
 
 			////
 			// Similar to alternation; since optionals give us two branches, we

@@ -1168,7 +1168,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 					this.GetNonTerminalSymbol(productionTable),
 					productionTable.ProductionFromIndex(this.production),
 					this.position,
-					null,
+					(int?)null,
 					null,
 					null);
 

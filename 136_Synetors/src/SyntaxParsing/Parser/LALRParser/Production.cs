@@ -314,7 +314,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 		internal string ToString(NonTerminalSymbol nts)
 		{
 			StringBuilder sb = new StringBuilder();
-			LALRParserGenerator.LRItem.ToString(sb, nts, this);
+			LALRParserGenerator.LRItem.ToString(sb, nts, this, -1, (int?)null, null);
 			return sb.ToString();
 		}
 
