@@ -232,6 +232,9 @@ namespace Synetors.SyntaxParsing.Exporting
 
             foreach (TerminalSymbol terminalSymbol in grammar.TerminalSymbols)
             {
+                if (!terminalSymbol.IsExplicitlyNamed)
+                    continue;
+
                 this.WriteTerminalSymbolDeclaration(terminalSymbol, notation, sb);
             }
 
@@ -372,7 +375,7 @@ namespace Synetors.SyntaxParsing.Exporting
             string name = terminalSymbol.Name;
             // A named terminal is referenced by its name. An unnamed one is written inline as its
             // value between quote symbols.
-            string terminalStatement = (!string.IsNullOrEmpty(name)) ? name : string.Format("{0}{1}{0}", notation.QuoteSymbol, terminalSymbol.Value);
+            string terminalStatement = terminalSymbol.IsExplicitlyNamed ? name : string.Format("{0}{1}{0}", notation.QuoteSymbol, terminalSymbol.Value);
             sb.Append(terminalStatement);
 
             return true;

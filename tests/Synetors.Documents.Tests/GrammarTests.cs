@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Synetors.Documents;
+using Synetors.Documents.Tagging;
+using Synetors.SyntaxParsing;
+using Synetors.SyntaxParsing.CodeGeneration;
+using Synetors.SyntaxParsing.Debugging;
+using Synetors.SyntaxParsing.Ebnf;
+using Synetors.SyntaxParsing.Exporting;
+using Synetors.SyntaxParsing.Parser.LALRParser;
+using Xunit;
+
+namespace Synetors.Documents.Tests
+{
+    public class GrammarTests
+    {
+        private const string Calculator = @"?<Grammar><Name>Calc</Name><StartSymbol>Expr</StartSymbol></Grammar>?;
+?<TerminalSymbols>
+  <TerminalSymbol><Name>num</Name><Value>[0-9]+</Value><Comparison>RegularExpression</Comparison><LanguageElement>NumericLiteral</LanguageElement></TerminalSymbol>
+</TerminalSymbols>?;
+Expr = Term, { ""+"", Term };
+Term = num | ""("", Expr, "")"";
+";
+
+        /// <summary>
+        /// A language over a grammar read at run time; it hands its compiled table to the
+        /// debugger as a generated language class would.
+        /// </summary>
+        private class Language : LanguageBase
+        {
+            internal Language(Grammar grammar) : base(grammar) { }
+
+            protected internal override bool GetLALRParseTableData(out ParseState[] states, out int[] productionLookup, out AmbiguousParseAction[] ambiguousActions)
+            {
+                LALRParseTable table = this.Grammar.LALRParseTable;
+                states = table.States;
+                productionLookup = table.ProductionLookup;
+                ambiguousActions = table.AmbiguousActions;
+                return true;
+            }
+        }
+
+        private static Grammar Read(string ebnf)
+        {
+            var grammar = new Grammar();
+            Assert.True(grammar.FromEbnf(ebnf).Success);
+            return grammar;
+        }
+
+        private static TextDocument Parsed(string text)
+        {
+            var document = new TextDocument();
+            document.Language = new Language(Read(Calculator));
+            document.InitializeText(text);
+            document.Parse();
+            return document;
+        }
+
+        private static string Shape(SyntaxNode node)
+        {
+            if (node.IsTerminalNode)
+                return node.IsErrorNode ? "!" : node.GetText();
+
+            return node.Symbol.Name + "(" + string.Join(" ", node.ChildNodes().Select(Shape)) + ")";
+        }
+
+        [Fact]
+        public void S05_EbnfGivesTerminalsRulesAndStartSymbol()
+        {
+            var grammar = Read(Calculator);
+
+            Assert.Equal("Expr", grammar.StartSymbol.Name);
+            Assert.Equal(new[] { "num", "+", "(", ")" }, grammar.TerminalSymbols.Select(t => t.Name));
+            Assert.Equal(TerminalSymbolComparison.RegularExpression, grammar.TerminalSymbols["num"].Comparison);
+
+            var expr = grammar.NonTerminalSymbols["Expr"].Rules.Single();
+            Assert.Equal(SyntaxRuleType.Concatenation, expr.RuleType);
+            Assert.Equal(new[] { SyntaxRuleType.NonTerminal, SyntaxRuleType.Repetition }, expr.GetRules().Select(r => r.RuleType).ToArray());
+            Assert.Equal(SyntaxRuleType.Alternation, grammar.NonTerminalSymbols["Term"].Rules.Single().RuleType);
+        }
+
+        [Theory]
+        [InlineData("A = \"a\"\n", EbnfParseErrorReason.MissingEndOfStatement, 1)]
+        [InlineData("A = \"a\";\nB = A \"b\";\n", EbnfParseErrorReason.MissingOperator, 2)]
+        [InlineData("A = B;\n", EbnfParseErrorReason.UndeclaredReference, 1)]
+        public void S05_EbnfErrorsNameTheirReasonAndLine(string ebnf, EbnfParseErrorReason reason, int line)
+        {
+            EbnfParseResult result = new Grammar().FromEbnf(ebnf);
+
+            Assert.False(result.Success);
+            Assert.Contains(result.Errors, e => e.Reason == reason && e.Line == line);
+        }
+
+        [Fact]
+        public void S06_CompiledTableAcceptsAfterTheStartSymbol()
+        {
+            var grammar = Read(Calculator);
+            LALRParseTable table = grammar.LALRParseTable;
+
+            Assert.True(table.States.Length > 5);
+            Assert.Contains(table.States, s => s.Actions[grammar.EndOfStreamSymbol.Id].ActionType == ActionType.Accept);
+            Assert.Null(table.AmbiguousActions);
+        }
+
+        [Fact]
+        public void S06_AmbiguousGrammarReportsConflicts()
+        {
+            var grammar = Read("?<Grammar><StartSymbol>E</StartSymbol></Grammar>?;\nE = E, \"+\", E | \"n\";\n");
+            var parameters = new LanguageGenerationParams(grammar, "E", null, true) { AllowConflicts = false };
+
+            HashSet<Conflict> conflicts;
+            Grammar.CreateLALRParseTable(parameters, Guid.Empty, null, out conflicts);
+
+            Assert.NotNull(conflicts);
+            Assert.Contains(conflicts, c => c.TerminalSymbol.Name == "+");
+        }
+
+        [Fact]
+        public void S07_DocumentParsesIntoSyntaxTree()
+        {
+            var root = Parsed("1 + (2+3)").SyntaxTree.RootNode;
+
+            Assert.Equal("Expr(Term(1) + Term(( Expr(Term(2) + Term(3)) )) )", Shape(root));
+            Assert.False(root.HasErrors);
+        }
+
+        [Fact]
+        public void S07_SyntaxErrorIsReportedAtItsPosition()
+        {
+            var root = Parsed("1 + + 2").SyntaxTree.RootNode;
+
+            SyntaxError error = root.DescendantErrors().Single();
+            Assert.Equal(3, error.Node.OverallOffset);
+            Assert.Equal("Term", error.Node.Parent.Symbol.Name);
+        }
+
+        [Fact]
+        public void S08_GeneratesLanguageClass()
+        {
+            string code = LanguageGenerator.GenerateClass(Read(Calculator), "CalcLanguage", true);
+
+            Assert.Contains("public sealed class CalcLanguage : LanguageBase", code);
+            Assert.Contains("nts.Rules[0].GetRules().AddRepetitionRule(0, null);", code);
+            Assert.Contains("stateList.Add( new ParseState(symbolIds, actions) );", code);
+        }
+
+        [Fact]
+        public void S08_ExportedEbnfReadsBackToTheSameGrammar()
+        {
+            var stream = new MemoryStream();
+            new EbnfExporter().Export(Read(Calculator), null, stream);
+
+            var copy = Read(Encoding.ASCII.GetString(stream.ToArray()));
+            Assert.Equal(new[] { "num", "+", "(", ")" }, copy.TerminalSymbols.Select(t => t.Name));
+            Assert.Equal("Expr", copy.StartSymbol.Name);
+        }
+
+        [Fact]
+        public void S08_DebuggerTracesEachParseAction()
+        {
+            var debugger = new LALRParserDebugger(new Language(Read(Calculator)));
+
+            LALRParseStackItem[] trace = debugger.Parse("1+2");
+
+            Assert.Equal(ActionType.Shift, trace[0].Action.InternalAction.ActionType);
+            Assert.Equal("num", trace[0].Symbol.Name);
+            Assert.Equal(ActionType.Accept, trace.Last().Action.InternalAction.ActionType);
+        }
+
+        [Fact]
+        public void S09_TaggersClassifyTokensAndMarkErrors()
+        {
+            var document = Parsed("1 + (2");
+            var snapshot = document.CurrentSnapshot;
+            var spans = new NormalizedSnapshotSpanCollection(new[] { new SnapshotSpan(snapshot, 0, snapshot.Length) });
+
+            var classes = document.CreateTagAggregator<IClassificationTag>().GetTags(spans).ToList();
+            Assert.Equal(ClassificationType.NumericLiteral.Name, classes[0].Tag.ClassificationType.Name);
+
+            var error = document.CreateTagAggregator<ISyntaxErrorTag>().GetTags(spans).Single();
+            Assert.Equal(6, error.Span.Offset);
+        }
+
+        [Fact]
+        public void S09_PlainTextKeepsTheLineIndent()
+        {
+            var document = new TextDocument();
+            document.InitializeText("  abc\n");
+            var indent = (IIndentServiceProvider)document.Language.ServicesManager.GetService(CoreServiceTypes.IndentServiceProviderType);
+
+            Assert.Equal(2, indent.CalculateLineIndent(document, 0));
+        }
+    }
+}
