@@ -67,17 +67,19 @@ namespace Synetors.Documents.OfficeOpenXml.Core {
             if (string.IsNullOrEmpty(value))
                 return true;
 
-            // Only the exact spellings "t", "True", "f" and "False" are accepted. "true" in lower
-            // case falls to the default branch and throws a format exception.
+            // "t", "true", "True", "f", "false" and "False" are accepted; anything else throws a
+            // format exception.
             switch (value)
             {
                 case "t":
+                case "true":
                 case "True":
                     {
                         return true;
                     }
 
                 case "f":
+                case "false":
                 case "False":
                     {
                         return false;
