@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using Synetors.Documents;
 using Synetors.Documents.Tagging;
 using Synetors.SyntaxParsing;
@@ -125,6 +126,30 @@ Term = num | ""("", Expr, "")"";
 
             Assert.Equal("Expr(Term(1) + Term(( Expr(Term(2) + Term(3)) )) )", Shape(root));
             Assert.False(root.HasErrors);
+        }
+
+        [Fact]
+        public void S07_ParseAsyncHandsTheTreeBackToTheCallersContext()
+        {
+            var document = new TextDocument();
+            document.Language = new Language(Read(Calculator));
+            document.InitializeText("1+2");
+            var parsed = new ManualResetEventSlim();
+            document.PropertyChanged += (sender, e) => { if (e.PropertyName == "SyntaxTree") parsed.Set(); };
+
+            var context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            try
+            {
+                document.ParseAsync();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+
+            Assert.True(parsed.Wait(10000));
+            Assert.Equal("Expr(Term(1) + Term(2) )", Shape(document.SyntaxTree.RootNode));
         }
 
         [Fact]

@@ -99,5 +99,18 @@ namespace Synetors.Documents.Tests
             Assert.Equal("abx", tokens[0].Text);
             Assert.Equal(4, tokens[2].OverallOffset);
         }
+
+        [Fact]
+        public void S04_LinesPastTheFirstThousandAreLexedWhenReached()
+        {
+            var text = new StringBuilder();
+            for (int i = 0; i < 2500; i++)
+                text.Append("w" + i + " x\n");
+            var snapshot = Document(text.ToString()).CurrentSnapshot;
+
+            Assert.Equal("w2400", snapshot.TokenFromOffset(snapshot.LineFromIndex(2400).OverallOffset).Text);
+            Assert.Equal(2500 * 4 + 1, snapshot.TokenCount);
+            Assert.Equal(2501, snapshot.LineCount);
+        }
     }
 }
