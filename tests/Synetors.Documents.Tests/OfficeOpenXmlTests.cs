@@ -85,6 +85,9 @@ namespace Synetors.Documents.Tests
                 writer.WriteAlternateContentElement(
                     new[] { new AlternateContentChoice(new[] { DrawingMLChartEx2015.Instance }, () => WorkItem.Create(() => { writer.WriteStartElementLocal("chart"); writer.WriteEndElement(); })) },
                     () => { writer.WriteStartElementLocal("picture"); writer.WriteEndElement(); });
+                var unknown = new UnknownElementCache { ElementName = new QualifiedNameInfo("cx1", "extra", ChartExStrict), Value = "kept" };
+                unknown.Attributes.Add(new AttributeValue { AttributeName = new QualifiedNameInfo("", "id", ""), Value = "7" });
+                writer.WriteUnknownStructure(new UnknownStructure { RootElement = unknown });
                 writer.WriteEndElement();
             };
             var stream = new MemoryStream();
@@ -99,6 +102,8 @@ namespace Synetors.Documents.Tests
             Assert.Equal("cx1", (string)alternate.Element(mc + "Choice").Attribute("Requires"));
             Assert.Equal("chart", alternate.Element(mc + "Choice").Elements().Single().Name.LocalName);
             Assert.Equal("picture", alternate.Element(mc + "Fallback").Elements().Single().Name.LocalName);
+            Assert.Equal("kept", (string)root.Element(chartEx + "extra"));
+            Assert.Equal("7", (string)root.Element(chartEx + "extra").Attribute("id"));
         }
 
         [Theory]
