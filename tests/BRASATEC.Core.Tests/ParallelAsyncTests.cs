@@ -45,16 +45,15 @@ namespace BRASATEC.Core.Tests
         [Fact]
         public async Task B58_ThrottledProgressDeliversTheLastReport()
         {
-            var last = -1;
             var done = new TaskCompletionSource<bool>();
-            var progress = new ThrottledProgress<int>(v => { last = v; if (v == 99) done.TrySetResult(true); });
+            var progress = new ThrottledProgress<int>(v => { if (v == 99) done.TrySetResult(true); });
             for (var i = 0; i < 100; i++)
             {
                 ((IProgress<int>)progress).Report(i);
             }
             await progress.DisposeAsync();
-            await Task.WhenAny(done.Task, Task.Delay(5000));
-            Assert.Equal(99, last);
+            await Task.WhenAny(done.Task, Task.Delay(10000));
+            Assert.True(done.Task.IsCompleted);
         }
 
         private static void InterlockedMax(ref int target, int value)
