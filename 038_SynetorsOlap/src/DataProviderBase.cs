@@ -49,6 +49,14 @@ namespace Synetors.Olap
         /// </summary> 
         /// <param name="cube">The cube for which the measures are to be loaded.</param>
         public abstract void LoadMeasuresAsync(ICube cube);
+        /// <summary>
+        /// Loads the key performance indicators of a cube; a provider without them completes at once.
+        /// </summary>
+        /// <param name="cube">The cube for which the KPIs are to be loaded.</param>
+        public virtual void LoadKpisAsync(ICube cube)
+        {
+            OnLoadKpisCompleted(new AsyncCompletedEventArgs(null, false, cube));
+        }
         
         /// <summary>
         /// When implemented in a derived class, provides implementation for the LoadMembers method.
@@ -120,6 +128,8 @@ namespace Synetors.Olap
         /// Occurs when a LoadMeasures method call completes.
         /// </summary> 
         public event EventHandler<AsyncCompletedEventArgs> LoadMeasuresCompleted;
+
+        public event EventHandler<AsyncCompletedEventArgs> LoadKpisCompleted;
         /// <summary>
         /// Occurs when a LoadDimensions method call completes.
         /// </summary>
@@ -593,6 +603,28 @@ namespace Synetors.Olap
         /// <summary>
         /// Called when a LoadMeasures method call completed.
         /// </summary>
+        protected void OnLoadKpisCompleted(AsyncCompletedEventArgs args)
+        {
+            if (LoadKpisCompleted != null)
+            {
+                LoadKpisCompleted(this, args);
+            }
+        }
+
+        protected static void AddKpi(Cube cube, Kpi kpi)
+        {
+            if (cube == null)
+            {
+                throw new ArgumentNullException("cube");
+            }
+            if (kpi == null)
+            {
+                throw new ArgumentNullException("kpi");
+            }
+
+            cube.KpisCollection.Add(kpi);
+        }
+
         protected void OnLoadMeasuresCompleted(AsyncCompletedEventArgs args)
         {
             ((Cube)args.UserState).MeasuresLoaded = true;

@@ -9,6 +9,7 @@ using Synetors.Olap.Xmla;
 using Microsoft.AnalysisServices.AdomdClient;
 using ACXmla = Synetors.Olap.Xmla;
 using IUPAXmla = Synetors.Olap.Data.Xmla;
+using ResultAxis = Synetors.Olap.Data.Base.ResultAxis;
 
 namespace Synetors.Olap.Adomd
 {

@@ -65,12 +65,12 @@ namespace Synetors.Olap.Adomd
 
             // The cast assumes the connection settings are AdomdConnectionSettings; any other
             // settings type throws here.
-            using (AdomdConnection conn = new AdomdConnection(((AdomdConnectionSettings)this.ConnectionSettings).ConnectionString))
+            using (var conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)this.ConnectionSettings).ConnectionString))
             {
                 conn.Open();
                 //Opening the connection
 
-                AdomdCommand cmd = new AdomdCommand(query, conn);
+                var cmd = new Microsoft.AnalysisServices.AdomdClient.AdomdCommand(query, conn);
                 // The command is executed on the open connection, so it must run inside this using
                 // block before the connection is disposed.
                 CellSet cellSetresult = cmd.ExecuteCellSet();

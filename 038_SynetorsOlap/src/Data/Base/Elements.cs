@@ -13,6 +13,7 @@ namespace Synetors.Olap.Data.Base
         private readonly ObservableCollection<IDimension> _dimensions = new ObservableCollection<IDimension>();
         private readonly ObservableCollection<IMeasure> _measures = new ObservableCollection<IMeasure>();
         private readonly ObservableCollection<IMeasureGroup> _measureGroups = new ObservableCollection<IMeasureGroup>();
+        private readonly ObservableCollection<Kpi> _kpis = new ObservableCollection<Kpi>();
 
         public Cube(string name, string catalogName, string caption, string description)
         {
@@ -24,6 +25,7 @@ namespace Synetors.Olap.Data.Base
             Measures = new OlapElementCollection<IMeasure>(_measures);
             MeasureGroups = new OlapElementCollection<IMeasureGroup>(_measureGroups);
             MeasureGroupDimensions = new Dictionary<IMeasureGroup, List<IDimension>>();
+            Kpis = new OlapElementCollection<Kpi>(_kpis);
         }
 
         public string Name { get; private set; }
@@ -40,6 +42,8 @@ namespace Synetors.Olap.Data.Base
         public bool MeasuresLoaded { get; set; }
         public bool MeasureGroupsLoaded { get; set; }
         public bool MeasureGroupDimensionsLoaded { get; set; }
+        public OlapElementCollection<Kpi> Kpis { get; private set; }
+        internal ObservableCollection<Kpi> KpisCollection { get { return _kpis; } }
         internal ObservableCollection<IDimension> DimensionsCollection { get { return _dimensions; } }
         internal ObservableCollection<IMeasure> MeasuresCollection { get { return _measures; } }
         internal ObservableCollection<IMeasureGroup> MeasureGroupsCollection { get { return _measureGroups; } }
@@ -298,5 +302,42 @@ namespace Synetors.Olap.Data.Base
         bool IHierarchicalPositionItem<string, object>.IsExpandable { get { return ChildCount > 0; } }
 
         #endregion
+    }
+
+    /// <summary>
+    /// A key performance indicator of a cube: the expressions of its value, goal, status and trend.
+    /// </summary>
+    public class Kpi : IOlapElement
+    {
+        public string Name { get; set; }
+        public string UniqueName { get; set; }
+        public string Caption { get; set; }
+        public string Description { get; set; }
+        public string KpiDisplayFolder { get; set; }
+        public string MeasureGroupName { get; set; }
+        public string KpiValue { get; set; }
+        public string KpiGoal { get; set; }
+        public string KpiStatus { get; set; }
+        public string KpiTrend { get; set; }
+        public string KpiStatusGraphic { get; set; }
+        public string KpiTrendGraphic { get; set; }
+        public string KpiWeight { get; set; }
+        public string ParentKpiName { get; set; }
+    }
+
+    /// <summary>
+    /// A measure that shows an expression of a key performance indicator (its value, goal, status
+    /// or trend) that no measure of the cube stands for.
+    /// </summary>
+    public class KpiMeasure : Measure
+    {
+        public KpiMeasure(Kpi kpi, string uniqueName, string caption, string description)
+            : base(uniqueName, uniqueName, caption, description, kpi.MeasureGroupName, AggregatorType.Unknown)
+        {
+            Kpi = kpi;
+            MeasureDisplayFolder = kpi.KpiDisplayFolder;
+        }
+
+        public Kpi Kpi { get; private set; }
     }
 }

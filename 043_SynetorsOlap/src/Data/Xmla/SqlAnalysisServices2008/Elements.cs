@@ -51,9 +51,15 @@ namespace Synetors.Olap.Data.Xmla.SqlAnalysisServices2008
 
         internal Cube(string name, string caption, string description, CoreData.CubeType cubeType, string catalogName,
             DateTime lastProcessed, DateTime lastUpdated)
+            : this(name, caption, description, (CubeType)(int)cubeType, catalogName, lastProcessed, lastUpdated)
+        {
+        }
+
+        public Cube(string name, string caption, string description, CubeType cubeType, string catalogName,
+            DateTime lastProcessed, DateTime lastUpdated)
             : base(name, catalogName, caption, description)
         {
-            CubeType = (CubeType)(int)cubeType;
+            CubeType = cubeType;
             LastProcessed = lastProcessed;
             LastUpdated = lastUpdated;
             KeyPerformanceIndicators = new ReadOnlyObservableCollection<KeyPerformanceIndicator>(_keyPerformanceIndicators);
@@ -99,9 +105,14 @@ namespace Synetors.Olap.Data.Xmla.SqlAnalysisServices2008
     public class Dimension : Synetors.Olap.Data.Base.Dimension
     {
         internal Dimension(string name, string uniqueName, string caption, string description, CoreData.DimensionType dimensionType)
+            : this(name, uniqueName, caption, description, (DimensionType)(int)dimensionType)
+        {
+        }
+
+        public Dimension(string name, string uniqueName, string caption, string description, DimensionType dimensionType)
             : base(name, uniqueName, caption, description)
         {
-            DimensionType = (DimensionType)(int)dimensionType;
+            DimensionType = dimensionType;
         }
 
         public DimensionType DimensionType { get; private set; }
