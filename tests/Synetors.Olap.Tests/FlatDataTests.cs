@@ -26,11 +26,34 @@ namespace Synetors.Olap.Tests
             new Sale { Region = "South", Product = "Tea", Amount = 11 },
         };
 
+        private static string Caption(ITuple tuple)
+        {
+            return tuple.Members[0].Caption;
+        }
+
+        /// <summary>Starts an action and waits for a result of the data source that meets the condition.</summary>
+        private static IResult WaitForResult(FlatDataSource dataSource, Func<IResult, bool> condition, Action start)
+        {
+            var done = new ManualResetEventSlim();
+            EventHandler<ResultChangedEventArgs> handler = (s, e) =>
+            {
+                if (condition(dataSource.Result))
+                {
+                    done.Set();
+                }
+            };
+            dataSource.ResultChanged += handler;
+            start();
+            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+            dataSource.ResultChanged -= handler;
+            return dataSource.Result;
+        }
+
         /// <summary>
-        /// Pivots the items as the pivot grid does and returns the cell at the row and column captions,
-        /// once a result holds both (the areas are laid out one after the other).
+        /// Pivots the items as the pivot grid does (regions on rows, products on columns) and waits for
+        /// a result that holds the row and column (the areas are laid out one after the other).
         /// </summary>
-        private static object Cell(IEnumerable items, string cube, CubeMetadata settings, string row, string column, out IResult result)
+        private static FlatDataSource Pivot(IEnumerable items, string cube, CubeMetadata settings, string row, string column)
         {
             SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
             var dataSource = new FlatDataSource
@@ -45,21 +68,44 @@ namespace Synetors.Olap.Tests
             {
                 dataSource.CubesSettings.Add(settings);
             }
-            Func<ITuple, string> caption = t => t.Members[0].Caption;
-            var done = new ManualResetEventSlim();
-            dataSource.ResultChanged += (s, e) =>
-            {
-                if (dataSource.Result.RowAxis.Tuples.Any(t => caption(t) == row) && dataSource.Result.ColumnAxis.Tuples.Any(t => caption(t) == column))
-                {
-                    done.Set();
-                }
-            };
-            dataSource.LoadSchemaAsync();
-            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
-            result = dataSource.Result;
-            var rows = result.RowAxis.Tuples.Select(caption).ToList();
-            var columns = result.ColumnAxis.Tuples.Select(caption).ToList();
+            WaitForResult(dataSource, r => r.RowAxis.Tuples.Any(t => Caption(t) == row) && r.ColumnAxis.Tuples.Any(t => Caption(t) == column),
+                dataSource.LoadSchemaAsync);
+            return dataSource;
+        }
+
+        private static object Cell(IEnumerable items, string cube, CubeMetadata settings, string row, string column, out IResult result)
+        {
+            result = Pivot(items, cube, settings, row, column).Result;
+            var rows = result.RowAxis.Tuples.Select(Caption).ToList();
+            var columns = result.ColumnAxis.Tuples.Select(Caption).ToList();
             return result.Cells[rows.IndexOf(row), columns.IndexOf(column)].Value;
+        }
+
+        [Fact]
+        public void S32_SortingARowLevelDescendingAndRefreshingReordersTheRows()
+        {
+            var dataSource = Pivot(Sales, "Sale", null, "North", "Tea");
+            ILevel level = ((IFilterViewModel)dataSource.Rows[0]).Hierarchy.Levels.Last();
+            dataSource.SetMemberSortDirection(level, System.ComponentModel.ListSortDirection.Descending);
+            var result = WaitForResult(dataSource, r => Caption(r.RowAxis.Tuples[0]) == "South", dataSource.RefreshGrid);
+            Assert.Equal(new[] { "South", "North" }, result.RowAxis.Tuples.Select(Caption));
+        }
+
+        [Fact]
+        public void S34_DeselectedFilterMemberLeavesItsRowsOut()
+        {
+            var dataSource = Pivot(Sales, "Sale", null, "North", "Tea");
+            var region = (IFilterViewModel)dataSource.Rows[0];
+            var loaded = new ManualResetEventSlim();
+            region.LoadFilterMembersCompleted += (s, e) => loaded.Set();
+            region.LoadFilterMembersAsync();
+            loaded.Wait(TimeSpan.FromSeconds(20));
+            IFilterMember south = region.FilterMembers.SelectMany(m => new[] { m }.Concat(m.FilterMembers)).Single(m => m.Caption == "South");
+            south.IsSelected = false;
+            region.CommitChanges();
+            var result = WaitForResult(dataSource, r => r.RowAxis.Tuples.All(t => Caption(t) != "South"), dataSource.RefreshGrid);
+            Assert.Equal(new[] { "North" }, result.RowAxis.Tuples.Select(Caption));
+            Assert.Equal(5.0, Convert.ToDouble(result.Cells[0, result.ColumnAxis.Tuples.Select(Caption).ToList().IndexOf("Tea")].Value));
         }
 
         [Theory]
