@@ -28,6 +28,9 @@ namespace Synetors.Olap
         IAggregator Aggregator { get; set; }
     }
 
+    /// <summary>
+    /// An item of an area (rows, columns, filters, measures) of the view model.
+    /// </summary>
     public interface IAreaItemViewModel
     {
         object CompareKey { get; }
@@ -35,6 +38,9 @@ namespace Synetors.Olap
         string Caption { get; }
     }
 
+    /// <summary>
+    /// An axis of a result: its tuples and their index.
+    /// </summary>
     public interface IResultAxis
     {
         ReadOnlyCollection<ITuple> Tuples { get; }
@@ -46,10 +52,16 @@ namespace Synetors.Olap
         int[] MaxDepthAxis { get; }
     }
 
+    /// <summary>
+    /// The settings a data provider connects with.
+    /// </summary>
     public interface IConnectionSettings
     {
     }
 
+    /// <summary>
+    /// Loads the schema, cubes, dimensions, measures and members of a data source.
+    /// </summary>
     public interface IDataProvider
     {
         IConnectionSettings ConnectionSettings { get; }
@@ -89,6 +101,9 @@ namespace Synetors.Olap
         void LoadMembersAsync(ICube cube, IFilterMember filterMember);
     }
 
+    /// <summary>
+    /// The OLAP view model: the areas of rows, columns, filters and measures.
+    /// </summary>
     public interface IOlapViewModel
     {
         AreaItemsCollection Columns { get; }
@@ -120,6 +135,9 @@ namespace Synetors.Olap
         string UniqueName { get; }
     }
 
+    /// <summary>
+    /// A view model of a value or top-N filter condition.
+    /// </summary>
     public interface IValueConditionViewModel : IViewModel
     {
         ILevel SelectedLevel { get; set; }
@@ -135,15 +153,24 @@ namespace Synetors.Olap
         void UpdateExpression();
     }
 
+    /// <summary>
+    /// A measure in an area of the view model.
+    /// </summary>
     public interface IMeasureViewModel : IAreaItemViewModel
     {
         IMeasure Measure { get; }
     }
 
+    /// <summary>
+    /// A measure that value filters can be set on.
+    /// </summary>
     public interface IFilterableMeasureViewModel
     {
     }
 
+    /// <summary>
+    /// Resolves the parts of an OLAP composition.
+    /// </summary>
     public interface IOlapComposition
     {
         T ResolveOlapPart<T>(params object[] parameters) where T : class;
@@ -187,6 +214,9 @@ namespace Synetors.Olap
         IAggregationResult<TResult, TCache> Evaluate(IAggregationResult<TResult, TCache> oldResult, T value);
     }
 
+    /// <summary>
+    /// The filter view model of a hierarchy: its filter members and their selection.
+    /// </summary>
     public interface IFilterViewModel : IAreaItemViewModel, INotifyPropertyChanged
     {
         IHierarchy Hierarchy { get; }
@@ -218,6 +248,9 @@ namespace Synetors.Olap
         void CommitChanges();
     }
 
+    /// <summary>
+    /// A filter expression on a level.
+    /// </summary>
     public interface IFilterExpression
     {
         IFilterExpressionGroup Group { get; set; }
@@ -225,15 +258,24 @@ namespace Synetors.Olap
         ILevel Level { get; set; }
     }
 
+    /// <summary>
+    /// A group of filter expressions.
+    /// </summary>
     public interface IFilterExpressionGroup
     {
         IList<IFilterExpression> Expressions { get; }
     }
 
+    /// <summary>
+    /// A view model of the label and value filters of a hierarchy.
+    /// </summary>
     public interface IAdvancedFilterViewModel
     {
     }
 
+    /// <summary>
+    /// The list of measures as one item of an area.
+    /// </summary>
     public interface IMeasureListViewModel : IAreaItemViewModel
     {
         int Index { get; set; }
@@ -243,6 +285,9 @@ namespace Synetors.Olap
         OlapElementCollection<IMeasure> Measures { get; }
     }
 
+    /// <summary>
+    /// A calculated member or measure of the view model.
+    /// </summary>
     public interface ICalculatedItemViewModel : ICalculatedOlapElement, ICoreCalculatedElement
     {
         ICalculatedOlapElement Member { get; }

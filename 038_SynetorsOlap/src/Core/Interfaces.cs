@@ -2,6 +2,9 @@ using System.Collections.Generic;
 
 namespace Synetors.Olap.Core
 {
+    /// <summary>
+    /// A data source whose members can be sorted.
+    /// </summary>
     public interface ISortableOlapDatasource
     {
     }

@@ -4,6 +4,9 @@ using Synetors.Olap.Data.Base;
 
 namespace Synetors.Olap.Data
 {
+    /// <summary>
+    /// A cube: its dimensions, measures and measure groups.
+    /// </summary>
     public interface ICube : IOlapElement
     {
         OlapElementCollection<IDimension> Dimensions { get; }
@@ -17,6 +20,9 @@ namespace Synetors.Olap.Data
         string CatalogName { get; }
     }
 
+    /// <summary>
+    /// A hierarchy of a dimension and its levels.
+    /// </summary>
     public interface IHierarchy : IOlapElement
     {
         OlapElementCollection<ILevel> Levels { get; }
@@ -30,6 +36,9 @@ namespace Synetors.Olap.Data
         string GroupName { get; }
     }
 
+    /// <summary>
+    /// A level of a hierarchy and its members.
+    /// </summary>
     public interface ILevel : IOlapElement
     {
         int Depth { get; }
@@ -41,20 +50,32 @@ namespace Synetors.Olap.Data
         bool TryGetMember(string memberName, out IMember member);
     }
 
+    /// <summary>
+    /// A measure of a cube.
+    /// </summary>
     public interface IMeasure : IOlapElement
     {
         string GroupName { get; }
     }
 
+    /// <summary>
+    /// A dimension of a cube and its hierarchies.
+    /// </summary>
     public interface IDimension : IOlapElement
     {
         OlapElementCollection<IHierarchy> Hierarchies { get; }
     }
 
+    /// <summary>
+    /// A measure group of a cube.
+    /// </summary>
     public interface IMeasureGroup : IOlapElement
     {
     }
 
+    /// <summary>
+    /// A member of a filter view model, with its pending and committed selection.
+    /// </summary>
     public interface IFilterMember : IOlapElement, IFilterSource, ISupportTransactions
     {
         IMember Member { get; }
@@ -80,6 +101,9 @@ namespace Synetors.Olap.Data
         void ClearFilterMembers();
     }
 
+    /// <summary>
+    /// A cell of a result.
+    /// </summary>
     public interface ICell
     {
         object Value { get; }
@@ -87,6 +111,9 @@ namespace Synetors.Olap.Data
         string FormattedValue { get; }
     }
 
+    /// <summary>
+    /// The result of a query: its row and column axes and cells.
+    /// </summary>
     public interface IResult
     {
         IResultAxis RowAxis { get; }
@@ -108,6 +135,9 @@ namespace Synetors.Olap.Data
         string Caption { get; }
     }
 
+    /// <summary>
+    /// A slicer that filters the data of a slicer provider by the members of a level.
+    /// </summary>
     public interface IPivotDataSlicer
     {
         IPivotDataSlicerProvider SlicerProvider { get; set; }
@@ -121,6 +151,9 @@ namespace Synetors.Olap.Data
         IHierarchy GetTargetHierarchy();
     }
 
+    /// <summary>
+    /// An item of a slicer and the filter member behind it.
+    /// </summary>
     public interface IPivotDataSlicerItem
     {
         IFilterMember FilterSource { get; }
@@ -128,25 +161,40 @@ namespace Synetors.Olap.Data
         bool IsSelected { get; }
     }
 
+    /// <summary>
+    /// A data source that slicers can filter.
+    /// </summary>
     public interface IPivotDataSlicerProvider
     {
     }
 
+    /// <summary>
+    /// The cubes a data provider offers.
+    /// </summary>
     public interface ISchema
     {
         OlapElementCollection<ICube> Cubes { get; }
     }
 
+    /// <summary>
+    /// An element calculated from an MDX expression.
+    /// </summary>
     public interface ICalculatedOlapElement : IOlapElement
     {
         string Expression { get; }
     }
 
+    /// <summary>
+    /// A node of an axis tree.
+    /// </summary>
     public interface IAxisNode
     {
         IList<IAxisNode> Children { get; }
     }
 
+    /// <summary>
+    /// A member of a level; on a result axis, an item of its tuple.
+    /// </summary>
     public interface IMember : IOlapElement
     {
         int LevelDepth { get; }
