@@ -68,17 +68,23 @@ namespace Synetors.Olap.Tests
             {
                 dataSource.CubesSettings.Add(settings);
             }
-            WaitForResult(dataSource, r => r.RowAxis.Tuples.Any(t => Caption(t) == row) && r.ColumnAxis.Tuples.Any(t => Caption(t) == column),
-                dataSource.LoadSchemaAsync);
+            WaitForResult(dataSource, r => CellAt(r, row, column) != null, dataSource.LoadSchemaAsync);
             return dataSource;
+        }
+
+        /// <summary>The aggregated value at the row and column captions; null while the result lacks it.</summary>
+        private static object CellAt(IResult result, string row, string column)
+        {
+            int r = result.RowAxis.Tuples.Select(Caption).ToList().IndexOf(row);
+            int c = result.ColumnAxis.Tuples.Select(Caption).ToList().IndexOf(column);
+            ICell cell = r < 0 || c < 0 ? null : result.Cells[r, c];
+            return cell == null || cell.Value is string ? null : cell.Value;
         }
 
         private static object Cell(IEnumerable items, string cube, CubeMetadata settings, string row, string column, out IResult result)
         {
             result = Pivot(items, cube, settings, row, column).Result;
-            var rows = result.RowAxis.Tuples.Select(Caption).ToList();
-            var columns = result.ColumnAxis.Tuples.Select(Caption).ToList();
-            return result.Cells[rows.IndexOf(row), columns.IndexOf(column)].Value;
+            return CellAt(result, row, column);
         }
 
         [Fact]
@@ -103,9 +109,9 @@ namespace Synetors.Olap.Tests
             IFilterMember south = region.FilterMembers.SelectMany(m => new[] { m }.Concat(m.FilterMembers)).Single(m => m.Caption == "South");
             south.IsSelected = false;
             region.CommitChanges();
-            var result = WaitForResult(dataSource, r => r.RowAxis.Tuples.All(t => Caption(t) != "South"), dataSource.RefreshGrid);
+            var result = WaitForResult(dataSource, r => r.RowAxis.Tuples.All(t => Caption(t) != "South") && CellAt(r, "North", "Tea") != null, dataSource.RefreshGrid);
             Assert.Equal(new[] { "North" }, result.RowAxis.Tuples.Select(Caption));
-            Assert.Equal(5.0, Convert.ToDouble(result.Cells[0, result.ColumnAxis.Tuples.Select(Caption).ToList().IndexOf("Tea")].Value));
+            Assert.Equal(5.0, Convert.ToDouble(CellAt(result, "North", "Tea")));
         }
 
         [Theory]
