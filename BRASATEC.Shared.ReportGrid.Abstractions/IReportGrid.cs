@@ -1,0 +1,88 @@
+using System;
+using System.Drawing;
+
+namespace BRASATEC.Shared.ReportGrid.Abstractions
+{
+    /// <summary>
+    /// What a cell holds beyond its value: a formula, or a number shown as a percentage or money.
+    /// </summary>
+    [Flags]
+    public enum ReportGridContentType
+    {
+        None = 0,
+        Formula = 1,
+        Percentage = 2,
+        Currency = 4
+    }
+
+    public enum ReportGridAlignment
+    {
+        Left,
+        Center,
+        Right
+    }
+
+    [Flags]
+    public enum ReportGridCellStyles
+    {
+        None = 0,
+        Autofit = 1,
+        WrapCell = 2,
+        LeftBorder = 4,
+        RightBorder = 8,
+        TopBorder = 16,
+        BottomBorder = 32
+    }
+
+    [Flags]
+    public enum ReportGridFontStyles
+    {
+        None = 0,
+        Bold = 1,
+        Italic = 2,
+        Strikeout = 4
+    }
+
+    /// <summary>
+    /// A report written cell by cell on tabs: Write fills the cell at the current position and
+    /// moves one column on, LineFeed starts the next row.
+    /// </summary>
+    public interface IReportGrid
+    {
+        int Row { get; }
+
+        int Column { get; }
+
+        void Clear();
+
+        void BeginWriting(bool addTab, string title = "");
+
+        void AddTab(string title = "");
+
+        void SetCurrentTab(string tabName);
+
+        void SetPosition(int r, int c);
+
+        void Write(object data,
+            ReportGridContentType contentType = ReportGridContentType.None,
+            int? numericPrecision = null,
+            ReportGridAlignment horizontalAlignment = ReportGridAlignment.Left,
+            ReportGridCellStyles cellStyle = ReportGridCellStyles.None,
+            int? fontSize = null,
+            ReportGridFontStyles fontStyle = ReportGridFontStyles.None,
+            Color? fontColor = null,
+            Color? cellColor = null);
+
+        void WriteArrayFormula(string formula, int arrayLength);
+
+        void MergeCells(int startRow, int startColumn, int rowCount, int columnCount);
+
+        void SetFrozenRowColumnCounts(int rowCount = 0, int columnCount = 0);
+
+        void NextColumn(int columnCount = 1);
+
+        void LineFeed(int iNumRows = 1);
+
+        void FinishedWriting();
+    }
+}
