@@ -63,7 +63,7 @@ namespace BRASATEC.Desktop.Wpf.Data.Segmentation
 
                     this._reEntryCheck = true;
                     this._isChecked = value;
-                    this.UpdateCheckState();
+                    UpdateCheckState();
                     this.RaisePropertyChanged(nameof(IsChecked));
                     // Raised after the propagation, so IsDirtyChanged sees the whole tree already
                     // updated.
