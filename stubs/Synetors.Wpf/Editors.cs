@@ -89,6 +89,7 @@ namespace Synetors.Windows.Themes
     public static class EditorsResourceSet<TLocator> where TLocator : new()
     {
         public static Style XamTextEditor => Application.Current?.TryFindResource(typeof(Editors.XamTextEditor)) as Style;
+        public static Style XamNumericEditor => Application.Current?.TryFindResource(typeof(Editors.XamNumericEditor)) as Style;
     }
 
     public static class EditorsOffice2013
