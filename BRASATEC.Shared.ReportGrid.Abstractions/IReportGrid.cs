@@ -4,8 +4,48 @@ using System.Drawing;
 namespace BRASATEC.Shared.ReportGrid.Abstractions
 {
     /// <summary>
-    /// What a cell holds beyond its value: a formula, or a number shown as a percentage or money.
+    /// A report written cell by cell into tabs, at a current row and column (the newer grid the
+    /// workbook report (016) implements).
     /// </summary>
+    public interface IReportGrid
+    {
+        int Row { get; }
+
+        int Column { get; }
+
+        void Clear();
+
+        void BeginWriting(bool addTab, string title = "");
+
+        void AddTab(string title = "");
+
+        void SetCurrentTab(string tabName);
+
+        void SetPosition(int r, int c);
+
+        void Write(object data,
+                   ReportGridContentType contentType = ReportGridContentType.None,
+                   int? numericPrecision = null,
+                   ReportGridAlignment horizontalAlignment = ReportGridAlignment.Left,
+                   ReportGridCellStyles cellStyle = ReportGridCellStyles.None,
+                   int? fontSize = null,
+                   ReportGridFontStyles fontStyle = ReportGridFontStyles.None,
+                   Color? fontColor = null,
+                   Color? cellColor = null);
+
+        void WriteArrayFormula(string formula, int arrayLength);
+
+        void MergeCells(int startRow, int startColumn, int rowCount, int columnCount);
+
+        void SetFrozenRowColumnCounts(int rowCount = 0, int columnCount = 0);
+
+        void NextColumn(int columnCount = 1);
+
+        void LineFeed(int iNumRows = 1);
+
+        void FinishedWriting();
+    }
+
     [Flags]
     public enum ReportGridContentType
     {
@@ -18,8 +58,8 @@ namespace BRASATEC.Shared.ReportGrid.Abstractions
     public enum ReportGridAlignment
     {
         Left,
-        Center,
-        Right
+        Right,
+        Center
     }
 
     [Flags]
@@ -41,48 +81,5 @@ namespace BRASATEC.Shared.ReportGrid.Abstractions
         Bold = 1,
         Italic = 2,
         Strikeout = 4
-    }
-
-    /// <summary>
-    /// A report written cell by cell on tabs: Write fills the cell at the current position and
-    /// moves one column on, LineFeed starts the next row.
-    /// </summary>
-    public interface IReportGrid
-    {
-        int Row { get; }
-
-        int Column { get; }
-
-        void Clear();
-
-        void BeginWriting(bool addTab, string title = "");
-
-        void AddTab(string title = "");
-
-        void SetCurrentTab(string tabName);
-
-        void SetPosition(int r, int c);
-
-        void Write(object data,
-            ReportGridContentType contentType = ReportGridContentType.None,
-            int? numericPrecision = null,
-            ReportGridAlignment horizontalAlignment = ReportGridAlignment.Left,
-            ReportGridCellStyles cellStyle = ReportGridCellStyles.None,
-            int? fontSize = null,
-            ReportGridFontStyles fontStyle = ReportGridFontStyles.None,
-            Color? fontColor = null,
-            Color? cellColor = null);
-
-        void WriteArrayFormula(string formula, int arrayLength);
-
-        void MergeCells(int startRow, int startColumn, int rowCount, int columnCount);
-
-        void SetFrozenRowColumnCounts(int rowCount = 0, int columnCount = 0);
-
-        void NextColumn(int columnCount = 1);
-
-        void LineFeed(int iNumRows = 1);
-
-        void FinishedWriting();
     }
 }

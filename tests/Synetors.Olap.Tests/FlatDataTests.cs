@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -17,34 +18,150 @@ namespace Synetors.Olap.Tests
 
     public class FlatDataTests
     {
-        [Fact]
-        public void S37_FlatDataCubeSumsAmountsByRowAndColumnMembers()
+        private static readonly List<Sale> Sales = new List<Sale>
+        {
+            new Sale { Region = "North", Product = "Tea", Amount = 2 },
+            new Sale { Region = "North", Product = "Tea", Amount = 3 },
+            new Sale { Region = "North", Product = "Milk", Amount = 7 },
+            new Sale { Region = "South", Product = "Tea", Amount = 11 },
+        };
+
+        private static string Caption(ITuple tuple)
+        {
+            return tuple.Members[0].Caption;
+        }
+
+        /// <summary>Starts an action and waits for a result of the data source that meets the condition.</summary>
+        private static IResult WaitForResult(FlatDataSource dataSource, Func<IResult, bool> condition, Action start)
+        {
+            var done = new ManualResetEventSlim();
+            EventHandler<ResultChangedEventArgs> handler = (s, e) =>
+            {
+                if (condition(dataSource.Result))
+                {
+                    done.Set();
+                }
+            };
+            dataSource.ResultChanged += handler;
+            start();
+            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+            dataSource.ResultChanged -= handler;
+            return dataSource.Result;
+        }
+
+        /// <summary>
+        /// Pivots the items as the pivot grid does (regions on rows, products on columns) and waits for
+        /// a result that holds the row and column (the areas are laid out one after the other).
+        /// </summary>
+        private static FlatDataSource Pivot(IEnumerable items, string cube, CubeMetadata settings, string row, string column)
         {
             SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
-            var sales = new List<Sale>
-            {
-                new Sale { Region = "North", Product = "Tea", Amount = 2 },
-                new Sale { Region = "North", Product = "Tea", Amount = 3 },
-                new Sale { Region = "North", Product = "Milk", Amount = 7 },
-                new Sale { Region = "South", Product = "Tea", Amount = 11 },
-            };
             var dataSource = new FlatDataSource
             {
-                ItemsSource = sales,
-                Cube = DataSourceBase.GenerateInitialCube("Sale"),
+                ItemsSource = items,
+                Cube = DataSourceBase.GenerateInitialCube(cube),
                 Rows = DataSourceBase.GenerateInitialItems("[Region].[Region]"),
                 Columns = DataSourceBase.GenerateInitialItems("[Product].[Product]"),
                 Measures = DataSourceBase.GenerateInitialItems("Amount"),
             };
-            var done = new ManualResetEventSlim();
-            dataSource.ResultChanged += (s, e) => done.Set();
-            // As the pivot grid does when its data source is set.
-            dataSource.LoadSchemaAsync();
-            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
-            IResult result = dataSource.Result;
-            var rows = result.RowAxis.Tuples.Select(t => t.Members[0].Caption).ToList();
-            var columns = result.ColumnAxis.Tuples.Select(t => t.Members[0].Caption).ToList();
-            Assert.Equal(5.0, Convert.ToDouble(result.Cells[rows.IndexOf("North"), columns.IndexOf("Tea")].Value));
+            if (settings != null)
+            {
+                dataSource.CubesSettings.Add(settings);
+            }
+            WaitForResult(dataSource, r => CellAt(r, row, column) != null, dataSource.LoadSchemaAsync);
+            return dataSource;
+        }
+
+        /// <summary>The aggregated value at the row and column captions; null while the result lacks it.</summary>
+        private static object CellAt(IResult result, string row, string column)
+        {
+            int r = result.RowAxis.Tuples.Select(Caption).ToList().IndexOf(row);
+            int c = result.ColumnAxis.Tuples.Select(Caption).ToList().IndexOf(column);
+            ICell cell = r < 0 || c < 0 ? null : result.Cells[r, c];
+            return cell == null || cell.Value is string ? null : cell.Value;
+        }
+
+        private static object Cell(IEnumerable items, string cube, CubeMetadata settings, string row, string column, out IResult result)
+        {
+            result = Pivot(items, cube, settings, row, column).Result;
+            return CellAt(result, row, column);
+        }
+
+        [Fact]
+        public void S32_SortingARowLevelDescendingAndRefreshingReordersTheRows()
+        {
+            var dataSource = Pivot(Sales, "Sale", null, "North", "Tea");
+            ILevel level = ((IFilterViewModel)dataSource.Rows[0]).Hierarchy.Levels.Last();
+            dataSource.SetMemberSortDirection(level, System.ComponentModel.ListSortDirection.Descending);
+            var result = WaitForResult(dataSource, r => Caption(r.RowAxis.Tuples[0]) == "South", dataSource.RefreshGrid);
+            Assert.Equal(new[] { "South", "North" }, result.RowAxis.Tuples.Select(Caption));
+        }
+
+        [Fact]
+        public void S34_DeselectedFilterMemberLeavesItsRowsOut()
+        {
+            var dataSource = Pivot(Sales, "Sale", null, "North", "Tea");
+            var region = (IFilterViewModel)dataSource.Rows[0];
+            var loaded = new ManualResetEventSlim();
+            region.LoadFilterMembersCompleted += (s, e) => loaded.Set();
+            region.LoadFilterMembersAsync();
+            loaded.Wait(TimeSpan.FromSeconds(20));
+            IFilterMember south = region.FilterMembers.SelectMany(m => new[] { m }.Concat(m.FilterMembers)).Single(m => m.Caption == "South");
+            south.IsSelected = false;
+            region.CommitChanges();
+            var result = WaitForResult(dataSource, r => r.RowAxis.Tuples.All(t => Caption(t) != "South") && CellAt(r, "North", "Tea") != null, dataSource.RefreshGrid);
+            Assert.Equal(new[] { "North" }, result.RowAxis.Tuples.Select(Caption));
+            Assert.Equal(5.0, Convert.ToDouble(CellAt(result, "North", "Tea")));
+        }
+
+        [Theory]
+        [InlineData(AggregatorType.Sum, 5.0)]
+        [InlineData(AggregatorType.Count, 2.0)]
+        [InlineData(AggregatorType.Average, 2.5)]
+        public void S37_FlatDataCubeAggregatesAmountsByRowAndColumnMembers(AggregatorType aggregatorType, double expected)
+        {
+            var settings = new CubeMetadata { DataTypeFullName = typeof(Sale).FullName, DisplayName = "Sale" };
+            settings.DimensionSettings.Add(new DimensionMetadata { SourcePropertyName = "Amount", DisplayName = "Amount", AggregatorType = aggregatorType });
+            IResult result;
+            Assert.Equal(expected, Convert.ToDouble(Cell(Sales, "Sale", settings, "North", "Tea", out result)));
+        }
+
+        [Fact]
+        public void S36_ResultTupleIsFoundByItsMembersUniqueNames()
+        {
+            IResult result;
+            Cell(Sales, "Sale", null, "South", "Tea", out result);
+            var axis = result.RowAxis;
+            ITuple south = axis.Tuples.Single(t => t.Members[0].Caption == "South");
+            IMember member = south.Members[0];
+            var copy = new Synetors.Olap.Data.Base.Tuple(new OlapElementCollection<IMember>(new List<IMember>
+            {
+                new Synetors.Olap.Data.Base.Member(member.Name, member.UniqueName, member.Caption, member.ParentUniqueName, "", member.LevelDepth, member.ParentLevel, 0, false, false, false)
+            }));
+            Assert.Equal(axis.Tuples.IndexOf(south), axis.GetTupleIndex(copy));
+        }
+
+        [Fact]
+        public void S35_RowsOfAnEmittedTypePivotLikeAnyItems()
+        {
+            var builder = new DynamicTypeBuilder { DynamicAssemblyName = "SalesRows", DynamicTypeName = "SaleRow" };
+            Type rowType = builder.GenerateType(new List<DynamicTypePropertyInfo>
+            {
+                new DynamicTypePropertyInfo { PropertyName = "Region", PropertyType = typeof(string) },
+                new DynamicTypePropertyInfo { PropertyName = "Product", PropertyType = typeof(string) },
+                new DynamicTypePropertyInfo { PropertyName = "Amount", PropertyType = typeof(double) },
+            });
+            var rows = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(rowType));
+            foreach (Sale sale in Sales)
+            {
+                object row = Activator.CreateInstance(rowType);
+                rowType.GetProperty("Region").SetValue(row, sale.Region);
+                rowType.GetProperty("Product").SetValue(row, sale.Product);
+                rowType.GetProperty("Amount").SetValue(row, sale.Amount);
+                rows.Add(row);
+            }
+            IResult result;
+            Assert.Equal(7.0, Convert.ToDouble(Cell(rows, "SaleRow", null, "North", "Milk", out result)));
         }
     }
 }
