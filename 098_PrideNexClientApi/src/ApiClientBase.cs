@@ -365,9 +365,6 @@ namespace PrideNex.ClientApi
                 if (!response.IsSuccessStatusCode)
                 {
                     string message = null;
-                    // The body is read before the status is classified. Its Message is used only
-                    // in the fallback text for statuses not handled below.
-                    var defaultErrorMessage = (await response.Content.ReadAsAsync<ErrorMessageModel>().ConfigureAwait(false))?.Message;
 
                     // 404, 502 and 504 are all reported as the server being unreachable. 400 and
                     // 500 are reported as an account problem, and 407 as a proxy problem.
@@ -388,6 +385,9 @@ namespace PrideNex.ClientApi
                     // message appended.
                     if (message == null)
                     {
+                        // The body is read only here, so a gateway's page that is no JSON cannot
+                        // hide the messages above.
+                        var defaultErrorMessage = (await response.Content.ReadAsAsync<ErrorMessageModel>().ConfigureAwait(false))?.Message;
                         message = $"There was an error while communicating with the Northwind Research Account server.  If this issue persists, please contact Northwind Research Support.{Environment.NewLine}{Environment.NewLine}Additional details:{Environment.NewLine}{Environment.NewLine}{defaultErrorMessage}";
                     }
 

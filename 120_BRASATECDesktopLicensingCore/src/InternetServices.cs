@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Http;
+using PrideNex.Configuration;
 
 
 namespace BRASATEC.Desktop.Licensing.Core
@@ -16,8 +17,9 @@ namespace BRASATEC.Desktop.Licensing.Core
         {
             get
             {
-                var connectable = CheckAccountConnectivity("https://account.contoso.example", TimeSpan.FromSeconds(10));
-                Trace.WriteLine($"{DateTime.Now} - Check visit https://account.contoso.example = {connectable}.");
+                var accountUri = new OpenIdSettings(ConfigFileType.Desktop).AuthorityUri;
+                var connectable = CheckAccountConnectivity(accountUri, TimeSpan.FromSeconds(10));
+                Trace.WriteLine($"{DateTime.Now} - Check visit {accountUri} = {connectable}.");
                 return connectable;
             }
         }
@@ -26,8 +28,9 @@ namespace BRASATEC.Desktop.Licensing.Core
         {
             get
             {
-                var connectable = CheckAccountConnectivity("https://licenseapi.contoso.example", TimeSpan.FromSeconds(10));
-                Trace.WriteLine($"{DateTime.Now} - Check visit https://licenseapi.contoso.example = {connectable}.");
+                var licenseApiUri = new OpenIdSettings(ConfigFileType.Desktop).LicenseApiBaseUri;
+                var connectable = CheckAccountConnectivity(licenseApiUri, TimeSpan.FromSeconds(10));
+                Trace.WriteLine($"{DateTime.Now} - Check visit {licenseApiUri} = {connectable}.");
                 return connectable;
             }
         }

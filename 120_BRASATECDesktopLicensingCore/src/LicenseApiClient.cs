@@ -15,11 +15,6 @@ namespace BRASATEC.Desktop.Licensing.Core
     public class LicenseApiClient : ApiClientBase, ILicenseApiClient
     {
         /// <summary>
-        /// The HTTPClient instance used to make API requests.
-        /// </summary>
-        private static HttpClient _httpClient;
-
-        /// <summary>
         /// Initializes a new instance of the <see cref="LicenseApiClient"/> class.
         /// </summary>
         /// <param name="openIdSettings">The OpenId settings.</param>
@@ -36,27 +31,10 @@ namespace BRASATEC.Desktop.Licensing.Core
         /// <param name="accessToken">The access token.</param>
         /// <param name="timeout">The timeout for API requests.</param>
         public LicenseApiClient(OpenIdSettings openIdSettings, string accessToken, TimeSpan timeout) :
-            base(openIdSettings.LicenseApiBaseUri, timeout, accessToken, "v1")
+            base(openIdSettings.LicenseApiBaseUri, accessToken, "v1", false)
         {
+            Timeout = timeout;
         }
-
-        #region Protected and Private Methods
-
-        /// <summary>
-        /// The HttpClient is static, so every LicenseApiClient in the process reuses the one
-        /// created by the first call rather than opening new connections per instance.
-        /// </summary>
-        protected override HttpClient GetHttpClientInstance()
-        {
-            if (_httpClient == null)
-            {
-                _httpClient = CreateHttpClient();
-            }
-
-            return _httpClient;
-        }
-
-        #endregion
 
         #region Public Methods
 
@@ -78,6 +56,12 @@ namespace BRASATEC.Desktop.Licensing.Core
             var request = new LicenseRequest { ProductName = productName, DeviceId = deviceId };            
             return PostWebRequest<LicenseRequest, GetLicensesModel>("Licenses", request);
         }
+
+        [Obsolete("Use the more complex overload instead.")]
+        public Task<GetLicensesModel> GetLicensesAsync() => GetLicensesAsync(null, null);
+
+        [Obsolete("Use the more complex overload instead.")]
+        public GetLicensesModel GetLicenses() => GetLicenses(null, null);
 
         #endregion
     }

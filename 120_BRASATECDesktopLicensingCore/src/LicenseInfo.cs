@@ -45,7 +45,7 @@ namespace BRASATEC.Desktop.Licensing.Core
         /// Asking for Attribute or Level here throws. Only the subclasses that expose those sizes
         /// support them.
         /// </summary>
-        public virtual int GetSize(LicenseComponent licenseComponent)
+        public virtual int GetSize(LicenseComponent licenseComponent = LicenseComponent.General)
         {
             switch (licenseComponent)
             {

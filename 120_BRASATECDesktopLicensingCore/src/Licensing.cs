@@ -122,6 +122,11 @@ namespace BRASATEC.Desktop.Licensing.Core
 		public string ContactId => this._userPrincipal.GetContactId();
 
 		/// <summary>
+		///     When the signed-in user's access token expires (UTC); null when signed out.
+		/// </summary>
+		public DateTime? SignInExpiration => this.IsUserSignedIn ? this._userPrincipal.Claims.GetExpiresAt() : null;
+
+		/// <summary>
 		///     Signs in the user.
 		/// </summary>
 		public async Task SignInAsync(IRequestSignInWindow signInWindow) 

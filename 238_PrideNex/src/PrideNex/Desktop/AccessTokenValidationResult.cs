@@ -5,6 +5,14 @@ namespace PrideNex.Desktop
 		Valid,
 		Refreshed,
 		Invalid,
-		Error
+		Error,
+
+		// The names 120's Licensing and OidcDesktopClient give the same results
+		StillValid = Valid,
+		ValidAndRefreshed = Refreshed,
+		ValidatedNow = Refreshed,
+		RefreshTokenExpired = Invalid,
+		SignOutRequired = Invalid,
+		TokenValidationGeneralError = Error
 	}
 }
