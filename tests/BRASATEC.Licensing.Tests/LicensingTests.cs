@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Threading.Tasks;
 using BRASATEC.Desktop.Licensing.Abstractions;
 using BRASATEC.Desktop.Licensing.Core;
@@ -41,6 +42,23 @@ namespace BRASATEC.Licensing.Tests
             }
         }
 
+        [Theory]
+        [InlineData(true, false)]
+        [InlineData(false, true)]
+        public async Task L05_SignOutCanBeCancelledByTheProgram(bool cancel, bool signedOut)
+        {
+            using (var licensing = new Desktop.Licensing.Core.Licensing())
+            {
+                bool published = false;
+                licensing.Events.GetEvent<UserSignedOutEvent>().Subscribe(() => published = true);
+                licensing.UserSigningOut += (sender, e) => e.Cancel = cancel;
+
+                await licensing.SignOutAsync();
+
+                Assert.Equal(signedOut, published);
+            }
+        }
+
         [Fact]
         public async Task L06_LicenceRequestIsRefusedSoTheProductsKeepTheirDemonstrationLimits()
         {
@@ -58,6 +76,27 @@ namespace BRASATEC.Licensing.Tests
                 Assert.Equal(3, manager.GetLicenseLimit(ProductCode.Cbc, LicenseComponent.Attribute));
                 Assert.Equal(20, manager.GetLicenseLimit(ProductCode.MaxDiff, LicenseComponent.General));
                 Assert.Equal(5, manager.GetLicenseLimit(ProductCode.CbcHb, LicenseComponent.MaxRespondents));
+            }
+        }
+
+        [Fact]
+        public void L08_ServiceIsReachableOnlyWhileItAnswers()
+        {
+            var settings = OpenIdConfigurationManager.Settings;
+            Assert.True(InternetServices.IsAccountWebsiteAvailable);
+            Assert.True(InternetServices.IsLicenseApiAvailable);
+
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            settings["PrideNex:Desktop:LicenseApiBaseUri"] = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            try
+            {
+                Assert.False(InternetServices.IsLicenseApiAvailable);
+            }
+            finally
+            {
+                settings["PrideNex:Desktop:LicenseApiBaseUri"] = _server.Url;
             }
         }
 
