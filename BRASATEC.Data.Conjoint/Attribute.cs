@@ -14,6 +14,10 @@ namespace BRASATEC.Data.Conjoint
     /// </summary>
     public class Attribute
     {
+        public Attribute()
+        {
+        }
+
         public Attribute(string label, AttributeRankOrder rankOrder = AttributeRankOrder.None, bool isPrice = false)
             : this(label, VariableDataType.Categorical, rankOrder, isPrice)
         {

@@ -8,7 +8,10 @@ namespace BRASATEC.Data.Conjoint
     /// </summary>
     public class AttributeTable : IAttributeInfo
     {
-        protected readonly List<Attribute> Attributes = new List<Attribute>();
+        /// <summary>
+        /// Public so that a table is stored in a project file as XML.
+        /// </summary>
+        public List<Attribute> Attributes { get; } = new List<Attribute>();
 
         /// <summary>
         /// A copy of another table's attributes and levels.
@@ -93,6 +96,29 @@ namespace BRASATEC.Data.Conjoint
                 valueMismatch |= !other.GetAttributeLevelValues(a, false).SequenceEqual(GetAttributeLevelValues(a, false));
             }
 
+            return true;
+        }
+
+        public bool AreCompatible(IAttributeInfo other, ref int[] labelMismatches, ref int[] valueMismatches)
+        {
+            if (other == null || other.AttributeCount != AttributeCount)
+                return false;
+
+            var labels = new List<int>();
+            var values = new List<int>();
+            for (int a = 0; a < AttributeCount; a++)
+            {
+                if (other.GetAttributeLevelCount(a) != GetAttributeLevelCount(a))
+                    return false;
+
+                if (!other.GetAttributeLevelLabels(a).SequenceEqual(GetAttributeLevelLabels(a)))
+                    labels.Add(a);
+                if (!other.GetAttributeLevelValues(a, false).SequenceEqual(GetAttributeLevelValues(a, false)))
+                    values.Add(a);
+            }
+
+            labelMismatches = labels.ToArray();
+            valueMismatches = values.ToArray();
             return true;
         }
     }

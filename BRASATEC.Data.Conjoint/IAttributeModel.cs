@@ -43,6 +43,11 @@ namespace BRASATEC.Data.Conjoint
         /// whether labels or values differ as well.
         /// </summary>
         bool AreCompatible(IAttributeInfo other, ref bool labelMismatch, ref bool valueMismatch);
+
+        /// <summary>
+        /// The same test; the arrays list the attributes whose level labels or level values differ.
+        /// </summary>
+        bool AreCompatible(IAttributeInfo other, ref int[] labelMismatches, ref int[] valueMismatches);
     }
 
     /// <summary>
