@@ -28,6 +28,11 @@ namespace BRASATEC.Analysis
     public interface IIndividualUtilities : IUtilityAttributeModelProvider
     {
         IEnumerable<string> RespondentIDs { get; }
+
+        /// <summary>
+        /// The respondent's utilities and fit, or null for an unknown id.
+        /// </summary>
+        UtilityRecord GetRespondent(string id);
     }
 
     /// <summary>

@@ -139,6 +139,11 @@ namespace BRASATEC.Data.IO
             return Task.FromResult(id != null && records.TryGetValue(id, out record) ? record : null);
         }
 
+        public UtilityRecord GetRespondent(string id)
+        {
+            return GetUtilitiesAsync(id).Result;
+        }
+
         public void Dispose()
         {
         }

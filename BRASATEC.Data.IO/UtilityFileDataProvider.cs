@@ -79,6 +79,8 @@ namespace BRASATEC.Data.IO
             }
 
             public IEnumerable<string> RespondentIDs => Inner.GetRespondentIdsAsync(CancellationToken.None).GetAwaiter().GetResult();
+
+            public UtilityRecord GetRespondent(string id) => RespondentIDs.Contains(id) ? Inner.GetUtilitiesAsync(id, CancellationToken.None).GetAwaiter().GetResult() : null;
         }
 
         private class AggregateUtilities : Run, IAggregateUtilities

@@ -33,7 +33,8 @@ namespace BRASATEC.Simulator.Tests
                     Assert.Equal(new[] { 1.0, 2 }, model.GetAttributeLevelValues(1));
                     Assert.True(run.ContainsNoneParameter);
                     Assert.Equal(new[] { "101", "102" }, run.RespondentIDs);
-                    Assert.Equal(new[] { -0.5, 1, -0.5, -0.5, 0.25 }, run.GetUtilitiesAsync("102").Result.Utilities);
+                    Assert.Equal(new[] { -0.5, 1, -0.5, -0.5, 0.25 }, run.GetRespondent("102").Utilities);
+                    Assert.Null(run.GetRespondent("999"));
 
                     var csv = CSVDemographicProvider.Open(folder.File("demo.csv", Csv), CultureInfo.InvariantCulture);
                     Assert.Equal("ID", csv.RespondentIDLabel);
