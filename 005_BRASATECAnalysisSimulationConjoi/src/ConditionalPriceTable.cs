@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using BRASATEC.Extensions.Comparers;
 using BRASATEC.Extensions.Core;
-using BRASATEC.Shared.Serialization.Binary;
 
 namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
 {

@@ -53,7 +53,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
             WeightingVariable = string.Empty;
 
             SegmentationVariables = new SerializableDictionary<string, string[]>();
-            SegmentationAnalysisMethod = SegmentationAnalysisMethod.CrossTabulation;
+            SegmentationAnalysisMethod = SegmentationAnalysisMethod.Multiplicative;
 
             NettedShareVariables = new SerializableDictionary<string, string[]>();
 

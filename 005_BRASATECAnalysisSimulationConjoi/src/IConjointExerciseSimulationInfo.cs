@@ -24,7 +24,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions {
         IDesignConstraintInfo DesignConstraintInfo { get; }
         IHoldoutTaskInfo ReadOnlyHoldoutTaskInfo { get; }
         IHoldoutTaskInfo HoldoutTaskInfo { get; }
-        IConjointUtilityRunManager UtilityManager { get; set; }
+        IUtilityRunManager UtilityManager { get; set; }
         IList<IConjointScenario> Scenarios { get; set; }
         IDictionary<string, string> AdditionalSettings { get; }
     }

@@ -1,5 +1,4 @@
 using BRASATEC.Data.Demographics.Abstractions;
-using BRASATEC.Shared.Serialization.Binary;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -24,6 +23,6 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions {
         /// <summary>
         /// Binary serialisation source for stored results.
         /// </summary>
-        ISerializeBinaryInfo ResultsProvider { get; }
+        IPersistResultInfo ResultsProvider { get; }
     }
 }

@@ -22,7 +22,8 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
             [Description("Granular store information")]
             Granular,
             [Description("Average product availability")]
-            Marginal
+            Marginal,
+            Aggregate = Marginal
         }
 
         /// <summary>

@@ -15,6 +15,13 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions {
         [Description( "Cost" )]
         Cost = 8,
         [Description( "Volume" )]
-        Volume = 16
+        Volume = 16,
+        PercentPreferring = Share,
+        Likelihood = Share,
+        PSV = Cost,
+        ProductCost = Cost,
+        OutcomeCosts = Cost,
+        Duration = Cost,
+        VolumeThreshold = Volume
     }
 }

@@ -1,4 +1,3 @@
-using BRASATEC.Shared.Serialization.Binary;
 
 namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
 {

@@ -4,6 +4,8 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions {
     /// </summary>
     public enum PricingTableType {
         Cost = 0,
-        IncrementalPrice = 1
+        IncrementalPrice = 1,
+        costs = Cost,
+        incremental = IncrementalPrice
     }
 }

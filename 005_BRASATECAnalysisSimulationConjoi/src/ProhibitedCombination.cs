@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using BRASATEC.Extensions.Core;
-using BRASATEC.Shared.Serialization.Binary;
 
 namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
 {

@@ -14,5 +14,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions {
         Grid,
         [Description( "Willingness to Pay" )]
         WillingnessToPay,
+        FullFactorialSearch = Sensitivity,
+        WillingnessToPaySearch = WillingnessToPay
     }
 }

@@ -4,6 +4,8 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions {
     /// </summary>
     public enum ShareAdjustmentMethod {
         Multiplier,
-        Utility
+        Utility,
+        SummedMultiplier = Multiplier,
+        SummedUtility = Utility
     }
 }

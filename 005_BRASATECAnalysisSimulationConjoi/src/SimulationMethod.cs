@@ -14,6 +14,11 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions {
         [Description( "Purchase Likelihood" )]
         PurchaseLikelihood,
         [Description( "Total Utility" )]
-        TotalUtility
+        TotalUtility,
+        RFC = RandomizedFirstChoice,
+        Share_Of_Preference = ShareOfPreference,
+        ShareOfChoice = FirstChoice,
+        FirstChoiceReferenceMethod = FirstChoice,
+        PurchaseLikelihoodReferenceMethod = PurchaseLikelihood
     }
 }

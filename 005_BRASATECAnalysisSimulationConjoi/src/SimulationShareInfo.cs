@@ -1,4 +1,5 @@
 using BRASATEC.Analysis.Mathematics.Statistics;
+using BRASATEC.Analysis.Mathematics.Core.Statistics;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -117,7 +118,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
                         sumXSquared[i] = _individuals.Select(x => x.Item2[i] * x.Item2[i] * x.Item1).OrderBy(x=>x).Sum();
                     }
 
-                    var sumWeightsSquared = _individuals.Select(x => x.Item1).OrderBy(x => x).Average();
+                    var sumWeightsSquared = _individuals.Select(x => x.Item1 * x.Item1).OrderBy(x => x).Sum() / this.SumWeights;
                     
                     var csv = new double[_optioncount];
                     for (int i = 0; i < _optioncount; i++)
@@ -229,7 +230,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
                 }
                 var sumV1 = v1.OrderBy(x => x).Sum();
                 var sumV2 = v2.OrderBy(x => x).Sum();
-                var averageW = _individuals.Select(x=>x.Item1).OrderBy(x => x).Average();
+                var averageW = _individuals.Select(x => x.Item1 * x.Item1).OrderBy(x => x).Sum() / this.SumWeights;
                 var t1 = sumV1 * sumV1 / this.SumWeights;
                 double csv = (sumV2 - t1) / (this.SumWeights - averageW);
                 if (csv > 0)

@@ -16,11 +16,10 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core {
 
     public double Compute(List<GeneticMultiObjectiveOrganism> population) {
       // Only rank-1 organisms, the first front, contribute to the measure.
-      var ps = population.Where(o => o.Evaluation!=null && o.Evaluation.Rank == 1).Select(x => x.Evaluation.Scores).ToArray();
+      var ps = population.Where(o => o.Evaluation!=null && o.Evaluation.Rank == 1).Select(x => x.Evaluation.Scores.Copy()).ToArray();
       if (_costidx>-1){
         for (var i = 0; i<ps.Count(); i++) {
-          // Cost is negated in place so that every objective counts as larger-is-better. This
-          // changes the organisms' stored scores.
+          // Cost is negated on the copies so that every objective counts as larger-is-better.
           ps[i][_costidx]*=-1;
         }
       }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using BRASATEC.Analysis.Mathematics;
+using BRASATEC.Analysis.Mathematics.Core;
 using BRASATEC.Analysis.Utilities.Abstractions;
 using BRASATEC.Data.Conjoint.Attributes.Abstractions;
 using BRASATEC.Extensions.Core;

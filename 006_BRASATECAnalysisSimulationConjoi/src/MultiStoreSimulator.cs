@@ -1,4 +1,6 @@
 using BRASATEC.Analysis.Mathematics;
+using BRASATEC.Analysis.Mathematics.Core;
+using BRASATEC.Analysis.Mathematics.Core.Statistics;
 using BRASATEC.Analysis.Mathematics.Statistics;
 using BRASATEC.Analysis.Mathematics.StatisticalDistributions;
 using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
@@ -54,7 +56,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 {
                     c.Simulate = c.GranularSOP;
                 }
-                else if (method == SimulationMethod.ShareOfChoice || method == SimulationMethod.Automatic)
+                else if (method == SimulationMethod.ShareOfChoice || method == SimulationMethod.RandomizedFirstChoice)
                 {
                     c.Simulate = c.GranularFC;
                 }
@@ -71,7 +73,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 {
                     c.Simulate = c.MarginalSOP;
                 }
-                else if (method == SimulationMethod.ShareOfChoice || method == SimulationMethod.Automatic)
+                else if (method == SimulationMethod.ShareOfChoice || method == SimulationMethod.RandomizedFirstChoice)
                 {
                     c.Simulate = c.MarginalFC;
                 }

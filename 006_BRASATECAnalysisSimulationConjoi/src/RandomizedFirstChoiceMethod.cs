@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using BRASATEC.Analysis.Mathematics;
+using BRASATEC.Analysis.Mathematics.Core;
 using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
 using BRASATEC.Data.Conjoint.Attributes.Abstractions;
 using BRASATEC.Extensions.Core;

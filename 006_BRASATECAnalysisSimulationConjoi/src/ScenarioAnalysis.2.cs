@@ -104,9 +104,27 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 // The candidate prices are limited to those the conditional table allows for this
                 // product's other levels, with the Epsilon placeholder removed. These prices are
                 // sorted and free of duplicates.
-                priceLevelValues = tupleMatchResults.Values.Select(x => x.priceLevelValue).Except(new[] { double.Epsilon}).Distinct().OrderBy(x => x).ToArray();
+                priceLevelValues = tupleMatchResults.Values.Select(x => x.Item2).Except(new[] { double.Epsilon}).Distinct().OrderBy(x => x).ToArray();
 
                 Trace.WriteLine("Relevant values from conditional price table: " + string.Join(",", priceLevelValues));
+            }
+
+            // The share of the first product in the segment with its target price set to the value.
+            async Task<double> simulateSingleOptionForWtpAsync(double priceValue)
+            {
+                var options = competitiveSet.Copy();
+                options[0][targetPriceAttribute] = priceValue;
+                var output = await simulator.SimulateAsync(options, _scenario.IncludeNoneOption, _exponent, simulationMethod, _segmentationProvider,
+                    _weightingProvider, false, _nettedShareInfo, null, _cancellationToken).ConfigureAwait(false);
+                if (output.ResultStatus == OperationResultStatus.Cancelled)
+                {
+                    throw new OperationCanceledException();
+                }
+                else if (output.ResultStatus == OperationResultStatus.Failed)
+                {
+                    throw new Exception(output.ErrorMessage);
+                }
+                return output.SharesBySegment[segmentLabel].Shares[0];
             }
 
             // Both ends are simulated before searching. Either end can already meet the target
@@ -501,7 +519,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
                         simulationResult.AddSensitivityResult(simulatorOutput, _exercise, values1, values2, prohibitedConcepts, _locale, _pricingEvaluator);
                         progress?.Report(new ProgressUpdate(currentProgress += progressValuePerIteration,
-                            $"Simulation {currentCombo++}/{numCombos}", null));
+                            $"Simulation {currentCombo++}/{numCombos}"));
                     }
                 }
 

@@ -5,9 +5,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Shared.SpecializedCollections.Abstractions;
 using BRASATEC.Analysis.Segmentation;
-using BRASATEC.Analysis.Segmentation.Abstractions;
 using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
 using BRASATEC.Analysis.Utilities.Conjoint;
 using BRASATEC.Data.Conjoint.Attributes.Abstractions;
@@ -187,7 +185,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                             _segmentationProvider,
                             _weightingProvider,
                             false,
-                            nettedShareInfo: _nettedShareInfo,
+                            netshareinfo: _nettedShareInfo, progress: null,
                             cancellationToken: _cancellationToken).ConfigureAwait(false);
                         if (simulationRefResult.ResultStatus == OperationResultStatus.Failed)
                         {
@@ -351,7 +349,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                                             _segmentationProvider,
                                             _weightingProvider,
                                             false,
-                                            nettedShareInfo: _nettedShareInfo,
+                                            netshareinfo: _nettedShareInfo, progress: null,
                                             cancellationToken: _cancellationToken).ConfigureAwait(false);
                                         if (simulationRefResult2.ResultStatus == OperationResultStatus.Failed)
                                         {
@@ -456,7 +454,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                         if (segmentLabels.Count > 1)
                         {
                             Interlocked.Increment(ref completed);
-                            var trimmedSegment = segmentLabel.ConvertToDisplayLabel();
+                            var trimmedSegment = SegmentationProviderConstants.ConvertToDisplayLabel(segmentLabel);
 
                             var maxSegmentIterations = segmentLabels.Where(l => segmentMembership.ContainsAnyMembers(l)).Count();
                             var maxIterations = (competitiveSets * maxSegmentIterations);

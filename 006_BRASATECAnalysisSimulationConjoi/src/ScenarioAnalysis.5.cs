@@ -23,13 +23,13 @@ public partial class ScenarioAnalysis
         var simmethod = SimulationMethodFactory.Create(selectedsimmethod, this._exercise, this._attributeModel, this._scenario.IncludeNoneOption, scenariosettings);
 
         var simstatus = await targetsim.SimulateAsync(
-        elementCodes: optionset,
-        respondentutilities: utils,
-        includenone: this._utilityProvider.ContainsNoneParameter,
-        includenoneoption: this._scenario.IncludeNoneOption,
+        options: optionset,
+        utilities: utils,
+        hasNoneUtility: this._utilityProvider.ContainsNoneParameter,
+        includeNone: this._scenario.IncludeNoneOption,
         exponent: this._exponent,
-        simulationmethod: simmethod,
-        nettedshareinfo: this._nettedShareInfo).ConfigureAwait(false);
+        method: simmethod,
+        netshareinfo: this._nettedShareInfo).ConfigureAwait(false);
 
         // Cancellation is rethrown as OperationCanceledException so callers can tell it apart from
         // a failure.
@@ -41,7 +41,7 @@ public partial class ScenarioAnalysis
         return simstatus;
     }
 
-    private async Task ComputeTargetPerson<T>(int respondentindex, CancellationToken cancellationToken, int[] varcounts, int parallelrandomseed, int[] respondentIds, ICollection<T> targetedpopulation, SimulationMethod selectedsimmethod, ConjointScenarioSettings scenariosettings, Simulator targetsim)
+    private async Task ComputeTargetPerson<T>(int respondentindex, CancellationToken cancellationToken, int[] varcounts, int parallelrandomseed, string[] respondentIds, System.Collections.Concurrent.ConcurrentBag<T> targetedpopulation, SimulationMethod selectedsimmethod, ConjointScenarioSettings scenariosettings, Simulator targetsim)
         where T : GeneticOrganismBase, new()
     {
         using var tt = new TraceTimer($"Running targeting algorithm for respondent {respondentindex}", false);
@@ -82,7 +82,7 @@ public partial class ScenarioAnalysis
                     var currentscorestemp = this._toScore(optionset, output);
                     // Only the chosen objective's entry in the "Total@INTERNAL" scores decides
                     // whether a change is kept.
-                    if (IsImprovement<T>(currentscorestemp["Total@INTERNAL"][objectiveindex], currentscores["Total@INTERNAL"][objectiveindex], objective))
+                    if (IsObjectiveScoreBetter<T>(currentscorestemp["Total@INTERNAL"][objectiveindex], currentscores["Total@INTERNAL"][objectiveindex], objective))
                     {
                         currentscores = currentscorestemp;
                         bestcombo = currentcombo.Copy();
@@ -112,7 +112,7 @@ public partial class ScenarioAnalysis
         }
     }
 
-    private async Task ComputeTargetCluster<T>(int attempt, CancellationToken cancellationToken, double[][] clusters, double[][] distancesineachgroup, int[][] membersineachgroup, Dictionary<int, int> clustertoproduct, int clustercount, int parallelrandomseed, int[] respondentIds, ICollection<T> targetedpopulation, SimulationMethod selectedsimmethod, ConjointScenarioSettings scenariosettings, Simulator targetsim)
+    private async Task ComputeTargetCluster<T>(int attempt, CancellationToken cancellationToken, double[][] clusters, double[][] distancesineachgroup, int[][] membersineachgroup, Dictionary<int, int> clustertoproduct, int clustercount, int parallelrandomseed, string[] respondentIds, System.Collections.Concurrent.ConcurrentBag<T> targetedpopulation, SimulationMethod selectedsimmethod, ConjointScenarioSettings scenariosettings, Simulator targetsim)
         where T : GeneticOrganismBase, new()
     {
         using var tt = new TraceTimer($"Running targeting algorithm attempt {attempt}", false);
@@ -148,10 +148,10 @@ public partial class ScenarioAnalysis
             // The other dynamic products are held fixed, so the search tunes only the product
             // assigned to this cluster.
             var otherproducts = CollektionExtensions.Except(this._dynamicProducts, new[] { clustertoproduct[g] }).ToArray();
-            var varcounts = this.GetVariableCounts<T>(otherproducts);
+            var varcounts = this.MaskAlterViableProductCounts<T>(otherproducts);
             var seedcombo = this.GenerateRandomSeedCombo(rng);
-            var optionset = RestrictOptionSet<T>(this.ToOptionSet(seedcombo), otherproducts);
-            var currentscores = this._targetedToScore(optionset, await RunSimulation(selectedsimmethod, optionset, utilvec, scenariosettings, targetsim).ConfigureAwait(false), new[] { this.GetProductIndex<T>(clustertoproduct[g]) });
+            var optionset = MaskOptionSetProductAttributes<T>(this.ToOptionSet(seedcombo), otherproducts);
+            var currentscores = this._targetedToScore(optionset, await RunSimulation(selectedsimmethod, optionset, utilvec, scenariosettings, targetsim).ConfigureAwait(false), new[] { this.CalculateNonMaskedProductCount<T>(clustertoproduct[g]) });
             var bestcombo = seedcombo.Copy();
 
             foreach (var i in rng.GenerateFisherYatesRandomSequence(varcounts.Length))
@@ -166,17 +166,17 @@ public partial class ScenarioAnalysis
                 for (var level = 0; level < varcounts[i]; level++)
                 {
                     currentcombo[i] = level;
-                    optionset = RestrictOptionSet<T>(this.ToOptionSet(currentcombo), otherproducts);
-                    if (!this._alternativeSpecificModifier(ref optionset) || !this._targetedValidationPreSimCheck(optionset, new[] { this.GetProductIndex<T>(clustertoproduct[g]) }))
+                    optionset = MaskOptionSetProductAttributes<T>(this.ToOptionSet(currentcombo), otherproducts);
+                    if (!this._alternativeSpecificModifier(ref optionset) || !this._targetedValidationPreSimCheck(optionset, new[] { this.CalculateNonMaskedProductCount<T>(clustertoproduct[g]) }))
                     {
                         continue;
                     }
 
                     var output = await RunSimulation(selectedsimmethod, optionset, utilvec, scenariosettings, targetsim).ConfigureAwait(false);
-                    if (this._targetedValidationPostSimCheck(optionset, output, new[] { this.GetProductIndex<T>(clustertoproduct[g]) }))
+                    if (this._targetedValidationPostSimCheck(optionset, output, new[] { this.CalculateNonMaskedProductCount<T>(clustertoproduct[g]) }))
                     {
-                        var currentscorestemp = this._targetedToScore(optionset, output, new[] { this.GetProductIndex<T>(clustertoproduct[g]) });
-                        if (IsImprovement<T>(currentscorestemp["Total@INTERNAL"][objectiveindex], currentscores["Total@INTERNAL"][objectiveindex], objective))
+                        var currentscorestemp = this._targetedToScore(optionset, output, new[] { this.CalculateNonMaskedProductCount<T>(clustertoproduct[g]) });
+                        if (IsObjectiveScoreBetter<T>(currentscorestemp["Total@INTERNAL"][objectiveindex], currentscores["Total@INTERNAL"][objectiveindex], objective))
                         {
                             currentscores = currentscorestemp;
                             bestcombo = currentcombo.Copy();

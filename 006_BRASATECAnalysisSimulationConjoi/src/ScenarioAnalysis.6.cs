@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
-using BRASATEC.Analysis.Conjoint.Core;
 using BRASATEC.Analysis.ExcelScript.Core;
 using BRASATEC.Analysis.Mathematics;
+using BRASATEC.Analysis.Mathematics.Core;
 using BRASATEC.Analysis.ScenarioScript.Core;
 using BRASATEC.Analysis.Segmentation;
 using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
@@ -131,12 +131,12 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core {
                 // maxcount. Zero means the targeted step produces nothing.
                 int ntodowell = maxcount - solutionbank.Count();
 
-                ISimulator targetsim = new Simulator(_exercise, _utilityProvider, _simulatorConfiguration);
+                Simulator targetsim = new Simulator(_exercise, _utilityProvider, _simulatorConfiguration);
 
                 SimulationMethod selectedsimmethod = _scenario.Settings.SimulationMethod;
                 // Plain first-choice methods are replaced with the randomized variant for the
                 // targeted simulations only. The scenario's own setting is left unchanged.
-                if (selectedsimmethod.IsOneOf(SimulationMethod.FirstChoice, SimulationMethod.FirstChoiceTimesUtility)) {
+                if (selectedsimmethod.IsOneOf(SimulationMethod.FirstChoice)) {
                     selectedsimmethod = SimulationMethod.RandomizedFirstChoice;
                 }
 
@@ -156,113 +156,28 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core {
 
                 if (_dynamicProducts.Count() == 1) {
 
-                    var varcounts = GetVariableCounts();
+                    var varcounts = MaskAlterViableProductCounts<T>(new int[0]);
 
                     // Fisher-Yates gives distinct respondent indices, so each body gets a
                     // different index. Taking ntodowell means at most RespondentCount targeted
                     // designs, even if ntodowell is larger.
                     await ParallelChannelsAsync.ForEachAsync(
-                        source: rand.GenerateFisherYatesRandomSequence(_utilityProvider.RespondentCount).Take(ntodowell),
-                        maxdegreeofparallelism: _simulatorConfiguration.MaxDegreeOfParallelism,
-                        cancellationToken: _cancellationToken,
-                        bodyAsync: async (dynamicproduct, ct) => {
-
-                            Simulator respondentsim = new Simulator(_exercise, _utilityProvider, _simulatorConfiguration);
-                            ScenarioOptions respprods = new ScenarioOptionsPreference(scenariosettings, _attributeModel);
-                            IDesignConstraintsManager respondentconstraints = new DesignConstraintsManager(_dynamicProducts, varcounts, respondentsim, scenariosettings.UniversalConstraints, parallelrandomseed + dynamicproduct);
-                            ScenarioOptions nonrespprods = new ScenarioOptionsPreference(scenariosettings, _attributeModel);
-                            IDesignConstraintsManager nonrespondentconstraints = new DesignConstraintsManager(_dynamicProducts, varcounts, respondentsim, scenariosettings.UniversalConstraints, parallelrandomseed + dynamicproduct);
-
-                            for (int l = 0; l < _attributeModel.Count; l++) {
-                                int worstattributemember = -1;
-                                if (!scenariosettings.DynamicAttributes[l]) {
-                                    // For a non-dynamic attribute, each level is tried in turn and
-                                    // the level with the lowest score is kept as the fixed value.
-                                    double worstutil = double.MaxValue;
-                                    for (int m = 0; m < _attributeModel[l].Count; m++) {
-                                        // The row is cloned before the trial level is written and
-                                        // the original reference is put back afterwards. Without
-                                        // this, the trial value would leak into the shared base
-                                        // options seen by later iterations.
-                                        double[] basevalbackup = nonrespprods.BaseOptions[dynamicproduct];
-                                        nonrespprods.BaseOptions[dynamicproduct] = (double[])nonrespprods.BaseOptions[dynamicproduct].Clone();
-                                        nonrespprods.BaseOptions[dynamicproduct][l] = _attributeModel[l].Levels[m].Values.First();
-                                        double[] v = SimUtil_GetScores(respondentsim, respondentids, selectedsimmethod, scenariosettings, nonrespprods, nonrespondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache);
-                                        nonrespprods.BaseOptions[dynamicproduct] = basevalbackup;
-                                        if (v[dynamicproduct] < worstutil) {
-                                            worstutil = v[dynamicproduct];
-                                            worstattributemember = m;
-                                        }
-                                    }
-                                    nonrespprods.BaseOptions[dynamicproduct][l] = _attributeModel[l].Levels[worstattributemember].Values.First();
-                                }
-
-                                int[] orderedpars = new int[varcounts[dynamicproduct][l]];
-
-                                for (int s = 0; s < orderedpars.Length; s++) {
-                                    orderedpars[s] = l;
-                                }
-
-                                for (int i = 0; i < respondentids.Length; i++) {
-                                    string respondentid = respondentids[i];
-                                    // Only the outer arrays are cloned. Inner rows stay shared
-                                    // until they are replaced.
-                                    respprods.BaseOptions = (double[][])respprods.BaseOptions.Clone();
-                                    nonrespprods.BaseOptions = (double[][])nonrespprods.BaseOptions.Clone();
-                                    double origbaseutility;
-                                    double[] vr;
-                                    if (l == 0) {
-                                        origbaseutility = respondentsim.RespondentStep(respondentid, nonrespprods.BaseOptions)[dynamicproduct];
-                                        vr = SimUtil_GetScores(respondentsim, new string[] { respondentid }, selectedsimmethod, scenariosettings, nonrespprods, nonrespondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache)[dynamicproduct];
-                                    } else {
-                                        vr = SimUtil_GetScores(respondentsim, new string[] { respondentid }, selectedsimmethod, scenariosettings, nonrespprods, nonrespondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache)[dynamicproduct];
-                                    }
-
-                                    if (!scenariosettings.DynamicAttributes[l]) {
-                                        continue;
-                                    }
-
-                                    // A level is marked usable only if the base options with that
-                                    // level pass the constraint check. Levels that fail are
-                                    // skipped below.
-                                    bool[] compat = new bool[orderedpars.Length];
-                                    respprods.BaseOptions = (double[][])nonrespprods.BaseOptions.Clone();
-                                    for (int bl = 0; bl < varcounts[dynamicproduct][l]; bl++) {
-                                        respprods.BaseOptions[dynamicproduct][l] = _attributeModel[l].Levels[bl].Values.First();
-                                        if (!nonrespondentconstraints.Check(respprods.BaseOptions)) {
-                                            compat[bl] = false;
-                                        } else {
-                                            compat[bl] = true;
-                                        }
-                                    }
-
-                                    for (int se = 0; se < varcounts[dynamicproduct][l]; se++) {
-
-                                        if (!compat[se]) {
-                                            continue;
-                                        }
-
-                                        double[] val = SimUtil_GetScores(respondentsim, new string[] { respondentid }, selectedsimmethod, scenariosettings, respprods, respondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache)[dynamicproduct];
-                                    }
-                                }
-
-                            }
-
-                            // The chromosome array is the live row from respprods, not a copy.
-                            targeted.Add(new T() { Chromosomes = respprods.BaseOptions[dynamicproduct] });
-                        }).ConfigureAwait(false);
+                        rand.GenerateFisherYatesRandomSequence(_utilityProvider.RespondentCount).Take(ntodowell),
+                        _simulatorConfiguration.MaxDegreeOfParallelism,
+                        _cancellationToken,
+                        (respondentindex, ct) => ComputeTargetPerson<T>(respondentindex, ct, varcounts, parallelrandomseed, respondentids, targeted, selectedsimmethod, scenariosettings, targetsim)).ConfigureAwait(false);
                 } else {
 
                     // Each respondent's utilities are rescaled to zero-centred values. Row i must
                     // line up with respondentids[i] for the clustering below.
-                    double[][][] zcdiffs = new double[_utilityProvider.RespondentCount][][];
+                    double[][] zcdiffs = new double[_utilityProvider.RespondentCount][];
                     for (int i = 0; i < _utilityProvider.RespondentCount; i++) {
                         UtilityRecord ur = await _utilityProvider.GetUtilitiesAsync(respondentids[i], _cancellationToken).ConfigureAwait(false);
                         zcdiffs[i] = ConjointUtilityRescaler.Rescale(ConjointUtilityScalingMethod.ZeroCenter, _attributeModel, _utilityProvider.ContainsNoneParameter, ur.Utilities, null);
                     }
 
                     // One cluster is requested per dynamic product.
-                    var clustering = CreateClusterAlgorithm<T>(zcdiffs, _dynamicProducts.Count(), rand);
+                    var clustering = FindOpenClosedForm<T>(zcdiffs, _dynamicProducts.Count(), rand);
                     var clusters = clustering.Clusters;
                     int clustercount = clusters.Count();
                     List<int> tocontrol = _dynamicProducts.ToList();
@@ -365,7 +280,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core {
                         // is zero, the division gives NaN. An empty group gets an empty array
                         // instead.
                         if (membersineachgroup[g].Any()) {
-                            distancesineachgroup[g] = membersineachgroup[g].Select(m => clustering.DistanceFromGroupMemberToCluster(g, zcdiffs[m]).Sum).ToArray();
+                            distancesineachgroup[g] = membersineachgroup[g].Select(m => Functions.EuclideanDistance(clusters[g], zcdiffs[m])).ToArray();
                             double mdist = distancesineachgroup[g].Max();
                             for (int i = 0; i < membersineachgroup[g].Count(); i++) {
                                 distancesineachgroup[g][i] = distancesineachgroup[g][i] / mdist;
@@ -376,179 +291,9 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core {
                     }
 
                     await ParallelChannelsAsync.ForAsync(0, ntodowell,
-                        maxdegreeofparallelism: _simulatorConfiguration.MaxDegreeOfParallelism,
-                        cancellationToken: _cancellationToken,
-                        bodyAsync: async (i, ct) => {
-
-                            var varcounts = GetVariableCounts();
-
-                            Simulator respondentsim = new Simulator(_exercise, _utilityProvider, _simulatorConfiguration);
-                            ScenarioOptions respprods = new ScenarioOptionsPreference(scenariosettings, _attributeModel);
-                            IDesignConstraintsManager respondentconstraints = new DesignConstraintsManager(_dynamicProducts, varcounts, respondentsim, scenariosettings.UniversalConstraints, parallelrandomseed + i);
-                            ScenarioOptions nonrespprods = new ScenarioOptionsPreference(scenariosettings, _attributeModel);
-                            IDesignConstraintsManager nonrespondentconstraints = new DesignConstraintsManager(_dynamicProducts, varcounts, respondentsim, scenariosettings.UniversalConstraints, parallelrandomseed + i);
-
-                            // Designs are spread round-robin over clusters. With ntodowell = 5 and
-                            // 2 clusters, the assignments are 0, 1, 0, 1, 0.
-                            int assignation = i % clustercount;
-                            int product = clustertoproduct[assignation];
-
-                            for (int j = 0; j < respondentids.Length; j++) {
-
-                                string respondentid = respondentids[j];
-
-                                if (scenariosettings.DynamicAttributes.All(x => x == true)) {
-
-                                    // The cluster centre is the starting design for the product
-                                    // assigned to that cluster.
-                                    nonrespprods.BaseOptions[product] = clusters[assignation].AsArray();
-                                    respprods.BaseOptions[product] = (double[])nonrespprods.BaseOptions[product].Clone();
-                                    var nonrespscore = SimUtil_GetScores(respondentsim, new string[] { respondentid }, selectedsimmethod, scenariosettings, nonrespprods, nonrespondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache)[product];
-
-                                    for (int l = 0; l < _attributeModel.Count; l++) {
-
-                                        int bl = varcounts[product][l];
-                                        int userlevel = (int)ValueCodeMapping.ToCode(_baseOptions[product][l], _attributeModel[l].GetLevelValues());
-
-                                        bool[] compat = new bool[bl];
-                                        for (int bll = 0; bll < varcounts[product][l]; bll++) {
-                                            respprods.BaseOptions[product][l] = _attributeModel[l].Levels[bll].Values.First();
-                                            if (!nonrespondentconstraints.Check(respprods.BaseOptions)) {
-                                                compat[bll] = false;
-                                            } else {
-                                                compat[bll] = true;
-                                            }
-                                        }
-                                        for (int se = 0; se < bl; se++) {
-
-                                            if (!compat[se]) {
-                                                continue;
-                                            }
-
-                                            double[] nonredsum = SimUtil_GetScores(respondentsim, respondentids, selectedsimmethod, scenariosettings, nonrespprods, nonrespondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache)[product];
-                                            double[] userresp = SimUtil_GetScores(respondentsim, new string[] { respondentid }, selectedsimmethod, scenariosettings, respprods, respondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache);
-
-                                            // For the respondent's own level, scoring continues
-                                            // only if the product scores at least as high as
-                                            // product 0 for that respondent.
-                                            if (se == userlevel) {
-
-                                                if (userresp[product] < userresp[0]) {
-                                                    continue;
-                                                }
-
-                                            }
-
-                                            double[] nonredsum2 = SimUtil_GetScores(respondentsim, respondentids, selectedsimmethod, scenariosettings, nonrespprods, nonrespondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache)[product];
-                                            double[] userresp2 = SimUtil_GetScores(respondentsim, new string[] { respondentid }, selectedsimmethod, scenariosettings, respprods, respondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache);
-                                        }
-
-
-                                    }
-
-                                } else {
-                                    nonrespprods.BaseOptions[product] = clusters[assignation].AsArray();
-                                    respprods.BaseOptions[product] = (double[])nonrespprods.BaseOptions[product].Clone();
-
-                                    var nonrespscore = SimUtil_GetScores(respondentsim, new string[] { respondentid }, selectedsimmethod, scenariosettings, nonrespprods, nonrespondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache)[product];
-
-                                    for (int l = 0; l < _attributeModel.Count; l++) {
-
-                                        if (!scenariosettings.DynamicAttributes[l]) {
-                                            double userlevel = ValueCodeMapping.ToCode(_baseOptions[product][l], _attributeModel[l].GetLevelValues());
-                                            int bl = varcounts[product][l];
-                                            for (int m = 0; m < bl; m++) {
-                                                double[][] newbaseoptions = new double[nonrespprods.BaseOptions.Length][];
-                                                for (int n = 0; n < nonrespprods.BaseOptions.Length; n++) {
-                                                    newbaseoptions[n] = (double[])nonrespprods.BaseOptions[n].Clone();
-                                                    for (int k = 0; k < nonrespprods.BaseOptions.Length; k++) {
-                                                        for (int j2 = 0; j2 < _attributeModel.Count; j2++) {
-                                                            if (k == n) {
-                                                                if (j2 == l) {
-                                                                    // Level m is placed on a 0 to 100 scale. With bl = 5
-                                                                    // and m = 2, the value is 2 * 0.25 * 100 = 50. With
-                                                                    // bl = 1 the formula divides by zero, so the value
-                                                                    // is overridden with 99.
-                                                                    newbaseoptions[n][j2] = m * (1.0 / (bl - 1)) * 100;
-                                                                    if (bl == 1) {
-                                                                        newbaseoptions[n][j2] = 99;
-                                                                    }
-                                                                } else if (scenariosettings.DynamicAttributes[j2]) {
-                                                                    newbaseoptions[n][j2] = double.NaN;
-                                                                }
-                                                            } else {
-                                                                for (int ai = 0; ai < _attributeModel.Count; ai++) {
-                                                                    if (k != n) {
-                                                                        // Level 0 maps to 0, and higher levels count down
-                                                                        // from 99. With bl = 4, m = 1 gives 99 and m = 3
-                                                                        // gives 99 - 2 * 33 = 33.
-                                                                        if (m == 0) {
-                                                                            newbaseoptions[n][j2] = m * (100.0 / (bl - 1));
-                                                                        } else {
-                                                                            newbaseoptions[n][j2] = 99 - (m - 1) * (99.0 / (bl - 1));
-                                                                        }
-                                                                    }
-                                                                    if (bl == 1) {
-                                                                        newbaseoptions[n][j2] = 99;
-                                                                    }
-                                                                }
-
-
-                                                            }
-                                                        }
-                                                    }
-                                                }
-
-                                                double[] v = SimUtil_GetScores(respondentsim, respondentids, selectedsimmethod, scenariosettings, nonrespprods, nonrespondentconstraints, alternativeconstraints, _cancellationToken, null, null, newbaseoptions);
-                                            }
-                                        } else {
-
-                                            int bl = varcounts[product][l];
-                                            int userlevel = (int)ValueCodeMapping.ToCode(_baseOptions[product][l], _attributeModel[l].GetLevelValues());
-
-                                            bool[] compat = new bool[bl];
-                                            for (int bll = 0; bll < varcounts[product][l]; bll++) {
-                                                respprods.BaseOptions[product][l] = _attributeModel[l].Levels[bll].Values.First();
-                                                if (!nonrespondentconstraints.Check(respprods.BaseOptions)) {
-                                                    compat[bll] = false;
-                                                } else {
-                                                    compat[bll] = true;
-                                                }
-                                            }
-                                            for (int se = 0; se < bl; se++) {
-
-                                                if (!compat[se]) {
-                                                    continue;
-                                                }
-
-                                                double[] nonredsum = SimUtil_GetScores(respondentsim, respondentids, selectedsimmethod, scenariosettings, nonrespprods, nonrespondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache)[product];
-                                                double[] userresp = SimUtil_GetScores(respondentsim, new string[] { respondentid }, selectedsimmethod, scenariosettings, respprods, respondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache);
-
-                                                // Here, unlike the all-dynamic branch, a respondent
-                                                // level that scores below product 0 stops the level
-                                                // loop for this attribute instead of skipping a
-                                                // single level.
-                                                if (se == userlevel) {
-
-                                                    if (userresp[product] < userresp[0]) {
-                                                        break;
-                                                    }
-
-                                                }
-
-                                                double[] nonredsum2 = SimUtil_GetScores(respondentsim, respondentids, selectedsimmethod, scenariosettings, nonrespprods, nonrespondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache)[product];
-                                                double[] userresp2 = SimUtil_GetScores(respondentsim, new string[] { respondentid }, selectedsimmethod, scenariosettings, respprods, respondentconstraints, alternativeconstraints, _cancellationToken, null, null, evalcache);
-                                            }
-                                        }
-
-                                    }
-                                }
-
-
-                            }
-
-                            targeted.Add(new T() { Chromosomes = respprods.BaseOptions[product] });
-                        }).ConfigureAwait(false);
+                        _simulatorConfiguration.MaxDegreeOfParallelism,
+                        _cancellationToken,
+                        (i, ct) => ComputeTargetCluster<T>(i, ct, clusters, distancesineachgroup, membersineachgroup, clustertoproduct, clustercount, parallelrandomseed, respondentids, targeted, selectedsimmethod, scenariosettings, targetsim)).ConfigureAwait(false);
 
                 }
 
@@ -577,7 +322,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core {
                 if (solutionbank.Count >= maxcount) {
                     break;
                 }
-                T o = CreateRandomOrganism<T>(rand);
+                T o = GenerateRandomVariant<T>(rand);
                 ModifyOrganismForAltSpec(ref o);
                 solutionbank.Add(o);
             }

@@ -277,12 +277,8 @@ public partial class ScenarioAnalysis
         ScenarioOptionValue solverAttributeOptionValue = scenarioOptionValues[solverProductIndex][solverAttributeIndex];
         // On the SOLVE cell, Value holds the target share, not an attribute level.
         double targetShare = solverAttributeOptionValue.Value.Value;
-        if (_scenario.Settings.SimulationMethod != SimulationMethod.ValletecLogitWTP)
-        {
-            // Shares are entered as percentages but simulated as fractions, so 35 becomes 0.35.
-            // The ValletecLogitWTP method takes the target as entered.
-            targetShare /= 100;
-        }
+        // Shares are entered as percentages but simulated as fractions, so 35 becomes 0.35.
+        targetShare /= 100;
         string solverProductLabel = _scenario.Options[solverProductIndex].Label;
         double[] solverProductLevelValues = scenarioOptionValues[solverProductIndex].Select(v => v.Value.Value).ToArray();
         double[] solverAttributeLevelValues = solverProductLevelValues.GetLevelValues(solverAttributeIndex, _exercise).AsArray();

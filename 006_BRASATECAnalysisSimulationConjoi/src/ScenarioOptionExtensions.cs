@@ -292,7 +292,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
             try
             {
                 var optionValues = option.ToOptionValues(exercise, locale, true).ToArray();
-                IList<double> decodedValues = ((IList<Attribute>)exercise.AttributeInfo)[attribute].GetLevelValues();
+                IList<double> decodedValues = exercise.AttributeInfo[attribute].GetLevelValues();
 
                 var conditionalPriceTable = exercise.GetConditionalPriceTable(attribute);
                 if (conditionalPriceTable != null)
@@ -341,11 +341,11 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
         /// </summary>
         public static IList<double> GetLevelValues(this double[] values, int attribute, IConjointExerciseSimulationInfo exercise)
         {
-            IList<double> decodedValues = ((IList<Attribute>)exercise.AttributeInfo)[attribute].GetLevelValues();
+            IList<double> decodedValues = exercise.AttributeInfo[attribute].GetLevelValues();
             var conditionalPriceTable = exercise.GetConditionalPriceTable(attribute);
             if (conditionalPriceTable != null)
             {
-                IList<Attribute> l = exercise.AttributeInfo;
+                var l = exercise.AttributeInfo;
                 var tupleComponents = new List<string>();
                 for (var i = 0; i < l.Count; i++)
                 {

@@ -1,5 +1,7 @@
 using BRASATEC.Extensions.Core;
 using BRASATEC.Analysis.Mathematics;
+using BRASATEC.Analysis.Mathematics.Core;
+using BRASATEC.Analysis.Mathematics.Core.Statistics;
 using BRASATEC.Analysis.Mathematics.Statistics;
 using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
 using BRASATEC.Data.Conjoint.Attributes.Abstractions;

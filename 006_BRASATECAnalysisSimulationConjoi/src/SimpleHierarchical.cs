@@ -6,6 +6,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core {
   using System.Linq;
   using System.Threading.Tasks;
   using BRASATEC.Analysis.Mathematics;
+  using BRASATEC.Analysis.Mathematics.Core;
   using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
   using BRASATEC.Extensions.Core;
   using BRASATEC.Diagnostics.Core;
@@ -59,7 +60,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core {
         // cluster.
         for (var i = 0; i < RecordCount - 1; i++) {
           for (var j = i + 1; j < RecordCount; j++) {
-            distances.Set(i, j, Functions.EuclideanDistanceSquared(Data[i], Data[j]));
+            distances.Set(i, j, Functions.SquaredDistance(Data[i], Data[j]));
           }
         }
         // do clustering
@@ -196,7 +197,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core {
         var maxdistance = Double.MinValue;
         foreach (var p in first.DataPoints) {
           foreach (var q in second.DataPoints) {
-            maxdistance = Math.Max(maxdistance, Functions.EuclideanDistanceSquared(p, q));
+            maxdistance = Math.Max(maxdistance, Functions.SquaredDistance(p, q));
           }
         }
         return maxdistance;

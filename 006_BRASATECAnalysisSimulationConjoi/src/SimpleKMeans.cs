@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
 using BRASATEC.Analysis.Mathematics;
+using BRASATEC.Analysis.Mathematics.Core;
 using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
 using BRASATEC.Diagnostics.Core;
 using BRASATEC.Extensions.Core;

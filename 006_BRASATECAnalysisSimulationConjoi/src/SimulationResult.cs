@@ -290,10 +290,9 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
             {
                 mainlabels.Add(NoneLabel);
             }
-            // For Share_Of_Preference and Share_Of_Market the main report keeps every option label
-            // and adds no netted labels.
-            if (NettedShareLabels != null && scenario.Settings.SimulationMethod != SimulationMethod.Share_Of_Preference &&
-                scenario.Settings.SimulationMethod != SimulationMethod.Share_Of_Market)
+            // For Share_Of_Preference the main report keeps every option label and adds no netted
+            // labels.
+            if (NettedShareLabels != null && scenario.Settings.SimulationMethod != SimulationMethod.Share_Of_Preference)
             {
                 var indicestoremove = new List<int>();
                 foreach(var netlabel in NettedShareLabels)

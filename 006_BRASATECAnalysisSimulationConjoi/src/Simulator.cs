@@ -9,7 +9,6 @@ using System.Threading;
 using ProtoBuf;
 using BRASATEC.Analysis.Mathematics.Statistics;
 using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
-using BRASATEC.Analysis.Conjoint.Core;
 using BRASATEC.Analysis.Segmentation;
 using BRASATEC.Data.Conjoint.Attributes.Abstractions;
 using BRASATEC.Data.Conjoint.Attributes.Core.Extensions;
@@ -618,9 +617,9 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
         /// Aggregate run on the provider's single utility vector, with no respondents, segments or
         /// weights.
         /// </summary>
-        public async Task<SimulatorOutput> SimulateAsync(double[][] options, bool includeNone, double exponent, ISimulationMethod method, INettedShareInfo netshareinfo)
+        public async Task<SimulatorOutput> SimulateAsync(double[][] options, bool includeNone, double exponent, ISimulationMethod method, INettedShareInfo netshareinfo = null)
         {
-            var utility = await _utilityProvider.GetUtilitiesAsync().ConfigureAwait(false);
+            var utility = await _utilityProvider.GetUtilitiesAsync((await _utilityProvider.GetRespondentIdsAsync(default).ConfigureAwait(false)).First()).ConfigureAwait(false);
 
             return await this.SimulateAsync(
                 options,

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
 using BRASATEC.Data.Conjoint.Attributes.Abstractions;
-using BRASATEC.Mathematics;
 using BRASATEC.Shared.Progress.Abstractions;
 
 namespace BRASATEC.Analysis.Simulation.Conjoint.Core

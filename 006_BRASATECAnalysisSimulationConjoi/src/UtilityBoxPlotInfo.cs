@@ -43,8 +43,8 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
 			// Utilities are held as utility rows by respondent columns, and membership as segment
 			// rows by respondent columns, so each box plot reads one row.
-			using (var rescaledutilities = new MemoryMappedMatrix<double>(utilityCount, respCount))
-			using (var include = new MemoryMappedMatrix<byte>(segmentLabels.Count, respCount))
+			using (var rescaledutilities = MemoryMappedMatrix<double>.Create(utilityCount, respCount))
+			using (var include = MemoryMappedMatrix<byte>.Create(segmentLabels.Count, respCount))
 			{
 				var respIds = (await utilities.GetRespondentIdsAsync(cancellationToken).ConfigureAwait(false)).AsArray();
 

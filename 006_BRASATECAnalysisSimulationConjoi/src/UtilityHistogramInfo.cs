@@ -114,7 +114,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 			// create the include matrix for each of the segments
 			int respirange = utilities.RespondentCount;
 			// Row s, column r is 1 when respondent r belongs to segment s, and 0 otherwise.
-			histinfo._include = new MemoryMappedMatrix<byte>(histinfo._segmentlabels.Length, respirange);
+			histinfo._include = MemoryMappedMatrix<byte>.Create(histinfo._segmentlabels.Length, respirange);
 			histinfo._weights = new double[respirange];
 			var respIds = (await utilities.GetRespondentIdsAsync(cancellationToken).ConfigureAwait(false)).AsArray();
 			// Column r of the include matrix and index r of the weights follow the order of
@@ -277,7 +277,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 			// Rows are utilities and columns are respondents. GetRow therefore returns one utility
 			// for every respondent, and its index matches the respondent column of the include
 			// matrix and the index into _weights.
-			using (var rescaledutilities = new MemoryMappedMatrix<double>(utilitycount, respcount))
+			using (var rescaledutilities = MemoryMappedMatrix<double>.Create(utilitycount, respcount))
 			{      
 				// rescale all of the utilities on the same copy of the data
 				for (int r = 0; r < respcount; ++r)
@@ -503,7 +503,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 			int respcount = _utilities.RespondentCount;
 			var respids = (await _utilities.GetRespondentIdsAsync(cancellationToken).ConfigureAwait(false)).AsArray();
 
-			using (var rescaledutilities = new MemoryMappedMatrix<double>(utilitycount, respcount))
+			using (var rescaledutilities = MemoryMappedMatrix<double>.Create(utilitycount, respcount))
 			{
 				for (int r = 0; r < respcount; ++r)
 				{

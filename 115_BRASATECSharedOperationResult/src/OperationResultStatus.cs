@@ -8,6 +8,11 @@ namespace BRASATEC.Shared.OperationResult
         Success,
         Canceled,
         Warning,
-        Failure
+        Failure,
+        Cancelled = Canceled,
+        IncompleteDueToCancellation = Canceled,
+        Error = Failure,
+        Fail = Failure,
+        Failed = Failure
     }
 }
