@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
+using Xunit;
+
+namespace BRASATEC.Simulation.Tests
+{
+    public class SimulationTests
+    {
+        [Theory]
+        [InlineData(SimulationMethod.FirstChoice, 0.5, 0.5)]
+        // Respondent 1: e/(e+1) = 0.73106 for A; respondent 2: 1/(1+e^2) = 0.11920; averaged.
+        [InlineData(SimulationMethod.ShareOfPreference, 0.42513, 0.57487)]
+        // Each product alone: 1/(1+e^-u), averaged: A (0.7311 + 0.5) / 2, B (0.5 + 0.8808) / 2.
+        [InlineData(SimulationMethod.PurchaseLikelihood, 0.61553, 0.69040)]
+        // Without attribute or product error each draw is a first choice.
+        [InlineData(SimulationMethod.RandomizedFirstChoice, 0.5, 0.5)]
+        public void B14_ScenarioSharesFollowTheSimulationMethod(SimulationMethod method, double shareA, double shareB)
+        {
+            var scenario = Fixture.Scenario(method, ("P1", "A", "Mid"), ("P2", "B", "Mid"));
+            scenario.Settings.RFCSettings.AutoCalibrateAttributeError = false;
+            scenario.Settings.RFCSettings.AttributeErrorMultiplier = 0;
+            scenario.Settings.RFCSettings.ApplyProductError = false;
+            scenario.Settings.RFCSettings.AttributesUsingCorrelatedError = new int[0];
+            var result = Fixture.Run(scenario, Fixture.TwoRespondents());
+
+            Assert.True(result.Success, result.ErrorMessage);
+            Assert.Equal(new[] { shareA, shareB }, Fixture.Shares(result).Select(s => Math.Round(s, 5)));
+        }
+    
+        [Fact]
+        public void B14_WeightedSegmentsAndShareMultipliersShapeFirstChoiceShares()
+        {
+            var scenario = Fixture.Scenario(SimulationMethod.FirstChoice, ("P1", "A", "Mid"), ("P2", "B", "Mid"));
+            var weights = new Weights(new Dictionary<string, double> { { "1", 3 }, { "2", 1 } });
+            var result = Fixture.Run(scenario, Fixture.TwoRespondents(), null, new OneSegmentPerRespondent("1", "2"), weights);
+
+            // Respondent 1 (weight 3) takes P1, respondent 2 (weight 1) P2.
+            Assert.Equal(new[] { 0.75, 0.25 }, Fixture.Shares(result));
+            Assert.Equal(new[] { 1.0, 0.0 }, Fixture.Shares(result, "R1"));
+            Assert.Equal(new[] { 0.0, 1.0 }, Fixture.Shares(result, "R2"));
+
+            scenario.Settings.ExternalEffectsSettings.UseShareAdjustment = true;
+            scenario.Settings.ExternalEffectsSettings.ShareAdjustmentMethod = ShareAdjustmentMethod.Multiplier;
+            scenario.Settings.ExternalEffectsSettings.MultiplierAdjustments = new[] { 1.0, 3.0 };
+            // 0.75 and 0.25 times 1 and 3, normalized.
+            Assert.Equal(new[] { 0.5, 0.5 }, Fixture.Shares(Fixture.Run(scenario, Fixture.TwoRespondents(), null, null, weights)));
+        }
+
+        [Fact]
+        public void B15_SolverFindsThePriceThatReachesTheTargetShare()
+        {
+            // Two A products under share of preference split evenly when both cost 20.
+            var scenario = Fixture.Scenario(SimulationMethod.ShareOfPreference, ("P1", "A", "=SOLVEFORSHARE(50)"), ("P2", "A", "Mid"));
+            var result = Fixture.Run(scenario, Fixture.TwoRespondents());
+
+            Assert.True(result.Success, result.ErrorMessage);
+            Assert.Equal(20, result.SolverValue, 3);
+            Assert.Equal(0.5, Fixture.Shares(result)[0], 4);
+        }
+
+        [Theory]
+        // Each range varied alone (3 + 3), both stepping together (3), every combination (9). With
+        // P2 at its default 20, P1 at 30 ties for respondent 1 (0 against 0): P1 gets 0.25.
+        [InlineData(SensitivityMethod.Sequential, 6, new[] { 0.5, 0.5, 0.25 })]
+        [InlineData(SensitivityMethod.Parallel, 3, new[] { 0.5, 0.5, 0.5 })]
+        // P1 at 10 against P2 at 10, 20, 30: respondent 2 ties (1 against 1) when P2 costs 30.
+        [InlineData(SensitivityMethod.Exhaustive, 9, new[] { 0.5, 0.5, 0.75 })]
+        public void B16_SensitivitySimulatesEachSetOfRangeValues(SensitivityMethod method, int runs, double[] firstShares)
+        {
+            var scenario = Fixture.Scenario(SimulationMethod.FirstChoice, ("P1", "A", "Low, Mid, High"), ("P2", "B", "=RANGE(10, 30, 10, 20)"));
+            scenario.Settings.SearchSettings.SearchAlgorithm = SearchAlgorithm.Sensitivity;
+            scenario.Settings.SearchSettings.SensitivityMethod = method;
+            var result = Fixture.Run(scenario, Fixture.TwoRespondents());
+
+            Assert.True(result.Success, result.ErrorMessage);
+            Assert.Equal(runs, result.SensitivityResultCount);
+            Assert.Equal(firstShares, Enumerable.Range(0, 3).Select(i => result.GetSensitivityObjectivesBySegment(i, Fixture.Total)[0]));
+        }
+    }
+}
