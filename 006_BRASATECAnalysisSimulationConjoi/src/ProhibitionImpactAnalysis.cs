@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using BRASATEC.Data.Conjoint.Attributes.Abstractions;
+using BRASATEC.Data.Conjoint.Attributes.Core.Extensions;
 using BRASATEC.Shared.CombinationEnumerator;
 using BRASATEC.Shared.OperationResult;
 using BRASATEC.Shared.Progress.Abstractions;
@@ -44,8 +45,8 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 Parallel.ForEach(combos, new ParallelOptions() { MaxDegreeOfParallelism = maxDegreeOfParallelism, CancellationToken = cancellationToken }, (combo) =>
                 {
                     // The enumerator yields zero-based level indexes, while the constraint check
-                    // takes one-based level values, so 0,2 becomes 1.0,3.0.
-                    var attInput = combo.Select(x => x + 1.0d).ToArray();
+                    // takes level values, so 0,2 becomes the first level's value and the third's.
+                    var attInput = combo.Select((x, a) => _attributeTable[a].GetLevelValues()[x]).ToArray();
 
                     // Each combination is checked alone, as a single-row profile matrix.
                     var evalResult = _designConstraintsManager.IsProhibited(new double[][] { attInput });

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
+using BRASATEC.Analysis.Simulation.Conjoint.Core;
+using BRASATEC.Data.XmlSerializers.Core;
+using BRASATEC.Shared.OperationResult;
+using Xunit;
+
+namespace BRASATEC.Simulation.Tests
+{
+    public class ConstraintsAndTablesTests
+    {
+        [Fact]
+        public void B12_WeightedSharesAndStandardErrors()
+        {
+            // Weights 1 and 3: share (0.2 + 3 * 0.6) / 4 = 0.5. Variance (Σwx² - (Σwx)²/Σw) /
+            // (Σw - Σw²/Σw) = (1.12 - 1) / (4 - 2.5) = 0.08, over the effective sample size 16/10:
+            // standard error √0.05.
+            var info = SimulationShareInfo.Create(2, null);
+            info.Add(new[] { 0.2, 0.8 }, 1);
+            info.Add(new[] { 0.6, 0.4 }, 3);
+
+            Assert.Equal(new[] { 0.5, 0.5 }, info.Shares.Select(s => Math.Round(s, 12)));
+            Assert.Equal(Math.Sqrt(0.05), info.StandardErrors[0], 12);
+            Assert.Equal(Math.Sqrt(0.05), info.StandardErrors[1], 12);
+        }
+
+        [Fact]
+        public void B13_PricingAndConditionalPriceTablesKeepTheirValuesThroughXml()
+        {
+            var table = new PricingTable("Brand cost", new[] { 0 }, PricingTable.NAValue, Fixture.Model());
+            table.SetValue(new[] { 2 }, "5");
+            var read = XmlSerializer<PricingTable>.ReadFromString(XmlSerializer<PricingTable>.WriteToString(table));
+
+            Assert.Equal((PricingTableType.Cost, 2, "5", ""), (read.Type, read.Count, read.GetValue(new[] { 2 }), read.GetValue(new[] { 1 })));
+
+            var conditional = new ConditionalPriceTable(1, new[] { 0, 1 }, new[] { new[] { 1, 1 }, new[] { 2, 1 } }, new[] { "A low", "B low" }, new[] { 10.0, 15.0 });
+            var readConditional = XmlSerializer<ConditionalPriceTable>.ReadFromString(XmlSerializer<ConditionalPriceTable>.WriteToString(conditional));
+
+            Assert.Equal(("B low", 15.0), readConditional[new[] { 2, 1 }]);
+            Assert.Equal(new[] { 0, 1 }, readConditional.ParticipatingAttributes);
+        }
+
+        [Theory]
+        [InlineData(false, true)]
+        [InlineData(true, false)]
+        public void B14_ProhibitedProductWarnsOrFailsAsTheExerciseSays(bool showError, bool success)
+        {
+            // Brand B may not be offered at the high price.
+            var exercise = new Exercise();
+            exercise.DesignConstraintInfo.ProhibitionInfo.Add(Prohibition((1, 2), (2, 3)));
+            exercise.AdditionalSettings["ShowErrorForProhibitions"] = showError.ToString();
+            var scenario = Fixture.Scenario(SimulationMethod.FirstChoice, ("P1", "A", "Mid"), ("P2", "B", "High"));
+            var result = Fixture.Run(scenario, Fixture.TwoRespondents(), exercise);
+
+            Assert.Equal(success, result.Success);
+            Assert.Contains("prohibited combinations", success ? string.Join(" ", result.Warnings) : result.ErrorMessage);
+        }
+
+        [Fact]
+        public void B20_ProhibitionImpactCountsTheProhibitedProfiles()
+        {
+            // Of the 2 x 3 profiles, B at 30 is prohibited.
+            var exercise = new Exercise();
+            exercise.DesignConstraintInfo.ProhibitionInfo.Add(Prohibition((1, 2), (2, 3)));
+            var analysis = new ProhibitionImpactAnalysis(exercise.AttributeInfo, new DesignConstraintsManager(exercise));
+            var result = analysis.PerformAnalysis(null, CancellationToken.None);
+
+            Assert.Equal(OperationResultStatus.Success, result.Status);
+            Assert.Equal((6L, 1L), (result.Model.TotalCombinations, result.Model.ProhibitedCombinations));
+        }
+
+        private static ProhibitedCombination Prohibition(params (int attribute, int level)[] pairs) => new ProhibitedCombination
+        {
+            Concepts = new[] { pairs.Select(p => new ProhibitedCombination.AttributeLevelPair { Attribute = p.attribute, Level = p.level }).ToArray() }
+        };
+    }
+}
