@@ -12,7 +12,7 @@ namespace BRASATEC.Desktop.Client.Simulator.ExcelRFCPlugin
     /// </summary>
     internal class Exercise : IConjointExerciseSimulationInfo
     {
-        public IConjointUtilityRunManager UtilityManager { get; set; }
+        public IUtilityRunManager UtilityManager { get; set; }
         public bool NoneParameter { get; set; }
 
         /// <summary>

@@ -52,10 +52,9 @@ namespace BRASATEC.Desktop.Client.Simulator.ExcelRFCPlugin
 
                 bool createOptions = _rfc == null;
 
-                // Only row 0 of the include range is read, so the mask must be a single row; a
-                // multi-row range overruns the loop.
+                // Only row 0 of the include range is read.
                 bool[] include = new bool[includeOption.ColumnCount()];
-                for (int i = 0; i < includeOption.Length; i++)
+                for (int i = 0; i < include.Length; i++)
                 {
                     include[i] = includeOption[0, i] != 0;
                 }
@@ -176,7 +175,7 @@ namespace BRASATEC.Desktop.Client.Simulator.ExcelRFCPlugin
                 // recalculation are serialized.
                 lock (_shareLock)
                 {
-                    _rfc.AdjustShares(id, 1.0, ref utilities);
+                    _rfc.AdjustShares(id, 1.0, ref utilities, System.Threading.CancellationToken.None);
                 }
 
                 object result = utilities.Unmask(include);
