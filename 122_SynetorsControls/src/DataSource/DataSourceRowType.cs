@@ -15,6 +15,8 @@ namespace Synetors.Controls.DataSource
 		/// </summary>
 		Normal = 0,
 
+		DataItem = Normal,
+
 		/// <summary>
 		/// Specifies a section header row which represents the information about a section in a grouping.
 		/// </summary>

@@ -1226,7 +1226,7 @@ namespace Synetors.Controls.DataSource
             {
                 for (int i = 0; i < ds.ActualCount; ++i)
                 {
-                    int depth = ds.GetRowType(i);
+                    int depth = (int)ds.GetRowType(i);
                     object item = ds.GetItemAtIndex(i);
                     _flattenedArray[i] = item;
                 }
@@ -1243,7 +1243,7 @@ namespace Synetors.Controls.DataSource
             // rows that the source reports at that index.
             for (int i = 0; i < ds.ActualCount; ++i)
             {
-                int depth = ds.GetRowType(i);
+                int depth = (int)ds.GetRowType(i);
                 object item = ds.GetItemAtIndex(i);
                 r.Add(item);
             }

@@ -17,5 +17,6 @@ public enum ImageLoadStatus
     Loading,
     Completed,
     Failed,
-    Canceled
+    Canceled,
+    NotExecuted = Unknown
 }

@@ -13,5 +13,6 @@ internal enum LabelCollisionManagerCollisionMode
     RadialInsideStart,
     RadialInsideEnd,
     RadialOutsideEnd,
-    RadialCenter
+    RadialCenter,
+    Wise = SimulatedAnnealing
 }

@@ -121,7 +121,7 @@ namespace Synetors.Controls.Charts.DataAdapters
         /// <summary>
         /// Returns true if this property should be included in the logic based off the combination of the property name and an optional path.
         /// </summary>
-        public bool ShouldIncludeProperty(string property, string path)
+        public bool ShouldIncludeProperty(string property, string path = null)
         {
             // Names are compared in their full dotted form, so with path "Orders" and property
             // "Total" the lists must hold "Orders.Total" (or a pattern matching it), not "Total".

@@ -23,6 +23,8 @@ namespace Synetors.Controls.Charts.DataAdapters
 		/// <summary>
 		/// Specifies that the property is of a numeric data type.
 		/// </summary>
-		Numeric
+		Numeric,
+
+		Time = DateTime
 	}
 }

@@ -9,6 +9,8 @@ namespace Synetors.Controls.DataSource.Implementation
     using System.Runtime.CompilerServices;
     using Synetors.Controls.DataSource.Transactions;
     using Synetors.Controls.DataSource.Internal;
+    // The data source's own collection, not the one System.ComponentModel also names so.
+    using SortDescriptionCollection = Synetors.Controls.DataSource.SortDescriptionCollection;
 
     [Widget]
     [DontHide]

@@ -20,6 +20,8 @@ namespace Synetors.Controls.Charts.DataAdapters.Implementation
 		/// <summary>
 		/// Recursion through the additional value property lookups.
 		/// </summary>
-		AdditionalValue
+		AdditionalValue,
+
+		Unknown
 	}
 }

@@ -6,6 +6,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using SortDescriptionCollection = Synetors.Controls.DataSource.SortDescriptionCollection;
 
 namespace Synetors.Controls.Charts.DataAdapters.Implementation
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Synetors.Controls.DataSource;
-using IntentEnum = Synetors.Controls.Charts.DataSeriesIntent;
+using IntentEnum = Synetors.Controls.Charts.DataAdapters.DataSeriesIntent;
 
 namespace Synetors.Controls.Charts.DataAdapters.Rules
 {

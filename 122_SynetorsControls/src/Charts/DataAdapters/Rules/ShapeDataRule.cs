@@ -1,7 +1,7 @@
 using System;
 using Synetors.Controls.Maps;
 using Synetors.Controls.DataSource;
-using IntentEnum = Synetors.Controls.Charts.DataSeriesIntent;
+using IntentEnum = Synetors.Controls.Charts.DataAdapters.DataSeriesIntent;
 using System.Runtime.CompilerServices;
 
 namespace Synetors.Controls.Charts.DataAdapters.Rules

@@ -1,9 +1,9 @@
 namespace System.Runtime.CompilerServices
 {
 	/// <summary>
-	/// Valid on interfaces, classes and enums only; not repeatable.
+	/// Valid on any target (types, delegates and members); not repeatable.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Interface | AttributeTargets.Class | AttributeTargets.Enum, AllowMultiple = false)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
 	public class DontHideAttribute : System.Attribute
 	{
 		public DontHideAttribute() : base()

@@ -1,9 +1,9 @@
 namespace System.Runtime.CompilerServices
 {
 	/// <summary>
-	/// Usage is limited to classes, unlike DontHide, which also allows interfaces and enums.
+	/// Valid on any target, like DontHide (classes and enums carry it).
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
 	public class JAVADontHideAttribute : System.Attribute
 	{
 		public JAVADontHideAttribute() : base()

@@ -1,39 +1,7 @@
 namespace System.Runtime.CompilerServices
 {
-	/// <summary>
-	/// Marks a member for the code generator to leave out. AllowMultiple is false, so applying it
-	/// twice to one target is a compile error; it carries no state and does nothing at runtime.
-	/// </summary>
-	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
-	public class SuppressWidgetMemberAttribute : System.Attribute
-	{
-		public SuppressWidgetMemberAttribute() : base()
-		{
-		}
-	}
-
-	/// <summary>
-	/// Same marker, applied only for the target its prefix names; each prefixed variant is a
-	/// separate type, so checking for one never matches another.
-	/// </summary>
-	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
-	public class WFSuppressWidgetMemberAttribute : System.Attribute
-	{
-		public WFSuppressWidgetMemberAttribute() : base()
-		{
-		}
-	}
-
-	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
-	public class JAVASuppressWidgetMemberAttribute : System.Attribute
-	{
-		public JAVASuppressWidgetMemberAttribute() : base()
-		{
-		}
-	}
+	// SuppressWidgetMember, WFSuppressWidgetMember and JAVASuppressWidgetMember are the core's
+	// (201), where the platform variants derive from SuppressWidgetMemberAttribute.
 
 	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
@@ -152,5 +120,20 @@ namespace System.Runtime.CompilerServices
 		}
 
 		public bool Value { get; set; }
+	}
+
+	/// <summary>
+	/// The default is a compile-time double constant (NaN allowed), as attribute arguments require.
+	/// </summary>
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	[AttributeUsage(AttributeTargets.Property, AllowMultiple = false)]
+	public class WidgetDefaultNumberAttribute : System.Attribute
+	{
+		public WidgetDefaultNumberAttribute(double value)
+		{
+			Value = value;
+		}
+
+		public double Value { get; set; }
 	}
 }
