@@ -71,7 +71,9 @@ namespace Synetors.Controls.DataSource
 		private readonly List<AsyncDataSourcePageRequest> _tasks = new List<AsyncDataSourcePageRequest>();
 		private readonly object _syncLock = new object();
 		private volatile bool _isShutdown;
-		private int _nextRequestId;
+		// Request ids stay unique across workers: a provider keeps answering by id while it
+		// replaces its worker.
+		private static int _nextRequestId;
 
 		protected AsyncVirtualDataSourceProviderWorker(AsyncVirtualDataSourceDataProviderWorkerSettings settings)
 		{
@@ -133,7 +135,7 @@ namespace Synetors.Controls.DataSource
 					}
 				}
 				AsyncDataSourcePageRequest request = new AsyncDataSourcePageRequest();
-				request.Id = _nextRequestId++;
+				request.Id = Interlocked.Increment(ref _nextRequestId);
 				request.Index = pageIndex;
 				request.Priority = priority;
 				request.RetryDelay = FirstRetryDelay;
@@ -206,7 +208,7 @@ namespace Synetors.Controls.DataSource
 					return;
 				}
 				AsyncDataSourcePageRequest request = new AsyncDataSourcePageRequest();
-				request.Id = _nextRequestId++;
+				request.Id = Interlocked.Increment(ref _nextRequestId);
 				request.Index = index;
 				request.Priority = DataSourcePageRequestPriority.Normal;
 				request.RetryDelay = Math.Min(Math.Max(retryDelay, FirstRetryDelay) * 2, MaxRetryDelay);

@@ -22,6 +22,6 @@ namespace Synetors.Controls.Charts.DataAdapters.Implementation
 		/// </summary>
 		AdditionalValue,
 
-		Unknown
+		Unknown = None
 	}
 }

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using Synetors.Controls.Charts.DataAdapters;
+using Synetors.Controls.DataSource;
+using Xunit;
+
+namespace Synetors.Controls.Tests
+{
+    public class PagingAndAdapterTests
+    {
+        public PagingAndAdapterTests()
+        {
+            MonoWindowsBase.Ensure();
+        }
+
+        private static void PumpUntil(QueueContext context, Func<bool> done)
+        {
+            var until = DateTime.UtcNow.AddSeconds(20);
+            while (!done() && DateTime.UtcNow < until)
+            {
+                context.Run();
+                Thread.Sleep(5);
+            }
+        }
+
+        [Fact]
+        public void S59_VirtualDataSourceAsksForPagesAndServesTheRowsFilled()
+        {
+            var context = new QueueContext();
+            // The engine of GenericVirtualDataSource (which adds only a dispatcher context Mono
+            // cannot give and forwarding).
+            var source = new Synetors.Controls.DataSource.Implementation.GenericInternalVirtualDataSource();
+            var requests = new List<int>();
+            source.PageRequested += (sender, args) =>
+            {
+                requests.Add(args.PageIndex);
+                source.FillPageStart(args.RequestId);
+                if (args.IsSchemaRequest)
+                {
+                    source.AddSchemaProperty("Id", GenericDataSourceSchemaPropertyType.IntValue);
+                    source.AddSchemaProperty("Name", GenericDataSourceSchemaPropertyType.StringValue);
+                }
+                else
+                {
+                    var ids = Enumerable.Range(args.PageIndex * args.PageSize, args.PageSize).Where(i => i < 120).ToArray();
+                    source.FillColumnInt("Id", ids);
+                    source.FillColumnString("Name", ids.Select(i => "row" + i).ToArray());
+                }
+                source.FillCount(120);
+                source.FillPageEnd();
+            };
+            source.ExecutionContext = context;
+            var rows = source;
+
+            PumpUntil(context, () => rows.GetItemPropertyAtIndex(3, "Name") != null);
+            Assert.Equal(120, rows.ActualCount);
+            Assert.Equal("row3", rows.GetItemPropertyAtIndex(3, "Name"));
+            Assert.True(rows.IsPlaceholderItem(110));
+
+            rows.GetItemAtIndex(110);
+            PumpUntil(context, () => !rows.IsPlaceholderItem(110));
+            Assert.Equal(110, rows.GetItemPropertyAtIndex(110, "Id"));
+            Assert.Equal(new[] { -1, 0, 2 }, requests.Distinct().ToArray());
+        }
+
+        public class MonthSales
+        {
+            public string Month { get; set; }
+            public double Revenue { get; set; }
+            public double Cost { get; set; }
+        }
+
+        [Fact]
+        public void S60_AdapterProposesCategorySeriesForNumericColumns()
+        {
+            var provider = new DataSourceLocalDataProvider();
+            provider.ItemsSource = new List<MonthSales>
+            {
+                new MonthSales { Month = "Jan", Revenue = 10, Cost = 4 },
+                new MonthSales { Month = "Feb", Revenue = 12, Cost = 5 },
+                new MonthSales { Month = "Mar", Revenue = 9, Cost = 6 },
+            };
+            var adapter = new Synetors.Controls.Charts.DataAdapters.Implementation.DataSeriesAdapter();
+            adapter.ExternalObject = new ChartHost(provider);
+            adapter.ItemsSource = provider.ItemsSource;
+            adapter.Refresh();
+
+            // Few categories: one column series per numeric column, labelled by the text column.
+            Assert.Equal(new[] { "Revenue", "Cost" }, adapter.DataSeries.Select(d => d.GetMemberPathFor(DataSeriesIntent.PrimarySeriesValue)).ToArray());
+            Assert.All(adapter.DataSeries, d => Assert.Equal(DataSeriesType.Column, d.SuggestedSeries));
+            Assert.All(adapter.DataSeries, d => Assert.Equal("Month", d.GetMemberPathFor(DataSeriesIntent.AxisLabelValue)));
+        }
+
+        [Fact]
+        public void S66_LabelsAimedAtOnePointAreMovedApart()
+        {
+            var context = new ImmediateContext();
+            var manager = new LabelCollisionManager(200, 200, new Rect(0, 0, 200, 200), context, 2,
+                LabelCollisionManagerCollisionMode.Greedy, new LabelCollisionPlacementPositions[0], 1, 1000, false, null);
+            var labels = Enumerable.Range(0, 3).Select(i => new LabelCollisionInfo
+            {
+                TargetX = 100, TargetY = 100, TargetHalfWidth = 2, TargetHalfHeight = 2,
+                LabelHalfWidth = 15, LabelHalfHeight = 5,
+            }).ToList();
+            labels.ForEach(manager.AddLabel);
+            manager.StartCollision();
+
+            var boxes = labels.Select(l => l.ActualLabelBox).ToList();
+            for (int i = 0; i < boxes.Count; i++)
+                for (int j = i + 1; j < boxes.Count; j++)
+                    Assert.False(Math.Abs(boxes[i].CenterX - boxes[j].CenterX) < 30 && Math.Abs(boxes[i].CenterY - boxes[j].CenterY) < 10, "labels " + i + " and " + j + " overlap");
+            Assert.All(labels, l => Assert.False(l.IsHidden));
+        }
+
+        /// <summary>
+        /// What the chart control hands the adapter: the provider over its items source.
+        /// </summary>
+        private class ChartHost : IExternalDataSeriesAdapter
+        {
+            private readonly IDataSourceLocalDataProvider _provider;
+            public ChartHost(IDataSourceLocalDataProvider provider) { _provider = provider; }
+            public IDataSourceLocalDataProvider GetDataProvider(object itemsSource) { return _provider; }
+            public IDataSource GetLocalDataSource(object itemsSource) { return null; }
+        }
+
+        private class ImmediateContext : IExecutionContext
+        {
+            public void Execute(ExecutionContextExecuteCallback callback) { callback(); }
+            public void EnqueueAction(ExecutionContextExecuteCallback callback) { callback(); }
+            public void EnqueueAnimationAction(ExecutionContextExecuteCallback callback) { callback(); }
+            public void ExecuteDelayed(ExecutionContextExecuteCallback callback, int delayMilliseconds) { callback(); }
+            public long GetCurrentRelativeTime() { return DateTime.UtcNow.Ticks / 10000; }
+        }
+    }
+}
