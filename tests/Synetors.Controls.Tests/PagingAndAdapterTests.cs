@@ -29,6 +29,13 @@ namespace Synetors.Controls.Tests
         [Fact]
         public void S59_VirtualDataSourceAsksForPagesAndServesTheRowsFilled()
         {
+            // The page worker starts its tasks on the current scheduler; as on a dispatcher
+            // thread, that is the default one here, not the test runner's.
+            System.Threading.Tasks.Task.Run(() => PagesAreRequestedAndServed()).GetAwaiter().GetResult();
+        }
+
+        private static void PagesAreRequestedAndServed()
+        {
             var context = new QueueContext();
             // The engine of GenericVirtualDataSource (which adds only a dispatcher context Mono
             // cannot give and forwarding).
