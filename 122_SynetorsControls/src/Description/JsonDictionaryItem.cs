@@ -105,6 +105,14 @@ namespace Synetors.Controls.Description
 
 						escapeStart = -1;
 					}
+					else if (val[i] == 'u' && i + 4 < val.Length && IsHex(val, i + 1, 4))
+					{
+						// \uXXXX is the character with that UTF-16 code.
+						result.Append((char)Convert.ToInt32(val.Substring(i + 1, 4), 16));
+						i += 4;
+
+						escapeStart = -1;
+					}
 					else
 					{
 						result.Append("\\" + val[i]);
@@ -115,6 +123,18 @@ namespace Synetors.Controls.Description
 			}
 
 			return result.ToString();
+		}
+
+		private static bool IsHex(string val, int start, int length)
+		{
+			for (int i = start; i < start + length; i++)
+			{
+				if (!Uri.IsHexDigit(val[i]))
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 	}
 }
