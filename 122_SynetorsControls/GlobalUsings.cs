@@ -4,3 +4,6 @@ global using System.Runtime.CompilerServices;
 // SyncableObservableCollection (Synetors.Collections) is the base of the description collections
 // in DataSource, which name it without that namespace.
 global using Synetors.Collections;
+// Generated description modules in other namespaces name the registry types of
+// Synetors.Controls.Description (TypeDescriptionContext) without importing it.
+global using Synetors.Controls.Description;

@@ -29,9 +29,16 @@ namespace Synetors.Controls.Tests
         [Fact]
         public void S59_VirtualDataSourceAsksForPagesAndServesTheRowsFilled()
         {
-            // The page worker starts its tasks on the current scheduler; as on a dispatcher
-            // thread, that is the default one here, not the test runner's.
-            System.Threading.Tasks.Task.Run(() => PagesAreRequestedAndServed()).GetAwaiter().GetResult();
+            // The data source runs on a thread of its own, as on a dispatcher thread: the page
+            // worker's tasks then use the default scheduler and the pool stays free for them.
+            Exception failure = null;
+            var thread = new Thread(() => { try { PagesAreRequestedAndServed(); } catch (Exception e) { failure = e; } });
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+            {
+                throw new Exception("S59 failed", failure);
+            }
         }
 
         private static void PagesAreRequestedAndServed()

@@ -7,7 +7,7 @@ namespace Synetors.Controls.Description
     /// </summary>
     [System.Runtime.CompilerServices.DontHideAttribute]
     [System.Runtime.CompilerServices.DontObfuscateAttribute]
-    public class ComboEditorGotFocusEventArgsDescription : Synetors.Description
+    public class ComboEditorGotFocusEventArgsDescription : Description
     {
         #region Properties
         public virtual string Type { get { return @"ComboEditorGotFocusEventArgs"; } }

@@ -7,7 +7,7 @@ namespace Synetors.Controls.Description
     /// </summary>
     [System.Runtime.CompilerServices.DontHideAttribute]
     [System.Runtime.CompilerServices.DontObfuscateAttribute]
-    public class ComboEditorLostFocusEventArgsDescription : Synetors.Description
+    public class ComboEditorLostFocusEventArgsDescription : Description
     {
         #region Properties
         public virtual string Type { get { return @"ComboEditorLostFocusEventArgs"; } }

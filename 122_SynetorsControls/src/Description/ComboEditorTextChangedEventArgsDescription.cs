@@ -7,7 +7,7 @@ namespace Synetors.Controls.Description
     /// </summary>
     [System.Runtime.CompilerServices.DontHideAttribute]
     [System.Runtime.CompilerServices.DontObfuscateAttribute]
-    public class ComboEditorTextChangedEventArgsDescription : Synetors.Description
+    public class ComboEditorTextChangedEventArgsDescription : Description
     {
         #region Properties
         public virtual string Type { get { return @"ComboEditorTextChangedEventArgs"; } }

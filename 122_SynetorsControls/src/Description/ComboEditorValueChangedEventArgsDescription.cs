@@ -7,7 +7,7 @@ namespace Synetors.Controls.Description
     /// </summary>
     [System.Runtime.CompilerServices.DontHideAttribute]
     [System.Runtime.CompilerServices.DontObfuscateAttribute]
-    public class ComboEditorValueChangedEventArgsDescription : Synetors.Description
+    public class ComboEditorValueChangedEventArgsDescription : Description
     {
         #region Properties
         public virtual string Type { get { return @"ComboEditorValueChangedEventArgs"; } }

@@ -7,7 +7,7 @@ namespace Synetors.Controls.Description
     /// </summary>
     [System.Runtime.CompilerServices.DontHideAttribute]
     [System.Runtime.CompilerServices.DontObfuscateAttribute]
-    public class CustomLocalDataSourceDescription : Synetors.Description
+    public class CustomLocalDataSourceDescription : Description
     {
         #region Properties
         public virtual string Type { get { return @"CustomLocalDataSource"; } }

@@ -32,7 +32,7 @@ using Synetors.Windows.DataPresenter;
 
 using Synetors.Serialization;
 using Synetors.Controls.Description;
-using DoNotObfuscate = Synetors.DoNotObfuscateAttribute;
+using DoNotObfuscate = System.Runtime.CompilerServices.DontObfuscateAttribute;
 using Synetors.Documents.RichText;
 using Synetors.Controls.Layouts;
 using Synetors.Controls.Charts;

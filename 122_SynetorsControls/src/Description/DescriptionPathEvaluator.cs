@@ -73,7 +73,12 @@ namespace Synetors.Controls.Description
             object working = tree;
             for (int i = 0; i < pathSegments.Length; i++)
             {
-                var newWorking = EvaluateSegment(tree, context, pathSegments[i]);
+                // Each segment is looked up on the node the previous one reached.
+                if (working is DescriptionTreeNode == false)
+                {
+                    return null;
+                }
+                var newWorking = EvaluateSegment((DescriptionTreeNode)working, context, pathSegments[i]);
                 // A segment that resolves to nothing ends the whole root with null instead of a
                 // partial result.
                 if (newWorking == null)

@@ -102,14 +102,15 @@ namespace Synetors.Controls.Description
         private DescriptionPathIndexer[] ToIndexers(List<int> deepIndexes,
             List<string> deepTypes)
         {
-            // Only the wildcard case is filled in. Numeric indexes are not copied, so Index stays
-            // 0, and type names given with a number are dropped.
+            // The wildcard "*" (-1) becomes an IsAny indexer; a number is kept as the Index.
             DescriptionPathIndexer[] retVal = new DescriptionPathIndexer[deepIndexes.Count];
             for (int i = 0; i < deepIndexes.Count; i++) {
                 DescriptionPathIndexer indexer=new DescriptionPathIndexer();
                 if (deepIndexes[i] == -1) {
                     indexer.IsAny = true;
                     indexer.DescriptionType = deepTypes[i];
+                } else {
+                    indexer.Index = deepIndexes[i];
                 }
                 retVal[i] = indexer;
                     

@@ -10,7 +10,7 @@ namespace Synetors.Controls.Description
     /// Provides a
     ///  class that describes the types for radial gauge dashboard tile description.
     /// </summary>
-    [Synetors.Obfuscation(Exclude=true)]
+    [System.Reflection.Obfuscation(Exclude=true)]
     public class RadialGaugeDashboardTileDescriptionModule
     {
         #region Members

@@ -11,7 +11,7 @@ namespace Synetors.Controls.Description
     /// Provides a
     ///  class that describes the types for radial gauge description.
     /// </summary>
-    [Synetors.Obfuscation(Exclude=true)]
+    [System.Reflection.Obfuscation(Exclude=true)]
     public class RadialGaugeDescriptionModule
     {
         #region Members

@@ -7,7 +7,7 @@ namespace Synetors.Controls.Description
     /// <summary>
     /// Provides a class that describes the types for radial gauge range description.
     /// </summary>
-    [Synetors.Obfuscation(Exclude = true)]
+    [System.Reflection.Obfuscation(Exclude=true)]
     public class RadialGaugeRangeDescriptionModule
     {
         #region Members

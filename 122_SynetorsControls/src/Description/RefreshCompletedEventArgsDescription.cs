@@ -10,8 +10,8 @@ namespace Synetors.Controls.Description
     /// Provides a
     /// class that describes the types for refreshcompletedeventargs description.
     /// </summary>
-    [System.Runtime.InteropServices.DontHide()]
-    [Synetors.Obfuscation(Exclude=true)]
+    [DontHide()]
+    [System.Reflection.Obfuscation(Exclude=true)]
     public class RefreshCompletedEventArgsDescription: Description
     {
         /// <summary>

@@ -10,8 +10,8 @@ namespace Synetors.Controls.Description
     /// Provides a
     /// class that describes the types for ripple description.
     /// </summary>
-    [System.Runtime.InteropServices.DontHide()]
-    [Synetors.Obfuscation(Exclude=true)]
+    [DontHide()]
+    [System.Reflection.Obfuscation(Exclude=true)]
     public class RippleDescription: Description
     {
         #region Members
@@ -24,7 +24,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the EventSourceRef of the RippleDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="eventSourceRef" )]
+        [ClientName("eventSourceRef" )]
         public string EventSourceRef
         {
             get { return this._eventSourceRef; }
@@ -40,7 +40,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the RippleColor of the RippleDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="rippleColor" )]
+        [ClientName("rippleColor" )]
         public string RippleColor
         {
             get { return this._rippleColor; }
@@ -51,7 +51,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the HoverColor of the RippleDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="hoverColor" )]
+        [ClientName("hoverColor" )]
         public string HoverColor
         {
             get { return this._hoverColor; }
@@ -62,7 +62,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the ActualHoverColor of the RippleDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="actualHoverColor" )]
+        [ClientName("actualHoverColor" )]
         public string ActualHoverColor
         {
             get { return this._actualHoverColor; }
@@ -73,7 +73,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the ActualRippleColor of the RippleDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="actualRippleColor" )]
+        [ClientName("actualRippleColor" )]
         public string ActualRippleColor
         {
             get { return this._actualRippleColor; }
@@ -87,7 +87,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the RippleDuration of the RippleDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="rippleDuration" )]
+        [ClientName("rippleDuration" )]
         public double RippleDuration
         {
             get { return this._rippleDuration; }
@@ -98,7 +98,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the IsDisabled of the RippleDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="isDisabled" )]
+        [ClientName("isDisabled" )]
         public bool IsDisabled
         {
             get { return this._isDisabled; }
@@ -109,7 +109,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the IsCentered of the RippleDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="isCentered" )]
+        [ClientName("isCentered" )]
         public bool IsCentered
         {
             get { return this._isCentered; }
@@ -120,7 +120,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the IsHoverEnabled of the RippleDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="isHoverEnabled" )]
+        [ClientName("isHoverEnabled" )]
         public bool IsHoverEnabled
         {
             get { return this._isHoverEnabled; }

@@ -11,7 +11,7 @@ namespace Synetors.Controls.Description
     /// <summary>
     /// Provides a set of classes that are used as the object models for <see cref="ScaleLegend"/> and related components.
     /// </summary>
-    [Synetors.Obfuscation(Exclude=true)]
+    [System.Reflection.Obfuscation(Exclude=true)]
     public class ScaleLegendDescriptionModule
     {
         #region Members

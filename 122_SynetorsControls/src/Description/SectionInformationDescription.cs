@@ -10,8 +10,8 @@ namespace Synetors.Controls.Description
     /// Provides a
     /// class that describes the types for sectioninformation description.
     /// </summary>
-    [System.Runtime.InteropServices.DontHide()]
-    [Synetors.Obfuscation(Exclude=true)]
+    [DontHide()]
+    [System.Reflection.Obfuscation(Exclude=true)]
     public class SectionInformationDescription: Description
     {
         #region Members
@@ -23,7 +23,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the StartIndex of the SectionInformationDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="startIndex" )]
+        [ClientName("startIndex" )]
         public int StartIndex
         {
             get { return this._startIndex; }
@@ -34,7 +34,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the EndIndex of the SectionInformationDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="endIndex" )]
+        [ClientName("endIndex" )]
         public int EndIndex
         {
             get { return this._endIndex; }
@@ -45,7 +45,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the GroupKeyValuesRef of the SectionInformationDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="groupKeyValuesRef" )]
+        [ClientName("groupKeyValuesRef" )]
         public string GroupKeyValuesRef
         {
             get { return this._groupKeyValuesRef; }
@@ -60,7 +60,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the GroupKeyProperties of the SectionInformationDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="groupKeyProperties" )]
+        [ClientName("groupKeyProperties" )]
         public string[] GroupKeyProperties
         {
             get { return this._groupKeyProperties; }
@@ -71,7 +71,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the SummaryResults of the SectionInformationDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="summaryResults" )]
+        [ClientName("summaryResults" )]
         public DataGridSummaryResultDescription[] SummaryResults
         {
             get { return this._summaryResults; }
@@ -89,13 +89,13 @@ namespace Synetors.Controls.Description
 		/// <summary>
 		/// Kept under this exact name so that it matches the "__marshalByValue" metadata entry.
 		/// </summary>
-		[Synetors.Obfuscation(Exclude = true)]
+		[System.Reflection.Obfuscation(Exclude=true)]
 		private static bool __marshalByValue = true;
 
 		/// <summary>
 		/// Gives the alias used when this section is passed by value.
 		/// </summary>
-		[Synetors.Obfuscation(Exclude = true)]
+		[System.Reflection.Obfuscation(Exclude=true)]
 		private static string __marshalByValueAlias = "DefaultSectionInformation";
         #endregion
     }

@@ -10,8 +10,8 @@ namespace Synetors.Controls.Description
     /// Provides a
     /// class that describes the types for selectallcheckboxchangedeventargs description.
     /// </summary>
-	[System.Runtime.InteropServices.DontHide()]
-	[Synetors.Obfuscation(Exclude=true)]
+	[DontHide()]
+	[System.Reflection.Obfuscation(Exclude=true)]
     public class SelectAllCheckboxChangedEventArgsDescription: Description
     {
         #region Members
@@ -20,7 +20,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the IsChecked of the SelectAllCheckboxChangedEventArgsDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="isChecked" )]
+        [ClientName("isChecked" )]
         public bool IsChecked
         {
             get { return this._isChecked; }

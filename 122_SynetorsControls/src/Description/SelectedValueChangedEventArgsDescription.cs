@@ -10,8 +10,8 @@ namespace Synetors.Controls.Description
     /// Provides a
     /// class that describes the types for selectedvaluechangedeventargs description.
     /// </summary>
-    [System.Runtime.InteropServices.DontHide()]
-    [Synetors.Obfuscation(Exclude=true)]
+    [DontHide()]
+    [System.Reflection.Obfuscation(Exclude=true)]
     public class SelectedValueChangedEventArgsDescription: Description
     {
         #region Members
@@ -23,7 +23,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the OldValue of the SelectedValueChangedEventArgsDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="oldValue" )]
+        [ClientName("oldValue" )]
         public DateTime OldValue
         {
             get { return this._oldValue; }
@@ -34,7 +34,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the NewValue of the SelectedValueChangedEventArgsDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="newValue" )]
+        [ClientName("newValue" )]
         public DateTime NewValue
         {
             get { return this._newValue; }

@@ -18,7 +18,7 @@ namespace Synetors.Controls.Description
 			metadata["TooltipTemplateRef"] = "(w:ToolTip)DataRef:String";
 		}
 
-		static void EnsureMetadata(Synetors.Controls.TypeDescriptionContext context)
+		static void EnsureMetadata(TypeDescriptionContext context)
 		{
 			// Lazy, unsynchronized initialization of a shared static; concurrent first calls may
 			// each build a table, and the last assignment is the one kept.
@@ -178,7 +178,7 @@ namespace Synetors.Controls.Description
 		/// dependencies are ensured, and the same shared dictionary instance is handed to every
 		/// context.
 		/// </summary>
-		public static void Register(Synetors.Controls.TypeDescriptionContext context)
+		public static void Register(TypeDescriptionContext context)
 		{
 			EnsureMetadata(context);
 			context.Register("Series", _metadata);

@@ -10,8 +10,8 @@ namespace Synetors.Controls.Description
     /// Provides a
     /// class that describes the types for serieslayer description.
     /// </summary>
-    [System.Runtime.InteropServices.DontHide()]
-    [Synetors.Obfuscation(Exclude=true)]
+    [DontHide()]
+    [System.Reflection.Obfuscation(Exclude=true)]
     public class SeriesLayerDescription: Description
     {
         #region Members
@@ -23,7 +23,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the ZIndex of the SeriesLayerDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="zIndex" )]
+        [ClientName("zIndex" )]
         public double ZIndex
         {
             get { return this._zIndex; }
@@ -37,7 +37,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the PropertyOverlays of the SeriesLayerDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="propertyOverlays" )]
+        [ClientName("propertyOverlays" )]
         public SeriesLayerPropertyOverlayDescription[] PropertyOverlays
         {
             get { return this._propertyOverlays; }

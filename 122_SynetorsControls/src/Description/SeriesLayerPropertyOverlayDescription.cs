@@ -10,8 +10,8 @@ namespace Synetors.Controls.Description
     /// Provides a
     /// class that describes the types for serieslayerpropertyoverlay description.
     /// </summary>
-    [System.Runtime.InteropServices.DontHide()]
-    [Synetors.Obfuscation(Exclude=true)]
+    [DontHide()]
+    [System.Reflection.Obfuscation(Exclude=true)]
     public class SeriesLayerPropertyOverlayDescription: Description
     {
         #region Members
@@ -20,7 +20,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the IsSourceOverlay of the SeriesLayerPropertyOverlayDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="isSourceOverlay" )]
+        [ClientName("isSourceOverlay" )]
         public bool IsSourceOverlay
         {
             get { return this._isSourceOverlay; }
@@ -31,7 +31,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the IsAlwaysApplied of the SeriesLayerPropertyOverlayDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="isAlwaysApplied" )]
+        [ClientName("isAlwaysApplied" )]
         public bool IsAlwaysApplied
         {
             get { return this._isAlwaysApplied; }
@@ -42,7 +42,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the PropertyName of the SeriesLayerPropertyOverlayDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="propertyName" )]
+        [ClientName("propertyName" )]
         public string PropertyName
         {
             get { return this._propertyName; }
@@ -53,7 +53,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the CurrentValuePropertyName of the SeriesLayerPropertyOverlayDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="currentValuePropertyName" )]
+        [ClientName("currentValuePropertyName" )]
         public string CurrentValuePropertyName
         {
             get { return this._currentValuePropertyName; }
@@ -64,7 +64,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the ValueRef of the SeriesLayerPropertyOverlayDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="valueRef" )]
+        [ClientName("valueRef" )]
         public string ValueRef
         {
             get { return this._valueRef; }
@@ -75,7 +75,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the PropertyUpdatedRef of the SeriesLayerPropertyOverlayDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="propertyUpdatedRef" )]
+        [ClientName("propertyUpdatedRef" )]
         [NativeProperty]
         public string PropertyUpdatedRef
         {
@@ -88,7 +88,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the ValueResolvingRef of the SeriesLayerPropertyOverlayDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="valueResolvingRef" )]
+        [ClientName("valueResolvingRef" )]
         [NativeProperty]
         public string ValueResolvingRef
         {

@@ -10,8 +10,8 @@ namespace Synetors.Controls.Description
     /// Provides a
     /// class that describes the types for serieslayerpropertyoverlayvalueresolvingeventargs description.
     /// </summary>
-    [System.Runtime.InteropServices.DontHide()]
-    [Synetors.Obfuscation(Exclude=true)]
+    [DontHide()]
+    [System.Reflection.Obfuscation(Exclude=true)]
     public class SeriesLayerPropertyOverlayValueResolvingEventArgsDescription: Description
     {
         #region Members
@@ -20,7 +20,7 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// Gets or sets the ValueRef of the SeriesLayerPropertyOverlayValueResolvingEventArgsDescription being  described.
         /// </summary>
-        [Synetors.ClientName(Name="valueRef" )]
+        [ClientName("valueRef" )]
         public string ValueRef
         {
             // Marks the value dirty on every set, whatever value is assigned.

@@ -117,7 +117,7 @@ namespace Synetors.Controls.Description
 
         #endregion Members
 
-        public override string Type { get { return "ToolPanel"; } }
+        public virtual string Type { get { return "ToolPanel"; } }
 
         #region Constructor
 

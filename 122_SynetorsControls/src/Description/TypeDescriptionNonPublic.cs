@@ -73,7 +73,10 @@ namespace Synetors.Controls.Description
         /// <summary>
         /// A null
         /// </summary>
-        NullValue
+        NullValue,
+        String = StringValue,
+        Number = NumberValue,
+        Boolean = BooleanValue
     }
 
     /// <summary>

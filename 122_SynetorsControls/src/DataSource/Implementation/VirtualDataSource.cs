@@ -227,13 +227,10 @@ namespace Synetors.Controls.DataSource
 		/// </summary>
 		public void ResetCache()
 		{
+			// The provider's own requests stay: one may be the schema request it needs first.
 			_pages.Clear();
 			_pageUse.Clear();
 			_requestedPages.Clear();
-			if (_actualDataProvider != null)
-			{
-				_actualDataProvider.RemoveAllPageRequests();
-			}
 		}
 
 		protected override void OnRequestedVisibleRangeChanged()
