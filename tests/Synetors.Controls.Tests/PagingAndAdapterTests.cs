@@ -129,6 +129,28 @@ namespace Synetors.Controls.Tests
             Assert.All(labels, l => Assert.False(l.IsHidden));
         }
 
+        [Fact]
+        public void S66_FontStringsRectsAndInsertionIndexes()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                // A CSS size is read with '.' as decimal point on any machine.
+                var font = FontStringUtil.ParseCSSFontString("italic bold 1.5rem Verdana");
+                Assert.Equal("italic", font.FontStyle);
+                Assert.Equal("bold", font.FontWeight);
+                Assert.Equal(24.0, font.FontSize);
+                Assert.Equal("Verdana", font.FontFamily);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(new Rect(1, -1, 2, 4), RectUtil.RotateAboutCenter(new Rect(0, 0, 4, 2), 90));
+            Assert.Equal(2, ArrayUtil.InsertionIndex(new List<int> { 1, 3, 5 }, 4));
+        }
+
         /// <summary>
         /// What the chart control hands the adapter: the provider over its items source.
         /// </summary>

@@ -94,8 +94,8 @@ namespace Synetors
                 string sizeString = currentToken.Replace("rem", "");
 
                 double fontSize = 0.0;
-                // TryParse reads the number using the current culture's format.
-                double.TryParse(sizeString, out fontSize);
+                // CSS numbers use '.' whatever the machine's culture.
+                double.TryParse(sizeString, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out fontSize);
                 // rem is scaled by a 16px base, so 1.5rem gives 24. Unparsable text leaves
                 // TryParse's output at 0.
                 return fontSize * 16.0; 
@@ -105,7 +105,7 @@ namespace Synetors
                 string sizeString = currentToken.Replace("px", "");
 
                 double fontSize = 0.0;
-                double.TryParse(sizeString, out fontSize);
+                double.TryParse(sizeString, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out fontSize);
                 return fontSize;
             }
             else if (currentToken.Contains("pt"))
@@ -113,7 +113,7 @@ namespace Synetors
                 string sizeString = currentToken.Replace("pt", "");
 
                 double fontSize = 0.0;
-                double.TryParse(sizeString, out fontSize);
+                double.TryParse(sizeString, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out fontSize);
                 return fontSize;
             }
 

@@ -283,6 +283,14 @@ namespace System.Runtime.CompilerServices
 	}
 
 	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+	public class SwiftMutableParameterAttribute : WidgetAttribute
+	{
+		public SwiftMutableParameterAttribute()
+		{
+		}
+	}
+
+	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 	public class SwiftParameterLabelAttribute : WidgetAttribute
 	{
 		public SwiftParameterLabelAttribute(string name)
