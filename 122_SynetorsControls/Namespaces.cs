@@ -1,7 +1,6 @@
 // Namespaces that files of this part import (using) but that hold none of their types here;
 // their types belong to other suite assemblies or were never used.
 namespace Synetors.Analytics { }
-namespace Synetors.Core { }
 namespace Synetors.Shared { }
 namespace Synetors.Controls.Primitives { }
 namespace Synetors.Controls.Charts.Util { }
@@ -9,8 +8,6 @@ namespace Synetors.Controls.DataSource.Internal { }
 namespace Synetors.Controls.Layouts { }
 namespace Synetors.AutomationPeers { }
 namespace Synetors.ComponentModel { }
-namespace Synetors.Controls.Charts.Annotations { }
-namespace Synetors.Controls.Charts.Non_Public { }
 namespace Synetors.Controls.Charts.Primitives { }
 namespace Synetors.Controls.Charts.Resolvers { }
 namespace Synetors.Controls.Charts.Styling { }
@@ -30,10 +27,8 @@ namespace Synetors.Controls.Interactions { }
 namespace Synetors.Controls.Layouts.Primitives { }
 namespace Synetors.Controls.Main { }
 namespace Synetors.Controls.Maps.DataSources { }
-namespace Synetors.Controls.Maps.Display { }
 namespace Synetors.Controls.Maps.Symbols { }
 namespace Synetors.Controls.Menus { }
-namespace Synetors.Controls.P { }
 namespace Synetors.Controls.QueryBuilder { }
 namespace Synetors.Controls.Schedules { }
 namespace Synetors.Controls.Skins { }
@@ -41,7 +36,6 @@ namespace Synetors.DragDrop { }
 namespace Synetors.Editors { }
 namespace Synetors.Framework { }
 namespace Synetors.HummingbirdWrapper { }
-namespace Synetors.Internal { }
 namespace Synetors.NamedObjectModel { }
 namespace Synetors.Protocols { }
 namespace Synetors.Quartz { }
@@ -58,30 +52,19 @@ namespace Synetors.Windows.Helpers { }
 namespace Synetors.Windows.Resources { }
 namespace Synetors.Windows.Serialization { }
 namespace Synetors.Windows.Shapes { }
-namespace System.Windows.Accessibility { }
 namespace System.Windows.Controls.DataVisualization { }
-namespace Synetors.Controls.DataVisualization.Diagnostics { }
-namespace Synetors.Controls.DataVisualization.Primitives { }
 namespace Synetors.Controls.Editors.Primitives { }
-namespace Synetors.Controls.Gauges.Primitives { }
 namespace Synetors.Controls.Gauges.Synchronization { }
 namespace Synetors.Controls.Grids.Primitives { }
 namespace Synetors.Controls.Interactions.Primitives { }
 namespace Synetors.Description { }
-namespace Synetors.Framework.Controls { }
 namespace Synetors.Framework.Serialization { }
 namespace Synetors.Windows.Controls.Events { }
 namespace Synetors.Windows.DataVisualization.Primitives { }
 namespace Synetors.Controls.Grids.Primitives.CellValuePresenters { }
 namespace Synetors.Description { }
-namespace Synetors.Controls.Scheduling.Primitives { }
-namespace Synetors.Visualization.Description { }
 namespace Synetors.Web.Shared { }
 namespace Synetors.Web.Shared.Validation { }
 namespace Synetors.Documents.RichText { }
-namespace Synetors.Controls.Map { }
-namespace Synetors.Controls.Chat { }
-namespace Synetors.Controls.QuadView { }
-namespace Synetors.Controls.Charts.Non_Public_Source.Views.Free.Infrastructure { }
 namespace Synetors.WebHummingbird.Controls.Charts { }
 namespace Synetors.WebHummingbird.Controls.Grids { }
