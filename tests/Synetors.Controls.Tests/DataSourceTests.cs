@@ -73,7 +73,7 @@ namespace Synetors.Controls.Tests
             };
         }
 
-        internal static LocalDataSource Local(IEnumerable<Sale> items, QueueContext context)
+        internal static LocalDataSource Local(System.Collections.IEnumerable items, QueueContext context)
         {
             var ds = new LocalDataSource();
             ds.ExecutionContext = context;
@@ -142,6 +142,34 @@ namespace Synetors.Controls.Tests
             var west = agg.GetItemAtIndex(1);
             Assert.Equal(35.0, agg.GetItemValue(west, "AmountSum"));
             Assert.Equal(5.0, agg.GetItemValue(west, "GadgetAmountSum"));
+
+            // A flat provider joins the sales to a second source on Region.
+            var targets = Local(new[] { new RegionTarget { Region = "East", Target = 100 }, new RegionTarget { Region = "West", Target = 40 } }, context);
+            targets.FlushAutoRefresh();
+            var sales = Local(Sales(), context);
+            sales.FlushAutoRefresh();
+            var flat = new FlatDataProvider();
+            flat.TargetDataSource = sales;
+            flat.RightDataSource = targets;
+            flat.LeftJoinProperty = "Region";
+            flat.RightJoinProperty = "Region";
+            flat.JoinType = FlatDataProviderJoinType.Left;
+            flat.FlushAutoRefresh();
+            Assert.Equal(5, flat.ActualCount);
+            var sourceRows = Sales();
+            for (int i = 0; i < 5; i++)
+            {
+                var row = flat.GetItemAtIndex(i);
+                Assert.Equal(sourceRows[i].Region, flat.GetItemValue(row, "Region"));
+                Assert.Equal(sourceRows[i].Amount, Convert.ToDouble(flat.GetItemValue(row, "Amount")));
+                Assert.Equal(sourceRows[i].Region == "East" ? 100.0 : 40.0, Convert.ToDouble(flat.GetItemValue(row, "Target")));
+            }
+        }
+
+        public class RegionTarget
+        {
+            public string Region { get; set; }
+            public double Target { get; set; }
         }
 
         [Fact]
