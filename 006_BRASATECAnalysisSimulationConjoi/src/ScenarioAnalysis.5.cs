@@ -125,13 +125,13 @@ public partial class ScenarioAnalysis
         for (var g = 0; g < clustercount; g++)
         {
             var utilvec = clusters[g];
-            // A cluster with no member distances uses its centroid utilities. Otherwise a member's
-            // utilities are used instead.
-            if (distancesineachgroup[g].Any())
+            // A cluster with no member nearer than its farthest one uses its centroid utilities.
+            // Otherwise a member's utilities are used instead.
+            if (distancesineachgroup[g].Any(d => d < 1))
             {
                 var respondent = -1;
                 // Repeats until a member's distance falls below a uniform draw, so closer members
-                // are picked more often. This only ends if some distance is below 1.
+                // are picked more often.
                 while (respondent == -1)
                 {
                     var probability = rng.NextDouble();

@@ -41,6 +41,17 @@ namespace BRASATEC.Simulation.Tests
 
             Assert.Equal(("B low", 15.0), readConditional[new[] { 2, 1 }]);
             Assert.Equal(new[] { 0, 1 }, readConditional.ParticipatingAttributes);
+
+            // A price table gives each price level its price: P1 at 20 with half the choices
+            // earns 10 per unit of market.
+            var exercise = new Exercise();
+            var prices = new PricingTable("Price", new[] { 1 }, PricingTable.NAValue, exercise.AttributeInfo);
+            prices.SetValue(new[] { 2 }, "20");
+            ((PricingInfo)exercise.PricingInfo).Add(prices);
+            var scenario = Fixture.Scenario(SimulationMethod.FirstChoice, ("P1", "A", "Mid"), ("P2", "B", "Mid"));
+            scenario.Settings.ReportObjectives = new[] { ObjectiveFunction.Share, ObjectiveFunction.Revenue };
+            var result = Fixture.Run(scenario, Fixture.TwoRespondents(), exercise);
+            Assert.Equal(10, result.Results[Fixture.Total, "P1"][ObjectiveFunction.Revenue].Value);
         }
 
         [Theory]

@@ -37,6 +37,24 @@ namespace BRASATEC.Simulation.Tests
         }
 
         [Fact]
+        public void B18_GeneticSearchOverTwoProductsStartsFromRespondentClusters()
+        {
+            // With two dynamic products the targeted start clusters the respondents, one cluster
+            // per product; together the products can take every choice from P3.
+            var scenario = Fixture.Scenario(SimulationMethod.FirstChoice, ("P1", "A, B", "Low, Mid, High"), ("P2", "A, B", "Mid, High"), ("P3", "A", "Mid"));
+            var search = scenario.Settings.SearchSettings;
+            search.SearchAlgorithm = SearchAlgorithm.Genetic;
+            search.PopulationSize = 6;
+            search.MaxGenerations = 3;
+            scenario.Settings.RFCSettings.AutoComputeIterations = false;
+            scenario.Settings.RFCSettings.IterationsPerRespondent = 50;
+            var result = Fixture.Run(scenario, Fixture.TwoRespondents());
+
+            Assert.True(result.Success, result.ErrorMessage);
+            Assert.Equal(1.0, result.GetSortedSearchResults(Fixture.Total, search.Objectives, new Configuration()).First().ObjectiveScores[Fixture.Total][0]);
+        }
+
+        [Fact]
         public void B17_WillingnessToPayIsThePriceRiseThatKeepsTheShare()
         {
             // Brand B is worth one utility unit, as much as one price step of 10: against P2 (A at
