@@ -54,6 +54,20 @@ namespace BRASATEC.Simulation.Tests
             Assert.Equal(10, result.Results[Fixture.Total, "P1"][ObjectiveFunction.Revenue].Value);
         }
 
+        [Fact]
+        public void B13_ConditionalPricesMapEachBrandsPricesOntoThePriceLevels()
+        {
+            // Brand B costs 15, 25 or 35 at the three price levels, so B at 25 is simulated at the
+            // middle level: the shares of preference of A and B at 20 (B14).
+            var exercise = new Exercise();
+            exercise.ConditionalPriceInfo.Add(new ConditionalPriceTable(1, new[] { 0, 1 },
+                new[] { new[] { 1, 1 }, new[] { 1, 2 }, new[] { 1, 3 }, new[] { 2, 1 }, new[] { 2, 2 }, new[] { 2, 3 } },
+                new[] { "A 10", "A 20", "A 30", "B 15", "B 25", "B 35" }, new[] { 10.0, 20, 30, 15, 25, 35 }));
+            var scenario = Fixture.Scenario(SimulationMethod.ShareOfPreference, ("P1", "A", "20"), ("P2", "B", "25"));
+
+            Assert.Equal(new[] { 0.42513, 0.57487 }, Fixture.Shares(Fixture.Run(scenario, Fixture.TwoRespondents(), exercise)).Select(s => Math.Round(s, 5)));
+        }
+
         [Theory]
         [InlineData(false, true)]
         [InlineData(true, false)]
