@@ -46,6 +46,12 @@ namespace BRASATEC.Simulation.Tests
             scenario.Settings.ExternalEffectsSettings.MultiplierAdjustments = new[] { 1.0, 3.0 };
             // 0.75 and 0.25 times 1 and 3, normalized.
             Assert.Equal(new[] { 0.5, 0.5 }, Fixture.Shares(Fixture.Run(scenario, Fixture.TwoRespondents(), null, null, weights)));
+
+            // Respondent 1 does not know P1, so he takes P2 as well.
+            scenario.Settings.ExternalEffectsSettings.UseShareAdjustment = false;
+            scenario.Settings.ExternalEffectsSettings.UseProductAwareness = true;
+            scenario.Settings.ExternalEffectsSettings.RespondentProductAwareness["1"] = new[] { false, true };
+            Assert.Equal(new[] { 0.0, 1.0 }, Fixture.Shares(Fixture.Run(scenario, Fixture.TwoRespondents())));
         }
 
         [Fact]
