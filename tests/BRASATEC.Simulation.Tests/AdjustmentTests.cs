@@ -30,5 +30,21 @@ namespace BRASATEC.Simulation.Tests
             scenario.Settings.ExternalEffectsSettings.UtilityAdjustments = fitted.Adjustments;
             Assert.All(Fixture.Shares(Fixture.Run(scenario, utilities, exercise)), s => Assert.Equal(0.5, s, 4));
         }
+    
+        [Fact]
+        public void B19_ExponentIsFittedSoRandomizedFirstChoiceHitsTheTargets()
+        {
+            // One respondent prefers A; a smaller exponent lets the random error give B more of
+            // the draws, and the fitted one gives it a quarter.
+            var utilities = new Utilities(Fixture.Model(), false, ("1", new[] { 1.0, 0, 1, 0, -1 }));
+            var scenario = Fixture.Scenario(SimulationMethod.RandomizedFirstChoice, ("P1", "A", "Mid"), ("P2", "B", "Mid"));
+            scenario.Settings.RFCSettings.AutoComputeIterations = false;
+            scenario.Settings.RFCSettings.IterationsPerRespondent = 200;
+            scenario.Settings.Exponent = ExponentCalculator.ComputeExponentAdjustmentAsync(new[] { new[] { 0.75, 0.25 } }, false, new IConjointScenario[] { scenario },
+                utilities, new Exercise(), CultureInfo.InvariantCulture, new Configuration()).Result;
+
+            Assert.InRange(scenario.Settings.Exponent, 0.01, 100);
+            Assert.Equal(0.75, Fixture.Shares(Fixture.Run(scenario, utilities))[0], 2);
+        }
     }
 }
