@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace BRASATEC.Extensions.Core
 {
-    public static class CollectionExtensions
+    public static class CollectionInterfaceExtensions
     {
         /// <summary>
         /// Adds each value in turn through the collection's own Add, so lists and dictionaries
