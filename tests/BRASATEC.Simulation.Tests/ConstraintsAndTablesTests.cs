@@ -69,19 +69,31 @@ namespace BRASATEC.Simulation.Tests
         }
 
         [Theory]
-        [InlineData(false, true)]
-        [InlineData(true, false)]
-        public void B14_ProhibitedProductWarnsOrFailsAsTheExerciseSays(bool showError, bool success)
+        [InlineData(false, false, true, "prohibited combinations")]
+        [InlineData(false, true, false, "prohibited combinations")]
+        [InlineData(true, false, true, "alternative-specific rules")]
+        [InlineData(true, true, false, "alternative-specific rules")]
+        public void B14_ConstrainedProductWarnsOrFailsAsTheExerciseSays(bool altSpecRule, bool showError, bool success, string message)
         {
-            // Brand B may not be offered at the high price.
+            // Brand B may not be offered at the high price; or, under the rule, price applies to
+            // brand A only.
             var exercise = new Exercise();
-            exercise.DesignConstraintInfo.ProhibitionInfo.Add(Prohibition((1, 2), (2, 3)));
+            if (altSpecRule)
+            {
+                var rule = new AlternativeSpecificRule { PrimaryAttribute = 1 };
+                rule.ConditionalAttsByLevel[1] = new SortedSet<int> { 2 };
+                exercise.DesignConstraintInfo.AlternativeSpecificRuleInfo.Add(rule);
+            }
+            else
+            {
+                exercise.DesignConstraintInfo.ProhibitionInfo.Add(Prohibition((1, 2), (2, 3)));
+            }
             exercise.AdditionalSettings["ShowErrorForProhibitions"] = showError.ToString();
             var scenario = Fixture.Scenario(SimulationMethod.FirstChoice, ("P1", "A", "Mid"), ("P2", "B", "High"));
             var result = Fixture.Run(scenario, Fixture.TwoRespondents(), exercise);
 
             Assert.Equal(success, result.Success);
-            Assert.Contains("prohibited combinations", success ? string.Join(" ", result.Warnings) : result.ErrorMessage);
+            Assert.Contains(message, success ? string.Join(" ", result.Warnings) : result.ErrorMessage);
         }
 
         [Fact]
