@@ -18,13 +18,17 @@ namespace BRASATEC.Simulation.Tests
             // Weights 1 and 3: share (0.2 + 3 * 0.6) / 4 = 0.5. Variance (Σwx² - (Σwx)²/Σw) /
             // (Σw - Σw²/Σw) = (1.12 - 1) / (4 - 2.5) = 0.08, over the effective sample size 16/10:
             // standard error √0.05.
-            var info = SimulationShareInfo.Create(2, null);
+            var info = SimulationShareInfo.Create(2, DefaultNettedShareInfo.FromDictionary(new Dictionary<string, int[]> { { "Net", new[] { 0 } } }));
             info.Add(new[] { 0.2, 0.8 }, 1);
             info.Add(new[] { 0.6, 0.4 }, 3);
 
             Assert.Equal(new[] { 0.5, 0.5 }, info.Shares.Select(s => Math.Round(s, 12)));
             Assert.Equal(Math.Sqrt(0.05), info.StandardErrors[0], 12);
             Assert.Equal(Math.Sqrt(0.05), info.StandardErrors[1], 12);
+            // A net of the first option alone has that option's share and error.
+            double share = 0, error = 0;
+            info.GetNetShareResult("Net", ref share, ref error);
+            Assert.Equal((0.5, Math.Round(Math.Sqrt(0.05), 12)), (Math.Round(share, 12), Math.Round(error, 12)));
         }
 
         [Fact]
