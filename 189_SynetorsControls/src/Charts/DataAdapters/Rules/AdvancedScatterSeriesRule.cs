@@ -49,14 +49,14 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
         {
             public ShapeDataBindings()
             {
-                X = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.X };
-                Y = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.Y };
-                Radius = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.Radius };
-                Fill = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.Fill };
-                Label = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.Label };
-                Value = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.Value };
-                Group = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.Group };
-                Shapes = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.Shapes };
+                X = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.SeriesX };
+                Y = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.SeriesY };
+                Radius = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.SeriesRadius };
+                Fill = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.SeriesFill };
+                Label = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.SeriesLabel };
+                Value = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.SeriesValue };
+                Group = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.SeriesGroup };
+                Shapes = new DataSeriesMemberPathHint() { Intent = DataSeriesIntent.SeriesShape };
             }
 
             public DataSeriesMemberPathHint X { get; set; }
@@ -252,6 +252,10 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
             this.AddDataSeries(context, data);
         }
 
+		// Shape and scatter series take no axis labels and no additional values.
+		public string GetPrimaryAxisLabelsString(DataSeriesAdapterRunContext context) { return null; }
+		public string[] GetPrimaryAxisLabelsStrings(DataSeriesAdapterRunContext context) { return null; }
+		public string[] GetAdditionalValuePropertyStrings(DataSeriesAdapterRunContext context) { return null; }
 		#endregion
 		#endregion
 
@@ -462,7 +466,7 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
             // point counts move to cheaper series types.
             if (data.ShapeType == ShapeType.None)
             {
-                series.SuggestedSeries = DataSeriesType.ShapeMap;
+                series.SuggestedSeries = DataSeriesType.GeographicPolygon;
             } if (data.ShapeType == ShapeType.Point)
             {
                // At 1000 points or fewer, a Radius binding gives a bubble map. Radius falls back
@@ -471,23 +475,23 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                {
                    if (data.Bindings.Radius.HasPath())
                    {
-                       series.SuggestedSeries = DataSeriesType.BubbleMap;
+                       series.SuggestedSeries = DataSeriesType.GeographicBubble;
                        series.Title = series.SuggestedSeries + " (" + data.Bindings.Radius.Path + ")";
                    }
                    else
                    {
-                       series.SuggestedSeries = DataSeriesType.PointMap;
+                       series.SuggestedSeries = DataSeriesType.GeographicScatter;
                        series.Title = series.SuggestedSeries + " (" + data.Bindings.X.Path + " vs " + data.Bindings.Y.Path + ")";
                    }
                }
                else if (data.PointsTotal <= 10000)
                {
-                   series.SuggestedSeries = DataSeriesType.FastCartesianPoint;
+                   series.SuggestedSeries = DataSeriesType.ScatterHighDensity;
                    series.Title = series.SuggestedSeries + " (" + data.Bindings.X.Path + " vs " + data.Bindings.Y.Path + ")";
                }
                else
                {
-                   series.SuggestedSeries = DataSeriesType.FastCartesianPoint;
+                   series.SuggestedSeries = DataSeriesType.ScatterHighDensity;
                    series.Title = series.SuggestedSeries + " (" + data.Bindings.X.Path + " vs " + data.Bindings.Y.Path + ")";
                }
             } else if (data.ShapeType == ShapeType.PolyLineZ || data.ShapeType == ShapeType.PolyLine)
@@ -499,23 +503,23 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                 {
                     if (data.Bindings.Value.HasPath())
                     {
-                        series.SuggestedSeries = DataSeriesType.LineMap;
+                        series.SuggestedSeries = DataSeriesType.GeographicPolyline;
                         series.Title = series.SuggestedSeries + " (" + data.Bindings.Value.Path + ")";
                     }
                     else
                     {
-                        series.SuggestedSeries = DataSeriesType.PolyLineMap;
+                        series.SuggestedSeries = DataSeriesType.GeographicPolyline;
                         series.Title = series.SuggestedSeries + " (" + data.Bindings.Shapes.Path + ")";
                     }
                 }
                 else if (data.PointsTotal <= 100000)
                 {
-                    series.SuggestedSeries = DataSeriesType.PolyLineMap;
+                    series.SuggestedSeries = DataSeriesType.GeographicPolyline;
                     series.Title = series.SuggestedSeries + " (" + data.Bindings.Shapes.Path + ")";
                 }
                 else
                 {
-                    series.SuggestedSeries = DataSeriesType.FastCartesianPoint;
+                    series.SuggestedSeries = DataSeriesType.ScatterHighDensity;
                     series.Title = series.SuggestedSeries + " (" + data.Bindings.X.Path + " vs " + data.Bindings.Y.Path + ")";
                 }
             } else if (data.ShapeType == ShapeType.PolygonZ || data.ShapeType == ShapeType.Polygon)  {
@@ -523,23 +527,23 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                 {
                     if (data.Bindings.Value.HasPath())
                     {
-                        series.SuggestedSeries = DataSeriesType.AreaMap;
+                        series.SuggestedSeries = DataSeriesType.GeographicPolygon;
                         series.Title = series.SuggestedSeries + " (" + data.Bindings.Value.Path + ")";
                     }
                     else
                     {
-                        series.SuggestedSeries = DataSeriesType.PolygonMap;
+                        series.SuggestedSeries = DataSeriesType.GeographicPolygon;
                         series.Title = series.SuggestedSeries + " (" + data.Bindings.Shapes.Path + ")";
                     }
                 }
                 else if (data.PointsTotal <= 100000)
                 {
-                    series.SuggestedSeries = DataSeriesType.PolygonMap;
+                    series.SuggestedSeries = DataSeriesType.GeographicPolygon;
                     series.Title = series.SuggestedSeries + " (" + data.Bindings.Shapes.Path + ")";
                 }
                 else
                 {
-                    series.SuggestedSeries = DataSeriesType.FastCartesianPoint;
+                    series.SuggestedSeries = DataSeriesType.ScatterHighDensity;
                     series.Title = series.SuggestedSeries + " (" + data.Bindings.X.Path + " vs " + data.Bindings.Y.Path + ")";
                 }
             }

@@ -69,6 +69,10 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
             }
         }
 
+		// The series come from the rules run on each sub-collection, which give their own labels.
+		public string GetPrimaryAxisLabelsString(DataSeriesAdapterRunContext context) { return null; }
+		public string[] GetPrimaryAxisLabelsStrings(DataSeriesAdapterRunContext context) { return null; }
+		public string[] GetAdditionalValuePropertyStrings(DataSeriesAdapterRunContext context) { return null; }
 		#endregion
 		#endregion
     }

@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using Synetors.Controls.Charts;
+using Synetors.Controls.Charts.Messaging;
+using Synetors.Controls.Charts.VisualData;
+using Xunit;
+
+namespace Synetors.Charts.Tests
+{
+    public class ChartTests
+    {
+        [Fact]
+        public void S74_LegendSummariesSkipValuesThatAreNotFinite()
+        {
+            var values = new[] { 2.0, double.NaN, 4.0, double.PositiveInfinity, 6.0 };
+            Assert.Equal(12.0, new DataLegendSummaryCalculationTotal().Calculate(values, "Sales").Value);
+            Assert.Equal(4.0, new DataLegendSummaryCalculationAverage().Calculate(values, "Sales").Value);
+            Assert.Equal(2.0, new DataLegendSummaryCalculationMin().Calculate(values, "Sales").Value);
+            Assert.Equal(6.0, new DataLegendSummaryCalculationMax().Calculate(values, "Sales").Value);
+            Assert.True(double.IsNaN(new DataLegendSummaryCalculationAverage().Calculate(new[] { double.NaN }, "Sales").Value));
+        }
+
+        [Fact]
+        public void S81_DoughnutVisualDataScalesSlicesToTheViewportAndSerializes()
+        {
+            var slice = new SliceVisualData
+            {
+                Origin = new PointData(150, 100),
+                ExplodedOrigin = new PointData(200, 75),
+                Radius = 40,
+                PieSlice = new PieSliceVisualData
+                {
+                    Name = "slice0",
+                    A = new PointData(1, 2), B = new PointData(3, 4), C = new PointData(5, 6), D = new PointData(7, 8),
+                    OuterSize = new SizeData(40, 40), InnerSize = new SizeData(10, 10),
+                },
+            };
+            var chart = new DoughnutChartVisualData
+            {
+                Viewport = new RectData(100, 50, 200, 100),
+                Series = new RingSeriesVisualDataList
+                {
+                    new RingSeriesVisualData
+                    {
+                        Name = "ring",
+                        Rings = new RingVisualDataList { new RingVisualData { Arcs = new ArcVisualDataList { new ArcVisualData { Slices = new SliceVisualDataList { slice } } } } },
+                    },
+                },
+            };
+
+            chart.ScaleByViewport();
+            string text = chart.Serialize();
+
+            Assert.Equal(0.25, slice.Origin.X);
+            Assert.Equal(0.5, slice.Origin.Y);
+            Assert.Contains("origin: { x: " + 0.25 + ", y: " + 0.5 + "}", text);
+            Assert.Contains("explodedOrigin: { x: " + 0.5 + ", y: " + 0.25 + "}", text);
+            Assert.Contains("pieSlice: { type: \"pieSlice\", name: \"slice0\"", text);
+            Assert.Contains("viewport: {", text);
+        }
+
+        [Fact]
+        public void S82_CategoryFrameInterpolatesBucketsAndMarkersOfDifferentLengths()
+        {
+            var min = new CategoryFrame(2) { CustomClip = new Rect(0, 0, 10, 10) };
+            min.Buckets.Add(new[] { 0.0, 0.0 });
+            min.Markers.Add(new Point(0, 0));
+            var max = new CategoryFrame(2) { CustomClip = new Rect(10, 10, 30, 10) };
+            max.Buckets.Add(new[] { 10.0, 20.0 });
+            max.Buckets.Add(new[] { 30.0, 40.0 });
+            max.Markers.Add(new Point(10, 10));
+            max.Markers.Add(new Point(20, 20));
+            var frame = new CategoryFrame(2);
+
+            frame.Interpolate(0.5f, min, max);
+
+            Assert.Equal(new[] { 5.0, 10.0 }, frame.Buckets[0]);
+            Assert.Equal(new[] { 15.0, 20.0 }, frame.Buckets[1]);
+            Assert.Equal(new List<Point> { new Point(5, 5), new Point(10, 10) }, frame.Markers);
+            Assert.Equal(new Rect(5, 5, 20, 10), frame.CustomClip);
+        }
+
+        [Fact]
+        public void S84_SliceCoordsPlaceTheSliceInTheEffectiveViewport()
+        {
+            var coords = SliceCoords.GetSliceCoords(new Rect(0, 0, 1, 1), new Rect(0, 0, 200, 100), new Rect(20, 10, 160, 80),
+                Math.PI / 2, 0, 0.1, 0.25, new Point(0.5, 0.5));
+
+            AssertPoint(116, 50, coords.A);
+            AssertPoint(140, 50, coords.B);
+            AssertPoint(100, 70, coords.C);
+            AssertPoint(100, 58, coords.D);
+            Assert.Equal(40, coords.OuterSize.Width, 9);
+            Assert.Equal(20, coords.OuterSize.Height, 9);
+            Assert.False(coords.IsLargeArc);
+        }
+
+        private static void AssertPoint(double x, double y, Point actual)
+        {
+            Assert.Equal(x, actual.X, 9);
+            Assert.Equal(y, actual.Y, 9);
+        }
+
+        [Fact]
+        public void S86_MessagesReachTheHandlerOfTheirExactTypeAndServicesAreReplaced()
+        {
+            var received = new List<Message>();
+            var handler = new MessageHandler();
+            handler.AddHandler(typeof(InteractionMessage), received.Add);
+            var moved = new MouseMoveMessage { Position = new Point(1, 2) };
+            handler.MessageReceived(moved);
+            handler.MessageReceived(new InteractionMessage());
+            Assert.Single(received);
+            Assert.IsType<InteractionMessage>(received[0]);
+
+            var services = new ServiceProvider();
+            services.AddService("renderer", "first");
+            services.AddService("renderer", "second");
+            Assert.Equal("second", services.GetService("renderer"));
+            Assert.Throws<KeyNotFoundException>(() => services.GetService("missing"));
+        }
+    }
+}
