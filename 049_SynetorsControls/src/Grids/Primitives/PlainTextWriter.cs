@@ -5,7 +5,7 @@ namespace Synetors.Controls.Grids.Primitives
 {
     /// <summary>
     /// Writes delimited text one line at a time. A value is wrapped in the text qualifier only when
-    /// it contains a line break or the delimiter, and qualifiers inside it are doubled.
+    /// it contains a line break, the delimiter or the qualifier, and qualifiers inside it are doubled.
     /// </summary>
     internal class PlainTextWriter
     {
@@ -28,7 +28,7 @@ namespace Synetors.Controls.Grids.Primitives
             _textQualifierValue = _hasTextQualifier ? textQualifier.Value : '\0';
             _delimiter = delimiter;
             _writer = writer;
-            _charactersForTextDelimiter = new char[] { '\r', '\n', delimiter };
+            _charactersForTextDelimiter = new char[] { '\r', '\n', delimiter, _textQualifierValue };
             _textQualifierString = new string(_textQualifierValue, 1);
             _textQualifierReplacementString = new string(_textQualifierValue, 2);
         }
