@@ -106,6 +106,7 @@ namespace PropertyGrid.PropertyDescriptor
         /// <param name="value">The new value.</param>
         public override void SetValue(object component, object value)
         {
+            this.model.Value = value;
         }
 
         /// <summary>
