@@ -7,35 +7,35 @@ namespace Synetors.Windows.DataPresenter.DataSources
     internal static class DataSourceSchemaPropertyTypeMapper
     {
         /// <summary>
-        /// Unknown and unlisted schema types map to object. DateTimeOffset maps to DateTime, which
+        /// ObjectValue and unlisted schema types map to object. DateTimeOffset maps to DateTime, which
         /// matches the descriptor handing DateTimeOffset values out as their DateTime part.
         /// </summary>
         internal static Type MapToFrameworkType(DataSourceSchemaPropertyType dataSourceSchemaPropertyType)
         {
             switch (dataSourceSchemaPropertyType)
             {
-                case DataSourceSchemaPropertyType.DateTime:
-                case DataSourceSchemaPropertyType.DateTimeOffset:
+                case DataSourceSchemaPropertyType.DateTimeValue:
+                case DataSourceSchemaPropertyType.DateTimeOffsetValue:
                     return typeof(System.DateTime);
-                case DataSourceSchemaPropertyType.Boolean:
+                case DataSourceSchemaPropertyType.BooleanValue:
                     return typeof(bool);
-                case DataSourceSchemaPropertyType.Decimal:
+                case DataSourceSchemaPropertyType.DecimalValue:
+                    return typeof(decimal);
+                case DataSourceSchemaPropertyType.DoubleValue:
                     return typeof(double);
-                case DataSourceSchemaPropertyType.Double:
+                case DataSourceSchemaPropertyType.SingleValue:
                     return typeof(float);
-                case DataSourceSchemaPropertyType.Single:
-                    return typeof(float);
-                case DataSourceSchemaPropertyType.Int32:
+                case DataSourceSchemaPropertyType.IntValue:
                     return typeof(int);
-                case DataSourceSchemaPropertyType.Int64:
+                case DataSourceSchemaPropertyType.LongValue:
                     return typeof(long);
-                case DataSourceSchemaPropertyType.Unknown:
+                case DataSourceSchemaPropertyType.ObjectValue:
                     return typeof(object);
-                case DataSourceSchemaPropertyType.SByte:
-                    return typeof(SByte);
-                case DataSourceSchemaPropertyType.String:
+                case DataSourceSchemaPropertyType.ShortValue:
+                    return typeof(short);
+                case DataSourceSchemaPropertyType.StringValue:
                     return typeof(string);
-                case DataSourceSchemaPropertyType.Byte:
+                case DataSourceSchemaPropertyType.ByteValue:
                     return typeof(System.Byte);
                 
                 default:
