@@ -37,7 +37,8 @@ namespace Synetors.Olap.FlatData
     public enum ItemsSourceChangedAction
     {
         ItemsSourceReset,
-        CollectionChanged
+        CollectionChanged,
+        Reset = ItemsSourceReset
     }
 
     /// <summary>

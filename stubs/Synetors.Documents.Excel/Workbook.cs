@@ -1,11 +1,13 @@
 // A small working stand-in for the Synetors Excel workbook, written from its callers in 016 and 240
-// (report grids that write formatted cells into sheets and save them). The workbook is kept in
-// memory and Save writes it as a real .xlsx through ClosedXML.
+// (report grids that write formatted cells into sheets and save them) and 169 (a worksheet read as
+// flat data). The workbook is kept in memory; Save writes it as a real .xlsx and Load reads one,
+// both through ClosedXML.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 
 namespace Synetors.Documents.Excel
@@ -42,6 +44,19 @@ namespace Synetors.Documents.Excel
 
         public WorksheetCollection Worksheets { get; }
 
+        /// <summary>
+        /// Whether date serial numbers count from 1904 rather than 1900.
+        /// </summary>
+        internal bool Use1904DateSystem { get; set; }
+
+        /// <summary>
+        /// Reads an Excel 2007 (.xlsx) workbook: sheet names, cell values and number formats.
+        /// </summary>
+        public static Workbook Load(Stream stream)
+        {
+            return XlsxReader.Load(stream);
+        }
+
         public void SetCurrentFormat(WorkbookFormat format)
         {
             CurrentFormat = format;
@@ -73,6 +88,8 @@ namespace Synetors.Documents.Excel
         public Worksheet this[int index] => _sheets[index];
 
         public Worksheet this[string name] => _sheets.First(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
+
+        public bool Exists(string name) => _sheets.Any(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
 
         public Worksheet Add(string name)
         {
@@ -114,9 +131,10 @@ namespace Synetors.Documents.Excel
     }
 
     /// <summary>
-    /// Rows are made when first asked for by index; enumeration gives the rows made so far in order.
+    /// Rows are made when first asked for by index; enumeration and Count give the rows made so far
+    /// in order. Rows are not added or removed through the collection interface.
     /// </summary>
-    public class WorksheetRowCollection : IEnumerable<WorksheetRow>
+    public class WorksheetRowCollection : ICollection<WorksheetRow>
     {
         private readonly SortedDictionary<int, WorksheetRow> _rows = new SortedDictionary<int, WorksheetRow>();
         private readonly Worksheet _sheet;
@@ -136,9 +154,18 @@ namespace Synetors.Documents.Excel
             }
         }
 
+        public int Count => _rows.Count;
+
         public IEnumerator<WorksheetRow> GetEnumerator() => _rows.Values.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        bool ICollection<WorksheetRow>.IsReadOnly => true;
+        bool ICollection<WorksheetRow>.Contains(WorksheetRow item) => _rows.ContainsValue(item);
+        void ICollection<WorksheetRow>.CopyTo(WorksheetRow[] array, int arrayIndex) => _rows.Values.CopyTo(array, arrayIndex);
+        void ICollection<WorksheetRow>.Add(WorksheetRow item) => throw new NotSupportedException();
+        bool ICollection<WorksheetRow>.Remove(WorksheetRow item) => throw new NotSupportedException();
+        void ICollection<WorksheetRow>.Clear() => throw new NotSupportedException();
     }
 
     public class WorksheetRow
@@ -167,7 +194,11 @@ namespace Synetors.Documents.Excel
         public int Height { get; set; } = -1;
     }
 
-    public class WorksheetCellCollection : IEnumerable<WorksheetCell>
+    /// <summary>
+    /// Cells are made when first asked for by column; enumeration and Count give the cells made so
+    /// far in order.
+    /// </summary>
+    public class WorksheetCellCollection : ICollection<WorksheetCell>
     {
         private readonly SortedDictionary<int, WorksheetCell> _cells = new SortedDictionary<int, WorksheetCell>();
         private readonly WorksheetRow _row;
@@ -191,9 +222,18 @@ namespace Synetors.Documents.Excel
             }
         }
 
+        public int Count => _cells.Count;
+
         public IEnumerator<WorksheetCell> GetEnumerator() => _cells.Values.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        bool ICollection<WorksheetCell>.IsReadOnly => true;
+        bool ICollection<WorksheetCell>.Contains(WorksheetCell item) => _cells.ContainsValue(item);
+        void ICollection<WorksheetCell>.CopyTo(WorksheetCell[] array, int arrayIndex) => _cells.Values.CopyTo(array, arrayIndex);
+        void ICollection<WorksheetCell>.Add(WorksheetCell item) => throw new NotSupportedException();
+        bool ICollection<WorksheetCell>.Remove(WorksheetCell item) => throw new NotSupportedException();
+        void ICollection<WorksheetCell>.Clear() => throw new NotSupportedException();
     }
 
     public class WorksheetCell
