@@ -19,7 +19,8 @@ namespace Synetors.Olap
         Column = Columns,
         Row = Rows,
         ColumnAxisMemberSwitching = Columns,
-        RowAxisMemberSwitching = Rows
+        RowAxisMemberSwitching = Rows,
+        RowsContext = Rows
     }
 
     /// <summary>
@@ -34,7 +35,9 @@ namespace Synetors.Olap
         DrillDownLevel,
         Down = Drilldown,
         PivotInExpandedHierarachy = Drilldown,
-        Extend = DrillDownLevel
+        Extend = DrillDownLevel,
+        SwitchAndExpand = Expand,
+        SwitchAndCollapse = Collapse
     }
 
     /// <summary>

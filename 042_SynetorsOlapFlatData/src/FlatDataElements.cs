@@ -116,6 +116,15 @@ namespace Synetors.Olap.FlatData
         {
             _memberIds.Add(memberId);
         }
+
+        /// <summary>
+        /// Keeps the member ids of the first levelsCount levels only.
+        /// </summary>
+        public void TrimToSize(int levelsCount)
+        {
+            if (levelsCount < _memberIds.Count)
+                _memberIds.RemoveRange(levelsCount, _memberIds.Count - levelsCount);
+        }
     }
 
     /// <summary>

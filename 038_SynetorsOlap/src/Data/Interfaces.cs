@@ -109,6 +109,8 @@ namespace Synetors.Olap.Data
         object Value { get; }
 
         string FormattedValue { get; }
+
+        string DisplayFormat { get; }
     }
 
     /// <summary>

@@ -25,6 +25,7 @@ using Synetors.Olap.Helpers;
 
 using Synetors.Olap.Schema.Base;
 using Synetors.Olap.Utilities;
+using ExecutionContext = Synetors.Olap.ExecutionContext;
 
 namespace Synetors.Controls.Grids.Grouping
 {
@@ -440,7 +441,7 @@ namespace Synetors.Controls.Grids.Grouping
         /// when a member is switched and expanded or collapsed, the merged context items are used;
         /// otherwise the base state's rows are prefixed with the raw RowsGroups.
         /// </summary>
-        protected override DataSourceState GetDataSourceState(Work work)
+        protected override Synetors.Olap.DataSourceBase.DataSourceState GetDataSourceState(Work work)
         {
             SwitchAxisMemberResult switchAxisMemberResult = null;
 

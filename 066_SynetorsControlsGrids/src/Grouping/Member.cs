@@ -5,6 +5,12 @@ namespace Synetors.Controls.Grids.Grouping
     /// </summary>
     public class Member : Olap.Data.Base.Member
     { 
+        public Member(string name, string uniqueName, string caption, string parentUniqueName, string levelName, int levelDepth,
+            Olap.Data.ILevel parentLevel, int childCount, bool drilledDown, bool parentSameAsPrevious, bool isTotal)
+            : base(name, uniqueName, caption, parentUniqueName, levelName, levelDepth, parentLevel, childCount, drilledDown, parentSameAsPrevious, isTotal)
+        {
+        }
+
         #region IsLoaded
 
         /// <summary>
