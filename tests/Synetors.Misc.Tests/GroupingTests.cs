@@ -89,5 +89,37 @@ namespace Synetors.Misc.Tests
             Assert.Equal("North South", string.Join(" ", result.RowAxis.Tuples.Select(Captions)));
             Assert.Equal(new object[] { 9.0, 3.0, null, 11.0 }, result.Cells.Cast<ICell>().Select(c => c?.Value is string ? null : c?.Value));
         }
+
+        [Theory]
+        [InlineData(false, 1)]
+        [InlineData(true, 2)]
+        public void S134_SecondColumnUnderRemainderTotalsWaitsForPermissionToMerge(bool accept, int columns)
+        {
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            var dataSource = new GroupingFlatDataSource
+            {
+                ConnectionSettings = new GroupingConnectionSettings { ItemsSource = Sales },
+                Cube = DataSourceBase.GenerateInitialCube("GroupedSale"),
+                Rows = DataSourceBase.GenerateInitialItems("[Product].[Product]"),
+                Columns = DataSourceBase.GenerateInitialItems("[Size].[Size]"),
+                Measures = DataSourceBase.GenerateInitialItems("Amount"),
+            };
+            Load(dataSource, r => r.RowAxis.Tuples.Count == 2 && r.ColumnAxis.Tuples.Count == 2);
+            string message = null;
+            dataSource.QueryUserPermission += (s, e) =>
+            {
+                message = e.Message;
+                e.Handled = true;
+                e.AcceptAction(accept, e.PermissionRequestDetails);
+            };
+            IAreaItemViewModel product = dataSource.Rows[0];
+            dataSource.Rows.Remove(product);
+
+            dataSource.Columns.Add(product);
+
+            Assert.StartsWith("Cannot apply rollup summaries for multiple columns.", message);
+            Assert.Equal(columns, dataSource.Columns.Count);
+            Assert.Equal(accept, dataSource.MergeHierarchySettings.AllowMergeOfColumns);
+        }
     }
 }
