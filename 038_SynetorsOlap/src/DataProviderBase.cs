@@ -600,9 +600,6 @@ namespace Synetors.Olap
             }
         }
 
-        /// <summary>
-        /// Called when a LoadMeasures method call completed.
-        /// </summary>
         protected void OnLoadKpisCompleted(AsyncCompletedEventArgs args)
         {
             if (LoadKpisCompleted != null)
@@ -625,6 +622,9 @@ namespace Synetors.Olap
             cube.KpisCollection.Add(kpi);
         }
 
+        /// <summary>
+        /// Called when a LoadMeasures method call completed.
+        /// </summary>
         protected void OnLoadMeasuresCompleted(AsyncCompletedEventArgs args)
         {
             ((Cube)args.UserState).MeasuresLoaded = true;

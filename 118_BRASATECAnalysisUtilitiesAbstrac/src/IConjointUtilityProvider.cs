@@ -8,8 +8,7 @@ namespace BRASATEC.Analysis.Utilities.Abstractions
     public interface IConjointUtilityProvider : IUtilityProvider, IRespondentIdsProvider
     {
         /// <summary>
-        /// Supplies the attribute model and none-parameter flag on top of the plain metadata, so
-        /// callers need one call rather than two.
+        /// Supplies the attribute model and none-parameter flag on top of the plain metadata.
         /// </summary>
         IAttributeModel Model { get; }
 
