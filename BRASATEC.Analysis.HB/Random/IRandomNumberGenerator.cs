@@ -1,17 +1,12 @@
+using BRASATEC.Analysis.Mathematics.StatisticalDistributions;
+
 namespace BRASATEC.Data
 {
     /// <summary>
-    /// A seedable source of uniform random numbers.
+    /// A seedable source of uniform random numbers (Seed, NextDouble) that also draws integers.
     /// </summary>
-    public interface IRandomNumberGenerator
+    public interface IRandomNumberGenerator : IUniformDistributionSampler
     {
-        void Seed(int seed);
-
-        /// <summary>
-        /// A uniform value from 0 up to, not including, max.
-        /// </summary>
-        double NextDouble(double max);
-
         /// <summary>
         /// A uniform integer from 0 to max, both included.
         /// </summary>
