@@ -1,4 +1,4 @@
-namespace Infragistics.Controls.Description
+namespace Synetors.Controls.Description
 {
     using System.Collections.Generic;
 
@@ -28,13 +28,13 @@ namespace Infragistics.Controls.Description
 			// returns at the check above.
 			context.MarkSeen(_metadata);
 
-			Infragistics.Controls.Description.ToolActionPopupOpeningEventArgsDescriptionMetadata.Register(context);
+			Synetors.Controls.Description.ToolActionPopupOpeningEventArgsDescriptionMetadata.Register(context);
 		}
         internal static new void FillMetadata(Dictionary<string, string> metadata)
         {
             // Base entries go in first, so any key repeated below replaces the inherited type
             // string.
-            Infragistics.Controls.Description.ToolActionDescriptionMetadata.FillMetadata(metadata);
+            Synetors.Controls.Description.ToolActionDescriptionMetadata.FillMetadata(metadata);
             metadata["TooltipDelay"] = "Number:int";
             metadata["ActualTooltipDelay"] = "Number:int";
             metadata["ContentPaddingLeft"] = "Number:double";
@@ -54,7 +54,7 @@ namespace Infragistics.Controls.Description
         {
             // The base type is registered before this one, so its constructor and table already
             // exist when this name is added.
-            Infragistics.Controls.Description.ToolActionDescriptionMetadata.Register(context);
+            Synetors.Controls.Description.ToolActionDescriptionMetadata.Register(context);
             EnsureMetadata(context);
             context.RegisterDescriptionConstructor("ToolActionIconButton", () => { return new ToolActionIconButtonDescription(); });
             context.Register("ToolActionIconButton", _metadata);

@@ -1,4 +1,4 @@
-namespace Infragistics.Controls.Description
+namespace Synetors.Controls.Description
 {
     using System;
     using System.Collections.Generic;
@@ -28,7 +28,7 @@ namespace Infragistics.Controls.Description
         internal static new void FillMetadata(Dictionary<string, string> metadata)
         {
             // Inherited entries are copied first, then the two entries for this type are added.
-            Infragistics.Controls.Description.ToolActionInfoDescriptionMetadata.FillMetadata(metadata);
+            Synetors.Controls.Description.ToolActionInfoDescriptionMetadata.FillMetadata(metadata);
             metadata["TooltipDelay"] = "Number:int";
             metadata["IsMenuOpenOnStart"] = "Boolean";
         }
@@ -36,7 +36,7 @@ namespace Infragistics.Controls.Description
         {
             // The base info type is registered first, so it exists before this derived name is
             // added.
-            Infragistics.Controls.Description.ToolActionInfoDescriptionMetadata.Register(context);
+            Synetors.Controls.Description.ToolActionInfoDescriptionMetadata.Register(context);
             EnsureMetadata(context);
             context.RegisterDescriptionConstructor("ToolActionIconButtonInfo", () => { return new ToolActionIconButtonInfoDescription(); });
             context.Register("ToolActionIconButtonInfo", _metadata);

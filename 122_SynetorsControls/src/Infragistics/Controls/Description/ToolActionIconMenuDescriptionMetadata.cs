@@ -1,4 +1,4 @@
-namespace Infragistics.Controls.Description
+namespace Synetors.Controls.Description
 {
     using System;
     using System.Collections.Generic;
@@ -28,7 +28,7 @@ namespace Infragistics.Controls.Description
         {
             // The icon button table, and through it the tool action table, are copied in before
             // the arrow entries.
-            Infragistics.Controls.Description.ToolActionIconButtonDescriptionMetadata.FillMetadata(metadata);
+            Synetors.Controls.Description.ToolActionIconButtonDescriptionMetadata.FillMetadata(metadata);
             metadata["ArrowStroke"] = "Brush";
             metadata["ActualArrowStroke"] = "Brush";
             metadata["ShowArrowIcon"] = "Boolean";
@@ -36,7 +36,7 @@ namespace Infragistics.Controls.Description
         public static new void Register(TypeDescriptionContext context)
         {
             // The icon button type must be registered before the menu type that extends it.
-            Infragistics.Controls.Description.ToolActionIconButtonDescriptionMetadata.Register(context);
+            Synetors.Controls.Description.ToolActionIconButtonDescriptionMetadata.Register(context);
             EnsureMetadata(context);
             context.RegisterDescriptionConstructor("ToolActionIconMenu", () => { return new ToolActionIconMenuDescription(); });
             context.Register("ToolActionIconMenu", _metadata);

@@ -1,4 +1,4 @@
-namespace Infragistics.Controls.Description
+namespace Synetors.Controls.Description
 {
     using System;
     using System.Collections.Generic;
@@ -26,14 +26,14 @@ namespace Infragistics.Controls.Description
         internal static new void FillMetadata(Dictionary<string, string> metadata)
         {
             // Parent entries are copied first, and only the arrow flag is added.
-            Infragistics.Controls.Description.ToolActionIconButtonInfoDescriptionMetadata.FillMetadata(metadata);
+            Synetors.Controls.Description.ToolActionIconButtonInfoDescriptionMetadata.FillMetadata(metadata);
             metadata["ShowArrowIcon"] = "Boolean";
         }
         public static new void Register(TypeDescriptionContext context)
         {
             // The parent info type is registered first, so the derived name always has its base in
             // place.
-            Infragistics.Controls.Description.ToolActionIconButtonInfoDescriptionMetadata.Register(context);
+            Synetors.Controls.Description.ToolActionIconButtonInfoDescriptionMetadata.Register(context);
             EnsureMetadata(context);
             context.RegisterDescriptionConstructor("ToolActionIconMenuInfo", () => { return new ToolActionIconMenuInfoDescription(); });
             context.Register("ToolActionIconMenuInfo", _metadata);

@@ -1,4 +1,4 @@
-namespace Infragistics.Controls.Description
+namespace Synetors.Controls.Description
 {
     using System;
     using System.Collections.Generic;
@@ -30,7 +30,7 @@ namespace Infragistics.Controls.Description
 			ToolActionInfoDescriptionMetadata.Register(context);
 			// Context binding records appear in ContextBindings, so their type is registered as
 			// well.
-			Infragistics.Controls.Description.ToolContextBindingInfoDescriptionMetadata.Register(context);
+			Synetors.Controls.Description.ToolContextBindingInfoDescriptionMetadata.Register(context);
 		}
         internal static new void FillMetadata(Dictionary<string, string> metadata)
         {

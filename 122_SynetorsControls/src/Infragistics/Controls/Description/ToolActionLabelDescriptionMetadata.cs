@@ -1,4 +1,4 @@
-namespace Infragistics.Controls.Description
+namespace Synetors.Controls.Description
 {
     using System.Collections.Generic;
 
@@ -25,12 +25,12 @@ namespace Infragistics.Controls.Description
         internal static new void FillMetadata(Dictionary<string, string> metadata)
         {
             // No entries of its own, so the table equals the base table.
-            Infragistics.Controls.Description.ToolActionDescriptionMetadata.FillMetadata(metadata);
+            Synetors.Controls.Description.ToolActionDescriptionMetadata.FillMetadata(metadata);
         }
         public static new void Register(TypeDescriptionContext context)
         {
             // The base type is registered first, so the label name is added on top of it.
-            Infragistics.Controls.Description.ToolActionDescriptionMetadata.Register(context);
+            Synetors.Controls.Description.ToolActionDescriptionMetadata.Register(context);
             EnsureMetadata(context);
             context.RegisterDescriptionConstructor("ToolActionLabel", () => { return new ToolActionLabelDescription(); });
             context.Register("ToolActionLabel", _metadata);

@@ -1,4 +1,4 @@
-namespace Infragistics.Controls.Description
+namespace Synetors.Controls.Description
 {
     using System.Collections.Generic;
 
@@ -25,12 +25,12 @@ namespace Infragistics.Controls.Description
         internal static new void FillMetadata(Dictionary<string, string> metadata)
         {
             // Adds no entries beyond the inherited ones.
-            Infragistics.Controls.Description.ToolActionInfoDescriptionMetadata.FillMetadata(metadata);
+            Synetors.Controls.Description.ToolActionInfoDescriptionMetadata.FillMetadata(metadata);
         }
         public static new void Register(TypeDescriptionContext context)
         {
             // Base info registration comes first, and it is a no-op when already done.
-            Infragistics.Controls.Description.ToolActionInfoDescriptionMetadata.Register(context);
+            Synetors.Controls.Description.ToolActionInfoDescriptionMetadata.Register(context);
             EnsureMetadata(context);
             context.RegisterDescriptionConstructor("ToolActionLabelInfo", () => { return new ToolActionLabelInfoDescription(); });
             context.Register("ToolActionLabelInfo", _metadata);

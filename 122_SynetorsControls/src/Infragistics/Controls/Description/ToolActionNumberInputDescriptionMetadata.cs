@@ -1,4 +1,4 @@
-namespace Infragistics.Controls.Description
+namespace Synetors.Controls.Description
 {
     using System.Collections.Generic;
 
@@ -25,13 +25,13 @@ namespace Infragistics.Controls.Description
         internal static new void FillMetadata(Dictionary<string, string> metadata)
         {
             // Inherited entries are copied first, then the Value entry is added.
-            Infragistics.Controls.Description.ToolActionDescriptionMetadata.FillMetadata(metadata);
+            Synetors.Controls.Description.ToolActionDescriptionMetadata.FillMetadata(metadata);
             metadata["Value"] = "Number:double";
         }
         public static new void Register(TypeDescriptionContext context)
         {
             // The base action type is registered before this derived one.
-            Infragistics.Controls.Description.ToolActionDescriptionMetadata.Register(context);
+            Synetors.Controls.Description.ToolActionDescriptionMetadata.Register(context);
             EnsureMetadata(context);
             context.RegisterDescriptionConstructor("ToolActionNumberInput", () => { return new ToolActionNumberInputDescription(); });
             context.Register("ToolActionNumberInput", _metadata);

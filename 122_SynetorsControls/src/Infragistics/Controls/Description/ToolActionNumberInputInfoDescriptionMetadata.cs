@@ -1,4 +1,4 @@
-namespace Infragistics.Controls.Description
+namespace Synetors.Controls.Description
 {
     using System.Collections.Generic;
 
@@ -26,13 +26,13 @@ namespace Infragistics.Controls.Description
         internal static new void FillMetadata(Dictionary<string, string> metadata)
         {
             // Base info entries are copied in before Value is added.
-            Infragistics.Controls.Description.ToolActionInfoDescriptionMetadata.FillMetadata(metadata);
+            Synetors.Controls.Description.ToolActionInfoDescriptionMetadata.FillMetadata(metadata);
             metadata["Value"] = "Number:double";
         }
         public static new void Register(TypeDescriptionContext context)
         {
             // The base info type and its context bindings are registered first.
-            Infragistics.Controls.Description.ToolActionInfoDescriptionMetadata.Register(context);
+            Synetors.Controls.Description.ToolActionInfoDescriptionMetadata.Register(context);
             EnsureMetadata(context);
             context.RegisterDescriptionConstructor("ToolActionNumberInputInfo", () => { return new ToolActionNumberInputInfoDescription(); });
             context.Register("ToolActionNumberInputInfo", _metadata);
