@@ -7,7 +7,6 @@ namespace Synetors.Controls.Description
     using System.Windows;
     using Synetors.Shared;
     using Synetors.Visualization.Description;
-    using Point = Synetors.Visualization.Description.Point;
 
 	/// <summary>
 	/// Holds the property type metadata for the "DataToolTipLayer" description and registers how a

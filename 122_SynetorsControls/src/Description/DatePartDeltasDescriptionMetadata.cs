@@ -6,7 +6,6 @@ namespace Synetors.Controls.Description
     using System.Windows;
     using Synetors.Shared;
     using Synetors.Visualization.Description;
-    using Point = Synetors.Visualization.Description.Point;
 
 	/// <summary>
 	/// Holds the metadata for "DatePartDeltas" and registers how a context creates one. Unlike the
