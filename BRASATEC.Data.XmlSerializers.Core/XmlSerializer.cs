@@ -21,6 +21,15 @@ namespace BRASATEC.Data.XmlSerializers.Core
             return builder.ToString();
         }
 
+        public static void WriteToFile(string filename, T value, string defaultNamespace = null)
+        {
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(T), defaultNamespace);
+            using (var writer = XmlWriter.Create(filename, new XmlWriterSettings { Indent = true }))
+            {
+                serializer.Serialize(writer, value);
+            }
+        }
+
         public static T ReadFromString(string xml, string defaultNamespace = null)
         {
             var serializer = new System.Xml.Serialization.XmlSerializer(typeof(T), defaultNamespace);

@@ -6,6 +6,8 @@ namespace BRASATEC.Desktop.Wpf.Application
     public interface IWPFApplicationSettings : IApplicationSettings
     {
         IWindowStateManager WindowStateManager { get; }
+
+        string DefaultNewProjectDirectory { get; set; }
     }
 
     /// <summary>

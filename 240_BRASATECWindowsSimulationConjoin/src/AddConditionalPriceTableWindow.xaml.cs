@@ -7,7 +7,7 @@ using Synetors.Windows.Controls;
 using Synetors.Windows.Editors;
 using Synetors.Windows.Ribbon;
 
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 
 namespace BRASATEC.Windows.Simulation.Conjoint

@@ -16,14 +16,11 @@ using Synetors.Windows.Editors;
 using ResourceSet = Synetors.Windows.Themes.EditorsResourceSet<Synetors.Windows.Themes.EditorsOffice2013.Locator>;
 
 using BRASATEC.Analysis;
-using BRASATEC.Analysis.Statistics;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Application;
-using ASerialization = BRASATEC.Analysis.Serialization;
 using SW=System.Windows;
 
-using BRASATEC.Windows.Application;
-using BRASATEC.Windows.MenuTool;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
@@ -80,6 +77,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             LicensingHelpers.SetLicenseManager(licensemanager);
             AppSettings = applicationsettings;
+            ApplicationSettingsViewModel.Settings = AppSettings;
 
             // Must come after AppSettings is assigned, because the styles read its culture.
             SetNumericStylesForApplication();
@@ -247,6 +245,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 appSettings.Load();
 
                 AppSettings = appSettings;
+                ApplicationSettingsViewModel.Settings = AppSettings;
 
 
                 HelpProvider.HelpFile = HelpFile;
@@ -281,11 +280,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 // check for updates and prompt to upgrade
                 string appversion = Assembly.LoadFile(System.Windows.Forms.Application.ExecutablePath).GetName(false).Version.ToString();
-                WebUpdateCheck.UpdateInfo info = WebUpdateCheck.CheckForUpdate("IXTALIA", appversion);
+                var info = WebUpdateCheck.CheckForUpdate("IXTALIA", appversion);
                 if (info != null && WebUpdateCheck.CompareVersions(info.Latest.Version, appversion) > 0)
                 {
                     VersionUpdateWindow window = new VersionUpdateWindow() { ShowStartupOption = false };
-                    window.Initialize(info, WebUpdateCheckOptions.None, true);
+                    window.Initialize(info, WebUpdateCheckOptions.NotifyUpdates, true);
                     window.ShowDialog();
                 }
 
@@ -304,7 +303,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 // A path given on the command line takes precedence over the reopen-last-project
                 // setting.
-                if (string.IsNullOrEmpty(strProject) && AppSettings.StartupOption == BRASATEC.Application.StartupOption.OpenLastProject)
+                if (string.IsNullOrEmpty(strProject) && AppSettings.StartupOption == StartupOption.LastProject)
                 {
                     if (asRecentFiles.Length > 0)
                     {

@@ -8,8 +8,7 @@ using System.Globalization;
 using System.Reflection;
 
 using BRASATEC.Application;
-using BRASATEC.Windows.Application;
-using BRASATEC.Windows.Shell;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Data;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
@@ -70,14 +69,14 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
 
             /// <summary>Status of the last known set of currently-active forms.</summary>
-            /// <seealso cref="BRASATEC.Windows.Application.WindowStateManager"/>
+            /// <seealso cref="BRASATEC.Desktop.Wpf.Application.WindowStateManager"/>
             public WindowStateManager FormStateManager = new WindowStateManager();
 
             /// <summary>List of recently-opened files, maintained to provide shortcuts in the start pane.</summary>
             public String[] MostRecentlyUsed = new String[0];
 
             /// <summary>Specifies what the Simulator should do at startup.</summary>
-            public StartupOption StartupOption  = StartupOption.DoNothing;
+            public StartupOption StartupOption  = StartupOption.None;
 
             /// <summary>Whether the getting started help should be shown at startup</summary>
             public bool ShowGettingStarted = true;
@@ -148,14 +147,14 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
 
             /// <summary>Status of the last known set of currently-active forms.</summary>
-            /// <seealso cref="BRASATEC.Windows.Application.WindowStateManager"/>
+            /// <seealso cref="BRASATEC.Desktop.Wpf.Application.WindowStateManager"/>
             public WindowStateManager WindowStateManager = new WindowStateManager();
 
             /// <summary>List of recently-opened files, maintained to provide shortcuts in the start pane.</summary>
             public String[] MostRecentlyUsed = new String[0];
 
             /// <summary>Specifies what the Simulator should do at startup.</summary>
-            public StartupOption StartupOption = StartupOption.DoNothing;
+            public StartupOption StartupOption = StartupOption.None;
 
             /// <summary>Whether the getting started help should be shown at startup</summary>
             public bool ShowGettingStarted = true;

@@ -4,7 +4,7 @@ using BRASATEC.Analysis.Simulation;
 using BRASATEC.Application;
 using BRASATEC.Data;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -25,7 +25,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         }
     }
 
-    internal class AttributeHelperTestViewModel : Windows.Application.ViewModelBase
+    internal class AttributeHelperTestViewModel : Desktop.Wpf.Application.ViewModelBase
     {
         #region Data
 
@@ -42,7 +42,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         /// </summary>
         private AttributeHelperTestViewModel()
         {
-            SelectedDataItems = new System.Collections.ObjectModel.ObservableCollection<Windows.Application.BindableDynamicDictionary>();
+            SelectedDataItems = new System.Collections.ObjectModel.ObservableCollection<Desktop.Wpf.Application.BindableDynamicDictionary>();
         }
 
         public static AttributeHelperTestViewModel Create()
@@ -53,8 +53,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 AttributeInfo = CreateAttributeTable()
             };
-            var concepts = new System.Collections.ObjectModel.ObservableCollection<Windows.Application.BindableDynamicDictionary>();
-            var concept = new Windows.Application.BindableDynamicDictionary();
+            var concepts = new System.Collections.ObjectModel.ObservableCollection<Desktop.Wpf.Application.BindableDynamicDictionary>();
+            var concept = new Desktop.Wpf.Application.BindableDynamicDictionary();
 
             // Labels become dictionary keys. Duplicate labels would share one entry.
             for(int iAttrib = 0; iAttrib < view.AttributeInfo.AttributeCount; iAttrib++)
@@ -63,7 +63,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             concepts.Add(concept);
 
             // Concepts is a new collection holding the same concept object, not a copy of it.
-            view.Concepts = new System.Collections.ObjectModel.ObservableCollection<Windows.Application.BindableDynamicDictionary>(concepts);
+            view.Concepts = new System.Collections.ObjectModel.ObservableCollection<Desktop.Wpf.Application.BindableDynamicDictionary>(concepts);
             return view;
         }
 
@@ -108,7 +108,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
         public IAttributeInfo AttributeInfo { get; private set; }
 
-        public System.Collections.ObjectModel.ObservableCollection<Windows.Application.BindableDynamicDictionary> Concepts { get; private set; }
+        public System.Collections.ObjectModel.ObservableCollection<Desktop.Wpf.Application.BindableDynamicDictionary> Concepts { get; private set; }
 
         public bool IsDirty
         {
@@ -121,7 +121,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             }
         }
 
-        public System.Collections.ObjectModel.ObservableCollection<Windows.Application.BindableDynamicDictionary> SelectedDataItems { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<Desktop.Wpf.Application.BindableDynamicDictionary> SelectedDataItems { get; set; }
 
         #endregion Properties
 

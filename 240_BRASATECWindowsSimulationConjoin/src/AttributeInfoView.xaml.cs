@@ -10,7 +10,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
@@ -144,7 +144,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
         private void Hyperlink_OnClick(object sender, RoutedEventArgs e)
         {
-            BRASATEC.Windows.Application.HelpProvider.ShowHelpTopic("PriceAttributesAndRFC");
+            BRASATEC.Desktop.Wpf.Application.HelpProvider.ShowHelpTopic("PriceAttributesAndRFC");
         }
     }
 }

@@ -4,9 +4,8 @@ using System.Linq;
 using System.Windows;
 
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Windows.Application.StateInfo;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

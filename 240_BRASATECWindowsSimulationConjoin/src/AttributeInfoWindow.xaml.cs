@@ -3,11 +3,10 @@ using System.Windows.Controls;
 
 using Synetors.Windows;
 
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Analysis.Simulation;
 
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Windows.DataGridHelper;
 
 
 namespace BRASATEC.Windows.Simulation.Conjoint

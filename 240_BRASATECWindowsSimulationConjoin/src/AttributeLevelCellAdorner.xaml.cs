@@ -2,7 +2,7 @@ using Synetors.Controls.Grids;
 using Synetors.Windows.DataPresenter;
 using Synetors.Windows.Editors;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Windows.SynetorsExtensions;
+using BRASATEC.Desktop.Wpf.SynetorsExtensions;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

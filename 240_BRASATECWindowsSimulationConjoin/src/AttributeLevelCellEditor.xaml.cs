@@ -17,10 +17,8 @@ using Synetors.Windows.DataPresenter.Events;
 using Synetors.Controls.Editors;
 using Synetors.Controls.Editors.Primitives;
 using Synetors.Windows.Editors;
-using Synetors.Windows.Editors.Events;
 using Synetors.Windows.Controls;
-using Synetors.Windows.Licensing;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System.ComponentModel;
 using Synetors.Controls.Menus;
 

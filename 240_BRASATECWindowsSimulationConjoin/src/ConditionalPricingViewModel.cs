@@ -6,7 +6,7 @@ using System.Windows;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Application;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System;
 using System.Globalization;
 

@@ -15,7 +15,7 @@ using Synetors.Windows.DataPresenter.Events;
 using Synetors.Windows.Controls;
 using Synetors.Windows.Editors;
 
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 
 namespace BRASATEC.Windows.Simulation.Conjoint

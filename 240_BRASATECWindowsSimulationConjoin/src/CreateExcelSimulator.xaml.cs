@@ -6,8 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Windows.Application;
-using BRASATEC.Windows.Impl;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

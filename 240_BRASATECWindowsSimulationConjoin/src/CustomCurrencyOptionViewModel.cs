@@ -5,7 +5,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
     using System.Globalization;
     using System.Linq;
     using System.Windows;
-    using BRASATEC.Windows.Application;
+    using BRASATEC.Desktop.Wpf.Application;
 
     /// <summary>
     /// View model for choosing the locale used to display currency

@@ -2,7 +2,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
   /// <summary>
   /// Interaction logic for CustomCurrencyOptionWindow.xaml
   /// </summary>
-  internal partial class CustomCurrencyOptionWindow : Application.ModalWindowBase
+  internal partial class CustomCurrencyOptionWindow : Desktop.Wpf.Application.ModalWindowBase
   {
     public CustomCurrencyOptionWindow()
     {

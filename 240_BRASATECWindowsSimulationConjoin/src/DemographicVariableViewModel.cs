@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows;
 using BRASATEC.Data;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System.Globalization;
 
 namespace BRASATEC.Windows.Simulation.Conjoint

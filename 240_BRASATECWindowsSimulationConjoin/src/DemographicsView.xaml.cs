@@ -3,7 +3,6 @@ using System.Dynamic;
 using Synetors.Windows.DataPresenter.Events;
 using Synetors.Windows.DataPresenter;
 using Synetors.Windows;
-using LightsOutStringResources = BRASATEC.Windows.Simulation.Resources.Simulation.LightsOutResources;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

@@ -4,24 +4,11 @@ using System.Windows.Data;
 using System.Windows;
 
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Data.ChoiceBasedConjoint;
-using BRASATEC.Analysis.Conjoint.MonteCarlo;
-using BRASATEC.Analysis.Conjoint.TreeDiagram;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Application;
-using BRASATEC.Design.Conjoint.PriceComponent;
-using BRASATEC.IO.Conjoint;
-using BRASATEC.Utilities;
-using BRASATEC.Windows.Application;
-using BRASATEC.Windows.Data;
-using BRASATEC.Windows.Design.Conjoint;
-using BRASATEC.Windows.Utilities;
-using Synetors.Windows.Input;
+using BRASATEC.Desktop.Wpf.Application;
 using Microsoft.Win32;
-using BRASATEC.Analysis.Shared.Conjoint;
 using Synetors.Windows.Editors;
-using BRASATEC.Data.COM;
-using BRASATEC.Data.SharedUtilityAndExport;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {    

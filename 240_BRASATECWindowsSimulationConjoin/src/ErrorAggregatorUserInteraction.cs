@@ -20,7 +20,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         /// </summary>
         public IEnumerable<string> Errors { get { return lstErrors; } }
 
-        public UserInteractionResult Request(string strText, string strCaption, UserInteractionOptions options, UserInteractionImage image, object ownerwindow = null)
+        public UserInteractionResult Present(string strText, string strCaption, UserInteractionOptions options, UserInteractionImage image, object ownerwindow = null)
         {
             // Only the text is kept. The caption, options and image are dropped, and duplicates
             // are stored again.
@@ -28,12 +28,14 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             return UserInteractionResult.OK;
         }
 
-        public UserInteractionResult Request(string strType, object objData, UserInteractionOptions options, UserInteractionImage image, object ownerwindow = null)
+        public UserInteractionResult Present(string strType, object objData, UserInteractionOptions options, UserInteractionImage image, object ownerwindow = null)
         {
             throw new NotImplementedException();
         }
 
-        public int Request(string strText, string strCaption, object ownerwindow = null, params string[] astrChoiceOptions)
+        public int Present(string strText, string strCaption, params string[] astrChoiceOptions) => Present(null, strText, strCaption, astrChoiceOptions);
+
+        public int Present(object ownerwindow, string strText, string strCaption, params string[] astrChoiceOptions)
         {
             throw new NotImplementedException();
         }

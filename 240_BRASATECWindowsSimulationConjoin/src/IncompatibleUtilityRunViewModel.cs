@@ -1,6 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Data.Conjoint;
 using System.Windows;
 

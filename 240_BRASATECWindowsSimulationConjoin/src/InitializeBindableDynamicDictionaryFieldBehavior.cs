@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
 
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 using Synetors.Windows.DataPresenter;
 using Synetors.Windows.DataPresenter.Events;
@@ -12,7 +12,6 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Interactivity;
 
-using BRASATEC.Windows.Simulation.Conjoint.Models;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

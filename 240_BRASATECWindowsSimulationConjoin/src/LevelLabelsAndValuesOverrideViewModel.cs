@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Media;

@@ -5,11 +5,11 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 
 using PrideNex.Desktop.Models;
-using PrideNex.Desktop.Services;
+using BRASATEC.Desktop.Licensing.Core;
 
 using BRASATEC.Application.Licensing;
 using BRASATEC.Data;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Analysis.Simulation.Conjoint;
 
 namespace BRASATEC.Windows.Simulation.Conjoint

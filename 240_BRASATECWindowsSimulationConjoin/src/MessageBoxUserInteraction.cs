@@ -6,7 +6,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 {
     internal class MessageBoxUserInteraction : IUserInteraction
     {
-        public UserInteractionResult Request(string strText, string strCaption, UserInteractionOptions options, UserInteractionImage image, object ownerwindow = null)
+        public UserInteractionResult Present(string strText, string strCaption, UserInteractionOptions options, UserInteractionImage image, object ownerwindow = null)
         {
             // The dialog is marshalled only when an owner Window is given and the caller is off
             // its UI thread. Without an owner it is shown unowned on the calling thread.
@@ -26,12 +26,14 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             return MessageBox.Show(strText, strCaption, options.ToMessageBoxButtons(), image.ToMessageBoxIcon()).ToInteractionResult();
         }
 
-        public UserInteractionResult Request(string strType, object objData, UserInteractionOptions options, UserInteractionImage image, object ownerwindow = null)
+        public UserInteractionResult Present(string strType, object objData, UserInteractionOptions options, UserInteractionImage image, object ownerwindow = null)
         {
             throw new NotImplementedException();
         }
 
-        public int Request(string strText, string strCaption, object ownerwindow = null, params string[] astrChoiceOptions)
+        public int Present(string strText, string strCaption, params string[] astrChoiceOptions) => Present(null, strText, strCaption, astrChoiceOptions);
+
+        public int Present(object ownerwindow, string strText, string strCaption, params string[] astrChoiceOptions)
         {
             throw new NotImplementedException();
         }

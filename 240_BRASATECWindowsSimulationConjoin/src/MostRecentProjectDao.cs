@@ -1,9 +1,8 @@
 using System.Linq;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Data;
 using System.Data.SqlClient;
 using System.IO;
-using BRASATEC.IOC;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

@@ -11,7 +11,7 @@ using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using Synetors.Windows.Controls;
 using Synetors.Windows.DataPresenter;
 using Synetors.Windows.DataPresenter.Events;

@@ -3,7 +3,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Collections.ObjectModel;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System.Collections.Generic;
 
 namespace BRASATEC.Windows.Simulation.Conjoint

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System.Collections.ObjectModel;
 using BRASATEC.Data.Conjoint;
 using BRASATEC.Application;

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

@@ -3,8 +3,7 @@
 using BRASATEC.Analysis;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Data;
-using BRASATEC.Metadata;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

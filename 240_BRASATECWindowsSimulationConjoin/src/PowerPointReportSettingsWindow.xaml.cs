@@ -5,11 +5,8 @@ using System.Windows;
 using Synetors.Windows.DataPresenter;
 using Synetors.Controls.Charts;
 using Microsoft.Win32;
-using BRASATEC.IOC;
-using BRASATEC.Windows.Application;
-using BRASATEC.Presentation.Office;
+using BRASATEC.Desktop.Wpf.Application;
 using System.Windows.Controls.Primitives;
-using BRASATEC.Analysis.Base;
 using Synetors.Windows.Ribbon;
 
 namespace BRASATEC.Windows.Simulation.Conjoint

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 
-using BRASATEC.CBCAnalysis;
 
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Windows.Simulation;
 
-using BRASATECEngine = BRASATEC.CBCAnalysis.CBCAnalysisEngine;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using BRASATEC.Application;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using Analysis = BRASATEC.Analysis.Simulation;
 using BRASATEC.Data.Conjoint;
 using System.Windows;

@@ -13,7 +13,7 @@ using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Application;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

@@ -1,11 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Windows.Simulation;
 
 using Synetors.Controls.Menus;
-using LightsOutStringResources = BRASATEC.Windows.Simulation.Resources.Simulation.LightsOutResources;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

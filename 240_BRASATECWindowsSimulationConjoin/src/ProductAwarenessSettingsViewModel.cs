@@ -5,7 +5,7 @@ using System.Linq;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Application;
 using BRASATEC.Data.IO;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using Microsoft.Win32;
 
 namespace BRASATEC.Windows.Simulation.Conjoint

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 
 using BRASATEC.Application;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 using System.Timers;
 using System.Windows.Shell;

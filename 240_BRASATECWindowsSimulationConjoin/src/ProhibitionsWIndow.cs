@@ -1,6 +1,6 @@
 using System.Windows;
 using System.ComponentModel;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

@@ -21,8 +21,7 @@ using BRASATEC.Application;
 using BRASATEC.Data;
 using BRASATEC.Data.Conjoint;
 using BRASATEC.Data.IO;
-using BRASATEC.Data.Legacy;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Windows.Simulation.Conjoint;
 using Spire.Presentation;
 using Synetors.Documents.Excel;
@@ -2555,7 +2554,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                
                 if(availableresults.Count() == 0)
                 {
-                    userinteraction.Request("An Excel report requires simulation results for scenarios.  Before creating the report, please run the scenarios which will be included in the report.", "Excel Report", UserInteractionOptions.Ok, UserInteractionImage.Information, runinfo.ParentWindow);
+                    userinteraction.Present("An Excel report requires simulation results for scenarios.  Before creating the report, please run the scenarios which will be included in the report.", "Excel Report", UserInteractionOptions.Ok, UserInteractionImage.Information, runinfo.ParentWindow);
                     return;
                 }
 
@@ -3089,7 +3088,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                     wb.Save(filename);
 
-                    if(userinteraction.Request("The file saved successfully.  Would you like to open it?", "Export successful", UserInteractionOptions.YesNo, UserInteractionImage.Question) == UserInteractionResult.Yes)
+                    if(userinteraction.Present("The file saved successfully.  Would you like to open it?", "Export successful", UserInteractionOptions.YesNo, UserInteractionImage.Question) == UserInteractionResult.Yes)
                     {
                         System.Diagnostics.Process.Start(filename);
                     }
@@ -3097,7 +3096,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             }
             catch(Exception exception)
             {
-                userinteraction.Request("An error occurred during the export: " + exception.Message, "Export failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
+                userinteraction.Present("An error occurred during the export: " + exception.Message, "Export failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
             }
         }
 
@@ -3127,7 +3126,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 if (availableresults.Count() == 0)
                 {
-                    userinteraction.Request("A PowerPoint report requires simulation results from basic scenarios (those that do not include range fields).  Before creating the report, please run the scenarios which will be included in the report.", "PowerPoint Report", UserInteractionOptions.Ok, UserInteractionImage.Information, runinfo.ParentWindow);
+                    userinteraction.Present("A PowerPoint report requires simulation results from basic scenarios (those that do not include range fields).  Before creating the report, please run the scenarios which will be included in the report.", "PowerPoint Report", UserInteractionOptions.Ok, UserInteractionImage.Information, runinfo.ParentWindow);
                     return;
                 }
                
@@ -3174,7 +3173,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     PowerPointReportGenerator reporter = PowerPointReportGenerator.Create(this.Exercise, this.DemographicProvider, this.SelectedUtilityRun, availableresults.Where(r => this.dicSelectedScenarios[r.Key]).ToDictionary(k => k.Key, v => v.Value), vm);
                     reporter.SaveToFile(filename, FileFormat.Pptx2010);
 
-                    if (userinteraction.Request("The file saved successfully.  Would you like to open it?", "Export successful", UserInteractionOptions.YesNo, UserInteractionImage.Question) == UserInteractionResult.Yes)
+                    if (userinteraction.Present("The file saved successfully.  Would you like to open it?", "Export successful", UserInteractionOptions.YesNo, UserInteractionImage.Question) == UserInteractionResult.Yes)
                     {
                         System.Diagnostics.Process.Start(filename);
                     }
@@ -3182,7 +3181,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             }
             catch (Exception exception)
             {
-                userinteraction.Request("An error occurred during the export: " + exception.Message, "Export failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
+                userinteraction.Present("An error occurred during the export: " + exception.Message, "Export failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
             }
         }
 
@@ -3227,12 +3226,12 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                     SimulatorArchive package = SimulatorArchive.Create(vm.PackageFileName, this.Project, exercises, includeutilities, includescenarios, spm, image, color, LicensingHelpers.GetClientLicenseInfo());
 
-                    userinteraction.Request("The package was created successfully.", "Creation successful", UserInteractionOptions.Ok, UserInteractionImage.Information);
+                    userinteraction.Present("The package was created successfully.", "Creation successful", UserInteractionOptions.Ok, UserInteractionImage.Information);
                 }
             }
             catch (Exception exception)
             {
-                userinteraction.Request("An error occurred during the package creation: " + exception.Message, "Creation failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
+                userinteraction.Present("An error occurred during the package creation: " + exception.Message, "Creation failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
             }
         }
 
@@ -3272,7 +3271,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             }
             catch(Exception exception)
             {
-                userinteraction.Request("An error occurred during simulator creation: " + exception.Message, "Creation failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
+                userinteraction.Present("An error occurred during simulator creation: " + exception.Message, "Creation failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
             }
         }
 

@@ -1,6 +1,6 @@
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -1,9 +1,7 @@
 #region Namespaces
 
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Analysis.Simulation.Conjoint.Metrics;
-using BRASATEC.Metadata;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

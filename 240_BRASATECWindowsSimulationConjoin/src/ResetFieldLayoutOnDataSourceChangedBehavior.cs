@@ -5,7 +5,6 @@ using Synetors.Windows.DataPresenter;
 using Synetors.Controls.Grids;
 using System.Windows;
 using System.Windows.Interactivity;
-using BRASATEC.Simulation.Conjoint;
 using System.Collections.ObjectModel;
 
 namespace BRASATEC.Windows.Simulation.Conjoint

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Synetors.Windows.Editors;
-using BRASATEC.Simulator;
 using Synetors.Windows.DataPresenter;
 using Synetors.Windows.Ribbon;
 using Prism.Events;

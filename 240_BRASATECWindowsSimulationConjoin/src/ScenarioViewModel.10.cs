@@ -11,23 +11,8 @@ using Synetors.Documents.Excel;
 using BRASATEC.Analysis;
 using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Application.Commands;
-using BRASATEC.Application.ViewModels;
-using BRASATEC.Application.Views;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Data.Simulation;
-using BRASATEC.Licensing.Enforcement;
-using BRASATEC.Windows.Application;
-using BRASATEC.Windows.Application.Commands;
-using BRASATEC.Windows.Application.Licensing;
-using BRASATEC.Windows.Application.Settings;
-using BRASATEC.Windows.Application.TableEditing.HierarchicalEditor;
-using BRASATEC.Windows.Application.Utility;
-using BRASATEC.Windows.Application.ViewModels;
-using BRASATEC.Windows.Application.Wizards;
-using BRASATEC.Windows.Controls.ResultsGraphs.Models;
-using BRASATEC.Windows.Simulation.Licensing;
-using BRASATEC.Windows.Simulation.Plugins;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

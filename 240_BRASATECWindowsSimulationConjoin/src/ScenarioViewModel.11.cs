@@ -6,7 +6,7 @@ using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Data;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

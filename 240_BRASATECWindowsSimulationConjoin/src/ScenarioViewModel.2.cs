@@ -2,7 +2,7 @@ using Synetors.Documents.Excel;
 using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Data;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -3,7 +3,7 @@ using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Application;
 using BRASATEC.Data;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Windows.Simulation.Conjoint;
 using System;
 using System.Collections.ObjectModel;
@@ -333,7 +333,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     if (!exmess.Contains(scen.Label))
                         exmess = string.Format("In scenario '{0}':  ", scen.Label) + exmess;
 
-                    runinfo.UserInteraction.Request(exmess, "Simulation Error", UserInteractionOptions.OK, UserInteractionImage.Error, runinfo.ParentWindow);
+                    runinfo.UserInteraction.Present(exmess, "Simulation Error", UserInteractionOptions.OK, UserInteractionImage.Error, runinfo.ParentWindow);
                 }
             }
             finally

@@ -16,10 +16,9 @@ using Microsoft.Win32;
 using Synetors.Documents.Excel;
 using Synetors.Windows.DataPresenter;
 
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using Synetors.Controls.Charts;
 using Colors = System.Windows.Media.Colors;
-using Label = Synetors.Controls.Charts.Label;
 
 using BRASATEC.Windows.Simulation.Conjoint;
 using BRASATEC.Analysis.Simulation.Conjoint;

@@ -18,12 +18,14 @@ using System.Windows.Media;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
-    internal class ScenarioViewModel : BRASATEC.Windows.Application.ViewModelBase
+    internal partial class ScenarioViewModel : BRASATEC.Desktop.Wpf.Application.ViewModelBase
     {
+#if false // other version: ScenarioViewModel.cs holds these members
         public string Label { get; set; }
-        public BRASATEC.Windows.Application.DynamicDictionaryCollection Options { get; set; }
+        public BRASATEC.Desktop.Wpf.Application.DynamicDictionaryCollection Options { get; set; }
         public BRASATEC.Analysis.Simulation.Conjoint.ConjointScenarioSettings Settings { get; set; }
         public BRASATEC.Analysis.Simulation.Conjoint.SimulationResult SimulationResult { get; set; }
+#endif
 
         /// <summary>
         /// Writes the "Results Summary" tab and the "Details by Segment" tab into report. Tabs,

@@ -1,24 +1,12 @@
 using Microsoft.Win32;
 using BRASATEC.Analysis;
-using BRASATEC.Analysis.Charting;
-using BRASATEC.Analysis.HB;
-using BRASATEC.Analysis.Marketing;
 using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Application;
 using BRASATEC.Data;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Disposition;
-using BRASATEC.FileServer;
-using BRASATEC.Simulator;
-using BRASATEC.BRASATECServices;
 using BRASATEC.Windows;
-using BRASATEC.Windows.Application;
-using BRASATEC.Windows.Presentation.Charting;
-using BRASATEC.Windows.Styling;
-using BRASATEC.Windows.Utility;
-using BRASATEC.Windows.Wizards;
-using BRASATEC.Windows.Wizards.FileImport;
+using BRASATEC.Desktop.Wpf.Application;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -30,7 +18,7 @@ using System.Windows;
 using System.Windows.Input;
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
-    internal partial class ScenarioViewModel : BRASATEC.Windows.Application.ViewModelBase
+    internal partial class ScenarioViewModel : BRASATEC.Desktop.Wpf.Application.ViewModelBase
     {
         private void IndividualResultsTab(ISimulatorReportGrid report, ConjointScenario scenario, IAttributeInfo attinfo, IUtilityDataProvider utilityprovider, ObjectiveFunction[] objectives)
         {

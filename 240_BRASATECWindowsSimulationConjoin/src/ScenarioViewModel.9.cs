@@ -7,11 +7,7 @@ using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Application;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Statistics;
-using BRASATEC.Windows.Application;
-using BRASATEC.Windows.Application.Converters;
-using BRASATEC.Windows.Application.Services;
-using BRASATEC.Windows.Application.StatusPanel;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

@@ -9,7 +9,7 @@ using System.Windows;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Data;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
@@ -37,6 +37,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
         #region Public Members
 
+#if false // other version: ScenarioViewModel.2.cs holds these members
         public ObservableCollection<SegmentsViewModel> SegmentOptions { get; set; }
         public ObservableCollection<CheckBoxOption> WeightOptions { get; set; }
 
@@ -44,6 +45,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
         public SimulationResult SimulationResult { get; set; }
         public Synetors.Documents.Excel.Workbook ResultsWorkbook { get; set; }
+#endif
 
         #endregion
 

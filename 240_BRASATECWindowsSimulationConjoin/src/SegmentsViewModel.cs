@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.ObjectModel;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 
 namespace BRASATEC.Windows.Simulation.Conjoint

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
 using System.Windows;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Application;
-using BRASATEC.Windows.Design.Conjoint;
-using BRASATEC.Design.Conjoint.SurveyTypeComponent;
 using BRASATEC.Data.Conjoint;
-using BRASATECConjoint.MixedLogit;
-using BRASATEC.Analysis.MaxDiff;
 using BRASATEC.Analysis.Simulation.Conjoint;
 
 namespace BRASATEC.Windows.Simulation.Conjoint

@@ -1,6 +1,6 @@
 using BRASATEC.Analysis;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

@@ -6,9 +6,8 @@ using System.Linq;
 using BRASATEC.Analysis;
 using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Analysis.Simulation.Metadata;
 using BRASATEC.Application;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System.Windows;
 using System.Diagnostics;
 

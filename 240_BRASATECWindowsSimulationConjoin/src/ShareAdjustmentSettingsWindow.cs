@@ -7,7 +7,7 @@ using System.Windows.Controls;
 using Synetors.Windows.DataPresenter;
 using Synetors.Windows.DataPresenter.Events;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

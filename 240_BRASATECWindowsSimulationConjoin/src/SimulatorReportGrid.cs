@@ -13,6 +13,7 @@ using System.Globalization;
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
     #region Simulator Custom Styles for ReportGrid Cells
+#if false // other version: SimulatorSettings.cs holds this enum
 
     /// <summary>
     /// The custom values start at 128 so they do not overlap the ReportGridCellStyles flags that
@@ -28,6 +29,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
     }
 
 
+#endif
     #endregion
 
     /// <summary>

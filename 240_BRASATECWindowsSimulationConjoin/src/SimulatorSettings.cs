@@ -4,7 +4,7 @@ using BRASATEC.Analysis;
 using BRASATEC.Analysis.Simulation;
 using BRASATEC.Application;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

@@ -7,13 +7,12 @@ using System.Windows.Media;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using BRASATEC.Application;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Analysis;
 using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Data.Conjoint;
 using BRASATEC.Data;
-using BRASATEC.DataSets.Conjoint;
 using Synetors.Documents.Excel;
 
 namespace BRASATEC.Windows.Simulation.Conjoint

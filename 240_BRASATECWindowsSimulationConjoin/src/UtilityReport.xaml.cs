@@ -12,16 +12,12 @@ using Synetors.Windows.Controls;
 using Synetors.Windows.Editors;
 using Synetors.Controls.Grids;
 using Synetors.Controls.Charts;
-using Synetors.Controls.Interactions;
 using Synetors.Controls.Menus;
 
 using BRASATEC.Analysis.Simulation;
-using BRASATEC.Analysis.Statistics;
 using BRASATEC.Application;
-using AError = BRASATEC.Analysis.Error;
 
-using BRASATEC.Windows.Application;
-using BRASATEC.Windows.Analysis;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

@@ -3,7 +3,7 @@ using System.Windows;
 using Synetors.Controls.Grids;
 using Synetors.Documents.Excel;
 using System.Windows.Controls;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {// a small helper container class that holds a reference to a window along with the associated projectviewmodel, so

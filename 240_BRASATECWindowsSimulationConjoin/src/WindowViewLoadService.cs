@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Markup;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

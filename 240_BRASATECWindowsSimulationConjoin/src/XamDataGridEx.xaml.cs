@@ -13,7 +13,7 @@ using Synetors.Windows.DataPresenter;
 using Synetors.Windows.DataPresenter.Events;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Application;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {

@@ -9,7 +9,7 @@ namespace BRASATEC.Windows
 	/// <summary>
 	/// Interaction logic for ProgressWindow.xaml
 	/// </summary>
-	public partial class ProgressWindow : Windows.Application.ModalWindowBase, IProgressMeter
+	public partial class ProgressWindow : Desktop.Wpf.Application.ModalWindowBase, IProgressMeter
 	{
 		#region Fields (2) 
 

@@ -10,10 +10,9 @@ using Synetors.Windows.DataPresenter;
 
 using Synetors.Windows;
 
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Windows.Simulation;
 
-using LightsOutStringResources = BRASATEC.Windows.Simulation.Resources.Simulation.LightsOutResources;
 using BRASATEC.Windows.Simulation.Conjoint;
 
 namespace BRASATEC.Windows.Simulation
@@ -116,10 +115,10 @@ namespace BRASATEC.Windows.Simulation
             List<string> properties = null;
 
             var collection = grid.DataSource;
-            if (collection is Windows.Application.DynamicDictionaryCollection)
+            if (collection is Desktop.Wpf.Application.DynamicDictionaryCollection)
             {
                 // Get the item template
-                var sourcecollection = (collection as Windows.Application.DynamicDictionaryCollection);
+                var sourcecollection = (collection as Desktop.Wpf.Application.DynamicDictionaryCollection);
                 if (sourcecollection.ItemTemplate != null)
                 {
                     properties = sourcecollection.ItemTemplate.GetDynamicMemberNames().ToList();

@@ -1,4 +1,4 @@
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Windows.Simulation;
 using System.Windows.Controls;
 

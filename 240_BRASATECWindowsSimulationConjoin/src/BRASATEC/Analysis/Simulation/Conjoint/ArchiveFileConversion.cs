@@ -66,7 +66,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
             result.ClientLicense = source.ClientLicense;
             // Archives before 1.3.0 had no project-level settings, so Precision is seeded with "2"
             // for every upgraded project.
-            result.AdditionalSettings = new BRASATEC.SerializableDictionary<string, string>();
+            result.AdditionalSettings = new SerializableDictionary<string, string>();
             result.AdditionalSettings["Precision"]= "2";
             return result;
         }
@@ -92,7 +92,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
         /// Initialised so archives that omit this element still deserialize with an empty
         /// dictionary rather than null.
         /// </summary>
-        public BRASATEC.SerializableDictionary<string, string> AdditionalSettings { get; set; } = new BRASATEC.SerializableDictionary<string, string>();
+        public SerializableDictionary<string, string> AdditionalSettings { get; set; } = new SerializableDictionary<string, string>();
 
         public class SimArchiveExerciseInfo
         {
@@ -116,7 +116,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
 
             public ConjointScenario[] Scenarios { get; set; }
 
-            public BRASATEC.SerializableDictionary<string, string> AdditionalSettings { get; set; }
+            public SerializableDictionary<string, string> AdditionalSettings { get; set; }
 
             /// <summary>
             /// Copies a 1.2.0 exercise into new objects rather than sharing containers, except
@@ -175,7 +175,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 }).ToArray();
 
                 // Move values from SimArchiveExerciseInfo to AdditionalSettings:
-                result.AdditionalSettings = new BRASATEC.SerializableDictionary<string, string>();
+                result.AdditionalSettings = new SerializableDictionary<string, string>();
                 // Always set to true for upgraded exercises; 1.2.0 had no matching field to carry
                 // over.
                 result.AdditionalSettings["ShareReportingObjectives"] = true.ToString(System.Globalization.CultureInfo.InvariantCulture);
