@@ -704,7 +704,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         #region ToModel
 
         /// <summary>
-        /// Create a Analysis.Simulation.Conjoint.MultiStoreSimulatorSettings object from the information stored within this ViewModel
+        /// Create a MultiStoreSimulatorSettings object from the information stored within this ViewModel
         /// </summary>
         /// <returns>a MultiStoreSimulatorSettings object</returns>
         public MultiStoreSimulatorSettings ToModel()

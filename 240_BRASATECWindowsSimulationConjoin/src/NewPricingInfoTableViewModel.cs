@@ -42,9 +42,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
 			// Set the table type based on the command used to create it.
 			if (command.Contains("Cost"))
-				vm.Type = Analysis.Simulation.PricingTableType.Cost;
+				vm.Type = PricingTableType.Cost;
 			else
-				vm.Type = Analysis.Simulation.PricingTableType.IncrementalPrice;
+				vm.Type = PricingTableType.IncrementalPrice;
 
 			// Set the per-level option based on the command used to create it.
 			vm.PerLevel = command.Contains("PerLevel");
@@ -91,7 +91,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 			vm.labelmgr.AddRange(pricinginfo.CostTables.Select(t => t.Label), true);
 
 			// make sure that the default table label is unique, and store it in the ViewModel
-			vm.Label = vm.labelmgr.Uniqueify(vm.Type == Analysis.Simulation.PricingTableType.Cost ? "New Cost Table" : "New Price Table", false);
+			vm.Label = vm.labelmgr.Uniqueify(vm.Type == PricingTableType.Cost ? "New Cost Table" : "New Price Table", false);
 
 			return vm;
 		}
@@ -99,7 +99,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
 		#region Properties
 
-		public Analysis.Simulation.PricingTableType Type { get; private set; }
+		public PricingTableType Type { get; private set; }
 
 		public bool PerLevel { get; private set; }
 		public string WindowTitle
@@ -108,14 +108,14 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 			{
 				if (PerLevel)
 				{
-					if (Type == Analysis.Simulation.PricingTableType.Cost)
+					if (Type == PricingTableType.Cost)
 						return "Add Cost Tables";
 					else
 						return "Add Incremental Price Tables";
 				}
 				else
 				{
-					if (Type == Analysis.Simulation.PricingTableType.Cost)
+					if (Type == PricingTableType.Cost)
 						return "Add a Cost Table";
 					else
 						return "Add an Incremental Price Table";
@@ -134,14 +134,14 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 			{
 				if (PerLevel)
 				{
-					if (Type == Analysis.Simulation.PricingTableType.Cost)
+					if (Type == PricingTableType.Cost)
 						return "Select the attributes that have costs for each level:";
 					else
 						return "Select the attributes that have incremental prices for each level:";
 				}
 				else
 				{
-					if (Type == Analysis.Simulation.PricingTableType.Cost)
+					if (Type == PricingTableType.Cost)
 						return "Select the attributes that determine the cost:";
 					else
 						return "Select the attributes that determine the incremental price (to be added to base price):";
@@ -153,7 +153,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 		{
 			get
 			{
-				if (Type == Analysis.Simulation.PricingTableType.Cost)
+				if (Type == PricingTableType.Cost)
 					return Visibility.Collapsed;
 				else
 					return Visibility.Visible;

@@ -16,8 +16,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 		/// </summary>
 		public enum PricingTableVMType
 		{
-			Cost = (int)Analysis.PricingTableType.Cost,
-			IncrementalPrice = (int)Analysis.PricingTableType.IncrementalPrice,
+			Cost = (int)PricingTableType.Cost,
+			IncrementalPrice = (int)PricingTableType.IncrementalPrice,
 			BasePrice = 0xA
 		}
 
@@ -98,7 +98,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 			return vm;
 		}
 
-		public static PricingInfoTableViewModel FromModel(Analysis.IPricingTable table, PricingInfoViewModel pricinginfovm, IAttributeInfo attinfo)
+		public static PricingInfoTableViewModel FromModel(IPricingTable table, PricingInfoViewModel pricinginfovm, IAttributeInfo attinfo)
 		{
 			PricingInfoTableViewModel vm = new PricingInfoTableViewModel(pricinginfovm, attinfo)
 			{
@@ -107,9 +107,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 			// Base price tables have no case here, so Type stays at its default value.
 			switch (table.Type)
 			{
-				case Analysis.PricingTableType.Cost:
+				case PricingTableType.Cost:
 					vm.Type = PricingTableVMType.Cost; break;
-				case Analysis.PricingTableType.IncrementalPrice:
+				case PricingTableType.IncrementalPrice:
 					vm.Type = PricingTableVMType.IncrementalPrice; break;
 			}
 			vm.PriceAttribute = table.PriceAttribute;

@@ -125,7 +125,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
 		internal IPricingInfo ToModel()
 		{
-			var model = BRASATEC.Analysis.Simulation.PricingInfo.CreateNew();
+			var model = PricingInfo.CreateNew();
 			foreach (var tablevm in this.PricingTables)
 			{
 				if (tablevm.Type == PricingInfoTableViewModel.PricingTableVMType.BasePrice)

@@ -43,7 +43,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 		/// <summary>
 		/// create an instance of the settings view model
 		/// </summary>
-		public static RandomizedFirstChoiceSettingsViewModel Create(IAttributeInfo attinfo, RandomizedFirstChoiceMethod.RFCSettings settings,
+		public static RandomizedFirstChoiceSettingsViewModel Create(IAttributeInfo attinfo, RandomizedFirstChoiceSettings settings,
 			bool sharesettings, bool showcorrelatederrorwarning, bool isreadonly)
 		{
 			var vm = new RandomizedFirstChoiceSettingsViewModel();
@@ -358,7 +358,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 		/// <summary>
 		/// copies the data from the view model to the RFCSettings class
 		/// </summary>
-		public void FromViewModel(RandomizedFirstChoiceMethod.RFCSettings settings)
+		public void FromViewModel(RandomizedFirstChoiceSettings settings)
 		{
 			settings.AutoComputeIterations = AutoDetermineIterations;
 			// Converted without a culture. An empty or whitespace value keeps the stored count

@@ -3,7 +3,7 @@ using System;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
-    internal class RespondentWeightingProvider : BRASATEC.Analysis.Simulation.IRespondentWeightingProvider
+    internal class RespondentWeightingProvider : IRespondentWeightingProvider
     {
         string weightvariable = string.Empty;
         readonly BRASATEC.Data.IDemographicProvider demographics;
@@ -41,6 +41,16 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// The engine's form of GetWeight: a respondent without a weight counts 1.
+        /// </summary>
+        public System.Threading.Tasks.Task<double?> GetWeightAsync(string id, System.Threading.CancellationToken cancellationToken)
+        {
+            double weight = 1;
+            GetWeight(id, ref weight);
+            return System.Threading.Tasks.Task.FromResult<double?>(weight);
         }
     }
 

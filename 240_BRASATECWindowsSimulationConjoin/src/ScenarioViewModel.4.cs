@@ -16,6 +16,7 @@ using Microsoft.Win32;
 using Synetors.Documents.Excel;
 using Synetors.Windows.DataPresenter;
 
+using BRASATEC.Analysis;
 using BRASATEC.Desktop.Wpf.Application;
 using Synetors.Controls.Charts;
 using Colors = System.Windows.Media.Colors;

@@ -23,8 +23,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 #if false // other version: ScenarioViewModel.cs holds these members
         public string Label { get; set; }
         public BRASATEC.Desktop.Wpf.Application.DynamicDictionaryCollection Options { get; set; }
-        public BRASATEC.Analysis.Simulation.Conjoint.ConjointScenarioSettings Settings { get; set; }
-        public BRASATEC.Analysis.Simulation.Conjoint.SimulationResult SimulationResult { get; set; }
+        public ConjointScenarioSettings Settings { get; set; }
+        public SimulationResult SimulationResult { get; set; }
 #endif
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         /// only the segment sizes and product specifications on the first tab, and only the segment
         /// size rows on the second.
         /// </summary>
-        private void SegmentedSummaryMultiObjectiveTab(ISimulatorReportGrid report, ConjointScenario scenario, IAttributeInfo attinfo, IUtilityDataProvider utilityprovider, BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction[] objectives)
+        private void SegmentedSummaryMultiObjectiveTab(ISimulatorReportGrid report, ConjointScenario scenario, IAttributeInfo attinfo, IUtilityDataProvider utilityprovider, ObjectiveFunction[] objectives)
         {
             // array1 holds the row labels of each metric table and array2 the segment column
             // headers. Every pair of a segment and a row label must have an entry in Results that
@@ -97,19 +97,19 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 }
             }
             report.LineFeed(3);
-            foreach (BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction objective in objectives)
+            foreach (ObjectiveFunction objective in objectives)
             {
                 // The same title is reused as the value column header in the segment details and
                 // netted tables.
                 string title = objective.ToReportTitle(scenario.Settings.SimulationMethod, true);
                 // The "Metric:" prefix is added only when more than one objective is reported, so
                 // a single-metric report keeps the plain title.
-                if (Enumerable.Count<BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction>(objectives) > 1)
+                if (Enumerable.Count<ObjectiveFunction>(objectives) > 1)
                 {
                     title = "Metric: " + title;
                 }
                 // True for metrics whose table omits the None row.
-                bool flag = CollectionExtensions.IsOneOf(objective, BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction.BestWorstRelativeImportance, BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction.OCRelativeImportance, BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction.ShareOfPreference);
+                bool flag = CollectionExtensions.IsOneOf(objective, ObjectiveFunction.BestWorstRelativeImportance, ObjectiveFunction.OCRelativeImportance, ObjectiveFunction.ShareOfPreference);
                 // The metric's own cell style is used for numeric values only; labels and "N/A"
                 // cells use the normal style.
                 SimulatorGridCellStyles gridCellStyle = objective.ToCellStyle(scenario.Settings.SimulationMethod);
@@ -138,7 +138,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             // Results is keyed by the pair {segment, row label}, and each entry
                             // maps an objective to its value and error. The cast assumes every
                             // entry is that dictionary type.
-                            report.Write(((Dictionary<BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Value, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
+                            report.Write(((Dictionary<ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Value, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                         }
                         report.LineFeed();
                     }
@@ -167,9 +167,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             // Either failure prints "N/A" in the normal cell style instead of the
                             // metric's style. The same rule is repeated in the segment details and
                             // netted share tables, so change all three together.
-                            if (this.SimulationResult.SegmentCounts[str] > 1 && ((Dictionary<BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Error != double.Epsilon)
+                            if (this.SimulationResult.SegmentCounts[str] > 1 && ((Dictionary<ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Error != double.Epsilon)
                             {
-                                report.Write(((Dictionary<BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Error, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
+                                report.Write(((Dictionary<ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Error, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                             }
                             else
                             {
@@ -193,7 +193,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             report.LineFeed();
             // One row per scenario option, in scenario order, with its label followed by one cell
             // per attribute.
-            foreach (BRASATEC.Analysis.Simulation.ScenarioOption option in scenario.Options)
+            foreach (ScenarioOption option in scenario.Options)
             {
                 report.Write(option.Label, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                 for (int attribute = 0; attribute < attinfo.AttributeCount; ++attribute)
@@ -225,10 +225,10 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 report.LineFeed(2);
                 // Each metric gets its own five-column table: label, value, standard error, lower
                 // and upper 95% CI.
-                foreach (BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction objective in objectives)
+                foreach (ObjectiveFunction objective in objectives)
                 {
                     string title = objective.ToReportTitle(scenario.Settings.SimulationMethod, true);
-                    bool flag = CollectionExtensions.IsOneOf(objective, BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction.BestWorstRelativeImportance, BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction.OCRelativeImportance, BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction.ShareOfPreference);
+                    bool flag = CollectionExtensions.IsOneOf(objective, ObjectiveFunction.BestWorstRelativeImportance, ObjectiveFunction.OCRelativeImportance, ObjectiveFunction.ShareOfPreference);
                     SimulatorGridCellStyles gridCellStyle = objective.ToCellStyle(scenario.Settings.SimulationMethod);
                     report.Write("Label", ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                     report.Write(title, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
@@ -240,7 +240,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     {
                         if (!(array1[index] == this.SimulationResult.NoneLabel & flag))
                         {
-                            BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair valueErrorPair = ((Dictionary<BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str1, array1[index] }])[objective];
+                            BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair valueErrorPair = ((Dictionary<ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str1, array1[index] }])[objective];
                             report.Write(array1[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                             report.Write(valueErrorPair.Value, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                             // Same test as the summary standard errors table: a segment of one
@@ -266,7 +266,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     // Netted shares are shown only when some are defined and the simulation method
                     // is neither of the two max-utility attribute share methods. They are written
                     // under each metric inside each segment's block.
-                    if (scenario.Settings.NettedShareVariables.Count > 0 && scenario.Settings.SimulationMethod != BRASATEC.Analysis.Simulation.Conjoint.SimulationMethod.MaxUtilAttributeShare && scenario.Settings.SimulationMethod != BRASATEC.Analysis.Simulation.Conjoint.SimulationMethod.MaxUtilAttributeLevelShare)
+                    if (scenario.Settings.NettedShareVariables.Count > 0 && scenario.Settings.SimulationMethod != SimulationMethod.MaxUtilAttributeShare && scenario.Settings.SimulationMethod != SimulationMethod.MaxUtilAttributeLevelShare)
                     {
                         foreach (string str2 in this.SimulationResult.NettedShareLabels)
                         {
@@ -288,7 +288,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             {
                                 // Rows are looked up by the netted variable names rather than by
                                 // the main report labels, so the None filter does not apply here.
-                                BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair valueErrorPair = ((Dictionary<BRASATEC.Analysis.Simulation.Conjoint.ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str1, strArray[index] }])[objective];
+                                BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair valueErrorPair = ((Dictionary<ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str1, strArray[index] }])[objective];
                                 report.Write(strArray[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                                 report.Write(valueErrorPair.Value, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                                 // Uses the segment's respondent count, not anything tied to the

@@ -5,19 +5,20 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using BRASATEC.Analysis.Simulation.Conjoint;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint {
   /// <summary>
   /// View model for the search settings dialog; Create builds it from a scenario's search settings
   /// and FromViewModel writes the edited values back.
   /// </summary>
-  internal class SearchSettingsViewModel : Application.ViewModelBase, IPersistUIStateInfo
+  internal class SearchSettingsViewModel : ViewModelBase, IPersistUIStateInfo
   {
     private CultureInfo locale = CultureInfo.InvariantCulture;
 
     private bool isreadonly;
 
-    private Analysis.Simulation.Conjoint.SearchAlgorithm algorithm = Analysis.Simulation.Conjoint.SearchAlgorithm.Line;
+    private SearchAlgorithm algorithm = SearchAlgorithm.Line;
 
     private ObservableCollection<ObjectiveItem> objectives;
 
@@ -37,41 +38,41 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
 
     private SearchSettingsViewModel()
       : base() {
-      this.CloseWindowSaveCommand = new Application.BasicCommand(this.CloseWindowSave, this.CanCloseWindowSave);
-      this.CloseWindowCancelCommand = new Application.BasicCommand(this.CloseWindowCancel);
+      this.CloseWindowSaveCommand = new BasicCommand(this.CloseWindowSave, this.CanCloseWindowSave);
+      this.CloseWindowCancelCommand = new BasicCommand(this.CloseWindowCancel);
     }
 
     /// <summary>
     /// Every step below runs before the final IsDirty = false, so any setter that marks the model
     /// dirty while loading is cleared at the end.
     /// </summary>
-    public static SearchSettingsViewModel Create(Analysis.Simulation.Conjoint.IConjointExerciseInfo exercise, Analysis.Simulation.Conjoint.IConjointScenario scenario, CultureInfo locale, bool isreadonly) {
+    public static SearchSettingsViewModel Create(Analysis.Simulation.Conjoint.IConjointExerciseInfo exercise, IConjointScenario scenario, CultureInfo locale, bool isreadonly) {
       
       SearchSettingsViewModel vm = new SearchSettingsViewModel();
 
       vm.isreadonly = isreadonly;
       vm.locale = locale;
       vm.algorithm = scenario.Settings.SearchSettings.SearchAlgorithm;
-      Analysis.Simulation.Conjoint.SearchEngineSettings searchsettings = scenario.Settings.SearchSettings;
+      SearchEngineSettings searchsettings = scenario.Settings.SearchSettings;
       // The four objectives are always listed in the same order; only the Share label comes from
       // the simulation method, the others from their enum descriptions.
       ObservableCollection<ObjectiveItem> objectives = new ObservableCollection<ObjectiveItem> {
         new ObjectiveItem(() => { vm.IsDirty = true;}) {
-          Objective=Analysis.Simulation.Conjoint.ObjectiveFunction.Share,
+          Objective=ObjectiveFunction.Share,
           Label=scenario.Settings.SimulationMethod.ToReportTitle(true),
-          Checked=searchsettings.Objectives.Contains(Analysis.Simulation.Conjoint.ObjectiveFunction.Share)},
+          Checked=searchsettings.Objectives.Contains(ObjectiveFunction.Share)},
         new ObjectiveItem(() => { vm.IsDirty = true;}) {
-          Objective=Analysis.Simulation.Conjoint.ObjectiveFunction.Revenue,
-          Label=Analysis.Simulation.Conjoint.ObjectiveFunction.Revenue.ToDescription(),
-          Checked=searchsettings.Objectives.Contains(Analysis.Simulation.Conjoint.ObjectiveFunction.Revenue)},
+          Objective=ObjectiveFunction.Revenue,
+          Label=ObjectiveFunction.Revenue.ToDescription(),
+          Checked=searchsettings.Objectives.Contains(ObjectiveFunction.Revenue)},
         new ObjectiveItem(() => { vm.IsDirty = true;}) {
-          Objective=Analysis.Simulation.Conjoint.ObjectiveFunction.Profit,
-          Label=Analysis.Simulation.Conjoint.ObjectiveFunction.Profit.ToDescription(),
-          Checked=searchsettings.Objectives.Contains(Analysis.Simulation.Conjoint.ObjectiveFunction.Profit)},
+          Objective=ObjectiveFunction.Profit,
+          Label=ObjectiveFunction.Profit.ToDescription(),
+          Checked=searchsettings.Objectives.Contains(ObjectiveFunction.Profit)},
         new ObjectiveItem(() => { vm.IsDirty = true;}) {
-          Objective=Analysis.Simulation.Conjoint.ObjectiveFunction.UnitShare,
-          Label=Analysis.Simulation.Conjoint.ObjectiveFunction.UnitShare.ToDescription(),
-          Checked=searchsettings.Objectives.Contains(Analysis.Simulation.Conjoint.ObjectiveFunction.UnitShare)},
+          Objective=ObjectiveFunction.UnitShare,
+          Label=ObjectiveFunction.UnitShare.ToDescription(),
+          Checked=searchsettings.Objectives.Contains(ObjectiveFunction.UnitShare)},
       };
       vm.Objectives = objectives;
       ObservableCollection<ObjectiveLimitItem> objectivelimits = new ObservableCollection<ObjectiveLimitItem>();
@@ -132,7 +133,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
       int defval;
       // Reads the min and max of the GridReplications integer setting from its attribute; the
       // default value is not used.
-      BRASATEC.Application.IntegerSettingAttribute.GetSettings<Analysis.Simulation.Conjoint.SearchEngineSettings>("GridReplications", out defval, out vm.gridrepmin, out vm.gridrepmax);
+      BRASATEC.Application.IntegerSettingAttribute.GetSettings<SearchEngineSettings>("GridReplications", out defval, out vm.gridrepmin, out vm.gridrepmax);
 
       vm.IsDirty = false;
       return vm;
@@ -142,11 +143,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
     /// Assumes CanCloseWindowSave passed: Convert.ToInt32 throws on the text fields if they are not
     /// valid integers.
     /// </summary>
-    internal void FromViewModel(Analysis.Simulation.Conjoint.SearchEngineSettings settings)
+    internal void FromViewModel(SearchEngineSettings settings)
     {
       settings.Objectives=Objectives.Where(o => o.Checked).Select(o => o.Objective).ToArray();
-      settings.ObjectiveLimits= ObjectiveLimits.Select(o => new Analysis.Simulation.Conjoint.SearchEngineSettings.ObjectiveLimit {
-        Objective = o.Objective.FromDescription<Analysis.Simulation.Conjoint.ObjectiveFunction>(),
+      settings.ObjectiveLimits= ObjectiveLimits.Select(o => new SearchEngineSettings.ObjectiveLimit {
+        Objective = o.Objective.FromDescription<ObjectiveFunction>(),
         PerUnit=o.PerUnit,Minimum=o.Minimum,Maximum=o.Maximum}).ToArray();
       settings.LimitResults=LimitResults;
       // NumberLimit is converted even when LimitResults is false, and in that case it was not
@@ -172,11 +173,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
     /// Lists the same four objectives as Create, used as the choices for a limit's objective.
     /// </summary>
     public IEnumerable<string> ObjectiveLabels { get {
-        return new Analysis.Simulation.Conjoint.ObjectiveFunction[] {
-          Analysis.Simulation.Conjoint.ObjectiveFunction.Share,
-          Analysis.Simulation.Conjoint.ObjectiveFunction.Revenue,
-          Analysis.Simulation.Conjoint.ObjectiveFunction.Profit,
-          Analysis.Simulation.Conjoint.ObjectiveFunction.UnitShare }
+        return new ObjectiveFunction[] {
+          ObjectiveFunction.Share,
+          ObjectiveFunction.Revenue,
+          ObjectiveFunction.Profit,
+          ObjectiveFunction.UnitShare }
         .Select(o => o.ToDescription());
       } }
     /// <summary>
@@ -272,7 +273,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
     }
 
     #region Commands
-    public Application.BasicCommand CloseWindowSaveCommand { get; private set; }
+    public BasicCommand CloseWindowSaveCommand { get; private set; }
     /// <summary>
     /// Does not copy anything into the settings itself; the caller is expected to read the view
     /// model after the window closes.
@@ -302,12 +303,12 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
         return false;
       }
       // Uses the algorithm captured in Create; it cannot change while the dialog is open.
-      if (nchecked > 1 && this.algorithm == Analysis.Simulation.Conjoint.SearchAlgorithm.Grid)
+      if (nchecked > 1 && this.algorithm == SearchAlgorithm.Grid)
       {
         this.ErrorText="The Grid algorithm can only optimize using a single objective.";
         return false;
       }
-      var perunitshare = this.ObjectiveLimits.Any(x => x.Objective.FromDescription<Analysis.Simulation.Conjoint.ObjectiveFunction>()==Analysis.Simulation.Conjoint.ObjectiveFunction.Share && x.PerUnit);
+      var perunitshare = this.ObjectiveLimits.Any(x => x.Objective.FromDescription<ObjectiveFunction>()==ObjectiveFunction.Share && x.PerUnit);
       if (perunitshare)
       {
         this.ErrorText="Objective limits on Share cannot be per-unit.";
@@ -350,7 +351,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
       return true;
     }
 
-    public Application.BasicCommand CloseWindowCancelCommand { get; private set; }
+    public BasicCommand CloseWindowCancelCommand { get; private set; }
     private void CloseWindowCancel(object parameter) {
 
       // Cancel clears IsDirty so the caller can tell that no changes are to be kept.
@@ -389,7 +390,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
     /// </summary>
     public class ObjectiveItem {
       private Action checkaction;
-      public Analysis.Simulation.Conjoint.ObjectiveFunction Objective { get; set; }
+      public ObjectiveFunction Objective { get; set; }
       public string Label { get; set; }
       private bool ischecked;
       public bool Checked {
@@ -410,7 +411,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
 
     public class ObjectiveLimitItem {
 
-      private Analysis.Simulation.Conjoint.ObjectiveFunction objective = Analysis.Simulation.Conjoint.ObjectiveFunction.Share;
+      private ObjectiveFunction objective = ObjectiveFunction.Share;
 
       public static Action ChangeAction { get;set; }
 
@@ -423,13 +424,13 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
           return this.objective.ToDescription();
         }
         set {
-          var newo = value.FromDescription<Analysis.Simulation.Conjoint.ObjectiveFunction>();
+          var newo = value.FromDescription<ObjectiveFunction>();
           if (newo != this.objective)
           {
             this.objective=newo;
             // Share limits cannot be per-unit, so switching to Share clears PerUnit directly,
             // bypassing its setter.
-            if (this.objective==Analysis.Simulation.Conjoint.ObjectiveFunction.Share)
+            if (this.objective==ObjectiveFunction.Share)
             {
               this.isperunit=false;
             }

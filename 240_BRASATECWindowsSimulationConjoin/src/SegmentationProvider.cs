@@ -67,6 +67,19 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
 
         /// <summary>
+        /// The engine's forms of SegmentLabels and GetRespSegments.
+        /// </summary>
+        public System.Threading.Tasks.Task<IList<string>> GetSegmentLabelsAsync(System.Threading.CancellationToken cancellationToken)
+        {
+            return System.Threading.Tasks.Task.FromResult<IList<string>>(SegmentLabels.ToList());
+        }
+
+        public System.Threading.Tasks.Task<bool[]> GetRespSegmentsAsync(string id, System.Threading.CancellationToken cancellationToken)
+        {
+            return System.Threading.Tasks.Task.FromResult(GetRespSegments(id));
+        }
+
+        /// <summary>
         /// Flags line up with SegmentLabels. Total is always true, entry i+1 tells whether the
         /// respondent matches combination i, and Other is true only when no combination matched.
         /// </summary>

@@ -13,7 +13,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
     internal class SensitivitySettingsViewModel : ViewModelBase
     {
         private bool isreadonly;
-        private BRASATEC.Analysis.Simulation.Conjoint.SensitivityMethod selectedmode;
+        private SensitivityMethod selectedmode;
         private bool isdirty;
 
         public string RangeFormat
@@ -62,11 +62,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 // Lists the description of every enum value in declaration order, so the view is
                 // expected to map between these strings and SelectedMode.
-                return EnumerationExtensions.GetValues<BRASATEC.Analysis.Simulation.Conjoint.SensitivityMethod>().Select(x => x.ToDescription());
+                return EnumerationExtensions.GetValues<SensitivityMethod>().Select(x => x.ToDescription());
             }
         }
 
-        public BRASATEC.Analysis.Simulation.Conjoint.SensitivityMethod SelectedMode
+        public SensitivityMethod SelectedMode
         {
             get { return selectedmode; }
             // IsDirty is set only on a real change, while the notifications fire on every set so
@@ -89,11 +89,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 switch (SelectedMode)
                 {
-                    case BRASATEC.Analysis.Simulation.Conjoint.SensitivityMethod.Standard:
+                    case SensitivityMethod.Standard:
                         return "The attributes selected are varied one at a time across their levels, for each of the selected products considered one at a time.";
-                    case BRASATEC.Analysis.Simulation.Conjoint.SensitivityMethod.Parallel:
+                    case SensitivityMethod.Parallel:
                         return "May only be used if two or more products are selected. This method proceeds just like standard mode, except that all selected products are modified in parallel with respect to the sensitivity attribute. In other words, all selected products are set to the first level of the first selected attribute, then all selected products are set to the second level of the first attribute, etc.";
-                    case BRASATEC.Analysis.Simulation.Conjoint.SensitivityMethod.Factorial:
+                    case SensitivityMethod.Factorial:
                         return "May be used only if one product (and one or multiple attributes) or one attribute (together with one or multiple products) is selected. All possible selected product/attribute combinations are varied. Warning: if you select too many products or attributes, it can result in very long run times. The maximum allowed number of combinations to simulate in this mode is 300.";
                     default:
                         return "Please select a sensitivity mode.";
@@ -113,7 +113,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         /// Setting SelectedMode in the initializer changes it from the default, which can leave a
         /// new instance marked dirty before any user edit.
         /// </summary>
-        public static SensitivitySettingsViewModel Create(BRASATEC.Analysis.Simulation.Conjoint.SearchEngineSettings settings, bool isreadonly)
+        public static SensitivitySettingsViewModel Create(SearchEngineSettings settings, bool isreadonly)
         {
             SensitivitySettingsViewModel vm = new SensitivitySettingsViewModel()
             {
@@ -190,7 +190,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         /// <summary>
         /// Copies the chosen mode back into the settings; the dialog itself never writes to them.
         /// </summary>
-        public void FromViewModel(BRASATEC.Analysis.Simulation.Conjoint.SearchEngineSettings settings)
+        public void FromViewModel(SearchEngineSettings settings)
         {
             settings.SensitivityMethod = SelectedMode;
         }

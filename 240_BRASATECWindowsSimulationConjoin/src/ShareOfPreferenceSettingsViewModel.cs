@@ -21,7 +21,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             this.IsDirty = false;
         }
 
-        public ShareOfPreferenceSettingsViewModel(ShareOfPreferenceMethod.SoPSettings settings, bool sharesettings, bool isreadonly)
+        public ShareOfPreferenceSettingsViewModel(ShareOfPreferenceSettings settings, bool sharesettings, bool isreadonly)
             : this()
         {
             this.ShareSettings = sharesettings;

@@ -170,7 +170,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 {
                     IncludeNoneOption = x.IncludeNoneOption,
                     Label = x.Label,
-                    Options = x.Options.Select(y => new Analysis.Simulation.ScenarioOption() { Label = y.Label, Variables = y.Variables.ToArray() }).ToArray(),
+                    Options = x.Options.Select(y => new ScenarioOption() { Label = y.Label, Variables = y.Variables.ToArray() }).ToArray(),
                     Settings = x.Settings.Clone()
                 }).ToArray();
 
@@ -331,7 +331,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 {
                     IncludeNoneOption = x.IncludeNoneOption,
                     Label = x.Label,
-                    Options = x.Options.Select(y => new Analysis.Simulation.ScenarioOption() { Label = y.Label, Variables = y.Variables.ToArray() }).ToArray(),
+                    Options = x.Options.Select(y => new ScenarioOption() { Label = y.Label, Variables = y.Variables.ToArray() }).ToArray(),
                     Settings = x.Settings.Clone()
                 }).ToArray();
                 // The sharing and prohibition flags keep their 1.0.1 values; a later step moves

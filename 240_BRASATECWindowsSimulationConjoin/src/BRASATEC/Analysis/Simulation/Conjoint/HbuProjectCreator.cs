@@ -18,7 +18,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
         private ProhibitionsManager localprohibitions = new ProhibitionsManager();
         private ProhibitionsManager prohibitions = new ProhibitionsManager();
         private ConditionalPriceInfo conditionalprice = new ConditionalPriceInfo();
-        private PricingInfo pricinginfo = BRASATEC.Analysis.Simulation.PricingInfo.CreateNew();
+        private PricingInfo pricinginfo = PricingInfo.CreateNew();
         private HoldoutTaskInfo holdouttasks = new HoldoutTaskInfo();
 
         private SerializableDictionary<string, string> projectadditionalsettings =

@@ -172,7 +172,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                                  Options =
                                      x.Options.Select(
                                          y =>
-                                         new BRASATEC.Analysis.Simulation.ScenarioOption
+                                         new ScenarioOption
                                              {
                                                  Label = y.Label,
                                                  Variables = y.Variables.ToArray()

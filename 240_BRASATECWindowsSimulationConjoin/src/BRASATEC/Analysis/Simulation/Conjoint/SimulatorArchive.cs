@@ -297,7 +297,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 this.info = info;
                 info.AttributeInfo = info.AttributeInfo ?? new AttributeTable();
                 info.ConditionalPriceInfo = info.ConditionalPriceInfo ?? new ConditionalPriceInfo();
-                info.PricingInfo = info.PricingInfo ?? BRASATEC.Analysis.Simulation.PricingInfo.CreateNew();
+                info.PricingInfo = info.PricingInfo ?? PricingInfo.CreateNew();
                 info.HoldoutTasks = info.HoldoutTasks ?? new HoldoutTaskInfo();
                 info.Prohibitions = info.Prohibitions ?? new ProhibitionsManager();
                 info.UtilityRuns = info.UtilityRuns ?? new SimArchiveUtilityRunInfo[0];
