@@ -6,6 +6,7 @@ global using UserInteractionImage = BRASATEC.Desktop.Application.Abstractions.Us
 global using WebUpdateCheckOptions = BRASATEC.Desktop.Application.Abstractions.VersionCheckOptions;
 // Helpers the program calls by simple name.
 global using BRASATEC.Data.XmlSerializers.Core;
+global using BRASATEC.Extensions.Core;
 global using BRASATEC.Shared.SpecializedCollections;
 global using BRASATEC.Shared.UniqueLabelManager;
 // BRASATEC.Analysis.Simulation.Conjoint: the simulation engine, now 005 (abstractions) and 006 (core).
