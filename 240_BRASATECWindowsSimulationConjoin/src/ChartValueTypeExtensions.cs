@@ -18,7 +18,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             switch (func)
             {
-                case ObjectiveFunction.ShareOfPreference:
+                case ObjectiveFunction.Share:
                     // First-choice shares are shown as a percentage of each value as it stands,
                     // with no rescaling; purchase likelihood is charted as a utility.
                     if (method == SimulationMethod.FirstChoice) return ChartValueType.UnnormalizedPercentage;
@@ -26,9 +26,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     // Independent values do not share a total, so they are scaled by 100 instead
                     // of being normalised to sum to 100.
                     return arevaluesindependent ? ChartValueType.UnnormalizedPercentage : ChartValueType.Percentage;
-                case ObjectiveFunction.ChoiceProbabilityPct: return ChartValueType.Utility;
                 case ObjectiveFunction.Revenue:
-                case ObjectiveFunction.RevenueMargin:
                 case ObjectiveFunction.Profit: return ChartValueType.Currency;
                 default: return arevaluesindependent ? ChartValueType.UnnormalizedPercentage : ChartValueType.Percentage;
             }

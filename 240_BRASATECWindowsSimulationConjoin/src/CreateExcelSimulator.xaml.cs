@@ -128,7 +128,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             get
             {
-                if (SelectedSimulationMethod == SimulationMethod.BTU || SelectedSimulationMethod == SimulationMethod.BTE)
+                if (SelectedSimulationMethod == SimulationMethod.ShareOfPreference || SelectedSimulationMethod == SimulationMethod.RandomizedFirstChoice)
                     return System.Windows.Visibility.Visible;
                 return System.Windows.Visibility.Collapsed;
             }

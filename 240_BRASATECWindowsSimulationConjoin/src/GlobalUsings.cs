@@ -7,6 +7,7 @@ global using WebUpdateCheckOptions = BRASATEC.Desktop.Application.Abstractions.V
 // Helpers the program calls by simple name.
 global using BRASATEC.Data.XmlSerializers.Core;
 global using BRASATEC.Extensions.Core;
+global using BRASATEC.Analysis.Simulation.Conjoint.Core;
 global using BRASATEC.Shared.SpecializedCollections;
 global using BRASATEC.Shared.UniqueLabelManager;
 // BRASATEC.Analysis.Simulation.Conjoint: the simulation engine, now 005 (abstractions) and 006 (core).

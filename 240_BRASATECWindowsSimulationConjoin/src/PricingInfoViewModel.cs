@@ -145,7 +145,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 				}
 
 				// set the values
-				string valuefield = table.Type == PricingTableType.Price ? "COST@INTERNAL" : "PRICE@INTERNAL";
+				string valuefield = table.Type == PricingTableType.Cost ? "COST@INTERNAL" : "PRICE@INTERNAL";
 				// The value column read per tuple is chosen by table type: price-type tables read
 				// "COST@INTERNAL", others "PRICE@INTERNAL". Tuple a in the model is paired with
 				// grid row a, so both sides must enumerate in the same order.
@@ -170,7 +170,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 				}
 
 				// set the values
-				string valuefield = table.Type == PricingTableType.Price ? "COST@INTERNAL" : "PRICE@INTERNAL";
+				string valuefield = table.Type == PricingTableType.Cost ? "COST@INTERNAL" : "PRICE@INTERNAL";
 				for (int a = 0; a < table.TupleCount; a++)
 				{
 					// in the gui, grids are row ordered first and then the columns are the options for that row
@@ -547,9 +547,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 				name_service.AddRange(this.PricingTables.Select(t => t.Label), true);
 				name_service.AddRange(this.CostTables.Select(t => t.Label), true);
 
-				// A new table of PricingTableType.Price goes to the cost list, while Increment
+				// A new table of PricingTableType.Cost goes to the cost list, while Increment
 				// tables go to the pricing list.
-				bool addtocost = tablevm.Type == PricingTableType.Price;
+				bool addtocost = tablevm.Type == PricingTableType.Cost;
 				if (tablevm.PerLevel)
 				{
 					// The count before adding is the index of the first table about to be added,
@@ -565,7 +565,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 						// otherwise
 						int priceattributeindex = -1;
 						string costincr = "[Cost]";
-						if (tablevm.Type == PricingTableType.Increment)
+						if (tablevm.Type == PricingTableType.IncrementalPrice)
 						{
 							priceattributeindex = tablevm.AvailablePriceAttributes.ToArray()[tablevm.PriceAttributeSelectedIndex].Value;
 							costincr = "[Incremental]";
@@ -606,7 +606,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 					// if its addtocost then price attribute index is -1
 					// otherwise
 					int priceattributeindex = -1;
-					if (tablevm.Type == PricingTableType.Increment)
+					if (tablevm.Type == PricingTableType.IncrementalPrice)
 					{
 						priceattributeindex = tablevm.AvailablePriceAttributes.ToArray()[tablevm.PriceAttributeSelectedIndex].Value;
 					}

@@ -79,7 +79,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 {
                     var pricingTable = Exercise.PricingInfo.GetTable(idx);
 
-                    if (pricingTable.Type == PricingTableType.Incremental)
+                    if (pricingTable.Type == PricingTableType.IncrementalPrice)
                     {
                         values.Add(pricingTable.PriceAttribute);
                     }
@@ -521,11 +521,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         report.LineFeed(lineFeeds: 1);
                     }
 
-                    // The breakdown of the members of each netted share is skipped for the UDM
-                    // methods, and for scenarios without netted shares.
-                    if (scenario.Settings.NettedShareVariables.Count > 0 &&
-                        scenario.Settings.SimulationMethod != SimulationMethod.UDM &&
-                        scenario.Settings.SimulationMethod != SimulationMethod.UDMHBayes)
+                    // The breakdown of the members of each netted share is skipped for scenarios
+                    // without netted shares.
+                    if (scenario.Settings.NettedShareVariables.Count > 0)
                     {
                         foreach (var nettedshare in SimulationResult.NettedShareLabels)
                         {

@@ -53,7 +53,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     var table = Exercise.PricingInfo.GetTable(tableIndex);
                     // Only incremental tables add their price attribute. Other table types leave
                     // the attribute formatted as a plain level.
-                    if (table.Type == PricingTableType.Incremental) {
+                    if (table.Type == PricingTableType.IncrementalPrice) {
                         attributesToFormatPrice.Add(table.PriceAttribute);
                     }
                 }
@@ -241,7 +241,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             
                             if (label == SimulationResult.NoneLabel) {
                                 // The None row appears only when Utility or Volume is reported.
-                                if (reportobjectives.ContainsAny(ObjectiveFunction.Utility, ObjectiveFunction.Volume)) {
+                                if (reportobjectives.ContainsAny(ObjectiveFunction.Volume)) {
                                     report.Write(SimulationResult.NoneLabel, ReportGridAlignment.Center, ReportGridFontStyle.Regular, ReportGridCellStyles.Bold, SimulatorGridCellStyles.Normal);
 
                                     foreach (var reportObjective in reportobjectives) {
@@ -327,9 +327,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             report.LineFeed(1);
                         }
 
-                        // The per-member breakdown of each netted share is skipped for BTL and
-                        // Elogit.
-                        if (scenario.Settings.NettedShareVariables.Count > 0 && scenario.Settings.SimulationMethod != SimulationMethod.BTL && scenario.Settings.SimulationMethod != SimulationMethod.Elogit) {
+                        if (scenario.Settings.NettedShareVariables.Count > 0) {
                             foreach (var nsLabel in SimulationResult.NettedShareLabels) {
                                 var nsVar = scenario.Settings.NettedShareVariables[nsLabel];
                                 var includedoptionlabels = nsVar;

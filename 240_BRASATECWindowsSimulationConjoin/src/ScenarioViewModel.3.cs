@@ -166,7 +166,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             try
             {
                 ScenarioOptionValue[][] optionvals = scen.Options.Select(s => s.ToOptionValues(Exercise, SimulatorApp.AppSettings.CurrentCulture, true).ToArray()).ToArray();
-                if (optionvals.Any(o => o.Any(v => v.IsRange)) && scen.Settings.SearchSettings.SearchAlgorithm != SearchAlgorithm.Static)
+                if (optionvals.Any(o => o.Any(v => v.IsRange)) && scen.Settings.SearchSettings.SearchAlgorithm != SearchAlgorithm.Sensitivity)
                 {
                     // Search algorithm settings:
                     if (LicensingHelpers.GetLicenseSize(Project) != "Advanced")

@@ -102,13 +102,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             ValueErrorPair[] mainresult = this.SimulationResult.GetSimulationResultsBySegment("Total", objective);
             for (int i = 0; i < mainlabels.Length; i++)
             {
-                // Under share of choice, share of preference or average product score, the row
+                // Under share, the row
                 // whose label equals NoneLabel is skipped. Skipping only the write calls keeps i
                 // aligned, so mainlabels[i] and mainresult[i] must still refer to the same product
                 // in the same order.
-                if (objective.IsOneOf(new ObjectiveFunction[] { ObjectiveFunction.Share_of_Choice, 
-                    ObjectiveFunction.Share_of_Preference, 
-                    ObjectiveFunction.Average_Product_Score }) && mainlabels[i] == this.SimulationResult.NoneLabel)
+                if (objective.IsOneOf(new ObjectiveFunction[] { ObjectiveFunction.Share }) && mainlabels[i] == this.SimulationResult.NoneLabel)
                     continue;
                 report.Write(mainlabels[i], BRASATEC.Analysis.ReportGridAlignment.Center, BRASATEC.Analysis.ReportGridFontStyle.Normal, 
                              BRASATEC.Analysis.ReportGridCellStyles.HeaderCell, SimulatorGridCellStyles.Normal);
@@ -141,11 +139,10 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             // adds one more after its rows, and one final feed follows the last block.
             report.LineFeed(2);
             // The netted share blocks are written only when at least one netted variable is
-            // defined and the method is neither FirstChoice nor LogitRule. Under those two methods
-            // the section is left out entirely, with no placeholder.
+            // defined and the method is not FirstChoice. Under that method the section is left out
+            // entirely, with no placeholder.
             if (scenario.Settings.NettedShareVariables.Count > 0 && 
-                scenario.Settings.SimulationMethod != SimulationMethod.FirstChoice &&
-                scenario.Settings.SimulationMethod != SimulationMethod.LogitRule)
+                scenario.Settings.SimulationMethod != SimulationMethod.FirstChoice)
             {
                 foreach (String netlabel in this.SimulationResult.NettedShareLabels)
                 {

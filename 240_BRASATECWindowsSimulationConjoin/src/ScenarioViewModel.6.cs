@@ -211,7 +211,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     // The None row is skipped for these objectives. The loop keeps i in step with
                     // labels, so metricResult[i] still belongs to labels[i]. This only holds if
                     // metricResult is indexed exactly like labels.
-                    if (objective.IsOneOf(ObjectiveFunction.FirstChoice, ObjectiveFunction.ShareOfPreference, ObjectiveFunction.BeneficialPotential)
+                    if (objective.IsOneOf(ObjectiveFunction.Share)
                         && labels[i] == SimulationResult.NoneLabel)
                     {
                         continue;
@@ -250,8 +250,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 // Repeat for Each Netted Share Variable
                 if (scenario.Settings.NettedShareVariables.Count > 0 &&
-                    scenario.Settings.SimulationMethod != SimulationMethod.ShareOfPreference &&
-                    scenario.Settings.SimulationMethod != SimulationMethod.RankedPreference)
+                    scenario.Settings.SimulationMethod != SimulationMethod.ShareOfPreference)
                 {
                     foreach (var nettedShareLabel in SimulationResult.NettedShareLabels)
                     {

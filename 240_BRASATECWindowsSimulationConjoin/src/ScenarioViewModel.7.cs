@@ -109,7 +109,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     title = "Metric: " + title;
                 }
                 // True for metrics whose table omits the None row.
-                bool flag = CollectionExtensions.IsOneOf(objective, ObjectiveFunction.BestWorstRelativeImportance, ObjectiveFunction.OCRelativeImportance, ObjectiveFunction.ShareOfPreference);
+                bool flag = CollectionExtensions.IsOneOf(objective, ObjectiveFunction.Share);
                 // The metric's own cell style is used for numeric values only; labels and "N/A"
                 // cells use the normal style.
                 SimulatorGridCellStyles gridCellStyle = objective.ToCellStyle(scenario.Settings.SimulationMethod);
@@ -228,7 +228,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 foreach (ObjectiveFunction objective in objectives)
                 {
                     string title = objective.ToReportTitle(scenario.Settings.SimulationMethod, true);
-                    bool flag = CollectionExtensions.IsOneOf(objective, ObjectiveFunction.BestWorstRelativeImportance, ObjectiveFunction.OCRelativeImportance, ObjectiveFunction.ShareOfPreference);
+                    bool flag = CollectionExtensions.IsOneOf(objective, ObjectiveFunction.Share);
                     SimulatorGridCellStyles gridCellStyle = objective.ToCellStyle(scenario.Settings.SimulationMethod);
                     report.Write("Label", ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                     report.Write(title, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
@@ -263,10 +263,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         }
                     }
                     report.LineFeed(2);
-                    // Netted shares are shown only when some are defined and the simulation method
-                    // is neither of the two max-utility attribute share methods. They are written
-                    // under each metric inside each segment's block.
-                    if (scenario.Settings.NettedShareVariables.Count > 0 && scenario.Settings.SimulationMethod != SimulationMethod.MaxUtilAttributeShare && scenario.Settings.SimulationMethod != SimulationMethod.MaxUtilAttributeLevelShare)
+                    // Netted shares are shown only when some are defined. They are written under
+                    // each metric inside each segment's block.
+                    if (scenario.Settings.NettedShareVariables.Count > 0)
                     {
                         foreach (string str2 in this.SimulationResult.NettedShareLabels)
                         {

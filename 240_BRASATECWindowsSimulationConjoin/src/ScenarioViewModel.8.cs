@@ -37,10 +37,6 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             if (segmentkeys.ContainsKey("Other") && SimulationResult.SegmentCounts["Other"] == 0)
                 segmentkeys["Other"] = false;
             var segmentshow = segmentkeys.Values.ToArray();
-            // Preference_JC has no per-respondent values in this sheet, so it is dropped from the
-            // objectives before any header or data column is laid out.
-            if (objectives.Contains(ObjectiveFunction.Preference_JC))
-                objectives = objectives.Except(new ObjectiveFunction[] { ObjectiveFunction.Preference_JC }).ToArray();
 
             // The objective title row is only needed when several objective blocks sit side by
             // side; with a single objective the column headers alone identify it.
@@ -65,7 +61,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     string title = bhv.ToReportTitle(scenario.Settings.SimulationMethod, true);
                     // Only the Shares block carries the None column, so every other block spans
                     // one column fewer when a None option exists.
-                    if ((bhv != ObjectiveFunction.Shares && SimulationResult.HasNoneOption))
+                    if ((bhv != ObjectiveFunction.Share && SimulationResult.HasNoneOption))
                         report.Write(title, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.Border, SimulatorGridCellStyles.Normal, null, null, ncolspan - 1, false);
                     else
                         report.Write(title, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.Border, SimulatorGridCellStyles.Normal, null, null, ncolspan, false);
@@ -92,7 +88,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 // The None column header is written only for Shares, matching the span reduction
                 // in the title row and the value columns written per respondent.
-                if (SimulationResult.HasNoneOption && bhv == ObjectiveFunction.Shares)
+                if (SimulationResult.HasNoneOption && bhv == ObjectiveFunction.Share)
                 {
                     report.Write(SimulationResult.NoneLabel, ReportGridAlignment.General, ReportGridFontStyle.Bold, ReportGridCellStyles.Border | ReportGridCellStyles.Shaded, SimulatorGridCellStyles.Normal, null, null, null, false);
                 }
@@ -126,7 +122,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         // columns, including None only for Shares.
                         var rvars = SimulationResult.OptionLabels.ToList();
                         rvars.AddRange(SimulationResult.NettedShareLabels);
-                        if (SimulationResult.HasNoneOption && objective == ObjectiveFunction.Shares)
+                        if (SimulationResult.HasNoneOption && objective == ObjectiveFunction.Share)
                             rvars.Add(SimulationResult.NoneLabel);
                         var cellstyle = objective.ToCellStyle(scenario.Settings.SimulationMethod);
                         foreach (double d in results.GetValuesAsOrderedArray(rvars, true).Select(x => x[objective].Value))
@@ -140,9 +136,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         private void SimulationGraphsObjectives(ConjointScenario scenario, IAttributeInfo attinfo, ObjectiveFunction[] objectives)
         {
             MultikeyDictionary<string, CategoricalChartDataCollection> sharegraphdataseries = null;
-            // Share charts are built only when the simulation method is neither AbsorbNone nor
-            // PortionNone; otherwise null is passed on.
-            if (scenario.Settings.SimulationMethod != SimulationMethod.AbsorbNone && scenario.Settings.SimulationMethod != SimulationMethod.PortionNone)
+            // Share charts are built for every simulation method the engine has.
             {
                 sharegraphdataseries = new MultikeyDictionary<string, CategoricalChartDataCollection>(2);
                 string[] segmentkeys = SimulationResult.SegmentLabels.ToArray();
@@ -152,7 +146,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     segmentkeys = segmentkeys.Where(l => l != "Other").ToArray();
                 foreach (var s in objectives)
                 {
-                    if (s == ObjectiveFunction.Shares)
+                    if (s == ObjectiveFunction.Share)
                     {
                         string title = s.ToReportTitle(scenario.Settings.SimulationMethod, true);
                         foreach (var key in segmentkeys)
@@ -173,9 +167,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 string title = s.ToReportTitle(scenario.Settings.SimulationMethod, true);
                 List<string> rkeys = SimulationResult.MainReportLabels.ToList();
-                // The None option is charted only for Shares and Preference_JC; for every other
+                // The None option is charted only for Shares; for every other
                 // objective it is removed from the categories.
-                if (!s.IsOneOf(ObjectiveFunction.Shares, ObjectiveFunction.Preference_JC))
+                if (!s.IsOneOf(ObjectiveFunction.Share))
                     rkeys.RemoveAll(x => x == SimulationResult.NoneLabel);
                 ObservableCollection<CategoricalChartSeries> sc = new ObservableCollection<CategoricalChartSeries>();
                 ObservableCollection<CategoricalChartSeries> sd = new ObservableCollection<CategoricalChartSeries>();
@@ -217,7 +211,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             // The sensitivity method chosen in the search settings decides between the exhaustive
             // search and the basic sensitivity routine.
-            if (scenario.Settings.SearchSettings.SensitivityMethod == SensitivityMethod.ExhaustiveSearch)
+            if (scenario.Settings.SearchSettings.SensitivityMethod == SensitivityMethod.Exhaustive)
                 ExhaustiveSensitivity(report, scenario, attinfo, objectives, utilityprovider);
             else
                 BasicSensitivity(report, scenario, attinfo, objectives, utilityprovider);

@@ -156,9 +156,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     // objective drops any label equal to "None".
                     switch (obj)
                     {
-                        case ObjectiveFunction.FirstChoice:
+                        case ObjectiveFunction.Share:
                             break;
-                        case ObjectiveFunction.PurchaseFrequency:
+                        case ObjectiveFunction.Volume:
                             break;
                         default:
                             mainreportlabels = mainreportlabels.Where(t => t != "None").ToArray();

@@ -603,7 +603,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         public static IEnumerable<string> SearchAlgorithms
         {
             // Lists only these three algorithms, in this order, not every value of the enum.
-            get { return new[] { SearchAlgorithm.Sensitivity, SearchAlgorithm.LinearSearch, SearchAlgorithm.HybridSearch }.Select(x => x.ToDescription()); }
+            get { return new[] { SearchAlgorithm.Sensitivity, SearchAlgorithm.Exhaustive, SearchAlgorithm.Grid }.Select(x => x.ToDescription()); }
         }
 
         public SearchAlgorithm SelectedSearchAlgorithm

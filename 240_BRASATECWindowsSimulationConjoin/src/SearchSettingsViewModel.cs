@@ -18,7 +18,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
 
     private bool isreadonly;
 
-    private SearchAlgorithm algorithm = SearchAlgorithm.Line;
+    private SearchAlgorithm algorithm = SearchAlgorithm.Exhaustive;
 
     private ObservableCollection<ObjectiveItem> objectives;
 
@@ -70,9 +70,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
           Label=ObjectiveFunction.Profit.ToDescription(),
           Checked=searchsettings.Objectives.Contains(ObjectiveFunction.Profit)},
         new ObjectiveItem(() => { vm.IsDirty = true;}) {
-          Objective=ObjectiveFunction.UnitShare,
-          Label=ObjectiveFunction.UnitShare.ToDescription(),
-          Checked=searchsettings.Objectives.Contains(ObjectiveFunction.UnitShare)},
+          Objective=ObjectiveFunction.Volume,
+          Label=ObjectiveFunction.Volume.ToDescription(),
+          Checked=searchsettings.Objectives.Contains(ObjectiveFunction.Volume)},
       };
       vm.Objectives = objectives;
       ObservableCollection<ObjectiveLimitItem> objectivelimits = new ObservableCollection<ObjectiveLimitItem>();
@@ -177,7 +177,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
           ObjectiveFunction.Share,
           ObjectiveFunction.Revenue,
           ObjectiveFunction.Profit,
-          ObjectiveFunction.UnitShare }
+          ObjectiveFunction.Volume }
         .Select(o => o.ToDescription());
       } }
     /// <summary>

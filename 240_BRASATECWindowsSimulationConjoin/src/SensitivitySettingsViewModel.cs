@@ -89,11 +89,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 switch (SelectedMode)
                 {
-                    case SensitivityMethod.Standard:
+                    case SensitivityMethod.Sequential:
                         return "The attributes selected are varied one at a time across their levels, for each of the selected products considered one at a time.";
                     case SensitivityMethod.Parallel:
                         return "May only be used if two or more products are selected. This method proceeds just like standard mode, except that all selected products are modified in parallel with respect to the sensitivity attribute. In other words, all selected products are set to the first level of the first selected attribute, then all selected products are set to the second level of the first attribute, etc.";
-                    case SensitivityMethod.Factorial:
+                    case SensitivityMethod.Exhaustive:
                         return "May be used only if one product (and one or multiple attributes) or one attribute (together with one or multiple products) is selected. All possible selected product/attribute combinations are varied. Warning: if you select too many products or attributes, it can result in very long run times. The maximum allowed number of combinations to simulate in this mode is 300.";
                     default:
                         return "Please select a sensitivity mode.";

@@ -64,7 +64,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             ExternalEffectsSettings settings = vm.scenario.Settings.ExternalEffectsSettings;
 
             // Any method other than the multiplier one maps to index 0, the utility adjustment.
-            vm.AdjustmentTypeIndex = (settings.ShareAdjustmentMethod == ShareAdjustmentMethod.MultiplierAdjustment) ? 1 : 0;
+            vm.AdjustmentTypeIndex = (settings.ShareAdjustmentMethod == ShareAdjustmentMethod.Multiplier) ? 1 : 0;
 
             // Initialize the share adjustments.
             bool hasNone = vm.exercise.NoneParameter && vm.scenario.IncludeNoneOption;
@@ -417,7 +417,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             // Both adjustment arrays are saved whatever the chosen method, so switching methods
             // later keeps the values.
-            settings.ShareAdjustmentMethod = (AdjustmentTypeIndex == 1) ? ShareAdjustmentMethod.MultiplierAdjustment : ShareAdjustmentMethod.UtilityAdjustment;
+            settings.ShareAdjustmentMethod = (AdjustmentTypeIndex == 1) ? ShareAdjustmentMethod.Multiplier : ShareAdjustmentMethod.Utility;
 
             // clear if different length than adjustments
             if (settings.MultiplierAdjustments == null || settings.MultiplierAdjustments.Length != this.ShareAdjustments.Count())

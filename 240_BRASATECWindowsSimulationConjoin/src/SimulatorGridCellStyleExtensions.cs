@@ -6,19 +6,19 @@ namespace BRASATEC.Windows.Simulation.Conjoint
     internal static class SimulatorGridCellStyleExtensions
     {
         /// <summary>
-        /// Frequency under RandomFirstChoice is shown as a plain number and otherwise as a
-        /// percentage. ChoiceWillingness is plain, and every other objective is formatted as
+        /// Share under RandomizedFirstChoice is shown as a plain number and otherwise as a
+        /// percentage. Volume is plain, and every other objective is formatted as
         /// currency.
         /// </summary>
         public static SimulatorGridCellStyles ToCellStyle(this ObjectiveFunction func, SimulationMethod method)
         {
-            if (func == ObjectiveFunction.Frequency)
+            if (func == ObjectiveFunction.Share)
             {
-                if (method == SimulationMethod.RandomFirstChoice)
+                if (method == SimulationMethod.RandomizedFirstChoice)
                     return SimulatorGridCellStyles.Normal;
                 return SimulatorGridCellStyles.Percentage;
             }
-            if ((func == ObjectiveFunction.ChoiceWillingness))
+            if ((func == ObjectiveFunction.Volume))
             {
                 return SimulatorGridCellStyles.Normal;
             }

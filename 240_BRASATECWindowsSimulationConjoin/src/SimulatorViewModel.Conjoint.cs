@@ -153,7 +153,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     // "None" stays in the label list only for FirstChoiceCount and PurchaseIntent.
                     // For every other objective it is removed, and product indices then refer to
                     // positions in the shortened list.
-                    if (objective != ObjectiveFunction.FirstChoiceCount && objective != ObjectiveFunction.PurchaseIntent)
+                    if (objective != ObjectiveFunction.Share)
                     {
                         astrOptionLabels = astrOptionLabels.Where(t => t != "None").ToArray();
                     }
@@ -295,7 +295,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                         // Same rule as the charts: "None" is kept only for FirstChoiceCount and
                         // PurchaseIntent, so prod indexes the same list in both places.
-                        if (objective != ObjectiveFunction.FirstChoiceCount && objective != ObjectiveFunction.PurchaseIntent)
+                        if (objective != ObjectiveFunction.Share)
                         {
                             astrOptionLabels = astrOptionLabels.Where(t => t != "None").ToArray();
                         }
@@ -701,7 +701,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                             // The None row is added only for the two objectives that keep "None"
                             // in their results.
-                            if (SimulationResult.HasNoneOption && objective.IsOneOf(new[] { ObjectiveFunction.FirstChoiceCount, ObjectiveFunction.PurchaseIntent }))
+                            if (SimulationResult.HasNoneOption && objective.IsOneOf(new[] { ObjectiveFunction.Share }))
                             {
                                 report.Write(SimulationResult.NoneLabel, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.HasBackgroundColor, SimulatorGridCellStyles.Normal, default(int?));
 
@@ -830,7 +830,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 report.LineFeed();
                             }
 
-                            if (SimulationResult.HasNoneOption && objective.IsOneOf(new[] { ObjectiveFunction.FirstChoiceCount, ObjectiveFunction.PurchaseIntent }))
+                            if (SimulationResult.HasNoneOption && objective.IsOneOf(new[] { ObjectiveFunction.Share }))
                             {
                                 report.Write(SimulationResult.NoneLabel, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.HasBackgroundColor, SimulatorGridCellStyles.Normal, default(int?));
 
