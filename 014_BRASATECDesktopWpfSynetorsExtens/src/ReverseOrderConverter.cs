@@ -10,7 +10,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
     using System.Windows.Data;
 
     [ExcludeFromCodeCoverage]
-    class ReverseOrderConverter : IValueConverter
+    public class ReverseOrderConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {

@@ -70,7 +70,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     string functionname = typedtext.Substring(0, openbraceindex);
                     // Returns the zero-based index of the parameter the caret is in, or -1 when no
                     // parameter is active.
-                    int selectedparamindex = ScenarioSpecExpressionParser.ParseSyntaxHighlighting(typedtext, valuemappings, locale);
+                    int selectedparamindex = ScenarioScriptExpressionEvaluator.ParseSyntaxHighlighting(typedtext, valuemappings, locale);
 
                     string[] possibleHelpers = helpertexts.Where(t => t.StartsWith(functionname, StringComparison.InvariantCultureIgnoreCase)).ToArray();
                     if (possibleHelpers == null || possibleHelpers.Length == 0)

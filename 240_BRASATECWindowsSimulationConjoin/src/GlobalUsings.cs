@@ -7,6 +7,14 @@ global using WebUpdateCheckOptions = BRASATEC.Desktop.Application.Abstractions.V
 // Helpers the program calls by simple name.
 global using BRASATEC.Data.XmlSerializers.Core;
 global using BRASATEC.Extensions.Core;
+global using BRASATEC.Desktop.Wpf.Application;
+global using ReverseOrderConverter = BRASATEC.Desktop.Wpf.SynetorsExtensions.ReverseOrderConverter;
+global using BRASATEC.Analysis.ScenarioScript.Core;
+global using BRASATEC.Files.Conjoint.LegacyLevelValuesFile.Abstractions;
+global using BRASATEC.Files.Readers.Conjoint.LegacyHbu;
+global using BRASATEC.Files.Readers.Conjoint.LegacyVal;
+global using DefaultSegmentProvider = BRASATEC.Analysis.Segmentation.DefaultSegmentProvider;
+global using DefaultRespondentWeightingProvider = BRASATEC.Analysis.Weighting.DefaultRespondentWeightingProvider;
 global using BRASATEC.Analysis.Simulation.Conjoint.Core;
 global using BRASATEC.Shared.SpecializedCollections;
 global using BRASATEC.Shared.UniqueLabelManager;

@@ -121,7 +121,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         // one segment.
                         if (settingsvm.SegmentOptions.Count == 0 || settingsvm.SegmentOptions.All(v => v.IsChecked == false))
                         {
-                            segmentation = new SingleSegmentProvider();
+                            segmentation = new DefaultSegmentProvider();
                         }
                         else
                         {
@@ -357,7 +357,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             ISegmentationProvider segmentation = null;
                             if (settingsvm.SegmentOptions.Count == 0 || settingsvm.SegmentOptions.All(v => v.IsChecked == false))
                             {
-                                segmentation = new SingleSegmentProvider();
+                                segmentation = new DefaultSegmentProvider();
                             }
                             else
                             {

@@ -543,7 +543,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                         //Attribute Data
                         IAttributeInfo attdata = hbuext.GetAttributeModel();
-                        string valFile = Path.ChangeExtension(ofd.FileName, LegacyLevelValuesFile.FileExtension);
+                        string valFile = Path.ChangeExtension(ofd.FileName, LegacyLevelValuesFileInfo.FileExtension);
                         if (File.Exists(valFile))
                         {
                             LegacyLevelValuesFileReader val = LegacyLevelValuesFileReader.Read(valFile);
@@ -945,7 +945,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 }
                             }
 
-                            string valFile = Path.ChangeExtension(this.UtilitiesFile, LegacyLevelValuesFile.FileExtension);
+                            string valFile = Path.ChangeExtension(this.UtilitiesFile, LegacyLevelValuesFileInfo.FileExtension);
                             if (File.Exists(valFile))
                             {
                                 LegacyLevelValuesFileReader val = LegacyLevelValuesFileReader.Read(valFile);

@@ -270,7 +270,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 // A single segment is used when no segment options are present or every option is
                 // explicitly unchecked. A null (indeterminate) option counts as selected.
                 if (SegmentOptions.Count == 0 || SegmentOptions.All(v => v.IsChecked == false))
-                    segmentation = new SingleSegmentProvider();
+                    segmentation = new DefaultSegmentProvider();
                 else
                     segmentation = new SegmentationProvider(DemographicProvider, SegmentOptions);
 

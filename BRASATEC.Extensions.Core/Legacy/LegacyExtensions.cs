@@ -54,7 +54,7 @@ namespace BRASATEC
 
     public static class StringExtensions
     {
-        public static string Copy(string text) => text == null ? null : new string(text.ToCharArray());
+        public static string Copy(this string text) => text == null ? null : new string(text.ToCharArray());
 
         public static bool IsNumber(this string text, CultureInfo locale) => Core.StringExtensions.IsNumber(text, locale);
 
