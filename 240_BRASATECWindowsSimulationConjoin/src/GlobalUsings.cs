@@ -7,6 +7,7 @@ global using WebUpdateCheckOptions = BRASATEC.Desktop.Application.Abstractions.V
 // Helpers the program calls by simple name.
 global using BRASATEC.Data.XmlSerializers.Core;
 global using BRASATEC.Extensions.Core;
+global using BRASATEC.Diagnostics.Core;
 global using BRASATEC.Desktop.Wpf.Application;
 global using ReverseOrderConverter = BRASATEC.Desktop.Wpf.SynetorsExtensions.ReverseOrderConverter;
 global using BRASATEC.Analysis.ScenarioScript.Core;
@@ -47,6 +48,7 @@ global using ShareAdjustmentMethod = BRASATEC.Analysis.Simulation.Conjoint.Abstr
 global using RandomizedFirstChoiceSettings = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.RandomizedFirstChoiceSettings;
 global using ShareOfPreferenceSettings = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.ShareOfPreferenceSettings;
 global using ObjectiveLimit = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.ObjectiveLimit;
+global using IPricingEvaluator = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.IPricingEvaluator;
 global using HoldoutTaskInfo = BRASATEC.Analysis.Simulation.Conjoint.Core.HoldoutTaskInfo;
 global using PricingInfo = BRASATEC.Analysis.Simulation.Conjoint.Core.PricingInfo;
 global using SimulationResult = BRASATEC.Analysis.Simulation.Conjoint.Core.SimulationResult;

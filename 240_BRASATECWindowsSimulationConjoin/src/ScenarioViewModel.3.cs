@@ -284,7 +284,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         respondentweightingprovider = new RespondentWeightingProvider(DemographicProvider, WeightOptions.Single(v => v.IsChecked == true).Name);
                 }
 
-                SimulationResult result = ScenarioAnalysis.Run(scen, utilities, scen.Settings.Exponent, Exercise, segmentation, respondentweightingprovider, SimulatorApp.AppSettings.CurrentCulture, progress, new MessageBoxUserInteraction()); // Run the simulation using the current settings
+                SimulationResult result = new ScenarioAnalysis().Run(scen, utilities, scen.Settings.Exponent, Exercise, segmentation, respondentweightingprovider, SimulatorApp.AppSettings.CurrentCulture, progress, new MessageBoxUserInteraction()); // Run the simulation using the current settings
 
                 // Error check
                 if (!result.Success)
