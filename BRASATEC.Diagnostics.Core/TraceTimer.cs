@@ -23,12 +23,20 @@ namespace BRASATEC.Diagnostics.Core
 
         public void Finish()
         {
+            Finish(true);
+        }
+
+        /// <summary>
+        /// Stops the timer; the time is written only when write is true.
+        /// </summary>
+        public void Finish(bool write)
+        {
             if (_finished)
                 return;
 
             _finished = true;
             _watch.Stop();
-            if (_enabled)
+            if (_enabled && write)
                 Trace.WriteLine($"{_message}: {_watch.Elapsed.TotalMilliseconds:0.0} ms");
         }
 

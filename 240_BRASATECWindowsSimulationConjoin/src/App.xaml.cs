@@ -283,9 +283,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 var info = WebUpdateCheck.CheckForUpdate("IXTALIA", appversion);
                 if (info != null && WebUpdateCheck.CompareVersions(info.Latest.Version, appversion) > 0)
                 {
-                    VersionUpdateWindow window = new VersionUpdateWindow() { ShowStartupOption = false };
-                    window.Initialize(info, WebUpdateCheckOptions.NotifyUpdates, true);
-                    window.ShowDialog();
+                    VersionUpdateWindow updatewindow = new VersionUpdateWindow() { ShowStartupOption = false };
+                    updatewindow.Initialize(info, WebUpdateCheckOptions.NotifyUpdates, true);
+                    updatewindow.ShowDialog();
                 }
 
                 string[] args = e.Args;

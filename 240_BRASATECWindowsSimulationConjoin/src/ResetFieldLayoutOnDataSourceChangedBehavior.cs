@@ -89,18 +89,18 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 if (remainingRecordCount < recordCountInClipboard)
                 {
                     var dataSource = dataGrid.DataSource;
-                    if (dataSource is ObservableCollection<Application.BindableDynamicDictionary> ||
-                        dataSource is Application.DynamicDictionaryCollection)
+                    if (dataSource is ObservableCollection<BindableDynamicDictionary> ||
+                        dataSource is DynamicDictionaryCollection)
                     {
                         // A DynamicDictionaryCollection passes the check above but is cast as an
                         // ObservableCollection of BindableDynamicDictionary, so it must derive
                         // from that type or the cast yields null.
-                        var collection = dataSource as ObservableCollection<Application.BindableDynamicDictionary>;
+                        var collection = dataSource as ObservableCollection<BindableDynamicDictionary>;
                         // The loop adds (needed - remaining - 1) rows. With 5 clipboard lines and
                         // 2 remaining rows it adds 2, counting on the grid to add one more itself.
                         for (int i = 1; i < recordCountInClipboard - remainingRecordCount; i++)
                         {
-                            collection.Add(new Application.BindableDynamicDictionary());
+                            collection.Add(new BindableDynamicDictionary());
                         }
                         return;
                     }

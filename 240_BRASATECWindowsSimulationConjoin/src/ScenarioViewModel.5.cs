@@ -47,7 +47,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                  BRASATEC.Analysis.ReportGridCellStyles.None, SimulatorGridCellStyles.Normal, 24, null);
             // Respondent counts exist only for individual-level utilities. With any other utility
             // type, the title is followed directly by the results table.
-            if (utilityprovider.UtilityType == BRASATEC.Analysis.UtilityType.Individual)
+            if (utilityprovider.UtilityType == UtilityType.Individual)
             {
                 report.LineFeed(1);
                 report.Write("Respondent Count", BRASATEC.Analysis.ReportGridAlignment.Center, BRASATEC.Analysis.ReportGridFontStyle.Normal, 

@@ -138,7 +138,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             // Results is keyed by the pair {segment, row label}, and each entry
                             // maps an objective to its value and error. The cast assumes every
                             // entry is that dictionary type.
-                            report.Write(((Dictionary<ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Value, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
+                            report.Write(((Dictionary<ObjectiveFunction, ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Value, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                         }
                         report.LineFeed();
                     }
@@ -167,9 +167,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             // Either failure prints "N/A" in the normal cell style instead of the
                             // metric's style. The same rule is repeated in the segment details and
                             // netted share tables, so change all three together.
-                            if (this.SimulationResult.SegmentCounts[str] > 1 && ((Dictionary<ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Error != double.Epsilon)
+                            if (this.SimulationResult.SegmentCounts[str] > 1 && ((Dictionary<ObjectiveFunction, ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Error != double.Epsilon)
                             {
-                                report.Write(((Dictionary<ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Error, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
+                                report.Write(((Dictionary<ObjectiveFunction, ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Error, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                             }
                             else
                             {
@@ -240,7 +240,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     {
                         if (!(array1[index] == this.SimulationResult.NoneLabel & flag))
                         {
-                            BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair valueErrorPair = ((Dictionary<ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str1, array1[index] }])[objective];
+                            ValueErrorPair valueErrorPair = ((Dictionary<ObjectiveFunction, ValueErrorPair>)this.SimulationResult.Results[new string[] { str1, array1[index] }])[objective];
                             report.Write(array1[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                             report.Write(valueErrorPair.Value, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                             // Same test as the summary standard errors table: a segment of one
@@ -287,7 +287,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             {
                                 // Rows are looked up by the netted variable names rather than by
                                 // the main report labels, so the None filter does not apply here.
-                                BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair valueErrorPair = ((Dictionary<ObjectiveFunction, BRASATEC.Analysis.Simulation.Conjoint.ValueErrorPair>)this.SimulationResult.Results[new string[] { str1, strArray[index] }])[objective];
+                                ValueErrorPair valueErrorPair = ((Dictionary<ObjectiveFunction, ValueErrorPair>)this.SimulationResult.Results[new string[] { str1, strArray[index] }])[objective];
                                 report.Write(strArray[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                                 report.Write(valueErrorPair.Value, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                                 // Uses the segment's respondent count, not anything tied to the

@@ -133,7 +133,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
       int defval;
       // Reads the min and max of the GridReplications integer setting from its attribute; the
       // default value is not used.
-      BRASATEC.Application.IntegerSettingAttribute.GetSettings<SearchEngineSettings>("GridReplications", out defval, out vm.gridrepmin, out vm.gridrepmax);
+      IntegerSettingAttribute.GetSettings<SearchEngineSettings>("GridReplications", out defval, out vm.gridrepmin, out vm.gridrepmax);
 
       vm.IsDirty = false;
       return vm;
@@ -280,7 +280,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
     /// </summary>
     private void CloseWindowSave(object parameter) {
 
-      Application.UIServices.SetBusyState();
+      UIServices.SetBusyState();
       Window wnd = parameter as Window;
       if (wnd != null) {
         wnd.Close();
