@@ -13,7 +13,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
     /// <summary>
     /// One price table for each price attribute, and disabled tables are kept in the list.
     /// </summary>
-    public class ConditionalPriceInfo : List<ConditionalPriceTable>
+    public class ConditionalPriceInfo : List<ConditionalPriceTable>, IConditionalPriceInfo
     {
         public IEnumerable<int> PriceAttributes
         {

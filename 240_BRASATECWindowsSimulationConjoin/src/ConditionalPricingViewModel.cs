@@ -143,7 +143,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 			}
 
 			// Create view models for each conditional price table
-			for (int i = 0; i < cpinfo.TableCount; i++)
+			for (int i = 0; i < cpinfo.Count; i++)
 			{
 				int priceattidx = -1;
 				int[] indices = null;
@@ -634,16 +634,16 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 			{
 				// Tables are removed from the end so that the remaining indices stay valid while
 				// the loop runs.
-				while (externalcpinfo.TableCount > 0)
+				while (externalcpinfo.Count > 0)
 				{
-					externalcpinfo.RemoveTable(externalcpinfo.TableCount - 1);
+					externalcpinfo.RemoveTable(externalcpinfo.Count - 1);
 				}
 			}
 
 			// localcpinfo must not be null. Only externalcpinfo is null-checked.
-			while (localcpinfo.TableCount > 0)
+			while (localcpinfo.Count > 0)
 			{
-				localcpinfo.RemoveTable(localcpinfo.TableCount - 1);
+				localcpinfo.RemoveTable(localcpinfo.Count - 1);
 			}
 
 			// Separate counters track each table's position in its own target, because AddTable

@@ -8,6 +8,7 @@ global using WebUpdateCheckOptions = BRASATEC.Desktop.Application.Abstractions.V
 global using BRASATEC.Data.XmlSerializers.Core;
 global using BRASATEC.Extensions.Core;
 global using BRASATEC.Diagnostics.Core;
+global using BRASATEC.Analysis.Simulation.Conjoint;
 global using BRASATEC.Shared.CombinationEnumerator;
 global using BRASATEC.Desktop.Wpf.Application;
 global using ReverseOrderConverter = BRASATEC.Desktop.Wpf.SynetorsExtensions.ReverseOrderConverter;

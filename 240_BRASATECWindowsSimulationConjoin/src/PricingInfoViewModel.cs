@@ -57,7 +57,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 				}
 			}
 
-			for (int a = 0; a < vm.PricingInfo.TableCount; a++)
+			for (int a = 0; a < vm.PricingInfo.Count; a++)
 			{
 				var tablevm = PricingInfoTableViewModel.FromModel(vm.PricingInfo.GetTable(a), vm, vm.AttributeInfo);
 				if (tablevm.Type == PricingInfoTableViewModel.PricingTableVMType.IncrementalPrice)
@@ -125,7 +125,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
 		internal IPricingInfo ToModel()
 		{
-			var model = PricingInfo.CreateNew();
+			var model = new PricingInfo();
 			foreach (var tablevm in this.PricingTables)
 			{
 				if (tablevm.Type == PricingInfoTableViewModel.PricingTableVMType.BasePrice)

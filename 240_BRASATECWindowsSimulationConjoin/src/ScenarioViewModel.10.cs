@@ -75,7 +75,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             if (Exercise.PricingInfo.HasIncrementalPricingTables)
             {
-                for (int idx = 0; idx < Exercise.PricingInfo.TableCount; idx++)
+                for (int idx = 0; idx < Exercise.PricingInfo.Count; idx++)
                 {
                     var pricingTable = Exercise.PricingInfo.GetTable(idx);
 

@@ -49,7 +49,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             List<double> attributesToFormatPrice = SimulationResult.OptionVariablesWithInterpolatedValues.Select(tuple => tuple.Item1).Distinct().ToList(); // only distinct values are required
             
             if (Exercise.PricingInfo.HasIncrementalPricingTables) {
-                for (int tableIndex = 0; tableIndex < Exercise.PricingInfo.TableCount; tableIndex++) {
+                for (int tableIndex = 0; tableIndex < Exercise.PricingInfo.Count; tableIndex++) {
                     var table = Exercise.PricingInfo.GetTable(tableIndex);
                     // Only incremental tables add their price attribute. Other table types leave
                     // the attribute formatted as a plain level.

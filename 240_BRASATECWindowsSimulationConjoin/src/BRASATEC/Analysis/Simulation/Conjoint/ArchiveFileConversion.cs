@@ -130,13 +130,13 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 result.ConditionalPriceInfo = new ConditionalPriceInfo();
                 // Tables are re-added in source order, so index t in the new object matches t in
                 // the source when setting the missing-values and enabled flags.
-                for (int t = 0; t < source.ConditionalPriceInfo.TableCount; t++)
+                for (int t = 0; t < source.ConditionalPriceInfo.Count; t++)
                 {
                     // Empty starting values are only placeholders; GetTable fills them through the
                     // ref parameters.
                     var freq = new double[0]; var variablesUsed = new int[0][]; var tableForAttributesUsed = 0; var attributesUsedForTable = new int[0];
                     var labels = new string[0];
-                    source.ConditionalPriceInfo.GetTable(t, ref tableForAttributesUsed, ref attributesUsedForTable, ref variablesUsed, ref freq, ref labels);
+                    source.ConditionalPriceInfo.GetTable(t, out tableForAttributesUsed, out attributesUsedForTable, out variablesUsed, out freq, out labels);
                     result.ConditionalPriceInfo.AddTable(tableForAttributesUsed, attributesUsedForTable, variablesUsed, freq, labels);
                     result.ConditionalPriceInfo.SetMissingsIncluded(t, source.ConditionalPriceInfo.IsMissingsIncluded(t));
                     result.ConditionalPriceInfo.SetTableEnabled(t, source.ConditionalPriceInfo.IsTableEnabled(t));
@@ -145,7 +145,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 result.HoldoutTasks = new HoldoutTaskInfo();
                 // Holdout tasks are copied one at a time through the GetTask/AddTask pair, keeping
                 // their order.
-                for (int t = 0; t < source.HoldoutTasks.TaskCount; t++)
+                for (int t = 0; t < source.HoldoutTasks.Count; t++)
                 {
                     string taskLabel = null; bool isMonadic = false; string[][] taskProducts = new string[0][]; double[] taskShares = new double[0]; bool isFixedShares = false; double fixedHoldoutShare = 0;
                     source.HoldoutTasks.GetTask(t, ref taskLabel, ref isMonadic, ref taskProducts, ref taskShares, ref isFixedShares, ref fixedHoldoutShare);
@@ -297,20 +297,20 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 result.SelectedUtilityRun = source.SelectedUtilityRun;
                 result.AttributeInfo = Data.Conjoint.AttributeTable.Create(source.AttributeInfo);
                 result.ConditionalPriceInfo = new ConditionalPriceInfo();
-                for (int t = 0; t < source.ConditionalPriceInfo.TableCount; t++)
+                for (int t = 0; t < source.ConditionalPriceInfo.Count; t++)
                 {
                     var freq = new double[0]; var variablesUsed = new int[0][]; var tableForAttributesUsed = 0; var attributesUsedForTable = new int[0];
                     var labels = new string[0];
-                    source.ConditionalPriceInfo.GetTable(t, ref tableForAttributesUsed, ref attributesUsedForTable, ref variablesUsed, ref freq, ref labels);
+                    source.ConditionalPriceInfo.GetTable(t, out tableForAttributesUsed, out attributesUsedForTable, out variablesUsed, out freq, out labels);
                     result.ConditionalPriceInfo.AddTable(tableForAttributesUsed, attributesUsedForTable, variablesUsed, freq, labels);
                     result.ConditionalPriceInfo.SetMissingsIncluded(t, source.ConditionalPriceInfo.IsMissingsIncluded(t));
                     result.ConditionalPriceInfo.SetTableEnabled(t, source.ConditionalPriceInfo.IsTableEnabled(t));
                 }
                 // 1.0.1 exercises had no pricing data, so every upgraded exercise starts with
                 // default pricing.
-                result.PricingInfo = PricingInfo.CreateNew();
+                result.PricingInfo = new PricingInfo();
                 result.HoldoutTasks = new HoldoutTaskInfo();
-                for (int t = 0; t < source.HoldoutTasks.TaskCount; t++)
+                for (int t = 0; t < source.HoldoutTasks.Count; t++)
                 {
                     string taskLabel = null; bool isMonadic = false; string[][] taskProducts = new string[0][]; double[] taskShares = new double[0]; bool isFixedShares = false; double fixedHoldoutShare = 0;
                     source.HoldoutTasks.GetTask(t, ref taskLabel, ref isMonadic, ref taskProducts, ref taskShares, ref isFixedShares, ref fixedHoldoutShare);

@@ -18,7 +18,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
         private ProhibitionsManager localprohibitions = new ProhibitionsManager();
         private ProhibitionsManager prohibitions = new ProhibitionsManager();
         private ConditionalPriceInfo conditionalprice = new ConditionalPriceInfo();
-        private PricingInfo pricinginfo = PricingInfo.CreateNew();
+        private PricingInfo pricinginfo = new PricingInfo();
         private HoldoutTaskInfo holdouttasks = new HoldoutTaskInfo();
 
         private SerializableDictionary<string, string> projectadditionalsettings =

@@ -107,7 +107,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 exercise.ConditionalPriceInfo = new ConditionalPriceInfo();
                 // AddTable is called in table order. Table i in the new object therefore matches
                 // source index i, and the per-index flag setters below rely on that.
-                for (int i = 0; i < source.ConditionalPriceInfo.TableCount; i++)
+                for (int i = 0; i < source.ConditionalPriceInfo.Count; i++)
                 {
                     // These empty placeholders exist only to satisfy the ref parameters. GetTable
                     // fills them before AddTable reads them.
@@ -116,7 +116,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                     int attribute = 0;
                     int[] levels = new int[0];
                     string[] prices = new string[0];
-                    source.ConditionalPriceInfo.GetTable(i, ref attribute, ref levels, ref variablesValues, ref priceValues, ref prices);
+                    source.ConditionalPriceInfo.GetTable(i, out attribute, out levels, out variablesValues, out priceValues, out prices);
                     exercise.ConditionalPriceInfo.AddTable(attribute, levels, variablesValues, priceValues, prices);
                     exercise.ConditionalPriceInfo.SetMissingsIncluded(i, source.ConditionalPriceInfo.IsMissingsIncluded(i));
                     exercise.ConditionalPriceInfo.SetTableEnabled(i, source.ConditionalPriceInfo.IsTableEnabled(i));
@@ -126,7 +126,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
 
                 exercise.HoldoutTasks = new HoldoutTaskInfo();
                 // Tasks are appended in source order, so each holdout keeps its position.
-                for (int i = 0; i < source.HoldoutTasks.TaskCount; i++)
+                for (int i = 0; i < source.HoldoutTasks.Count; i++)
                 {
                     string label = null;
                     bool useAsHoldout = false;

@@ -75,7 +75,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 AttributeInfo = AttributeTable.Create(exercise.AttributeInfo),
                 NoneParameter = exercise.NoneParameter,
                 ConditionalPriceInfo = exercise.LocalConditionalPriceInfo as ConditionalPriceInfo ?? new ConditionalPriceInfo(),
-                PricingInfo = exercise.PricingInfo as PricingInfo ?? PricingInfo.CreateNew(),
+                PricingInfo = exercise.PricingInfo as PricingInfo ?? new PricingInfo(),
                 HoldoutTasks = exercise.LocalHoldoutTaskInfo as HoldoutTaskInfo ?? new HoldoutTaskInfo(),
                 Prohibitions = exercise.LocalProhibitionInfo as ProhibitionsManager ?? new ProhibitionsManager(),
                 Scenarios = (exercise.Scenarios ?? Enumerable.Empty<ConjointScenario>()).Where(s => scenarios == null || scenarios.Contains(s.Label)).ToArray(),
@@ -297,7 +297,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 this.info = info;
                 info.AttributeInfo = info.AttributeInfo ?? new AttributeTable();
                 info.ConditionalPriceInfo = info.ConditionalPriceInfo ?? new ConditionalPriceInfo();
-                info.PricingInfo = info.PricingInfo ?? PricingInfo.CreateNew();
+                info.PricingInfo = info.PricingInfo ?? new PricingInfo();
                 info.HoldoutTasks = info.HoldoutTasks ?? new HoldoutTaskInfo();
                 info.Prohibitions = info.Prohibitions ?? new ProhibitionsManager();
                 info.UtilityRuns = info.UtilityRuns ?? new SimArchiveUtilityRunInfo[0];
