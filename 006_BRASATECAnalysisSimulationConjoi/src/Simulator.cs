@@ -745,6 +745,13 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
         [ProtoMember(2)]
         public double Error { get; set; }
+
+        /// <summary>
+        /// The bounds of the 95% confidence interval, Error being the standard error.
+        /// </summary>
+        public double LowerCI => Value - 1.96 * Error;
+
+        public double UpperCI => Value + 1.96 * Error;
     }
 
 

@@ -101,7 +101,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             // The match report exists only for individual-level utilities; for other utility types
             // DemographicRespondentCount stays null.
-            if(utilityprovider.UtilityType == UtilityType.IndividualUtilities)
+            if(utilityprovider.UtilityType == UtilityType.Individual)
             {
                 var uids = ((IIndividualUtilities)utilityprovider).RespondentIDs.ToList();
                 var matches = demographics.RespondentIDs.Intersect(uids).Count();

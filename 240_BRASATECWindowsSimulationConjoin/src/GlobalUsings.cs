@@ -16,6 +16,7 @@ global using BRASATEC.Analysis.ScenarioScript.Core;
 global using BRASATEC.Files.Conjoint.LegacyLevelValuesFile.Abstractions;
 global using BRASATEC.Files.Readers.Conjoint.LegacyHbu;
 global using BRASATEC.Files.Readers.Conjoint.LegacyVal;
+global using BRASATEC.Files.Conjoint.LegacyUtilitiesFile.Abstractions;
 global using DefaultSegmentProvider = BRASATEC.Analysis.Segmentation.DefaultSegmentProvider;
 global using DefaultRespondentWeightingProvider = BRASATEC.Analysis.Weighting.DefaultRespondentWeightingProvider;
 global using BRASATEC.Analysis.Simulation.Conjoint.Core;

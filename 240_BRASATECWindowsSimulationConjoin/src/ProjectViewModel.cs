@@ -914,7 +914,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 OpenFileDialog ofd = new OpenFileDialog
                 {
                     Title = "Select Utility File",
-                    DefaultExt = LegacyUtilityFileReader.HbuFileExtension,
+                    DefaultExt = LegacyUtilitiesFileInfo.HbuFileExtension,
                     Filter = SimulatorApp.NewFileFilter,
                     InitialDirectory = this.projectvm.ApplicationSettings.DefaultNewProjectDirectory
                 };
@@ -2694,14 +2694,13 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                         int basegroupcount = baselabels.Count();
                         int concepts = basescenario.Options.Length;
-                        var baseresultvalues = baseresult.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.UtilityValue);
+                        var baseresultvalues = baseresult.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.Share);
                         for (int a = 0; a < baseresultvalues.Length; ++a)
                         {
                             simulationpairs[basecaselabel, baselabels[a]] = baseresultvalues[a];
                         }
-                        // The data style follows the base scenario's method: percentage unless it
-                        // is ManyChoices.
-                        isdiff = basescenario.Settings.SimulationMethod != SimulationMethod.ManyChoices;
+                        // The data style is a percentage.
+                        isdiff = true;
 
                         foreach(var kv in availableresults.Where(x => x.Value.Result.ResultType == "Simulation" && x.Key != basecaselabel))
                         {
@@ -2718,7 +2717,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                             int groupcount = labels.Count();
                             concepts = scenario.Options.Length;
-                            var resultvalues = result.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.UtilityValue);
+                            var resultvalues = result.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.Share);
                             for (int a = 0; a < resultvalues.Length; ++a)
                             {
                                 simulationpairs[kvlabel, labels[a]] = resultvalues[a];
@@ -2836,11 +2835,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                     {
                                         var lbls = result.MainReportLabels.ToArray();
                                         {
-                                            var rsltvals = result.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.UtilityValue);
+                                            var rsltvals = result.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.Share);
                                             for (int a = 0; a < lbls.Count(); ++a)
                                             {
                                                 summaryreport.Write(lbls[a], ReportGridAlignment.Right, ReportGridFontStyle.Regular, ReportGridCellStyles.DataStyle);
-                                                summaryreport.Write(rsltvals[a], ReportGridAlignment.Right, ReportGridFontStyle.Regular, ReportGridCellStyles.DataStyle, ObjectiveFunction.UtilityValue.ToCellStyle(scenario.Settings.SimulationMethod));
+                                                summaryreport.Write(rsltvals[a], ReportGridAlignment.Right, ReportGridFontStyle.Regular, ReportGridCellStyles.DataStyle, ObjectiveFunction.Share.ToCellStyle(scenario.Settings.SimulationMethod));
 
                                                 summaryreport.LineFeed();
                                             }

@@ -131,7 +131,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 // Checks whether every searched variable belongs to one option. If so, the summary
                 // can show full attribute columns for that option. This indexes searchResults[0],
                 // so an empty result list throws here.
-                var formattedSummaryOption = searchResults[0].OptionVariableValues.Select(tmp => tmp.Index).Distinct().Count() == 1;
+                var formattedSummaryOption = searchResults[0].OptionVariableValues.Select(tmp => tmp.Option).Distinct().Count() == 1;
                 if (formattedSummaryOption)
                 {
                     report.LineFeed(lineFeeds: 2);
@@ -187,13 +187,13 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                     // Single() is safe here because the branch was only entered when exactly one
                     // distinct option index exists.
-                    var optionIndex = searchResults[0].OptionVariableValues.Select(tmp => tmp.Index).Distinct().Single();
+                    var optionIndex = searchResults[0].OptionVariableValues.Select(tmp => tmp.Option).Distinct().Single();
                     var optionLabel = SimulationResult.OptionLabels.ToArray()[optionIndex];
                     var singleOption = scenario.Options.Where(tmp => tmp.Label == optionLabel).First();
                     // These are the attribute indices searched in the top result. The attributes
                     // of every other result are read against this set, and Single() below expects
                     // each result to carry exactly one value for each such index.
-                    var intersectingIndexes = searchResults[0].OptionVariableValues.Select(tmp => tmp.Index).OrderBy(tmp => tmp).ToArray();
+                    var intersectingIndexes = searchResults[0].OptionVariableValues.Select(tmp => tmp.Variable).OrderBy(tmp => tmp).ToArray();
                     foreach (var searchResult in searchResults)
                     {
                         if (searchObjectives.Count() > 1)
@@ -236,7 +236,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             // other attributes show the option's fixed level.
                             if (intersectingIndexes.Contains(idx))
                             {
-                                var value = variables.Where(tmp => tmp.Index == idx).Select(tmp => tmp.Value).Single();
+                                var value = variables.Where(tmp => tmp.Variable == idx).Select(tmp => tmp.Value).Single();
                                 report.Write(
                                     FormatLevelValue(attinfo, idx, value, values.Contains(idx)),
                                     ReportGridAlignment.Center,
@@ -442,7 +442,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             // several options.
                             var includedoptionlabels = scenario.Settings.NettedShareVariables[label];
                             var includedoptionindices = scenario.Options.IndicesOf(tmp => includedoptionlabels.Contains(tmp.Label)).ToArray();
-                            var isIncluded = searchResult.OptionVariableValues.Any(tmp => includedoptionindices.Contains(tmp.Index));
+                            var isIncluded = searchResult.OptionVariableValues.Any(tmp => includedoptionindices.Contains(tmp.Option));
                             var fontStyle = isIncluded ? ReportGridFontStyle.Bold : ReportGridFontStyle.Regular;
                             var color = isIncluded ? BRASATEC : (Color?)null;
 
@@ -472,7 +472,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             var option = scenario.Options[optionidx];
                             var variables = searchResult.OptionVariableValues;
 
-                            var isVariable = variables.Any(variable => variable.Index == optionidx);
+                            var isVariable = variables.Any(variable => variable.Option == optionidx);
                             var fontStyle = isVariable ? ReportGridFontStyle.Bold : ReportGridFontStyle.Regular;
                             var color = isVariable ? BRASATEC : (Color?)null;
 
@@ -489,11 +489,10 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                             for (int attidx = 0; attidx < attinfo.AttributeCount; attidx++)
                             {
-                                // The search result's variables are matched on their Index field
-                                // here, and the same field is matched against the option index
-                                // above. A value is only shown when a variable carries this
-                                // attribute index.
-                                var variable = variables.Where(tmp => tmp.Index == attidx);
+                                // The search result's variables are matched on their attribute
+                                // (variable) index here, and on their option index above. A value
+                                // is only shown when a variable carries this attribute index.
+                                var variable = variables.Where(tmp => tmp.Variable == attidx);
                                 if (variable.Count() > 0)
                                 {
                                     var value = variable.Single().Value;
@@ -540,7 +539,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 var option = scenario.Options[optionidx];
                                 var variables = searchResult.OptionVariableValues;
 
-                                var isVariable = variables.Any(variable => variable.Index == optionidx);
+                                var isVariable = variables.Any(variable => variable.Option == optionidx);
                                 var fontStyle = isVariable ? ReportGridFontStyle.Bold : ReportGridFontStyle.Regular;
                                 var color = isVariable ? BRASATEC : (Color?)null;
                                 // The member label takes the bold style but not the highlight
@@ -558,7 +557,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                                 for (int attidx = 0; attidx < attinfo.AttributeCount; attidx++)
                                 {
-                                    var variable = variables.Where(tmp => tmp.Index == attidx);
+                                    var variable = variables.Where(tmp => tmp.Variable == attidx);
                                     if (variable.Count() > 0)
                                     {
                                         var value = variable.Single().Value;

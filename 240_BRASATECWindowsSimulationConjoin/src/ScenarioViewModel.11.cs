@@ -93,7 +93,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     if (searchresults.Count() > 5) {
                         // The wide summary layout, with attribute columns, is used only when every
                         // varied value in the first result belongs to a single option.
-                        int optionCount = searchresults[0].OptionVariableValues.Select(ov => ov.OptionIndex).Distinct().Count();
+                        int optionCount = searchresults[0].OptionVariableValues.Select(ov => ov.Option).Distinct().Count();
                         if (optionCount == 1) {
                             report.LineFeed(2);
                             report.Write("Summary", BRASATEC.Analysis.ReportGridAlignment.Center, BRASATEC.Analysis.ReportGridFontStyle.Bold, BRASATEC.Analysis.ReportGridCellStyles.None, SimulatorGridCellStyles.Normal, 18);
@@ -118,13 +118,13 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                             // Single cannot throw here, because optionCount was checked to be 1
                             // above.
-                            var optionIndex = searchresults[0].OptionVariableValues.Select(ov => ov.OptionIndex).Distinct().Single();
+                            var optionIndex = searchresults[0].OptionVariableValues.Select(ov => ov.Option).Distinct().Single();
                             var optionLabel = SimulationResult.OptionLabels.ToArray()[optionIndex];
                             var option = scenario.Options.Where(m => m.Label == optionLabel).First();
 
                             // These are the attribute indices the search varied for that option.
                             // All other attributes show the option's fixed level.
-                            var orderedExtraObjectives = searchresults[0].OptionVariableValues.Select(ov => ov.AttributeIndex).OrderBy(index => index).ToArray();
+                            var orderedExtraObjectives = searchresults[0].OptionVariableValues.Select(ov => ov.Variable).OrderBy(index => index).ToArray();
 
                             foreach (var searchresult in searchresults) {
                                 report.Write(ids[searchresult.ID], BRASATEC.Analysis.ReportGridAlignment.Right, BRASATEC.Analysis.ReportGridFontStyle.Regular, BRASATEC.Analysis.ReportGridCellStyles.None, SimulatorGridCellStyles.Normal);
@@ -153,7 +153,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                     if (orderedExtraObjectives.Contains(i)) {
                                         // Single expects exactly one varied value for each
                                         // attribute index of the option.
-                                        var searchresultValue = searchresult.OptionVariableValues.Where(ov => ov.AttributeIndex == i).Select(o => o.Value).Single();
+                                        var searchresultValue = searchresult.OptionVariableValues.Where(ov => ov.Variable == i).Select(o => o.Value).Single();
 
                                         report.Write(FormatLevelValue(attinfo, i, searchresultValue, attributesToFormatPrice.Contains(i)), BRASATEC.Analysis.ReportGridAlignment.Right, BRASATEC.Analysis.ReportGridFontStyle.Bold, BRASATEC.Analysis.ReportGridCellStyles.Bold, SimulatorGridCellStyles.Normal, null, attributeHighlightBrush);
                                     } else {
@@ -201,7 +201,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     }
                     // Respondent counts, weighted totals and effective sample size are written
                     // only for rating utilities.
-                    if (utilityprovider.UtilityType == UtilityType.Rating) {
+                    if (utilityprovider.UtilityType == UtilityType.Individual) {
                         //detail section lists respondent counts per segment
                         report.LineFeed(2);
                         report.Write("Respondent Count", BRASATEC.Analysis.ReportGridAlignment.Right, BRASATEC.Analysis.ReportGridFontStyle.Regular, BRASATEC.Analysis.ReportGridCellStyles.Bold, SimulatorGridCellStyles.Normal);
@@ -270,7 +270,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                                 // The group row is highlighted when the search varied the
                                 // attribute option or the price of any member option.
-                                var hasOptionValue = searchresult.OptionVariableValues.Any(ov => includedoptionindices.Contains(ov.OptionIndex) && (ov.AttributeIndex == scenario.Settings.AttributeOptionIndex || ov.AttributeIndex == scenario.GridSearchModel.PriceAttributeIndex));
+                                var hasOptionValue = searchresult.OptionVariableValues.Any(ov => includedoptionindices.Contains(ov.Option));
 
                                 var weight = hasOptionValue ? ReportGridFontStyle.Bold : ReportGridFontStyle.Regular;
                                 var weightBackground = hasOptionValue ? attributeHighlightBrush : (System.Windows.Media.Color?)null;
@@ -296,7 +296,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 // The row is bold and highlighted only when the search changed
                                 // this option's attribute option or its price. Changes to other
                                 // attributes are highlighted cell by cell below.
-                                var hasOptionValue = searchresult.OptionVariableValues.Any(ov => ov.OptionIndex == optionidx && (ov.AttributeIndex == scenario.Settings.AttributeOptionIndex || ov.AttributeIndex == scenario.GridSearchModel.PriceAttributeIndex));
+                                var hasOptionValue = searchresult.OptionVariableValues.Any(ov => ov.Option == optionidx);
 
                                 var weight = hasOptionValue ? ReportGridFontStyle.Bold : ReportGridFontStyle.Regular;
                                 var weightBackground = hasOptionValue ? attributeHighlightBrush : (System.Windows.Media.Color?)null;
@@ -308,7 +308,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 }
 
                                 for (int i = 0; i < attinfo.AttributeCount; ++i) {
-                                    var optionValues = searchresult.OptionVariableValues.Where(ov => ov.OptionIndex == optionidx && ov.AttributeIndex == i);
+                                    var optionValues = searchresult.OptionVariableValues.Where(ov => ov.Option == optionidx && ov.Variable == i);
                                     // A value from the search replaces the option's fixed level
                                     // and is formatted as a price when listed above. Otherwise the
                                     // option's own level is written in regular style with no
@@ -345,7 +345,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                     // This uses the same highlight rule as an ordinary option row,
                                     // so a member stands out when its attribute option or price
                                     // was searched.
-                                    var hasOptionValue = searchresult.OptionVariableValues.Any(ov => ov.OptionIndex == optionidx && (ov.AttributeIndex == scenario.Settings.AttributeOptionIndex || ov.AttributeIndex == scenario.GridSearchModel.PriceAttributeIndex));
+                                    var hasOptionValue = searchresult.OptionVariableValues.Any(ov => ov.Option == optionidx);
 
                                     var weight = hasOptionValue ? ReportGridFontStyle.Bold : ReportGridFontStyle.Regular;
                                     var weightBackground = hasOptionValue ? attributeHighlightBrush : (System.Windows.Media.Color?)null;
@@ -356,7 +356,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                     }
 
                                     for (int i = 0; i < attinfo.AttributeCount; ++i) {
-                                        var optionValues = searchresult.OptionVariableValues.Where(ov => ov.OptionIndex == optionidx && ov.AttributeIndex == i);
+                                        var optionValues = searchresult.OptionVariableValues.Where(ov => ov.Option == optionidx && ov.Variable == i);
                                         if (optionValues.Count() > 0) {
                                             var searchresultValue = optionValues.Single().Value;
 

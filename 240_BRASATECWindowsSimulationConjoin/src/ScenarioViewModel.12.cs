@@ -91,9 +91,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     report.LineFeed();
                 }
                 
-                // Store counts and respondent store-info counts are shown only for the combined
+                // Store counts and respondent store-info counts are shown only for the granular
                 // availability type.
-                if( scenario.Settings.ExternalEffectsSettings.MultiStoreSettings.Type == MultiStoreSimulatorSettings.DataType.Combined )
+                if( scenario.Settings.ExternalEffectsSettings.MultiStoreSettings.Type == MultiStoreSimulatorSettings.DataType.Granular )
                 {
                     report.Write( "Store Count", ReportGridAlignment.Left, ReportGridFontStyle.Bold, BRASATEC.Analysis.ReportGridCellStyles.AltAltRowOrGroupHeader );
                     report.Write( scenario.Settings.ExternalEffectsSettings.MultiStoreSettings.StoreLabels.Count(), ReportGridAlignment.Left, ReportGridFontStyle.Normal, ReportGridCellStyles.Alt );

@@ -67,7 +67,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             
             // Respondent counts, weights and effective sample size only exist for respondent-level
             // utilities, so other utility types skip straight to the results.
-            if (utilityprovider.UtilityType == UtilityType.Respondent)
+            if (utilityprovider.UtilityType == UtilityType.Individual)
             {
                 report.LineFeed(2);
                 if (!multiseg)

@@ -456,7 +456,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 // Segment sizes are written only for random-coefficients utilities. Other utility
                 // types go straight to the per-run tables.
-                if (utilityprovider.UtilityType == UtilityType.RandomCoefficients)
+                if (utilityprovider.UtilityType == UtilityType.Draws)
                 {
                     if (!bMultipleSegments)
                     {
