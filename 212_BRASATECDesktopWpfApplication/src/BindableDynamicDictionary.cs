@@ -44,6 +44,14 @@ namespace BRASATEC.Desktop.Wpf.Application
             return rv;
         }
 
+        /// <summary>
+        /// True when every value is blank as EmptyCopy leaves it: false, null or an empty string.
+        /// </summary>
+        public bool IsEmpty()
+        {
+            return _data.Values.All(v => v == null || (v is bool b && !b) || (v is string s && s.Length == 0));
+        }
+
         public BindableDynamicDictionary EmptyCopy()
         {
             BindableDynamicDictionary rv = new BindableDynamicDictionary();

@@ -19,6 +19,11 @@ namespace BRASATEC.Desktop.Wpf.Application
 
         public static string HelpFile { get; set; }
 
+        /// <summary>
+        /// A host's own help; when set, topics go to it instead of the help file.
+        /// </summary>
+        public static ShowHelpTopicHandler ShowHelpHandler { get; set; }
+
         public static ITelemetry Telemetry { get; set; }
 
         public static string GetHelpTopic(DependencyObject obj)
@@ -97,6 +102,12 @@ namespace BRASATEC.Desktop.Wpf.Application
                 .Replace("<", "_")
                 .Replace("|", "_") + ((helptopic.IndexOf(".htm") == -1) ? ".htm" : "");
                         
+
+            if (ShowHelpHandler != null)
+            {
+                ShowHelpHandler(helptopic);
+                return;
+            }
 
             if (string.IsNullOrEmpty(HelpFile))
             {

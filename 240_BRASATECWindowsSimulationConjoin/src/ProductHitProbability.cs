@@ -17,6 +17,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
         public string Label { get; private set; }
 
+        /// <summary>
+        /// Whether the row is selected in the grid.
+        /// </summary>
+        public bool Selected { get; set; }
+
         public float? Availability
         {
             get { return availability; }

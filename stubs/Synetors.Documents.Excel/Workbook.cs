@@ -42,6 +42,8 @@ namespace Synetors.Documents.Excel
 
         public WorksheetCollection Worksheets { get; }
 
+        public WorkbookWindowOptions WindowOptions { get; } = new WorkbookWindowOptions();
+
         public void SetCurrentFormat(WorkbookFormat format)
         {
             CurrentFormat = format;
@@ -56,6 +58,14 @@ namespace Synetors.Documents.Excel
                 throw new NotSupportedException("Only the Excel 2007 (.xlsx) format can be saved.");
             XlsxWriter.Save(this, fileName);
         }
+    }
+
+    /// <summary>
+    /// How the workbook opens: the sheet shown first.
+    /// </summary>
+    public class WorkbookWindowOptions
+    {
+        public Worksheet SelectedWorksheet { get; set; }
     }
 
     public class WorksheetCollection : IEnumerable<Worksheet>
@@ -83,6 +93,12 @@ namespace Synetors.Documents.Excel
 
         public void Clear() => _sheets.Clear();
 
+        internal void Move(Worksheet sheet, int index)
+        {
+            _sheets.Remove(sheet);
+            _sheets.Insert(index, sheet);
+        }
+
         public IEnumerator<Worksheet> GetEnumerator() => _sheets.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -103,6 +119,14 @@ namespace Synetors.Documents.Excel
         public string Name { get; set; }
 
         public WorksheetRowCollection Rows { get; }
+
+        /// <summary>
+        /// Puts the sheet at this position among the workbook's sheets.
+        /// </summary>
+        public void MoveToIndex(int index)
+        {
+            Workbook.Worksheets.Move(this, index);
+        }
 
         public WorksheetColumnCollection Columns { get; } = new WorksheetColumnCollection();
 

@@ -14,7 +14,12 @@ namespace Synetors.Documents.Excel
             using (var book = new XLWorkbook())
             {
                 foreach (var sheet in workbook.Worksheets)
-                    WriteSheet(book.Worksheets.Add(sheet.Name), sheet, workbook.Culture);
+                {
+                    var ws = book.Worksheets.Add(sheet.Name);
+                    WriteSheet(ws, sheet, workbook.Culture);
+                    if (sheet == workbook.WindowOptions.SelectedWorksheet)
+                        ws.SetTabActive();
+                }
                 book.SaveAs(fileName);
             }
         }

@@ -186,6 +186,7 @@ namespace Synetors.Windows.DataPresenter
 
         public DataRecord Record { get; }
         public Field Field { get; }
+        public DataPresenterBase DataPresenter { get; set; }
         public object Value { get; set; }
         public bool IsActive { get; set; }
         public bool IsSelected { get; set; }
@@ -234,17 +235,17 @@ namespace Synetors.Windows.DataPresenter
     {
     }
 
-    public class SelectedItemHolder
-    {
-        public SelectedRecordCollection Records { get; } = new SelectedRecordCollection();
-        public SelectedCellCollection Cells { get; } = new SelectedCellCollection();
-    }
-
     /// <summary>
     /// The grid's common base: a data source, its field layouts and the records made from it.
     /// </summary>
     public class DataPresenterBase : Control
     {
+        public class SelectedItemHolder
+        {
+            public SelectedRecordCollection Records { get; } = new SelectedRecordCollection();
+            public SelectedCellCollection Cells { get; } = new SelectedCellCollection();
+        }
+
         public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register(
             nameof(DataSource), typeof(IEnumerable), typeof(DataPresenterBase),
             new FrameworkPropertyMetadata(null, (d, e) => ((DataPresenterBase)d).DataSourceChangedCore(e)));

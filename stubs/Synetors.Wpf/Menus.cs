@@ -52,6 +52,13 @@ namespace Synetors.Controls.Grids
     {
         public RowSelectionType RowSelection { get; set; }
         public CellSelectionAction CellClickAction { get; set; }
+        public ObservableCollection<Row> SelectedRows { get; } = new ObservableCollection<Row>();
+    }
+
+    public class Row
+    {
+        public int Index { get; set; }
+        public object Data { get; set; }
     }
 
     public abstract class Column : DependencyObject
@@ -70,6 +77,8 @@ namespace Synetors.Controls.Grids
         public bool AutoGenerateColumns { get; set; } = true;
         public ObservableCollection<Column> Columns { get; } = new ObservableCollection<Column>();
         public SelectionSettings SelectionSettings { get; set; } = new SelectionSettings();
+        public System.Collections.IEnumerable ItemsSource { get; set; }
+        public ObservableCollection<Row> Rows { get; } = new ObservableCollection<Row>();
 
         public event EventHandler<CellClickedEventArgs> CellClicked;
     }
@@ -93,6 +102,7 @@ namespace Synetors.Controls.Editors
 
     public class SelectionChangedEventArgs : EventArgs
     {
+        public System.Collections.IList AddedItems { get; } = new System.Collections.ArrayList();
     }
 
     public class ComboRow : DependencyObject

@@ -49,6 +49,7 @@ namespace Synetors.Windows.Ribbon
 
     public class ApplicationMenu2010 : ItemsControl
     {
+        public bool IsOpen { get; set; }
     }
 
     public class ApplicationMenu2010Item : HeaderedContentControl
