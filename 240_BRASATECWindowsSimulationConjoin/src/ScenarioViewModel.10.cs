@@ -121,9 +121,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 {
                     foreach (var warning in SimulationResult.Warnings)
                     {
-                        report.LineFeed(lineFeeds: 1);
+                        report.LineFeed(iNumRows: 1);
                         report.Write(warning, ReportGridAlignment.Left, ReportGridFontStyle.Regular,
-                            ReportGridCellStyles.Warning, SimulatorGridCellStyles.Normal, color: Colors.DarkRed);
+                            ReportGridCellStyles.Warning, SimulatorGridCellStyles.Normal, foreground: Colors.DarkRed);
                     }
                 }
 
@@ -134,10 +134,10 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 var formattedSummaryOption = searchResults[0].OptionVariableValues.Select(tmp => tmp.Option).Distinct().Count() == 1;
                 if (formattedSummaryOption)
                 {
-                    report.LineFeed(lineFeeds: 2);
+                    report.LineFeed(iNumRows: 2);
                     report.Write("Summary", ReportGridAlignment.Left, ReportGridFontStyle.Bold,
                         ReportGridCellStyles.None, SimulatorGridCellStyles.Normal, 18);
-                    report.LineFeed(lineFeeds: 2);
+                    report.LineFeed(iNumRows: 2);
 
                     // A multi-objective search has no single ordering, so rows show the domination
                     // rank and the result's own index instead of a running position.
@@ -183,7 +183,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             SimulatorGridCellStyles.Normal);
                     }
 
-                    report.LineFeed(lineFeeds: 1);
+                    report.LineFeed(iNumRows: 1);
 
                     // Single() is safe here because the branch was only entered when exactly one
                     // distinct option index exists.
@@ -258,19 +258,19 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             }
 
                         }
-                        report.LineFeed(lineFeeds: 1);
+                        report.LineFeed(iNumRows: 1);
                     }
-                    report.LineFeed(lineFeeds: 1);
+                    report.LineFeed(iNumRows: 1);
                 }
                 else
                 {
                     // When the searched variables span several options, a single row cannot hold
                     // one option's attributes, so this summary only lists ranks and scores. The
                     // per-option levels appear in the details below.
-                    report.LineFeed(lineFeeds: 2);
+                    report.LineFeed(iNumRows: 2);
                     report.Write("Summary", ReportGridAlignment.Left, ReportGridFontStyle.Bold,
                         ReportGridCellStyles.None, SimulatorGridCellStyles.Normal, 18);
-                    report.LineFeed(lineFeeds: 2);
+                    report.LineFeed(iNumRows: 2);
 
                     if (searchObjectives.Count() > 1)
                     {
@@ -294,7 +294,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             SimulatorGridCellStyles.Normal
                         );
                     }
-                    report.LineFeed(lineFeeds: 1);
+                    report.LineFeed(iNumRows: 1);
 
                     foreach (var searchResult in searchResults)
                     {
@@ -320,9 +320,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 ReportGridFontStyle.Regular, ReportGridCellStyles.Number,
                                 searchObjectives[i].ToCellStyle(scenario.Settings.SimulationMethod));
                         }
-                        report.LineFeed(lineFeeds: 1);
+                        report.LineFeed(iNumRows: 1);
                     }
-                    report.LineFeed(lineFeeds: 1);
+                    report.LineFeed(iNumRows: 1);
 
                 }
 
@@ -337,7 +337,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 // totals and effective sample size are added only for weighted runs.
                 if (utilityprovider.UtilityType == UtilityType.Individual)
                 {
-                    report.LineFeed(lineFeeds: 2);
+                    report.LineFeed(iNumRows: 2);
                     report.Write("Respondent Count", ReportGridAlignment.Center, ReportGridFontStyle.Regular,
                         ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal);
                     report.Write(SimulationResult.SegmentCounts[segment], ReportGridAlignment.Center,
@@ -345,13 +345,13 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         ReportGridCellStyles.None, SimulatorGridCellStyles.Normal);
                     if (isWeighted)
                     {
-                        report.LineFeed(lineFeeds: 1);
+                        report.LineFeed(iNumRows: 1);
                         report.Write("Weighted Respondent Total", ReportGridAlignment.Center, ReportGridFontStyle.Regular,
                             ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal);
                         report.Write(SimulationResult.SegmentWeights[segment], ReportGridAlignment.Center,
                             ReportGridFontStyle.Regular,
                             ReportGridCellStyles.None, SimulatorGridCellStyles.Normal);
-                        report.LineFeed(lineFeeds: 1);
+                        report.LineFeed(iNumRows: 1);
                         report.Write("Effective Sample Size", ReportGridAlignment.Center, ReportGridFontStyle.Regular,
                             ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal);
                         report.Write(SimulationResult.SegmentESS[segment], ReportGridAlignment.Center,
@@ -362,7 +362,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 foreach (var searchResult in searchResults)
                 {
-                    report.LineFeed(lineFeeds: 2);
+                    report.LineFeed(iNumRows: 2);
                     if (searchObjectives.Count() > 1)
                     {
                         report.Write($"Product Search Result #{searchResult.Index} (Domination Rank {labels[searchResult.ID]})",
@@ -375,7 +375,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             ReportGridAlignment.Left, ReportGridFontStyle.Bold,
                             ReportGridCellStyles.Subtitle, SimulatorGridCellStyles.Normal);
                     }
-                    report.LineFeed(lineFeeds: 1);
+                    report.LineFeed(iNumRows: 1);
 
                     report.Write("Label", ReportGridAlignment.Left, ReportGridFontStyle.Bold,
                         ReportGridCellStyles.HeaderRow, SimulatorGridCellStyles.Normal);
@@ -399,7 +399,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             SimulatorGridCellStyles.Normal);
                     }
 
-                    report.LineFeed(lineFeeds: 1);
+                    report.LineFeed(iNumRows: 1);
                     // Rows follow the main report labels. The None row, the netted shares and the
                     // ordinary options each take their own branch.
                     foreach (var label in reportResultsLabels)
@@ -448,19 +448,19 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                             report.Write(label,
                                 ReportGridAlignment.Left, fontStyle,
-                                ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal, color: color);
+                                ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal, foreground: color);
 
                             foreach (var objective in reportObjectives)
                             {
                                 report.Write(searchResult.OptionResults.Get(segment, label)[objective].Value,
                                     ReportGridAlignment.Center, fontStyle, ReportGridCellStyles.Number,
-                                    objective.ToCellStyle(scenario.Settings.SimulationMethod), color: color);
+                                    objective.ToCellStyle(scenario.Settings.SimulationMethod), foreground: color);
                             }
 
                             for (int attidx = 0; attidx < attinfo.AttributeCount; attidx++)
                             {
                                 report.Write("...", ReportGridAlignment.Center, fontStyle,
-                                    ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal, color: color);
+                                    ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal, foreground: color);
                             }
                         }
                         else
@@ -478,13 +478,13 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                             report.Write(label,
                                 ReportGridAlignment.Left, fontStyle,
-                                ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal, color: color);
+                                ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal, foreground: color);
 
                             foreach (var objective in reportObjectives)
                             {
                                 report.Write(searchResult.OptionResults.Get(segment, label)[objective].Value,
                                     ReportGridAlignment.Center, fontStyle, ReportGridCellStyles.Number,
-                                    objective.ToCellStyle(scenario.Settings.SimulationMethod), color: color);
+                                    objective.ToCellStyle(scenario.Settings.SimulationMethod), foreground: color);
                             }
 
                             for (int attidx = 0; attidx < attinfo.AttributeCount; attidx++)
@@ -517,7 +517,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 }
                             }
                         }
-                        report.LineFeed(lineFeeds: 1);
+                        report.LineFeed(iNumRows: 1);
                     }
 
                     // The breakdown of the members of each netted share is skipped for scenarios
@@ -527,11 +527,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         foreach (var nettedshare in SimulationResult.NettedShareLabels)
                         {
                             var includedoptionlabels = scenario.Settings.NettedShareVariables[nettedshare];
-                            report.LineFeed(lineFeeds: 1);
+                            report.LineFeed(iNumRows: 1);
 
                             report.Write("Netted Share: " + nettedshare, ReportGridAlignment.Left, ReportGridFontStyle.Bold,
                                 ReportGridCellStyles.PositiveDeltaRow, SimulatorGridCellStyles.Normal);
-                            report.LineFeed(lineFeeds: 1);
+                            report.LineFeed(iNumRows: 1);
 
                             for (var p = 0; p < includedoptionlabels.Length; p++)
                             {
@@ -552,7 +552,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 {
                                     report.Write(searchResult.OptionResults.Get(segment, includedoptionlabels[p])[objective].Value,
                                         ReportGridAlignment.Center, fontStyle, ReportGridCellStyles.Number,
-                                        objective.ToCellStyle(scenario.Settings.SimulationMethod), color: color);
+                                        objective.ToCellStyle(scenario.Settings.SimulationMethod), foreground: color);
                                 }
 
                                 for (int attidx = 0; attidx < attinfo.AttributeCount; attidx++)
@@ -581,7 +581,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                         );
                                     }
                                 }
-                                report.LineFeed(lineFeeds: 1);
+                                report.LineFeed(iNumRows: 1);
                             }
                         }
                     }

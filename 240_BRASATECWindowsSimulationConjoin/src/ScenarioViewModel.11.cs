@@ -68,7 +68,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 Dictionary<string, int> ids = null;
                 // ids maps each result ID to the rank shown in the first column. The results
                 // arrive sorted by the searched objectives, so Take keeps the best ones first.
-                var searchresults = SimulationResult.GetSortedSearchResults(segmentlabel, objectives, out ids).Take(max).ToArray();
+                var searchresults = SimulationResult.GetSortedSearchResults(segmentlabel, objectives, ref ids).Take(max).ToArray();
 
                 // With one segment the tab carries no suffix. With several, each tab name holds
                 // its segment label so the names stay distinct.
@@ -375,7 +375,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             // The settings tab is added once, after all segment tabs, with the extended segment
             // summary.
-            SettingsTab(report, scenario, showExtendedSegmentSummary: true);
+            SettingsTab(report, scenario, search: true);
             // The graph panel is cleared and hidden for this report.
             ResultGraphs = null;
             ShowGraphPanel = false;

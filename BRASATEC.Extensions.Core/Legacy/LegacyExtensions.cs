@@ -25,6 +25,10 @@ namespace BRASATEC
             return Core.MatrixExtensions.AllocateMatrix<T>(size);
         }
 
+        public static T[] AsArray<T>(IEnumerable<T> values) => Core.CollektionExtensions.AsArray(values);
+
+        public static bool IsOneOf<T>(T value, params T[] values) => Core.CollektionExtensions.IsOneOf(value, values);
+
         public static int RowCount<T>(this T[][] matrix) => Core.MatrixExtensions.RowCount(matrix);
 
         public static int ColumnCount<T>(this T[][] matrix) => Core.MatrixExtensions.ColumnCount(matrix);

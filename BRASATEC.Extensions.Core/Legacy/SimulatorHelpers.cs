@@ -50,6 +50,23 @@ namespace BRASATEC
         }
 
         /// <summary>
+        /// The values without the given one.
+        /// </summary>
+        public static IEnumerable<T> Except<T>(this IEnumerable<T> values, T item)
+        {
+            return values.Where(v => !EqualityComparer<T>.Default.Equals(v, item));
+        }
+
+        /// <summary>
+        /// The values of the keys, in the keys' order; a missing key gives the default when
+        /// nullformissing, and throws otherwise.
+        /// </summary>
+        public static T[] GetValuesAsOrderedArray<T>(this IDictionary<string, T> dictionary, IEnumerable<string> keys, bool nullformissing = false)
+        {
+            return keys.Select(k => dictionary.TryGetValue(k, out var v) ? v : nullformissing ? default(T) : throw new KeyNotFoundException(k)).ToArray();
+        }
+
+        /// <summary>
         /// The setting's value, or the type's default when it is absent or unreadable.
         /// </summary>
         public static T GetValueAsType<T>(this IDictionary<string, string> dictionary, string key)

@@ -142,6 +142,16 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
             result.GetIndividualResult(idx, exercise.ToSimulationInfo(), pricing as IPricingEvaluator, locale, ref id, ref segmentmembership, ref results);
         }
 
+        /// <summary>
+        /// The search results of a segment, best first by the objectives, with each result's
+        /// domination rank.
+        /// </summary>
+        public static IEnumerable<SearchResultList.SearchResultListItem> GetSortedSearchResults(this SimulationResult result, string segment,
+            ObjectiveFunction[] objectives, ref Dictionary<string, int> dominationranks)
+        {
+            return result.GetSortedSearchResults(segment, objectives, new HostConfiguration(), ref dominationranks);
+        }
+
         public static int[] ToConditionalTuple(this ScenarioOption option, int priceAttribute, IConjointExerciseInfo exercise, CultureInfo locale)
         {
             return option.ToConditionalTuple(priceAttribute, exercise.ToSimulationInfo(), locale);
