@@ -17,7 +17,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
     /// Table of one string value per combination of levels of the participating attributes; keys
     /// are 1-based level numbers, with NAValue marking an "not applicable" level.
     /// </summary>
-    public class PricingTable : ICloneable, System.ICloneable, IXmlSerializable
+    public class PricingTable : ICloneable, System.ICloneable, IXmlSerializable, IPricingTable
     {
         #region Attributes
 
@@ -116,6 +116,8 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
             }
         }
         public Int32 Count { get { return _tuples.Count; } }
+
+        public Int32 TupleCount { get { return Count; } }
 
         internal TupleTable<Int32, Int32, String> Tuples { get { return _tuples; } }
 

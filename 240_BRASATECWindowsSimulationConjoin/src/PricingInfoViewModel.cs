@@ -572,7 +572,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 						}
 						string name = $"{this.AttributeInfo.GetAttributeLabel(index)} {costincr}";
 
-						tableslist.Add(PricingInfoTableViewModel.CreateNew(this, this.AttributeInfo, name_service.Uniqueify(name, true), priceattributeindex, index));
+						tableslist.Add(PricingInfoTableViewModel.CreateNew(this, this.AttributeInfo, name_service.Uniqueify(name, true), priceattributeindex, new[] { index }));
 					}
 					foreach (var table in tableslist)
 					{

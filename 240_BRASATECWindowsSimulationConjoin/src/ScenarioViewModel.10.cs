@@ -243,7 +243,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                     ReportGridFontStyle.Bold,
                                     ReportGridCellStyles.Number,
                                     SimulatorGridCellStyles.Normal,
-                                    color: BRASATEC
+                                    foreground: BRASATEC
                                 );
                             }
                             else
@@ -502,7 +502,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                         fontStyle,
                                         ReportGridCellStyles.Number,
                                         SimulatorGridCellStyles.Normal,
-                                        color: color
+                                        foreground: color
                                     );
                                 }
                                 else
@@ -567,7 +567,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                             fontStyle,
                                             ReportGridCellStyles.Number,
                                             SimulatorGridCellStyles.Normal,
-                                            color: color
+                                            foreground: color
                                         );
                                     }
                                     else

@@ -146,7 +146,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
     internal void FromViewModel(SearchEngineSettings settings)
     {
       settings.Objectives=Objectives.Where(o => o.Checked).Select(o => o.Objective).ToArray();
-      settings.ObjectiveLimits= ObjectiveLimits.Select(o => new SearchEngineSettings.ObjectiveLimit {
+      settings.ObjectiveLimits= ObjectiveLimits.Select(o => new ObjectiveLimit {
         Objective = o.Objective.FromDescription<ObjectiveFunction>(),
         PerUnit=o.PerUnit,Minimum=o.Minimum,Maximum=o.Maximum}).ToArray();
       settings.LimitResults=LimitResults;

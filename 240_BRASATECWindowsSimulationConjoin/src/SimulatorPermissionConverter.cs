@@ -25,7 +25,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 // The parameter must be a non-null string; names are split on commas only, so
                 // spaces after commas are kept as part of each name.
-                List<SimulatorPermission> permissionarray = (parameter as string).Split(',').Select(s => EnumerationExtensions.FromString<SimulatorPermission>(s)).ToList();
+                List<SimulatorPermission> permissionarray = (parameter as string).Split(',').Select(s => s.FromString<SimulatorPermission>()).ToList();
                 // A non-null value is expected to implement ISimulatorPermissions.
                 ISimulatorPermissions permissions = value as ISimulatorPermissions;
                 foreach (SimulatorPermission permission in permissionarray)
@@ -57,7 +57,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 // Same parsing rules as MultiPermissionVisibilityConverter: non-null parameter,
                 // comma-separated, untrimmed.
-                List<SimulatorPermission> permissionarray = (parameter as string).Split(',').Select(s => EnumerationExtensions.FromString<SimulatorPermission>(s)).ToList();
+                List<SimulatorPermission> permissionarray = (parameter as string).Split(',').Select(s => s.FromString<SimulatorPermission>()).ToList();
                 ISimulatorPermissions permissions = value as ISimulatorPermissions;
                 foreach (SimulatorPermission permission in permissionarray)
                 {
@@ -87,7 +87,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             if (value != null)
             {
-                List<SimulatorPermission> permissionarray = (parameter as string).Split(',').Select(s => EnumerationExtensions.FromString<SimulatorPermission>(s)).ToList();
+                List<SimulatorPermission> permissionarray = (parameter as string).Split(',').Select(s => s.FromString<SimulatorPermission>()).ToList();
                 ISimulatorPermissions permissions = value as ISimulatorPermissions;
                 foreach (SimulatorPermission permission in permissionarray)
                 {
@@ -182,7 +182,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 // Bracketed flags are removed before the remaining names are parsed as
                 // SimulatorPermission values.
-                List<SimulatorPermission> permissionsToCheck = permissionarray.Where(f => !licenseflags.Contains(f)).Select(s => EnumerationExtensions.FromString<SimulatorPermission>(s)).ToArray().ToList();
+                List<SimulatorPermission> permissionsToCheck = permissionarray.Where(f => !licenseflags.Contains(f)).Select(s => s.FromString<SimulatorPermission>()).ToArray().ToList();
                 // Permission names combine with OR; if the parameter holds only licence flags,
                 // this list is empty and the result stays Collapsed.
                 Visibility permissionsVisibility = Visibility.Collapsed;

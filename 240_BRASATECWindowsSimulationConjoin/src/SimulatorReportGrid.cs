@@ -413,7 +413,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             if (foreground != null)
             {
-                cell.CellFormat.Font.ColorInfo = new WorkbookColorInfo(foreground.Value);
+                cell.CellFormat.Font.ColorInfo = new WorkbookColorInfo(System.Drawing.Color.FromArgb(foreground.Value.A, foreground.Value.R, foreground.Value.G, foreground.Value.B));
             }
             if (fontsize != null)
             {

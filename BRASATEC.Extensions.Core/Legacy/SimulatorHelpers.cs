@@ -50,6 +50,14 @@ namespace BRASATEC
         }
 
         /// <summary>
+        /// Whether both hold the same items in the same order, by the comparer.
+        /// </summary>
+        public static bool CompareTo<T>(this IEnumerable<T> values, IEnumerable<T> other, IEqualityComparer<T> comparer)
+        {
+            return values.SequenceEqual(other, comparer);
+        }
+
+        /// <summary>
         /// The values without the given one.
         /// </summary>
         public static IEnumerable<T> Except<T>(this IEnumerable<T> values, T item)

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using BRASATEC.Data.Conjoint;
 
 namespace BRASATEC.Analysis.Simulation.Conjoint
 {
@@ -103,6 +104,25 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
         public static PricingTable GetTable(this IList<PricingTable> info, int table)
         {
             return info[table];
+        }
+
+        /// <summary>
+        /// Adds a pricing table over the participating attributes for the price attribute.
+        /// </summary>
+        public static PricingTable AddTable(this PricingInfo info, string label, int[] participatingattributes, int priceattribute, IAttributeInfo attinfo)
+        {
+            var table = new PricingTable(label, participatingattributes, priceattribute, ExerciseSimulationInfo.ToAttributeTable(attinfo));
+            info.Add(table);
+            return table;
+        }
+
+        /// <summary>
+        /// Prices a product at an expected share (the formulas' reserved share value).
+        /// </summary>
+        public static Dictionary<string, double[]> EvaluatePriceCheck(this IPricingEvaluator evaluator, double[] product, double share, double marketsize,
+            IConjointExerciseInfo exercise, CultureInfo locale)
+        {
+            return evaluator.EvaluatePriceCheck(product, new Dictionary<string, double> { { "Reserved_Share_Value", share } }, marketsize, exercise.ToSimulationInfo(), locale);
         }
     }
 }
