@@ -11,7 +11,7 @@ namespace BRASATEC.Data.IO
     /// linear ones continuous (one coefficient), and attributes without estimated parameters
     /// user-specified.
     /// </summary>
-    internal static class AttributeModelConversion
+    public static class AttributeModelConversion
     {
         public static AttributeModel ToOlderModel(NewModel.IAttributeModel model)
         {

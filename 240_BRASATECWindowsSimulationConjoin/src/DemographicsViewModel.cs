@@ -52,7 +52,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             DemographicRespondentCount = null;
 
             variables = new ObservableCollection<DemographicVariableViewModel>(
-                    DemographicProvider.DemographicVariables.Select(v => DemographicVariableViewModel.Create(v, includein: true)));
+                    DemographicProvider.DemographicVariables.Select(v => DemographicVariableViewModel.Create(v, include: true)));
 
             RespondentIDLabel = "Respondent ID";
             if(DemographicProvider is IDemographicFileProvider)
@@ -392,7 +392,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             var vm = (DemographicVariableViewModel) parameter;
             var categories = DemographicProvider.GetCategories(vm.Label);
-            vm.SetCategories(categories, dirty: true);
+            vm.SetCategories(categories, preserveexistinglabels: true);
 
             this.SetDirty();
             this.RaisePropertyChanged("Variables");
@@ -499,7 +499,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     // Imported values can introduce new categories, so every categorical variable
                     // is rebuilt from the merged provider data.
                     foreach(var vm in Variables.Where(v => v.Type == VariableDataType.Categorical))
-                        vm.SetCategories(DemographicProvider.GetCategories(vm.Label), dirty: true);
+                        vm.SetCategories(DemographicProvider.GetCategories(vm.Label), preserveexistinglabels: true);
 
                     this.RaisePropertyChanged("Variables");
                     this.RaisePropertyChanged("HasVariables");
@@ -819,7 +819,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 // the Categories branch below would copy the same categories straight back into
                 // the provider and mark the model dirty a second time.
                 preventeventlooping = true;
-                vm.SetCategories(DemographicProvider[label].Categories, dirty: true);
+                vm.SetCategories(DemographicProvider[label].Categories, preserveexistinglabels: true);
                 preventeventlooping = false;
 
                 this.SetDirty();

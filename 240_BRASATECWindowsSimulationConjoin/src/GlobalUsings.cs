@@ -58,3 +58,4 @@ global using SimulationResult = BRASATEC.Analysis.Simulation.Conjoint.Core.Simul
 global using IRespondentWeightingProvider = BRASATEC.Analysis.Weighting.IRespondentWeightingProvider;
 global using ISegmentationProvider = BRASATEC.Analysis.Segmentation.ISegmentationProvider;
 global using UtilityType = BRASATEC.Analysis.Utilities.Abstractions.UtilityType;
+global using UtilityConversionType = BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion.ConjointUtilityScalingMethod;

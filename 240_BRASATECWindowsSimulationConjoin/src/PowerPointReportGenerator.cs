@@ -4,6 +4,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
     using System.Collections.Generic;
     using System.Drawing;
     using System.Linq;
+using System.Threading;
     using BRASATEC.Analysis;
     using BRASATEC.Analysis.Simulation;
     using BRASATEC.Analysis.Simulation.Conjoint;
@@ -148,11 +149,12 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         // Create individual report
                         IAttributeModel attributemodel = exercise.AttributeInfo.MergeModels(ii.GetAttributeModel());
                         var none = ii.ContainsNoneParameter;
-                        var indreport = AverageUtilityReportInfo.Create(
+                        var indreport = AverageUtilityReportInfo.CreateAsync(
                             ii,
-                            exercise.AttributeInfo,
+                            CancellationToken.None,
+                            exercise.AttributeInfo.ToAttributeTable(),
                             segmentation,
-                            weighting);
+                            weighting).GetAwaiter().GetResult();
 
                         var segmentlabels = indreport.SegmentLabels;
                         // A zero-respondent "Other" segment is dropped so it never becomes an
@@ -382,11 +384,12 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             // Create individual report
                             IAttributeModel attributemodel = exercise.AttributeInfo.MergeModels(ii.GetAttributeModel());
                             var none = ii.ContainsNoneParameter;
-                            var indreport = AverageUtilityReportInfo.Create(
+                            var indreport = AverageUtilityReportInfo.CreateAsync(
                                 ii,
-                                exercise.AttributeInfo,
+                                CancellationToken.None,
+                                exercise.AttributeInfo.ToAttributeTable(),
                                 segmentation,
-                                weighting);
+                                weighting).GetAwaiter().GetResult();
 
                             var segmentlabels = indreport.SegmentLabels;
                             if (segmentlabels.Contains("Other") && indreport.SegmentedUtilityReports["Other"].RespondentCount == 0)

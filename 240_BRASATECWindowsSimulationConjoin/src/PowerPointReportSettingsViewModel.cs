@@ -32,7 +32,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             IncludeAttributeSummary = true;
             IncludeLevelSummaries = true;
             IncludeUtilities = false;
-            ScalingMethod = UtilityConversionType.RangeAdjusted;
+            ScalingMethod = UtilityConversionType.ZeroCenteredDiffs;
             IncludeImportances = false;
             IncludeUtilityExplanations = true;
             IncludeScenarioDescriptionShares = false;
@@ -198,16 +198,16 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             // Any method other than RangeAdjusted shows as unchecked, even one that is not
             // PointsEffect.
-            get { return ScalingMethod == UtilityConversionType.RangeAdjusted; }
+            get { return ScalingMethod == UtilityConversionType.ZeroCenteredDiffs; }
             set
             {
                 if (value)
                 {
-                    ScalingMethod = UtilityConversionType.RangeAdjusted;
+                    ScalingMethod = UtilityConversionType.ZeroCenteredDiffs;
                 }
                 else
                 {
-                    ScalingMethod = UtilityConversionType.PointsEffect;
+                    ScalingMethod = UtilityConversionType.Points;
                 }
                 // ScalingMethod raises no change event, so a control bound to it directly does not
                 // update when this is toggled.

@@ -3169,7 +3169,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     // Only results selected in the dialog are passed to the generator.
                     // availableresults holds only scenarios with results, and every scenario label
                     // was added to the selection dictionary above.
-                    PowerPointReportGenerator reporter = PowerPointReportGenerator.Create(this.Exercise, this.DemographicProvider, this.SelectedUtilityRun, availableresults.Where(r => this.dicSelectedScenarios[r.Key]).ToDictionary(k => k.Key, v => v.Value), vm);
+                    Presentation reporter = PowerPointReportGenerator.Create(this.Exercise, this.DemographicProvider, this.SelectedUtilityRun, availableresults.Where(r => this.dicSelectedScenarios[r.Key]).ToDictionary(k => k.Key, v => v.Value), vm);
                     reporter.SaveToFile(filename, FileFormat.Pptx2010);
 
                     if (userinteraction.Present("The file saved successfully.  Would you like to open it?", "Export successful", UserInteractionOptions.YesNo, UserInteractionImage.Question) == UserInteractionResult.Yes)

@@ -121,6 +121,11 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
     /// </summary>
     public static class ConjointExerciseExtensions
     {
+        public static IAttributeTable ToAttributeTable(this IAttributeInfo attinfo)
+        {
+            return ExerciseSimulationInfo.ToAttributeTable(attinfo);
+        }
+
         public static IConjointExerciseSimulationInfo ToSimulationInfo(this IConjointExerciseInfo exercise)
         {
             return new ExerciseSimulationInfo(exercise);
