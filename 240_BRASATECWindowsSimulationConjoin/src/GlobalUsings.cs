@@ -17,6 +17,8 @@ global using BRASATEC.Files.Conjoint.LegacyLevelValuesFile.Abstractions;
 global using BRASATEC.Files.Readers.Conjoint.LegacyHbu;
 global using BRASATEC.Files.Readers.Conjoint.LegacyVal;
 global using BRASATEC.Files.Conjoint.LegacyUtilitiesFile.Abstractions;
+global using UserSignedInEvent = BRASATEC.Desktop.Licensing.Core.UserSignedInEvent;
+global using UserSignedOutEvent = BRASATEC.Desktop.Licensing.Core.UserSignedOutEvent;
 global using DefaultSegmentProvider = BRASATEC.Analysis.Segmentation.DefaultSegmentProvider;
 global using DefaultRespondentWeightingProvider = BRASATEC.Analysis.Weighting.DefaultRespondentWeightingProvider;
 global using BRASATEC.Analysis.Simulation.Conjoint.Core;

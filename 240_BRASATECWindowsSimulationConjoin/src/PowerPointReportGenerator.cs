@@ -891,7 +891,7 @@ using System.Threading;
 
             // Chart data row 0 and column 0 hold the headers, so every data cell is offset by one
             // in both directions.
-            var chart = slide.Shapes.AppendChart(ChartType.Bar, rect);
+            var chart = slide.Shapes.AppendChart(Spire.Presentation.Charts.ChartType.Bar, rect);
 
             var collabels = columnlabels.ToArray();
             for (var c = 0; c < collabels.Count(); c++)
@@ -959,7 +959,7 @@ using System.Threading;
                 throw new Exception("The dimensions do not match the labels.");
             }
 
-            var chart = slide.Shapes.AppendChart(ChartType.Bar, rect);
+            var chart = slide.Shapes.AppendChart(Spire.Presentation.Charts.ChartType.Bar, rect);
 
             var collabels = columnlabels.ToArray();
             for (var c = 0; c < collabels.Count(); c++)

@@ -546,7 +546,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         string valFile = Path.ChangeExtension(ofd.FileName, LegacyLevelValuesFileInfo.FileExtension);
                         if (File.Exists(valFile))
                         {
-                            LegacyLevelValuesFileReader val = LegacyLevelValuesFileReader.Read(valFile);
+                            LegacyLevelValuesFileReader val = new LegacyLevelValuesFileReader(valFile);
 
                             // The .val file is used only when it has one entry per attribute, each
                             // with the same level count, and no two attribute labels that are
@@ -948,7 +948,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             string valFile = Path.ChangeExtension(this.UtilitiesFile, LegacyLevelValuesFileInfo.FileExtension);
                             if (File.Exists(valFile))
                             {
-                                LegacyLevelValuesFileReader val = LegacyLevelValuesFileReader.Read(valFile);
+                                LegacyLevelValuesFileReader val = new LegacyLevelValuesFileReader(valFile);
 
                                 bool valCompatible = attributes.AttributeCount == val.LevelValues.Length;
                                 if (valCompatible)

@@ -318,7 +318,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         w2 = new ProgressWindow { Owner = w };
 
                     bool converges = false;
-                    var utils = ExternalEffectAdjustmentCalculator.ComputeUtilityAdjustment(ref targets, scenario.Settings.ExternalEffectsSettings.UseMultistore, scenario, utilityrun, exp, exercise, weightprovider, SimulatorApp.AppSettings.CurrentCulture, w2, ref converges);
+                    var utils = ConjointExerciseExtensions.ComputeUtilityAdjustment(ref targets, scenario.Settings.ExternalEffectsSettings.UseMultistore, scenario, utilityrun, exp, exercise, weightprovider, SimulatorApp.AppSettings.CurrentCulture, w2, ref converges);
                     if (!converges)
                         MessageBox.Show(w, "The utility adjustment calculation did not converge, and the resulting adjustments may not produce the desired shares.  It may be that a set of adjustments for the desired shares does not exist.", SimulatorApp.MessageBoxTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
 
@@ -341,7 +341,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     var targets = ProductTargetShares.Select(v => v.TargetShare / 100).ToArray();
 
                     double exp = scenario.Settings.Exponent;
-                    var mults = ExternalEffectAdjustmentCalculator.ComputeMultiplierAdjustment(ref targets, scenario.Settings.ExternalEffectsSettings.UseMultistore, scenario, utilityrun, exp, exercise, weightprovider, SimulatorApp.AppSettings.CurrentCulture);
+                    var mults = ConjointExerciseExtensions.ComputeMultiplierAdjustment(ref targets, scenario.Settings.ExternalEffectsSettings.UseMultistore, scenario, utilityrun, exp, exercise, weightprovider, SimulatorApp.AppSettings.CurrentCulture);
                     for (int i = 0; i < this.ShareAdjustments.Count; i++)
                     {
                         this.ShareAdjustments[i].Multiplier = mults[i];

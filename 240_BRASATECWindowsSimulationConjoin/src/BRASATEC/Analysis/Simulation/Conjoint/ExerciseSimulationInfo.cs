@@ -200,6 +200,43 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
         }
 
         /// <summary>
+        /// Utility adjustments that bring the scenario's shares to the targets (006), with
+        /// progress on the meter when there is one; converged tells whether they were reached.
+        /// </summary>
+        public static double[] ComputeUtilityAdjustment(ref double[] targets, bool usemultistore, IConjointScenario scenario, IConjointUtilityProvider utilities,
+            double exponent, IConjointExerciseInfo exercise, IRespondentWeightingProvider weighting, CultureInfo locale, IProgressMeter progress, ref bool converged)
+        {
+            IProgress<ProgressUpdate> report = null;
+            if (progress != null)
+            {
+                progress.SetParameters(0, 100);
+                progress.Begin();
+                report = new SynchronousProgress(update => progress.SetPosition((int)Math.Round(Math.Max(0, Math.Min(1, update.Value)) * 100), update.Status ?? string.Empty));
+            }
+            try
+            {
+                var result = ExternalEffectAdjustmentCalculator.ComputeUtilityAdjustmentAsync(targets, usemultistore, scenario, utilities, exponent, exercise.ToSimulationInfo(),
+                    weighting, locale, new HostConfiguration(), report, CancellationToken.None).GetAwaiter().GetResult();
+                converged = result.Converged;
+                return result.Adjustments;
+            }
+            finally
+            {
+                progress?.End();
+            }
+        }
+
+        /// <summary>
+        /// Share multipliers that bring the scenario's shares to the targets (006).
+        /// </summary>
+        public static double[] ComputeMultiplierAdjustment(ref double[] targets, bool usemultistore, IConjointScenario scenario, IConjointUtilityProvider utilities,
+            double exponent, IConjointExerciseInfo exercise, IRespondentWeightingProvider weighting, CultureInfo locale)
+        {
+            return ExternalEffectAdjustmentCalculator.ComputeMultiplierAdjustmentAsync(targets, usemultistore, scenario, utilities, exponent, exercise.ToSimulationInfo(),
+                weighting, locale, new HostConfiguration(), CancellationToken.None).GetAwaiter().GetResult();
+        }
+
+        /// <summary>
         /// The simulator runs the engine on every processor.
         /// </summary>
         private sealed class HostConfiguration : ISimulatorConfiguration
