@@ -17,6 +17,7 @@ global using BRASATEC.Files.Conjoint.LegacyLevelValuesFile.Abstractions;
 global using BRASATEC.Files.Readers.Conjoint.LegacyHbu;
 global using BRASATEC.Files.Readers.Conjoint.LegacyVal;
 global using BRASATEC.Files.Conjoint.LegacyUtilitiesFile.Abstractions;
+global using LicenseListWindow = Valletec.OpenIdAuthorization.LicenseManagement.UI.LicenseListWindow;
 global using UserSignedInEvent = BRASATEC.Desktop.Licensing.Core.UserSignedInEvent;
 global using UserSignedOutEvent = BRASATEC.Desktop.Licensing.Core.UserSignedOutEvent;
 global using DefaultSegmentProvider = BRASATEC.Analysis.Segmentation.DefaultSegmentProvider;

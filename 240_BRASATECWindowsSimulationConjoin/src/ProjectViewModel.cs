@@ -12,7 +12,6 @@ using System.Windows.Media.Imaging;
 using System.Reflection;
 using Synetors.Windows.DockManager;
 using Microsoft.Win32;
-using Valletec.OpenIdAuthorization.LicenseManagement;
 using Valletec.OpenIdAuthorization.LicenseManagement.UI;
 using BRASATEC.Analysis;
 using BRASATEC.Analysis.Simulation;
