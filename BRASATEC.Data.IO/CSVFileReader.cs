@@ -1,25 +1,25 @@
-using System;
 using System.Globalization;
 using BRASATEC.Files.Readers.Legacy.Csv;
 
 namespace BRASATEC.Data.IO
 {
     /// <summary>
-    /// A CSV file read row by row with the line number of the row last read, through the legacy
-    /// CSV reader (143).
+    /// Reads a CSV file line by line as fields, the first line too: the caller decides whether
+    /// it is a header. ColumnLabels are the first line's fields. The fields are separated by the
+    /// locale's list separator.
     /// </summary>
-    public sealed class CSVFileReader : IDisposable
+    public class CSVFileReader : CsvFileReader
     {
-        private readonly CsvFileReader reader;
-
-        private CSVFileReader(string file, CultureInfo locale)
+        private CSVFileReader(string file, CultureInfo locale) : base(file, false, locale)
         {
-            reader = new CsvFileReader(file, false, locale);
         }
 
         public static CSVFileReader Open(string file, CultureInfo locale)
         {
-            return new CSVFileReader(file, locale);
+            var reader = new CSVFileReader(file, locale);
+            reader.ColumnLabels = reader.ReadRecord();
+            reader.SeekToBegin();
+            return reader;
         }
 
         public static string[] GetFirstRow(string file, CultureInfo locale)
@@ -27,27 +27,29 @@ namespace BRASATEC.Data.IO
             return CsvFileHelpers.GetFirstRow(file, locale);
         }
 
+        public new string[] ColumnLabels { get; private set; }
+
         /// <summary>
-        /// The line number (from 1) of the row last read.
+        /// The line number (from 1) of the line last read.
         /// </summary>
         public int Line { get; private set; }
 
         /// <summary>
-        /// The next row, or null at the end of the file.
+        /// The next line's fields, or null at the end of the file.
         /// </summary>
         public string[] ReadLine()
         {
-            var row = reader.ReadRecord();
+            var row = ReadRecord();
             if (row != null)
             {
                 Line++;
             }
             return row;
         }
+    }
 
-        public void Dispose()
-        {
-            reader.Dispose();
-        }
+    public static class CSVFile
+    {
+        public static readonly string FileFilter = "CSV Files (*.csv)|*.csv";
     }
 }

@@ -37,7 +37,8 @@ namespace Synetors.Olap.FlatData
     public enum ItemsSourceChangedAction
     {
         ItemsSourceReset,
-        CollectionChanged
+        CollectionChanged,
+        Reset = ItemsSourceReset
     }
 
     /// <summary>
@@ -114,6 +115,15 @@ namespace Synetors.Olap.FlatData
         public void AddMemberId(int memberId)
         {
             _memberIds.Add(memberId);
+        }
+
+        /// <summary>
+        /// Keeps the member ids of the first levelsCount levels only.
+        /// </summary>
+        public void TrimToSize(int levelsCount)
+        {
+            if (levelsCount < _memberIds.Count)
+                _memberIds.RemoveRange(levelsCount, _memberIds.Count - levelsCount);
         }
     }
 

@@ -18,13 +18,17 @@ namespace BRASATEC.Simulation.Tests
             // Weights 1 and 3: share (0.2 + 3 * 0.6) / 4 = 0.5. Variance (Σwx² - (Σwx)²/Σw) /
             // (Σw - Σw²/Σw) = (1.12 - 1) / (4 - 2.5) = 0.08, over the effective sample size 16/10:
             // standard error √0.05.
-            var info = SimulationShareInfo.Create(2, null);
+            var info = SimulationShareInfo.Create(2, DefaultNettedShareInfo.FromDictionary(new Dictionary<string, int[]> { { "Net", new[] { 0 } } }));
             info.Add(new[] { 0.2, 0.8 }, 1);
             info.Add(new[] { 0.6, 0.4 }, 3);
 
             Assert.Equal(new[] { 0.5, 0.5 }, info.Shares.Select(s => Math.Round(s, 12)));
             Assert.Equal(Math.Sqrt(0.05), info.StandardErrors[0], 12);
             Assert.Equal(Math.Sqrt(0.05), info.StandardErrors[1], 12);
+            // A net of the first option alone has that option's share and error.
+            double share = 0, error = 0;
+            info.GetNetShareResult("Net", ref share, ref error);
+            Assert.Equal((0.5, Math.Round(Math.Sqrt(0.05), 12)), (Math.Round(share, 12), Math.Round(error, 12)));
         }
 
         [Fact]
@@ -41,22 +45,59 @@ namespace BRASATEC.Simulation.Tests
 
             Assert.Equal(("B low", 15.0), readConditional[new[] { 2, 1 }]);
             Assert.Equal(new[] { 0, 1 }, readConditional.ParticipatingAttributes);
+
+            // A price table gives each price level its price: P1 at 20 with half the choices
+            // earns 10 per unit of market.
+            var exercise = new Exercise();
+            var prices = new PricingTable("Price", new[] { 1 }, PricingTable.NAValue, exercise.AttributeInfo);
+            prices.SetValue(new[] { 2 }, "20");
+            ((PricingInfo)exercise.PricingInfo).Add(prices);
+            var scenario = Fixture.Scenario(SimulationMethod.FirstChoice, ("P1", "A", "Mid"), ("P2", "B", "Mid"));
+            scenario.Settings.ReportObjectives = new[] { ObjectiveFunction.Share, ObjectiveFunction.Revenue };
+            var result = Fixture.Run(scenario, Fixture.TwoRespondents(), exercise);
+            Assert.Equal(10, result.Results[Fixture.Total, "P1"][ObjectiveFunction.Revenue].Value);
+        }
+
+        [Fact]
+        public void B13_ConditionalPricesMapEachBrandsPricesOntoThePriceLevels()
+        {
+            // Brand B costs 15, 25 or 35 at the three price levels, so B at 25 is simulated at the
+            // middle level: the shares of preference of A and B at 20 (B14).
+            var exercise = new Exercise();
+            exercise.ConditionalPriceInfo.Add(new ConditionalPriceTable(1, new[] { 0, 1 },
+                new[] { new[] { 1, 1 }, new[] { 1, 2 }, new[] { 1, 3 }, new[] { 2, 1 }, new[] { 2, 2 }, new[] { 2, 3 } },
+                new[] { "A 10", "A 20", "A 30", "B 15", "B 25", "B 35" }, new[] { 10.0, 20, 30, 15, 25, 35 }));
+            var scenario = Fixture.Scenario(SimulationMethod.ShareOfPreference, ("P1", "A", "20"), ("P2", "B", "25"));
+
+            Assert.Equal(new[] { 0.42513, 0.57487 }, Fixture.Shares(Fixture.Run(scenario, Fixture.TwoRespondents(), exercise)).Select(s => Math.Round(s, 5)));
         }
 
         [Theory]
-        [InlineData(false, true)]
-        [InlineData(true, false)]
-        public void B14_ProhibitedProductWarnsOrFailsAsTheExerciseSays(bool showError, bool success)
+        [InlineData(false, false, true, "prohibited combinations")]
+        [InlineData(false, true, false, "prohibited combinations")]
+        [InlineData(true, false, true, "alternative-specific rules")]
+        [InlineData(true, true, false, "alternative-specific rules")]
+        public void B14_ConstrainedProductWarnsOrFailsAsTheExerciseSays(bool altSpecRule, bool showError, bool success, string message)
         {
-            // Brand B may not be offered at the high price.
+            // Brand B may not be offered at the high price; or, under the rule, price applies to
+            // brand A only.
             var exercise = new Exercise();
-            exercise.DesignConstraintInfo.ProhibitionInfo.Add(Prohibition((1, 2), (2, 3)));
+            if (altSpecRule)
+            {
+                var rule = new AlternativeSpecificRule { PrimaryAttribute = 1 };
+                rule.ConditionalAttsByLevel[1] = new SortedSet<int> { 2 };
+                exercise.DesignConstraintInfo.AlternativeSpecificRuleInfo.Add(rule);
+            }
+            else
+            {
+                exercise.DesignConstraintInfo.ProhibitionInfo.Add(Prohibition((1, 2), (2, 3)));
+            }
             exercise.AdditionalSettings["ShowErrorForProhibitions"] = showError.ToString();
             var scenario = Fixture.Scenario(SimulationMethod.FirstChoice, ("P1", "A", "Mid"), ("P2", "B", "High"));
             var result = Fixture.Run(scenario, Fixture.TwoRespondents(), exercise);
 
             Assert.Equal(success, result.Success);
-            Assert.Contains("prohibited combinations", success ? string.Join(" ", result.Warnings) : result.ErrorMessage);
+            Assert.Contains(message, success ? string.Join(" ", result.Warnings) : result.ErrorMessage);
         }
 
         [Fact]
