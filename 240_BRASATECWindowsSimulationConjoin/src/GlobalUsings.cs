@@ -1,6 +1,11 @@
 // BRASATEC.Application's settings and user-interaction types now stand in
 // BRASATEC.Desktop.Application.Abstractions (164), under newer enum names.
 global using BRASATEC.Desktop.Application.Abstractions;
+// 164's where the older BRASATEC.Application (root project) repeats a name.
+global using IApplicationSettings = BRASATEC.Desktop.Application.Abstractions.IApplicationSettings;
+global using ISupportDirtyEvents = BRASATEC.Desktop.Application.Abstractions.ISupportDirtyEvents;
+global using DirtyEventHandler = BRASATEC.Desktop.Application.Abstractions.DirtyEventHandler;
+global using DirtyEventArgs = BRASATEC.Desktop.Application.Abstractions.DirtyEventArgs;
 global using UserInteractionOptions = BRASATEC.Desktop.Application.Abstractions.UserInteractionOption;
 global using UserInteractionImage = BRASATEC.Desktop.Application.Abstractions.UserInteractionIcon;
 global using WebUpdateCheckOptions = BRASATEC.Desktop.Application.Abstractions.VersionCheckOptions;
