@@ -22,14 +22,29 @@ namespace BRASATEC.Data.IO
             return reader;
         }
 
+        public static string[] GetFirstRow(string file, CultureInfo locale)
+        {
+            return CsvFileHelpers.GetFirstRow(file, locale);
+        }
+
         public new string[] ColumnLabels { get; private set; }
+
+        /// <summary>
+        /// The line number (from 1) of the line last read.
+        /// </summary>
+        public int Line { get; private set; }
 
         /// <summary>
         /// The next line's fields, or null at the end of the file.
         /// </summary>
         public string[] ReadLine()
         {
-            return ReadRecord();
+            var row = ReadRecord();
+            if (row != null)
+            {
+                Line++;
+            }
+            return row;
         }
     }
 

@@ -6,8 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Windows.Application;
-using BRASATEC.Windows.Impl;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
@@ -129,7 +128,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             get
             {
-                if (SelectedSimulationMethod == SimulationMethod.BTU || SelectedSimulationMethod == SimulationMethod.BTE)
+                if (SelectedSimulationMethod == SimulationMethod.ShareOfPreference || SelectedSimulationMethod == SimulationMethod.RandomizedFirstChoice)
                     return System.Windows.Visibility.Visible;
                 return System.Windows.Visibility.Collapsed;
             }

@@ -8,7 +8,7 @@ using Microsoft.Win32;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Application;
 using BRASATEC.Data.IO;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
@@ -704,7 +704,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         #region ToModel
 
         /// <summary>
-        /// Create a Analysis.Simulation.Conjoint.MultiStoreSimulatorSettings object from the information stored within this ViewModel
+        /// Create a MultiStoreSimulatorSettings object from the information stored within this ViewModel
         /// </summary>
         /// <returns>a MultiStoreSimulatorSettings object</returns>
         public MultiStoreSimulatorSettings ToModel()

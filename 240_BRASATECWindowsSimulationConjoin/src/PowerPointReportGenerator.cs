@@ -4,6 +4,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
     using System.Collections.Generic;
     using System.Drawing;
     using System.Linq;
+using System.Threading;
     using BRASATEC.Analysis;
     using BRASATEC.Analysis.Simulation;
     using BRASATEC.Analysis.Simulation.Conjoint;
@@ -121,7 +122,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         // one segment.
                         if (settingsvm.SegmentOptions.Count == 0 || settingsvm.SegmentOptions.All(v => v.IsChecked == false))
                         {
-                            segmentation = new SingleSegmentProvider();
+                            segmentation = new DefaultSegmentProvider();
                         }
                         else
                         {
@@ -148,11 +149,12 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         // Create individual report
                         IAttributeModel attributemodel = exercise.AttributeInfo.MergeModels(ii.GetAttributeModel());
                         var none = ii.ContainsNoneParameter;
-                        var indreport = AverageUtilityReportInfo.Create(
+                        var indreport = AverageUtilityReportInfo.CreateAsync(
                             ii,
-                            exercise.AttributeInfo,
+                            CancellationToken.None,
+                            exercise.AttributeInfo.ToAttributeTable(),
                             segmentation,
-                            weighting);
+                            weighting).GetAwaiter().GetResult();
 
                         var segmentlabels = indreport.SegmentLabels;
                         // A zero-respondent "Other" segment is dropped so it never becomes an
@@ -357,7 +359,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             ISegmentationProvider segmentation = null;
                             if (settingsvm.SegmentOptions.Count == 0 || settingsvm.SegmentOptions.All(v => v.IsChecked == false))
                             {
-                                segmentation = new SingleSegmentProvider();
+                                segmentation = new DefaultSegmentProvider();
                             }
                             else
                             {
@@ -382,11 +384,12 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             // Create individual report
                             IAttributeModel attributemodel = exercise.AttributeInfo.MergeModels(ii.GetAttributeModel());
                             var none = ii.ContainsNoneParameter;
-                            var indreport = AverageUtilityReportInfo.Create(
+                            var indreport = AverageUtilityReportInfo.CreateAsync(
                                 ii,
-                                exercise.AttributeInfo,
+                                CancellationToken.None,
+                                exercise.AttributeInfo.ToAttributeTable(),
                                 segmentation,
-                                weighting);
+                                weighting).GetAwaiter().GetResult();
 
                             var segmentlabels = indreport.SegmentLabels;
                             if (segmentlabels.Contains("Other") && indreport.SegmentedUtilityReports["Other"].RespondentCount == 0)
@@ -888,7 +891,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             // Chart data row 0 and column 0 hold the headers, so every data cell is offset by one
             // in both directions.
-            var chart = slide.Shapes.AppendChart(ChartType.Bar, rect);
+            var chart = slide.Shapes.AppendChart(Spire.Presentation.Charts.ChartType.Bar, rect);
 
             var collabels = columnlabels.ToArray();
             for (var c = 0; c < collabels.Count(); c++)
@@ -956,7 +959,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 throw new Exception("The dimensions do not match the labels.");
             }
 
-            var chart = slide.Shapes.AppendChart(ChartType.Bar, rect);
+            var chart = slide.Shapes.AppendChart(Spire.Presentation.Charts.ChartType.Bar, rect);
 
             var collabels = columnlabels.ToArray();
             for (var c = 0; c < collabels.Count(); c++)

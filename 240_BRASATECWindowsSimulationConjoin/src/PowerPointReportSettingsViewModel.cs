@@ -3,8 +3,7 @@
 using BRASATEC.Analysis;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Data;
-using BRASATEC.Metadata;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -33,7 +32,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             IncludeAttributeSummary = true;
             IncludeLevelSummaries = true;
             IncludeUtilities = false;
-            ScalingMethod = UtilityConversionType.RangeAdjusted;
+            ScalingMethod = UtilityConversionType.ZeroCenteredDiffs;
             IncludeImportances = false;
             IncludeUtilityExplanations = true;
             IncludeScenarioDescriptionShares = false;
@@ -199,16 +198,16 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             // Any method other than RangeAdjusted shows as unchecked, even one that is not
             // PointsEffect.
-            get { return ScalingMethod == UtilityConversionType.RangeAdjusted; }
+            get { return ScalingMethod == UtilityConversionType.ZeroCenteredDiffs; }
             set
             {
                 if (value)
                 {
-                    ScalingMethod = UtilityConversionType.RangeAdjusted;
+                    ScalingMethod = UtilityConversionType.ZeroCenteredDiffs;
                 }
                 else
                 {
-                    ScalingMethod = UtilityConversionType.PointsEffect;
+                    ScalingMethod = UtilityConversionType.Points;
                 }
                 // ScalingMethod raises no change event, so a control bound to it directly does not
                 // update when this is toggled.

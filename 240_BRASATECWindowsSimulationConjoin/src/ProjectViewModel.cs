@@ -12,7 +12,6 @@ using System.Windows.Media.Imaging;
 using System.Reflection;
 using Synetors.Windows.DockManager;
 using Microsoft.Win32;
-using Valletec.OpenIdAuthorization.LicenseManagement;
 using Valletec.OpenIdAuthorization.LicenseManagement.UI;
 using BRASATEC.Analysis;
 using BRASATEC.Analysis.Simulation;
@@ -21,8 +20,7 @@ using BRASATEC.Application;
 using BRASATEC.Data;
 using BRASATEC.Data.Conjoint;
 using BRASATEC.Data.IO;
-using BRASATEC.Data.Legacy;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Windows.Simulation.Conjoint;
 using Spire.Presentation;
 using Synetors.Documents.Excel;
@@ -544,10 +542,10 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                         //Attribute Data
                         IAttributeInfo attdata = hbuext.GetAttributeModel();
-                        string valFile = Path.ChangeExtension(ofd.FileName, LegacyLevelValuesFile.FileExtension);
+                        string valFile = Path.ChangeExtension(ofd.FileName, LegacyLevelValuesFileInfo.FileExtension);
                         if (File.Exists(valFile))
                         {
-                            LegacyLevelValuesFileReader val = LegacyLevelValuesFileReader.Read(valFile);
+                            LegacyLevelValuesFileReader val = new LegacyLevelValuesFileReader(valFile);
 
                             // The .val file is used only when it has one entry per attribute, each
                             // with the same level count, and no two attribute labels that are
@@ -915,7 +913,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 OpenFileDialog ofd = new OpenFileDialog
                 {
                     Title = "Select Utility File",
-                    DefaultExt = LegacyUtilityFileReader.HbuFileExtension,
+                    DefaultExt = LegacyUtilitiesFileInfo.HbuFileExtension,
                     Filter = SimulatorApp.NewFileFilter,
                     InitialDirectory = this.projectvm.ApplicationSettings.DefaultNewProjectDirectory
                 };
@@ -946,10 +944,10 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 }
                             }
 
-                            string valFile = Path.ChangeExtension(this.UtilitiesFile, LegacyLevelValuesFile.FileExtension);
+                            string valFile = Path.ChangeExtension(this.UtilitiesFile, LegacyLevelValuesFileInfo.FileExtension);
                             if (File.Exists(valFile))
                             {
-                                LegacyLevelValuesFileReader val = LegacyLevelValuesFileReader.Read(valFile);
+                                LegacyLevelValuesFileReader val = new LegacyLevelValuesFileReader(valFile);
 
                                 bool valCompatible = attributes.AttributeCount == val.LevelValues.Length;
                                 if (valCompatible)
@@ -2555,7 +2553,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                
                 if(availableresults.Count() == 0)
                 {
-                    userinteraction.Request("An Excel report requires simulation results for scenarios.  Before creating the report, please run the scenarios which will be included in the report.", "Excel Report", UserInteractionOptions.Ok, UserInteractionImage.Information, runinfo.ParentWindow);
+                    userinteraction.Present("An Excel report requires simulation results for scenarios.  Before creating the report, please run the scenarios which will be included in the report.", "Excel Report", UserInteractionOptions.Ok, UserInteractionImage.Information, runinfo.ParentWindow);
                     return;
                 }
 
@@ -2695,14 +2693,13 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                         int basegroupcount = baselabels.Count();
                         int concepts = basescenario.Options.Length;
-                        var baseresultvalues = baseresult.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.UtilityValue);
+                        var baseresultvalues = baseresult.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.Share);
                         for (int a = 0; a < baseresultvalues.Length; ++a)
                         {
                             simulationpairs[basecaselabel, baselabels[a]] = baseresultvalues[a];
                         }
-                        // The data style follows the base scenario's method: percentage unless it
-                        // is ManyChoices.
-                        isdiff = basescenario.Settings.SimulationMethod != SimulationMethod.ManyChoices;
+                        // The data style is a percentage.
+                        isdiff = true;
 
                         foreach(var kv in availableresults.Where(x => x.Value.Result.ResultType == "Simulation" && x.Key != basecaselabel))
                         {
@@ -2719,7 +2716,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                             int groupcount = labels.Count();
                             concepts = scenario.Options.Length;
-                            var resultvalues = result.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.UtilityValue);
+                            var resultvalues = result.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.Share);
                             for (int a = 0; a < resultvalues.Length; ++a)
                             {
                                 simulationpairs[kvlabel, labels[a]] = resultvalues[a];
@@ -2837,11 +2834,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                     {
                                         var lbls = result.MainReportLabels.ToArray();
                                         {
-                                            var rsltvals = result.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.UtilityValue);
+                                            var rsltvals = result.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.Share);
                                             for (int a = 0; a < lbls.Count(); ++a)
                                             {
                                                 summaryreport.Write(lbls[a], ReportGridAlignment.Right, ReportGridFontStyle.Regular, ReportGridCellStyles.DataStyle);
-                                                summaryreport.Write(rsltvals[a], ReportGridAlignment.Right, ReportGridFontStyle.Regular, ReportGridCellStyles.DataStyle, ObjectiveFunction.UtilityValue.ToCellStyle(scenario.Settings.SimulationMethod));
+                                                summaryreport.Write(rsltvals[a], ReportGridAlignment.Right, ReportGridFontStyle.Regular, ReportGridCellStyles.DataStyle, ObjectiveFunction.Share.ToCellStyle(scenario.Settings.SimulationMethod));
 
                                                 summaryreport.LineFeed();
                                             }
@@ -3089,7 +3086,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                     wb.Save(filename);
 
-                    if(userinteraction.Request("The file saved successfully.  Would you like to open it?", "Export successful", UserInteractionOptions.YesNo, UserInteractionImage.Question) == UserInteractionResult.Yes)
+                    if(userinteraction.Present("The file saved successfully.  Would you like to open it?", "Export successful", UserInteractionOptions.YesNo, UserInteractionImage.Question) == UserInteractionResult.Yes)
                     {
                         System.Diagnostics.Process.Start(filename);
                     }
@@ -3097,7 +3094,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             }
             catch(Exception exception)
             {
-                userinteraction.Request("An error occurred during the export: " + exception.Message, "Export failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
+                userinteraction.Present("An error occurred during the export: " + exception.Message, "Export failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
             }
         }
 
@@ -3127,7 +3124,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 if (availableresults.Count() == 0)
                 {
-                    userinteraction.Request("A PowerPoint report requires simulation results from basic scenarios (those that do not include range fields).  Before creating the report, please run the scenarios which will be included in the report.", "PowerPoint Report", UserInteractionOptions.Ok, UserInteractionImage.Information, runinfo.ParentWindow);
+                    userinteraction.Present("A PowerPoint report requires simulation results from basic scenarios (those that do not include range fields).  Before creating the report, please run the scenarios which will be included in the report.", "PowerPoint Report", UserInteractionOptions.Ok, UserInteractionImage.Information, runinfo.ParentWindow);
                     return;
                 }
                
@@ -3171,10 +3168,10 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     // Only results selected in the dialog are passed to the generator.
                     // availableresults holds only scenarios with results, and every scenario label
                     // was added to the selection dictionary above.
-                    PowerPointReportGenerator reporter = PowerPointReportGenerator.Create(this.Exercise, this.DemographicProvider, this.SelectedUtilityRun, availableresults.Where(r => this.dicSelectedScenarios[r.Key]).ToDictionary(k => k.Key, v => v.Value), vm);
+                    Presentation reporter = PowerPointReportGenerator.Create(this.Exercise, this.DemographicProvider, this.SelectedUtilityRun, availableresults.Where(r => this.dicSelectedScenarios[r.Key]).ToDictionary(k => k.Key, v => v.Value), vm);
                     reporter.SaveToFile(filename, FileFormat.Pptx2010);
 
-                    if (userinteraction.Request("The file saved successfully.  Would you like to open it?", "Export successful", UserInteractionOptions.YesNo, UserInteractionImage.Question) == UserInteractionResult.Yes)
+                    if (userinteraction.Present("The file saved successfully.  Would you like to open it?", "Export successful", UserInteractionOptions.YesNo, UserInteractionImage.Question) == UserInteractionResult.Yes)
                     {
                         System.Diagnostics.Process.Start(filename);
                     }
@@ -3182,7 +3179,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             }
             catch (Exception exception)
             {
-                userinteraction.Request("An error occurred during the export: " + exception.Message, "Export failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
+                userinteraction.Present("An error occurred during the export: " + exception.Message, "Export failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
             }
         }
 
@@ -3227,12 +3224,12 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                     SimulatorArchive package = SimulatorArchive.Create(vm.PackageFileName, this.Project, exercises, includeutilities, includescenarios, spm, image, color, LicensingHelpers.GetClientLicenseInfo());
 
-                    userinteraction.Request("The package was created successfully.", "Creation successful", UserInteractionOptions.Ok, UserInteractionImage.Information);
+                    userinteraction.Present("The package was created successfully.", "Creation successful", UserInteractionOptions.Ok, UserInteractionImage.Information);
                 }
             }
             catch (Exception exception)
             {
-                userinteraction.Request("An error occurred during the package creation: " + exception.Message, "Creation failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
+                userinteraction.Present("An error occurred during the package creation: " + exception.Message, "Creation failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
             }
         }
 
@@ -3272,7 +3269,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             }
             catch(Exception exception)
             {
-                userinteraction.Request("An error occurred during simulator creation: " + exception.Message, "Creation failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
+                userinteraction.Present("An error occurred during simulator creation: " + exception.Message, "Creation failed", UserInteractionOptions.Ok, UserInteractionImage.Information);
             }
         }
 

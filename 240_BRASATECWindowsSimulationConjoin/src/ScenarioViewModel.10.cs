@@ -11,23 +11,8 @@ using Synetors.Documents.Excel;
 using BRASATEC.Analysis;
 using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Application.Commands;
-using BRASATEC.Application.ViewModels;
-using BRASATEC.Application.Views;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Data.Simulation;
-using BRASATEC.Licensing.Enforcement;
-using BRASATEC.Windows.Application;
-using BRASATEC.Windows.Application.Commands;
-using BRASATEC.Windows.Application.Licensing;
-using BRASATEC.Windows.Application.Settings;
-using BRASATEC.Windows.Application.TableEditing.HierarchicalEditor;
-using BRASATEC.Windows.Application.Utility;
-using BRASATEC.Windows.Application.ViewModels;
-using BRASATEC.Windows.Application.Wizards;
-using BRASATEC.Windows.Controls.ResultsGraphs.Models;
-using BRASATEC.Windows.Simulation.Licensing;
-using BRASATEC.Windows.Simulation.Plugins;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
@@ -90,11 +75,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             if (Exercise.PricingInfo.HasIncrementalPricingTables)
             {
-                for (int idx = 0; idx < Exercise.PricingInfo.TableCount; idx++)
+                for (int idx = 0; idx < Exercise.PricingInfo.Count; idx++)
                 {
                     var pricingTable = Exercise.PricingInfo.GetTable(idx);
 
-                    if (pricingTable.Type == PricingTableType.Incremental)
+                    if (pricingTable.Type == PricingTableType.IncrementalPrice)
                     {
                         values.Add(pricingTable.PriceAttribute);
                     }
@@ -136,9 +121,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 {
                     foreach (var warning in SimulationResult.Warnings)
                     {
-                        report.LineFeed(lineFeeds: 1);
+                        report.LineFeed(iNumRows: 1);
                         report.Write(warning, ReportGridAlignment.Left, ReportGridFontStyle.Regular,
-                            ReportGridCellStyles.Warning, SimulatorGridCellStyles.Normal, color: Colors.DarkRed);
+                            ReportGridCellStyles.Warning, SimulatorGridCellStyles.Normal, foreground: Colors.DarkRed);
                     }
                 }
 
@@ -146,13 +131,13 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 // Checks whether every searched variable belongs to one option. If so, the summary
                 // can show full attribute columns for that option. This indexes searchResults[0],
                 // so an empty result list throws here.
-                var formattedSummaryOption = searchResults[0].OptionVariableValues.Select(tmp => tmp.Index).Distinct().Count() == 1;
+                var formattedSummaryOption = searchResults[0].OptionVariableValues.Select(tmp => tmp.Option).Distinct().Count() == 1;
                 if (formattedSummaryOption)
                 {
-                    report.LineFeed(lineFeeds: 2);
+                    report.LineFeed(iNumRows: 2);
                     report.Write("Summary", ReportGridAlignment.Left, ReportGridFontStyle.Bold,
                         ReportGridCellStyles.None, SimulatorGridCellStyles.Normal, 18);
-                    report.LineFeed(lineFeeds: 2);
+                    report.LineFeed(iNumRows: 2);
 
                     // A multi-objective search has no single ordering, so rows show the domination
                     // rank and the result's own index instead of a running position.
@@ -198,17 +183,17 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             SimulatorGridCellStyles.Normal);
                     }
 
-                    report.LineFeed(lineFeeds: 1);
+                    report.LineFeed(iNumRows: 1);
 
                     // Single() is safe here because the branch was only entered when exactly one
                     // distinct option index exists.
-                    var optionIndex = searchResults[0].OptionVariableValues.Select(tmp => tmp.Index).Distinct().Single();
+                    var optionIndex = searchResults[0].OptionVariableValues.Select(tmp => tmp.Option).Distinct().Single();
                     var optionLabel = SimulationResult.OptionLabels.ToArray()[optionIndex];
                     var singleOption = scenario.Options.Where(tmp => tmp.Label == optionLabel).First();
                     // These are the attribute indices searched in the top result. The attributes
                     // of every other result are read against this set, and Single() below expects
                     // each result to carry exactly one value for each such index.
-                    var intersectingIndexes = searchResults[0].OptionVariableValues.Select(tmp => tmp.Index).OrderBy(tmp => tmp).ToArray();
+                    var intersectingIndexes = searchResults[0].OptionVariableValues.Select(tmp => tmp.Variable).OrderBy(tmp => tmp).ToArray();
                     foreach (var searchResult in searchResults)
                     {
                         if (searchObjectives.Count() > 1)
@@ -251,14 +236,14 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             // other attributes show the option's fixed level.
                             if (intersectingIndexes.Contains(idx))
                             {
-                                var value = variables.Where(tmp => tmp.Index == idx).Select(tmp => tmp.Value).Single();
+                                var value = variables.Where(tmp => tmp.Variable == idx).Select(tmp => tmp.Value).Single();
                                 report.Write(
                                     FormatLevelValue(attinfo, idx, value, values.Contains(idx)),
                                     ReportGridAlignment.Center,
                                     ReportGridFontStyle.Bold,
                                     ReportGridCellStyles.Number,
                                     SimulatorGridCellStyles.Normal,
-                                    color: BRASATEC
+                                    foreground: BRASATEC
                                 );
                             }
                             else
@@ -273,19 +258,19 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             }
 
                         }
-                        report.LineFeed(lineFeeds: 1);
+                        report.LineFeed(iNumRows: 1);
                     }
-                    report.LineFeed(lineFeeds: 1);
+                    report.LineFeed(iNumRows: 1);
                 }
                 else
                 {
                     // When the searched variables span several options, a single row cannot hold
                     // one option's attributes, so this summary only lists ranks and scores. The
                     // per-option levels appear in the details below.
-                    report.LineFeed(lineFeeds: 2);
+                    report.LineFeed(iNumRows: 2);
                     report.Write("Summary", ReportGridAlignment.Left, ReportGridFontStyle.Bold,
                         ReportGridCellStyles.None, SimulatorGridCellStyles.Normal, 18);
-                    report.LineFeed(lineFeeds: 2);
+                    report.LineFeed(iNumRows: 2);
 
                     if (searchObjectives.Count() > 1)
                     {
@@ -309,7 +294,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             SimulatorGridCellStyles.Normal
                         );
                     }
-                    report.LineFeed(lineFeeds: 1);
+                    report.LineFeed(iNumRows: 1);
 
                     foreach (var searchResult in searchResults)
                     {
@@ -335,9 +320,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 ReportGridFontStyle.Regular, ReportGridCellStyles.Number,
                                 searchObjectives[i].ToCellStyle(scenario.Settings.SimulationMethod));
                         }
-                        report.LineFeed(lineFeeds: 1);
+                        report.LineFeed(iNumRows: 1);
                     }
-                    report.LineFeed(lineFeeds: 1);
+                    report.LineFeed(iNumRows: 1);
 
                 }
 
@@ -352,7 +337,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 // totals and effective sample size are added only for weighted runs.
                 if (utilityprovider.UtilityType == UtilityType.Individual)
                 {
-                    report.LineFeed(lineFeeds: 2);
+                    report.LineFeed(iNumRows: 2);
                     report.Write("Respondent Count", ReportGridAlignment.Center, ReportGridFontStyle.Regular,
                         ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal);
                     report.Write(SimulationResult.SegmentCounts[segment], ReportGridAlignment.Center,
@@ -360,13 +345,13 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         ReportGridCellStyles.None, SimulatorGridCellStyles.Normal);
                     if (isWeighted)
                     {
-                        report.LineFeed(lineFeeds: 1);
+                        report.LineFeed(iNumRows: 1);
                         report.Write("Weighted Respondent Total", ReportGridAlignment.Center, ReportGridFontStyle.Regular,
                             ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal);
                         report.Write(SimulationResult.SegmentWeights[segment], ReportGridAlignment.Center,
                             ReportGridFontStyle.Regular,
                             ReportGridCellStyles.None, SimulatorGridCellStyles.Normal);
-                        report.LineFeed(lineFeeds: 1);
+                        report.LineFeed(iNumRows: 1);
                         report.Write("Effective Sample Size", ReportGridAlignment.Center, ReportGridFontStyle.Regular,
                             ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal);
                         report.Write(SimulationResult.SegmentESS[segment], ReportGridAlignment.Center,
@@ -377,7 +362,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 foreach (var searchResult in searchResults)
                 {
-                    report.LineFeed(lineFeeds: 2);
+                    report.LineFeed(iNumRows: 2);
                     if (searchObjectives.Count() > 1)
                     {
                         report.Write($"Product Search Result #{searchResult.Index} (Domination Rank {labels[searchResult.ID]})",
@@ -390,7 +375,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             ReportGridAlignment.Left, ReportGridFontStyle.Bold,
                             ReportGridCellStyles.Subtitle, SimulatorGridCellStyles.Normal);
                     }
-                    report.LineFeed(lineFeeds: 1);
+                    report.LineFeed(iNumRows: 1);
 
                     report.Write("Label", ReportGridAlignment.Left, ReportGridFontStyle.Bold,
                         ReportGridCellStyles.HeaderRow, SimulatorGridCellStyles.Normal);
@@ -414,7 +399,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             SimulatorGridCellStyles.Normal);
                     }
 
-                    report.LineFeed(lineFeeds: 1);
+                    report.LineFeed(iNumRows: 1);
                     // Rows follow the main report labels. The None row, the netted shares and the
                     // ordinary options each take their own branch.
                     foreach (var label in reportResultsLabels)
@@ -457,25 +442,25 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             // several options.
                             var includedoptionlabels = scenario.Settings.NettedShareVariables[label];
                             var includedoptionindices = scenario.Options.IndicesOf(tmp => includedoptionlabels.Contains(tmp.Label)).ToArray();
-                            var isIncluded = searchResult.OptionVariableValues.Any(tmp => includedoptionindices.Contains(tmp.Index));
+                            var isIncluded = searchResult.OptionVariableValues.Any(tmp => includedoptionindices.Contains(tmp.Option));
                             var fontStyle = isIncluded ? ReportGridFontStyle.Bold : ReportGridFontStyle.Regular;
                             var color = isIncluded ? BRASATEC : (Color?)null;
 
                             report.Write(label,
                                 ReportGridAlignment.Left, fontStyle,
-                                ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal, color: color);
+                                ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal, foreground: color);
 
                             foreach (var objective in reportObjectives)
                             {
                                 report.Write(searchResult.OptionResults.Get(segment, label)[objective].Value,
                                     ReportGridAlignment.Center, fontStyle, ReportGridCellStyles.Number,
-                                    objective.ToCellStyle(scenario.Settings.SimulationMethod), color: color);
+                                    objective.ToCellStyle(scenario.Settings.SimulationMethod), foreground: color);
                             }
 
                             for (int attidx = 0; attidx < attinfo.AttributeCount; attidx++)
                             {
                                 report.Write("...", ReportGridAlignment.Center, fontStyle,
-                                    ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal, color: color);
+                                    ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal, foreground: color);
                             }
                         }
                         else
@@ -487,28 +472,27 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             var option = scenario.Options[optionidx];
                             var variables = searchResult.OptionVariableValues;
 
-                            var isVariable = variables.Any(variable => variable.Index == optionidx);
+                            var isVariable = variables.Any(variable => variable.Option == optionidx);
                             var fontStyle = isVariable ? ReportGridFontStyle.Bold : ReportGridFontStyle.Regular;
                             var color = isVariable ? BRASATEC : (Color?)null;
 
                             report.Write(label,
                                 ReportGridAlignment.Left, fontStyle,
-                                ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal, color: color);
+                                ReportGridCellStyles.Number, SimulatorGridCellStyles.Normal, foreground: color);
 
                             foreach (var objective in reportObjectives)
                             {
                                 report.Write(searchResult.OptionResults.Get(segment, label)[objective].Value,
                                     ReportGridAlignment.Center, fontStyle, ReportGridCellStyles.Number,
-                                    objective.ToCellStyle(scenario.Settings.SimulationMethod), color: color);
+                                    objective.ToCellStyle(scenario.Settings.SimulationMethod), foreground: color);
                             }
 
                             for (int attidx = 0; attidx < attinfo.AttributeCount; attidx++)
                             {
-                                // The search result's variables are matched on their Index field
-                                // here, and the same field is matched against the option index
-                                // above. A value is only shown when a variable carries this
-                                // attribute index.
-                                var variable = variables.Where(tmp => tmp.Index == attidx);
+                                // The search result's variables are matched on their attribute
+                                // (variable) index here, and on their option index above. A value
+                                // is only shown when a variable carries this attribute index.
+                                var variable = variables.Where(tmp => tmp.Variable == attidx);
                                 if (variable.Count() > 0)
                                 {
                                     var value = variable.Single().Value;
@@ -518,7 +502,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                         fontStyle,
                                         ReportGridCellStyles.Number,
                                         SimulatorGridCellStyles.Normal,
-                                        color: color
+                                        foreground: color
                                     );
                                 }
                                 else
@@ -533,23 +517,21 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 }
                             }
                         }
-                        report.LineFeed(lineFeeds: 1);
+                        report.LineFeed(iNumRows: 1);
                     }
 
-                    // The breakdown of the members of each netted share is skipped for the UDM
-                    // methods, and for scenarios without netted shares.
-                    if (scenario.Settings.NettedShareVariables.Count > 0 &&
-                        scenario.Settings.SimulationMethod != SimulationMethod.UDM &&
-                        scenario.Settings.SimulationMethod != SimulationMethod.UDMHBayes)
+                    // The breakdown of the members of each netted share is skipped for scenarios
+                    // without netted shares.
+                    if (scenario.Settings.NettedShareVariables.Count > 0)
                     {
                         foreach (var nettedshare in SimulationResult.NettedShareLabels)
                         {
                             var includedoptionlabels = scenario.Settings.NettedShareVariables[nettedshare];
-                            report.LineFeed(lineFeeds: 1);
+                            report.LineFeed(iNumRows: 1);
 
                             report.Write("Netted Share: " + nettedshare, ReportGridAlignment.Left, ReportGridFontStyle.Bold,
                                 ReportGridCellStyles.PositiveDeltaRow, SimulatorGridCellStyles.Normal);
-                            report.LineFeed(lineFeeds: 1);
+                            report.LineFeed(iNumRows: 1);
 
                             for (var p = 0; p < includedoptionlabels.Length; p++)
                             {
@@ -557,7 +539,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 var option = scenario.Options[optionidx];
                                 var variables = searchResult.OptionVariableValues;
 
-                                var isVariable = variables.Any(variable => variable.Index == optionidx);
+                                var isVariable = variables.Any(variable => variable.Option == optionidx);
                                 var fontStyle = isVariable ? ReportGridFontStyle.Bold : ReportGridFontStyle.Regular;
                                 var color = isVariable ? BRASATEC : (Color?)null;
                                 // The member label takes the bold style but not the highlight
@@ -570,12 +552,12 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 {
                                     report.Write(searchResult.OptionResults.Get(segment, includedoptionlabels[p])[objective].Value,
                                         ReportGridAlignment.Center, fontStyle, ReportGridCellStyles.Number,
-                                        objective.ToCellStyle(scenario.Settings.SimulationMethod), color: color);
+                                        objective.ToCellStyle(scenario.Settings.SimulationMethod), foreground: color);
                                 }
 
                                 for (int attidx = 0; attidx < attinfo.AttributeCount; attidx++)
                                 {
-                                    var variable = variables.Where(tmp => tmp.Index == attidx);
+                                    var variable = variables.Where(tmp => tmp.Variable == attidx);
                                     if (variable.Count() > 0)
                                     {
                                         var value = variable.Single().Value;
@@ -585,7 +567,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                             fontStyle,
                                             ReportGridCellStyles.Number,
                                             SimulatorGridCellStyles.Normal,
-                                            color: color
+                                            foreground: color
                                         );
                                     }
                                     else
@@ -599,7 +581,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                         );
                                     }
                                 }
-                                report.LineFeed(lineFeeds: 1);
+                                report.LineFeed(iNumRows: 1);
                             }
                         }
                     }

@@ -8,11 +8,10 @@ using System.Windows.Input;
 using BRASATEC.Application;
 using BRASATEC.Data;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using System.Windows.Interactivity;
-using BRASATEC.Windows.Data.Conjoint;       
 using System.Data.Odbc;
 using System.Linq.Expressions;
 using BRASATEC.Analysis;
@@ -92,9 +91,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     report.LineFeed();
                 }
                 
-                // Store counts and respondent store-info counts are shown only for the combined
+                // Store counts and respondent store-info counts are shown only for the granular
                 // availability type.
-                if( scenario.Settings.ExternalEffectsSettings.MultiStoreSettings.Type == MultiStoreSimulatorSettings.DataType.Combined )
+                if( scenario.Settings.ExternalEffectsSettings.MultiStoreSettings.Type == MultiStoreSimulatorSettings.DataType.Granular )
                 {
                     report.Write( "Store Count", ReportGridAlignment.Left, ReportGridFontStyle.Bold, BRASATEC.Analysis.ReportGridCellStyles.AltAltRowOrGroupHeader );
                     report.Write( scenario.Settings.ExternalEffectsSettings.MultiStoreSettings.StoreLabels.Count(), ReportGridAlignment.Left, ReportGridFontStyle.Normal, ReportGridCellStyles.Alt );

@@ -3,7 +3,7 @@ using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Application;
 using BRASATEC.Data;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Windows.Simulation.Conjoint;
 using System;
 using System.Collections.ObjectModel;
@@ -166,7 +166,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             try
             {
                 ScenarioOptionValue[][] optionvals = scen.Options.Select(s => s.ToOptionValues(Exercise, SimulatorApp.AppSettings.CurrentCulture, true).ToArray()).ToArray();
-                if (optionvals.Any(o => o.Any(v => v.IsRange)) && scen.Settings.SearchSettings.SearchAlgorithm != SearchAlgorithm.Static)
+                if (optionvals.Any(o => o.Any(v => v.IsRange)) && scen.Settings.SearchSettings.SearchAlgorithm != SearchAlgorithm.Sensitivity)
                 {
                     // Search algorithm settings:
                     if (LicensingHelpers.GetLicenseSize(Project) != "Advanced")
@@ -270,7 +270,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 // A single segment is used when no segment options are present or every option is
                 // explicitly unchecked. A null (indeterminate) option counts as selected.
                 if (SegmentOptions.Count == 0 || SegmentOptions.All(v => v.IsChecked == false))
-                    segmentation = new SingleSegmentProvider();
+                    segmentation = new DefaultSegmentProvider();
                 else
                     segmentation = new SegmentationProvider(DemographicProvider, SegmentOptions);
 
@@ -284,7 +284,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         respondentweightingprovider = new RespondentWeightingProvider(DemographicProvider, WeightOptions.Single(v => v.IsChecked == true).Name);
                 }
 
-                SimulationResult result = ScenarioAnalysis.Run(scen, utilities, scen.Settings.Exponent, Exercise, segmentation, respondentweightingprovider, SimulatorApp.AppSettings.CurrentCulture, progress, new MessageBoxUserInteraction()); // Run the simulation using the current settings
+                SimulationResult result = new ScenarioAnalysis().Run(scen, utilities, scen.Settings.Exponent, Exercise, segmentation, respondentweightingprovider, SimulatorApp.AppSettings.CurrentCulture, progress, new MessageBoxUserInteraction()); // Run the simulation using the current settings
 
                 // Error check
                 if (!result.Success)
@@ -333,7 +333,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     if (!exmess.Contains(scen.Label))
                         exmess = string.Format("In scenario '{0}':  ", scen.Label) + exmess;
 
-                    runinfo.UserInteraction.Request(exmess, "Simulation Error", UserInteractionOptions.OK, UserInteractionImage.Error, runinfo.ParentWindow);
+                    runinfo.UserInteraction.Present(exmess, "Simulation Error", UserInteractionOptions.OK, UserInteractionImage.Error, runinfo.ParentWindow);
                 }
             }
             finally

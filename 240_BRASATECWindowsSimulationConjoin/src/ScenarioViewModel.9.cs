@@ -7,11 +7,7 @@ using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Application;
 using BRASATEC.Data.Conjoint;
-using BRASATEC.Statistics;
-using BRASATEC.Windows.Application;
-using BRASATEC.Windows.Application.Converters;
-using BRASATEC.Windows.Application.Services;
-using BRASATEC.Windows.Application.StatusPanel;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
@@ -71,7 +67,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             
             // Respondent counts, weights and effective sample size only exist for respondent-level
             // utilities, so other utility types skip straight to the results.
-            if (utilityprovider.UtilityType == UtilityType.Respondent)
+            if (utilityprovider.UtilityType == UtilityType.Individual)
             {
                 report.LineFeed(2);
                 if (!multiseg)
@@ -160,9 +156,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     // objective drops any label equal to "None".
                     switch (obj)
                     {
-                        case ObjectiveFunction.FirstChoice:
+                        case ObjectiveFunction.Share:
                             break;
-                        case ObjectiveFunction.PurchaseFrequency:
+                        case ObjectiveFunction.Volume:
                             break;
                         default:
                             mainreportlabels = mainreportlabels.Where(t => t != "None").ToArray();

@@ -6,9 +6,8 @@ using System.Linq;
 using BRASATEC.Analysis;
 using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Analysis.Simulation.Metadata;
 using BRASATEC.Application;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using System.Windows;
 using System.Diagnostics;
 
@@ -65,7 +64,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             ExternalEffectsSettings settings = vm.scenario.Settings.ExternalEffectsSettings;
 
             // Any method other than the multiplier one maps to index 0, the utility adjustment.
-            vm.AdjustmentTypeIndex = (settings.ShareAdjustmentMethod == ShareAdjustmentMethod.MultiplierAdjustment) ? 1 : 0;
+            vm.AdjustmentTypeIndex = (settings.ShareAdjustmentMethod == ShareAdjustmentMethod.Multiplier) ? 1 : 0;
 
             // Initialize the share adjustments.
             bool hasNone = vm.exercise.NoneParameter && vm.scenario.IncludeNoneOption;
@@ -319,7 +318,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         w2 = new ProgressWindow { Owner = w };
 
                     bool converges = false;
-                    var utils = ExternalEffectAdjustmentCalculator.ComputeUtilityAdjustment(ref targets, scenario.Settings.ExternalEffectsSettings.UseMultistore, scenario, utilityrun, exp, exercise, weightprovider, SimulatorApp.AppSettings.CurrentCulture, w2, ref converges);
+                    var utils = ConjointExerciseExtensions.ComputeUtilityAdjustment(ref targets, scenario.Settings.ExternalEffectsSettings.UseMultistore, scenario, utilityrun, exp, exercise, weightprovider, SimulatorApp.AppSettings.CurrentCulture, w2, ref converges);
                     if (!converges)
                         MessageBox.Show(w, "The utility adjustment calculation did not converge, and the resulting adjustments may not produce the desired shares.  It may be that a set of adjustments for the desired shares does not exist.", SimulatorApp.MessageBoxTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
 
@@ -342,7 +341,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     var targets = ProductTargetShares.Select(v => v.TargetShare / 100).ToArray();
 
                     double exp = scenario.Settings.Exponent;
-                    var mults = ExternalEffectAdjustmentCalculator.ComputeMultiplierAdjustment(ref targets, scenario.Settings.ExternalEffectsSettings.UseMultistore, scenario, utilityrun, exp, exercise, weightprovider, SimulatorApp.AppSettings.CurrentCulture);
+                    var mults = ConjointExerciseExtensions.ComputeMultiplierAdjustment(ref targets, scenario.Settings.ExternalEffectsSettings.UseMultistore, scenario, utilityrun, exp, exercise, weightprovider, SimulatorApp.AppSettings.CurrentCulture);
                     for (int i = 0; i < this.ShareAdjustments.Count; i++)
                     {
                         this.ShareAdjustments[i].Multiplier = mults[i];
@@ -418,7 +417,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             // Both adjustment arrays are saved whatever the chosen method, so switching methods
             // later keeps the values.
-            settings.ShareAdjustmentMethod = (AdjustmentTypeIndex == 1) ? ShareAdjustmentMethod.MultiplierAdjustment : ShareAdjustmentMethod.UtilityAdjustment;
+            settings.ShareAdjustmentMethod = (AdjustmentTypeIndex == 1) ? ShareAdjustmentMethod.Multiplier : ShareAdjustmentMethod.Utility;
 
             // clear if different length than adjustments
             if (settings.MultiplierAdjustments == null || settings.MultiplierAdjustments.Length != this.ShareAdjustments.Count())

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using BRASATEC.Analysis.Simulation.Conjoint;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
@@ -21,7 +21,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             this.IsDirty = false;
         }
 
-        public ShareOfPreferenceSettingsViewModel(ShareOfPreferenceMethod.SoPSettings settings, bool sharesettings, bool isreadonly)
+        public ShareOfPreferenceSettingsViewModel(ShareOfPreferenceSettings settings, bool sharesettings, bool isreadonly)
             : this()
         {
             this.ShareSettings = sharesettings;

@@ -13,6 +13,7 @@ using System.Globalization;
 namespace BRASATEC.Windows.Simulation.Conjoint
 {
     #region Simulator Custom Styles for ReportGrid Cells
+#if false // other version: SimulatorSettings.cs holds this enum
 
     /// <summary>
     /// The custom values start at 128 so they do not overlap the ReportGridCellStyles flags that
@@ -28,6 +29,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
     }
 
 
+#endif
     #endregion
 
     /// <summary>
@@ -411,7 +413,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             if (foreground != null)
             {
-                cell.CellFormat.Font.ColorInfo = new WorkbookColorInfo(foreground.Value);
+                cell.CellFormat.Font.ColorInfo = new WorkbookColorInfo(System.Drawing.Color.FromArgb(foreground.Value.A, foreground.Value.R, foreground.Value.G, foreground.Value.B));
             }
             if (fontsize != null)
             {

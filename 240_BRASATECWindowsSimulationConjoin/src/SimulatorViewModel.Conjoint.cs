@@ -7,13 +7,12 @@ using System.Windows.Media;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using BRASATEC.Application;
-using BRASATEC.Windows.Application;
+using BRASATEC.Desktop.Wpf.Application;
 using BRASATEC.Analysis;
 using BRASATEC.Analysis.Simulation;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Data.Conjoint;
 using BRASATEC.Data;
-using BRASATEC.DataSets.Conjoint;
 using Synetors.Documents.Excel;
 
 namespace BRASATEC.Windows.Simulation.Conjoint
@@ -154,7 +153,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     // "None" stays in the label list only for FirstChoiceCount and PurchaseIntent.
                     // For every other objective it is removed, and product indices then refer to
                     // positions in the shortened list.
-                    if (objective != ObjectiveFunction.FirstChoiceCount && objective != ObjectiveFunction.PurchaseIntent)
+                    if (objective != ObjectiveFunction.Share)
                     {
                         astrOptionLabels = astrOptionLabels.Where(t => t != "None").ToArray();
                     }
@@ -296,7 +295,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                         // Same rule as the charts: "None" is kept only for FirstChoiceCount and
                         // PurchaseIntent, so prod indexes the same list in both places.
-                        if (objective != ObjectiveFunction.FirstChoiceCount && objective != ObjectiveFunction.PurchaseIntent)
+                        if (objective != ObjectiveFunction.Share)
                         {
                             astrOptionLabels = astrOptionLabels.Where(t => t != "None").ToArray();
                         }
@@ -457,7 +456,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 // Segment sizes are written only for random-coefficients utilities. Other utility
                 // types go straight to the per-run tables.
-                if (utilityprovider.UtilityType == UtilityType.RandomCoefficients)
+                if (utilityprovider.UtilityType == UtilityType.Draws)
                 {
                     if (!bMultipleSegments)
                     {
@@ -702,7 +701,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                             // The None row is added only for the two objectives that keep "None"
                             // in their results.
-                            if (SimulationResult.HasNoneOption && objective.IsOneOf(new[] { ObjectiveFunction.FirstChoiceCount, ObjectiveFunction.PurchaseIntent }))
+                            if (SimulationResult.HasNoneOption && objective.IsOneOf(new[] { ObjectiveFunction.Share }))
                             {
                                 report.Write(SimulationResult.NoneLabel, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.HasBackgroundColor, SimulatorGridCellStyles.Normal, default(int?));
 
@@ -831,7 +830,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 report.LineFeed();
                             }
 
-                            if (SimulationResult.HasNoneOption && objective.IsOneOf(new[] { ObjectiveFunction.FirstChoiceCount, ObjectiveFunction.PurchaseIntent }))
+                            if (SimulationResult.HasNoneOption && objective.IsOneOf(new[] { ObjectiveFunction.Share }))
                             {
                                 report.Write(SimulationResult.NoneLabel, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.HasBackgroundColor, SimulatorGridCellStyles.Normal, default(int?));
 

@@ -44,6 +44,8 @@ namespace Synetors.Documents.Excel
 
         public WorksheetCollection Worksheets { get; }
 
+        public WorkbookWindowOptions WindowOptions { get; } = new WorkbookWindowOptions();
+
         /// <summary>
         /// Whether date serial numbers count from 1904 rather than 1900.
         /// </summary>
@@ -73,6 +75,14 @@ namespace Synetors.Documents.Excel
         }
     }
 
+    /// <summary>
+    /// How the workbook opens: the sheet shown first.
+    /// </summary>
+    public class WorkbookWindowOptions
+    {
+        public Worksheet SelectedWorksheet { get; set; }
+    }
+
     public class WorksheetCollection : IEnumerable<Worksheet>
     {
         private readonly List<Worksheet> _sheets = new List<Worksheet>();
@@ -100,6 +110,12 @@ namespace Synetors.Documents.Excel
 
         public void Clear() => _sheets.Clear();
 
+        internal void Move(Worksheet sheet, int index)
+        {
+            _sheets.Remove(sheet);
+            _sheets.Insert(index, sheet);
+        }
+
         public IEnumerator<Worksheet> GetEnumerator() => _sheets.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -120,6 +136,14 @@ namespace Synetors.Documents.Excel
         public string Name { get; set; }
 
         public WorksheetRowCollection Rows { get; }
+
+        /// <summary>
+        /// Puts the sheet at this position among the workbook's sheets.
+        /// </summary>
+        public void MoveToIndex(int index)
+        {
+            Workbook.Worksheets.Move(this, index);
+        }
 
         public WorksheetColumnCollection Columns { get; } = new WorksheetColumnCollection();
 

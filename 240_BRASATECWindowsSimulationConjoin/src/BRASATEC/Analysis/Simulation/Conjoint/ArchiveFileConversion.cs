@@ -66,7 +66,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
             result.ClientLicense = source.ClientLicense;
             // Archives before 1.3.0 had no project-level settings, so Precision is seeded with "2"
             // for every upgraded project.
-            result.AdditionalSettings = new BRASATEC.SerializableDictionary<string, string>();
+            result.AdditionalSettings = new SerializableDictionary<string, string>();
             result.AdditionalSettings["Precision"]= "2";
             return result;
         }
@@ -92,7 +92,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
         /// Initialised so archives that omit this element still deserialize with an empty
         /// dictionary rather than null.
         /// </summary>
-        public BRASATEC.SerializableDictionary<string, string> AdditionalSettings { get; set; } = new BRASATEC.SerializableDictionary<string, string>();
+        public SerializableDictionary<string, string> AdditionalSettings { get; set; } = new SerializableDictionary<string, string>();
 
         public class SimArchiveExerciseInfo
         {
@@ -116,7 +116,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
 
             public ConjointScenario[] Scenarios { get; set; }
 
-            public BRASATEC.SerializableDictionary<string, string> AdditionalSettings { get; set; }
+            public SerializableDictionary<string, string> AdditionalSettings { get; set; }
 
             /// <summary>
             /// Copies a 1.2.0 exercise into new objects rather than sharing containers, except
@@ -130,13 +130,13 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 result.ConditionalPriceInfo = new ConditionalPriceInfo();
                 // Tables are re-added in source order, so index t in the new object matches t in
                 // the source when setting the missing-values and enabled flags.
-                for (int t = 0; t < source.ConditionalPriceInfo.TableCount; t++)
+                for (int t = 0; t < source.ConditionalPriceInfo.Count; t++)
                 {
                     // Empty starting values are only placeholders; GetTable fills them through the
                     // ref parameters.
                     var freq = new double[0]; var variablesUsed = new int[0][]; var tableForAttributesUsed = 0; var attributesUsedForTable = new int[0];
                     var labels = new string[0];
-                    source.ConditionalPriceInfo.GetTable(t, ref tableForAttributesUsed, ref attributesUsedForTable, ref variablesUsed, ref freq, ref labels);
+                    source.ConditionalPriceInfo.GetTable(t, out tableForAttributesUsed, out attributesUsedForTable, out variablesUsed, out freq, out labels);
                     result.ConditionalPriceInfo.AddTable(tableForAttributesUsed, attributesUsedForTable, variablesUsed, freq, labels);
                     result.ConditionalPriceInfo.SetMissingsIncluded(t, source.ConditionalPriceInfo.IsMissingsIncluded(t));
                     result.ConditionalPriceInfo.SetTableEnabled(t, source.ConditionalPriceInfo.IsTableEnabled(t));
@@ -145,7 +145,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 result.HoldoutTasks = new HoldoutTaskInfo();
                 // Holdout tasks are copied one at a time through the GetTask/AddTask pair, keeping
                 // their order.
-                for (int t = 0; t < source.HoldoutTasks.TaskCount; t++)
+                for (int t = 0; t < source.HoldoutTasks.Count; t++)
                 {
                     string taskLabel = null; bool isMonadic = false; string[][] taskProducts = new string[0][]; double[] taskShares = new double[0]; bool isFixedShares = false; double fixedHoldoutShare = 0;
                     source.HoldoutTasks.GetTask(t, ref taskLabel, ref isMonadic, ref taskProducts, ref taskShares, ref isFixedShares, ref fixedHoldoutShare);
@@ -170,12 +170,12 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 {
                     IncludeNoneOption = x.IncludeNoneOption,
                     Label = x.Label,
-                    Options = x.Options.Select(y => new Analysis.Simulation.ScenarioOption() { Label = y.Label, Variables = y.Variables.ToArray() }).ToArray(),
+                    Options = x.Options.Select(y => new ScenarioOption() { Label = y.Label, Variables = y.Variables.ToArray() }).ToArray(),
                     Settings = x.Settings.Clone()
                 }).ToArray();
 
                 // Move values from SimArchiveExerciseInfo to AdditionalSettings:
-                result.AdditionalSettings = new BRASATEC.SerializableDictionary<string, string>();
+                result.AdditionalSettings = new SerializableDictionary<string, string>();
                 // Always set to true for upgraded exercises; 1.2.0 had no matching field to carry
                 // over.
                 result.AdditionalSettings["ShareReportingObjectives"] = true.ToString(System.Globalization.CultureInfo.InvariantCulture);
@@ -297,20 +297,20 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 result.SelectedUtilityRun = source.SelectedUtilityRun;
                 result.AttributeInfo = Data.Conjoint.AttributeTable.Create(source.AttributeInfo);
                 result.ConditionalPriceInfo = new ConditionalPriceInfo();
-                for (int t = 0; t < source.ConditionalPriceInfo.TableCount; t++)
+                for (int t = 0; t < source.ConditionalPriceInfo.Count; t++)
                 {
                     var freq = new double[0]; var variablesUsed = new int[0][]; var tableForAttributesUsed = 0; var attributesUsedForTable = new int[0];
                     var labels = new string[0];
-                    source.ConditionalPriceInfo.GetTable(t, ref tableForAttributesUsed, ref attributesUsedForTable, ref variablesUsed, ref freq, ref labels);
+                    source.ConditionalPriceInfo.GetTable(t, out tableForAttributesUsed, out attributesUsedForTable, out variablesUsed, out freq, out labels);
                     result.ConditionalPriceInfo.AddTable(tableForAttributesUsed, attributesUsedForTable, variablesUsed, freq, labels);
                     result.ConditionalPriceInfo.SetMissingsIncluded(t, source.ConditionalPriceInfo.IsMissingsIncluded(t));
                     result.ConditionalPriceInfo.SetTableEnabled(t, source.ConditionalPriceInfo.IsTableEnabled(t));
                 }
                 // 1.0.1 exercises had no pricing data, so every upgraded exercise starts with
                 // default pricing.
-                result.PricingInfo = PricingInfo.CreateNew();
+                result.PricingInfo = new PricingInfo();
                 result.HoldoutTasks = new HoldoutTaskInfo();
-                for (int t = 0; t < source.HoldoutTasks.TaskCount; t++)
+                for (int t = 0; t < source.HoldoutTasks.Count; t++)
                 {
                     string taskLabel = null; bool isMonadic = false; string[][] taskProducts = new string[0][]; double[] taskShares = new double[0]; bool isFixedShares = false; double fixedHoldoutShare = 0;
                     source.HoldoutTasks.GetTask(t, ref taskLabel, ref isMonadic, ref taskProducts, ref taskShares, ref isFixedShares, ref fixedHoldoutShare);
@@ -331,7 +331,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 {
                     IncludeNoneOption = x.IncludeNoneOption,
                     Label = x.Label,
-                    Options = x.Options.Select(y => new Analysis.Simulation.ScenarioOption() { Label = y.Label, Variables = y.Variables.ToArray() }).ToArray(),
+                    Options = x.Options.Select(y => new ScenarioOption() { Label = y.Label, Variables = y.Variables.ToArray() }).ToArray(),
                     Settings = x.Settings.Clone()
                 }).ToArray();
                 // The sharing and prohibition flags keep their 1.0.1 values; a later step moves
