@@ -11,7 +11,6 @@ using System.Windows.Data;
 using System.Windows.Threading;
 using Synetors.Windows.Controls;
 using Synetors.Controls.DataSource;
-using Synetors.Windows.Utilities;
 using System.Windows.Controls;
 using Synetors.Windows.DataSources;
 

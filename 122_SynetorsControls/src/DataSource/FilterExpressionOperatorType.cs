@@ -32,6 +32,11 @@ namespace Synetors.Controls.DataSource
 		/// <summary>
 		/// Groups a sub-expression.
 		/// </summary>
-		Grouping
+		Grouping,
+		// Other names the DataPresenter's filter translation (186) uses for the same operators.
+		Equals = Equal,
+		NotEquals = NotEqual,
+		GreaterThanOrEquals = GreaterThanOrEqual,
+		LessThanOrEquals = LessThanOrEqual
 	}
 }

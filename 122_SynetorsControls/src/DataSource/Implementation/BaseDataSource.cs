@@ -19,7 +19,7 @@ namespace Synetors.Controls.DataSource.Implementation
     [JsonAPIWidget]
     [BlazorWidget]
     [WpfIgnoreWidget]
-    internal abstract class BaseDataSource : IDataSource, ISupportsDataChangeNotifications, IDataSourceSupportsIndexedAccess, IDataSourceSupportsCount, IEditableDataSource, INotifyPropertyChanged
+    public abstract class BaseDataSource : IDataSource, ISupportsDataChangeNotifications, IDataSourceSupportsIndexedAccess, IDataSourceSupportsCount, IEditableDataSource, INotifyPropertyChanged
     {
         private bool _isBatchingEnabled;
 

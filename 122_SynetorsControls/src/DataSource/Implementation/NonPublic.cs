@@ -44,7 +44,7 @@ namespace Synetors.Controls.DataSource
     /// <summary>
     /// An interface used by the data source to help it create a proper local or remote data provider.
     /// </summary>
-    internal interface IExternalDataSource
+    public interface IExternalDataSource
     {
         /// <summary>
         /// If the data source supports local sorting

@@ -9,7 +9,7 @@ namespace Synetors.Controls.DataSource
 	/// not loaded reads as null (a placeholder) and asks the provider for that page; loaded pages
 	/// are kept up to MaxCachedPages, the least recently used going first.
 	/// </summary>
-	internal class VirtualDataSource : BaseDataSource
+	public class VirtualDataSource : BaseDataSource
 	{
 		private IDataSourceVirtualDataProvider _dataProvider;
 		private IDataSourceVirtualDataProvider _actualDataProvider;
