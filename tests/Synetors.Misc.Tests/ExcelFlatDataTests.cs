@@ -13,6 +13,8 @@ using Xunit;
 
 namespace Synetors.Misc.Tests
 {
+    // The OLAP container is created on first use without a lock, so the OLAP tests run one at a time.
+    [Collection("Olap")]
     public class ExcelFlatDataTests
     {
         private static MemoryStream Workbook()

@@ -17,6 +17,7 @@ namespace Synetors.Misc.Tests
         public double Amount { get; set; }
     }
 
+    [Collection("Olap")]
     public class GroupingTests
     {
         private static readonly List<GroupedSale> Sales = new List<GroupedSale>
