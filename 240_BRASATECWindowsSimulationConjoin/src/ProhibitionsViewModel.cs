@@ -12,6 +12,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
     /// The prohibitions screen: one row for each concept of each prohibited combination, with a
     /// column for each attribute holding the level label (blank when the concept leaves the
     /// attribute out). The rows of one prohibition share a colour and are marked first and last.
+    /// In the model, as the engine reads it, attributes and levels are numbered from 1.
     /// </summary>
     internal class ProhibitionsViewModel : ViewModelBase
     {
@@ -73,7 +74,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 }
                 foreach (var pair in concepts[c])
                 {
-                    row[attinfo.GetAttributeLabel(pair.Attribute)] = pair.Level == -1 ? AllLevels : attinfo.GetAttributeLevelLabel(pair.Attribute, pair.Level - 1);
+                    row[attinfo.GetAttributeLabel(pair.Attribute - 1)] = pair.Level == -1 ? AllLevels : attinfo.GetAttributeLevelLabel(pair.Attribute - 1, pair.Level - 1);
                 }
                 row.GroupColor = color;
                 row.IsFirst = c == 0;
@@ -103,7 +104,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     var label = row[attinfo.GetAttributeLabel(a)] as string;
                     if (!string.IsNullOrEmpty(label))
                     {
-                        pairs.Add(new AttributeLevelPair { Attribute = a, Level = label == AllLevels ? -1 : attinfo.GetAttributeLevelLabels(a).ToList().IndexOf(label) + 1 });
+                        pairs.Add(new AttributeLevelPair { Attribute = a + 1, Level = label == AllLevels ? -1 : attinfo.GetAttributeLevelLabels(a).ToList().IndexOf(label) + 1 });
                     }
                 }
                 concepts.Add(pairs.ToArray());

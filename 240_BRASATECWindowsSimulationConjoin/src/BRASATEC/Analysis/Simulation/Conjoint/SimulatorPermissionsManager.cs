@@ -28,7 +28,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
         {
             foreach (SimulatorPermission permission in Enum.GetValues(typeof(SimulatorPermission)))
             {
-                levels[permission] = source[permission];
+                this[permission] = source[permission];
             }
         }
 
@@ -85,7 +85,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
             {
                 foreach (var setting in value)
                 {
-                    levels[setting.Permission] = setting.Level;
+                    this[setting.Permission] = setting.Level;
                 }
             }
         }
