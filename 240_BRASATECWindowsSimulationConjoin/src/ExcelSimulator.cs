@@ -57,7 +57,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 for (int a = 0; a < model.AttributeCount; a++)
                 {
                     starts[a] = column;
-                    if (model.GetAttributeCodingMethod(a) == AttributeCodingMethod.Numeric)
+                    if (model.GetAttributeCodingMethod(a) != AttributeCodingMethod.Categorical && model.GetAttributeCodingMethod(a) != AttributeCodingMethod.BTL)
                         utilities.Rows[0].Cells[column++].Value = model.GetAttributeLabel(a);
                     else
                         for (int l = 0; l < model.GetAttributeLevelCount(a); l++)
@@ -112,7 +112,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         for (int a = 0; a < model.AttributeCount; a++)
                         {
                             string level = FormulaBuilder.CellReference(FirstProductRow + p, 1 + a, true, true, SimulatorSheet);
-                            if (model.GetAttributeCodingMethod(a) == AttributeCodingMethod.Numeric)
+                            if (model.GetAttributeCodingMethod(a) != AttributeCodingMethod.Categorical && model.GetAttributeCodingMethod(a) != AttributeCodingMethod.BTL)
                             {
                                 var values = string.Join(",", Enumerable.Range(0, model.GetAttributeLevelCount(a)).Select(l => model.GetAttributeLevelValue(a, l).ToString("R", CultureInfo.InvariantCulture)));
                                 parts.Add(FormulaBuilder.CellReference(r + 1, starts[a]) + "*CHOOSE(" + level + "," + values + ")");
