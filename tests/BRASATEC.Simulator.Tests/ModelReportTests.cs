@@ -1,11 +1,17 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Data.IO;
 using BRASATEC.Windows.Simulation.Conjoint;
 using ClosedXML.Excel;
+using DocumentFormat.OpenXml.Packaging;
+using Spire.Presentation;
 using Xunit;
+using A = DocumentFormat.OpenXml.Drawing;
+using C = DocumentFormat.OpenXml.Drawing.Charts;
 using SimulationMethod = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.SimulationMethod;
 
 namespace BRASATEC.Simulator.Tests
@@ -43,5 +49,49 @@ namespace BRASATEC.Simulator.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// PowerPointReportGenerator.Create takes the settings view model, which does not load
+        /// under Mono (a GridLength field), so its slides are built here by its own slide builders,
+        /// as Create calls them for the attribute summary, the importances and a share table.
+        /// </summary>
+        [Fact]
+        public void P20_PowerPointReportIsWrittenAsSlidesWithListChartAndTable()
+        {
+            using (var folder = new TempFolder())
+            {
+                var file = folder.File("report.pptx");
+                var presentation = new Presentation();
+                presentation.SlideSize.Type = SlideSizeType.Screen16x9;
+                var area = new RectangleF(20, 100, 920, 400);
+                typeof(PowerPointReportGenerator).GetField("firsttime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+
+                var summary = Slide(presentation);
+                Build("AddTextArea", summary, "Attributes", new RectangleF(20, 20, 920, 80));
+                Build("AddNumberedList", summary, new[] { "Brand", "Price" }, area);
+                Build("AddBarChart", Slide(presentation), new[] { "Total" }, new[] { "Brand", "Price" }, new double[,] { { 54.1666 }, { 45.8333 } }, 2, area);
+                Build("AddTable", Slide(presentation), new[] { "Label", "Brand", "Total" }, new[] { "P1", "P2" }, new object[,] { { "Brand A", 60.0 }, { "Brand B", 40.0 } }, 1, area);
+                presentation.SaveToFile(file, FileFormat.Pptx2010);
+
+                using (var pptx = PresentationDocument.Open(file, false))
+                {
+                    var slides = pptx.PresentationPart.Presentation.SlideIdList.Elements<DocumentFormat.OpenXml.Presentation.SlideId>()
+                        .Select(id => (SlidePart)pptx.PresentationPart.GetPartById(id.RelationshipId)).ToList();
+                    Assert.Equal(3, slides.Count);
+                    Assert.Equal(new[] { "Attributes", " Brand", " Price" }, slides[0].Slide.Descendants<A.Paragraph>().Select(p => p.InnerText));
+                    var chart = slides[1].ChartParts.Single().ChartSpace;
+                    Assert.Equal(new[] { "54.17", "45.83" }, chart.Descendants<C.Values>().Single().Descendants<C.NumericValue>().Select(v => v.Text));
+                    Assert.Equal(new[] { "Brand", "Price" }, chart.Descendants<C.CategoryAxisData>().Single().Descendants<C.StringPoint>().Select(v => v.InnerText));
+                    var rows = slides[2].Slide.Descendants<A.TableRow>().Select(r => r.Elements<A.TableCell>().Select(c => c.InnerText).ToArray()).ToList();
+                    Assert.Equal(new[] { "Label", "Brand", "Total" }, rows[0]);
+                    Assert.Equal(new[] { "P1", "Brand A", "60" }, rows[1]);
+                }
+            }
+        }
+
+        private static ISlide Slide(Presentation presentation) => (ISlide)Build("AddNewSlide", presentation);
+
+        private static object Build(string name, params object[] arguments) =>
+            typeof(PowerPointReportGenerator).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, arguments);
     }
 }
