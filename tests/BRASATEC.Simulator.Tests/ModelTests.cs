@@ -20,7 +20,7 @@ namespace BRASATEC.Simulator.Tests
 {
     /// <summary>
     /// The program's (240) model below its windows: the project file's utility runs, conditional
-    /// prices, prohibitions, the average-utility report and a package's permissions and licence.
+    /// prices, prohibitions, the average-utility report and a package's permissions.
     /// (SimulatorArchive itself does not load under Mono: its project information,
     /// SimArchiveProjectInfo_v130, holds a System.Windows.Media.Color.)
     /// </summary>
