@@ -123,6 +123,7 @@ namespace Synetors.Windows.DataPresenter
         public SelectionType SelectionTypeCell { get; set; }
         public SelectionType SelectionTypeField { get; set; }
         public bool? AutoGenerateFields { get; set; }
+        public bool? AllowAddNew { get; set; }
         public AllowClipboardOperations AllowClipboardOperations { get; set; } = AllowClipboardOperations.All;
     }
 
