@@ -178,6 +178,18 @@ namespace Synetors.Controls.Charts
 
     public class XamPieChart : Control
     {
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
+            nameof(ItemsSource), typeof(IEnumerable), typeof(XamPieChart));
+
+        public IEnumerable ItemsSource
+        {
+            get => (IEnumerable)GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
+
+        public string LabelMemberPath { get; set; }
+        public string ValueMemberPath { get; set; }
+
         public event EventHandler<SliceClickEventArgs> SliceClick;
     }
 
