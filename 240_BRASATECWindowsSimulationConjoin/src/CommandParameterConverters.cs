@@ -65,6 +65,31 @@ namespace BRASATEC.Windows.Simulation.Conjoint
     }
 
     /// <summary>
+    /// Pairs the bound pricing table with its window into the PricingTableVMAggregator that the
+    /// remove-table command takes.
+    /// </summary>
+    internal class PricingTableVMAggregatorConverter : IMultiValueConverter
+    {
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+        {
+            var result = new PricingTableVMAggregator();
+            foreach (object val in values)
+            {
+                if (val is Window)
+                    result.Window = (Window)val;
+                else if (val is PricingInfoTableViewModel)
+                    result.TableVM = (PricingInfoTableViewModel)val;
+            }
+            return result;
+        }
+
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+
+    /// <summary>
     /// Runs a command when its event fires, passing the EventToCommandArgs (command parameter,
     /// sender, event arguments) that the grid-event commands read.
     /// </summary>
