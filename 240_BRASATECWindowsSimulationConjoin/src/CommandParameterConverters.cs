@@ -65,6 +65,31 @@ namespace BRASATEC.Windows.Simulation.Conjoint
     }
 
     /// <summary>
+    /// Bundles the dock manager and the selected scenario's label into the
+    /// DockManagerSelectedTabNameInfo that the delete-scenario command takes to close that tab.
+    /// </summary>
+    internal class DockManagerSelectedTabNameInfoConverter : IMultiValueConverter
+    {
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+        {
+            var result = new ProjectViewModel.DockManagerSelectedTabNameInfo();
+            foreach (object val in values)
+            {
+                if (val is Synetors.Windows.DockManager.XamDockManager)
+                    result.DockManager = (Synetors.Windows.DockManager.XamDockManager)val;
+                else if (val is string)
+                    result.TabName = (string)val;
+            }
+            return result;
+        }
+
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+
+    /// <summary>
     /// Pairs the bound pricing table with its window into the PricingTableVMAggregator that the
     /// remove-table command takes.
     /// </summary>

@@ -242,6 +242,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             }
         }
 
+        private void HelpContents_Click(object sender, RoutedEventArgs e)
+        {
+            HelpProvider.ShowHelpTableOfContents();
+        }
+
         private void DataPresenterBase_OnExecutingCommand(object sender, ExecutingCommandEventArgs e)
         {
             // The busy state is set for every grid command, not only Paste.

@@ -109,8 +109,15 @@ namespace Synetors.Windows.Ribbon
     public class GalleryTool : Control
     {
         public GalleryItemCollection Items { get; } = new GalleryItemCollection();
+        public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register(nameof(SelectedItem), typeof(GalleryItem), typeof(GalleryTool));
+
         public ObservableCollection<GalleryItemGroup> Groups { get; } = new ObservableCollection<GalleryItemGroup>();
-        public GalleryItem SelectedItem { get; set; }
+
+        public GalleryItem SelectedItem
+        {
+            get => (GalleryItem)GetValue(SelectedItemProperty);
+            set => SetValue(SelectedItemProperty, value);
+        }
 
         public event EventHandler<GalleryItemEventArgs> ItemSelected;
         public event EventHandler<GalleryItemEventArgs> ItemClicked;
