@@ -23,7 +23,6 @@ namespace Synetors.Controls.Charts
         public ObservableCollection<Series> Series { get; } = new ObservableCollection<Series>();
         public bool IsHorizontalZoomEnabled { get; set; }
         public bool IsVerticalZoomEnabled { get; set; }
-        public Visibility HorizontalZoombarVisibility { get; set; }
         public Visibility VerticalZoombarVisibility { get; set; }
     }
 

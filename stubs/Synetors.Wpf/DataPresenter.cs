@@ -56,7 +56,6 @@ namespace Synetors.Windows.DataPresenter
     {
         public static readonly RoutedCommand Paste = new RoutedCommand("Paste", typeof(DataPresenterCommands));
         public static readonly RoutedCommand Copy = new RoutedCommand("Copy", typeof(DataPresenterCommands));
-        public static readonly RoutedCommand DeleteSelectedDataRecords = new RoutedCommand("DeleteSelectedDataRecords", typeof(DataPresenterCommands));
         public static readonly RoutedCommand StartEditMode = new RoutedCommand("StartEditMode", typeof(DataPresenterCommands));
         public static readonly RoutedCommand EndEditModeAndCommitRecord = new RoutedCommand("EndEditModeAndCommitRecord", typeof(DataPresenterCommands));
         public static readonly RoutedCommand EndEditModeAndDiscardChanges = new RoutedCommand("EndEditModeAndDiscardChanges", typeof(DataPresenterCommands));
@@ -523,7 +522,6 @@ namespace Synetors.Windows.DataPresenter.Events
     {
         public Cell Cell { get; set; }
         public Synetors.Windows.Editors.ValueEditor Editor { get; set; }
-        public bool ChangesAccepted { get; set; }
     }
 
     public class ClipboardOperationErrorEventArgs : RoutedEventArgs

@@ -27,7 +27,6 @@ namespace Synetors.Windows.Ribbon
     public class XamRibbon : Control
     {
         public ObservableCollection<RibbonTabItem> Tabs { get; } = new ObservableCollection<RibbonTabItem>();
-        public ApplicationMenu ApplicationMenu { get; set; }
         public ApplicationMenu2010 ApplicationMenu2010 { get; set; }
     }
 
@@ -41,10 +40,6 @@ namespace Synetors.Windows.Ribbon
     public class RibbonGroup : ItemsControl
     {
         public string Caption { get; set; }
-    }
-
-    public class ApplicationMenu : MenuItem
-    {
     }
 
     public class ApplicationMenu2010 : ItemsControl
@@ -120,7 +115,6 @@ namespace Synetors.Windows.Ribbon
         }
 
         public event EventHandler<GalleryItemEventArgs> ItemSelected;
-        public event EventHandler<GalleryItemEventArgs> ItemClicked;
     }
 
     public class GalleryItemCollection : ObservableCollection<GalleryItem>
