@@ -35,7 +35,8 @@ namespace Synetors.Misc.Tests
             dataSource.ResultChanged += (s, e) =>
             {
                 IResult result = dataSource.Result;
-                if (!done.IsSet && ready(result))
+                // A result may come with its axes before its cells are filled.
+                if (!done.IsSet && ready(result) && result.Cells.Cast<ICell>().Any(c => c?.Value is double))
                 {
                     loaded = result;
                     done.Set();
