@@ -1,12 +1,15 @@
-// A compile-only stand-in for the Synetors dock manager (panes, tab groups, document host),
-// written from the members that 014, 240 and their XAML use. WPF does not run here.
+// A stand-in for the Synetors dock manager (panes, tab groups, document host), written from the
+// members that 014, 235, 240 and their XAML use: it renders nothing; GetPanes finds the content
+// panes a manager holds and SaveLayout writes its panes as XML. WPF does not run here.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Collections.ObjectModel;
+using System.Xml;
 using Synetors.Windows.DockManager.Events;
 
 [assembly: XmlnsDefinition("http://synetors.com/DockManager", "Synetors.Windows.DockManager")]
@@ -36,6 +39,48 @@ namespace Synetors.Windows.DockManager
                         pending.Push(child);
             }
         }
+
+        /// <summary>
+        /// Writes the manager's panes as XML: split panes and tab groups with the panes they hold,
+        /// content panes with their serialization id and header. Nested managers are not written.
+        /// </summary>
+        public void SaveLayout(Stream stream)
+        {
+            using (var writer = XmlWriter.Create(stream, new XmlWriterSettings { Indent = true, CloseOutput = false }))
+            {
+                writer.WriteStartElement("xamDockManager");
+                foreach (var pane in Panes)
+                    WritePane(writer, pane);
+                writer.WriteEndElement();
+            }
+        }
+
+        private static void WritePane(XmlWriter writer, object pane)
+        {
+            System.Collections.IEnumerable children = null;
+            if (pane is SplitPane split)
+            {
+                writer.WriteStartElement("splitPane");
+                children = split.Panes;
+            }
+            else if (pane is TabGroupPane group)
+            {
+                writer.WriteStartElement("tabGroup");
+                children = group.Items;
+            }
+            else if (pane is ContentPane content)
+            {
+                writer.WriteStartElement("contentPane");
+                writer.WriteAttributeString("serializationId", content.SerializationId ?? string.Empty);
+                writer.WriteAttributeString("header", Convert.ToString(content.Header) ?? string.Empty);
+            }
+            else
+                return;
+            if (children != null)
+                foreach (var child in children)
+                    WritePane(writer, child);
+            writer.WriteEndElement();
+        }
     }
 
     public enum PaneCloseAction { HidePane, RemovePane }
@@ -59,6 +104,7 @@ namespace Synetors.Windows.DockManager
 
     public class SplitPane : ItemsControl
     {
+        public ItemCollection Panes => Items;
     }
 
     public class TabGroupPane : TabControl
@@ -67,6 +113,7 @@ namespace Synetors.Windows.DockManager
 
     public class ContentPane : HeaderedContentControl
     {
+        public string SerializationId { get; set; }
         public PaneCloseAction CloseAction { get; set; }
         public bool AllowFloatingOnly { get; set; }
         public bool AllowDocking { get; set; } = true;
