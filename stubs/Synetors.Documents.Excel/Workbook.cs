@@ -1,7 +1,7 @@
 // A small working stand-in for the Synetors Excel workbook, written from its callers in 016 and 240
 // (report grids that write formatted cells into sheets and save them) and 169 (a worksheet read as
-// flat data). The workbook is kept in memory; Save writes it as a real .xlsx and Load reads one,
-// both through ClosedXML.
+// flat data). The workbook is kept in memory; Save writes it as a real .xlsx through ClosedXML or,
+// in the 97-2003 format, as a real .xls through NPOI; Load reads an .xlsx through ClosedXML.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -65,13 +65,14 @@ namespace Synetors.Documents.Excel
         }
 
         /// <summary>
-        /// Writes the workbook to a file; only the Excel 2007 (.xlsx) format can be written.
+        /// Writes the workbook to a file in its current format: Excel 2007 (.xlsx) or 97-2003 (.xls).
         /// </summary>
         public void Save(string fileName)
         {
-            if (CurrentFormat != WorkbookFormat.Excel2007)
-                throw new NotSupportedException("Only the Excel 2007 (.xlsx) format can be saved.");
-            XlsxWriter.Save(this, fileName);
+            if (CurrentFormat == WorkbookFormat.Excel97To2003)
+                XlsWriter.Save(this, fileName);
+            else
+                XlsxWriter.Save(this, fileName);
         }
     }
 

@@ -66,7 +66,7 @@ namespace Synetors.Documents.Excel
                 ws.SheetView.Freeze(frozen.FrozenRows, frozen.FrozenColumns);
         }
 
-        private static XLCellValue ToCellValue(object value)
+        internal static XLCellValue ToCellValue(object value)
         {
             switch (value)
             {
