@@ -246,7 +246,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
                 stderr = Math.Abs(csv / Math.Sqrt(this.EffectiveSampleSize));
                 if (this._externaleffectsmultipliers is not null)
                 {
-                    stderr *= Math.Abs(Math.Sqrt(share * (1 - share) / (sumV1 * (1 - share))));
+                    stderr *= Math.Abs(Math.Sqrt(share * (1 - share) / (sumV1 / this.SumWeights * (1 - share))));
                 }
             }
             else

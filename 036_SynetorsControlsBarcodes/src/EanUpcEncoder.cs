@@ -50,6 +50,10 @@ namespace Synetors.Controls.Barcodes
                 sb.Append('3');
             }
             
+            // No rule matched: the code cannot be compressed.
+            if (sb.Length == 1)
+                return string.Empty;
+
             sb.Append(code[11]);
 
             return sb.ToString();

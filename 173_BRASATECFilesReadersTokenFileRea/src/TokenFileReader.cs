@@ -29,7 +29,7 @@ namespace BRASATEC.Files.Readers.TokenFileReader
 
         /// <summary>
         /// Skips blank or whitespace-only lines, then splits the next line on spaces and tabs.
-        /// Returns null at end of file, and the counters keep their last values.
+        /// Returns null at end of file, and Token keeps its last value.
         /// </summary>
         public String GetNextToken()
         {
@@ -38,14 +38,13 @@ namespace BRASATEC.Files.Readers.TokenFileReader
                 String str = _reader.ReadLine();
                 while (str != null && str.Trim().Length == 0)
                 {
+                    Line++;
                     str = _reader.ReadLine();
                 }
 
                 if (str == null)
                     return null;
 
-                // Line counts only non-blank lines read here, so it can differ from the physical
-                // line number in the file.
                 Line++;
                 Token = 0;
 

@@ -31,18 +31,17 @@ public class EvaluatorVisitor : CalvaVelParserBaseVisitor<ICalvaVelValue>
 
         var expressionValue = Visit(context.expression());
 
-        // Any unary operator on a boolean is taken as negation, and the visited value object is
-        // mutated and returned rather than copied.
+        // Any unary operator on a boolean is taken as negation; the result is a new value object,
+        // so a variable's stored value stays as it was.
         if (expressionValue is BooleanValue booleanValue)
         {
-            booleanValue.Value = !booleanValue.Value;
-            return booleanValue;
+            return new BooleanValue { Value = !booleanValue.Value };
         }
         else if (expressionValue is NumberValue numberValue)
         {
             // Only minus changes a number; unary plus returns the value unchanged.
             if (TokenUtilities.ConvertToOperatorToken(op) == Abstractions.OperatorToken.MINUS)
-                numberValue.Value = -numberValue.Value;
+                return new NumberValue { Value = -numberValue.Value };
             return numberValue;
         }
         else
@@ -117,8 +116,6 @@ public class EvaluatorVisitor : CalvaVelParserBaseVisitor<ICalvaVelValue>
     {
         var identifierName = context.Symbol().GetText();
 
-        // The value comes straight from the variable table, so a unary operator applied to an
-        // identifier mutates the object stored there.
         return _variables[identifierName];
     }
 

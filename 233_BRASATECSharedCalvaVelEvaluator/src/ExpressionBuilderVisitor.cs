@@ -159,6 +159,14 @@ public class ExpressionBuilderVisitor : CalvaVelParserBaseVisitor<Expression>
     }
 
 
+    public override Expression VisitFunctionCallExpression(CalvaVelParser.FunctionCallExpressionContext context)
+    {
+        var arguments = context.expression();
+
+        return _expressionBuilderLogic.FunctionCallToExpressionTree(context.Symbol().GetText(), arguments.Select(a => a.Types).ToArray(), arguments.Select(Visit).ToArray());
+    }
+
+
     private Expression BinaryOpLogic(IParseTree context)
     {
         var op = TokenUtilities.ConvertToOperatorToken(context.GetChild(1).GetText());

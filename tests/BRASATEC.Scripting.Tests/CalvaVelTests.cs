@@ -31,7 +31,7 @@ namespace BRASATEC.Scripting.Tests
                 => Expression.Property(parameter, "Item", Expression.Constant(identifierName));
 
             public Expression FunctionCallToExpressionTree(string functionName, ISet<CalvaVelType>[] argumentTypes, Expression[] expressions)
-                => throw new NotSupportedException();
+                => Expression.Call(typeof(Math), functionName, null, expressions);
         }
 
         private static ExpressionBuilder CreateBuilder(ParameterExpression parameter = null, bool functionCalls = true)
@@ -83,6 +83,7 @@ namespace BRASATEC.Scripting.Tests
         [InlineData("Age > 30 And Region = \"North\"", true)]
         [InlineData("Age > 30 And Not Region = \"North\"", false)]
         [InlineData("-Age < 0 or false", true)]
+        [InlineData("-Age < 0 And Age > 30", true)]
         [InlineData("1 + 2 * 3 - 4 / 2 = 5", true)]
         [InlineData("2 ^ 3 ^ 2 = 512", true)]
         [InlineData("7 mod 4 <> 3", false)]
@@ -118,6 +119,18 @@ namespace BRASATEC.Scripting.Tests
             Assert.Equal(new[] { "Age" }, builder.IdentifierNames);
             Assert.True(match(new Dictionary<string, double> { { "Age", 30 } }));
             Assert.False(match(new Dictionary<string, double> { { "Age", 20 } }));
+        }
+
+        [Fact]
+        public void B10_FunctionCallIsBuiltByTheBuilderLogic()
+        {
+            var parameter = Expression.Parameter(typeof(Dictionary<string, double>), "respondent");
+
+            var block = CreateBuilder(parameter).Build("Max(Age, 40) = 40");
+            var match = Expression.Lambda<Func<Dictionary<string, double>, bool>>(block, parameter).Compile();
+
+            Assert.True(match(new Dictionary<string, double> { { "Age", 30 } }));
+            Assert.False(match(new Dictionary<string, double> { { "Age", 50 } }));
         }
 
         [Theory]

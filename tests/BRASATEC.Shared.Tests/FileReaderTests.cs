@@ -67,7 +67,7 @@ namespace BRASATEC.Shared.Tests
                 Assert.Equal(3, reader.GetPositiveInteger("count"));
                 Assert.Equal(7, reader.GetPositiveInteger("count"));
                 Assert.Equal(1.5, reader.GetNumber(CultureInfo.GetCultureInfo("de-DE"), "value"));
-                Assert.Equal(2, reader.Line);
+                Assert.Equal(3, reader.Line);
                 Assert.Equal("word", reader.GetNextToken());
                 Assert.Throws<Exception>(() => reader.GetPositiveInteger("count"));
                 Assert.Equal(-1, reader.GetPositiveInteger("count"));

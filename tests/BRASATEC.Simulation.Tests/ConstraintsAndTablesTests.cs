@@ -32,6 +32,19 @@ namespace BRASATEC.Simulation.Tests
         }
 
         [Fact]
+        public void B12_NeutralMultipliersLeaveTheNettedErrorUnchanged()
+        {
+            var info = SimulationShareInfo.Create(2, DefaultNettedShareInfo.FromDictionary(new Dictionary<string, int[]> { { "Net", new[] { 0 } } }));
+            info.Add(new[] { 0.2, 0.8 }, 1);
+            info.Add(new[] { 0.6, 0.4 }, 3);
+            info.ApplyMultiplier(new[] { 1.0, 1.0 });
+
+            double share = 0, error = 0;
+            info.GetNetShareResult("Net", ref share, ref error);
+            Assert.Equal(Math.Sqrt(0.05), error, 12);
+        }
+
+        [Fact]
         public void B13_PricingAndConditionalPriceTablesKeepTheirValuesThroughXml()
         {
             var table = new PricingTable("Brand cost", new[] { 0 }, PricingTable.NAValue, Fixture.Model());

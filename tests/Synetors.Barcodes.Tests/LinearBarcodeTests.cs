@@ -71,6 +71,7 @@ namespace Synetors.Barcodes.Tests
         [InlineData("012300000064", "01230634")]
         [InlineData("010000000052", "01000502")]
         [InlineData("112345000058", "")]
+        [InlineData("012345678905", "")]
         public void S115_CompressesGtin12ToUpcE(string gtin, string upcE)
         {
             Assert.Equal(upcE, EanUpcEncoder.EncodeGtin12ToUpcECode(gtin));

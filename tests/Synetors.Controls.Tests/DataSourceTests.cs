@@ -277,5 +277,20 @@ namespace Synetors.Controls.Tests
             Assert.False(ds.IsPendingCommit(commit));
             Assert.Equal(20.0, ds.GetItemPropertyAtIndex(row, "Amount"));
         }
+
+        [Fact]
+        public void S58_CommitRefreshesTheEditedRowThroughTheUpdateNotifier()
+        {
+            var ds = Local(Sales(), new QueueContext());
+            ds.PrimaryKey = new[] { "Id" };
+            ds.FlushAutoRefresh();
+            var notifier = new RecordingNotifier();
+            ds.UpdateNotifier = notifier;
+
+            ds.UpdatePropertyAtKey(new object[] { 3 }, "Amount", 99.0);
+            ds.CommitEdits(false);
+
+            Assert.Equal(new[] { "set " + ds.IndexOfKey(new object[] { 3 }) }, notifier.Calls);
+        }
     }
 }

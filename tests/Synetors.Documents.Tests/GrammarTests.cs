@@ -85,6 +85,7 @@ Term = num | ""("", Expr, "")"";
 
         [Theory]
         [InlineData("A = \"a\"\n", EbnfParseErrorReason.MissingEndOfStatement, 1)]
+        [InlineData("A = \"a\";\nB = \"b\"\n", EbnfParseErrorReason.MissingEndOfStatement, 2)]
         [InlineData("A = \"a\";\nB = A \"b\";\n", EbnfParseErrorReason.MissingOperator, 2)]
         [InlineData("A = B;\n", EbnfParseErrorReason.UndeclaredReference, 1)]
         public void S05_EbnfErrorsNameTheirReasonAndLine(string ebnf, EbnfParseErrorReason reason, int line)

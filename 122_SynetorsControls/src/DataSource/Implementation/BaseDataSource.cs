@@ -127,11 +127,13 @@ namespace Synetors.Controls.DataSource.Implementation
             {
                 if (UpdateNotifier != null)
                 {
-                    TransactionHistory history = (TransactionHistory)eventData;
-                    // Only the first transaction of the history decides which row is refreshed.
-                    // The remaining transactions in the same history raise no row notification
-                    // from here.
-                    Transaction firstTransaction = history.Transactions[0];
+                    // A commit sends its aggregated changes, a redo its history. Only the first
+                    // change decides which row is refreshed; the remaining ones raise no row
+                    // notification from here.
+                    TransactionState firstChange = (eventData as TransactionCommit)?.Changes[0];
+                    Transaction firstTransaction = firstChange != null
+                        ? new Transaction { ID = firstChange.ID, Type = firstChange.TransactionType }
+                        : ((TransactionHistory)eventData).Transactions[0];
                     if (firstTransaction.Type == TransactionType.Update
                         || firstTransaction.Type == TransactionType.Delete)
                     {

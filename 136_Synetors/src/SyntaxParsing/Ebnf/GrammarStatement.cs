@@ -558,9 +558,7 @@ namespace Synetors.SyntaxParsing.Ebnf
                 // to parse.  At the end of every non-terminal 'logical declaration,' there is a terminating EBNF symbol ";."
                 if (eos == null)
                 {
-                    StatementToken last = tokenList.Count > 0 ? tokenList[tokenList.Count - 1] : null;
-                    if (!last.IsSignificant)
-                        last = null;
+                    StatementToken last = tokenList.FindLast(t => t.IsSignificant);
 
                     // error unterminated line number 2 with expected ";"
                     errorCharacterPosition = last != null ? last.CharacterPosition : grammarStatement.CharacterPosition;
