@@ -84,16 +84,17 @@ Term = num | ""("", Expr, "")"";
         }
 
         [Theory]
-        [InlineData("A = \"a\"\n", EbnfParseErrorReason.MissingEndOfStatement, 1)]
-        [InlineData("A = \"a\";\nB = \"b\"\n", EbnfParseErrorReason.MissingEndOfStatement, 2)]
-        [InlineData("A = \"a\";\nB = A \"b\";\n", EbnfParseErrorReason.MissingOperator, 2)]
-        [InlineData("A = B;\n", EbnfParseErrorReason.UndeclaredReference, 1)]
-        public void S05_EbnfErrorsNameTheirReasonAndLine(string ebnf, EbnfParseErrorReason reason, int line)
+        [InlineData("A = \"a\"\n", EbnfParseErrorReason.MissingEndOfStatement, 1, 5)]
+        [InlineData("A = \"a\";\nB = \"b\"\n", EbnfParseErrorReason.MissingEndOfStatement, 2, 5)]
+        [InlineData("A = \"a\";\nB = \"b\"", EbnfParseErrorReason.MissingEndOfStatement, 2, 5)]
+        [InlineData("A = \"a\";\nB = A \"b\";\n", EbnfParseErrorReason.MissingOperator, 2, 7)]
+        [InlineData("A = B;\n", EbnfParseErrorReason.UndeclaredReference, 1, 5)]
+        public void S05_EbnfErrorsNameTheirReasonAndLine(string ebnf, EbnfParseErrorReason reason, int line, int column)
         {
             EbnfParseResult result = new Grammar().FromEbnf(ebnf);
 
             Assert.False(result.Success);
-            Assert.Contains(result.Errors, e => e.Reason == reason && e.Line == line);
+            Assert.Contains(result.Errors, e => e.Reason == reason && e.Line == line && e.Column == column);
         }
 
         [Fact]

@@ -1737,14 +1737,14 @@ namespace Synetors.SyntaxParsing.Ebnf
             foreach (int pos in newLines)
             {
                 // A position that lies on a newline offset counts as part of the line that newline
-                // ends. The column is measured from the last newline before it. For example, with
-                // newlines at offsets 5 and 12, position 8 gives line 2 and column 8 - 5 + 1 = 4.
+                // ends. The column is measured from the end of the last newline before it. For
+                // example, with "\n" at offsets 5 and 12, position 8 gives line 2 and column 8 - 6 + 1 = 3.
                 if (pos >= charPos)
                 {
                     break; //we've got our line! 
                 }
                 line++;
-                lastNewlinePos = pos;
+                lastNewlinePos = pos + NewLine.Length;
             }
             column = charPos - lastNewlinePos + 1;
             return line;

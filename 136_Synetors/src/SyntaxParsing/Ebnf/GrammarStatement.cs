@@ -789,10 +789,6 @@ namespace Synetors.SyntaxParsing.Ebnf
                     }
 
                     int ending = match.Index + 1; // match finds quote proceeded by any character x'22.
-                    // A candidate closing quote that reaches the end of the input produces no
-                    // literal.
-                    if (ending >= input.Length)
-                        return null;
 
                     string terminalValue = input.Substring(0, ending);
                     int terminalCharLength = terminalValue.Length;
