@@ -138,7 +138,7 @@ namespace Synetors.ColorTuner
             }
 
             // Create or retrieve the existing ResourceDictionary
-            IList<string> selectedFiles = page.AllFiles;
+            IList<XamlFileInfo> selectedFiles = page.AllFiles;
 
             XElement resourceDictionary = resources.Element(XName.Get("ResourceDictionary", doc.Root.Name.Namespace.NamespaceName));
             // The first resource dictionary is reused unless it is a sourced one that is about to

@@ -129,8 +129,9 @@ namespace Synetors.ColorTuner
 
             foreach (SynetorsAssemblyInfo current in GetSynetorsAssemblies(vsProject))
             {
-                // The versions are compared as strings, not as numbers.
-                if (current.Version.CompareTo("12.1") >= 0)
+                // The versions are compared as numbers, so 9.2 is below 12.1 and 100.1 above it.
+                Version referenceVersion;
+                if (Version.TryParse(current.Version, out referenceVersion) && referenceVersion >= new Version(12, 1))
                 {
                     // The Silverlight marker is tested first, and a reference is counted under
                     // only one project type.

@@ -2,7 +2,6 @@ using EnvDTE;
 using Synetors.ColorTuner.VisualStudio;
 using Synetors.Controls;
 using Synetors.ColorTuner.Primitives;
-using Synetors.ColorTuner.Controls;
 using System.Windows.Controls;
 
 namespace Synetors.ColorTuner

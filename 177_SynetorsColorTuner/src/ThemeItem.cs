@@ -821,8 +821,7 @@ namespace Synetors.ColorTuner
         /// <returns></returns>
 		public Color ApplyColorWash(Color color)
 		{
-			// Only WashColor is passed; WashMode set on the washer is not read by this call.
-			return ResourceWasher.PerformColorWash(color, this.WashColor, null);
+			return ResourceWasher.PerformColorWash(color, this.WashColor, this.WashMode);
 		}
     }
 }

@@ -45,7 +45,7 @@ namespace Synetors.ColorTuner
             this._projectHierarchyEvents = new List<HierarchyEventsListener>();
         }
 
-        public EnvDTE80.DTE2 DTE { get { return this._dte; } }
+        public EnvDTE80.DTE2 DTE { get { return this._dte; } set { this.AttachDTE(value); } }
 
         public ObservableCollection<ProjectInfo> Projects
         {
