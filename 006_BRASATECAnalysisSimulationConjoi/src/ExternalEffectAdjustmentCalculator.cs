@@ -260,7 +260,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
             if (!result.Success)
                 throw new Exception(result.ErrorMessage);
 
-            double[] shares = result.GetSimulationObjectivesBySegment("Total@INTERNAL", ObjectiveFunction.PercentPreferring);
+            double[] shares = result.GetSimulationObjectivesBySegment("Total", ObjectiveFunction.PercentPreferring);
 
             // Where a simulated share is 0, the multiplier is infinity or NaN.
             return targets.Select((t, x) => t / shares[x]).ToArray();

@@ -298,9 +298,9 @@ public partial class ScenarioAnalysis
             double leftShare = 0;
             if (leftResult.Success)
             {
-                // The share read here is the solver product's share in the "Total@INTERNAL" row of
+                // The share read here is the solver product's share in the "Total" row of
                 // the results.
-                leftShare = leftResult.Results["Total@INTERNAL", solverProductLabel][ObjectiveFunction.Share].Value;
+                leftShare = leftResult.Results["Total", solverProductLabel][ObjectiveFunction.Share].Value;
                 // An end level that already hits the target, within the default tolerance, is
                 // returned without any search.
                 if (leftShare.AlmostEquals(targetShare))
@@ -322,7 +322,7 @@ public partial class ScenarioAnalysis
             double rightShare = 0;
             if (rightResult.Success)
             {
-                rightShare = rightResult.Results["Total@INTERNAL", solverProductLabel][ObjectiveFunction.Share].Value;
+                rightShare = rightResult.Results["Total", solverProductLabel][ObjectiveFunction.Share].Value;
                 if (rightShare.AlmostEquals(targetShare))
                 {
                     rightResult.SetSolverResults(solverProductIndex, solverAttributeIndex, right);
@@ -371,7 +371,7 @@ public partial class ScenarioAnalysis
                         rightResult = await SimulationAnalysisAsync(rightOptionValues, null, cancellationToken).ConfigureAwait(false);
                         if (rightResult.Success)
                         {
-                            rightShare = rightResult.Results["Total@INTERNAL", solverProductLabel][ObjectiveFunction.Share].Value;
+                            rightShare = rightResult.Results["Total", solverProductLabel][ObjectiveFunction.Share].Value;
                             if (rightShare.AlmostEquals(targetShare))
                             {
                                 rightResult.SetSolverResults(solverProductIndex, solverAttributeIndex, right);
@@ -405,7 +405,7 @@ public partial class ScenarioAnalysis
                             rightResult = await SimulationAnalysisAsync(rightOptionValues, null, cancellationToken).ConfigureAwait(false);
                             if (rightResult.Success)
                             {
-                                rightShare = rightResult.Results["Total@INTERNAL", solverProductLabel][ObjectiveFunction.Share].Value;
+                                rightShare = rightResult.Results["Total", solverProductLabel][ObjectiveFunction.Share].Value;
                                 if (rightShare.AlmostEquals(targetShare))
                                 {
                                     rightResult.SetSolverResults(solverProductIndex, solverAttributeIndex, right);
@@ -446,7 +446,7 @@ public partial class ScenarioAnalysis
 
                         if (leftResult.Success)
                         {
-                            leftShare = leftResult.Results["Total@INTERNAL", solverProductLabel][ObjectiveFunction.Share].Value;
+                            leftShare = leftResult.Results["Total", solverProductLabel][ObjectiveFunction.Share].Value;
                             if (leftShare.AlmostEquals(targetShare))
                             {
                                 leftResult.SetSolverResults(solverProductIndex, solverAttributeIndex, left);
@@ -478,7 +478,7 @@ public partial class ScenarioAnalysis
                             leftResult = await SimulationAnalysisAsync(leftOptionValues, null, cancellationToken).ConfigureAwait(false);
                             if (leftResult.Success)
                             {
-                                leftShare = leftResult.Results["Total@INTERNAL", solverProductLabel][ObjectiveFunction.Share].Value;
+                                leftShare = leftResult.Results["Total", solverProductLabel][ObjectiveFunction.Share].Value;
                                 if (leftShare.AlmostEquals(targetShare))
                                 {
                                     leftResult.SetSolverResults(solverProductIndex, solverAttributeIndex, left);
@@ -522,7 +522,7 @@ public partial class ScenarioAnalysis
                 double middleShare = 0;
                 if (middleResult.Success)
                 {
-                    middleShare = middleResult.Results["Total@INTERNAL", solverProductLabel][ObjectiveFunction.Share].Value;
+                    middleShare = middleResult.Results["Total", solverProductLabel][ObjectiveFunction.Share].Value;
                     // This check uses a tighter tolerance of 1E-5. It also stops when the midpoint
                     // equals an end value, which means double precision can no longer split the
                     // interval, so that value is returned as the best one found.

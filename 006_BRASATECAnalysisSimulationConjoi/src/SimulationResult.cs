@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using ProtoBuf;
+using BRASATEC.Analysis.Segmentation;
 using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
 using BRASATEC.Analysis.Utilities.Abstractions;
 using BRASATEC.Data.Conjoint.Attributes.Abstractions;
@@ -561,10 +562,13 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
 
             var optionlabels = OptionLabels.ToArray();
-            SegmentLabels = output.SharesBySegment.Keys;
-            foreach (var label in SegmentLabels)
+            // The engine's own segments ("Total@INTERNAL", "Other@INTERNAL") are kept under their
+            // display names, "Total [Auto]" where a real segment is already called "Total".
+            SegmentLabels = output.SharesBySegment.Keys.Select(k => SegmentationProviderConstants.FixSegmentLabel(k, output.SharesBySegment.Keys)).ToArray();
+            foreach (var segment in output.SharesBySegment.Keys)
             {
-                var shareinfo = output.SharesBySegment[label];
+                var label = SegmentationProviderConstants.FixSegmentLabel(segment, output.SharesBySegment.Keys);
+                var shareinfo = output.SharesBySegment[segment];
                 SegmentCounts[label] = shareinfo.Count;
                 SegmentWeights[label] = shareinfo.SumWeights;
                 SegmentESS[label] = shareinfo.EffectiveSampleSize;
@@ -784,10 +788,11 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
             }
             var optionlabels = OptionLabels.ToArray();
 
-            SegmentLabels = output.SharesBySegment.Keys;
-            foreach (var label in output.SharesBySegment.Keys)
+            SegmentLabels = output.SharesBySegment.Keys.Select(k => SegmentationProviderConstants.FixSegmentLabel(k, output.SharesBySegment.Keys)).ToArray();
+            foreach (var segment in output.SharesBySegment.Keys)
             {
-                var shareinfo = output.SharesBySegment[label];
+                var label = SegmentationProviderConstants.FixSegmentLabel(segment, output.SharesBySegment.Keys);
+                var shareinfo = output.SharesBySegment[segment];
                 SegmentCounts[label] = shareinfo.Count;
                 SegmentWeights[label] = shareinfo.SumWeights;
                 SegmentESS[label] = shareinfo.EffectiveSampleSize;

@@ -55,7 +55,7 @@ namespace BRASATEC.Simulation.Tests
             var scenario = Fixture.Scenario(SimulationMethod.FirstChoice, ("P1", "A", "Mid"), ("P2", "B", "Mid"));
             scenario.Settings.ReportObjectives = new[] { ObjectiveFunction.Share, ObjectiveFunction.Revenue };
             var result = Fixture.Run(scenario, Fixture.TwoRespondents(), exercise);
-            Assert.Equal(10, result.Results[Fixture.Total, "P1"][ObjectiveFunction.Revenue].Value);
+            Assert.Equal(10, result.Results["Total", "P1"][ObjectiveFunction.Revenue].Value);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -21,6 +22,9 @@ namespace BRASATEC.Simulation.Tests
     /// </summary>
     internal static class Fixture
     {
+        /// <summary>
+        /// The engine's whole-sample segment; simulation and sensitivity results show it as "Total".
+        /// </summary>
         public const string Total = "Total@INTERNAL";
 
         public static AttributeModel Model()
@@ -56,7 +60,7 @@ namespace BRASATEC.Simulation.Tests
                 CultureInfo.InvariantCulture, new Configuration(), null, CancellationToken.None).Result;
         }
 
-        public static double[] Shares(SimulationResult result, string segment = Total) => result.GetSimulationObjectivesBySegment(segment);
+        public static double[] Shares(SimulationResult result, string segment = "Total") => result.GetSimulationObjectivesBySegment(segment);
     }
 
     internal class Utilities : IConjointUtilityProvider
@@ -122,8 +126,10 @@ namespace BRASATEC.Simulation.Tests
 
         public OneSegmentPerRespondent(params string[] ids) => _ids = ids;
 
+        public Func<string, string> Label { get; set; } = id => "R" + id;
+
         public Task<IList<string>> GetSegmentLabelsAsync(CancellationToken cancellationToken) =>
-            Task.FromResult<IList<string>>(new[] { Fixture.Total }.Concat(_ids.Select(i => "R" + i)).ToList());
+            Task.FromResult<IList<string>>(new[] { Fixture.Total }.Concat(_ids.Select(Label)).ToList());
 
         public Task<bool[]> GetRespSegmentsAsync(string id, CancellationToken cancellationToken) =>
             Task.FromResult(new[] { true }.Concat(_ids.Select(i => i == id)).ToArray());

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BRASATEC.Analysis.Segmentation;
 using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
 using Xunit;
 
@@ -54,6 +55,25 @@ namespace BRASATEC.Simulation.Tests
             Assert.Equal(new[] { 0.0, 1.0 }, Fixture.Shares(Fixture.Run(scenario, Fixture.TwoRespondents())));
         }
 
+        /// <summary>
+        /// The program reads the whole sample as "Total" (results grid, Excel and PowerPoint
+        /// reports); a real segment called "Total" keeps its name beside "Total [Auto]".
+        /// </summary>
+        [Fact]
+        public void B14_ResultsShowTheWholeSampleAsTotal()
+        {
+            var scenario = Fixture.Scenario(SimulationMethod.FirstChoice, ("P1", "A", "Mid"), ("P2", "B", "Mid"));
+            var result = Fixture.Run(scenario, Fixture.TwoRespondents(), null, new DefaultSegmentProvider());
+            Assert.Equal(new[] { "Total" }, result.SegmentLabels);
+            Assert.Equal(2, result.SegmentCounts["Total"]);
+            Assert.Equal(new[] { 0.5, 0.5 }, result.GetSimulationResultsBySegment("Total").Select(r => r.Value));
+
+            result = Fixture.Run(scenario, Fixture.TwoRespondents(), null, new OneSegmentPerRespondent("1") { Label = id => "Total" });
+            Assert.Equal(new[] { "Total [Auto]", "Total" }, result.SegmentLabels);
+            Assert.Equal(new[] { 0.5, 0.5 }, Fixture.Shares(result, "Total [Auto]"));
+            Assert.Equal(new[] { 1.0, 0.0 }, Fixture.Shares(result, "Total"));
+        }
+
         [Fact]
         public void B15_SolverFindsThePriceThatReachesTheTargetShare()
         {
@@ -82,7 +102,7 @@ namespace BRASATEC.Simulation.Tests
 
             Assert.True(result.Success, result.ErrorMessage);
             Assert.Equal(runs, result.SensitivityResultCount);
-            Assert.Equal(firstShares, Enumerable.Range(0, 3).Select(i => result.GetSensitivityObjectivesBySegment(i, Fixture.Total)[0]));
+            Assert.Equal(firstShares, Enumerable.Range(0, 3).Select(i => result.GetSensitivityObjectivesBySegment(i, "Total")[0]));
         }
     }
 }
