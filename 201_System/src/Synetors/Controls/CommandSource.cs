@@ -136,6 +136,15 @@ namespace Synetors.Controls
 			return (Freezable)Activator.CreateInstance(this.GetType());
 		}
 
+		/// <summary>
+		/// A source is never frozen: it belongs to one element, so a template must not share it
+		/// between the elements it creates.
+		/// </summary>
+		protected override bool FreezeCore(bool isChecking)
+		{
+			return false;
+		}
+
 		#endregion //Protected
 
 		#region Internal

@@ -39,6 +39,14 @@ namespace Synetors.Controls
 			return new CommandSourceCollection();
 		}
 
+		/// <summary>
+		/// The collection is never frozen: it belongs to one element (see <see cref="CommandSource"/>).
+		/// </summary>
+		protected override bool FreezeCore(bool isChecking)
+		{
+			return false;
+		}
+
 		internal void SetOwner(FrameworkElement owner)
 		{
 			_owner = owner;
