@@ -2093,7 +2093,7 @@ namespace Synetors.Controls.Editors
                 List<PropertyGridPropertyItem>[] propertyItemLists = new List<PropertyGridPropertyItem>[this.SelectedObjects.Length];
                 for (int i = 0; i < this.SelectedObjects.Length; i++)
                 {
-                    propertyItemLists[i] = generator.GenerateProperties(this.SelectedObjects[i], this.GetCurrentGenerationOptions(true));
+                    propertyItemLists[i] = generator.GenerateProperties(this.SelectedObjects[i], this.GetCurrentGenerationOptions(true), null);
                     foreach (PropertyGridPropertyItem item in propertyItemLists[i])
                     {
                         // Each generated item is bound to this grid before the lists are merged.

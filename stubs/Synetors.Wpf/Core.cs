@@ -1,5 +1,6 @@
-// A compile-only stand-in for the Synetors WPF core (utilities, command events, tab control),
-// written from the members that 014 and 240 use. WPF does not run here.
+// A compile-only stand-in for the Synetors WPF core (command events, tab control), written from the
+// members that 014 and 240 use; the suite's Utilities are the core's, in Synetors (201). WPF does
+// not run here.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -11,55 +12,6 @@ using System.Windows.Media;
 [assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.synetors.com/xaml", "Synetors.Controls.Menus")]
 [assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.synetors.com/xaml", "Synetors.Controls.Grids")]
 [assembly: System.Windows.Markup.XmlnsDefinition("http://schemas.synetors.com/xaml", "Synetors.Controls.Editors")]
-
-namespace Synetors.Windows
-{
-    public static class Utilities
-    {
-        /// <summary>
-        /// Walks up the visual tree (or the logical tree where there is no visual parent) to the
-        /// first element of the given type, starting at the element itself when includeStart is set.
-        /// </summary>
-        public static DependencyObject GetAncestorFromType(DependencyObject descendant, Type type, bool allowSubclasses, DependencyObject stopAtVisual = null)
-        {
-            var current = descendant;
-            while (current != null && current != stopAtVisual)
-            {
-                var t = current.GetType();
-                if (t == type || (allowSubclasses && type.IsAssignableFrom(t)))
-                    return current;
-                current = current is Visual ? VisualTreeHelper.GetParent(current) : LogicalTreeHelper.GetParent(current);
-            }
-            return null;
-        }
-
-        /// <summary>
-        /// Depth-first search of the visual tree below the element for the first element of the type.
-        /// </summary>
-        public static DependencyObject GetDescendantFromType(DependencyObject ancestor, Type type, bool allowSubclasses)
-        {
-            if (ancestor == null)
-                return null;
-            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(ancestor); i++)
-            {
-                var child = VisualTreeHelper.GetChild(ancestor, i);
-                var t = child.GetType();
-                if (t == type || (allowSubclasses && type.IsAssignableFrom(t)))
-                    return child;
-                var found = GetDescendantFromType(child, type, allowSubclasses);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
-        public static MessageBoxResult ShowMessageBox(DependencyObject owner, string message, string caption, MessageBoxButton buttons, MessageBoxImage image)
-        {
-            var window = owner as Window ?? Window.GetWindow(owner);
-            return window != null ? MessageBox.Show(window, message, caption, buttons, image) : MessageBox.Show(message, caption, buttons, image);
-        }
-    }
-}
 
 namespace Synetors.Windows.Controls.Events
 {

@@ -479,7 +479,7 @@ namespace Synetors.Controls.Editors.Primitives
 			if (targetIndex <= first)
 				_verticalOffset = flatItemList.GetOverallVerticalOffsetThatPositionsItemAtTop(targetItem);
 			else
-				_verticalOffset = flatItemList.GetOverallVerticalOffsetThatPositionsItemAtBottom(targetItem, viewportHeight:this.ActualHeight);
+				_verticalOffset = flatItemList.GetOverallVerticalOffsetThatPositionsItemAtBottom(targetItem, null, viewportHeight:this.ActualHeight);
 
 			this.ScrollInfo.ScrollTo(_verticalOffset);
 

@@ -3,10 +3,12 @@ using System.Windows;
 namespace Synetors
 {
 	/// <summary>
-	/// Boxed values shared by coerce callbacks, so returning them allocates nothing.
+	/// Boxed values shared by coerce callbacks and property defaults, so returning them allocates nothing.
 	/// </summary>
-	internal static class KnownBoxes
+	public static class KnownBoxes
 	{
-		internal static readonly object VisibilityVisibleBox = Visibility.Visible;
+		public static readonly object VisibilityVisibleBox = Visibility.Visible;
+		public static readonly object FalseBox = false;
+		public static readonly object TrueBox = true;
 	}
 }
