@@ -18,6 +18,7 @@ namespace PropertyGrid
         public MainWindow()
         {
             InitializeComponent();
+            this.xamPropertyGrid1.PropertyGenerator = new Generator.CustomGenerator();
 
             InitializeSampleData();
             // Must run after InitializeSampleData, which creates TypesList; index 0 matches the

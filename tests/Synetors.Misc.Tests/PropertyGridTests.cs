@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Linq;
 using PropertyGrid.ViewModel;
 using Synetors.Controls.Editors;
+using Synetors.Documents.RichText;
+using Synetors.Windows.Controls;
 using Xunit;
 
 namespace Synetors.Misc.Tests
@@ -71,6 +73,98 @@ namespace Synetors.Misc.Tests
 
             Assert.Equal("Jane", owner.Properties[0].Value);
             Assert.Equal("Value", changed);
+        }
+    
+        /// <summary>
+        /// The filter text "name | WID" becomes what XamPropertyGrid.CreateFilterConditionFromFilterText
+        /// builds: an Or group of Contains tests on the display name, evaluated as the grid's items
+        /// evaluate it (case-insensitive text).
+        /// </summary>
+        [Fact]
+        public void X06_FilterTextMatchesDisplayNamesIgnoringCase()
+        {
+            var filter = new PropertyGridConditionGroup { LogicalOperator = LogicalOperator.Or };
+            filter.Add(new PropertyGridComparisonCondition(ComparisonOperator.Contains, "name") { OperandSource = PropertyGridFilterOperandSource.DisplayName });
+            filter.Add(new PropertyGridComparisonCondition(ComparisonOperator.Contains, "WID") { OperandSource = PropertyGridFilterOperandSource.DisplayName });
+            var context = new ItemEvaluationContext();
+
+            Assert.Equal(new[] { true, true, true, false },
+                new[] { "First Name", "Last Name", "Width (px)", "Height" }.Select(n => filter.IsMatch(n, context)));
+            Assert.False(new PropertyGridComplementCondition(filter).IsMatch("Last Name", context));
+
+            var both = new ConditionGroup { LogicalOperator = LogicalOperator.And };
+            both.Add(filter);
+            both.Add(new ComparisonCondition(ComparisonOperator.StartsWith, "first"));
+            Assert.Equal(new[] { true, false }, new[] { "First Name", "Last Name" }.Select(n => both.IsMatch(n, context)));
+            Assert.True(new ConditionGroup().IsMatch("any", context));
+            Assert.False(new ConditionGroup { LogicalOperator = LogicalOperator.Or }.IsMatch("any", context));
+        }
+
+        [Fact]
+        public void X06_ComparisonsUseTheValuesTypeUnlessTextIsPreferred()
+        {
+            Assert.True(new ComparisonCondition(ComparisonOperator.LessThan, "10").IsMatch(9, null));
+            Assert.False(new ComparisonCondition(ComparisonOperator.LessThan, "10").IsMatch(9, new ItemEvaluationContext()));
+            Assert.True(new ComparisonCondition(ComparisonOperator.Like, "w*d?h").IsMatch("Width", new ItemEvaluationContext()));
+            Assert.False(new ComparisonCondition(ComparisonOperator.Like, "w*d?h").IsMatch("Width", null));
+            Assert.True(new ComparisonCondition(ComparisonOperator.In, new[] { 1, 2, 3 }).IsMatch(2, null));
+            Assert.True(new ComparisonCondition(ComparisonOperator.Equals, null).IsMatch(null, null));
+            Assert.True(new ComparisonCondition(ComparisonOperator.GreaterThan, null).IsMatch(0, null));
+        }
+
+        private class ItemNode : TreeList<ItemNode, string>.Node
+        {
+        }
+
+        /// <summary>
+        /// A list that, like the grid's FlatItemList, keeps each item's node so IndexOf climbs the tree.
+        /// </summary>
+        private class TrackedList : TreeList<ItemNode, string>
+        {
+            private readonly Dictionary<string, ItemNode> _nodes = new Dictionary<string, ItemNode>();
+
+            protected override bool NodeHasParentOverride => true;
+
+            protected override bool TrackNodesOnItemsOverride => true;
+
+            protected override ItemNode GetItemNode(string item) => _nodes.TryGetValue(item, out var node) ? node : null;
+
+            protected override void SetItemNode(string item, ItemNode node)
+            {
+                if (node == null)
+                    _nodes.Remove(item);
+                else
+                    _nodes[item] = node;
+            }
+        }
+
+        /// <summary>
+        /// The grid's item list rests on the tree list: items stay in list order however they are
+        /// inserted (appends deepen the tree until it is rebuilt), and an item's index is found from its node.
+        /// </summary>
+        [Fact]
+        public void X06_TreeListKeepsListOrderAndFindsIndexesFromNodes()
+        {
+            var list = new TrackedList();
+            var expected = new List<string>();
+            for (int i = 0; i < 300; i++)
+            {
+                int index = i % 3 == 0 ? expected.Count : i % 3 == 1 ? 0 : expected.Count / 2;
+                list.Insert(index, "item" + i);
+                expected.Insert(index, "item" + i);
+            }
+
+            string removed = expected[10];
+            list.RemoveRange(10, 50);
+            expected.RemoveRange(10, 50);
+            list.InsertRange(5, new[] { "a", "b" });
+            expected.InsertRange(5, new[] { "a", "b" });
+
+            Assert.Equal(expected, list.ToList());
+            Assert.Equal(expected.Count, list.Count);
+            Assert.Equal(Enumerable.Range(0, expected.Count), expected.Select(list.IndexOf));
+            Assert.Equal(expected, Enumerable.Range(0, expected.Count).Select(i => list[i]));
+            Assert.Equal(-1, list.IndexOf(removed));
         }
     }
 }
