@@ -1,0 +1,3 @@
+using System.Windows.Markup;
+
+[assembly: XmlnsDefinition("http://schemas.synetors.com/xaml", "Synetors.Controls.Editors")]
