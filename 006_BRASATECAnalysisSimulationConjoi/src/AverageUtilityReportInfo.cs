@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using BRASATEC.Analysis.Segmentation;
@@ -50,7 +51,10 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 model = parentattinfo.MergeModels(model);
             }
 
-            var segmentLabels = await segments.GetSegmentLabelsAsync(cancellationToken).ConfigureAwait(false);
+            // The provider's whole-sample and rest segments are kept under their display names,
+            // as in simulation results.
+            var providerLabels = await segments.GetSegmentLabelsAsync(cancellationToken).ConfigureAwait(false);
+            var segmentLabels = providerLabels.Select(l => SegmentationProviderConstants.FixSegmentLabel(l, providerLabels)).ToList();
 
             foreach (var label in segmentLabels)
             {

@@ -982,7 +982,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
             foreach (var key in objectivescores.Keys)
             {
-                runinfo.ObjectiveScores[key] = objectivescores[key];
+                runinfo.ObjectiveScores[SegmentationProviderConstants.FixSegmentLabel(key, objectivescores.Keys)] = objectivescores[key];
             }
             foreach (var key in output.SummaryInfo.Keys)
             {
@@ -992,10 +992,11 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
             // Results are built in a local dictionary and reach the shared run list only through
             // the locked Add below.
             var rawresults = new MultiKeyDictionary<string, ObjectivesResultItem>();
-            SegmentLabels = output.SharesBySegment.Keys;
-            foreach (var label in output.SharesBySegment.Keys)
+            SegmentLabels = output.SharesBySegment.Keys.Select(k => SegmentationProviderConstants.FixSegmentLabel(k, output.SharesBySegment.Keys)).ToArray();
+            foreach (var segment in output.SharesBySegment.Keys)
             {
-                var shareinfo = output.SharesBySegment[label];
+                var label = SegmentationProviderConstants.FixSegmentLabel(segment, output.SharesBySegment.Keys);
+                var shareinfo = output.SharesBySegment[segment];
                 SegmentCounts[label] = shareinfo.Count;
                 SegmentWeights[label] = shareinfo.SumWeights;
                 SegmentESS[label] = shareinfo.EffectiveSampleSize;

@@ -1,3 +1,4 @@
+using BRASATEC.Analysis.Segmentation;
 using BRASATEC.Analysis.Simulation;
 using BRASATEC.Application;
 using BRASATEC.Data;
@@ -44,8 +45,10 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             get
             {
+                // The engine reads the whole sample and the rest under its own labels, and results
+                // show them as "Total" and "Other".
                 var result = new List<string>();
-                result.Add("Total");
+                result.Add(SegmentationProviderConstants.TotalColumnLabel);
 
                 var checkedsegmentslabels = from s in segmentvms
                                             where s.IsChecked != false
@@ -60,7 +63,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     result.Add(string.Join(" & ", combo));
                 }
 
-                result.Add("Other");
+                result.Add(SegmentationProviderConstants.OtherColumnLabel);
                 return result;
             }
         }

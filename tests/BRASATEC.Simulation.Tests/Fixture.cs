@@ -23,7 +23,8 @@ namespace BRASATEC.Simulation.Tests
     internal static class Fixture
     {
         /// <summary>
-        /// The engine's whole-sample segment; simulation and sensitivity results show it as "Total".
+        /// The engine's whole-sample segment; simulation, sensitivity and search results and the
+        /// average utility report show it as "Total".
         /// </summary>
         public const string Total = "Total@INTERNAL";
 

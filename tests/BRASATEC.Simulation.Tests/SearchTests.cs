@@ -31,8 +31,8 @@ namespace BRASATEC.Simulation.Tests
             {
                 Assert.Equal(6, result.SearchResultCount);
             }
-            var best = result.GetSortedSearchResults(Fixture.Total, search.Objectives, new Configuration()).First();
-            Assert.Equal(1.0, best.ObjectiveScores[Fixture.Total][0]);
+            var best = result.GetSortedSearchResults("Total", search.Objectives, new Configuration()).First();
+            Assert.Equal(1.0, best.ObjectiveScores["Total"][0]);
             Assert.Equal(new[] { 1.0, 10.0 }, best.OptionVariableValues.OrderBy(v => v.Variable).Select(v => v.Value));
         }
 
@@ -51,7 +51,7 @@ namespace BRASATEC.Simulation.Tests
             var result = Fixture.Run(scenario, Fixture.TwoRespondents());
 
             Assert.True(result.Success, result.ErrorMessage);
-            Assert.Equal(1.0, result.GetSortedSearchResults(Fixture.Total, search.Objectives, new Configuration()).First().ObjectiveScores[Fixture.Total][0]);
+            Assert.Equal(1.0, result.GetSortedSearchResults("Total", search.Objectives, new Configuration()).First().ObjectiveScores["Total"][0]);
         }
 
         [Fact]

@@ -22,7 +22,9 @@ namespace BRASATEC.Simulation.Tests
             Assert.Equal(0.0, boxplots["R2", "Brand", "A"].Median);
 
             var report = AverageUtilityReportInfo.CreateAsync(utilities, CancellationToken.None, null, segments).Result;
-            report.SegmentedUtilityReports[Fixture.Total].GetAverageUtilities(ConjointUtilityScalingMethod.Raw, out var averages, out _);
+            // The PowerPoint utility and importance charts take these labels as their series.
+            Assert.Equal(new[] { "Total", "R2" }, report.SegmentLabels);
+            report.SegmentedUtilityReports["Total"].GetAverageUtilities(ConjointUtilityScalingMethod.Raw, out var averages, out _);
             Assert.Equal(new[] { 0.5, 1.0, 1.0, 0.0, -1.0 }, averages);
 
             using (var histograms = UtilityHistogramInfo.CreateAsync(utilities, CancellationToken.None, null, segments).Result)

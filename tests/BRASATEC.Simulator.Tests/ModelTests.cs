@@ -14,6 +14,9 @@ using Xunit;
 using ConditionalPriceInfo = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.ConditionalPriceInfo;
 using ScenarioOption = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.ScenarioOption;
 using ProhibitedCombination = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.ProhibitedCombination;
+using ObjectiveFunction = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.ObjectiveFunction;
+using SearchAlgorithm = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.SearchAlgorithm;
+using SegmentationProvider = BRASATEC.Windows.Simulation.Conjoint.SegmentationProvider;
 using ProjectXml = BRASATEC.Data.XmlSerializers.Core;
 
 namespace BRASATEC.Simulator.Tests
@@ -113,6 +116,40 @@ namespace BRASATEC.Simulator.Tests
                 {
                     var result = new ScenarioAnalysis().Run(scenario, run, 1, exercise, new DefaultSegmentProvider(), new DefaultRespondentWeightingProvider(), CultureInfo.InvariantCulture, null, null);
                     Assert.Equal(simulated, result.Success);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A grid search over the segments picked on the Home tab, with the provider the scenario
+        /// builds from them: the search scores the whole sample, and the results show it as
+        /// "Total" and the respondents in no picked segment as "Other".
+        /// </summary>
+        [Fact]
+        public void P11_SearchRunsOverThePickedSegments()
+        {
+            using (var folder = new TempFolder())
+            {
+                var demographics = CSVDemographicProvider.Open(folder.File("demo.csv", ProjectDataTests.Csv), CultureInfo.InvariantCulture);
+                var exercise = HbuProjectCreator.Create(folder.File("run.hbu", ProjectDataTests.Hbu), null, demographics);
+                var age = new SegmentsViewModel(null) { Name = "Age" };
+                foreach (var category in new[] { "30", "41" })
+                {
+                    age.SubCategories.Add(new SegmentsViewModel(age) { Name = category, IsChecked = true });
+                }
+                var scenario = new ConjointScenario { Label = "S", Options = new[]
+                {
+                    new ScenarioOption { Label = "P1", Variables = new[] { "Brand A, Brand B", "1" } },
+                    new ScenarioOption { Label = "P2", Variables = new[] { "Brand C", "1" } }
+                } };
+                scenario.Settings.SearchSettings.SearchAlgorithm = SearchAlgorithm.Grid;
+                scenario.Settings.SearchSettings.GridReplications = 1;
+                scenario.Settings.SearchSettings.Objectives = new[] { ObjectiveFunction.Share };
+                using (var run = exercise.UtilityManager.GetRun(0))
+                {
+                    var result = new ScenarioAnalysis().Run(scenario, run, 1, exercise, new SegmentationProvider(demographics, new[] { age }), new DefaultRespondentWeightingProvider(), CultureInfo.InvariantCulture, null, null);
+                    Assert.True(result.Success, result.ErrorMessage);
+                    Assert.Equal(new[] { "Total", "30", "41", "Other" }, result.SegmentLabels);
                 }
             }
         }
