@@ -219,7 +219,7 @@ namespace Synetors.Windows.DataPresenter
 
             // get the FieldItems
             // this would include FieldGroups
-            FieldItemCollection fields = fieldLayout.GetAllFieldItems(true, true, true);
+            IEnumerable<FieldItem> fields = fieldLayout.GetAllFieldItems(true, true, true);
 
             // process each FieldItem
             foreach (FieldItem item in fields)
@@ -722,7 +722,7 @@ namespace Synetors.Windows.DataPresenter
             // then do so within the groups
             if (this.HasGroups)
             {
-                FieldItemCollection fields = this._fieldLayout.GetAllFieldItems(false, true, false);
+                IEnumerable<FieldItem> fields = this._fieldLayout.GetAllFieldItems(false, true, false);
 
                 foreach (FieldGroup grp in fields)
                     isChanged |= this.EnsureSiblingItemsDontOverlap(grp, positionChanged);

@@ -1,5 +1,5 @@
 // A compile-only stand-in for the Synetors WPF core (utilities, command events, tab control),
-// written from the members that 014 and 240 use. WPF does not run here.
+// written from the members that 014, 240 and the DataPresenter (102) use. WPF does not run here.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -52,6 +52,29 @@ namespace Synetors.Windows
             }
             return null;
         }
+
+        /// <summary>
+        /// A binding to the property of the source.
+        /// </summary>
+        public static System.Windows.Data.Binding CreateBindingObject(DependencyProperty property, System.Windows.Data.BindingMode mode, object source)
+        {
+            return new System.Windows.Data.Binding { Path = new PropertyPath(property), Mode = mode, Source = source };
+        }
+
+        public static bool IsNumericType(Type type)
+        {
+            switch (Type.GetTypeCode(Nullable.GetUnderlyingType(type) ?? type))
+            {
+                case TypeCode.Byte: case TypeCode.SByte: case TypeCode.Int16: case TypeCode.UInt16:
+                case TypeCode.Int32: case TypeCode.UInt32: case TypeCode.Int64: case TypeCode.UInt64:
+                case TypeCode.Single: case TypeCode.Double: case TypeCode.Decimal:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        public static Rect RectFromPoints(Point point1, Point point2) => new Rect(point1, point2);
 
         public static MessageBoxResult ShowMessageBox(DependencyObject owner, string message, string caption, MessageBoxButton buttons, MessageBoxImage image)
         {
