@@ -56,6 +56,7 @@ namespace Synetors.Windows.DataPresenter
         private DataPresenterHistory _history;
         private ViewBase _currentView;
         private Cell _cellInEditMode;
+        private bool _isInitializing;
         internal Cell CellRaisedDataValueChanged;
         internal DataRecord _recordWhoseChangesAreBeingDiscarded;
         internal DeferredDataSourceChangeInfo _deferredDataSourceInternalChangeInfo;
@@ -125,8 +126,25 @@ namespace Synetors.Windows.DataPresenter
             if (_dataItems != null && _dataItems.Count > 0 && e.NewValue != null)
                 throw new InvalidOperationException(GetString("LE_InvalidOperationException_7"));
 
-            this.InitializeRecordManagerDataSource();
+            // While XAML is still setting the grid's properties, the records wait for its field
+            // layouts and settings.
+            if (!_isInitializing)
+                this.InitializeRecordManagerDataSource();
             this.OnDataSourceChanged(new RoutedPropertyChangedEventArgs<IEnumerable>((IEnumerable)e.OldValue, (IEnumerable)e.NewValue));
+        }
+
+        public override void BeginInit()
+        {
+            _isInitializing = true;
+            base.BeginInit();
+        }
+
+        public override void EndInit()
+        {
+            base.EndInit();
+            _isInitializing = false;
+            if (this.DataSourceInternal != null)
+                this.InitializeRecordManagerDataSource();
         }
 
         internal void InitializeRecordManagerDataSource()
@@ -376,7 +394,152 @@ namespace Synetors.Windows.DataPresenter
                 return this.MoveActiveCell(cell, -1, 0);
             if (command == DataPresenterCommands.CellBelow)
                 return this.MoveActiveCell(cell, 0, +1);
+            if (command == DataPresenterCommands.DeleteSelectedDataRecords)
+                return this.DeleteSelectedDataRecords();
+            if (command == DataPresenterCommands.Copy)
+                return this.CopyToClipboard();
+            if (command == DataPresenterCommands.Paste)
+                return this.PasteFromClipboard();
             return false;
+        }
+
+        /// <summary>
+        /// The grid's keys: Delete removes the selected records, Ctrl+C and Ctrl+V copy and paste, F2
+        /// edits the active cell, Enter and Escape leave edit mode, Tab moves to the next cell.
+        /// </summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.Handled)
+                return;
+            bool control = (Keyboard.Modifiers & ModifierKeys.Control) != 0;
+            bool editing = _cellInEditMode != null;
+            RoutedCommand command = null;
+            if (e.Key == Key.Delete && !editing)
+                command = DataPresenterCommands.DeleteSelectedDataRecords;
+            else if (e.Key == Key.C && control && !editing)
+                command = DataPresenterCommands.Copy;
+            else if (e.Key == Key.V && control && !editing)
+                command = DataPresenterCommands.Paste;
+            else if (e.Key == Key.F2)
+                command = DataPresenterCommands.StartEditMode;
+            else if (e.Key == Key.Enter && editing)
+                command = DataPresenterCommands.EndEditModeAndCommitRecord;
+            else if (e.Key == Key.Escape && editing)
+                command = DataPresenterCommands.EndEditModeAndDiscardChanges;
+            else if (e.Key == Key.Tab)
+                command = (Keyboard.Modifiers & ModifierKeys.Shift) != 0 ? DataPresenterCommands.CellPreviousByTab : DataPresenterCommands.CellNextByTab;
+            if (command != null)
+                e.Handled = this.ExecuteCommand(command);
+        }
+
+        /// <summary>
+        /// Deletes the selected data records (the active one when none is selected), once the
+        /// application and, when asked, the user agree.
+        /// </summary>
+        private bool DeleteSelectedDataRecords()
+        {
+            var records = _selectedItems.Records.Cast<Record>().OfType<DataRecord>().ToList();
+            if (records.Count == 0 && this.ActiveRecord is DataRecord active)
+                records.Add(active);
+            records = records.Where(r => r.CanDelete).ToList();
+            if (records.Count == 0)
+                return false;
+
+            var deleting = new RecordsDeletingEventArgs { Records = records, DisplayPromptMessage = true };
+            this.RecordsDeleting?.Invoke(this, deleting);
+            if (deleting.Cancel)
+                return false;
+            if (deleting.DisplayPromptMessage
+                && Utilities.ShowMessageBox(this, GetString(records.Count == 1 ? "DeleteRecordMessage" : "DeleteRecordsMessage", records.Count),
+                    GetString("DeleteRecordsMessageTitle"), MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
+                return false;
+
+            _selectedItems.Records.Clear();
+            if (records.Contains(this.ActiveRecord))
+                this.ActiveRecord = null;
+            if (this.IsUndoEnabled)
+                this.History.PerformAction(new DeleteRecordsAction(this, records.ToArray(), true), null);
+            else
+            {
+                foreach (var record in records)
+                    record.DeleteHelper();
+            }
+            this.OnRecordsDeleted(new RecordsDeletedEventArgs());
+            return true;
+        }
+
+        /// <summary>
+        /// The cells copied: the selected cells, else the cells of the selected records, else the
+        /// active cell; a line for each record, the values separated by tabs.
+        /// </summary>
+        private bool CopyToClipboard()
+        {
+            var cells = _selectedItems.Cells.Cast<Cell>().ToList();
+            if (cells.Count == 0)
+                cells = _selectedItems.Records.Cast<Record>().OfType<DataRecord>()
+                    .SelectMany(r => r.FieldLayout.Fields.Where(f => f.VisibilityResolved == Visibility.Visible).Select(f => r.Cells[f])).ToList();
+            if (cells.Count == 0 && this.ActiveCell != null)
+                cells.Add(this.ActiveCell);
+            if (cells.Count == 0)
+                return false;
+
+            var lines = cells.GroupBy(c => c.Record)
+                .Select(g => string.Join("\t", g.Select(c => c.Record.GetCellText(c.Field))));
+            Clipboard.SetText(string.Join(Environment.NewLine, lines));
+            return true;
+        }
+
+        /// <summary>
+        /// Puts the clipboard's lines into the records from the active one down, its tab-separated
+        /// values into the cells from the active cell across; a value that does not fit its cell is
+        /// reported through ClipboardOperationError.
+        /// </summary>
+        private bool PasteFromClipboard()
+        {
+            var start = this.ActiveCell;
+            if (start == null || !Clipboard.ContainsText())
+                return false;
+
+            var lines = Clipboard.GetText().Replace("\r\n", "\n").TrimEnd('\n').Split('\n');
+            var records = this.Records.OfType<DataRecord>().ToList();
+            var fields = start.Field.Owner.Fields.Where(f => f.VisibilityResolved == Visibility.Visible).ToList();
+            int firstRecord = records.IndexOf(start.Record);
+            int firstField = fields.IndexOf(start.Field);
+            for (int i = 0; i < lines.Length && firstRecord + i < records.Count; i++)
+            {
+                var record = records[firstRecord + i];
+                var values = lines[i].Split('\t');
+                for (int j = 0; j < values.Length && firstField + j < fields.Count; j++)
+                {
+                    var field = fields[firstField + j];
+                    if (!record.GetIsEditingAllowed(field))
+                    {
+                        this.RaiseClipboardOperationError(ClipboardError.ReadOnlyCell, GetString("ClipboardError_ReadOnlyCell", field.Label ?? field.Name));
+                        continue;
+                    }
+                    object value = values[j].Length == 0 ? null : Synetors.CoreUtilities.ConvertDataValue(values[j], field.EditAsTypeResolved, field.ConverterCultureResolved, null);
+                    if (value == null && values[j].Length > 0)
+                    {
+                        this.RaiseClipboardOperationError(ClipboardError.ConversionError, GetString("ClipboardError_ConversionError", values[j], field.Label ?? field.Name));
+                        continue;
+                    }
+                    record.SetCellValue(field, value, true);
+                }
+                record.Update();
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Tells the application of a cell the paste could not fill, and the user unless it says not to.
+        /// </summary>
+        private void RaiseClipboardOperationError(ClipboardError error, string message)
+        {
+            var args = new ClipboardOperationErrorEventArgs { Error = error, Message = message, DisplayErrorMessage = true };
+            this.ClipboardOperationError?.Invoke(this, args);
+            if (args.DisplayErrorMessage)
+                Utilities.ShowMessageBox(this, message, GetString("ClipboardErrorMessageTitle"), MessageBoxButton.OK, MessageBoxImage.Warning);
         }
 
         private bool MoveActiveCell(Cell cell, int fieldStep, int recordStep)

@@ -191,14 +191,18 @@ namespace Synetors.Windows.DataPresenter
             {
                 var path = (Field as UnboundField)?.BindingPath;
                 if (!HasUnboundDataEverBeenSet && path != null && Record.DataItem != null)
-                    return ReadPath(Record.DataItem, path.Path);
+                    return BindingEvaluator.GetValue(Record.DataItem, new System.Windows.Data.Binding { Path = path });
                 return _value;
             }
             set
             {
                 var path = (Field as UnboundField)?.BindingPath;
-                if (path != null && Record.DataItem != null && WritePath(Record.DataItem, path.Path, value))
+                if (!HasUnboundDataEverBeenSet && path != null && Record.DataItem != null
+                    && BindingEvaluator.SetValue(Record.DataItem, new System.Windows.Data.Binding { Path = path }, value))
+                {
+                    RaiseValueChangedNotifications();
                     return;
+                }
                 _value = value;
                 HasUnboundDataEverBeenSet = true;
                 RaiseValueChangedNotifications();
@@ -208,32 +212,6 @@ namespace Synetors.Windows.DataPresenter
         internal void RefreshBindings() => RaiseValueChangedNotifications();
 
         internal void RefreshCellValue() => RaiseValueChangedNotifications();
-
-        private static object ReadPath(object item, string path)
-        {
-            foreach (var part in path.Split('.'))
-            {
-                if (item == null)
-                    return null;
-                var pd = TypeDescriptor.GetProperties(item).Find(part, false);
-                if (pd == null)
-                    return null;
-                item = pd.GetValue(item);
-            }
-            return item;
-        }
-
-        private static bool WritePath(object item, string path, object value)
-        {
-            var parts = path.Split('.');
-            for (int i = 0; i < parts.Length - 1 && item != null; i++)
-                item = TypeDescriptor.GetProperties(item).Find(parts[i], false)?.GetValue(item);
-            var pd = item == null ? null : TypeDescriptor.GetProperties(item).Find(parts[parts.Length - 1], false);
-            if (pd == null || pd.IsReadOnly)
-                return false;
-            pd.SetValue(item, value);
-            return true;
-        }
     }
 
     /// <summary>

@@ -600,9 +600,6 @@ namespace Synetors.Windows.DataPresenter
     /// </summary>
     internal class FieldBindingPropertyDescriptor : PropertyDescriptor
     {
-        private static readonly DependencyProperty ValueProperty = DependencyProperty.RegisterAttached(
-            "Value", typeof(object), typeof(FieldBindingPropertyDescriptor));
-
         internal FieldBindingPropertyDescriptor(Field field) : base(field.Name ?? string.Empty, null)
         {
             Field = field;
@@ -616,40 +613,8 @@ namespace Synetors.Windows.DataPresenter
         public override bool CanResetValue(object component) => false;
         public override void ResetValue(object component) { }
         public override bool ShouldSerializeValue(object component) => false;
-
-        private DependencyObject Bind(object component)
-        {
-            var target = new DependencyObject();
-            var binding = Field.AlternateBinding as Binding;
-            var onItem = binding == null ? Field.AlternateBinding : new Binding
-            {
-                Path = binding.Path,
-                Converter = binding.Converter,
-                ConverterParameter = binding.ConverterParameter,
-                ConverterCulture = binding.ConverterCulture,
-                Mode = BindingMode.TwoWay,
-                UpdateSourceTrigger = UpdateSourceTrigger.Explicit,
-                Source = component,
-            };
-            BindingOperations.SetBinding(target, ValueProperty, onItem);
-            return target;
-        }
-
-        public override object GetValue(object component)
-        {
-            var target = Bind(component);
-            object value = target.GetValue(ValueProperty);
-            BindingOperations.ClearBinding(target, ValueProperty);
-            return value;
-        }
-
-        public override void SetValue(object component, object value)
-        {
-            var target = Bind(component);
-            target.SetValue(ValueProperty, value);
-            BindingOperations.GetBindingExpression(target, ValueProperty)?.UpdateSource();
-            BindingOperations.ClearBinding(target, ValueProperty);
-        }
+        public override object GetValue(object component) => BindingEvaluator.GetValue(component, Field.AlternateBinding);
+        public override void SetValue(object component, object value) => BindingEvaluator.SetValue(component, Field.AlternateBinding, value);
     }
 
     /// <summary>

@@ -146,6 +146,67 @@ namespace Synetors.Windows.DataPresenter
     }
 
     /// <summary>
+    /// Reads and writes the value a binding (a field's alternate binding or binding path) gives on a
+    /// data item.
+    /// </summary>
+    internal static class BindingEvaluator
+    {
+        private static readonly DependencyProperty ValueProperty = DependencyProperty.RegisterAttached(
+            "Value", typeof(object), typeof(BindingEvaluator));
+
+        private static DependencyObject Bind(object item, BindingBase binding, BindingMode mode)
+        {
+            var target = new DependencyObject();
+            var onItem = binding;
+            if (binding is Binding b)
+            {
+                onItem = new Binding
+                {
+                    Path = b.Path,
+                    Converter = b.Converter,
+                    ConverterParameter = b.ConverterParameter,
+                    ConverterCulture = b.ConverterCulture,
+                    Mode = mode,
+                    UpdateSourceTrigger = UpdateSourceTrigger.Explicit,
+                    Source = item,
+                };
+            }
+            BindingOperations.SetBinding(target, ValueProperty, onItem);
+            return target;
+        }
+
+        internal static object GetValue(object item, BindingBase binding)
+        {
+            var target = Bind(item, binding, BindingMode.OneWay);
+            object value = target.GetValue(ValueProperty);
+            BindingOperations.ClearBinding(target, ValueProperty);
+            return value;
+        }
+
+        /// <summary>
+        /// Writes the value back through the binding; false when the binding's path cannot be written.
+        /// </summary>
+        internal static bool SetValue(object item, BindingBase binding, object value)
+        {
+            try
+            {
+                var target = Bind(item, binding, BindingMode.TwoWay);
+                target.SetValue(ValueProperty, value);
+                var expression = BindingOperations.GetBindingExpression(target, ValueProperty);
+                expression?.UpdateSource();
+                bool written = expression != null && !expression.HasError;
+                BindingOperations.ClearBinding(target, ValueProperty);
+                return written;
+            }
+            catch (InvalidOperationException)
+            {
+                // The binding's path ends in a property that cannot be written.
+                return false;
+            }
+        }
+    }
+
+    /// <summary>
     /// The property of a data item that is a plain value (a number, a text): the item itself.
     /// </summary>
     internal class ValuePropertyDescriptor : PropertyDescriptor
