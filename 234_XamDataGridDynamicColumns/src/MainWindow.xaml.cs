@@ -46,10 +46,6 @@ namespace XamDataGridDynamicColumns
 
         private void ButtonBase_OnClick(object sender, RoutedEventArgs e)
         {
-            // Read before changeStaffMembers replaces the collection, so this refers to a member
-            // of the previous data.
-            var staffMember = ViewModel.StaffMembers.First();
-
             // Walks backwards so RemoveAt does not shift unvisited indexes; indexes 0 and 1 are
             // Department and Name from the XAML layout and are kept.
             for (var i = Values.FieldLayouts[0].Fields.Count - 1; i >= 2; i--)
@@ -57,6 +53,8 @@ namespace XamDataGridDynamicColumns
                 Values.FieldLayouts[0].Fields.RemoveAt(i);
             }
             ViewModel.changeStaffMembers();
+            // The period columns are those of the new data.
+            var staffMember = ViewModel.StaffMembers.First();
             for (var i = 0; i < staffMember.Periods.Count; i++)
             {
                 var unboundField = new UnboundField
@@ -67,9 +65,7 @@ namespace XamDataGridDynamicColumns
                 };
                 unboundField.Settings.EditAsType = typeof(int);
                 unboundField.Settings.EditorStyle = (Style)Resources["HoursFieldStyle"];
-                var fields = new FieldLayout();
-                fields.Fields.Add(unboundField);
-                Values.FieldLayouts.Add(fields);
+                Values.FieldLayouts[0].Fields.Add(unboundField);
             }
         }
     }

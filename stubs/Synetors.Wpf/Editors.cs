@@ -1,5 +1,5 @@
 // A compile-only stand-in for the Synetors value editors and their theme resource sets, written
-// from the members that 014, 240 and their XAML use. WPF does not run here.
+// from the members that 014, 234, 240 and their XAML use. WPF does not run here.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -48,6 +48,33 @@ namespace Synetors.Windows.Editors
 
     public class XamComboEditor : TextEditorBase
     {
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(nameof(ItemsSource), typeof(System.Collections.IEnumerable), typeof(XamComboEditor));
+
+        public static readonly DependencyProperty DisplayMemberPathProperty = DependencyProperty.Register(nameof(DisplayMemberPath), typeof(string), typeof(XamComboEditor));
+
+        public static readonly DependencyProperty ValuePathProperty = DependencyProperty.Register(nameof(ValuePath), typeof(string), typeof(XamComboEditor));
+
+        /// <summary>
+        /// The items to choose from; each shows its DisplayMemberPath and gives the value at ValuePath.
+        /// </summary>
+        public System.Collections.IEnumerable ItemsSource
+        {
+            get => (System.Collections.IEnumerable)GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
+
+        public string DisplayMemberPath
+        {
+            get => (string)GetValue(DisplayMemberPathProperty);
+            set => SetValue(DisplayMemberPathProperty, value);
+        }
+
+        public string ValuePath
+        {
+            get => (string)GetValue(ValuePathProperty);
+            set => SetValue(ValuePathProperty, value);
+        }
+
         public static readonly RoutedEvent SelectedItemChangedEvent = EventManager.RegisterRoutedEvent(
             "SelectedItemChanged", RoutingStrategy.Bubble, typeof(RoutedPropertyChangedEventHandler<object>), typeof(XamComboEditor));
 
