@@ -79,8 +79,6 @@ namespace Synetors.Windows.DataPresenter
             internal DependencyPropertyChangedEventArgs PropertyChangedEventArgs;
         }
 
-        public static DataPresenterBase GetDataPresenter(DependencyObject d) => (DataPresenterBase)d.GetValue(DataPresenterProperty);
-
         internal static string GetString(string name, params object[] args)
         {
             string text = null;
@@ -123,14 +121,12 @@ namespace Synetors.Windows.DataPresenter
 
         private void OnDataSourcePropertyChanged(DependencyPropertyChangedEventArgs e)
         {
-            if (_dataItems != null && _dataItems.Count > 0 && e.NewValue != null)
-                throw new InvalidOperationException(GetString("LE_InvalidOperationException_7"));
-
-            // While XAML is still setting the grid's properties, the records wait for its field
-            // layouts and settings.
+            // The application hears of the new source before its records are made, so it can set the
+            // layouts up for it; while XAML is still setting the grid's properties, the records wait
+            // for its field layouts and settings.
+            this.OnDataSourceChanged(new RoutedPropertyChangedEventArgs<IEnumerable>((IEnumerable)e.OldValue, (IEnumerable)e.NewValue));
             if (!_isInitializing)
                 this.InitializeRecordManagerDataSource();
-            this.OnDataSourceChanged(new RoutedPropertyChangedEventArgs<IEnumerable>((IEnumerable)e.OldValue, (IEnumerable)e.NewValue));
         }
 
         public override void BeginInit()
@@ -155,8 +151,8 @@ namespace Synetors.Windows.DataPresenter
         }
 
         /// <summary>
-        /// The source list itself changed (items added, removed or reset); the record manager follows
-        /// it through its own listener, so the selection is checked here.
+        /// The top-level records were made again for the source's items: an active record whose item
+        /// left the source is active no longer.
         /// </summary>
         internal void OnRootCollectionChanged()
         {
@@ -325,8 +321,6 @@ namespace Synetors.Windows.DataPresenter
         internal bool HasFieldSettings => _fieldSettings != null;
 
         internal FieldSettings FieldSettingsIfAllocated => _fieldSettings;
-
-        public bool IsSynchronizedWithCurrentItem { get; set; }
 
         public bool AutoFit { get; set; }
 

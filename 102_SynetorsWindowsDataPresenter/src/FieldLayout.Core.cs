@@ -107,8 +107,6 @@ namespace Synetors.Windows.DataPresenter
 
         public object Key { get; set; }
 
-        public string Description { get; set; }
-
         public bool IsDefault { get; set; }
 
         public object ParentFieldLayoutKey
@@ -178,6 +176,13 @@ namespace Synetors.Windows.DataPresenter
                 _isSynchronizingFields = false;
             }
             field.Owner = null;
+
+            // A layout whose fields are all dropped is set up again from the next data item it gets.
+            if (_fields.Count == 0 && !_isInFieldInitialization)
+            {
+                _areFieldsInitialized = false;
+                _fieldLayoutInitializedEventRaised = false;
+            }
             this.BumpLayoutManagerVersion();
         }
 
@@ -586,6 +591,6 @@ namespace Synetors.Windows.DataPresenter
 
         #endregion
 
-        public override string ToString() => Key?.ToString() ?? Description ?? base.ToString();
+        public override string ToString() => Key?.ToString() ?? base.ToString();
     }
 }

@@ -60,16 +60,13 @@ namespace Synetors.Windows.DataPresenter
             {
                 if (_isSelected == value)
                     return;
-                _isSelected = value;
                 var dp = DataPresenter;
-                if (dp != null)
-                {
-                    if (value)
-                        dp.SelectedItems.Cells.Add(this);
-                    else
-                        dp.SelectedItems.Cells.Remove(this);
-                }
-                RaisePropertyChangedEvent(nameof(IsSelected));
+                if (dp == null)
+                    InternalSelect(value);
+                else if (value)
+                    dp.SelectedItems.Cells.Add(this);
+                else
+                    dp.SelectedItems.Cells.Remove(this);
             }
         }
 

@@ -776,6 +776,14 @@ namespace Synetors.Windows.DataPresenter
             Owner?.OnFieldRemoved(field);
         }
 
+        protected override void ClearItems()
+        {
+            var fields = this.ToList();
+            base.ClearItems();
+            foreach (var field in fields)
+                Owner?.OnFieldRemoved(field);
+        }
+
         protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
         {
             Version++;
@@ -807,8 +815,6 @@ namespace Synetors.Windows.DataPresenter
         }
 
         public SelectionType SelectionTypeRecord { get; set; }
-        public SelectionType SelectionTypeCell { get; set; }
-        public SelectionType SelectionTypeField { get; set; }
         public bool? AutoGenerateFields { get; set; }
         public bool? AllowAddNew { get; set; }
         public bool? AllowDelete { get; set; }

@@ -246,20 +246,13 @@ namespace Synetors.Windows.DataPresenter
     }
 
     /// <summary>
-    /// The fixed fields of a layout: those fixed to the near edge and to the far edge.
+    /// What a layout's template measured of its fixed fields; nothing of it is read here.
     /// </summary>
     internal class FixedFieldLayoutInfo
     {
-        private readonly FieldLayout _fieldLayout;
-
         internal FixedFieldLayoutInfo(FieldLayout fieldLayout)
         {
-            _fieldLayout = fieldLayout;
         }
-
-        internal IEnumerable<Field> NearFields => _fieldLayout.Fields.Where(f => f.FixedLocationResolved == FixedFieldLocation.FixedToNearEdge);
-
-        internal IEnumerable<Field> FarFields => _fieldLayout.Fields.Where(f => f.FixedLocationResolved == FixedFieldLocation.FixedToFarEdge);
     }
 
     /// <summary>
@@ -295,13 +288,10 @@ namespace Synetors.Windows.DataPresenter
         public FrameworkElement FixedAreaElement { get; set; }
 
         /// <summary>
-        /// The width of the viewport left to the scrolling fields, the fixed ones taken out.
+        /// The extent of the viewport left to the scrolling fields: all of it, since this grid fixes no
+        /// fields.
         /// </summary>
-        internal double GetScrollableViewportExtent() => Math.Max(0, ViewportExtent - NearExtent - FarExtent);
-
-        internal double NearExtent { get; set; }
-
-        internal double FarExtent { get; set; }
+        internal double GetScrollableViewportExtent() => ViewportExtent;
     }
 
     /// <summary>

@@ -54,15 +54,11 @@ namespace Synetors.Windows.DataPresenter
     /// </summary>
     public abstract class ReportViewBase : ViewBase
     {
-        public double LevelIndentation { get; set; } = 10;
+        public double LevelIndentation { get; set; }
 
         internal double LevelIndentationResolved => LevelIndentation;
 
         public CellPageSpanStrategy CellPageSpanStrategy { get; set; }
-    }
-
-    public class TabularReportView : ReportViewBase
-    {
     }
 
     public enum TreeLineVisibility { Collapsed, Visible }
@@ -234,6 +230,7 @@ namespace Synetors.Windows.DataPresenter
     public class CellValuePresenter : ValuePresenter
     {
         private bool _isValueDirty;
+        private object _value;
 
         public Cell Cell => Record?.Cells[Field];
 
@@ -241,7 +238,22 @@ namespace Synetors.Windows.DataPresenter
 
         public DataPresenterBase DataPresenter => Record?.DataPresenter;
 
-        public object Value { get; set; }
+        /// <summary>
+        /// The value shown; when marked stale it is read from the record again.
+        /// </summary>
+        public object Value
+        {
+            get
+            {
+                if (_isValueDirty && Record != null && Field != null)
+                {
+                    _value = Record.GetCellValue(Field, CellValueType.EditAsType);
+                    _isValueDirty = false;
+                }
+                return _value;
+            }
+            set => _value = value;
+        }
 
         public bool IsInEditMode => Cell != null && Cell.IsInEditMode;
 
@@ -259,11 +271,9 @@ namespace Synetors.Windows.DataPresenter
         }
 
         /// <summary>
-        /// The value shown is stale; it is read again when the presenter shows its record again.
+        /// The value shown is stale; it is read again when next asked for.
         /// </summary>
         internal void MarkValueDirty() => _isValueDirty = true;
-
-        internal bool IsValueDirty => _isValueDirty;
 
         internal void UpdateDataError() => this.InvalidateVisual();
 

@@ -580,7 +580,8 @@ namespace Synetors.Windows.DataPresenter
     }
 
     /// <summary>
-    /// The records of a collection that are in view: those the filters keep.
+    /// The records of a collection that are in view: the add record on top, when the layout allows
+    /// adding, then the records the filters keep.
     /// </summary>
     public class ViewableRecordCollection : IEnumerable<Record>
     {
@@ -591,7 +592,18 @@ namespace Synetors.Windows.DataPresenter
 
         internal RecordCollectionBase Records { get; }
 
-        private IEnumerable<Record> InView => Records.Where(r => r.IsFilteredOut != true);
+        private DataRecord AddRecord =>
+            Records.ParentRecordManager != null && Records.ParentRecordManager.Current == Records ? Records.ParentRecordManager.CurrentAddRecordInternal : null;
+
+        private IEnumerable<Record> InView
+        {
+            get
+            {
+                var add = this.AddRecord;
+                var kept = Records.Where(r => r != add && r.IsFilteredOut != true);
+                return add == null ? kept : new Record[] { add }.Concat(kept);
+            }
+        }
 
         public int Count => InView.Count();
 
@@ -614,9 +626,9 @@ namespace Synetors.Windows.DataPresenter
         /// <summary>
         /// The special records (add record, filter record) shown above the data records.
         /// </summary>
-        internal int CountOfSpecialRecordsOnTop => InView.TakeWhile(r => r.IsSpecialRecord).Count();
+        internal int CountOfSpecialRecordsOnTop => this.AddRecord == null ? 0 : 1;
 
-        internal bool IsAddRecordOnTop => Records.Count > 0 && Records[0] is DataRecord dr && dr.IsAddRecord;
+        internal bool IsAddRecordOnTop => this.AddRecord != null;
 
         /// <summary>
         /// Filters are evaluated when a record is asked for its filter state, never in slices of time.
@@ -667,8 +679,6 @@ namespace Synetors.Windows.DataPresenter
                 return _childRecordManager;
             }
         }
-
-        public RecordManager ChildRecordManager => this.ChildRecordManagerIfNeeded;
 
         public RecordCollectionBase ChildRecords => this.ChildRecordManagerIfNeeded?.Current;
 
@@ -831,8 +841,9 @@ namespace Synetors.Windows.DataPresenter
 
     /// <summary>
     /// Makes and keeps the records of one level of a data source: a DataRecord for each item, in the
-    /// source's order (Unsorted) and in the order of the layout's sorted fields (Sorted); it follows
-    /// the source's changes, adds, commits and deletes items, and holds the add record.
+    /// source's order (Unsorted) and in the order of the layout's sorted fields (Current, the records'
+    /// parent collection); it follows the source's changes, adds, commits and deletes items, and holds
+    /// the add record.
     /// </summary>
     public class RecordManager : PropertyChangeNotifier, IWeakEventListener
     {
@@ -895,6 +906,8 @@ namespace Synetors.Windows.DataPresenter
         private readonly Dictionary<Field, object> _addRecordCellData = new Dictionary<Field, object>();
         private IEnumerable _dataSource;
         private DataRecord _currentAddRecord;
+        private bool _isAddingNew;
+        private bool _isReloadPending;
 
         internal RecordManager(DataPresenterBase dataPresenter, Record parentRecord, FieldLayout fieldLayout)
         {
@@ -919,7 +932,7 @@ namespace Synetors.Windows.DataPresenter
         internal DataRecordCollection UnsortedInternalVerify => Unsorted;
 
         /// <summary>
-        /// The records in the order of the layout's sorted fields, the add record first.
+        /// The records in the order of the layout's sorted fields.
         /// </summary>
         public RecordCollection Current { get; }
 
@@ -991,7 +1004,7 @@ namespace Synetors.Windows.DataPresenter
             {
                 for (int i = 0; i < List.Count; i++)
                 {
-                    var record = DataRecord.Create(Unsorted, List[i], false, i, out bool created);
+                    var record = DataRecord.Create(Current, List[i], false, i, out bool created);
                     if (record == null)
                         continue;
                     record.InitializeDataItem(List[i], i);
@@ -1005,7 +1018,7 @@ namespace Synetors.Windows.DataPresenter
             foreach (DataRecord record in records)
                 _recordsByItem[record.DataItemForComparison ?? record] = record;
 
-            if (FieldLayout == null && records.Count > 0)
+            if (records.Count > 0)
             {
                 FieldLayout = records[0].FieldLayout;
                 Unsorted.FieldLayout = FieldLayout;
@@ -1014,11 +1027,12 @@ namespace Synetors.Windows.DataPresenter
 
             Unsorted.ReplaceRecords(records);
             this.Resort();
+            if (ParentRecord == null)
+                DataPresenter?.OnRootCollectionChanged();
         }
 
         /// <summary>
-        /// Puts the records of Current in the order of the layout's sorted fields, the add record on top
-        /// when the layout allows adding.
+        /// Puts the records of Current in the order of the layout's sorted fields.
         /// </summary>
         internal void Resort()
         {
@@ -1026,17 +1040,21 @@ namespace Synetors.Windows.DataPresenter
             var layout = FieldLayout;
             if (layout != null && layout.HasSortedFields && layout.SortedFields.Count > 0)
                 records = records.OrderBy(r => r, new SameFieldRecordsSortComparer(layout.SortedFields)).ToList();
-            var add = this.CurrentAddRecordInternal;
-            if (add != null)
-                records = new Record[] { add }.Concat(records);
             Current.ReplaceRecords(records);
         }
 
+        /// <summary>
+        /// The source's items changed: the records are made again, keeping each item's record. While
+        /// the add record adds its item, this waits until the item is known as the add record's.
+        /// </summary>
         bool IWeakEventListener.ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
         {
             if (managerType != typeof(CollectionChangedEventManager))
                 return false;
-            this.LoadRecords();
+            if (_isAddingNew)
+                _isReloadPending = true;
+            else
+                this.LoadRecords();
             return true;
         }
 
@@ -1098,12 +1116,10 @@ namespace Synetors.Windows.DataPresenter
             {
                 var layout = FieldLayout;
                 if (_currentAddRecord == null && layout != null && layout.AllowAddNewResolved && this.DataSourceAllowsAddNew)
-                    _currentAddRecord = DataRecord.Create(Unsorted, null, true, -1, out bool created);
+                    _currentAddRecord = DataRecord.Create(Current, null, true, -1, out bool created);
                 return _currentAddRecord;
             }
         }
-
-        public DataRecord CurrentAddRecord => this.CurrentAddRecordInternal;
 
         /// <summary>
         /// The add record got its item: a new add record takes its place.
@@ -1111,7 +1127,6 @@ namespace Synetors.Windows.DataPresenter
         internal void PrepareForNewCurrentAddRecord()
         {
             _currentAddRecord = null;
-            this.Resort();
         }
 
         /// <summary>
@@ -1128,18 +1143,31 @@ namespace Synetors.Windows.DataPresenter
         internal object AddNew(int recordOnTopOffset)
         {
             object item;
-            if (_dataSource is IEditableCollectionView view)
-                item = view.AddNew();
-            else if (BindingList != null)
-                item = BindingList.AddNew();
-            else
+            _isAddingNew = true;
+            try
             {
-                item = Activator.CreateInstance(ItemType);
-                _recordsByItem[DataRecord.GetObjectForRecordComparision(item)] = _currentAddRecord;
-                List.Add(item);
+                if (_dataSource is IEditableCollectionView view)
+                    item = view.AddNew();
+                else if (BindingList != null)
+                    item = BindingList.AddNew();
+                else
+                {
+                    item = Activator.CreateInstance(ItemType);
+                    List.Add(item);
+                }
             }
+            finally
+            {
+                _isAddingNew = false;
+            }
+
             if (_currentAddRecord != null)
                 _recordsByItem[DataRecord.GetObjectForRecordComparision(item)] = _currentAddRecord;
+            if (_isReloadPending)
+            {
+                _isReloadPending = false;
+                this.LoadRecords();
+            }
             return item;
         }
 
@@ -1178,11 +1206,11 @@ namespace Synetors.Windows.DataPresenter
                     cancelAddNew.EndNew(List.IndexOf(item));
             }
 
+            // A source that tells of no changes gets the add record's item at its end.
             if (record == _currentAddRecord && !Unsorted.Contains(record))
             {
                 Unsorted.AddRecord(record);
-                if (!(_dataSource is INotifyCollectionChanged))
-                    UnderlyingDataVersion++;
+                this.Resort();
             }
             return true;
         }

@@ -1,6 +1,6 @@
 // A stand-in for the parts of the Synetors WPF core that the DataPresenter (102) uses and no folder
-// holds: the control base, the selection, resize, command and scroll host contracts, the report
-// paginator contracts, the weak-event managers, the property-descriptor provider and the helpers.
+// holds: the notifier bases, the control base, the selection, resize, command and scroll host
+// contracts, the binding-list weak-event manager, the property-descriptor providers and the helpers.
 // Compiled into the Synetors.Windows.DataPresenter assembly (102); written from 102's calls, with
 // only the members it calls, each doing the plain work its name says. WPF does not run here.
 using System;
@@ -65,6 +65,7 @@ namespace Synetors
     }
 }
 
+// Namespaces 102's files import and take nothing from.
 namespace Synetors.Windows.Licensing
 {
 }
@@ -131,11 +132,7 @@ namespace Synetors.Windows.Scrolling
     }
 }
 
-
-namespace Synetors.Windows.Virtualization
-{
-}
-
+// Namespaces 102's files import and take nothing from.
 namespace Synetors.Windows.Events
 {
 }
