@@ -1,19 +1,20 @@
 namespace BRASATEC.Data
 {
     /// <summary>
-    /// The kind of values a variable holds. Numerical and Str only respell Numeric and Text.
+    /// The kind of values a variable holds. Numerical only respells Numeric; Str and Decimal are the
+    /// Home tab's names for the demographics' Categorical and Continuous kinds.
     /// </summary>
     public enum VariableDataType
     {
         Unknown,
         Text,
-        Str = Text,
         Categorical,
+        Str = Categorical,
         Numeric,
         Numerical = Numeric,
         Continuous,
+        Decimal = Continuous,
         Integer,
-        Decimal,
         Discrete,
         ANCHORED_NUM,
         ORDINAL_CAT

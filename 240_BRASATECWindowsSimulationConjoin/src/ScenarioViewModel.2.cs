@@ -438,7 +438,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
 		/// <summary>
 		/// Rebuilds the segment and weight lists from scratch and drops any selections. Decimal
-		/// variables become weights and string variables become segments with one child per
+		/// (continuous) variables become weights and Str (categorical) ones segments, one child per
 		/// category; other types are skipped. With no demographics both lists stay empty, not even
 		/// "None".
 		/// </summary>

@@ -5,6 +5,7 @@ using BRASATEC.Analysis.Segmentation;
 using BRASATEC.Analysis.Simulation.Conjoint;
 using BRASATEC.Analysis.Simulation.Conjoint.Core;
 using BRASATEC.Analysis.Weighting;
+using BRASATEC.Data;
 using BRASATEC.Data.Conjoint;
 using BRASATEC.Data.IO;
 using BRASATEC.Extensions.Core;
@@ -123,7 +124,10 @@ namespace BRASATEC.Simulator.Tests
         /// <summary>
         /// A grid search over the segments picked on the Home tab, with the provider the scenario
         /// builds from them: the search scores the whole sample, and the results show it as
-        /// "Total" and the respondents in no picked segment as "Other".
+        /// "Total" and the respondents in no picked segment as "Other". The Home tab
+        /// (ScenarioViewModel.LoadSegmentAndWeightInfo, which does not load under Mono) offers the
+        /// CSV's Str variables as segments with their categories to tick, and its Decimal ones as
+        /// weights.
         /// </summary>
         [Fact]
         public void P11_SearchRunsOverThePickedSegments()
@@ -132,10 +136,12 @@ namespace BRASATEC.Simulator.Tests
             {
                 var demographics = CSVDemographicProvider.Open(folder.File("demo.csv", ProjectDataTests.Csv), CultureInfo.InvariantCulture);
                 var exercise = HbuProjectCreator.Create(folder.File("run.hbu", ProjectDataTests.Hbu), null, demographics);
-                var age = new SegmentsViewModel(null) { Name = "Age" };
-                foreach (var category in new[] { "30", "41" })
+                Assert.Equal("Income", demographics.DemographicVariables.Single(v => v.VariableType == VariableDataType.Decimal).Label);
+                var segment = demographics.DemographicVariables.Single(v => v.VariableType == VariableDataType.Str);
+                var age = new SegmentsViewModel(null) { Name = segment.Label };
+                foreach (var category in segment.Categories)
                 {
-                    age.SubCategories.Add(new SegmentsViewModel(age) { Name = category, IsChecked = true });
+                    age.SubCategories.Add(new SegmentsViewModel(age) { Name = category.Label, IsChecked = true });
                 }
                 var scenario = new ConjointScenario { Label = "S", Options = new[]
                 {
