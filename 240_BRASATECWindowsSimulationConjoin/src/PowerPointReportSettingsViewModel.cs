@@ -108,12 +108,13 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 foreach (DemographicVariable demo in project.DemographicProvider.DemographicVariables)
                 {
-                    // Numeric variables are offered as weights, text variables as segments
-                    if (demo.VariableType == VariableDataType.Numeric)
+                    // As on the Home tab, Decimal (continuous) variables are offered as weights,
+                    // Str (categorical) variables as segments
+                    if (demo.VariableType == VariableDataType.Decimal)
                     {
                         WeightOptions.Add(new CheckBoxOption(demo.Label, false));
                     }
-                    else if(demo.VariableType == VariableDataType.Text)
+                    else if(demo.VariableType == VariableDataType.Str)
                     {
                         // The parent segment is passed to each child view model so the children
                         // can refer back to it.
