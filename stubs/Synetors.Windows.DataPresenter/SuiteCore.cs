@@ -1,6 +1,6 @@
 // A stand-in for the parts of the Synetors WPF core that the DataPresenter (102) uses and no folder
-// holds: the notifier bases, the control base, the selection, resize, command and scroll host
-// contracts, the binding-list weak-event manager, the property-descriptor providers and the helpers.
+// holds: the control base, the selection, resize, command and scroll host contracts, the
+// binding-list weak-event manager and the property-descriptor providers.
 // Compiled into the Synetors.Windows.DataPresenter assembly (102); written from 102's calls, with
 // only the members it calls, each doing the plain work its name says. WPF does not run here.
 using System;
@@ -14,60 +14,10 @@ using System.Linq;
 
 namespace Synetors
 {
-    /// <summary>
-    /// A DependencyObject that also raises INotifyPropertyChanged for properties kept outside the
-    /// dependency property system.
-    /// </summary>
-    public class DependencyObjectNotifier : DependencyObject, INotifyPropertyChanged
-    {
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected virtual void OnPropertyChanged(string propertyName)
-        {
-            this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        protected void RaisePropertyChangedEvent(string propertyName)
-        {
-            this.OnPropertyChanged(propertyName);
-        }
-    }
-
-    /// <summary>
-    /// Base for objects that tell listeners when one of their properties changes.
-    /// </summary>
-    public abstract class PropertyChangeNotifier : INotifyPropertyChanged
-    {
-        private PropertyChangedEventHandler _propertyChanged;
-
-        public event PropertyChangedEventHandler PropertyChanged
-        {
-            add { _propertyChanged += value; }
-            remove { _propertyChanged -= value; }
-        }
-
-        protected bool HasListeners => _propertyChanged != null;
-
-        protected virtual void OnPropertyChanged(string propertyName)
-        {
-            _propertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        protected void RaisePropertyChangedEvent(string propertyName)
-        {
-            this.OnPropertyChanged(propertyName);
-        }
-    }
-
     internal interface IComplexFocusableControl
     {
         bool CanTabInternally(bool previous);
     }
-}
-
-// Namespaces 102's files import and take nothing from.
-namespace Synetors.Windows.Licensing
-{
 }
 
 namespace Synetors.Controls
@@ -139,76 +89,6 @@ namespace Synetors.Windows.Events
 
 namespace Synetors.Shared
 {
-}
-
-namespace Synetors
-{
-    /// <summary>
-    /// Conversions, comparisons and sorting the DataPresenter's classes share.
-    /// </summary>
-    internal static class CoreUtilities
-    {
-        /// <summary>
-        /// The value converted to the type, or null when it cannot be.
-        /// </summary>
-        internal static object ConvertDataValue(object value, Type type, System.Globalization.CultureInfo culture, string format)
-        {
-            if (value == null || value is DBNull || type == null)
-                return value is DBNull ? null : value;
-            Type target = Nullable.GetUnderlyingType(type) ?? type;
-            if (target.IsInstanceOfType(value))
-                return value;
-            culture = culture ?? System.Globalization.CultureInfo.CurrentCulture;
-            try
-            {
-                if (target.IsEnum)
-                    return value is string text ? Enum.Parse(target, text, true) : Enum.ToObject(target, value);
-                if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(target))
-                    return Convert.ChangeType(value, target, culture);
-                var converter = TypeDescriptor.GetConverter(target);
-                if (converter.CanConvertFrom(value.GetType()))
-                    return converter.ConvertFrom(null, culture, value);
-                if (target == typeof(string))
-                    return Convert.ToString(value, culture);
-            }
-            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException || ex is ArgumentException || ex is NotSupportedException)
-            {
-            }
-            return null;
-        }
-
-        internal static object GetWeakReferenceTargetSafe(WeakReference reference)
-        {
-            try
-            {
-                return reference?.Target;
-            }
-            catch (InvalidOperationException)
-            {
-                return null;
-            }
-        }
-
-        private const double Epsilon = 1e-10;
-
-        internal static bool GreaterThan(double x, double y) => x > y && Math.Abs(x - y) > Epsilon;
-
-        internal static bool LessThan(double x, double y) => x < y && Math.Abs(x - y) > Epsilon;
-
-        internal static IComparer<T> CreateComparer<T>(Comparison<T> comparison) => Comparer<T>.Create(comparison);
-
-        /// <summary>
-        /// Sorts the list in place, keeping the order of items that compare equal.
-        /// </summary>
-        internal static void SortMergeGeneric<T>(IList<T> list, IComparer<T> comparer)
-        {
-            var sorted = list.Select((item, index) => new { item, index })
-                .OrderBy(x => x.item, comparer).ThenBy(x => x.index)
-                .Select(x => x.item).ToList();
-            for (int i = 0; i < sorted.Count; i++)
-                list[i] = sorted[i];
-        }
-    }
 }
 
 namespace Synetors.Windows.Helpers

@@ -25,5 +25,10 @@ namespace Synetors
                 handler(this, new PropertyChangedEventArgs(propertyName));
             }
         }
+
+        protected void RaisePropertyChangedEvent(string propertyName)
+        {
+            this.OnPropertyChanged(propertyName);
+        }
     }
 }

@@ -9,6 +9,14 @@ namespace Synetors
 	{
 		public event PropertyChangedEventHandler PropertyChanged;
 
+		/// <summary>
+		/// Whether anything listens for PropertyChanged.
+		/// </summary>
+		protected bool HasListeners
+		{
+			get { return this.PropertyChanged != null; }
+		}
+
 		protected virtual void OnPropertyChanged( string propertyName )
 		{
 			PropertyChangedEventHandler handler = this.PropertyChanged;
