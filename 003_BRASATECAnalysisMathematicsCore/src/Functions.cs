@@ -75,9 +75,9 @@ namespace BRASATEC.Analysis.Mathematics.Core
                 throw new System.NullReferenceException();
             }
 
-            // Odd powers keep the sign of negative coordinates, so the sum can be negative, and a
-            // fractional root of a negative number is NaN. For example (3,4) with power 2 gives 5.
-            return System.Math.Pow(pointa.Sum(x => System.Math.Pow(x, power)), 1.0 / power);
+            // Absolute values keep the sum non-negative for odd powers, since a fractional root of
+            // a negative number is NaN. For example (3,4) with power 2 gives 5.
+            return System.Math.Pow(pointa.Sum(x => System.Math.Pow(System.Math.Abs(x), power)), 1.0 / power);
         }
 
         /// <summary>
