@@ -35,13 +35,12 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
         }
 
         /// <summary>
-        /// GetHashCode uses reference identity, while Equals compares contents. Two equal
-        /// combinations can therefore hash differently, so hash-based sets and dictionaries will
-        /// not treat them as duplicates.
+        /// GetHashCode uses only the concept count, which Equals requires to match, so equal
+        /// combinations always hash the same.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.ConceptCount;
         }
 
         public override string ToString()
@@ -94,9 +93,12 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
         #endregion
 
         #region IEqualityComparer<ProhibitedCombination> Members
+        /// <summary>
+        /// Each side must match the other, so [A,A] and [A,B] are not taken for duplicates.
+        /// </summary>
         public bool Equals(ProhibitedCombination x, ProhibitedCombination y)
         {
-            return x.Equals(y);
+            return x.Equals(y) && y.Equals(x);
         }
 
         public int GetHashCode(ProhibitedCombination obj)
@@ -123,12 +125,12 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Abstractions
         }
 
         /// <summary>
-        /// This also hashes by reference, which is inconsistent with the content-based Equals
+        /// This hashes by length only, which is consistent with the content-based Equals
         /// above.
         /// </summary>
         public int GetHashCode(AttributeLevelPair[] obj)
         {
-            return obj.GetHashCode();
+            return obj.Length;
         }
         #endregion
 
