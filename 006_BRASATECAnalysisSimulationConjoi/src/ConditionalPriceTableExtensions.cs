@@ -122,9 +122,9 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
             if (conditionalPriceInfo != null)
             {
-                // The table index is found in PriceAttributes, which can include disabled tables,
-                // not in EnabledPriceAttributes.
-                int tableIndex = conditionalPriceInfo.PriceAttributes.IndexOf(x => x == attribute);
+                // The list can also hold disabled tables for the attribute, so the enabled one is
+                // looked up.
+                int tableIndex = conditionalPriceInfo.IndexOf(t => t.Enabled && t.PriceAttribute == attribute);
                 return conditionalPriceInfo[tableIndex];
             }
 

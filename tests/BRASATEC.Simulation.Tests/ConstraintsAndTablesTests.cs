@@ -85,6 +85,22 @@ namespace BRASATEC.Simulation.Tests
             Assert.Equal(new[] { 0.42513, 0.57487 }, Fixture.Shares(Fixture.Run(scenario, Fixture.TwoRespondents(), exercise)).Select(s => Math.Round(s, 5)));
         }
 
+        [Fact]
+        public void B13_ADisabledConditionalPriceTableIsPassedOver()
+        {
+            // A disabled table listed first names B's prices too, "B 25" at 150: the enabled one
+            // of the B13 case above prices it at 25, the middle level.
+            var exercise = new Exercise();
+            var tuples = new[] { new[] { 1, 1 }, new[] { 1, 2 }, new[] { 1, 3 }, new[] { 2, 1 }, new[] { 2, 2 }, new[] { 2, 3 } };
+            exercise.ConditionalPriceInfo.Add(new ConditionalPriceTable(1, new[] { 0, 1 }, tuples,
+                new[] { "A 100", "A 200", "A 300", "B 25", "B 250", "B 350" }, new[] { 100.0, 200, 300, 150, 250, 350 }) { Enabled = false });
+            exercise.ConditionalPriceInfo.Add(new ConditionalPriceTable(1, new[] { 0, 1 }, tuples,
+                new[] { "A 10", "A 20", "A 30", "B 15", "B 25", "B 35" }, new[] { 10.0, 20, 30, 15, 25, 35 }));
+            var scenario = Fixture.Scenario(SimulationMethod.ShareOfPreference, ("P1", "A", "20"), ("P2", "B", "B 25"));
+
+            Assert.Equal(new[] { 0.42513, 0.57487 }, Fixture.Shares(Fixture.Run(scenario, Fixture.TwoRespondents(), exercise)).Select(s => Math.Round(s, 5)));
+        }
+
         [Theory]
         [InlineData(false, false, true, "prohibited combinations")]
         [InlineData(false, true, false, "prohibited combinations")]
