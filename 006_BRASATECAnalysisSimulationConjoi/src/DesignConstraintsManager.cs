@@ -73,6 +73,13 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
             FindAltSpecViolators = (options) => new int[0];
             IsProhibited = (options) => new DesignConstraintViolationResult();
             AnyProhibited = (options) => new int[0];
+            ApplyAlternativeSpecificRules = (ref double[][] options) =>
+            {
+                lock (_cachedOptionSetLock)
+                {
+                    return _cachedOptionSets.Add(options);
+                }
+            };
         }
 
         public DesignConstraintsManager(IConjointExerciseSimulationInfo exercise, IAttributeTable attributeTable = null) : this()
@@ -407,6 +414,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                             // Writes to the original values, not the coded copy, so the caller
                             // sees the change.
                             optionValues[theRunIndex][conditionalAttIndex] = double.Epsilon;
+                            codedRow[conditionalAttIndex] = double.Epsilon;
                         }
                     }
                 }
@@ -435,64 +443,81 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
         private List<ProhibitedCombination> _prohibitedCombinations = new List<ProhibitedCombination>();
 
         /// <summary>
-        /// A restriction matches when each concept is satisfied by a different row; a row counts
-        /// for the first concept it matches.
+        /// A restriction matches when each concept is satisfied by a different row; a row that
+        /// matches several concepts counts for one of them only.
         /// </summary>
         private DesignConstraintViolationResult IsProhibitedImpl(double[][] optionValues)
         {
             double[][] codedOpts = ToOptionCodes(optionValues);
             foreach (var restriction in _prohibitedCombinations)
             {
-                var attHits = new Dictionary<int, int>(); //note run and hit
+                var conceptRows = new List<int>[restriction.ConceptCount]; //note the runs each concept hits
 
                 for (var ci = 0; ci < restriction.ConceptCount; ci++)
                 {
                     var cp = restriction.Concepts[ci];
+                    conceptRows[ci] = new List<int>();
 
                     for (var ri = 0; ri < codedOpts.RowCount(); ri++)
                     {
-                        if (!attHits.ContainsKey(ri))
+                        var isAHit = true;
+                        foreach (var a in cp)
                         {
-                            var isAHit = true;
-                            foreach (var a in cp)
+                            var val = codedOpts[ri][a.Attribute - 1];
+                            // Level 0 requires N/A, -1 requires any value except N/A, and
+                            // anything else must equal the coded level index.
+                            if (a.Level == 0 && val != double.Epsilon)
                             {
-                                var val = codedOpts[ri][a.Attribute - 1];
-                                // Level 0 requires N/A, -1 requires any value except N/A, and
-                                // anything else must equal the coded level index.
-                                if (a.Level == 0 && val != double.Epsilon)
-                                {
-                                    isAHit = false;
-                                    break;
-                                }
-                                else if (a.Level == -1 && val == double.Epsilon)
-                                {
-                                    isAHit = false;
-                                    break;
-                                }
-                                else if (a.Level != 0 && a.Level != -1 && a.Level != val)
-                                {
-                                    isAHit = false;
-                                    break;
-                                }
+                                isAHit = false;
+                                break;
                             }
+                            else if (a.Level == -1 && val == double.Epsilon)
+                            {
+                                isAHit = false;
+                                break;
+                            }
+                            else if (a.Level != 0 && a.Level != -1 && a.Level != val)
+                            {
+                                isAHit = false;
+                                break;
+                            }
+                        }
 
-                            if (isAHit)
-                            {
-                                attHits[ri] = ci;
-                            }
+                        if (isAHit)
+                        {
+                            conceptRows[ci].Add(ri);
                         }
                     }
                 }
 
                 // Each row is counted once, so n concepts need n distinct matching rows. Example:
                 // 2 concepts with only 1 matching row is not prohibited.
-                if (attHits.Count() >= restriction.ConceptCount)
+                var attHits = new Dictionary<int, int>(); //note run and hit
+                if (Enumerable.Range(0, restriction.ConceptCount).All(ci => AssignRow(ci, conceptRows, attHits, new HashSet<int>())))
                 {
                     return new DesignConstraintViolationResult(DesignConstraintViolationResultStatus.Prohibited);
                 }
             }
 
             return new DesignConstraintViolationResult(DesignConstraintViolationResultStatus.NotProhibited);
+        }
+
+        /// <summary>
+        /// Gives concept ci a run of its own, moving the concept that holds a run to another of its
+        /// runs where needed; attHits maps each taken run to its concept.
+        /// </summary>
+        private static bool AssignRow(int ci, List<int>[] conceptRows, Dictionary<int, int> attHits, HashSet<int> tried)
+        {
+            foreach (var ri in conceptRows[ci])
+            {
+                if (tried.Add(ri) && (!attHits.TryGetValue(ri, out var owner) || AssignRow(owner, conceptRows, attHits, tried)))
+                {
+                    attHits[ri] = ci;
+                    return true;
+                }
+            }
+
+            return false;
         }
 
         /// <summary>

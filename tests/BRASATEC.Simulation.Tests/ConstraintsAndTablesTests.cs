@@ -142,6 +142,23 @@ namespace BRASATEC.Simulation.Tests
             Assert.Equal((6L, 1L), (result.Model.TotalCombinations, result.Model.ProhibitedCombinations));
         }
 
+        [Fact]
+        public void B14_EachConceptOfAProhibitionNeedsAProductOfItsOwn()
+        {
+            // Two B products: prohibited where both concepts are brand B, not where the second
+            // concept is A at 30.
+            var options = new[] { new[] { 2.0, 20 }, new[] { 2.0, 10 } };
+            Assert.Equal(DesignConstraintViolationResultStatus.Prohibited, IsProhibited(options, new[] { (1, 2) }, new[] { (1, 2) }));
+            Assert.Equal(DesignConstraintViolationResultStatus.NotProhibited, IsProhibited(options, new[] { (1, 2) }, new[] { (1, 1), (2, 3) }));
+        }
+
+        private static DesignConstraintViolationResultStatus IsProhibited(double[][] options, params (int attribute, int level)[][] concepts)
+        {
+            var exercise = new Exercise();
+            exercise.DesignConstraintInfo.ProhibitionInfo.Add(new ProhibitedCombination { Concepts = concepts.Select(c => Prohibition(c).Concepts[0]).ToArray() });
+            return new DesignConstraintsManager(exercise).IsProhibited(options).Status;
+        }
+
         private static ProhibitedCombination Prohibition(params (int attribute, int level)[] pairs) => new ProhibitedCombination
         {
             Concepts = new[] { pairs.Select(p => new ProhibitedCombination.AttributeLevelPair { Attribute = p.attribute, Level = p.level }).ToArray() }
