@@ -425,10 +425,9 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                                         _ranks[_population[idx].ID] = maxrank[j];
                                         tree[j, _ranks[_population[idx].ID]].Data.AddStart(idx);
                                         tree[j, _ranks[_population[idx].ID]].Size++;
-                                        // Sizes are raised from currentnode, which is the node
-                                        // holding the dominator, rather than from the node that
+                                        // Sizes are raised on the path above the node that
                                         // received the design.
-                                        for (sizenode = currentnode; sizenode != null; sizenode = sizenode.Parent)
+                                        for (sizenode = tree[j, _ranks[_population[idx].ID]].Parent; sizenode != null; sizenode = sizenode.Parent)
                                             sizenode.Size++;
                                         if (maxrank[j] > 2 && currentnode.Parent != null)
                                         {
