@@ -26,9 +26,10 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
     public static class ExponentCalculator
     {
         /// <summary>
-        /// Search state is held in static fields for SimAsync, so concurrent calls to
-        /// ComputeExponentAdjustmentAsync overwrite each other's state.
+        /// Search state is held in static fields for SimAsync, so calls to
+        /// ComputeExponentAdjustmentAsync are run one at a time.
         /// </summary>
+        private static readonly SemaphoreSlim _searchLock = new SemaphoreSlim(1, 1);
         private static double[][] _targets;
         private static ConjointScenarioSettings[] _settings;
         private static IConjointUtilityProvider _utilities;
@@ -50,6 +51,22 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
         /// <param name="locale">The desired simulation locale.</param>
         /// <param name="simulatorConfiguration">The simulator configuration.</param>
         public static async Task<double> ComputeExponentAdjustmentAsync(double[][] targets, bool usemultistore, IConjointScenario[] scenarios, IConjointUtilityProvider utilities, IConjointExerciseSimulationInfo exercise, CultureInfo locale, ISimulatorConfiguration simulatorConfiguration)
+        {
+            await _searchLock.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                return await ComputeExponentAdjustmentCoreAsync(targets, usemultistore, scenarios, utilities, exercise, locale, simulatorConfiguration).ConfigureAwait(false);
+            }
+            finally
+            {
+                _searchLock.Release();
+            }
+        }
+
+        /// <summary>
+        /// Performs the exponent search; callers hold the search lock.
+        /// </summary>
+        private static async Task<double> ComputeExponentAdjustmentCoreAsync(double[][] targets, bool usemultistore, IConjointScenario[] scenarios, IConjointUtilityProvider utilities, IConjointExerciseSimulationInfo exercise, CultureInfo locale, ISimulatorConfiguration simulatorConfiguration)
         {
             _model = utilities.Model;
 
