@@ -234,7 +234,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
         /// </summary>
         ~MemoryMappedMatrix()
         {
-            // The finalizer disposes only the mapping. The accessor is left for its own finalizer.
+            // The finalizer disposes the current view and the mapping.
             Dispose();
         }
 
@@ -250,9 +250,21 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
         public T[] GetRow(Int32 r)
         {
             // The page is found from the row's first cell only. ReadArray below assumes the whole
-            // row lies in that page. A row that crosses a page boundary reads past the view end
-            // and throws.
+            // row lies in that page. A row that crosses a page boundary is read cell by cell
+            // instead.
             Int32 page = this.ComputePage(r, 0);
+
+            if (this.ComputePage(r, this.ColumnCount - 1) != page)
+            {
+                T[] cells = new T[this.ColumnCount];
+
+                for (Int32 c = 0; c < this.ColumnCount; c++)
+                {
+                    cells[c] = this[r, c];
+                }
+
+                return cells;
+            }
 
             //
             // Check if the current chunk of memory is the same being requested. If it isn't then free the last
@@ -332,11 +344,18 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
         }
 
         /// <summary>
-        /// The accessor is not disposed here, and the finalizer is not suppressed, so Dispose can
-        /// run again from the finalizer. The null check makes that second call harmless.
+        /// The finalizer is not suppressed, so Dispose can run again from the finalizer. The null
+        /// checks make that second call harmless.
         /// </summary>
         public void Dispose()
         {
+            if (this.accessor != null)
+            {
+                this.accessor.Dispose();
+                this.accessor = null;
+                this.currentpage = -1;
+            }
+
             if (mmf != null)
             {
                 this.mmf.Dispose();

@@ -37,5 +37,22 @@ namespace BRASATEC.Simulation.Tests
                 Assert.Equal(new[] { 1.0, 0.0 }, r2.Values.Values.Single());
             }
         }
+
+        [Fact]
+        public void B21_AMatrixRowAcrossTwoPagesIsReadWhole()
+        {
+            // Rows of three doubles (24 bytes): the last row starts 8 bytes before the 32 MB page
+            // boundary.
+            const int last = 33554432 / 24;
+            using (var matrix = MemoryMappedMatrix<double>.Create(last + 1, 3))
+            {
+                for (int c = 0; c < 3; c++)
+                {
+                    matrix[last, c] = c + 1;
+                }
+
+                Assert.Equal(new[] { 1.0, 2, 3 }, matrix.GetRow(last));
+            }
+        }
     }
 }
