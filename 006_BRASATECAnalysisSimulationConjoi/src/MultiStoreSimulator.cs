@@ -238,8 +238,8 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 // evenly. Example: two tied options get 0.5 each.
                 var so = optionutilities.Select((s, k) => storeavailability[k] ? s : int.MinValue).ToArray();
                 var max = so.Max();
-                var count = so.Count(s => s == max);
-                so = so.Select(s => s == max ? 1.0/ count : 0).ToArray();
+                var count = so.Where((s, k) => storeavailability[k]).Count(s => s == max);
+                so = so.Select((s, k) => s == max && storeavailability[k] ? 1.0/ count : 0).ToArray();
                 for (var j = 0; j < _optioncount; j++)
                 {
                     sop[j] += so[j];
@@ -280,8 +280,12 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                     break;
                 }
                 var prodinstore = new bool[_optioncount];
-                // Redraws until at least one product is stocked. If every availability is 0, this
-                // never ends.
+                if (ppa.All(p => p <= 0))
+                {
+                    continue; //no product can be stocked on this trip
+                }
+                // Redraws until at least one product is stocked; trips where every availability is
+                // 0 are skipped above.
                 while (prodinstore.All(b => !b)) //redraw while all are false
                 {
                     for (var j = 0; j < _optioncount; j++)
@@ -343,6 +347,10 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                     break;
                 }
                 var prodinstore = new bool[_optioncount];
+                if (ppa.All(p => p <= 0))
+                {
+                    continue; //no product can be stocked on this trip
+                }
                 while (prodinstore.All(b => !b)) //redraw while all are false
                 {
                     for (var j = 0; j < _optioncount; j++)
@@ -361,8 +369,8 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 }
                 var so = optionutilities.Select((s, k) => prodinstore[k] ? s : int.MinValue).ToArray();
                 var max = so.Max();
-                var count = so.Count(s => s == max);
-                so = so.Select(s => s == max ? 1.0 / count : 0).ToArray();
+                var count = so.Where((s, k) => prodinstore[k]).Count(s => s == max);
+                so = so.Select((s, k) => s == max && prodinstore[k] ? 1.0 / count : 0).ToArray();
                 for (var j = 0; j < _optioncount; j++)
                 {
                     sop[j] += so[j];

@@ -55,6 +55,21 @@ namespace BRASATEC.Simulation.Tests
             Assert.Equal(new[] { 0.0, 1.0 }, Fixture.Shares(Fixture.Run(scenario, Fixture.TwoRespondents())));
         }
 
+        [Fact]
+        public void B14_ATripToAStoreWithNoProductTheRespondentKnowsBuysNothing()
+        {
+            // The one store stocks P1 only, and respondent 1 does not know P1: only respondent 2
+            // buys, and P1.
+            var scenario = Fixture.Scenario(SimulationMethod.FirstChoice, ("P1", "A", "Mid"), ("P2", "B", "Mid"));
+            var external = scenario.Settings.ExternalEffectsSettings;
+            external.UseMultistore = true;
+            external.MultiStoreSettings = new MultiStoreSimulatorSettings { Type = MultiStoreSimulatorSettings.DataType.Granular, TripCount = 10, StoreAvailability = new[] { new[] { true, false } }, StoreHitProbability = new[] { 1f } };
+            external.UseProductAwareness = true;
+            external.RespondentProductAwareness["1"] = new[] { false, true };
+
+            Assert.Equal(0.0, Fixture.Shares(Fixture.Run(scenario, Fixture.TwoRespondents()))[1]);
+        }
+
         /// <summary>
         /// The program reads the whole sample as "Total" (results grid, Excel and PowerPoint
         /// reports); a real segment called "Total" keeps its name beside "Total [Auto]".
