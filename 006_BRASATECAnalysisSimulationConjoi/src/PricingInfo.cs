@@ -207,13 +207,30 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
         private void EvaluateSingle(double[] variablevalues, IConjointExerciseSimulationInfo exercise, Dictionary<string, double> referencevalues, bool addincrementalprices, CultureInfo locale, ref double cost, ref double price)
         {
             EvaluateSymbols(locale);
+            lock (_evalLock)
+            {
+                if (_priceAttributes == null)
+                {
+                    _priceAttributes = new List<int>();
+                    for (int i = 0; i < exercise.AttributeInfo.Count; i++)
+                    {
+                        if (exercise.AttributeInfo[i].IsPrice)
+                        {
+                            _priceAttributes.Add(i);
+                        }
+                    }
+                }
+            }
             double[] variablecodevalues = variablevalues.Copy();
             _adjustForConditionalPrice(ref variablecodevalues);
 
             double[] variablecodes = variablecodevalues.Select((v, a) => v.ToCode(exercise.AttributeInfo[a].GetLevelValues(false))).ToArray();
 
             double[] combination;
-            if (_evaluatedCombos.TryGetValue(variablecodes, out combination))
+            // Results that exclude incremental tables are not cached, since the key does not
+            // record whether they were included.
+            bool cacheable = addincrementalprices || !HasIncrementalPricingTables;
+            if (cacheable && _evaluatedCombos.TryGetValue(variablecodes, out combination))
             {
                 cost = combination[0];
                 price = combination[1];
@@ -228,7 +245,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 // cache.
                 double[] nonpricecombo = variablecodes.Where((x, i) => !_priceAttributes.Contains(i)).ToArray();
                 double[] nonpricevalue;
-                if (_evaluatedCombos.TryGetValue(nonpricecombo, out nonpricevalue))
+                if (cacheable && _evaluatedCombos.TryGetValue(nonpricecombo, out nonpricevalue))
                 {
                     nonPriceCost = nonpricevalue[0];
                     nonPricePrice = nonpricevalue[1];
@@ -260,7 +277,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
                     // Tables that reference shares depend on referencevalues, which are not part
                     // of the key, so their results are never cached.
-                    if (!HasShareReferenceInTables)
+                    if (cacheable && !HasShareReferenceInTables)
                     {
                         _evaluatedCombos[nonpricecombo] = new[] { nonPriceCost, nonPricePrice };
                     }
@@ -276,7 +293,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                     }
                 }
 
-                if (!HasShareReferenceInTables)
+                if (cacheable && !HasShareReferenceInTables)
                 {
                     _evaluatedCombos[variablecodes] = new[] { nonPriceCost, nonPricePrice };
                 }
