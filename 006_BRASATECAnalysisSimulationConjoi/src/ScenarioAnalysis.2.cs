@@ -413,15 +413,14 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 {
                     (int option, int variable) = rangedOption.Key;
                     ScenarioOptionValue box = rangedOption.Value;
-                    // One copy is made per ranged field, and it is not reset between values.
-                    // Fallback levels written into other fields below therefore carry over to
-                    // later values of the same field.
-                    var tempOptions = baseOptions.Copy();
 
                     foreach (var value in box.Values)
                     {
                         cancellationToken.ThrowIfCancellationRequested();
 
+                        // A fresh copy is taken for each value, so fallback levels written into
+                        // other fields below do not carry over to later values of the same field.
+                        var tempOptions = baseOptions.Copy();
                         tempOptions[option][variable] = value;
 
                         var prohibitedConcepts = new List<int>();

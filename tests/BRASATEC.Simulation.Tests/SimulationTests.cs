@@ -101,6 +101,23 @@ namespace BRASATEC.Simulation.Tests
             Assert.Equal(0.5, Fixture.Shares(result)[0], 4);
         }
 
+        [Fact]
+        public void B16_ADefaultOutsideTheBrandsPricesIsReplacedInEveryRun()
+        {
+            // B costs 15, 25 or 35, so P2's default 10 lies outside B's prices though it is a price
+            // level: while P1's price varies, P2 is held at 20, its lowest value that B has.
+            var exercise = new Exercise();
+            exercise.ConditionalPriceInfo.Add(new ConditionalPriceTable(1, new[] { 0, 1 },
+                new[] { new[] { 1, 1 }, new[] { 1, 2 }, new[] { 1, 3 }, new[] { 2, 1 }, new[] { 2, 2 }, new[] { 2, 3 } },
+                new[] { "A 10", "A 20", "A 30", "B 15", "B 25", "B 35" }, new[] { 10.0, 20, 30, 15, 25, 35 }));
+            var scenario = Fixture.Scenario(SimulationMethod.FirstChoice, ("P1", "A", "=RANGE(10, 30, 10, 20)"), ("P2", "B", "=RANGE(10, 30, 10, 10)"));
+            scenario.Settings.SearchSettings.SearchAlgorithm = SearchAlgorithm.Sensitivity;
+            var result = Fixture.Run(scenario, Fixture.TwoRespondents(), exercise);
+
+            Assert.True(result.Success, result.ErrorMessage);
+            Assert.Equal(new[] { 20.0, 20, 20 }, Enumerable.Range(0, 3).Select(i => result.GetSensitivityRunInfo(i).DefaultValues.Single(v => v.Option == 1).Value));
+        }
+
         [Theory]
         // Each range varied alone (3 + 3), both stepping together (3), every combination (9). With
         // P2 at its default 20, P1 at 30 ties for respondent 1 (0 against 0): P1 gets 0.25.
