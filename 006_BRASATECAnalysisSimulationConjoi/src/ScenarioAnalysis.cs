@@ -93,6 +93,7 @@ public partial class ScenarioAnalysis
 
             _designConstraintsManager = new DesignConstraintsManager(_exercise, _attributeModel);
 
+            _pricingEvaluator = null;
             if (exercise.PricingInfo is IPricingEvaluator pricingEvaluator)
             {
                 _pricingEvaluator = pricingEvaluator;
