@@ -437,7 +437,8 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 .OrderBy(x => x)
                 .ToArray();
 
-            return ValueCodeMapping.IsExtrapolatedValue(values[attribute], values.GetLevelValues(attribute, exercise));
+            return ValueCodeMapping.IsExtrapolatedValue(values[attribute], decodedValues)
+                && !ValueCodeMapping.IsExtrapolatedValue(values[attribute], exercise.AttributeInfo[attribute].GetLevelValues());
         }
 
         /// <summary>
