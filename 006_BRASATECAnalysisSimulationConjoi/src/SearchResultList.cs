@@ -145,7 +145,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                     for (; idx < Count; ++idx)
                     {
                         var comp = _comparer.Compare(this[idx], item);
-                        if (comp != 1)
+                        if (comp != -1)
                         {
                             break;
                         }
@@ -339,6 +339,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 }
                 _queue.EnqueueAsync(() =>
                 {
+                    _fstream.Seek(0, SeekOrigin.End);
                     Serializer.SerializeWithLengthPrefix(_fstream, item, PrefixStyle.Base128);
                     _offsets.Add(preoffset);
                     return Task.FromResult(0);
@@ -415,9 +416,9 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
             public IEnumerator<SearchResultListItem> GetEnumerator()
             {
-                Trace.WriteLine($"SearchResultList Length {_fstream.Length} Bytes");
+                Trace.WriteLine($"SearchResultList Length {_fstream?.Length ?? 0} Bytes");
                 // Enumeration picks its source by the same Threshold test as indexing.
-                if (_fstream.Length > Threshold)
+                if ((_fstream != null) && (_fstream.Length > Threshold))
                 {
                     return GetStreamEnumerator();
                 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
+using BRASATEC.Analysis.Simulation.Conjoint.Core;
 using Xunit;
 
 namespace BRASATEC.Simulation.Tests
@@ -34,6 +35,20 @@ namespace BRASATEC.Simulation.Tests
             var best = result.GetSortedSearchResults("Total", search.Objectives, new Configuration()).First();
             Assert.Equal(1.0, best.ObjectiveScores["Total"][0]);
             Assert.Equal(new[] { 1.0, 10.0 }, best.OptionVariableValues.OrderBy(v => v.Variable).Select(v => v.Value));
+        }
+
+        [Fact]
+        public void B18_AResultListWithALimitKeepsTheBestResults()
+        {
+            using (var list = SearchResultList.Create(new[] { ObjectiveFunction.Share }, 0, 2, new[] { "Total" }))
+            {
+                foreach (var share in new[] { 0.5, 0.9, 0.7 })
+                {
+                    list.Add(new SearchResultList.SearchResultListItem { ObjectiveScores = { ["Total"] = new[] { share } } });
+                }
+
+                Assert.Equal(new[] { 0.9, 0.7 }, list.Select(item => item.ObjectiveScores["Total"][0]));
+            }
         }
 
         [Fact]
