@@ -175,8 +175,8 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 CultureInfo _)
             {
                 // retrieve included data points from demographic provider (with/without logic and multiples for a single variable/question)
-                var selecteddemographicvariables = demographics.DemographicVariables
-                    .Where(v => selecteddemographics.ContainsKey(v.Label))
+                var selecteddemographicvariables = selecteddemographics.Keys
+                    .SelectMany(k => demographics.DemographicVariables.Where(v => v.Label == k))
                     .ToArray();
 
                 // retrieve the label of each variable in combination
@@ -185,12 +185,12 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 // capture size of result entity
                 _bucketcount = selecteddemographics.Values.Select(g => g.Count()).Aggregate((x, y) => x * y);
 
-                // Category values follow the variable order from the demographic provider, not the
-                // selection order, and keep only selected categories. They must line up with
+                // Category values follow the selection order of variables and categories, and keep
+                // only selected categories. They must line up with
                 // _variablelabels for the comparison in Evaluate.
                 var combos = CombinationEnumerator<string>.Create(selecteddemographicvariables.Select(v =>
-                        v.Categories
-                                .Where(c => selecteddemographics[v.Label].Contains(c.Label))
+                        selecteddemographics[v.Label]
+                                .SelectMany(l => v.Categories.Where(c => c.Label == l))
                                 .Select(c => c.Value).ToArray()
                         ).ToArray());
 
@@ -238,10 +238,10 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 var includedcategories = selecteddemographics.Single().Value;
 
                 _variablelabel = variable.Label;
-                // Values follow the variable's category order, not the order of the selected
-                // labels.
-                _categoryvalues = variable.Categories
-                      .Where(c => includedcategories.Contains(c.Label))
+                // Values follow the order of the selected labels, not the variable's category
+                // order.
+                _categoryvalues = includedcategories
+                      .SelectMany(l => variable.Categories.Where(c => c.Label == l))
                       .Select(c => c.Value)
                       .ToArray();
 
