@@ -259,7 +259,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
             Clusters = centroids.ToArray();
 
             // newgroups maps a new label to an old one, e.g. [2,0,1] puts old group 2 first.
-            Membership = Membership.ToDictionary(k => k.Key, v => newgroups[v.Value]);
+            Membership = Membership.ToDictionary(k => k.Key, v => Array.IndexOf(newgroups, v.Value));
         }
 
     }
