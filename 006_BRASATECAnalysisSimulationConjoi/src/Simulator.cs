@@ -275,6 +275,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 }
             }
 
+            bool found = false;
             for (int ii = 0; ii < options.Length; ii++)
             {
                 for (int jj = 0; jj < model.Count; jj++)
@@ -289,12 +290,12 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                         {
                             throw new Exception("Extrapolation for attributes with interactions is not permitted.");
                         }
-                        return true;
+                        found = true;
                     }
                 }
             }
 
-            return false;
+            return found;
         }
 
         /// <summary>
