@@ -107,9 +107,9 @@ namespace BRASATEC.Analysis.Utilities.UtilityConversion.Core
             {
                 Importances[iAttribute] = 0;
 
-                // The index walks the coded utilities: one slot per level for categorical
-                // attributes and one slot for single-coefficient numeric codings.
-                if (model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Categorical)
+                // The index walks the coded utilities: one slot per level for categorical and
+                // part-worth attributes and one slot for single-coefficient numeric codings.
+                if (model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Categorical || model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Numerical_Part_Worth)
                 {
                     // Seeded with the first level so the range is correct even when all utilities
                     // are negative.
@@ -202,7 +202,7 @@ namespace BRASATEC.Analysis.Utilities.UtilityConversion.Core
             _weights.Add(weight);
 
             // Indicate averages and standard deviations are outdated.
-            if (_avgUtilities.Any()){
+            if (_avgUtilities.Any() || _avgImportances != null){
                 _avgUtilities.Clear();
                 _utilitiesStdDev.Clear();
                 _avgImportances = null;
@@ -327,7 +327,7 @@ namespace BRASATEC.Analysis.Utilities.UtilityConversion.Core
                         // Same per-respondent importance logic as the static GetImportances. Any
                         // change to one must be copied to the other, or the averages will disagree
                         // with single-respondent results.
-                        if (_model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Categorical)
+                        if (_model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Categorical || _model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Numerical_Part_Worth)
                         {
                             double fMin = adU[iCategoryIndex];
                             double fMax = adU[iCategoryIndex];
@@ -555,10 +555,15 @@ namespace BRASATEC.Analysis.Utilities.UtilityConversion.Core
                 }
                 
 
-                // Numerical_Linear_ASC and Numerical_Part_Worth do not advance the index here,
-                // unlike in ZeroCenter, so later positions depend on the model holding no such
-                // attributes.
-                if (method == AttributeCodingMethod.Numerical_Linear || method == AttributeCodingMethod.Numerical_Piecewise_Linear)
+                // Other codings are not floored, but the index advances past their utilities as
+                // in ZeroCenter: one per level for part-worths, else one.
+                if (method == AttributeCodingMethod.Numerical_Part_Worth)
+                {
+                    iUtility += model[iAttribute].Count;
+                    continue;
+                }
+
+                if (method == AttributeCodingMethod.Numerical_Linear || method == AttributeCodingMethod.Numerical_Piecewise_Linear || method == AttributeCodingMethod.Numerical_Linear_ASC)
                 {
                     // Step by the number corresponding with the attribute type.
                     iUtility++;
@@ -607,6 +612,14 @@ namespace BRASATEC.Analysis.Utilities.UtilityConversion.Core
                         fTotalCatUtility += adUtilities[iUtility++];
                     }
                 }
+                else if (model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Numerical_Part_Worth)
+                {
+                    iUtility += model[iAttribute].Count;
+                }
+                else if (model.AttributeCodingMethods[iAttribute] != AttributeCodingMethod.Numerical_Interaction)
+                {
+                    iUtility++;
+                }
                 // Counts every non-interaction attribute, numeric ones too, although only
                 // categorical utilities enter the sum above.
                 if (model.AttributeCodingMethods[iAttribute] != AttributeCodingMethod.Numerical_Interaction)
@@ -644,7 +657,7 @@ namespace BRASATEC.Analysis.Utilities.UtilityConversion.Core
 
             for (int iAttribute = 0, iUtility = 0; iAttribute < model.Count; ++iAttribute)
             {
-                if (model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Categorical)
+                if (model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Categorical || model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Numerical_Part_Worth)
                 {
                     //Determine smallest value
                     double fMin = adUtilities[iUtility];
@@ -719,7 +732,7 @@ namespace BRASATEC.Analysis.Utilities.UtilityConversion.Core
 
             for (int iAttribute = 0, iUtility = 0; iAttribute < model.Count; ++iAttribute)
             {
-                if (model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Categorical)
+                if (model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Categorical || model.AttributeCodingMethods[iAttribute] == AttributeCodingMethod.Numerical_Part_Worth)
                 {
                     double fMin = adUtilities[iUtility];
                     double fMax = adUtilities[iUtility];

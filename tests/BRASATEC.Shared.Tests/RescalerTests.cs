@@ -2,6 +2,10 @@ using System;
 using BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion;
 using BRASATEC.Analysis.Utilities.UtilityConversion.Abstractions;
 using BRASATEC.Analysis.Utilities.UtilityConversion.Core;
+using BRASATEC.Data.Abstractions;
+using BRASATEC.Data.Conjoint.Attributes.Abstractions;
+using BRASATEC.Data.Conjoint.Attributes.Core;
+using Attribute = BRASATEC.Data.Conjoint.Attributes.Abstractions.Attribute;
 using Xunit;
 
 namespace BRASATEC.Shared.Tests
@@ -43,6 +47,20 @@ namespace BRASATEC.Shared.Tests
             rescaler.AddRecord(new[] { 0, 0, 3, -0.3 }, 3);
             rescaler.GetAverageUtilities(UtilityScalingMethod.ZERO_CENTER, out double[] average, out _);
             AssertClose(new[] { -0.5, -1, 1.5, -0.25 }, average);
+        }
+
+        [Fact]
+        public void B26_APartWorthNumericAttributeTakesOneUtilityPerLevel()
+        {
+            // Size (values 1 and 2) coded as part-worths before Brand: utilities 0, 1 and 2, 0, 1.
+            var model = new AttributeModel();
+            model.Add(new Attribute("Size", AttributeRankOrder.NotRanked, true, VariableType.Numeric) { new AttributeLevel("S", 1), new AttributeLevel("L", 2) });
+            model.Add(MemoryUtilities.CreateModel()[0]);
+            model.AttributeCodingMethods[0] = AttributeCodingMethod.Numerical_Part_Worth;
+            var utilities = new[] { 0, 1, 2, 0, 1.0 };
+
+            AssertClose(new[] { 1 / 3.0, 2 / 3.0 }, UtilityRescaler.GetImportances(model, utilities));
+            AssertClose(new[] { 0, 200 / 3.0, 400 / 3.0, 0, 200 / 3.0 }, UtilityRescaler.Rescale(UtilityScalingMethod.DIFFS, model, false, utilities));
         }
 
         private static void AssertClose(double[] expected, double[] actual)
