@@ -130,6 +130,9 @@ namespace BRASATEC.Desktop.Wpf.BoxPlots
             {
                 var data = datacontext as Dictionary<string, BoxPlot>;
 
+                xaxis.Children.Clear();
+                grapharea.Children.Clear();
+
                 if (data.Count > 0)
                 {
                     // Seeded from the int extremes so that the first plot replaces both bounds.
