@@ -51,7 +51,7 @@ namespace BRASATEC.Desktop.Wpf.Data.Segmentation
                 var selectionitem = new SelectionItem() {Label = varname, Checked = !hiddenvariables.Contains(varname), Enabled = true};
                 // Every check change marks the dialog dirty and recomputes the tri-state
                 // select-all box from the items.
-                selectionitem.DirtyAction = () => { this.IsDirty = true; DetermineAndSetSelectAllState();};
+                selectionitem.DirtyAction = () => { this.IsDirty = true; DetermineAndSetSelectAllState(); this.CloseWindowSaveCommand.RaiseCanExecuteChanged();};
                 this.SelectedVariables.Add(selectionitem);
             }
 
