@@ -91,7 +91,7 @@ namespace BRASATEC.Desktop.Wpf.Data.Segmentation
                             UpdateChildrenCheckState();
                         }
 
-                        if (this._parent != null)
+                        if (this._parent != null && this._parent.SubCategories.Contains(this))
                         {
                             // Only children can determine parent state.
                             var parentCheckstate = this._parent.DetermineCheckState();

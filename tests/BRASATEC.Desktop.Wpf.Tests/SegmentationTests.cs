@@ -44,6 +44,20 @@ namespace BRASATEC.Desktop.Wpf.Tests
         }
 
         [Fact]
+        public void P26_CopyOfAPartlyCheckedTreeStaysPartlyChecked()
+        {
+            var region = new SegmentVariableViewModel(null, "Region", false);
+            region.SubCategories.Add(new SegmentVariableViewModel(region, "North", false));
+            region.SubCategories.Add(new SegmentVariableViewModel(region, "South", false));
+            region.SubCategories[1].IsChecked = true;
+
+            var copy = region.Clone();
+
+            Assert.Null(copy.IsChecked);
+            Assert.Equal(new bool?[] { false, true }, copy.SubCategories.Select(s => s.IsChecked));
+        }
+
+        [Fact]
         public void P27_MenuToolListsVisibleSegmentsAndWeights()
         {
             var demographics = new Demographics
