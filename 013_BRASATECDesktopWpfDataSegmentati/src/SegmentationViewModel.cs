@@ -289,6 +289,12 @@ namespace BRASATEC.Desktop.Wpf.Data.Segmentation
                         }
                     }
                 }
+                foreach (var weight in this.WeightOptions)
+                {
+                    weight.IsDirtyChanged += (sender, e) => {
+                        this.Events.GetEvent<SegmentationDirtyEvent>().Publish();
+                    };
+                }
                 this.RaisePropertyChanged(nameof(SegmentOptions));
                 this.RaisePropertyChanged(nameof(WeightOptions));
                 traceTimer.Finish();
