@@ -97,9 +97,12 @@ namespace BRASATEC.Desktop.Wpf.Data.Segmentation
 
         public SegmentsViewModel Clone(SegmentsViewModel parent = null)
         {
-            // Setting IsChecked here marks the copy dirty straight away whenever the value is not
+            // The check state is copied as is, without recomputing parents from a partly built
+            // child list; the copy is marked dirty straight away whenever the value is not
             // false, because the default is false.
-            var o = new SegmentsViewModel(parent) { Name = this.Name, IsChecked = this.IsChecked };
+            var o = new SegmentsViewModel(parent) { Name = this.Name, _ischecked = this._ischecked };
+            if (o._ischecked != false)
+                o.IsDirty = true;
             foreach (var oo in this.SubCategories)
             {
                 // Each child copy gets the new node as its parent, so check changes in the copy
