@@ -51,6 +51,13 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
       // DataContext follows the chart's DataContext, so bindings declared on this element resolve
       // against the same data as the chart.
       SetBinding(DataContextProperty, new Binding("DataContext") { Source = _ownerChart });
+
+      // Zooming enabled before a chart was attached is applied now.
+      if (EnableZooming)
+      {
+        _ownerChart.IsVerticalZoomEnabled = true;
+        _ownerChart.VerticalZoombarVisibility = Visibility.Visible;
+      }
     }
 
     /// <summary>
@@ -290,14 +297,17 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
         case "MaxLabelWidth":
         case "ZoomMaximumItemSpan":
         case "ZoomToItemSpan":
-          // GenerateSeries uses the owner chart without a check, so these properties must not
-          // change before AttachOwner has run.
-          GenerateSeries();
+          // GenerateSeries uses the owner chart without a check, so it runs only once AttachOwner
+          // has run; until then the values are read when the axes are first built.
+          if (_ownerChart != null)
+          {
+            GenerateSeries();
+          }
           break;
 
         case "EnableZooming":
-          // Before a chart is attached the change is dropped; it is not applied later by
-          // AttachOwner.
+          // Before a chart is attached the change is not applied here; AttachOwner applies it
+          // later.
           if (_ownerChart != null)
           {
             // When this property changed the chart needs to know about it.
@@ -735,8 +745,8 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
               if (_valueAxis == null)
               {
                 // The axis always includes zero; with all values positive, e.g. 3 and 8, the
-                // minimum is 0, while with -2 and 8 it is -2. An empty Source throws from Min.
-                var valueAxis = new NumericXAxis { MinimumValue = Math.Min(0, chartseries.Source.Select(x => x.Value).Min()) };
+                // minimum is 0, while with -2 and 8 it is -2. An empty Source gives a minimum of 0.
+                var valueAxis = new NumericXAxis { MinimumValue = Math.Min(0, chartseries.Source.Select(x => x.Value).DefaultIfEmpty().Min()) };
                 
                 switch (chartseries.ValueType)
                 {
@@ -828,7 +838,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
               {
                 // Column charts ignore YMinimum and YMaximum; the minimum is zero or the lowest
                 // value, whichever is smaller.
-                var valueAxis = new NumericYAxis { MinimumValue = Math.Min(0, chartseries.Source.Select(x => x.Value).Min()) };
+                var valueAxis = new NumericYAxis { MinimumValue = Math.Min(0, chartseries.Source.Select(x => x.Value).DefaultIfEmpty().Min()) };
 
                 switch (chartseries.ValueType)
                 {
@@ -917,7 +927,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
                 // lowest value, so a line with values 40 to 60 still starts at 0 unless YMinimum
                 // is set.
                 valueAxis.MinimumValue = double.IsNaN(YMinimum)
-                  ? Math.Min(0, chartseries.Source.Select(x => x.Value).Min())
+                  ? Math.Min(0, chartseries.Source.Select(x => x.Value).DefaultIfEmpty().Min())
                   : YMinimum;
 
                 // A NaN maximum leaves the chart to choose the upper bound from the data.
