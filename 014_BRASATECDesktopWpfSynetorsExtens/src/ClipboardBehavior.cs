@@ -143,7 +143,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
                 return;
             }
 
-            if (e.Key == Key.V && Keyboard.Modifiers == ModifierKeys.Control && xamDataGrid.ActiveCell != null)
+            if (this.TrimText && e.Key == Key.V && Keyboard.Modifiers == ModifierKeys.Control && xamDataGrid.ActiveCell != null)
             {
                 Action func = () =>
                     {
