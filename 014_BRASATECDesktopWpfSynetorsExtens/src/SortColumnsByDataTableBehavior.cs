@@ -66,7 +66,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
             string[] sort = view.Table.Columns.Cast<DataColumn>().Select(x => x.ColumnName).ToArray();
             // Only the first field layout is reordered. Fields with no matching column stay after
             // the matched ones, in their relative order.
-            if (sort.Length > 1 && this.AssociatedObject.FieldLayouts[0].Fields.Count > 2)
+            if (sort.Length > 1 && this.AssociatedObject.FieldLayouts.Count > 0 && this.AssociatedObject.FieldLayouts[0].Fields.Count > 2)
             {
                 this.AssociatedObject.FieldLayouts[0].Fields.BeginUpdate();
 
