@@ -104,12 +104,12 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
             var sourceItems = grid.DataSource as ObservableCollection<BindableDynamicDictionary>;
             if (sourceItems != null)
             {
-                // Record.Index is matched against the source position, which assumes records are
-                // neither sorted nor filtered away from source order.
+                // DataRecord.DataItemIndex is matched against the source position, so sorting or
+                // filtering the displayed records does not affect which items are marked.
                 var selectedIndices = grid.SelectedItems
                     .Records
-                    .Cast<Record>()
-                    .Select(t => t.Index)
+                    .OfType<DataRecord>()
+                    .Select(t => t.DataItemIndex)
                     .ToList();
                 for (int i = 0; i < sourceItems.Count; i++)
                 {
@@ -117,7 +117,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
                     // Only realized rows have a presenter; rows scrolled out of view return null
                     // and are skipped.
                     var recordPresenter = RecordPresenter.FromRecord(grid.Records[i]);
-                    if (recordPresenter != null) recordPresenter.Background = selectedIndices.Contains(i) ? selectedBrush : Brushes.White;
+                    if (recordPresenter != null) recordPresenter.Background = grid.Records[i].IsSelected ? selectedBrush : Brushes.White;
                 }
             }
             else if (grid.DataSource is DataTable || grid.DataSource is DataView)
