@@ -131,7 +131,7 @@ namespace BRASATEC.Desktop.Wpf.ReportGrid.Synetors
 
 			if (cellStyle.HasFlag (ReportGridCellStyles.Autofit)) _autoWidthColumns.Add (Column);
 			if (cellStyle.HasFlag (ReportGridCellStyles.WrapCell))
-				CurrentSheet.Rows[Row].CellFormat.ShrinkToFit = ExcelDefaultableBoolean.True;
+				c.CellFormat.WrapText = ExcelDefaultableBoolean.True;
 			if (cellStyle.HasFlag (ReportGridCellStyles.LeftBorder))
 				{
 				c.CellFormat.LeftBorderStyle = CellBorderLineStyle.Default;

@@ -358,6 +358,8 @@ namespace Synetors.Documents.Excel
 
         public ExcelDefaultableBoolean ShrinkToFit { get; set; }
 
+        public ExcelDefaultableBoolean WrapText { get; set; }
+
         public WorkbookFont Font { get; } = new WorkbookFont();
 
         public CellFill Fill { get; set; }

@@ -108,7 +108,8 @@ namespace Synetors.Documents.Excel
             var font = format.Font;
             bool shrinks = shrink || format.ShrinkToFit == ExcelDefaultableBoolean.True;
             string fontKey = string.Join("|", font.Bold, font.Italic, font.Strikeout, font.Height, Argb(font.ColorInfo));
-            string key = string.Join("|", format.FormatString, format.Alignment, shrinks, fontKey, format.Fill?.Color.ToArgb(),
+            bool wraps = format.WrapText == ExcelDefaultableBoolean.True;
+            string key = string.Join("|", format.FormatString, format.Alignment, shrinks, wraps, fontKey, format.Fill?.Color.ToArgb(),
                 format.LeftBorderStyle, Argb(format.LeftBorderColorInfo), format.RightBorderStyle, Argb(format.RightBorderColorInfo),
                 format.TopBorderStyle, Argb(format.TopBorderColorInfo), format.BottomBorderStyle, Argb(format.BottomBorderColorInfo));
             if (_styles.TryGetValue(key, out var style))
@@ -124,6 +125,7 @@ namespace Synetors.Documents.Excel
                 case HorizontalCellAlignment.Right: style.Alignment = HorizontalAlignment.Right; break;
             }
             style.ShrinkToFit = shrinks;
+            style.WrapText = wraps;
 
             if (!_fonts.TryGetValue(fontKey, out var xf))
             {

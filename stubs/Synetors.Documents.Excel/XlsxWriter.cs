@@ -96,6 +96,8 @@ namespace Synetors.Documents.Excel
             }
             if (format.ShrinkToFit == ExcelDefaultableBoolean.True)
                 style.Alignment.ShrinkToFit = true;
+            if (format.WrapText == ExcelDefaultableBoolean.True)
+                style.Alignment.WrapText = true;
 
             var font = format.Font;
             if (font.Bold == ExcelDefaultableBoolean.True) style.Font.Bold = true;

@@ -45,5 +45,31 @@ namespace BRASATEC.Desktop.Wpf.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void P35_WrapCellWrapsTheTextOfThatCell()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            var report = new ReportGridWorkbook(CultureInfo.InvariantCulture);
+            report.BeginWriting(true, "Notes");
+            report.Write("A long note on the scenario", cellStyle: ReportGridCellStyles.WrapCell);
+            report.Write("Share");
+            report.FinishedWriting();
+
+            try
+            {
+                report.Workbook.Save(path);
+                using (var book = new XLWorkbook(path))
+                {
+                    var sheet = book.Worksheet(1);
+                    Assert.True(sheet.Cell(1, 1).Style.Alignment.WrapText);
+                    Assert.False(sheet.Cell(1, 2).Style.Alignment.ShrinkToFit);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }
