@@ -27,6 +27,7 @@ namespace BRASATEC.Desktop.Client.Simulator.ExcelRFCPlugin
         private static object[,] _currentAttributeModel = null;
         private static double[,] _currentCodedOptions = null;
         private static int _currentRespondentCount = -1;
+        private static bool _currentHasNoneUtility = false;
         private static double _currentExponent = 1;
         private static RandomizedFirstChoiceSettings _currentRfcSettings = null;
 
@@ -59,8 +60,8 @@ namespace BRASATEC.Desktop.Client.Simulator.ExcelRFCPlugin
                     include[i] = includeOption[0, i] != 0;
                 }
 
-                // Copies are kept because a changed mask, model, coded matrix, count, exponent or
-                // setting forces a rebuild; any change sets createOptions.
+                // Copies are kept because a changed mask, count, none flag, model, coded matrix,
+                // exponent or setting forces a rebuild; any change sets createOptions.
                 if (_currentMask == null || !include.CompareTo(_currentMask))
                 {
                     _currentMask = include.Copy();
@@ -70,6 +71,12 @@ namespace BRASATEC.Desktop.Client.Simulator.ExcelRFCPlugin
                 if (respondentCount != _currentRespondentCount)
                 {
                     _currentRespondentCount = respondentCount;
+                    createOptions = true;
+                }
+
+                if (hasNoneUtility != _currentHasNoneUtility)
+                {
+                    _currentHasNoneUtility = hasNoneUtility;
                     createOptions = true;
                 }
 
