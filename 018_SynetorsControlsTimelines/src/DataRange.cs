@@ -149,8 +149,9 @@ namespace Synetors.Controls.Timelines
 		/// <param name="obj">An object to compare with this instance.</param>
 		public override bool Equals(object obj)
 		{
-			// Unboxes directly, so a null or non-DataRange argument throws rather than returning
-			// false.
+			// A null or non-DataRange argument is never equal to this instance.
+			if (!(obj is DataRange))
+				return false;
 			DataRange otherRange = (DataRange)obj;
 			return this == otherRange;
 		}
