@@ -952,6 +952,7 @@ namespace Synetors.Controls.Timelines
             else
             {
                 this.DetermineAutoInterval(this.InternalMinimum, this.InternalMaximum);
+                this.ActualUnit = this.Unit;
                 if (this.UnitType != DateTimeUnitType.Auto)
                 {
                     this.ActualUnitType = this.UnitType;
