@@ -98,7 +98,7 @@ namespace Synetors.Controls.Timelines
 					case HorizontalAlignment.Right:
 						{
 							// Right align the element with the thumb.
-							left -= this.ActualWidth - thumbWidth * 2;
+							left -= this.ActualWidth - thumbWidth;
 
 							// Make sure it doesn't position too much to the left.
 							if (left < 0)
