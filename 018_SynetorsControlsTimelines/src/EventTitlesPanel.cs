@@ -253,7 +253,7 @@ namespace Synetors.Controls.Timelines
 					// In the bottom panel the title hugs the panel's bottom edge; for example,
 					// with a panel 120 high and a title 20 high, Top is 100.
 					titleY =
-						this.ActualHeight - eventTitle.DesiredSize.Height;
+						finalSize.Height - eventTitle.DesiredSize.Height;
 				}
 
 				Canvas.SetTop(
