@@ -217,6 +217,8 @@ namespace Synetors.Controls.Timelines
                     }
                 }
             }
+
+            this.ActiveEntries = entriesToKeep;
         }
 
 
