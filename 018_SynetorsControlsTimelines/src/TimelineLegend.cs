@@ -261,7 +261,7 @@ namespace Synetors.Controls.Timelines
 
 					// A title that is an empty string gets the default name; a non-string title is
 					// always shown as it is.
-					if ( string.IsNullOrEmpty( strTitle ) )
+					if ( strTitle != null && strTitle.Length == 0 )
 					{
 						title = SR.GetString("Series") + i;
 					}
