@@ -432,6 +432,7 @@ namespace Synetors.Controls.Timelines
 			_bindColumns = new string[parameters.Length];
 			_bindProperties = new string[parameters.Length];
 
+			_bindParams = new Dictionary<string, string>();
 			string[] keyValue;
 			// A single bare name such as "Start" is treated as "Value=Start".
 			if (parameters.Length == 1)
@@ -450,15 +451,14 @@ namespace Synetors.Controls.Timelines
 				}
 				_bindProperties[0] = keyValue[0].Trim();
 				_bindColumns[0] = keyValue[1].Trim();
+				_bindParams.Add(_bindProperties[0], _bindColumns[0]);
 			}
 			else
 			{
-				// BindParams is only filled in the multi-pair branch, so a single mapping leaves
-				// it null and DataBind then throws on BindParams.ContainsKey.
+				// BindParams is created for every mapping above, so it is not null here.
 				if (_bindParams == null)
 				{
-					// The dictionary is reused across mapping changes, so keys from an earlier
-					// mapping stay in it.
+					// The dictionary is created fresh on each mapping change.
 					_bindParams = new Dictionary<string, string>();
 				}
 				int index = 0;
@@ -588,7 +588,7 @@ namespace Synetors.Controls.Timelines
 			{
 				for (int i = 0; i < this.FastItemsSource.Count; i++)
 				{
-                    if (this.FastTimeColumn[i] == time)
+                    if ((this.FastTimeColumn != null ? this.FastTimeColumn[i] : 0) == time)
 					{
 						// Data-bound entries are created fresh on each call rather than cached.
 						EventEntry entry = this.CreateEntry(this.FastItemsSource[i]);
