@@ -306,7 +306,10 @@ namespace Synetors.Controls.Charts
 			// series' legend entries are removed instead of rebuilt.
 			if (this.LabelColumn == null || this.LabelColumn.Count == 0 || (this.Ring != null && this.Ring.RingSeries != null && this.Ring.Owner != null && !this.Ring.Owner.Series.Contains(this.Ring.RingSeries)))
 			{
-				legend.ClearLegendItemsForSeries(this.Ring.RingSeries);
+				if (this.Ring != null)
+				{
+					legend.ClearLegendItemsForSeries(this.Ring.RingSeries);
+				}
 				legend.FlushTextContentChangedCheck();
 				return;
 			}
