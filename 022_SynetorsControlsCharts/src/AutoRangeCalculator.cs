@@ -91,7 +91,7 @@ namespace Synetors.Controls.Charts
                     // The fallback interval is one decade below the span. A span of 250 gives
                     // floor(2.39) − 1 = 1, so the interval is 10.
                     var interval = Math.Pow(10, Math.Floor(Math.Log10(snapMax - snapMin)) - 1);
-                    var resolutionExtent = target.GetResolutionExtent();
+                    var resolutionExtent = target != null ? target.GetResolutionExtent() : 0;
                     // The snapper chooses the interval only when neither end is user-set.
                     if (target != null && resolutionExtent > 0 && !target.HasUserMinimum && !target.HasUserMaximum)
                     {
@@ -103,7 +103,7 @@ namespace Synetors.Controls.Charts
                             target.CachedActualMaxPrecision);
                         interval = snapper.Interval;
                     }
-                    else if (target.CachedFavorLabellingScaleEnd && resolutionExtent > 0)
+                    else if (target != null && target.CachedFavorLabellingScaleEnd && resolutionExtent > 0)
                     {
                         if (!target.HasUserMinimum || !target.HasUserMaximum)
                         {
@@ -162,7 +162,7 @@ namespace Synetors.Controls.Charts
 
                     // Snapping changes the range, so the interval is recomputed on the new range.
                     // If it differs, both automatic ends are snapped once more with it.
-                    if (target.CachedFavorLabellingScaleEnd && target.CachedFavorLabellingScaleEnd && resolutionExtent > 0)
+                    if (target != null && target.CachedFavorLabellingScaleEnd && target.CachedFavorLabellingScaleEnd && resolutionExtent > 0)
                     {
                         if (!target.HasUserMinimum || !target.HasUserMaximum)
                         {
