@@ -521,6 +521,10 @@ namespace Synetors.Controls.Charts
 			{
 				SynchronizedAxis[sourceAxis.UniqueID].TargetAxes.Add(targetAxis.UniqueID, targetAxis);
 			}
+			else
+			{
+				return;
+			}
 
 			// The handler is attached only when the first target is registered, so a source with
 			// several targets still gets one subscription.
