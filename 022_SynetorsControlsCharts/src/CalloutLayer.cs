@@ -356,8 +356,8 @@ namespace Synetors.Controls.Charts
                 PrepareFrame(testFrame, View);
                 _calloutUsingTestFrame = false;
 
-                // The test prepare fills a local list in PrepareFrame, and this check reads the
-                // field of the same name. This branch returns zero only when the field list is
+                // The test prepare fills the activeSeriesCallouts field in PrepareFrame, and this
+                // check reads it. This branch returns zero only when the field list is
                 // empty.
                 if (activeSeriesCallouts != null && activeSeriesCallouts.Count == 0)
                 {
@@ -2049,7 +2049,7 @@ namespace Synetors.Controls.Charts
             f.BadgeImage.Clear();
 
             var activeUserCallouts = GetActiveUserCallouts();
-            var activeSeriesCallouts = new List<CalloutAnnotationWrapper>();
+            activeSeriesCallouts = new List<CalloutAnnotationWrapper>();
 
             // Tracks the narrowest category width across target series. In dedicated-lanes mode it
             // is the lane size each callout must fit into.
@@ -3414,7 +3414,7 @@ namespace Synetors.Controls.Charts
                     var point = pts[i];
 
                     object item = (point.DataContext != null) ? point.DataContext.Item : null;
-                    object dataContext = (point.DataContext.Item != null) ? point.DataContext.Item : point.DataContext;
+                    object dataContext = (item != null) ? item : point.DataContext;
                     Brush brush = point.ItemBrush;
                     Series s = series;
 
