@@ -339,6 +339,11 @@ namespace Synetors.Controls.Charts
             if (badgeVisible && badgeWidth > 0 && badgeHeight > 0)
             {
                 layout.BadgeRenderable = true;
+                // A NaN gap is left out here too, matching GetCalloutSize.
+                if (double.IsNaN(badgeGap))
+                {
+                    badgeGap = 0;
+                }
                 // The taller of text and badge is placed at padding.Top, and the shorter one is
                 // centered vertically in the full size. For example, with a height of 28 and a
                 // 16-high badge, the badge Y is 14 - 8 = 6.
