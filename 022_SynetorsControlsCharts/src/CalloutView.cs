@@ -599,6 +599,7 @@ namespace Synetors.Controls.Charts {
 			result.BadgeVisible = this.BadgeVisible;
 			result.BadgeGap = this.BadgeGap;
 			result.BadgeImagePath = this.BadgeImagePath;
+			result.LeaderVisible = this.LeaderVisible;
 
 			// Content and TargetPoint are copied last so the leader is laid out with the badge and
 			// padding already set.
