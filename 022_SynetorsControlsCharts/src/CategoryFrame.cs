@@ -106,7 +106,7 @@ namespace Synetors.Controls.Charts
 			}
 			if (useError)
 			{
-				this.ReconcileSpeedModifiers(this.ErrorSpeedModifiers, p, c.ErrorSpeedModifiers, c2.ErrorSpeedModifiers, count5);
+				this.ReconcileSpeedModifiers(this.ErrorSpeedModifiers, p, c.ErrorSpeedModifiers, c2.ErrorSpeedModifiers, Math.Max(count5, count6));
 			}
 			if (useErrorBars)
 			{
@@ -259,10 +259,12 @@ namespace Synetors.Controls.Charts
 
 			if (useError)
 			{
+				Frame.InterpolateWithSpeed(this.ErrorBuckets, p, c.ErrorBuckets, c2.ErrorBuckets, this.ErrorSpeedModifiers);
 				Frame.InterpolateWithSpeed(this.ErrorBars, p, c.ErrorBars, c2.ErrorBars, this.ErrorSpeedModifiers);
 			}
 			else
 			{
+				Frame.Interpolate(this.ErrorBuckets, p, c.ErrorBuckets, c2.ErrorBuckets);
 				Frame.Interpolate(this.ErrorBars, p, c.ErrorBars, c2.ErrorBars);
 			}
 

@@ -82,6 +82,25 @@ namespace Synetors.Charts.Tests
         }
 
         [Fact]
+        public void S82_CategoryFrameInterpolatesErrorBucketsWithTheErrorBars()
+        {
+            var min = new CategoryFrame(1);
+            min.ErrorBuckets.Add(0);
+            min.ErrorBars.AddRange(new[] { new Point(0, 0), new Point(0, 0) });
+            min.ErrorSpeedModifiers.AddRange(new[] { 2.0, 2.0 });
+            var max = new CategoryFrame(1);
+            max.ErrorBuckets.Add(10);
+            max.ErrorBars.AddRange(new[] { new Point(10, 10), new Point(20, 20) });
+            max.ErrorSpeedModifiers.AddRange(new[] { 2.0, 2.0 });
+            var frame = new CategoryFrame(1);
+
+            frame.Interpolate(0.25f, min, max);
+
+            Assert.Equal(new List<double> { 5 }, frame.ErrorBuckets);
+            Assert.Equal(new List<Point> { new Point(5, 5), new Point(10, 10) }, frame.ErrorBars);
+        }
+
+        [Fact]
         public void S84_SliceCoordsPlaceTheSliceInTheEffectiveViewport()
         {
             var coords = SliceCoords.GetSliceCoords(new Rect(0, 0, 1, 1), new Rect(0, 0, 200, 100), new Rect(20, 10, 160, 80),
