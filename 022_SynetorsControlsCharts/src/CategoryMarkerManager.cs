@@ -52,6 +52,10 @@ namespace Synetors.Controls.Charts
 				// trim off extra markers
 				markers.Count = markerLocations.Count;
 			}
+			else
+			{
+				markers.Count = 0;
+			}
 		}
 
 		static void PositionMarker(Pool<Marker> markers, int i, List<Point> markerLocations, bool lightweight, bool isKnownTemplate, double markerSize, bool hasAbsoluteSize)
