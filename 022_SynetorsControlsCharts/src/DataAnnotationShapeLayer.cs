@@ -1092,11 +1092,11 @@ namespace Synetors.Controls.Charts
 					this.GenerateAnnotationShape(position);
 					break;
 				case FastItemsSourceEventAction.Insert:
-					// Inserted items are added to the cache only at positions inside it. Items
-					// past the end are left for the next full generation.
+					// Inserted items are added to the cache at positions inside it or at its end.
+					// Items further past the end are left for the next full generation.
 					for (int i = position; i < position + count; i++)
 					{
-						if (_dataAnnotations.Count > i)
+						if (_dataAnnotations.Count >= i)
 						{
 							var dataAnnotation = new DataAnnotationItem();
 							_dataAnnotations.Insert(i, dataAnnotation);
