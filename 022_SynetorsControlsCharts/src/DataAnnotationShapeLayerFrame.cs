@@ -348,9 +348,14 @@ using System.ComponentModel;
             FrameExtended.Interpolate(this.OverlayTextColor, p, minF.OverlayTextColor, maxF.OverlayTextColor);
             FrameExtended.Interpolate(this.OverlayTextBackground, p, minF.OverlayTextBackground, maxF.OverlayTextBackground);
             FrameExtended.Interpolate(this.OverlayTextBorderColor, p, minF.OverlayTextBorderColor, maxF.OverlayTextBorderColor);
-            // Fonts are not blended. This line assigns max's list itself, so both frames share the
-            // same list and changing one changes the other, whatever p is.
-            this.OverlayTextFont = maxF.OverlayTextFont;
+            // Fonts are blended item by item into a list owned by this frame.
+            System.Collections.Generic.List<FontInfo> fonts = new System.Collections.Generic.List<FontInfo>();
+            for (int i = 0; i < maxF.OverlayTextFont.Count; i++)
+            {
+                FontInfo previous = i < minF.OverlayTextFont.Count ? minF.OverlayTextFont[i] : maxF.OverlayTextFont[i];
+                fonts.Add(this.InterpolateFont(p, previous, maxF.OverlayTextFont[i]));
+            }
+            this.OverlayTextFont = fonts;
         }
 
         private FontInfo InterpolateFont(double p, FontInfo previous, FontInfo next)
