@@ -397,8 +397,8 @@ namespace Synetors.Controls.Charts
                         foreach (IToolbarContextAccessor context in target.ContextAccessors)
                         {
                             // Reset is disabled when the window rectangle is missing, empty, or
-                            // narrower or shorter than 1. For example, a width of 0.5 disables it.
-                            context.SetContextValue("ZoomResetIsDisabled", ToolContextValueType.Bool, target.WindowRect == null || target.WindowRect.IsEmpty || target.WindowRect.Width < 1 || target.WindowRect.Height < 1);
+                            // spans the full view. For example, a width of 0.5 enables it.
+                            context.SetContextValue("ZoomResetIsDisabled", ToolContextValueType.Bool, target.WindowRect == null || target.WindowRect.IsEmpty || (target.WindowRect.Width >= 1 && target.WindowRect.Height >= 1));
                         }
                         break;
                     }
@@ -900,7 +900,7 @@ namespace Synetors.Controls.Charts
 						{
 							foreach (IToolbarContextAccessor context in target.ContextAccessors)
 							{
-								context.SetContextValue("ZoomResetIsDisabled", ToolContextValueType.Bool, target.WindowRect == null || target.WindowRect.IsEmpty || target.WindowRect.Width < 1 || target.WindowRect.Height < 1);
+								context.SetContextValue("ZoomResetIsDisabled", ToolContextValueType.Bool, target.WindowRect == null || target.WindowRect.IsEmpty || (target.WindowRect.Width >= 1 && target.WindowRect.Height >= 1));
 							}
 						}
 					}
