@@ -208,13 +208,13 @@ namespace Synetors.Controls.Charts
 
             // check for bounds; if the bottom most item is hanging off the bottom, then we need to shift them all back up
             DataTooltipCollisionInfo lastItem = items[items.Count - 1];
-            if (lastItem.Position.Y + lastItem.Height > this.View.Viewport.Height)
+            if (lastItem.Position.Y + lastItem.Height > this.View.Viewport.Bottom)
             {
-                // The overflow is measured against Viewport.Height, not Viewport.Bottom. Example:
-                // Y 580, height 40 and viewport height 600 give an overflow of 20, so the box
+                // The overflow is measured against Viewport.Bottom. Example:
+                // Y 580, height 40 and viewport bottom 600 give an overflow of 20, so the box
                 // moves to Y 560. Only the last box is moved here; the backward pass below then
                 // makes room above it.
-                items[items.Count - 1].Position = new Point(items[items.Count - 1].Position.X, items[items.Count - 1].Position.Y - ((items[items.Count - 1].Position.Y + items[items.Count - 1].Height) - this.View.Viewport.Height));
+                items[items.Count - 1].Position = new Point(items[items.Count - 1].Position.X, items[items.Count - 1].Position.Y - ((items[items.Count - 1].Position.Y + items[items.Count - 1].Height) - this.View.Viewport.Bottom));
             }
 
             // third pass: if we still have collisions, shift back up
