@@ -97,7 +97,7 @@ namespace Synetors.Controls.Charts
 
         internal const string GroupedPositionModeYPropertyName = "GroupedPositionModeY";
 
-        private const string ActualGroupedPositionModeYPropertyName = "ActualPositionModeY";
+        private const string ActualGroupedPositionModeYPropertyName = "ActualGroupedPositionModeY";
 
         internal const string ShouldUpdateWhenSeriesDataChangesPropertyName = "ShouldUpdateWhenSeriesDataChanges";
 
