@@ -88,8 +88,9 @@ namespace Synetors.Controls.Charts
 
 			if (this._pendingCaptureCallback != null)
 			{
-				this._pendingCaptureCallback(this, args);
+				var callback = this._pendingCaptureCallback;
 				this._pendingCaptureCallback = null;
+				callback(this, args);
 			}
 		}
 
