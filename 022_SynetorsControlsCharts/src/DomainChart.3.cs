@@ -412,7 +412,7 @@ namespace Synetors.Controls.Charts
                         Series callout = CreateCalloutLayer();
 
                         // Only try to create callout layer if proper member paths are defined.                        
-                        SetCalloutMemberPaths(callout, null, DataAdapter.DataSeries[calloutLayerCounter - 1]);
+                        SetCalloutMemberPaths(callout, null, DataAdapter.DataSeries.Count > 0 ? DataAdapter.DataSeries[calloutLayerCounter - 1] : null);
 
                         // The counter is still 1 here, so this layer is named with the suffix "1".
                         callout.Name = namePrefix + callout.GetType().Name + calloutLayerCounter.ToString();
