@@ -443,13 +443,13 @@ using Synetors.Controls.DataSource;
                     });
                     break;
 
-                // All four trend-line settings reapply the trend lines to every series through its
-                // index, so per-index values in these settings line up with series order.
+                // All four trend-line settings reapply the trend lines to every data series through
+                // its index, so per-index values in these settings line up with data series order.
                 case DomainChart.TrendLineBrushesPropertyName:
                 case DomainChart.TrendLineTypePropertyName:
                 case DomainChart.TrendLineThicknessPropertyName:
                 case DomainChart.TrendLinePeriodPropertyName:
-                    ForAllSeries(new Action<Series, int>(delegate(Series series, int i)
+                    ForEachDataSeries(new Action<Series, int>(delegate(Series series, int i)
                     {
                         ApplyTrendLines(series, i);
                     }));
