@@ -624,7 +624,7 @@ namespace Synetors.Controls.Charts
         /// Text form of the starting highlight filter; fills _initialHighlightFilterExpressions.
         /// </summary>
         private string _initialHighlightFilter;
-        internal const string InitialHighlightFilterPropertyName = "InitialFilter";
+        internal const string InitialHighlightFilterPropertyName = "InitialHighlightFilter";
 
         #endregion //InitialHighlightFilter
 
