@@ -836,7 +836,7 @@ namespace Synetors.Controls.Charts
 
         private void OnNoTrendsCommand([MutableParameter] IDomainChartLike target, ToolCommand command)
         {
-            if (IsCommandEnabled(command, "NoTrends"))
+            if (IsCommandEnabled(command, "NoTrends") && target.TrendLineTypes != null)
             {
                 target.TrendLineTypes.Clear();
             }
