@@ -531,7 +531,7 @@ namespace Synetors.Controls.Charts
 				// takes the full size.
 				double groupSize = remainingCategorySize / (Mode2GroupCount - ((Mode2GroupCount - 1) * clampedOverlap));
 				double groupPadding = (remainingCategorySize - groupSize) / (Mode2GroupCount - 1);
-				categoryPercentage = 0.25 * gap + 0.5 * groupSize + index * groupPadding;
+				categoryPercentage = 0.25 * gap + 0.5 * groupSize + seriesIndex * groupPadding;
 			}
 
 			return this.GetItemCategorySize(index, windowRect, viewportRect, effectiveViewportRect) * categoryPercentage;
@@ -699,6 +699,7 @@ namespace Synetors.Controls.Charts
 
 					double currentStart = 0;
 					double othersSum = 0;
+					double shareTotal = double.IsNaN( this._sum ) ? 1.0 : this._sum;
 
 					this._widths.Clear();
 					this._starts.Clear();
@@ -767,12 +768,12 @@ namespace Synetors.Controls.Charts
 							this._starts
 								.Add( currentStart );
 							this._widths
-								.Add( currentWidth / this._sum );
+								.Add( currentWidth / shareTotal );
 							this._isOthersValue
 								.Add( false );
 
 							currentStart +=
-								( currentWidth / this._sum );
+								( currentWidth / shareTotal );
 						}
 					}
 
@@ -784,7 +785,7 @@ namespace Synetors.Controls.Charts
 						this._starts
 							.Add( currentStart );
 						this._widths
-							.Add( othersSum / this._sum );
+							.Add( othersSum / shareTotal );
 						this._isOthersValue
 							.Add( false );
 						this._othersValue = othersSum;
@@ -864,7 +865,7 @@ namespace Synetors.Controls.Charts
 		public override void GetScaledValueList(IList<double> unscaledValues, int startIndex, int count, ScalerParams p)
 		{
 			// scale each value and store back in the list
-			for (int i = startIndex; i < count; i++)
+			for (int i = startIndex; i < startIndex + count; i++)
 				unscaledValues[i] = this.GetScaledValue(unscaledValues[i], p);
 		}
 		#endregion // GetScaledValueList
@@ -1250,7 +1251,9 @@ namespace Synetors.Controls.Charts
 		{
 			for ( int i = 0; i < this.Count; ++i )
 			{
-				if ( this._shouldNormalize )
+				if ( this._moderator.HasOthersCategory && i == this._moderator.OthersIndex )
+					array[arrayIndex + i] = double.NaN;
+				else if ( this._shouldNormalize )
 				{
 					double normalizingValue = this._moderator.GetNormalizingValueAtIndex( i, this._inner[i] );
 					array[arrayIndex + i] = this._inner[ i ] / normalizingValue;
