@@ -1020,7 +1020,7 @@ namespace Synetors.Controls.Charts
             {
                 if (this.IsInteractivityLoaded)
                 {
-                    this.SeriesInteractionManager.RemoveFromSelection(this, item, this.FastItemsSource.Count - 1);
+                    this.SeriesInteractionManager.RemoveFromSelection(this, item, this.AngleAxis.ItemsCount - 1);
                 }
             }
             else
