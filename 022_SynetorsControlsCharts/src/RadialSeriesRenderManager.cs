@@ -94,13 +94,13 @@ namespace Synetors.Controls.Charts
             int start = Math.Min(bucket * size, count - 1);
             int end = Math.Min(start + size - 1, count - 1);
             int first = FirstBucket;
-            // When the shifted start, scaled by the bucket size, passes the last point, the bucket
+            // When the start, shifted by FirstBucket whole buckets, passes the last point, the bucket
             // wraps to the front and the shift is dropped. With count 10, size 2 and FirstBucket
-            // 1, bucket 2 gives start 4, (4+1)*2 = 10 > 9, so start becomes (10-10)/2 = 0 and the
+            // 1, bucket 4 gives start 8, 8 + 1*2 = 10 > 9, so start becomes 10 - 10 = 0 and the
             // result is [0, 1].
-            if ((start + FirstBucket) * size > count - 1)
+            if (start + FirstBucket * size > count - 1)
             {
-                start = ((start + FirstBucket) * size - count) / size;
+                start = start + FirstBucket * size - count;
                 end = Math.Min(start + size - 1, count - 1);
                 first = 0;
             }
