@@ -248,7 +248,7 @@ namespace Synetors.Controls.Charts
                 // The initializer goes through the Value setter, so ValueChanged starts true. Only
                 // ToExternal clears it, and only when the series has a matching dependency
                 // property.
-                var resolvingArgs = new SeriesLayerPropertyOverlayValueResolvingEventArgs() { Value = currentValue };
+                var resolvingArgs = new SeriesLayerPropertyOverlayValueResolvingEventArgs() { Value = value };
                 if (!IsInternalProperty)
                 {
                     // For a public property name, handlers receive the value in its public form.
