@@ -756,15 +756,16 @@ namespace Synetors.Controls.Charts
 				return new Tuple<int, Point, Point>( hr.Index, distToPolygon.Item2, center );
 			}
 
-			// First pass: this sets the largest "near corner plus diagonal" bound among all boxes,
-			// so the second pass tests every region. For a 3x4 box 5 away, val2 is 9+16+25 = 50.
+			// First pass: this sets the smallest "near distance plus diagonal" upper bound among all boxes,
+			// so the second pass tests every region that could be closest. For a 3x4 box 5 away, val2 is (5+5)^2 = 100.
 			for ( int i = 0; i < hitRegions.Count; i++ )
 			{
 				Rect r = hitRegions[i].Bounds;
 				double val = RectUtil.GetDistanceSquared( r, position );
 
 				// Find the distance to the far corner.
-				double val2 = r.Width * r.Width + r.Height * r.Height + val;
+				double diag = Math.Sqrt( r.Width * r.Width + r.Height * r.Height ) + Math.Sqrt( val );
+				double val2 = diag * diag;
 
 				// Make the search exhaustive.
 				if ( val2 <= closest )
@@ -782,7 +783,7 @@ namespace Synetors.Controls.Charts
 				Rect r = hitRegions[i].Bounds;
 				double val = RectUtil.GetDistanceSquared( r, position );
 
-				if ( val < closest )
+				if ( val <= closest )
 				{
 					Tuple<double, Point> polygonDist = this.DistanceSquaredToPolygon( position, hitRegions[i].Points, this.AreShapesClosed );
 					if ( polygonDist.Item1 < closestToPolygon )
