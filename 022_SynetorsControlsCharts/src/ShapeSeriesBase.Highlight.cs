@@ -16,10 +16,10 @@ namespace Synetors.Controls.Charts
 		/// </summary>
 		public const string ShapeMemberPathPropertyName = "ShapeMemberPath";
 		/// <summary>
-		/// The constant holds "HighlightedValueMemberPath", the name the dependency property is
-		/// registered under, rather than the CLR property name.
+		/// The constant holds "HighlightedShapeMemberPath", the name the dependency property is
+		/// registered under, which matches the CLR property name.
 		/// </summary>
-		internal const string HighlightedShapeMemberPathPropertyName = "HighlightedValueMemberPath";
+		internal const string HighlightedShapeMemberPathPropertyName = "HighlightedShapeMemberPath";
 
 		/// <summary>
 		/// Identifies the <see cref="ShapeMemberPath"/> dependency property.
@@ -30,8 +30,8 @@ namespace Synetors.Controls.Charts
 		/// <summary>
 		/// Identifies the <see cref="HighlightedShapeMemberPath"/> dependency property.
 		/// </summary>
-		public static readonly DependencyProperty HighlightedShapeMemberPathProperty = DependencyProperty.Register( "HighlightedValueMemberPath", typeof( string ), typeof( ShapeSeriesBase ),
-			new PropertyMetadata( null, ( sender, e ) => ( sender as ShapeSeriesBase ).RaisePropertyChanged( "HighlightedValueMemberPath", e.OldValue, e.NewValue ) ) );
+		public static readonly DependencyProperty HighlightedShapeMemberPathProperty = DependencyProperty.Register( "HighlightedShapeMemberPath", typeof( string ), typeof( ShapeSeriesBase ),
+			new PropertyMetadata( null, ( sender, e ) => ( sender as ShapeSeriesBase ).RaisePropertyChanged( "HighlightedShapeMemberPath", e.OldValue, e.NewValue ) ) );
 
 		#endregion //HighlightedShapeMemberPath
 
