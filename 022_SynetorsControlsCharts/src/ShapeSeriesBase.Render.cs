@@ -977,8 +977,12 @@ namespace Synetors.Controls.Charts
 					}
 				}
 
-				// The minimum and maximum are not reset, so the extents after the shift cover both
-				// positions.
+				// The minimum and maximum are reset, so the extents after the shift cover only the
+				// wrapped position.
+				xMin = double.MaxValue;
+				yMin = double.MaxValue;
+				xMax = double.MinValue;
+				yMax = double.MinValue;
 				for ( int i = 0; i < size; i++ )
 				{
 					x = xValues[i];
@@ -1199,19 +1203,26 @@ namespace Synetors.Controls.Charts
 				boundingBox.Width = Math.Max( boxLeft, boxRight ) - boundingBox.X;
 				boundingBox.Height = Math.Max( boxTop, boxBottom ) - boundingBox.Y;
 
-				// Unlike render, the box is always shifted when wrapping is on, and the offset is
-				// applied to the points as well.
-				if ( doHorizontalWrap )
-				{
-					boundingBox.X = boundingBox.X + horizontalWrapOffset;
-				}
-
 				//do some quick clipping
 				if ( boundingBox.IntersectsWith( viewport ) &&
 					GetPlotPoints( shapeSeriesView, clipper,
-					this.ShapeColumn[ i ], xParams, yParams, horizontalWrapOffset, horizontalWrapOffset ).Count > 0 )
+					this.ShapeColumn[ i ], xParams, yParams, 0, horizontalWrapOffset ).Count > 0 )
 				{
 					this.AddItemAtindexToSelection( selections, selectionBehavior, i );
+					continue;
+				}
+
+				// As in render, an item not found at its own position is tried at the wrapped
+				// position when wrapping is on.
+				if ( doHorizontalWrap )
+				{
+					boundingBox.X = boundingBox.X + horizontalWrapOffset;
+					if ( boundingBox.IntersectsWith( viewport ) &&
+						GetPlotPoints( shapeSeriesView, clipper,
+						this.ShapeColumn[ i ], xParams, yParams, horizontalWrapOffset, horizontalWrapOffset ).Count > 0 )
+					{
+						this.AddItemAtindexToSelection( selections, selectionBehavior, i );
+					}
 				}
 			}
 		}
