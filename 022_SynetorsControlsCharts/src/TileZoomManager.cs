@@ -324,12 +324,12 @@ namespace Synetors.Controls.Charts
 			Rect tileWindow = GetTileWindow(tile, info);
 			Rect window = GetEffectiveWindow();
 			double scaleX = 1/window.Width;
-			double scaleY = window.Height;
+			double scaleY = 1 / window.Height;
 
 
 			if (window.Width > window.Height)
 			{
-				scaleX = window.Width;
+				scaleX = 1 / window.Width;
 				scaleY = 1 / window.Height;
 			}
 			double tileRectX = (tileWindow.Left - window.Left) * scaleX;
