@@ -21,6 +21,10 @@ namespace Synetors.Controls.Charts
 		}
 		public void Clear()
 		{
+			foreach (var tile in _mru)
+			{
+				tile.OwningCache = null;
+			}
 			_cache.Clear();
 			// Tile content is not destroyed here; the owner destroys it separately in
 			// ClearTileCache.
@@ -51,6 +55,7 @@ namespace Synetors.Controls.Charts
 			var node = tileZoomTile.Node;
 			_mru.Remove(node);
 			_cache.Remove(tileZoomTile.Info.ToString());
+			tileZoomTile.OwningCache = null;
 			_owner.DestroyTile(tileZoomTile);
 		}
 		public TileZoomTile GetTile(TileZoomTileInfo info)
