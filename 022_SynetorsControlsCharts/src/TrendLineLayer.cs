@@ -362,7 +362,7 @@ namespace Synetors.Controls.Charts
 				case TrendLineType.ExponentialAverage:
 					return "TrendLineLayer_ExponentialAverage";
 				case TrendLineType.ExponentialFit:
-					return "TrendLineLayer_ExponentialAverage";
+					return "TrendLineLayer_ExponentialFit";
 				case TrendLineType.LinearFit:
 					return "TrendLineLayer_LinearFit";
 				case TrendLineType.LogarithmicFit:
@@ -396,14 +396,15 @@ namespace Synetors.Controls.Charts
 		/// </summary>
 		private void UpdateTargetSeries()
 		{
-			// An invalid or null TargetSeries leaves ActualTargetSeries unchanged rather than
-			// clearing it.
+			// An invalid or null TargetSeries clears ActualTargetSeries.
 			if (this.TargetSeries != null && this.IsSeriesValid(this.TargetSeries))
 			{
 				this.ActualTargetSeries = this.TargetSeries;
 
 				return;
 			}
+
+			this.ActualTargetSeries = null;
 		}
 		#endregion
 
