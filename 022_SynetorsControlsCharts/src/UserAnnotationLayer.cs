@@ -612,11 +612,10 @@ namespace Synetors.Controls.Charts
             // EnsureItemsDisplayed and RemoveLayer call it with no null check. PropagateToLayers
             // is the only method that checks it for null.
             _seriesManager = this.SeriesViewer.GetAutomaticSeriesManager(this.SeriesViewer);
-            // Every tracked item is taken off the display when the viewer is attached, and nothing
-            // here puts it back. Any display from then on comes from later Add or Replace
-            // notifications, which call EnsureItemsDisplayed.
+            // Every tracked item is displayed when the viewer is attached. Later Add or Replace
+            // notifications call EnsureItemsDisplayed for new items.
             for (int i = 0; i < _userAnnotationItems.Count; i++)
-                this.EnsureItemsRemoved(_userAnnotationItems[i]);
+                this.EnsureItemsDisplayed(_userAnnotationItems[i]);
             UserAnnotationInformationRequested += this.SeriesViewer.OnUserAnnotationInformationRequested;
         }
 
@@ -1361,8 +1360,8 @@ namespace Synetors.Controls.Charts
                     if (items.AxisItem != null)
                     {
                         _modifiedAxes.Add(t);
-                        // The companion axis has to exist before the lookup below; that lookup's
-                        // result is used with no null check. EnsureCompanionAxis only creates one
+                        // The companion axis has to exist before the lookup below; without it the
+                        // annotation is not placed. EnsureCompanionAxis only creates one
                         // when the chart has at least two axes and no companion is found, so on a
                         // chart with fewer axes comp can be null.
                         this.EnsureCompanionAxis(t);
@@ -1382,7 +1381,7 @@ namespace Synetors.Controls.Charts
 
                             // For a category companion axis whose mode is anything other than
                             // Mode0, the annotation is marked to take the offset that Mode2 needs.
-                            if (comp.IsCategory && !comp.IsDateTime)
+                            if (comp != null && comp.IsCategory && !comp.IsDateTime)
                             {
                                 if ((comp as CategoryAxisBase).CategoryMode != CategoryMode.Mode0)
                                 {
@@ -1390,7 +1389,8 @@ namespace Synetors.Controls.Charts
                                 }
                             }
 
-                            comp.AutoAnnotations.Add(aa);
+                            if (comp != null)
+                                comp.AutoAnnotations.Add(aa);
                         }
                         
                     }
@@ -1548,7 +1548,7 @@ namespace Synetors.Controls.Charts
                 }
                 // The callout layer is removed and set to null once no point items are left, so
                 // the next point annotation builds a new one.
-                if (_pointDataItemsSet.Count == 0)
+                if (_pointDataItemsSet.Count == 0 && _calloutLayer != null)
                 {
                     this.RemoveLayer(_calloutLayer);
                     _calloutLayer = null;
