@@ -283,7 +283,7 @@ public abstract class UserBaseAnnotation : Freezable, INotifyPropertyChanged
             jAnnotation["badgeSize"] = new JsonDictionaryValue() { Type = JsonDictionaryValueType.Number, Value = BadgeSize };
         }
 
-        if (BadgeCornerRadius != 9d)
+        if (BadgeCornerRadius != 8d)
         {
             jAnnotation["badgeCornerRadius"] = new JsonDictionaryValue() { Type = JsonDictionaryValueType.Number, Value = BadgeCornerRadius };
         }
@@ -447,6 +447,11 @@ public abstract class UserBaseAnnotation : Freezable, INotifyPropertyChanged
         else if (target == UserAnnotationTarget.Point)
         {
             obj = new UserPointAnnotation();
+        }
+
+        if (obj == null)
+        {
+            return null;
         }
 
         obj.FromJsonProps(jAnnotation);
