@@ -375,7 +375,7 @@ namespace Synetors.Controls.Charts
             {
                 obj["overlayTextColorMode"] = new JsonDictionaryValue()
                 {
-                    Type = JsonDictionaryValueType.Number,
+                    Type = JsonDictionaryValueType.String,
                     Value = this.OverlayTextColorMode.ToString()
                 };
             }
@@ -402,7 +402,7 @@ namespace Synetors.Controls.Charts
             {
                 obj["overlayTextBackgroundMode"] = new JsonDictionaryValue()
                 {
-                    Type = JsonDictionaryValueType.Number,
+                    Type = JsonDictionaryValueType.String,
                     Value = this.OverlayTextBackgroundMode.ToString()
                 };
             }
@@ -429,7 +429,7 @@ namespace Synetors.Controls.Charts
             {
                 obj["overlayTextBorderMode"] = new JsonDictionaryValue()
                 {
-                    Type = JsonDictionaryValueType.Number,
+                    Type = JsonDictionaryValueType.String,
                     Value = this.OverlayTextBorderMode.ToString()
                 };
             }
