@@ -1680,7 +1680,7 @@ namespace Synetors.Controls.Charts
 				Series seriesY = null;
 
 				double[] values = new double[] { double.NaN, double.NaN };
-				int seriesCount = 0;
+				int[] valueCounts = new int[] { 0, 0 };
 
 				foreach(var s in this.SeriesViewer.FullSeries)
 				{
@@ -1714,7 +1714,7 @@ namespace Synetors.Controls.Charts
 										}
 									}
 									
-									previousValue = double.IsNaN(previousValue) ? curValue : Math.Max(curValue, previousValue);
+									previousValue = double.IsNaN(previousValue) ? curValue : double.IsNaN(curValue) ? previousValue : Math.Max(curValue, previousValue);
 								}
 								else if(mode == ValueLayerValueMode.GlobalMinimum)
 								{
@@ -1729,7 +1729,7 @@ namespace Synetors.Controls.Charts
 											preferred = s;
 										}
 									}
-									previousValue = double.IsNaN(previousValue) ? curValue : Math.Min(curValue, previousValue);
+									previousValue = double.IsNaN(previousValue) ? curValue : double.IsNaN(curValue) ? previousValue : Math.Min(curValue, previousValue);
 								}
 								else if(mode == ValueLayerValueMode.GlobalAverage)
 								{
@@ -1738,7 +1738,9 @@ namespace Synetors.Controls.Charts
 									// For the average, every series' per-axis average is summed
 									// into the slot and the last valid series becomes preferred.
 									// The sum is divided after the loop.
-									previousValue = double.IsNaN(previousValue) ? curValue : previousValue + curValue;
+									previousValue = double.IsNaN(previousValue) ? curValue : double.IsNaN(curValue) ? previousValue : previousValue + curValue;
+									if (!double.IsNaN(curValue))
+										valueCounts[axisIndex]++;
 								}
 
 								if(axis.IsVertical)
@@ -1753,19 +1755,17 @@ namespace Synetors.Controls.Charts
 								values[axisIndex] = previousValue;
 							}
 						}
-						// This count is used only as the divisor for the global average.
-						seriesCount++;
 					}
 				}
 
 				// average postprocessing
 				if(mode == ValueLayerValueMode.GlobalAverage)
 				{
-					// The divisor is seriesCount, which counts every valid series whether or not
-					// it had a valid axis. Example: two valid series with averages 10 and 20 give
+					// The divisor for each slot is the number of series that contributed to it.
+					// Example: two contributing series with averages 10 and 20 give
 					// (10 + 20) / 2 = 15.
-					values[0] = !double.IsNaN(values[0]) ? values[0] / (double)seriesCount : double.NaN;
-					values[1] = !double.IsNaN(values[1]) ? values[1] / (double)seriesCount : double.NaN;
+					values[0] = !double.IsNaN(values[0]) ? values[0] / (double)valueCounts[0] : double.NaN;
+					values[1] = !double.IsNaN(values[1]) ? values[1] / (double)valueCounts[1] : double.NaN;
 				}
 
 				// prepare series
