@@ -1089,11 +1089,12 @@ namespace Synetors.Controls.Charts
                         this.RenderSeries(true);
                     return;
 
-                // Reset does not recalculate buckets. It updates the value axis or renders only
+                // Reset recalculates the buckets. It updates the value axis or renders only
                 // when both member paths are set and the bucket size is positive.
                 case FastItemsSourceEventAction.Reset:
                     if (axis != null)
                         axis.UpdateRange();
+                    this.CategoryView.BucketCalculator.CalculateBuckets(this.ActualResolution);
                     if (this.LowMemberPath != null && 
                         this.HighMemberPath != null && 
                         0 < this.CategoryView.BucketCalculator.BucketSize)
