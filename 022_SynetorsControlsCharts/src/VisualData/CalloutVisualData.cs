@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Text;
 
@@ -55,10 +56,10 @@ namespace Synetors.Controls.Charts.VisualData
 		{
 			StringBuilder sb = new StringBuilder();
 			sb.AppendLine("{");
-			sb.AppendLine("left: " + this.Left.ToString() + ",");
-			sb.AppendLine("top: " + this.Top.ToString() + ",");
-			sb.AppendLine("marginLeft: " + this.MarginLeft.ToString() + ",");
-			sb.AppendLine("marginTop: " + this.MarginTop.ToString() + ",");
+			sb.AppendLine("left: " + this.Left.ToString(CultureInfo.InvariantCulture) + ",");
+			sb.AppendLine("top: " + this.Top.ToString(CultureInfo.InvariantCulture) + ",");
+			sb.AppendLine("marginLeft: " + this.MarginLeft.ToString(CultureInfo.InvariantCulture) + ",");
+			sb.AppendLine("marginTop: " + this.MarginTop.ToString(CultureInfo.InvariantCulture) + ",");
 			sb.AppendLine("background: " + this.Background.Serialize() + ",");
 			sb.AppendLine("badge: " + this.Badge.Serialize() + ",");
 			sb.AppendLine("text: " + this.Text.Serialize() + ",");
