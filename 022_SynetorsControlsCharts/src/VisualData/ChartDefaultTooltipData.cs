@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -47,8 +48,8 @@ namespace Synetors.Controls.Charts.VisualData
 				sb.Append("seriesData: ");
 				sb.AppendLine(seriesDataString + ", ");
 			}
-			sb.AppendLine("offsetX: " + OffsetX + ", ");
-			sb.AppendLine("offsetY: " + OffsetY);
+			sb.AppendLine("offsetX: " + OffsetX.ToString(CultureInfo.InvariantCulture) + ", ");
+			sb.AppendLine("offsetY: " + OffsetY.ToString(CultureInfo.InvariantCulture));
 			sb.AppendLine("}");
 			return sb.ToString();
 		}
