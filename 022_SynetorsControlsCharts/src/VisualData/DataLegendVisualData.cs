@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Text;
+using System.Globalization;
 
 namespace Synetors.Controls.Charts.VisualData
 {
@@ -93,17 +94,17 @@ namespace Synetors.Controls.Charts.VisualData
             string comma = ", ";
 			StringBuilder sb = new StringBuilder();
 			sb.AppendLine("{");
-            sb.AppendLine(Prop("width") + this.Width + comma);
-			sb.AppendLine(Prop("height") + this.Height + comma);
+            sb.AppendLine(Prop("width") + this.Width.ToString(CultureInfo.InvariantCulture) + comma);
+			sb.AppendLine(Prop("height") + this.Height.ToString(CultureInfo.InvariantCulture) + comma);
 			// A null Viewport, Background or BorderBrush falls through to the null branch of
 			// Serialize(object) and is written as the bare word null.
 			sb.AppendLine(Prop("viewport") + Serialize(this.Viewport) + comma);
 			sb.AppendLine(Prop("background") + Serialize(this.Background) + comma);
 			sb.AppendLine(Prop("borderBrush") + Serialize(this.BorderBrush) + comma);
-			sb.AppendLine(Prop("borderThicknessTop") + this.BorderThicknessTop + comma);
-			sb.AppendLine(Prop("borderThicknessLeft") + this.BorderThicknessLeft + comma);
-			sb.AppendLine(Prop("borderThicknessRight") + this.BorderThicknessRight + comma);
-			sb.AppendLine(Prop("borderThicknessBottom") + this.BorderThicknessBottom + comma);
+			sb.AppendLine(Prop("borderThicknessTop") + this.BorderThicknessTop.ToString(CultureInfo.InvariantCulture) + comma);
+			sb.AppendLine(Prop("borderThicknessLeft") + this.BorderThicknessLeft.ToString(CultureInfo.InvariantCulture) + comma);
+			sb.AppendLine(Prop("borderThicknessRight") + this.BorderThicknessRight.ToString(CultureInfo.InvariantCulture) + comma);
+			sb.AppendLine(Prop("borderThicknessBottom") + this.BorderThicknessBottom.ToString(CultureInfo.InvariantCulture) + comma);
 
 			var ser = new List<string>();
 			foreach (var row in Rows)
@@ -137,7 +138,7 @@ namespace Synetors.Controls.Charts.VisualData
 			var rect = value as RectData;
 			if (rect != null)
 			{
-				return "{ left: " + rect.Left + ", top: " + rect.Top + ", width: " + rect.Width + ", height: " + rect.Height + " }";
+				return "{ left: " + rect.Left.ToString(CultureInfo.InvariantCulture) + ", top: " + rect.Top.ToString(CultureInfo.InvariantCulture) + ", width: " + rect.Width.ToString(CultureInfo.InvariantCulture) + ", height: " + rect.Height.ToString(CultureInfo.InvariantCulture) + " }";
 			}
 			var color = value as ColorData;
 			if (color != null)
@@ -155,8 +156,8 @@ namespace Synetors.Controls.Charts.VisualData
 			if (value is double || value is int || value is bool)
 			{
 				// bool.ToString gives "True" or "False" with a capital letter, unlike the
-				// lowercase true and false used elsewhere. Doubles follow the current culture.
-				return value.ToString() ?? "";
+				// lowercase true and false used elsewhere. Doubles use the invariant culture.
+				return Convert.ToString(value, CultureInfo.InvariantCulture);
 			}
 			if (value == null)
 			{
