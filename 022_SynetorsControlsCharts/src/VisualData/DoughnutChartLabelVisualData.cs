@@ -43,10 +43,11 @@ namespace Synetors.Controls.Charts.VisualData
         /// <returns>The string representation of the current <see cref="DoughnutChartLabelVisualData"/>.</returns>
         public string Serialize()
         {
-            // Single quotes wrap the value, and a null LabelValue writes an empty string. Quotes
-            // inside the value are not escaped.
+            // Single quotes wrap the value, and a null LabelValue writes an empty string. Backslashes
+            // and single quotes inside the value are escaped.
             string serializedString = "{ labelValue: '";
-            serializedString += LabelValue == null ? string.Empty : LabelValue;
+            string labelText = LabelValue == null ? string.Empty : (LabelValue.ToString() ?? string.Empty);
+            serializedString += labelText.Replace("\\", "\\\\").Replace("'", "\\'");
             serializedString += "', labelSize: { width: " + LabelSize.Width + ", height: " + LabelSize.Height +
                 "}, labelPosition: { x: " + this.LabelPosition.X + ", y: " + this.LabelPosition.Y + "}}";
             return serializedString;
