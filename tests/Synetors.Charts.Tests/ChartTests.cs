@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows;
 using Synetors.Controls.Charts;
 using Synetors.Controls.Charts.Messaging;
@@ -58,6 +59,31 @@ namespace Synetors.Charts.Tests
             Assert.Contains("explodedOrigin: { x: " + 0.5 + ", y: " + 0.25 + "}", text);
             Assert.Contains("pieSlice: { type: \"pieSlice\", name: \"slice0\"", text);
             Assert.Contains("viewport: {", text);
+        }
+
+        [Fact]
+        public void S81_FunnelVisualDataSerializesPointDecimalsAndEscapedQuotesUnderACommaCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
+            try
+            {
+                var slice = new FunnelSliceVisualData { SlicePoints = new[] { new PointData(60.5, 25) }, InnerLabelPosition = new PointData(110.5, 50) };
+                var chart = new FunnelChartVisualData { Name = "Vendas \"2024\"", Viewport = new RectData(10.5, 0, 200, 100) };
+                chart.Slices.Add(slice);
+
+                chart.ScaleByViewport();
+                string text = chart.Serialize();
+
+                Assert.Contains("name: \"Vendas \\\"2024\\\"\"", text);
+                Assert.Contains("{ x: 0.25, y: 0.25 }", text);
+                Assert.Contains("innerLabelPosition: { x: 0.5, y: 0.5}", text);
+                Assert.Contains("left: 10.5, top: 0, width: 200, height: 100", text);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

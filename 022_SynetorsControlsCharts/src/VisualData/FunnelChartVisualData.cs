@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -108,12 +109,12 @@ namespace Synetors.Controls.Charts.VisualData
     
             if (Name != null)
             {
-                sb.AppendLine("name: \"" + Name + "\", ");
+                sb.AppendLine("name: \"" + Name.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\", ");
             }
             else
             {
                 // The name key is always written, as an empty string when Name is null, so
-                // consumers can rely on it being present. The name text is not escaped.
+                // consumers can rely on it being present. Backslashes and quotes in the name are escaped.
                 sb.AppendLine("name: \"\", ");
             }
 
@@ -136,10 +137,10 @@ namespace Synetors.Controls.Charts.VisualData
 
             sb.AppendLine("viewport: {");
             // Viewport is read without a null check, so a chart with no viewport throws here.
-            sb.Append("left: " + Viewport.Left + ", top: " + Viewport.Top + ", width: " + Viewport.Width + ", height: " + Viewport.Height);
+            sb.Append(string.Format(CultureInfo.InvariantCulture, "left: {0}, top: {1}, width: {2}, height: {3}", Viewport.Left, Viewport.Top, Viewport.Width, Viewport.Height));
             sb.AppendLine("},");
             // This value follows "}," on a new line, so the object ends without a trailing comma.
-            sb.Append("dipScalingRatio: " + DipScalingRatio.ToString());
+            sb.Append("dipScalingRatio: " + DipScalingRatio.ToString(CultureInfo.InvariantCulture));
             sb.AppendLine("}");
 
             return sb.ToString();
