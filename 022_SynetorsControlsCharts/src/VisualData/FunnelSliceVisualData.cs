@@ -1,5 +1,6 @@
 using Synetors;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -237,12 +238,12 @@ namespace Synetors.Controls.Charts.VisualData
 
 			sb.AppendLine("{");
 			// The output is script-object text with unquoted keys, not strict JSON. Labels are
-			// written between quotes without escaping, so a quote inside a label breaks the text.
+			// written between quotes, with backslashes and quotes inside a label escaped.
 			sb.AppendLine("index: " + Index + ", ");
 			if (InnerLabel != null)
-				sb.AppendLine("innerLabel: \"" + InnerLabel + "\", ");
+				sb.AppendLine("innerLabel: \"" + InnerLabel.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\", ");
 			if (OuterLabel != null)
-				sb.AppendLine("outerLabel: \"" + OuterLabel + "\", ");
+				sb.AppendLine("outerLabel: \"" + OuterLabel.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\", ");
 			if (Appearance != null)
 				sb.AppendLine("appearance: " + Appearance.Serialize() + ", ");
 			if (InnerLabelAppearance != null)
@@ -254,9 +255,9 @@ namespace Synetors.Controls.Charts.VisualData
 				sb.AppendLine("slicePoints: [");
 				for (int stop = 0; stop < SlicePoints.Length; stop++)
 				{
-					// Numbers go through the current culture's ToString, so under a culture that
-					// uses a comma as the decimal separator the output cannot be parsed.
-					sb.AppendLine("{ x: " + SlicePoints[stop].X + ", y: " + SlicePoints[stop].Y + " }");
+					// Numbers are written with the invariant culture, so the decimal separator is
+					// always a point.
+					sb.AppendLine("{ x: " + SlicePoints[stop].X.ToString(CultureInfo.InvariantCulture) + ", y: " + SlicePoints[stop].Y.ToString(CultureInfo.InvariantCulture) + " }");
 					// The separating comma lands at the start of the next line because AppendLine
 					// has already ended this entry.
 					if (stop < SlicePoints.Length - 1)
@@ -265,15 +266,15 @@ namespace Synetors.Controls.Charts.VisualData
 				sb.AppendLine("], ");
 			}
 			if (InnerLabelBounds != null)
-				sb.AppendLine("innerLabelBounds: { left: " + InnerLabelBounds.Left + ", top: " + InnerLabelBounds.Top + ", width: " + InnerLabelBounds.Width +
-							 ", height: " + InnerLabelBounds.Height + "}, ");
+				sb.AppendLine("innerLabelBounds: { left: " + InnerLabelBounds.Left.ToString(CultureInfo.InvariantCulture) + ", top: " + InnerLabelBounds.Top.ToString(CultureInfo.InvariantCulture) + ", width: " + InnerLabelBounds.Width.ToString(CultureInfo.InvariantCulture) +
+							 ", height: " + InnerLabelBounds.Height.ToString(CultureInfo.InvariantCulture) + "}, ");
 			if (OuterLabelBounds != null)
-				sb.AppendLine("outerLabelBounds: { left: " + OuterLabelBounds.Left + ", top: " + OuterLabelBounds.Top + ", width: " + OuterLabelBounds.Width +
-							 ", height: " + OuterLabelBounds.Height + "}, ");
+				sb.AppendLine("outerLabelBounds: { left: " + OuterLabelBounds.Left.ToString(CultureInfo.InvariantCulture) + ", top: " + OuterLabelBounds.Top.ToString(CultureInfo.InvariantCulture) + ", width: " + OuterLabelBounds.Width.ToString(CultureInfo.InvariantCulture) +
+							 ", height: " + OuterLabelBounds.Height.ToString(CultureInfo.InvariantCulture) + "}, ");
 			if (InnerLabelPosition != null)
-				sb.AppendLine("innerLabelPosition: { x: " + InnerLabelPosition.X + ", y: " + InnerLabelPosition.Y + "}, ");
+				sb.AppendLine("innerLabelPosition: { x: " + InnerLabelPosition.X.ToString(CultureInfo.InvariantCulture) + ", y: " + InnerLabelPosition.Y.ToString(CultureInfo.InvariantCulture) + "}, ");
 			if (OuterLabelPosition != null)
-				sb.AppendLine("outerLabelPosition: { x: " + OuterLabelPosition.X + ", y: " + OuterLabelPosition.Y + "}, ");
+				sb.AppendLine("outerLabelPosition: { x: " + OuterLabelPosition.X.ToString(CultureInfo.InvariantCulture) + ", y: " + OuterLabelPosition.Y.ToString(CultureInfo.InvariantCulture) + "}, ");
 			// isSelected is written last and has no trailing comma, which keeps the object closed
 			// cleanly however many optional fields came before it.
 			sb.AppendLine("isSelected: " + (IsSelected ? "true" : "false"));
