@@ -571,7 +571,7 @@ namespace Synetors.Controls.Charts
 
 					// single cell
 					DataLegendRowCell cell = new DataLegendRowCell( this.View, false, false, false, seriesIndex );
-					cell.Index = seriesRow.Columns.Count;
+					cell.Index = columnIndex;
 
 					cell.ValueTextStyle = this.ValueTextStyle ?? cell.ValueTextStyle;
 					cell.ValueText = dataValueText;
