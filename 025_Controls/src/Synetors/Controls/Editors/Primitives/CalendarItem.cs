@@ -1051,9 +1051,9 @@ namespace Synetors.Controls.Editors.Primitives
 			}
 
 			if (needsEndDate)
-				this.Content = string.Format(CultureInfo.CurrentCulture.DateTimeFormat, format, this.StartDate, this.EndDate);
+				this.Content = string.Format(this.CalendarManager.DateTimeFormat, format, this.StartDate, this.EndDate);
 			else
-				this.Content = string.Format(CultureInfo.CurrentCulture.DateTimeFormat, format, this.StartDate);
+				this.Content = string.Format(this.CalendarManager.DateTimeFormat, format, this.StartDate);
 		}
 
 		// The class constructor registers this handler for IsEnabled, so it only ever receives
