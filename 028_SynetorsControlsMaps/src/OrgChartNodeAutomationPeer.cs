@@ -25,7 +25,7 @@ namespace Synetors.Controls.Maps
 		public OrgChartNodeAutomationPeer(OrgChartNodeControl owner)
 			: base(owner)
 		{
-			if (owner != null)
+			if (owner != null && owner.Node != null)
 			{
 				// Selection changes on the data node are forwarded to UI Automation listeners
 				// through this handler.
