@@ -145,6 +145,7 @@ namespace Synetors.Controls.Maps
 				if (node == this.OrgChart.RootNode && !context.IsPreview)
 					this.OrgChart.RootBounds = r2;
 
+				bool isCulled = false;
 				if (!context.IsPreview)
 				{
 					// Outside preview, a node is derendered when its subtree box misses the
@@ -152,10 +153,14 @@ namespace Synetors.Controls.Maps
 					if (!r.IntersectsWith(viewport) || r.GetArea() < 8.0)
 					{
 						this.NodesPanel.Derender(node);
+						isCulled = true;
 					}
 				}
 
-				this.NodesPanel.RenderElement(node, r2, context);
+				// The connector is drawn even to a culled node, so lines from a visible parent
+				// still run off the viewport's edge.
+				if (!isCulled)
+					this.NodesPanel.RenderElement(node, r2, context);
 				this.NodesPanel.ConnectToParent(node, context);
 
 				if ( !node.AreChildrenVisible )
@@ -248,15 +253,20 @@ namespace Synetors.Controls.Maps
 				if (node == this.OrgChart.RootNode && !context.IsPreview)
 					this.OrgChart.RootBounds = r2;
 
+				bool isCulled = false;
 				if (!context.IsPreview)
 				{
 					if (!r.IntersectsWith(viewport) || r.GetArea() < 8.0)
 					{
 						this.NodesPanel.Derender(node);
+						isCulled = true;
 					}
 				}
 
-				this.NodesPanel.RenderElement(node, r2, context);
+				// The connector is drawn even to a culled node, so lines from a visible parent
+				// still run off the viewport's edge.
+				if (!isCulled)
+					this.NodesPanel.RenderElement(node, r2, context);
 				this.NodesPanel.ConnectToParent(node, context);
 
 				if ( !node.AreChildrenVisible )
