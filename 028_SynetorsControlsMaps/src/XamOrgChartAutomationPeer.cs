@@ -159,6 +159,10 @@ namespace Synetors.Controls.Maps
 			// selection yields an empty array.
 			foreach (OrgChartNode node in this.XamOrgChart.SelectedNodes)
 			{
+				if (node.Control == null)
+				{
+					continue;
+				}
 				AutomationPeer peer = UIElementAutomationPeer.FromElement(node.Control) ?? UIElementAutomationPeer.CreatePeerForElement(node.Control);
 				selection.Add(this.ProviderFromPeer(peer));
 			}
