@@ -88,10 +88,10 @@ namespace BRASATEC.Desktop.Wpf.Extensions
         /// <param name="foregroundColor">The foreground color.</param>
         public static bool HasEnoughContrast(this Color backgroundColor, Color foregroundColor)
         {
-            // Both limits are strict and apply to the signed brightness value, so this passes only
-            // for a background brighter than the text. White on black gives 255 > 125 and 765 >
-            // 500, so true.
-            return CalculateBrightnessDifference(backgroundColor, foregroundColor) > 125
+            // Both limits are strict and apply to the size of the brightness difference, so either
+            // the background or the text may be the brighter one. White on black gives 255 > 125
+            // and 765 > 500, so true.
+            return Math.Abs(CalculateBrightnessDifference(backgroundColor, foregroundColor)) > 125
                    && CalculateHueDifference(backgroundColor, foregroundColor) > 500;
         }
 
@@ -130,7 +130,7 @@ namespace BRASATEC.Desktop.Wpf.Extensions
         /// <param name="foregroundColor">The foreground color.</param>
         public static bool HasEnoughContrast(this BrushColor backgroundColor, BrushColor foregroundColor)
         {
-            return CalculateBrightnessDifference(backgroundColor, foregroundColor) > 125
+            return Math.Abs(CalculateBrightnessDifference(backgroundColor, foregroundColor)) > 125
                    && CalculateHueDifference(backgroundColor, foregroundColor) > 500;
         }
     }
