@@ -45,14 +45,14 @@ namespace Synetors.Controls.Schedules.XamGanttDesign
         {
             // Project and the view provider base get the same reduced property list, hiding
             // inherited UI properties along with DataContext and Style.
-            DesignMetadataHelper.AddCallback(builder, "Project", b =>
+            DesignMetadataHelper.AddCallback(builder, "Synetors.Controls.Schedules.Project", b =>
                 {
                     DesignTimeHelper.HideInheritedUIProperties(b, false);
                     DesignTimeHelper.HideProperty(b, "DataContext");
                     DesignTimeHelper.HideProperty(b, "Style");
                 });
 
-            DesignMetadataHelper.AddCallback(builder, "ProjectViewProviderBase", b =>
+            DesignMetadataHelper.AddCallback(builder, "Synetors.Controls.Schedules.ProjectViewProviderBase", b =>
                 {
                     DesignTimeHelper.HideInheritedUIProperties(b, false);
                     DesignTimeHelper.HideProperty(b, "DataContext");
@@ -91,9 +91,9 @@ namespace Synetors.Controls.Schedules.XamGanttDesign
             // A single converter attribute instance is shared by the three settings types, so each
             // of them expands as nested properties in the grid.
             TypeConverterAttribute converterAttr = new TypeConverterAttribute(typeof(ExpandableObjectConverter));
-            DesignMetadataHelper.AddCustomAttributes(builder, "ProjectSettings", converterAttr);
-            DesignMetadataHelper.AddCustomAttributes(builder, "ProjectViewSettings", converterAttr);
-            DesignMetadataHelper.AddCustomAttributes(builder, "ProjectColumnSettings", converterAttr);
+            DesignMetadataHelper.AddCustomAttributes(builder, "Synetors.Controls.Schedules.ProjectSettings", converterAttr);
+            DesignMetadataHelper.AddCustomAttributes(builder, "Synetors.Controls.Schedules.ProjectViewSettings", converterAttr);
+            DesignMetadataHelper.AddCustomAttributes(builder, "Synetors.Controls.Schedules.ProjectColumnSettings", converterAttr);
 
 
         } // AddCustomAttributes
