@@ -105,6 +105,9 @@ namespace Synetors.Controls.Schedules.XamGanttDesign
                     {
                         requestStream.Write(bytes, 0, bytes.Length);
                     }
+                    using (WebResponse webResponse = webRequest.GetResponse())
+                    {
+                    }
                 }
                 if (logging) Log("End: " + ((RequestData)stateInfo).Who.FullName);
             }
