@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -63,7 +64,11 @@ namespace Synetors.Controls.Barcodes
                 currentCode = SetC;
                 converted += currentCode;
                 if (ucc)
+                {
                     converted += Fnc1Code; // UCC-128 code
+                    if (curChar == Fnc1Char)
+                        index++;
+                }
 
                 ConvertDigitsForSetC(code, ref converted, ref index, 2);
             }
@@ -137,7 +142,9 @@ namespace Synetors.Controls.Barcodes
                     if (code.Length < i)
                         break;
 
-                    int ai = int.Parse(code.Substring(0, i), CultureInfoHelper.CultureToUse);
+                    int ai;
+                    if (!int.TryParse(code.Substring(0, i), NumberStyles.Integer, CultureInfoHelper.CultureToUse, out ai))
+                        break;
                     if (Gs1Helper.AIs.ContainsKey(ai))
                     {
                         length = Gs1Helper.AIs[ai];
