@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Synetors.Controls.Barcodes
 {
@@ -108,7 +109,7 @@ namespace Synetors.Controls.Barcodes
                 encode[0] |= (byte)((((ai + 1) & 1) << 4) | (ai > 13 ? 8 : 0));
             }
 
-            if ((encode[0] & 0x71) == 0x30)
+            if ((encode[0] & 0x78) == 0x30)
             {
                 // Same two bits in the lowest positions, for the header whose masked bits equal
                 // 0x30. The masks are tested in order, so a header matched above is not retouched
@@ -1108,12 +1109,16 @@ namespace Synetors.Controls.Barcodes
 
             if ((code.Length >= 16) && code.StartsWith("01", StringComparison.CurrentCultureIgnoreCase))
             {
-                // Parsed before the format checks. A substring that is not a number throws here
-                // even if no weight form applies.
-                long refVal = long.Parse(string.IsNullOrEmpty(substr) ? "0" : substr, CultureInfoHelper.CultureToUse);
+                // Parsed before the format checks. A substring that is not a number matches no
+                // weight form.
+                long refVal;
+                if (!long.TryParse(string.IsNullOrEmpty(substr) ? "0" : substr, NumberStyles.Integer, CultureInfoHelper.CultureToUse, out refVal))
+                {
+                    refVal = long.MaxValue;
+                }
 
                 // GTIN with all of 310X coding in AI syntax
-                if ((code[2] == '9') && (code.Length == 26) && (code[16] == '3') && (code[17] == '1') && (code[18] == '0') && (code[19] == '3') && (refVal <= 32767))
+                if ((code[2] == '9') && (code.Length == 27) && (code[16] == '3') && (code[17] == '1') && (code[18] == '0') && (code[19] == '3') && (refVal <= 32767))
                 {
                     this.errorOccurred |= Gs1DataBarAlgorithm.PutBits(ref bitField, iBit, 4, 4);
                     iBit = iBit + 4;
@@ -1125,7 +1130,7 @@ namespace Synetors.Controls.Barcodes
                     iBit = iBit + 15;
                     iStr = iStr + 11;
                 }
-                else if ((code[2] == '9') && (code.Length == 26) && (code[16] == '3') && (code[17] == '2') && (code[18] == '0') && (code[19] == '2') && (refVal <= 9999))
+                else if ((code[2] == '9') && (code.Length == 27) && (code[16] == '3') && (code[17] == '2') && (code[18] == '0') && (code[19] == '2') && (refVal <= 9999))
                 {
                     // GTIN plus 3202 with value <= 9999
                     this.errorOccurred |= Gs1DataBarAlgorithm.PutBits(ref bitField, iBit, 4, 5);
@@ -1136,7 +1141,7 @@ namespace Synetors.Controls.Barcodes
                     iBit = iBit + 15;
                     iStr = iStr + 11;
                 }
-                else if ((code[2] == '9') && (code.Length == 26) && (code[16] == '3') && (code[17] == '2') && (code[18] == '0') && (code[19] == '3') && (refVal <= 22767))
+                else if ((code[2] == '9') && (code.Length == 27) && (code[16] == '3') && (code[17] == '2') && (code[18] == '0') && (code[19] == '3') && (refVal <= 22767))
                 {
                     // GTIN plus 3203 with value <= 22767
                     this.errorOccurred |= Gs1DataBarAlgorithm.PutBits(ref bitField, iBit, 4, 5);
@@ -1180,7 +1185,7 @@ namespace Synetors.Controls.Barcodes
                 else
                 {
                     // GTIN followed by weight and (possibly) date
-                    if ((code[2] == '9') && (code.Length == 26) && (code[16] == '3'))
+                    if ((code[2] == '9') && (code.Length == 27) && (code[16] == '3'))
                     {
                         if ((code[17] == '1') || (code[17] == '2'))
                         {
@@ -1209,7 +1214,7 @@ namespace Synetors.Controls.Barcodes
                         }
                     }
 
-                    if ((code[2] == '9') && (code.Length == 34) && (code[16] == '3'))
+                    if ((code[2] == '9') && (code.Length == 35) && (code[16] == '3'))
                     {
                         if ((code[17] == '1') || (code[17] == '2'))
                         {
