@@ -1628,7 +1628,7 @@ namespace Synetors.Controls.Barcodes
                     default:
                         break;
                 }
-                ptr += chars.Length;
+                ptr += sequence.BytesNumber[i];
             }
 
             return encoded;

@@ -35,6 +35,28 @@ namespace Synetors.Barcodes.Tests
             Assert.Equal(version == SizeVersion.Undefined ? 1 : (int)version, (modules.Length - 17) / 4);
         }
 
+        [Fact]
+        public void S117_EncodesGs1DataWithALiteralPercentInAMixedSymbol()
+        {
+            var barcode = new Settings { Data = "(10)50%OFF(21)Order-no.42", EncodingMode = EncodingMode.Undefined, Fnc1Mode = Fnc1Mode.Gs1 };
+
+            int[][] modules = new QRCodeEncoder(barcode).EncodeData();
+
+            var bits = new BitMatrix(modules.Length);
+            for (int x = 0; x < modules.Length; x++)
+            {
+                for (int y = 0; y < modules.Length; y++)
+                {
+                    if (modules[x][y] != 0)
+                    {
+                        bits[x, y] = true;
+                    }
+                }
+            }
+
+            Assert.Equal("1050%OFF\u001d21Order-no.42", new Decoder().decode(bits, null).Text);
+        }
+
         private class Settings : IQRCodeBarcode
         {
             public string Data { get; set; }
