@@ -12,6 +12,7 @@ namespace Synetors.Olap.Core
     public class PositionResolver<TKey, TSortKey> where TKey : class
     {
         int _registeredPositionsCount;
+        readonly object _syncRoot = new object();
         PositionItemInfo<TKey, TSortKey> _rootPositionInfo;
         TKey _rootTupleInfoKey;
         TKey _rootTupleInfoParentKey;
@@ -68,6 +69,8 @@ namespace Synetors.Olap.Core
                 positionItems[i] = hpositionItem.Position[i].Key;
 
             positionItems[indexInTheTuple] = hpositionItem.ParentKey;
+            if (HasUnregisterdPositions)
+                CompleteRegisterPositions();
             parentPositionIndex = RootPositionInfo.GetIndex(positionItems);
             if (parentPositionIndex == -1)
                 return null;
@@ -181,17 +184,20 @@ namespace Synetors.Olap.Core
 
             // Already registered positions are searched first. Registration continues only while
             // some positions remain unregistered.
-            if (_registeredPositionsCount > 0)
+            lock (_syncRoot)
             {
-                int positionIndex = GetPositionIndexImpl(position);
-                if (positionIndex > -1)
-                    return positionIndex;
+                if (_registeredPositionsCount > 0)
+                {
+                    int positionIndex = GetPositionIndexImpl(position);
+                    if (positionIndex > -1)
+                        return positionIndex;
 
-                if (_registeredPositionsCount == Positions.Count)
-                    return -1;
+                    if (_registeredPositionsCount == Positions.Count)
+                        return -1;
+                }
+
+                return RegisterAndGetPositionIndex(position);
             }
-
-            return RegisterAndGetPositionIndex(position);
         }
 
         /// <summary>
@@ -251,19 +257,22 @@ namespace Synetors.Olap.Core
         {
             bool isTotalOnlyScenario = lookupPosition == null;
             int positionIndex = -1;
-            for (int i = _registeredPositionsCount; i < Positions.Count; i++)
+            lock (_syncRoot)
             {
-                var position = Positions[i];
-                bool found = RootPositionInfo.AddChildObject(position, i, lookupPosition);
-                // Counted after insertion, so a later call resumes after this position.
-                _registeredPositionsCount++;
-                if (positionIndex == -1)
+                for (int i = _registeredPositionsCount; i < Positions.Count; i++)
                 {
-                    if (found)
+                    var position = Positions[i];
+                    bool found = RootPositionInfo.AddChildObject(position, i, lookupPosition);
+                    // Counted after insertion, so a later call resumes after this position.
+                    _registeredPositionsCount++;
+                    if (positionIndex == -1)
                     {
-                        positionIndex = i;
-                        if (!isTotalOnlyScenario)
-                            break;//else we want to execute the rest of the loop
+                        if (found)
+                        {
+                            positionIndex = i;
+                            if (!isTotalOnlyScenario)
+                                break;//else we want to execute the rest of the loop
+                        }
                     }
                 }
             }
