@@ -270,9 +270,8 @@ namespace Synetors.Olap
         /// </summary>
         public void WaitToLoad()
         {
-            // Reset comes before the wait, so a load that finished before this call will not
-            // release it. The caller blocks until the next completed load calls Set.
-            _waitToLoad.Reset();
+            // The event is reset when a load starts, so a load that finished before this call
+            // releases it at once. Otherwise the caller blocks until a completed load calls Set.
             _waitToLoad.WaitOne();
         }
 
@@ -319,6 +318,7 @@ namespace Synetors.Olap
         {
             if (_providerSimultaneouslyCalls == 0)
             {
+                _waitToLoad.Reset();
                 IsLoadingMembers = true;
                 this.DataProvider.LoadMembersCompleted += ProviderLoadMembersCompleted;
             }
@@ -425,11 +425,12 @@ namespace Synetors.Olap
                     {
                         // The one-shot handler unhooks itself first, so it runs at most once per
                         // request. If the load is cancelled, the pending search is dropped and
-                        // _hierarchyIsLoading stays true.
+                        // _hierarchyIsLoading is cleared so a later search requests it again.
                         DataProvider.LoadMembersCompleted -= loadCompletedHandler;
 
                         if (e.Cancelled)
                         {
+                            _hierarchyIsLoading = false;
                             ClearSelect();
                             return;
                         }
@@ -859,7 +860,7 @@ namespace Synetors.Olap
                     fill = true;
                 }
 
-                if (resultHierarchy != null)
+                if (resultHierarchy != null && resultHierarchy == Hierarchy)
                 {
                     FillFromHierarchyMembers(resultHierarchy);
                     fill = true;

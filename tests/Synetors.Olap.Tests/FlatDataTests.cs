@@ -114,6 +114,17 @@ namespace Synetors.Olap.Tests
             Assert.Equal(5.0, Convert.ToDouble(CellAt(result, "North", "Tea")));
         }
 
+        [Fact]
+        public void S34_WaitingForFilterMembersThatHaveLoadedReturns()
+        {
+            var region = (FilterViewModelBase)Pivot(Sales, "Sale", null, "North", "Tea").Rows[0];
+            region.LoadFilterMembersAsync();
+            Assert.False(region.IsLoadingMembers);
+            var waiter = new Thread(region.WaitToLoad) { IsBackground = true };
+            waiter.Start();
+            Assert.True(waiter.Join(TimeSpan.FromSeconds(10)));
+        }
+
         [Theory]
         [InlineData(AggregatorType.Sum, 5.0)]
         [InlineData(AggregatorType.Count, 2.0)]
