@@ -449,6 +449,9 @@ namespace Synetors.Olap
 					}
 				}
 				supportFilters.FilterExpressions = filterExpressions;
+
+				// Applied conditions now sit in the filters and count as existing ones.
+				this._newConditions.Clear();
 			}
 		} 
 		#endregion
