@@ -15,6 +15,9 @@ namespace Synetors.Olap
 		private readonly Dictionary<Type, List<Type[]>> _parts =
 			new Dictionary<Type, List<Type[]>>();
 
+		// Part types whose constructor arguments are currently being resolved.
+		private readonly HashSet<Type> _resolving = new HashSet<Type>();
+
 		/// <summary>
 		/// Adds a part to composition.
 		/// </summary>
@@ -115,17 +118,15 @@ namespace Synetors.Olap
 			}
 			foreach (var part in _parts)
 			{
-				if (partType.IsAssignableFrom(part.Key))
+				if (partType.IsAssignableFrom(part.Key) && !_resolving.Contains(part.Key))
 				{
 					var constructorInterfaceTypes = part.Value;
 					foreach (var connectors in constructorInterfaceTypes)
 					{
 						if (connectors == null) // default constructor w/o any parameters
 						{
-							// For a parameterless registration, a concrete requested class is
-							// instantiated directly rather than the registered key type.
-							if (partType.IsClass)
-								return Activator.CreateInstance(partType);
+							// For a parameterless registration, the registered key type is
+							// instantiated.
 							return Activator.CreateInstance(part.Key);						
 						}
 
@@ -136,17 +137,25 @@ namespace Synetors.Olap
 						if (constructorParameters.Length > parameters.Length)
 							continue; // wrong configuration.
 
-						for (int i = 0; i < connectors.Length; i++)
+						_resolving.Add(part.Key);
+						try
 						{
-							Type partInterface = connectors[i];
-							// Resolution is recursive, so a constructor argument may itself be a
-							// registered part built from the same parameters.
-							constructorParameters[i] = ResolveOlapPart(partInterface, parameters);
-							if (constructorParameters[i] == null)
+							for (int i = 0; i < connectors.Length; i++)
 							{
-								hasAbsentServices = true;
-								break;
+								Type partInterface = connectors[i];
+								// Resolution is recursive, so a constructor argument may itself be a
+								// registered part built from the same parameters.
+								constructorParameters[i] = ResolveOlapPart(partInterface, parameters);
+								if (constructorParameters[i] == null)
+								{
+									hasAbsentServices = true;
+									break;
+								}
 							}
+						}
+						finally
+						{
+							_resolving.Remove(part.Key);
 						}
 						if (!hasAbsentServices)
 						{
