@@ -275,7 +275,7 @@ namespace Synetors.Olap
 			// SuppressMessages is a shared flag, not a parameter; it stays set for the duration of
 			// every per-item insert below.
 			SuppressMessages = suppressMessages;
-			InsertRange(Count, collection);
+			InsertRangeInternal(Count, collection, suppressMessages);
 			// Reset is not in a finally block, so an exception during insertion leaves messages
 			// suppressed.
 			SuppressMessages = false;
@@ -299,11 +299,11 @@ namespace Synetors.Olap
 			// changing event.
 			if (!CancelCollectionChanging)
 			{
-				while (Count > 0)
+				for (int i = Count - 1; i >= 0; i--)
 				{
 					// Removes from the end through RemoveItem, so every item also raises its own
 					// changing and Remove events and can be vetoed one by one.
-					RemoveAt(Items.Count - 1);	
+					RemoveAt(i);
 				}
 
 				// These property and Reset notifications still go out even if some individual
@@ -376,18 +376,22 @@ namespace Synetors.Olap
 				T[] items = collection.ToArray<T>();
 				foreach (T value in items)
 				{
-					// Each item goes through InsertItem, so each can be vetoed separately; the
-					// index still advances even when an insert was cancelled.
-					InsertItem(index, value);
-					index++;
+					// Each item is inserted separately, so each can be vetoed; the index
+					// advances only when an insert took place.
+					int countBefore = Count;
+					InsertItemInternal(index, value, suppressMessages);
+					if (Count > countBefore)
+						index++;
 				}
 			}
 			else
 			{
 				foreach (T value in collection)
 				{
-					InsertItem(index, value);
-					index++;
+					int countBefore = Count;
+					InsertItemInternal(index, value, suppressMessages);
+					if (Count > countBefore)
+						index++;
 				}
 			}
 
@@ -446,9 +450,9 @@ namespace Synetors.Olap
 			// Smallest current index of any moved item; stays long.MaxValue if none of them are
 			// already in the collection.
 			long minIndex = long.MaxValue;
-			// Starts as the number of moved items and is reduced to the number that sit before the
-			// target index, i.e. how far the target shifts left once they are removed.
-			int itemsCount = items.Count<T>();
+			// Number of moved items already present that sit before the target index, i.e. how
+			// far the target shifts left once they are removed.
+			int itemsCount = 0;
 
 			foreach (T item in items)
 			{
@@ -457,9 +461,9 @@ namespace Synetors.Olap
 					int itemIndex = IndexOf(item);
 					
 					//Выясняем сколько айтемов находится до текущего индекса
-					if (itemIndex >= index)
+					if (itemIndex < index)
 					{
-						itemsCount--;
+						itemsCount++;
 					}
 
 					minIndex = Math.Min(minIndex, itemIndex);
@@ -481,11 +485,13 @@ namespace Synetors.Olap
 				// Items not already present are inserted too, so a swap can also add new items.
 				this.InsertRangeInternal(correctedIndex, items, suppressMessages);
 
+				SuppressMessages = suppressMessages;
 				OnPropertyChanged("Count");
 				OnPropertyChanged("Item[]");
 				// A single Reset follows the individual Remove and Add events, so listeners may
 				// see both.
 				OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+				SuppressMessages = false;
 			}
 		}
 

@@ -125,6 +125,14 @@ namespace Synetors.Olap.Tests
             Assert.True(waiter.Join(TimeSpan.FromSeconds(10)));
         }
 
+        [Fact]
+        public void S32_ItemsSwappedInWithANewOneLandBeforeTheTarget()
+        {
+            var items = new SwapCollection<string>(new[] { "a", "b", "c", "d" });
+            items.SwapItems(new[] { "b", "x" }, 3);
+            Assert.Equal(new[] { "a", "c", "b", "x", "d" }, items);
+        }
+
         [Theory]
         [InlineData(AggregatorType.Sum, 5.0)]
         [InlineData(AggregatorType.Count, 2.0)]
