@@ -361,7 +361,7 @@ namespace Synetors.Olap
         /// </summary>
         public void Destroy()
         {
-            if (_topConditionViewModelsNotifier.State.ContainsKey(SelectedLevel) && _topConditionViewModelsNotifier.State[SelectedLevel] == this)
+            if (SelectedLevel != null && _topConditionViewModelsNotifier.State.ContainsKey(SelectedLevel) && _topConditionViewModelsNotifier.State[SelectedLevel] == this)
             {
                 _topConditionViewModelsNotifier.State.Remove(SelectedLevel);
                 _topConditionViewModelsNotifier.Notify(this);
