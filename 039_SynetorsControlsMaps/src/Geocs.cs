@@ -12,6 +12,7 @@ namespace Synetors.Controls.Maps
 		/// </summary>
 		public Geocs()
 		{
+			this.Ellipsoid = new Ellipsoid(this.EllipsoidType);
 			this.Update();
 		}
 
