@@ -19,9 +19,8 @@ namespace Synetors.Controls.Maps
         /// <param name="pattern">A regular expression that the property value should match.</param>
         public IEnumerable<MapElement> this[string name, string pattern]
         {
-            // The string pattern is passed to the overload that tests string equality, not to the
-            // regex one. "Ab" matches only the exact text "Ab".
-            get { return this.FindElement(name, pattern); }
+            // The string pattern is made into a regular expression; a null pattern yields nothing.
+            get { return this.FindElement(name, null == pattern ? null : new Regex(pattern)); }
         }
 
         /// <summary>
@@ -30,9 +29,8 @@ namespace Synetors.Controls.Maps
         /// <param name="pattern">A string pattern against which to compare the name of each element.</param>
         public IEnumerable<MapElement> this[string pattern]
         {
-            // Matching is again an exact comparison on the "Name" property, despite this being a
-            // pattern parameter.
-            get { return this.FindElement("Name", pattern); }
+            // Matching is a regular-expression match on the "Name" property.
+            get { return this.FindElement("Name", null == pattern ? null : new Regex(pattern)); }
         }
 
         /// <summary>
@@ -87,7 +85,7 @@ namespace Synetors.Controls.Maps
         /// <code>
         /// void regionsList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         /// {
-        ///     foreach (Region r in regions.FindElement("Name", @"\w*, " + regionsList.SelectedItem.ToString() + @"$")) {
+        ///     foreach (Region r in regions.FindElement("Name", new Regex(@"\w*, " + regionsList.SelectedItem.ToString() + @"$"))) {
         ///         r.StrokeThickness = 2;
         ///         r.Fill = new SolidColorBrush(Color.FromArgb(128, 255, 128, 0));
         ///     }
