@@ -48,7 +48,7 @@ namespace Synetors.Controls.Maps
             {
                 // The destination must be creatable through a public parameterless constructor;
                 // see ConvertTo.
-                return destinationType == typeof(string) || typeof(ICollection<Point>).IsAssignableFrom(destinationType) || base.CanConvertTo(context, destinationType);
+                return destinationType == typeof(string) || (typeof(ICollection<Point>).IsAssignableFrom(destinationType) && destinationType.GetConstructor(Type.EmptyTypes) != null) || base.CanConvertTo(context, destinationType);
             }
 
             /// <summary>
@@ -71,9 +71,10 @@ namespace Synetors.Controls.Maps
                 if (value != null && typeof(ICollection<Point>).IsAssignableFrom(destinationType))
                 {
                     // GetConstructor returns null for a type without a public parameterless
-                    // constructor, such as an interface. Invoke would then throw a
-                    // NullReferenceException.
-                    ICollection<Point> polylineOut = destinationType.GetConstructor(Type.EmptyTypes).Invoke(null) as ICollection<Point>;
+                    // constructor, such as an interface. Such a type is passed on to the base
+                    // converter.
+                    ConstructorInfo ctor = destinationType.GetConstructor(Type.EmptyTypes);
+                    ICollection<Point> polylineOut = ctor != null ? ctor.Invoke(null) as ICollection<Point> : null;
                     if (polylineOut != null)
                     {
                         // The points are copied one by one, so the returned collection does not
@@ -88,7 +89,7 @@ namespace Synetors.Controls.Maps
 
                 // Anything else falls through to the base converter, which typically throws
                 // NotSupportedException.
-                return base.ConvertTo(value, destinationType);
+                return base.ConvertTo(context, culture, value, destinationType);
             }
 
             /// <summary>
@@ -106,6 +107,13 @@ namespace Synetors.Controls.Maps
                     string[] tokens = s.Split(' ');
 
                     return null;
+                }
+
+                if (value is IEnumerable<Point>)
+                {
+                    MapPolyline polyline = new MapPolyline();
+                    polyline.AddRange(value as IEnumerable<Point>);
+                    return polyline;
                 }
 
                 return base.ConvertFrom(context, culture, value);
