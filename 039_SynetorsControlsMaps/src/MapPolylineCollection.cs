@@ -60,7 +60,7 @@ namespace Synetors.Controls.Maps
                     return (value as MapPolylineCollection).ToString();
                 }
 
-                return base.ConvertTo(value, destinationType);
+                return base.ConvertTo(context, culture, value, destinationType);
             }
 
             /// <summary>
@@ -76,11 +76,13 @@ namespace Synetors.Controls.Maps
                 {
                     MapPolylineCollection polylines = new MapPolylineCollection();
                     string s = value as string;
-                    // A trailing separator leaves an empty final token, and that token is
-                    // converted like every other one.
+                    // A trailing separator leaves an empty final token, and blank tokens are
+                    // skipped.
                     string[] lines = s.Split(';');
                     foreach (string line in lines)
                     {
+                        if (line.Trim().Length == 0)
+                            continue;
                         // Each token goes through the MapPolyline type converter. Whatever that
                         // conversion returns is added to the collection, whether it is a polyline
                         // or null.
