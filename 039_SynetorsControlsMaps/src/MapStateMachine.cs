@@ -388,9 +388,9 @@ namespace Synetors.Controls.Maps
 					this.Map.OnElementHover(new MapElementHoverEventArgs(element));
 					break;
 				case MapStateTrigger.Element_MouseLeave:
-					// hover keeps the leaving element here, unlike in None, so a release after
-					// leaving still compares against it.
-					this.hover = element;
+					// hover is cleared on leave, as in None, so a release after leaving no
+					// longer matches the armed element.
+					this.hover = null;
 					this.Map.OnElementUnhover(new MapElementHoverEventArgs(element));
 					break;
 				case MapStateTrigger.Element_MouseLeftButtonUp:
@@ -522,6 +522,8 @@ namespace Synetors.Controls.Maps
 					// Reset the variable in case we get another move with a selection drag.
 					this._hasDragRect = false;
 
+					this.DispatcherTimer.Stop();
+
 					// Applied after the drag and zoom rectangles are cleared; a click without
 					// movement passes a zero-size rectangle.
 					this.Map.WindowRect = rect;
@@ -621,6 +623,8 @@ namespace Synetors.Controls.Maps
 						Math.Abs(this.anchor.X - point.X), Math.Abs(this.anchor.Y - point.Y));
 
 					this.Map.DragRect = Rect.Empty;
+
+					this.DispatcherTimer.Stop();
 
 					VisualStateManager.GoToState(viewport, MapViewport.IdleState, true);
 					return MapStateMachine.State.None;
