@@ -42,6 +42,7 @@ namespace Synetors.Controls.Maps
             this.Increment = 0.2;
             if (this.Timer.IsEnabled == false)
             {
+                this.CurrentProgress = 0;
                 this.Store();
                 this.Timer.Start();
             }
