@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
@@ -326,14 +327,14 @@ namespace Synetors.Controls.Maps
                     Map.ZoomRectChanged -= Map_ZoomRectChanged;
                     Map.DragRectChanged -= Map_DragRectChanged;
 
-                    this.MouseLeftButtonDown -= (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.MouseLeftButtonDown, Map, e); };
-                    this.MouseMove -= (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.MouseMove, Map, e); };
-                    this.MouseLeftButtonUp -= (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.MouseLeftButtonUp, Map, e); };
-                    this.MouseLeave -= (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.MouseLeave, Map, e); };
-                    this.MouseEnter -= (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.MouseEnter, Map, e); };
-                    this.MouseWheel -= (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.MouseWheel, Map, e); };
-                    this.KeyDown -= (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.KeyDown, Map, e); };
-                    this.KeyUp -= (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.KeyUp, Map, e); };
+                    this.MouseLeftButtonDown -= MapViewport_MouseLeftButtonDown;
+                    this.MouseMove -= MapViewport_MouseMove;
+                    this.MouseLeftButtonUp -= MapViewport_MouseLeftButtonUp;
+                    this.MouseLeave -= MapViewport_MouseLeave;
+                    this.MouseEnter -= MapViewport_MouseEnter;
+                    this.MouseWheel -= MapViewport_MouseWheel;
+                    this.KeyDown -= MapViewport_KeyDown;
+                    this.KeyUp -= MapViewport_KeyUp;
 
                     if (RootCanvas != null && Map.Layers != null)
                     {
@@ -378,14 +379,14 @@ namespace Synetors.Controls.Maps
 
                     // All mouse and key input is forwarded to the map's state machine with the map
                     // as the target.
-                    this.MouseLeftButtonDown += (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.MouseLeftButtonDown, Map, e); };
-                    this.MouseMove += (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.MouseMove, Map, e); };
-                    this.MouseLeftButtonUp += (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.MouseLeftButtonUp, Map, e); };
-                    this.MouseLeave += (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.MouseLeave, Map, e); };
-                    this.MouseEnter += (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.MouseEnter, Map, e); };
-                    this.MouseWheel += (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.MouseWheel, Map, e); };
-                    this.KeyDown += (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.KeyDown, Map, e); };
-                    this.KeyUp += (o, e) => { Map.StateMachine.Dispatch(MapStateTrigger.KeyUp, Map, e); };
+                    this.MouseLeftButtonDown += MapViewport_MouseLeftButtonDown;
+                    this.MouseMove += MapViewport_MouseMove;
+                    this.MouseLeftButtonUp += MapViewport_MouseLeftButtonUp;
+                    this.MouseLeave += MapViewport_MouseLeave;
+                    this.MouseEnter += MapViewport_MouseEnter;
+                    this.MouseWheel += MapViewport_MouseWheel;
+                    this.KeyDown += MapViewport_KeyDown;
+                    this.KeyUp += MapViewport_KeyUp;
                 }
             }
         }
@@ -790,6 +791,15 @@ namespace Synetors.Controls.Maps
                     windowAnimator.Start(this.Map.WindowCenter, this.Map.WindowScale);
             }
         }
+
+        private void MapViewport_MouseLeftButtonDown(object o, MouseButtonEventArgs e) { Map.StateMachine.Dispatch(MapStateTrigger.MouseLeftButtonDown, Map, e); }
+        private void MapViewport_MouseMove(object o, MouseEventArgs e) { Map.StateMachine.Dispatch(MapStateTrigger.MouseMove, Map, e); }
+        private void MapViewport_MouseLeftButtonUp(object o, MouseButtonEventArgs e) { Map.StateMachine.Dispatch(MapStateTrigger.MouseLeftButtonUp, Map, e); }
+        private void MapViewport_MouseLeave(object o, MouseEventArgs e) { Map.StateMachine.Dispatch(MapStateTrigger.MouseLeave, Map, e); }
+        private void MapViewport_MouseEnter(object o, MouseEventArgs e) { Map.StateMachine.Dispatch(MapStateTrigger.MouseEnter, Map, e); }
+        private void MapViewport_MouseWheel(object o, MouseWheelEventArgs e) { Map.StateMachine.Dispatch(MapStateTrigger.MouseWheel, Map, e); }
+        private void MapViewport_KeyDown(object o, KeyEventArgs e) { Map.StateMachine.Dispatch(MapStateTrigger.KeyDown, Map, e); }
+        private void MapViewport_KeyUp(object o, KeyEventArgs e) { Map.StateMachine.Dispatch(MapStateTrigger.KeyUp, Map, e); }
         #endregion Event Handling
 
         /// <summary>
