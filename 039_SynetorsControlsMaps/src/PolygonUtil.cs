@@ -24,7 +24,7 @@ namespace Synetors.Controls.Maps
             int pointCount = points.Count;
 
             // special case: this polygon is not even a triangle yet, fail early
-            if (pointCount < 4)
+            if (pointCount < 3)
                 return false;
 
 
