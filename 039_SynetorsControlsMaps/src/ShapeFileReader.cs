@@ -56,6 +56,8 @@ namespace Synetors.Controls.Maps
 			this.Layer = layer;
 			this.shpReader = null;
 			this.dbfReader = null;
+			this.isSHPReadCompleted = false;
+			this.isDBFReadCompleted = false;
 
 			if (this.Layer == null)
 			{
@@ -119,6 +121,10 @@ namespace Synetors.Controls.Maps
 				dbfClient.OpenReadCompleted += OpenReadDbfCompleted;
 				this.dbfClient.OpenReadAsync(new System.Uri(this.Uri + ".dbf", UriKind.RelativeOrAbsolute));
 			}
+			else
+			{
+				this.isDBFReadCompleted = true;
+			}
 
 			if (this.shpReader == null)
 			{
@@ -129,7 +135,11 @@ namespace Synetors.Controls.Maps
 			}
 			else
 			{
-				this.Import();
+				this.isSHPReadCompleted = true;
+				if (this.isDBFReadCompleted)
+				{
+					this.Import();
+				}
 			}
 		}
 
@@ -216,6 +226,7 @@ namespace Synetors.Controls.Maps
 				while (currentPosition < totalLength)
 				{
 					ShapefileRow s = ShapeFileUtil.ReadShape(header, shpFileBinaryReader, dbfReader);
+					currentPosition = shpFileBinaryReader.BaseStream.Position;
 					MapElement element = null;
 					switch (s.Type)
 					{
