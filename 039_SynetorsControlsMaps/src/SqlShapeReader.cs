@@ -115,14 +115,14 @@ namespace Synetors.Controls.Maps
         }
 
         /// <summary>
-        /// Any change that carries removed items, including a replace, rebuilds the whole layer
-        /// from the source; new items are then appended. On a replace the new items were already
-        /// part of the rebuild, so they can appear twice.
+        /// Any change that carries removed items, including a replace, or a reset rebuilds the whole
+        /// layer from the source; new items are appended only when nothing was removed, because a
+        /// rebuild already includes them.
         /// </summary>
         private void DataSource_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // for unloading
-            if (e.OldItems != null)
+            if (e.OldItems != null || e.Action == NotifyCollectionChangedAction.Reset)
             {
                 // Reload all elements from the data source
                 MapElementCollection meElements = this.GetMapElementsFromDataSource(this.DataSource);
@@ -133,7 +133,7 @@ namespace Synetors.Controls.Maps
             }
 
             // for adding new elements
-            if (e.NewItems != null)
+            if (e.NewItems != null && e.OldItems == null)
             {
                 // Only the added rows are converted here, but the shared min/max fields still grow
                 // with every point seen, so the bounds never shrink after removals.
@@ -189,7 +189,7 @@ namespace Synetors.Controls.Maps
                 {
                     throw new Exception(SR.GetString("SqlReader_InvalidDataMapping"));
                 }
-                dataAttribute = dictionaryData[dataColumnName].ToLower();
+                dataAttribute = dictionaryData[dataColumnName].ToLowerInvariant();
             }
             else
             {
@@ -201,7 +201,7 @@ namespace Synetors.Controls.Maps
                 {
                     throw new Exception(SR.GetString("SqlReader_InvalidDataMapping"));
                 }
-                dataAttribute = dataObject.ToString().ToLower();
+                dataAttribute = dataObject.ToString().ToLowerInvariant();
             }
             List<string> shapeList = this.ParseStringShape(dataAttribute);
             List<MapElement> newElementsList = new List<MapElement>();
@@ -270,7 +270,7 @@ namespace Synetors.Controls.Maps
         {
             if (currentElement is SymbolElement)
             {
-                currentElement.SymbolOrigin = this.ProjectToMap(currentElement.SymbolOrigin, projection, null);
+                currentElement.SymbolOrigin = this.ProjectToMap(currentElement.SymbolOrigin, projection, this.CoordinateSystem);
             }
 
             if (currentElement is SurfaceElement)
