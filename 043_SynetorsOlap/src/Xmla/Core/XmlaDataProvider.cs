@@ -245,8 +245,8 @@ namespace Synetors.Olap.Xmla.Core
             }
 
             var result = e.Result;
-            // When the response has no result, the task source is never completed, so a caller
-            // awaiting the task keeps waiting.
+            // When the response has no result, the task source is faulted, so a caller
+            // awaiting the task does not keep waiting.
             if (result != null)
             {
                 var arraySerializer = new ArraySerializer();
@@ -257,11 +257,15 @@ namespace Synetors.Olap.Xmla.Core
 
                 tcs.SetResult(collection);
             }
+            else
+            {
+                tcs.SetException(new InvalidOperationException("The response contained no result."));
+            }
         }
 
         /// <summary>
         /// This follows the same order as the discovery handler: error, then cancellation, then the
-        /// result. A null result leaves the task incomplete here as well.
+        /// result. A null result faults the task here as well.
         /// </summary>
         private void ExecuteAsyncCompleted<T>(IXmlTypeSerializer<T> ser, RequestCompletedEventArgs<ExecuteResponseResult> e, TaskCompletionSource<T> tcs)
         {
@@ -281,6 +285,10 @@ namespace Synetors.Olap.Xmla.Core
             {
                 T o = ser.Deserialize(e.Result.Return);
                 tcs.SetResult(o);
+            }
+            else
+            {
+                tcs.SetException(new InvalidOperationException("The response contained no result."));
             }
         }
 
