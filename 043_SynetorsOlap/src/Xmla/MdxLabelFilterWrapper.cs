@@ -69,11 +69,11 @@ namespace Synetors.Olap.Xmla
 
         /// <summary>
         /// Compares the current member's caption of the level's hierarchy with the first value;
-        /// other values are ignored here.
+        /// the second value is used only as the upper bound of Between and NotBetween.
         /// </summary>
         private string GetExpressionPart(LabelConditionExpression labelConditionExpression)
         {
-            string value = labelConditionExpression.Values[0];
+            string value = labelConditionExpression.Values[0].Replace("\"", "\"\"");
             string member = string.Format("{0}.CurrentMember.Member_Caption", labelConditionExpression.Level.ParentHierarchy.UniqueName);
 
             switch (labelConditionExpression.Condition)
@@ -85,13 +85,13 @@ namespace Synetors.Olap.Xmla
                 case LabelFilterCondition.BeginsWith:
                     // The prefix test cuts the caption to the value's length, e.g. value "Bik"
                     // gives Left(caption, 3) = "Bik".
-                    return string.Format("{4}({0}, {1}) {3} \"{2}\"", member, value.Length, value, "=", "Left");
+                    return string.Format("{4}({0}, {1}) {3} \"{2}\"", member, labelConditionExpression.Values[0].Length, value, "=", "Left");
                 case LabelFilterCondition.EndsWith:
-                    return string.Format("{4}({0}, {1}) {3} \"{2}\"", member, value.Length, value, "=", "Right");
+                    return string.Format("{4}({0}, {1}) {3} \"{2}\"", member, labelConditionExpression.Values[0].Length, value, "=", "Right");
                 case LabelFilterCondition.DoesNotBeginWith:
-                    return string.Format("{4}({0}, {1}) {3} \"{2}\"", member, value.Length, value, "<>", "Left");
+                    return string.Format("{4}({0}, {1}) {3} \"{2}\"", member, labelConditionExpression.Values[0].Length, value, "<>", "Left");
                 case LabelFilterCondition.DoesNotEndWith:
-                    return string.Format("{4}({0}, {1}) {3} \"{2}\"", member, value.Length, value, "<>", "Right");
+                    return string.Format("{4}({0}, {1}) {3} \"{2}\"", member, labelConditionExpression.Values[0].Length, value, "<>", "Right");
                 case LabelFilterCondition.GreaterThan:
                     return string.Format("{0} {2} \"{1}\"", member, value, ">");
                 case LabelFilterCondition.GreaterThanOrEquals:
@@ -101,10 +101,10 @@ namespace Synetors.Olap.Xmla
                 case LabelFilterCondition.LessThanOrEquals:
                     return string.Format("{0} {2} \"{1}\"", member, value, "<=");
                 case LabelFilterCondition.NotBetween:
-                    // These two return only the bare keyword with no operands.
-                    return "NOT BETWEEN";
+                    // These two compare the caption with the first and second values as bounds.
+                    return string.Format("NOT ({0} >= \"{1}\" AND {0} <= \"{2}\")", member, value, labelConditionExpression.Values[1].Replace("\"", "\"\""));
                 case LabelFilterCondition.Between:
-                    return "BETWEEN";
+                    return string.Format("({0} >= \"{1}\" AND {0} <= \"{2}\")", member, value, labelConditionExpression.Values[1].Replace("\"", "\"\""));
                 case LabelFilterCondition.Contains:
                     // Instr returns the 1-based position or 0, so greater than 0 means the caption
                     // contains the value and equal to 0 means it does not.
