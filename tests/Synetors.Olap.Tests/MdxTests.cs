@@ -36,5 +36,20 @@ namespace Synetors.Olap.Tests
                 "NON EMPTY", "{[Measures].[Amount]}", "DIMENSION PROPERTIES", "CHILDREN_CARDINALITY", ",PARENT_UNIQUE_NAME", "ON ROWS",
                 "FROM [Sales]", "WHERE ([Region].[Region].&[North])"), mdx);
         }
+
+        [Fact]
+        public void S38_RowsFilterStaysInTheQueryWhenTheColumnsFilterIsEmpty()
+        {
+            var slicer = new MdxSlicerAxis(new MdxSettings()) { ColumnsFilter = new MdxAxisFilterElement(), RowsFilter = new MdxAxisFilterElement() };
+            var regions = new MdxElementCollectionElement();
+            regions.AddElement(new MdxSingleElement("[Region].[Region].&[North]", "[Region].[Region].&[North]", 1));
+            regions.AddElement(new MdxSingleElement("[Region].[Region].&[South]", "[Region].[Region].&[South]", 1));
+            ((MdxAxisFilterElement)slicer.RowsFilter).AddFilterPart(regions);
+
+            string mdx = new MdxQueryBuilder().BuildMdxQuery(
+                Axis(0, "[Product].[Product].&[Tea]"), Axis(1, "[Region].[Region].Children"), slicer, new MdxCalculatedMembersCache(), "Sales");
+
+            Assert.Contains(slicer.RowsFilter.MdxExpression + " ON COLUMNS" + Environment.NewLine + "FROM [Sales]", mdx);
+        }
     }
 }

@@ -173,9 +173,9 @@ namespace Synetors.Olap.Xmla
 			// end up innermost and the row and column filters wrap them.
 			fromClause = GetFilterFromClause(fromClause, filterInfo.FiltersFilter);
 
-			if (filterInfo.ColumnsFilter != null)
+			if (filterInfo.ColumnsFilter != null && filterInfo.ColumnsFilter.FilterCollection.Count > 0)
 			{
-				// When a columns filter exists, the rows filter goes into the same subselect ON
+				// When a columns filter has entries, the rows filter goes into the same subselect ON
 				// ROWS; otherwise the rows filter alone is placed ON COLUMNS.
 				fromClause = GetFilterFromClause(fromClause, filterInfo.ColumnsFilter, filterInfo.RowsFilter);
 			}
