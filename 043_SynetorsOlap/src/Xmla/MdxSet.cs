@@ -249,9 +249,11 @@ namespace Synetors.Olap.Xmla
 		/// </returns>
 		public IMdxSet Clone()
 		{
-			// The clone is always a plain MdxSet, so the element-type rule of a subclass and
-			// MdxSettings are not carried over; the elements themselves are shared, not copied.
-			IMdxSet clone = new MdxSet();
+			// The clone keeps the runtime type, IsEnabled and MdxSettings of this set; the
+			// elements themselves are shared, not copied.
+			MdxSet clone = (MdxSet)MemberwiseClone();
+			clone._elementsList = new List<IMdxElement>();
+			clone._elements = new ReadOnlyCollection<IMdxElement>(clone._elementsList);
 
 			foreach (var element in this.Elements)
 			{
