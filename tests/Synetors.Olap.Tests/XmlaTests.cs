@@ -104,5 +104,16 @@ namespace Synetors.Olap.Tests
             var fault = Assert.IsAssignableFrom<FaultException>(executed.Error.GetBaseException());
             Assert.Contains("Missing", fault.Message);
         }
+
+        [Fact]
+        public void S40_CommandCancelledOnceRunsTheNextQuery()
+        {
+            var command = new XmlaCommand(_connection);
+            command.ExecuteCommandCancelAsync();
+            var executed = Wait<ExecuteCommandCompletedEventArgs>(h => command.ExecuteCommandCompleted += h,
+                () => command.ExecuteCommandAsync(Query(new Synetors.Olap.Data.Base.Cube("Sales", "Shop", "Sales", ""), "[Product].[Product].&[Milk]", "[Region].[Region].&[North]")));
+            Assert.False(executed.Cancelled);
+            Assert.Equal(7.0, executed.Result.Cells[0, 0].Value);
+        }
     }
 }

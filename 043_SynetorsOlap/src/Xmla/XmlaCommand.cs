@@ -250,11 +250,12 @@ namespace Synetors.Olap.Xmla
         /// <param name="connection"><see cref="XmlaConnection"/> to execute query within.</param>
         public virtual void ExecuteCommandAsync(IMdxQuery query, XmlaConnection connection)
         {
+            CancelPending = false;
             var mdx = GenerateCommand(query);
 
             // CancelPending is checked after the query text is built. A cancel requested before
-            // this point sends no request and raises no completed event. The flag is never reset,
-            // so later calls on this instance also return here.
+            // this point sends no request and raises no completed event. The flag is reset at the
+            // start of each call, so later calls on this instance run normally.
             if (CancelPending)
             {
                 return;
@@ -621,8 +622,8 @@ namespace Synetors.Olap.Xmla
             ResultAxis cA = this.GenerateAxis(columnAxis);
             ResultAxis rA = this.GenerateAxis(rowAxis);
 
-            // The grid is sized rows by columns from the converted axes. An empty axis gives a
-            // zero dimension, so cells[0, 0] below would throw.
+            // The grid is sized rows by columns from the converted axes. The shared empty axis
+            // holds one tuple, so neither dimension is zero.
             var cells = new ICell[rA.Tuples.Count, cA.Tuples.Count];
 
             // SlicerAxis is cast to MdxSlicerAxis, so any other slicer type throws here. Cell
