@@ -115,5 +115,15 @@ namespace Synetors.Olap.Tests
             Assert.False(executed.Cancelled);
             Assert.Equal(7.0, executed.Result.Cells[0, 0].Value);
         }
+
+        [Fact]
+        public void S40_FailedDimensionDiscoveryReportsItsError()
+        {
+            var provider = new XmlaDataProvider(_connection);
+            var cubes = Wait<LoadCubesCompletedEventArgs>(h => provider.LoadCubesCompleted += h, () => provider.LoadCubesAsync("Shop"));
+            _server.Dispose();
+            var loaded = Wait<AsyncCompletedEventArgs>(h => provider.LoadDimensionsCompleted += h, () => provider.LoadDimensionsAsync(cubes.Result.Cubes.Single()));
+            Assert.NotNull(loaded.Error);
+        }
     }
 }

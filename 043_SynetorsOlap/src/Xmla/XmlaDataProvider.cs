@@ -877,14 +877,14 @@ namespace Synetors.Olap.Xmla
         /// <summary>
         /// First step of the dimension load: it adds the dimensions and then starts the hierarchy
         /// discovery instead of raising the completed event. On failure or cancellation the chain
-        /// stops here and the event is raised with a null error.
+        /// stops here and the event is raised with the task's error.
         /// </summary>
         private void XmlaServiceDiscoverDimensionsCompleted(
             Task<IEnumerable<CoreData.Dimension>> task, Data.Xmla.SqlAnalysisServices2008.Cube cube)
             {
             if (task.IsFaulted || task.IsCanceled)
                 {
-                OnLoadDimensionsCompleted(new AsyncCompletedEventArgs(null, task.IsCanceled, cube));
+                OnLoadDimensionsCompleted(new AsyncCompletedEventArgs(task.Exception, task.IsCanceled, cube));
                 return;
                 }
 
@@ -967,14 +967,14 @@ namespace Synetors.Olap.Xmla
         #region Discover hierarchies
         /// <summary>
         /// Second step of the dimension load chain. On failure it ends the chain with
-        /// LoadDimensionsCompleted and a null error; on success it starts the level discovery.
+        /// LoadDimensionsCompleted and the task's error; on success it starts the level discovery.
         /// </summary>
         private void XmlaServiceDiscoverHierarchiesCompleted(
             Task<IEnumerable<CoreData.Hierarchy>> task, Data.Xmla.SqlAnalysisServices2008.Cube cube)
             {
             if (task.IsFaulted || task.IsCanceled)
                 {
-                OnLoadDimensionsCompleted(new AsyncCompletedEventArgs(null, task.IsCanceled, cube));
+                OnLoadDimensionsCompleted(new AsyncCompletedEventArgs(task.Exception, task.IsCanceled, cube));
                 return;
                 }
 
