@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;
+using System.Xml.Linq;
 using Synetors.Olap.Data;
 using Synetors.Olap.Xmla;
 using XmlaStandIn;
@@ -124,6 +125,17 @@ namespace Synetors.Olap.Tests
             _server.Dispose();
             var loaded = Wait<AsyncCompletedEventArgs>(h => provider.LoadDimensionsCompleted += h, () => provider.LoadDimensionsAsync(cubes.Result.Cubes.Single()));
             Assert.NotNull(loaded.Error);
+        }
+
+        [Fact]
+        public void S39_DiscoverRestrictionsAreSentInTheXmlaNamespace()
+        {
+            XNamespace xmla = "urn:schemas-microsoft-com:xml-analysis";
+            var method = new XmlaSoapMethodDiscover("MDSCHEMA_CUBES");
+            method.Restrictions.Add("CATALOG_NAME", "Shop");
+            method.Construct(XNamespace.Get("http://schemas.xmlsoap.org/soap/envelope/"));
+            XElement restrictionList = method.Parameters.Single(p => p.Name == xmla + "Restrictions").Element(xmla + "RestrictionList");
+            Assert.Equal("Shop", (string)restrictionList.Element(xmla + "CATALOG_NAME"));
         }
     }
 }

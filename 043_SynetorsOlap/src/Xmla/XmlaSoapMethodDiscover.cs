@@ -106,9 +106,8 @@ namespace Synetors.Olap.Xmla
             }
             foreach (KeyValuePair<string, object> pair in _restrictions)
             {
-                // Restriction elements go in the empty namespace, unlike properties, which go in
-                // the XMLA namespace.
-                restrictionList.Add(new XElement(XName.Get(pair.Key, ""), pair.Value));
+                // Restriction elements go in the XMLA namespace, like properties.
+                restrictionList.Add(new XElement(XName.Get(pair.Key, "urn:schemas-microsoft-com:xml-analysis"), pair.Value));
             }
             
             // Parameters are emitted in the order RequestType, Restrictions, Properties, matching
