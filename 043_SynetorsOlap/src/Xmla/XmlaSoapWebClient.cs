@@ -249,9 +249,9 @@ namespace Synetors.Olap.Xmla
 
                         // GET SESSION ID
                         Session session = null; ;
-                        // The lookup is made directly on the document root, so it finds the
-                        // element only when Session is itself the root.
-                        XElement sessionElement = inputDoc.Element(XName.Get("Session", "urn:schemas-microsoft-com:xml-analysis"));
+                        // The Session element is looked up in the SOAP header of the envelope.
+                        XElement soapHeader = soapEnvelope.Element(XName.Get("Header", "http://schemas.xmlsoap.org/soap/envelope/"));
+                        XElement sessionElement = (soapHeader == null) ? null : soapHeader.Element(XName.Get("Session", "urn:schemas-microsoft-com:xml-analysis"));
                         if (sessionElement != null)
                         {
                             XmlSerializer serializer = new XmlSerializer(typeof(Session));
