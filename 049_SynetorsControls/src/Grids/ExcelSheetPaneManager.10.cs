@@ -588,9 +588,9 @@ namespace Synetors.Controls.Grids
         {
             if (ws.IsProtected)
             {
-                // endCol is MaxCount itself, not MaxCount - 1 as used for endRow below. Each range
+                // endCol is MaxCount - 1, as is endRow below. Each range
                 // helper is given these as inclusive ends.
-                int startCol = 0, endCol = ws.Columns.MaxCount;
+                int startCol = 0, endCol = ws.Columns.MaxCount - 1;
                 LockedEditRangeInfoForWorksheet lockedWorksheetInfo = lockedRangeInfo != null ? lockedRangeInfo.GetWorksheetInfo(ws) : null;
 
                 foreach (Range<int> rowRange in selection.SelectedRows)
@@ -661,8 +661,8 @@ namespace Synetors.Controls.Grids
                 int rowIndex = row.Index;
 
                 // A gap before this allocated row means rows
-                // expectedRowAfterUnallocated..rowIndex-1 have no row object. The counter is not
-                // advanced here, so the check after the loop also sees the shortfall.
+                // expectedRowAfterUnallocated..rowIndex-1 have no row object. The counter then
+                // moves past this row, so later gaps are registered from the right start.
                 if (expectedRowAfterUnallocated != rowIndex)
                 {
                     // any rows that are not allocated should be checked to see if they are covered by any
@@ -672,6 +672,7 @@ namespace Synetors.Controls.Grids
 
                     // mark so we go through the column blocks
                     hasUnallocated = true;
+                    expectedRowAfterUnallocated = rowIndex + 1;
                 }
                 else
                 {
