@@ -637,9 +637,9 @@ namespace Synetors.Controls.Grids {
                             false);
 
                         bool visible = false;
-                        // The upper bound is exclusive, so the last used column is not auto-fitted
+                        // The upper bound is inclusive, so the last used column is auto-fitted
                         // here.
-                        for (int i = usedRange.FirstColumnIndex; i < usedRange.LastColumnIndex; i++) {
+                        for (int i = usedRange.FirstColumnIndex; i <= usedRange.LastColumnIndex; i++) {
                             var column = columns[i];
                             
                             column.Width = column.CalculateAutoFitWidth(usedRange.FirstRowIndex, usedRange.LastRowIndex, context, ref visible);
