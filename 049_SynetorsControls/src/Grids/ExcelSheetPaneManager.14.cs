@@ -338,7 +338,7 @@ namespace Synetors.Controls.Grids
                 }
                 else
                 {
-                    data.Rotation = 0;
+                    fmt.SetRotation(0, true, changedOption);
                     indent = 0;
                 }
 
@@ -406,7 +406,7 @@ namespace Synetors.Controls.Grids
 
                         for (int j = i + 1; j < rangesToProcess.Length; j++)
                         {
-                            if (range.Contains(rangesToProcess[j]))
+                            if (rangesToProcess[j].Contains(range))
                             {
                                 contained = true;
                                 break;
