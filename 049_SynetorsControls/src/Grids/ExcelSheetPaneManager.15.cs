@@ -75,10 +75,10 @@ namespace Synetors.Controls.Grids
 				}
 				else
 				{
-					// Starting from Default rather than None, so the flags below combine with a
-					// value that is not None.
-					if (currentBorder == Synetors.Documents.Excel.DiagonalBorders.None)
-						currentBorder = Synetors.Documents.Excel.DiagonalBorders.Default;
+					// Starting from None rather than Default, so the flags below combine with a
+					// value that is not Default.
+					if (currentBorder == Synetors.Documents.Excel.DiagonalBorders.Default)
+						currentBorder = Synetors.Documents.Excel.DiagonalBorders.None;
 
 					// Note that _hasDiagonalUp adds DiagonalDown and _hasDiagonalDown adds
 					// DiagonalUp; the pairing is crossed as written.
