@@ -41,7 +41,7 @@ namespace Synetors.Controls.Grids
             double num2 = num1 > relativeOffset1 + (relativeOffset2 - relativeOffset1) / 2.0 ? relativeOffset2 : relativeOffset1;
             // After snapping, a split under one pixel, or one at or past the available extent,
             // cancels the split and returns 0.
-            if (num2 < 1.0 || num2 >= maxAvailableExtent)
+            if (num2 < 1.0 || num2 * this.ZoomLevel >= maxAvailableExtent)
               return 0;
             // The snapped offset is scaled back by the zoom and the header extent is added,
             // because the result is measured from the control edge and not from the cell area.
