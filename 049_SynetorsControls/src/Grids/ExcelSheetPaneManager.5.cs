@@ -387,14 +387,12 @@ namespace Synetors.Controls.Grids
 				{
 					int? currentLastVisibleRow = null;
 
-					//the row after our first visible row. if we are past our range then stop looping. the next visible row was not within our range.
+					//the row after our first visible row. if we are past our range then there is no row left to search.
 					int subsequentRow = firstVisibleRow.Value + 1;
-					// A visible row at the last row of the range is never emitted, because the
-					// loop stops before the column runs are added.
-					if (subsequentRow > lastRow)
-						break;
-
+					// A visible row at the last row of the range has no row after it to search,
+					// so it forms a band on its own.
 					// search for next hidden row after the first visible row to see if we have a visible range.
+					if (subsequentRow <= lastRow)
 					foreach (WorksheetRow visibleRow in rows.GetItemsInRange(firstVisibleRow.Value + 1, lastRow))
 					{
 						if (visibleRow.Hidden)
@@ -421,8 +419,9 @@ namespace Synetors.Controls.Grids
 								// When rows are hidden by default, the band grows only through
 								// consecutive created visible rows; a gap of uncreated, and so
 								// hidden, rows ends it.
-								if (currentLastVisibleRow != visibleRow.Index - 1 || currentLastVisibleRow == null)
+								if (visibleRow.Index != (currentLastVisibleRow ?? firstVisibleRow.Value) + 1)
 									break;
+								currentLastVisibleRow = visibleRow.Index;
 							}
 						}
 					}
