@@ -256,6 +256,8 @@ namespace Synetors.Controls.Grids
                 navigationType, unlockedOnly, effectiveRange))
                 return startingCell;
 
+            SpreadsheetCell originalStartingCell = startingCell;
+
             do
             {
                 SpreadsheetCell? adjacentCell = this.GetAdjacentCellImpl(startingCell, direction, navigationType, range, unlockedOnly);
@@ -280,10 +282,11 @@ namespace Synetors.Controls.Grids
                             if (minRow == null && navigationRange == null)
                                 minRow = this.GetFirstVisibleRow(effectiveRange.FirstRow, startingCell.Row, _worksheet);
 
-                            // Returns null once the wrap comes back to the row it started in at or
-                            // before the first column. Without this, a sheet with no matching cell
-                            // would loop forever.
-                            if (minRow == null || (minRow == startingCell.Row && startingCell.Column <= effectiveRange.FirstColumn))
+                            // Returns null once the row it started in has been searched from the
+                            // first column. Without this, a sheet with no matching cell would loop
+                            // forever.
+                            if (minRow == null || (minRow == originalStartingCell.Row && originalStartingCell.Column <= effectiveRange.FirstColumn)
+                                || (startingCell.Row == originalStartingCell.Row && startingCell.Column < originalStartingCell.Column))
                                 return null;
 
                             startingCell = new SpreadsheetCell(minRow.Value, effectiveRange.FirstColumn);
@@ -295,7 +298,8 @@ namespace Synetors.Controls.Grids
                             if (maxRow == null && navigationRange == null)
                                 maxRow = this.GetLastVisibleRow(startingCell.Row, effectiveRange.LastRow);
 
-                            if (maxRow == null || (maxRow == startingCell.Row && startingCell.Column >= effectiveRange.LastColumn))
+                            if (maxRow == null || (maxRow == originalStartingCell.Row && originalStartingCell.Column >= effectiveRange.LastColumn)
+                                || (startingCell.Row == originalStartingCell.Row && startingCell.Column > originalStartingCell.Column))
                                 return null;
 
                             startingCell = new SpreadsheetCell(maxRow.Value, effectiveRange.LastColumn);
@@ -307,7 +311,8 @@ namespace Synetors.Controls.Grids
                             if (minColumn == null && navigationRange == null)
                                 minColumn = this.GetFirstVisibleColumn(effectiveRange.FirstColumn, startingCell.Column, _worksheet);
 
-                            if (minColumn == null || (minColumn == startingCell.Column && startingCell.Row <= effectiveRange.FirstRow))
+                            if (minColumn == null || (minColumn == originalStartingCell.Column && originalStartingCell.Row <= effectiveRange.FirstRow)
+                                || (startingCell.Column == originalStartingCell.Column && startingCell.Row < originalStartingCell.Row))
                                 return null;
 
                             startingCell = new SpreadsheetCell(effectiveRange.FirstRow, minColumn.Value);
@@ -319,7 +324,8 @@ namespace Synetors.Controls.Grids
                             if (maxColumn == null && navigationRange == null)
                                 maxColumn = this.GetLastVisibleColumn(startingCell.Column, effectiveRange.LastColumn);
 
-                            if (maxColumn == null || (maxColumn == startingCell.Column && startingCell.Row >= effectiveRange.LastRow))
+                            if (maxColumn == null || (maxColumn == originalStartingCell.Column && originalStartingCell.Row >= effectiveRange.LastRow)
+                                || (startingCell.Column == originalStartingCell.Column && startingCell.Row > originalStartingCell.Row))
                                 return null;
 
                             startingCell = new SpreadsheetCell(effectiveRange.LastRow, maxColumn.Value);
@@ -407,7 +413,7 @@ namespace Synetors.Controls.Grids
 
                             rowIndex = nextCell.Value.Row;
                             columnIndex = nextCell.Value.Column;
-                        } while (valuePresent == false || table == null);
+                        } while (true);
 
                     return new SpreadsheetCell(rowIndex, columnIndex);
             }
