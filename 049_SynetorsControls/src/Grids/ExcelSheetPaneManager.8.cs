@@ -577,15 +577,14 @@ namespace Synetors.Controls.Grids
             WorksheetItemPosition colFirst = _worksheet.GetColumnPosition(range.FirstColumn);
             WorksheetItemPosition colLast = _worksheet.GetColumnPosition(range.LastColumn);
 
-            // Offsets and End values are cumulative from the sheet origin. Adding colFirst.Offset
-            // here, instead of subtracting it, enlarges the size whenever the range does not start
-            // at 0.
-            double width = colLast.End + colFirst.Offset;
+            // Offsets and End values are cumulative from the sheet origin. Subtracting
+            // colFirst.Offset here gives the size of the range alone, wherever it starts.
+            double width = colLast.End - colFirst.Offset;
 
             WorksheetItemPosition rowFirst = _worksheet.GetRowPosition(range.FirstRow);
             WorksheetItemPosition rowLast = _worksheet.GetRowPosition(range.LastRow);
 
-            double height = rowLast.End + rowFirst.Offset;
+            double height = rowLast.End - rowFirst.Offset;
 
             return new Size(width, height);
         }
