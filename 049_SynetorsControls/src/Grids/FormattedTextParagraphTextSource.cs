@@ -198,7 +198,7 @@ namespace Synetors.Controls.Grids
 
                     // Only the first line break in each formatting run is turned into a paragraph
                     // end.
-                    lastCreatedRunEnd = firstCharIndex + indexOfLineEnd + newLine;
+                    lastCreatedRunEnd = indexOfLineEnd + newLine;
                 }
             }
 
@@ -206,7 +206,7 @@ namespace Synetors.Controls.Grids
             _length = unformattedString.Length;
 
             // create a run for the stuff left over
-            if (lastCreatedRunEnd < _length - 1)
+            if (lastCreatedRunEnd < _length)
             {
                 _runs.Add(new TextCharacters(unformattedString, lastCreatedRunEnd,
                                 _length - lastCreatedRunEnd,
