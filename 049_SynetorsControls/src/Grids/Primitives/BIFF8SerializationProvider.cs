@@ -68,10 +68,10 @@ namespace Synetors.Controls.Grids.Primitives
                 if (str.StartsWith("R", StringComparison.CurrentCultureIgnoreCase) ||
                     str.StartsWith("C", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    int r1 = 0;
-                    int r2 = 0;
-                    short c1 = 0;
-                    short c2 = 0;
+                    int r1 = -1;
+                    int r2 = -1;
+                    short c1 = -1;
+                    short c2 = -1;
                     Utilities.ParseR1C1RegionAddress(str, workbookReferenceStyle, null, 0, ref r1, ref c1, ref r2, ref c2);
 
                     // A region parsed in full counts only when both corners fit the legacy grid
@@ -118,6 +118,11 @@ namespace Synetors.Controls.Grids.Primitives
                             }
                         }
 
+                        if (r_0 < 0 || r_0 >= 65536 || r_1 < 0 || r_1 >= 65536)
+                        {
+                            continue;
+                        }
+
                         return base.GetPreferredLoadFormat(context);
                     }
                     else if (str.StartsWith("C", StringComparison.CurrentCultureIgnoreCase))
@@ -148,7 +153,12 @@ namespace Synetors.Controls.Grids.Primitives
                             }
                         }
 
-                        // Whole-column references are accepted without any bounds check.
+                        // Whole-column references are accepted only within the legacy column limit.
+                        if (c_0 < 0 || c_0 >= 256 || c_1 < 0 || c_1 >= 256)
+                        {
+                            continue;
+                        }
+
                         return base.GetPreferredLoadFormat(context);
                     }
                 }
