@@ -902,8 +902,8 @@ namespace Synetors.Controls.Grids.Primitives {
 				CellFormatValue preventValueCopying = formatPropertiesToCopyForWs;
 				// The locked state is not changed on a protected target sheet.
 				if (wsTarget.IsProtected) preventValueCopying &= ~CellFormatValue.IsLocked;
-				// Formatting is processed whenever any format property or font is wanted.
-				Boolean copyStyle = (preventValueCopying != 0) || includeFont;
+				// Formatting is processed whenever any format property, font or style is wanted.
+				Boolean copyStyle = (preventValueCopying != 0) || includeFont || includeStyle;
 				// The finally block restores the sheet's original
 				// PreventImplicitSetCellValueChanges even if the copy throws.
 				try {
@@ -948,7 +948,7 @@ namespace Synetors.Controls.Grids.Primitives {
 							WorksheetColumnBlock blockSource = null, blockTarget = null;
 							for (Int32 j = destRegion.FirstColumnIndex; j <= destRegion.LastColumnIndex; j++) {
 								Int32 iSource = regionMap.GetColumn(j - destMinCol);
-								if (blockSource == null || iSource > blockSource.LastColumnIndex) blockSource = wsSource.GetColumnBlock((Int16)iSource);
+								if (blockSource == null || !blockSource.ContainsColumn((Int16)iSource)) blockSource = wsSource.GetColumnBlock((Int16)iSource);
 								Int32 widthSource = blockSource.Width;
 								// A negative width means the block uses the sheet's default width.
 								// Both sides are compared after resolving it, and columns are
