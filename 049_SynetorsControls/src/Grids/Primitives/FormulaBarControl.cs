@@ -383,9 +383,10 @@ namespace Synetors.Controls.Grids.Primitives
 		/// <param name="formulaBarControl">The associated <see cref="FormulaBarControl"/>.</param>
 		protected internal virtual void Initialize(FormulaBarControl formulaBarControl)
 		{
-			// Calling again with the same control does nothing, so repeated Initialize calls are
+			// Calling again with the same control and spreadsheet does nothing, so repeated Initialize calls are
 			// cheap.
-			if (_formulaBarControl == formulaBarControl)
+			if (_formulaBarControl == formulaBarControl &&
+				(null == formulaBarControl || _spreadsheetControl == formulaBarControl.SpreadsheetControl))
 			{
 				return;
 			}
