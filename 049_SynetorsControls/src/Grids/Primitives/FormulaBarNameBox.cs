@@ -226,9 +226,12 @@ namespace Synetors.Controls.Grids.Primitives
 			// Also drops the NameBoxValue binding, so later value changes do not reach this combo.
 			BindingOperations.ClearAllBindings(this);
 
-			_nameBoxCombo.ItemsSource = null;
-            _nameBoxCombo.KeyDown -= new KeyEventHandler(this.OnNameBoxComboKeyDown);
-			_nameBoxCombo.DropDownClosed -= new EventHandler(OnNameBoxComboDropDownClosed);
+			if (null != _nameBoxCombo)
+			{
+				_nameBoxCombo.ItemsSource = null;
+				_nameBoxCombo.KeyDown -= new KeyEventHandler(this.OnNameBoxComboKeyDown);
+				_nameBoxCombo.DropDownClosed -= new EventHandler(OnNameBoxComboDropDownClosed);
+			}
 		}
 
 		// This method is called when the ComboBox is first created and every time the SpreadSheet.NameBoxValue property changes.
