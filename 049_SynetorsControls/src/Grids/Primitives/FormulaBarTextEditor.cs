@@ -372,7 +372,7 @@ namespace Synetors.Controls.Grids.Primitives
 			Point mousePosInSpreadsheetClient = Mouse.GetPosition(this.SpreadsheetControl);
 			// Distance between the pointer and the text box's bottom at the last line change.
 			// Positive means the drag went below it.
-			double verticalDeltaFromFormulaTextBoxBottom = mousePosInSpreadsheetClient.Y + e.VerticalChange - _formulaTextBoxBottomY;
+			double verticalDeltaFromFormulaTextBoxBottom = mousePosInSpreadsheetClient.Y - _formulaTextBoxBottomY;
 
 			bool userRemovingVisibleLines = verticalDeltaFromFormulaTextBoxBottom < 0;
 			// Both operands are truncated to int, so only whole lines count. E.g. a 40px delta
