@@ -526,15 +526,15 @@ namespace Synetors.Controls.Grids.Primitives
             var bIndex = buffer.Length;
             if (bIndex > 0)
             {
-                // Empty spans are pruned first so that GetLeafSpan cannot stop at a span with no
-                // children, which would make the last-child lookup fail.
+                // Empty spans are pruned first so that GetLeafSpan cannot stop at a nested span with
+                // no children, which would make the last-child lookup fail.
                 foreach (var paragraph in Children)
                 {
                     paragraph.RemoveEmptySpans();
                 }
 
                 var spanContainingLastRun = Children[Children.Count - 1].GetLeafSpan();
-                if (spanContainingLastRun != null)
+                if (spanContainingLastRun != null && spanContainingLastRun.Children.Count > 0)
                 {
                     var lastChildRun = spanContainingLastRun.Children[spanContainingLastRun.Children.Count - 1] as IGFormattedTextRun;
                     if (lastChildRun != null)
