@@ -41,6 +41,7 @@ namespace Synetors.Misc.Tests
         [InlineData("a,,b\r\nc", true, 0, "a|b/c")]
         [InlineData("\"x,\"\"y\"\"\",z\n\n", false, 0, "x,\"y\"|z/")]
         [InlineData("abcdef", false, 4, "abcd/ef")]
+        [InlineData("a\"\"bcdef", false, 2, "a\"\"b/cd/ef")]
         public void S129_ReaderHonoursQualifiersConsecutiveDelimitersAndItemLength(string text, bool mergeDelimiters, int maxItemLength, string expected)
         {
             var rows = PlainTextReader.Read(new StringReader(text), mergeDelimiters, '"', new[] { ',' }, maxItemLength);

@@ -82,7 +82,7 @@ namespace Synetors.Controls.Grids.Primitives
 
                 // When an item reaches maxItemLength, both the item and the line are ended, so
                 // overlong content continues on a new row. Zero turns this limit off.
-                if(0 < maxItemLength && maxItemLength == helper.CurrentItemLength)
+                if(0 < maxItemLength && maxItemLength <= helper.CurrentItemLength)
                 {
                     helper.EndItem();
                     helper.EndLine();
