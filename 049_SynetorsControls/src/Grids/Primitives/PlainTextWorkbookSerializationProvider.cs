@@ -312,7 +312,7 @@ namespace Synetors.Controls.Grids.Primitives
 				int rowRoll = rr.Start;
 				// Only rows that exist are returned, so the gaps are filled with delimiter-only
 				// lines to keep row positions.
-				foreach (WorksheetRow row in rows.GetItemsInRange(rr.Start, Math.Max(rr.End, maxuserow)))
+				foreach (WorksheetRow row in rows.GetItemsInRange(rr.Start, Math.Min(rr.End, maxuserow)))
 				{
 					int rowIndex = row.Index;
 					while (rowRoll < rowIndex)
@@ -335,9 +335,9 @@ namespace Synetors.Controls.Grids.Primitives
 					rowRoll = rowIndex + 1;
 				}
 
-				// Fills the remaining lines up to maxuserow, which is exclusive, after the last
+				// Fills the remaining lines of the range, up to maxuserow inclusive, after the last
 				// existing row.
-				while (rowRoll < maxuserow)
+				while (rowRoll <= Math.Min(rr.End, maxuserow))
 				{
 					plainTextWriter.WriteEmptyValues(colCount - 1);
 					plainTextWriter.EndLine();
