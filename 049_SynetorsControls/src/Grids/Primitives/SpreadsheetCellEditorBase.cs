@@ -102,7 +102,7 @@ namespace Synetors.Controls.Grids.Primitives
                     delegate(object o, KeyEventArgs e)
                     {
                         ((SpreadsheetCellEditorBase)o)._inKeyDownCount++;
-                    }));
+                    }), true);
 
 
             // handler to check if command should be executed
