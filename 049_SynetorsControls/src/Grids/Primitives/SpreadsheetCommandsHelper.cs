@@ -531,9 +531,9 @@ namespace Synetors.Controls.Grids.Primitives
             // keeps them separate from plain Return.
             Add(wrappers, SpreadsheetCommandType.ExitEditModeAndUpdateSelectedCells, Key.Return, ModifierKeys.Control);
             Add(wrappers, SpreadsheetCommandType.ExitEditModeAndCreateArrayFormula, Key.Return, ModifierKeys.Control | ModifierKeys.Shift);
-            // Plain Return commits the active cell only while EnterKeyNavigation is set. It is
-            // also bound to CellInSelectionBelow, which disallows edit mode in its definition.
-            Add(wrappers, SpreadsheetCommandType.ExitEditModeAndUpdateActiveCell, Key.Return, requiredStates: SpreadsheetStates.EnterKeyNavigation);
+            // Plain Return commits the active cell while EnterKeyNavigation is off. While it is on,
+            // the CellInSelectionBelow binding for Return commits the edit and then moves.
+            Add(wrappers, SpreadsheetCommandType.ExitEditModeAndUpdateActiveCell, Key.Return, disallowedStates: SpreadsheetStates.EnterKeyNavigation);
 
             // F2 is bound twice. EnterEditMode disallows edit mode and ToggleCellEditMode requires
             // it, so at most one of them is available at a time.
