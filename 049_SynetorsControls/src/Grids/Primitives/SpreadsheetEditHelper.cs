@@ -1336,14 +1336,16 @@ namespace Synetors.Controls.Grids.Primitives
                             formatProvider,
                             out integer))
                         {
-                            // Groups 3 and 4 contain only digits, but int.Parse can still throw
-                            // OverflowException when a run of digits is longer than int allows.
-                            int numerator = int.Parse(match.Groups[3].Value, formatProvider);
-                            int denominator = int.Parse(match.Groups[4].Value, formatProvider);
+                            // Groups 3 and 4 contain only digits, but a run of digits can still be
+                            // longer than int allows; such input is not parsed as a fraction.
+                            int numerator;
+                            int denominator;
+                            bool partsParsed = int.TryParse(match.Groups[3].Value, NumberStyles.Integer, formatProvider, out numerator)
+                                & int.TryParse(match.Groups[4].Value, NumberStyles.Integer, formatProvider, out denominator);
 
                             // A zero denominator is rejected, so "1/0" is not parsed as a
                             // fraction.
-                            if (denominator != 0)
+                            if (partsParsed && denominator != 0)
                             {
                                 // For example, "-2 3/4" gives 2 + 0.75 = 2.75, and the sign then
                                 // makes it -2.75.
