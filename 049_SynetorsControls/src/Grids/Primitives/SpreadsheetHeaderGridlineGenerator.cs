@@ -275,7 +275,7 @@ namespace Synetors.Controls.Grids.Primitives
 					previousState = state;
 				}
 				if ( count > 0 )
-					pens[ count - 1 ] = pens[ count - 2 ];
+					pens[ count - 1 ] = count > 1 ? pens[ count - 2 ] : thinPen;
 
 				if ( isCol )
 				{
