@@ -549,7 +549,7 @@ namespace Synetors.Controls.Grids.Primitives
                 // in the regular resize we grow from the existing extent..
                 if (!_isUnhideOperation) 
                 {
-                    var existingPosition = view.ItemPositions[_itemPositionIndex];
+                    var existingPosition = _itemPositionIndex >= 0 ? view.ItemPositions[_itemPositionIndex] : view.GetItemPosition(this.IndexToResize);
                     baseExtent = existingPosition.Extent;
                 }
                 // ..in the unhide operation we start from 0
