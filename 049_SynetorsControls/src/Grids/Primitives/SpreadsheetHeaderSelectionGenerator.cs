@@ -121,6 +121,8 @@ using Synetors.Documents.Excel;
             {
                 SpreadsheetUtilities.RemoveListener(this.Control, _listener);
             }    
+
+            this.HasSingleSelection = false;
         }
 
             #endregion // Protected.
