@@ -246,10 +246,10 @@ using Synetors.Controls.Primitives;
                                     // Where the next cell is also filled, this edge is pulled back
                                     // one pixel, so neighbouring fills do not overlap on the
                                     // shared gridline.
-                                    if (r != rowCount - 1 && cellFillArray[r + 1, c].Background != null)
+                                    if (r != rowCount && cellFillArray[r + 1, c].Background != null)
                                         bottom -= factor2;
 
-                                    if (c != colCount - 1 && cellFillArray[r, c + 1].Background != null)
+                                    if (c != colCount && cellFillArray[r, c + 1].Background != null)
                                         right -= factor2;
                                 }
 
