@@ -125,9 +125,12 @@ namespace Synetors.Controls.Grids.Primitives
 				// Both the layer and its container are invalidated because the container's
 				// MeasureOverride is what rebuilds and repositions the drawings.
 				this.InvalidateArrange();
-				_visualContainer.InvalidateMeasure();
-				_visualContainer.InvalidateArrange();
-				_visualContainer.InvalidateVisual();
+				if (_visualContainer != null)
+				{
+					_visualContainer.InvalidateMeasure();
+					_visualContainer.InvalidateArrange();
+					_visualContainer.InvalidateVisual();
+				}
 
 				if (this.Panel != null)
 					this.Panel.InvalidateVisual();
