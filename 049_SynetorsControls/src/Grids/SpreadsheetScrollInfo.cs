@@ -50,7 +50,7 @@ namespace Synetors.Controls.Grids
 		protected internal override void SetTouchScrollOffet(double newOffset)
 		{
 			// by overriding this we can ensure the offset makes sense if there is snapping
-			this.VerifyRange(newOffset);
+			base.SetTouchScrollOffet(this.VerifyRange(newOffset));
 		}
 		#endregion // SetTouchScrollOffet
 
