@@ -556,7 +556,7 @@ namespace Synetors.Controls.Grids {
 
 
 		internal IList<WorksheetItemPosition> GetItemsThatWouldFit(int startIndex) {
-			if (startIndex >= this.MaxItemIndex)
+			if (startIndex > this.MaxItemIndex)
 				return new WorksheetItemPosition[0];
 
 
