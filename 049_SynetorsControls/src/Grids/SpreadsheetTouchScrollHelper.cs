@@ -131,17 +131,21 @@ namespace Synetors.Controls.Grids
 			// When scrolling begins and ends, enter/exit pixel level scrolling.
 			if (oldState != newState)
 			{
-				// Pixel-level scrolling is on only while in Pan. Both regions are dereferenced
-				// here without a null check.
+				// Pixel-level scrolling is on only while in Pan. Either region may be missing,
+				// so each is checked before use.
 				if (oldState == TouchState.Pan)
 				{
-					this._rowScrollRegion.ScrollInfo.ExitPixelLevelScrolling();
-					this._columnScrollRegion.ScrollInfo.ExitPixelLevelScrolling();
+					if (this._rowScrollRegion != null)
+						this._rowScrollRegion.ScrollInfo.ExitPixelLevelScrolling();
+					if (this._columnScrollRegion != null)
+						this._columnScrollRegion.ScrollInfo.ExitPixelLevelScrolling();
 				}
 				else if (newState == TouchState.Pan)
 				{
-					this._rowScrollRegion.ScrollInfo.EnterPixelLevelScrolling();
-					this._columnScrollRegion.ScrollInfo.EnterPixelLevelScrolling();
+					if (this._rowScrollRegion != null)
+						this._rowScrollRegion.ScrollInfo.EnterPixelLevelScrolling();
+					if (this._columnScrollRegion != null)
+						this._columnScrollRegion.ScrollInfo.EnterPixelLevelScrolling();
 				}
 			}
 
