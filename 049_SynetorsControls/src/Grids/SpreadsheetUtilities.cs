@@ -623,7 +623,7 @@ namespace Synetors.Controls.Grids
 											// A time-only section still shows a full date and time
 											// once the value reaches a whole day or more. A time
 											// of day alone would lose the days.
-											if (timeValue.HasValue && timeValue.Value.TotalDays >= 1d)
+											if (timeValue.HasValue && numValue >= 1d)
 												dtValue = dv;
 										}
 									}
@@ -1378,7 +1378,9 @@ namespace Synetors.Controls.Grids
 			{
 				// An encoder failure triggers one retry with the bitmap's raw format. If the raw
 				// format already failed, null is returned, which prevents endless recursion.
-				if (bitmap.RawFormat == preferredFormat)
+				if (bitmap.RawFormat.Guid == preferredFormat.Guid
+					|| (System.Drawing.Imaging.ImageFormat.MemoryBmp.Guid == bitmap.RawFormat.Guid
+						&& System.Drawing.Imaging.ImageFormat.Bmp.Guid == preferredFormat.Guid))
 					return null;
 
 				return ConvertToImageSource(bitmap, bitmap.RawFormat);
@@ -2421,9 +2423,9 @@ namespace Synetors.Controls.Grids
 				var outlineBrush = CreateBrush(color);
 
 				var twips = Utilities.EMUToTwips(solidOutline.WidthInternal);
-				// worksheet.Workbook is dereferenced here even though the colour lookup above
-				// allows a null worksheet.
-				twips = Math.Max(Workbook.ConvertTwipsToPixels(worksheet.Workbook, twips, true, true), pixelSize);
+				// The same workbook as the colour lookup above is used, so a null worksheet is
+				// allowed here too.
+				twips = Math.Max(Workbook.ConvertTwipsToPixels(w, twips, true, true), pixelSize);
 
 				// The width is converted from EMU to twips and then to pixels, and is at least
 				// pixelSize. The pen thickness is then multiplied by pixelSize again.
