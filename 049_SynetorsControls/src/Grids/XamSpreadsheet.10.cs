@@ -420,7 +420,7 @@ namespace Synetors.Controls.Grids
 					if (textContainsPrefixAndSuffix)
 						return new TextAnalyzer(text, prefixLength, textLength - suffixLength - prefixLength);
 
-					return new TextAnalyzer(text, fallbackPrefixLength, fallbackSuffixLength);
+					return new TextAnalyzer(text, fallbackPrefixLength, textLength - fallbackSuffixLength - fallbackPrefixLength);
 				} 
 
 				#endregion // Methods
