@@ -421,9 +421,9 @@ namespace Synetors.Controls.Grids
                         foreach (InputGesture gesture in cmd.InputGestures)
                         {
                             // Each gesture is bound to ApplicationCommands.NotACommand at class
-                            // level. The key press is therefore consumed by a binding that does
-                            // nothing, and the command itself is reached through the class
-                            // CommandBinding rather than through its own gestures.
+                            // level. WPF ignores that command without handling the key, so the
+                            // gesture does not run the command directly; the key reaches OnKeyDown,
+                            // whose key table picks the command for the current state.
                             CommandManager.RegisterClassInputBinding(typeof(XamSpreadsheet),
                                 new InputBinding(ApplicationCommands.NotACommand, gesture));
                         }
@@ -490,10 +490,10 @@ namespace Synetors.Controls.Grids
             SpreadsheetTabInfo tab
                 = _tabManager.Tabs.FirstOrDefault(t => t.Worksheet == this.ActiveWorksheet);
 
-            // FirstOrDefault returns null when no tab matches the active worksheet, and
-            // tab.Element is then read on that null. The method also returns without renaming when
+            // FirstOrDefault returns null when no tab matches the active worksheet, and nothing
+            // is renamed then. The method also returns without renaming when
             // the current cell edit cannot be committed.
-            if (tab.Element != null)
+            if (tab != null && tab.Element != null)
                 tab.Element.EnterEditMode();
         }
 
