@@ -247,7 +247,7 @@ namespace Synetors.Controls.Primitives
                     }
                 }
 
-                if (this._adorner != null && this._adorner.Parent == null)
+                if (this._adorner != null && VisualTreeHelper.GetParent(this._adorner) == null)
                 {
                     this._adornerLayer.Add(this._adorner);
                 }
