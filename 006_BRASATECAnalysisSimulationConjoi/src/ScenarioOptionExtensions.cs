@@ -461,7 +461,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                     priceInfo = exercise.ConditionalPriceInfo;
                 }
 
-                var idx = priceInfo.PriceAttributes.IndexOf(x => x == priceAttribute);
+                var idx = priceInfo.IndexOf(t => t.Enabled && t.PriceAttribute == priceAttribute);
                 var datapricetable = priceInfo[idx];
                 var participatingAttributes = datapricetable.ParticipatingAttributes;
                 var tuple = new int[participatingAttributes.Length];
