@@ -201,11 +201,9 @@ namespace BRASATEC.Analysis.Segmentation
                 _selectedCategoryValues = new Dictionary<string, string[]>();
                 foreach (var variable in _variables.Values)
                 {
-                    // Category order comes from the variable's definition while labels come from
-                    // the selection order, so the two line up only when the selection lists
-                    // categories in definition order.
-                    _selectedCategoryValues[variable.Label] = variable.Categories
-                        .Where(c => selectedDemographics[variable.Label].Contains(c.Label))
+                    // Categories are taken in the selection order, as the labels are.
+                    _selectedCategoryValues[variable.Label] = selectedDemographics[variable.Label]
+                        .SelectMany(l => variable.Categories.Where(c => c.Label == l))
                         .Select(c => c.Value)
                         .ToArray();
                 }
@@ -256,10 +254,9 @@ namespace BRASATEC.Analysis.Segmentation
                 IDictionary<string, string[]> selectedDemographics,
                 CultureInfo _)
             {
-                // Variables are taken in the provider's order, not the selection's; labels are
-                // built in selection order, so both must agree for results to match labels.
-                var selectedVariables = demographicProvider.DemographicVariables
-                    .Where(v => selectedDemographics.ContainsKey(v.Label))
+                // Variables and categories are taken in the selection order, as the labels are.
+                var selectedVariables = selectedDemographics.Keys
+                    .SelectMany(k => demographicProvider.DemographicVariables.Where(v => v.Label == k))
                     .ToArray();
                 _variableLabels = selectedVariables.Select(v => v.Label).ToArray();
                 // The bucket count is the product of the selected category counts, e.g. 2 and 3
@@ -270,8 +267,8 @@ namespace BRASATEC.Analysis.Segmentation
 
                 var combinationEnumerator = CombinationEnumerator<string>.Create(selectedVariables
                     .Select(v =>
-                        v.Categories
-                            .Where(c => selectedDemographics[v.Label].Contains(c.Label))
+                        selectedDemographics[v.Label]
+                            .SelectMany(l => v.Categories.Where(c => c.Label == l))
                             .Select(c => c.Value)
                             .ToArray()
                     ).ToArray());

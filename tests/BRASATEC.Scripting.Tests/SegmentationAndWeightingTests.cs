@@ -67,6 +67,18 @@ namespace BRASATEC.Scripting.Tests
         }
 
         [Fact]
+        public void B27_SegmentsFollowTheOrderOfTheSelection()
+        {
+            // r1 is a woman from the North.
+            var additive = SegmentationProvider.Create(new Demographics(), new Dictionary<string, string[]> { { "Region", new[] { "South", "North" } } }, CultureInfo.InvariantCulture, SegmentationAnalysisMethod.Additive);
+            Assert.Equal(new[] { true, false, true, false }, Segments(additive, "r1"));
+
+            var crossed = SegmentationProvider.Create(new Demographics(), new Dictionary<string, string[]> { { "Gender", new[] { "Male", "Female" } }, { "Region", new[] { "North", "South" } } }, CultureInfo.InvariantCulture, SegmentationAnalysisMethod.Multiplicative);
+            Assert.Equal("Female & North", crossed.GetSegmentLabelsAsync(CancellationToken.None).Result[3]);
+            Assert.Equal(new[] { true, false, false, true, false, false }, Segments(crossed, "r1"));
+        }
+
+        [Fact]
         public void B28_WeightsComeFromTheWeightVariableOrDefaultToOne()
         {
             var demographics = new Demographics();
