@@ -145,9 +145,9 @@ namespace BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion
         /// same length as the number of attributes in the attribute model.</returns>
         public static double[] GetImportances(IAttributeModel model, double[] utilities, IDictionary<int, (double min, double max)> userSpecifiedMinMax = null)
         {
-            // Utilities are laid out attribute by attribute: a SUMMATIVE attribute takes one slot
-            // per level, and CONTINUOUS and other non-PRICE codings take one slot each. nIndex
-            // tracks that position.
+            // Utilities are laid out attribute by attribute: a SUMMATIVE or DUMMY attribute takes
+            // one slot per level, and CONTINUOUS and other non-PRICE codings take one slot each.
+            // nIndex tracks that position.
             var result = new double[model.Count];
             double dSum = 0;
             int nCategoricalCount = 0;
@@ -157,7 +157,7 @@ namespace BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion
                 result[i] = 0;
                 // For a summative attribute the importance is the utility range across its levels.
                 // For example, utilities -1, 0.5 and 2 give 3.
-                if (model.AttributeCodingMethods[i] == AttributeCodingMethod.SUMMATIVE)
+                if (model.AttributeCodingMethods[i] == AttributeCodingMethod.SUMMATIVE || model.AttributeCodingMethods[i] == AttributeCodingMethod.DUMMY)
                 {
                     double dMinUtility = utilities[nIndex];
                     double dMaxUtility = utilities[nIndex];
@@ -253,7 +253,7 @@ namespace BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion
             // If there's already rescaled rows created, we need to delete those.
             // Because we just changed the underlying data, that rescaled data is 
             // no longer valid!
-            if (_avgUtilities.Any())
+            if (_avgUtilities.Any() || _avgImportances != null)
             {
                 _avgUtilities.Clear();
                 _utilitiesStdDev.Clear();
@@ -379,7 +379,7 @@ namespace BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion
                     for (int j = 0; j < _model.Count; j++)
                     {
                         importances[j] = 0;
-                        if (_model.AttributeCodingMethods[j] == AttributeCodingMethod.SUMMATIVE)
+                        if (_model.AttributeCodingMethods[j] == AttributeCodingMethod.SUMMATIVE || _model.AttributeCodingMethods[j] == AttributeCodingMethod.DUMMY)
                         {
                             double dMinUtility = utilities[nIndex];
                             double dMaxUtility = utilities[nIndex];
