@@ -47,9 +47,7 @@ namespace BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion
             for (int i = 0; i < model.Count; i++)
             {
                 AttributeCodingMethod eCodingMethod = model.AttributeCodingMethods[i];
-                // PRICE uses no slot here, and DUMMY is centered like SUMMATIVE. ZeroFloor and the
-                // scaling methods treat these codings differently, so the slot walks of the
-                // different methods do not always match.
+                // PRICE uses no slot here, and DUMMY is centered like SUMMATIVE.
                 switch (eCodingMethod)
                 {
                     case AttributeCodingMethod.PRICE:
@@ -121,10 +119,11 @@ namespace BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion
                 AttributeCodingMethod eCodingMethod = model.AttributeCodingMethods[i];
                 switch (eCodingMethod)
                 {
-                    // DUMMY, QUANTITATIVE and PRICE advance no slot here, unlike in ZeroCenter,
-                    // where QUANTITATIVE does advance one.
+                    // DUMMY and QUANTITATIVE are not floored, but their slots are passed as in
+                    // ZeroCenter.
                     case AttributeCodingMethod.DUMMY:
-                    case AttributeCodingMethod.QUANTITATIVE:
+                        nIndex += model[i].Count;
+                        break;
                     case AttributeCodingMethod.PRICE:
                         break;
                     case AttributeCodingMethod.SUMMATIVE:
@@ -139,6 +138,7 @@ namespace BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion
                         break;
                     case AttributeCodingMethod.CATEGORICAL:
                     case AttributeCodingMethod.CONTINUOUS:
+                    case AttributeCodingMethod.QUANTITATIVE:
                         nIndex++;
                         break;
                 }
@@ -179,6 +179,10 @@ namespace BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion
                     for (int j = 0; j < model[i].Count; j++)
                         dSum += adUtilities[nIndex++];
                 }
+                else if (model.AttributeCodingMethods[i] == AttributeCodingMethod.DUMMY)
+                    nIndex += model[i].Count;
+                else if (model.AttributeCodingMethods[i] != AttributeCodingMethod.PRICE)
+                    nIndex++;
 
                 // Every non-PRICE attribute is counted, including those that add nothing to dSum.
                 if (model.AttributeCodingMethods[i] != AttributeCodingMethod.PRICE)
@@ -219,7 +223,7 @@ namespace BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion
             int nIndex = 0;
             for (int i = 0; i < model.Count; i++)
             {
-                if (model.AttributeCodingMethods[i] == AttributeCodingMethod.SUMMATIVE)
+                if (model.AttributeCodingMethods[i] == AttributeCodingMethod.SUMMATIVE || model.AttributeCodingMethods[i] == AttributeCodingMethod.DUMMY)
                 {
                     double dMinUtility = adUtilities[nIndex];
                     double dMaxUtility = adUtilities[nIndex];
@@ -292,7 +296,7 @@ namespace BRASATEC.Analysis.Utilities.Conjoint.UtilityConversion
             int nIndex = 0;
             for (int i = 0; i < model.Count; i++)
             {
-                if (model.AttributeCodingMethods[i] == AttributeCodingMethod.SUMMATIVE)
+                if (model.AttributeCodingMethods[i] == AttributeCodingMethod.SUMMATIVE || model.AttributeCodingMethods[i] == AttributeCodingMethod.DUMMY)
                 {
                     double dMinUtility = adUtilities[nIndex];
                     double dMaxUtility = adUtilities[nIndex];

@@ -61,6 +61,8 @@ namespace BRASATEC.Shared.Tests
 
             AssertClose(new[] { 1 / 3.0, 2 / 3.0 }, UtilityRescaler.GetImportances(model, utilities));
             AssertClose(new[] { 0, 200 / 3.0, 400 / 3.0, 0, 200 / 3.0 }, UtilityRescaler.Rescale(UtilityScalingMethod.DIFFS, model, false, utilities));
+            AssertClose(new[] { 1 / 3.0, 2 / 3.0 }, ConjointUtilityRescaler.GetImportances(model, utilities));
+            AssertClose(new[] { 0, 200 / 3.0, 400 / 3.0, 0, 200 / 3.0 }, ConjointUtilityRescaler.Rescale(ConjointUtilityScalingMethod.Diffs, model, false, utilities));
         }
 
         private static void AssertClose(double[] expected, double[] actual)
