@@ -53,9 +53,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             SegmentsViewModel vm = new SegmentsViewModel(parent);
 
             vm.Name = this.Name;
-            // Children are still empty when this is set, so only the new parent (if any) is
-            // touched.
-            vm.IsChecked = this.IsChecked;
+            // The state is copied as is, so the new parent is not recomputed from a partly copied
+            // child list; a copy that is not unchecked is marked dirty, as setting it would.
+            vm.ischecked = this.ischecked;
+            if (vm.ischecked != false)
+                vm.IsDirty = true;
 
             foreach (SegmentsViewModel item in this.SubCategories)
             {

@@ -160,6 +160,30 @@ namespace BRASATEC.Simulator.Tests
             }
         }
 
+        /// <summary>
+        /// Duplicating a scenario copies its segment picks (ScenarioViewModel.Clone, through
+        /// SegmentsViewModel.Clone); a segment with one of its two categories picked still splits
+        /// the copy's results.
+        /// </summary>
+        [Fact]
+        public void P07_DuplicateKeepsAPartlyPickedSegment()
+        {
+            using (var folder = new TempFolder())
+            {
+                var demographics = CSVDemographicProvider.Open(folder.File("demo.csv", ProjectDataTests.Csv), CultureInfo.InvariantCulture);
+                var segment = demographics.DemographicVariables.Single(v => v.VariableType == VariableDataType.Str);
+                var age = new SegmentsViewModel(null) { Name = segment.Label };
+                foreach (var category in segment.Categories)
+                {
+                    age.SubCategories.Add(new SegmentsViewModel(age) { Name = category.Label });
+                }
+                age.SubCategories.Single(c => c.Name == "41").IsChecked = true;
+
+                var copy = new SegmentationProvider(demographics, new[] { age.Clone() });
+                Assert.Equal(new[] { SegmentationProviderConstants.TotalColumnLabel, "41", SegmentationProviderConstants.OtherColumnLabel }, copy.SegmentLabels);
+            }
+        }
+
         [Fact]
         public void P18_UtilityReportAveragesUtilitiesAndImportances()
         {
