@@ -476,6 +476,10 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 						SegmentOptions.Add( segmentvm );
 					}
 				}
+				foreach( var weight in WeightOptions )
+				{
+					weight.IsDirtyChanged += ( sender, e ) => IsDirty |= ( (CheckBoxOption)sender ).IsDirty;
+				}
 			}
 			RaisePropertyChanged( "SegmentOptions" );
 			RaisePropertyChanged( "WeightOptions" );
