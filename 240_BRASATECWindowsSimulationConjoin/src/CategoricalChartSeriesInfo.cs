@@ -293,12 +293,12 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
                         var temp = new NumericYAxis();
                         // The minimum is never above 0, so bars and columns grow from zero;
                         // negative values lower it. Example: values 5, -3, 8 give a minimum of -3.
-                        // An empty Source makes Min throw InvalidOperationException.
-                        temp.MinimumValue = Math.Min(0, chartseries.Source.Select(x => x.Value).Min());
+                        // An empty Source gives a minimum of 0.
+                        temp.MinimumValue = Math.Min(0, chartseries.Source.Select(x => x.Value).DefaultIfEmpty().Min());
                         // Decimal places come from the most precise value but are capped at 2.
                         // Example: if GetPrecision gives 1 and 4, the label format is F2. An empty
-                        // Source makes Max throw.
-                        var valueprecision = Math.Min(chartseries.Source.Select(x => x.Value.GetPrecision()).Max(), 2);
+                        // Source gives F0.
+                        var valueprecision = Math.Min(chartseries.Source.Select(x => x.Value.GetPrecision()).DefaultIfEmpty().Max(), 2);
                         switch (chartseries.ValueType) {
                             case ChartValueType.Percentage:
                             case ChartValueType.UnnormalizedPercentage:
@@ -347,8 +347,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
                     }
                     if (valueaxis == null) {
                         var temp = new NumericXAxis();
-                        temp.MinimumValue = Math.Min(0, chartseries.Source.Select(x => x.Value).Min());
-                        var valueprecision = Math.Min(chartseries.Source.Select(x => x.Value.GetPrecision()).Max(), 2);
+                        temp.MinimumValue = Math.Min(0, chartseries.Source.Select(x => x.Value).DefaultIfEmpty().Min());
+                        var valueprecision = Math.Min(chartseries.Source.Select(x => x.Value.GetPrecision()).DefaultIfEmpty().Max(), 2);
                         switch (chartseries.ValueType) {
                             case ChartValueType.Percentage:
                             case ChartValueType.UnnormalizedPercentage:
@@ -392,8 +392,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
                     }
                     if (valueaxis == null) {
                         var temp = new NumericYAxis();
-                        temp.MinimumValue = Math.Min(0, chartseries.Source.Select(x => x.Value).Min());
-                        var valueprecision = Math.Min(chartseries.Source.Select(x => x.Value.GetPrecision()).Max(), 2);
+                        temp.MinimumValue = Math.Min(0, chartseries.Source.Select(x => x.Value).DefaultIfEmpty().Min());
+                        var valueprecision = Math.Min(chartseries.Source.Select(x => x.Value.GetPrecision()).DefaultIfEmpty().Max(), 2);
                         switch (chartseries.ValueType) {
                             case ChartValueType.Percentage:
                             case ChartValueType.UnnormalizedPercentage:
