@@ -169,7 +169,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             }
 
             // For dictionary rows the Selected flag on each item is kept in step with the grid by
-            // index, and rows are shaded by hand.
+            // source position (DataItemIndex, so sorting does not matter), and rows are shaded by
+            // hand.
             var dictionary = dataGrid.DataSource as ObservableCollection<BindableDynamicDictionary>;
             if (dictionary != null)
             {
@@ -177,7 +178,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 if (dataSource != null)
                 {
-                    var selectedItemIndexes = dataGrid.SelectedItems.Records.Cast<Record>().Select(t => t.Index).ToList();
+                    var selectedItemIndexes = dataGrid.SelectedItems.Records.OfType<DataRecord>().Select(t => t.DataItemIndex).ToList();
 
                     for (var i = 0; i < dataSource.Count; i++)
                     {
@@ -185,7 +186,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         // RecordPresenter is null for rows not currently realised, so only visible
                         // rows get their background changed.
                         var rp = RecordPresenter.FromRecord((dataGrid).Records[i]);
-                        if (rp != null) rp.Background = selectedItemIndexes.Contains(i) ? (SolidColorBrush)new BrushConverter().ConvertFrom("#E8E8E8") : Brushes.White;
+                        if (rp != null) rp.Background = (dataGrid).Records[i].IsSelected ? (SolidColorBrush)new BrushConverter().ConvertFrom("#E8E8E8") : Brushes.White;
                     }
                 }
             }
