@@ -123,6 +123,11 @@ namespace BRASATEC.Desktop.Wpf.Data.Segmentation
                     }
                 }
 
+                foreach (var weight in WeightOptions)
+                {
+                    weight.IsDirtyChanged += (object sender, EventArgs e) => { Events.GetEvent<SegmentationDirtyEvent>().Publish(); };
+                }
+
                 RaisePropertyChanged(nameof(SegmentOptions));
                 RaisePropertyChanged(nameof(WeightOptions));
 

@@ -87,5 +87,21 @@ namespace BRASATEC.Desktop.Wpf.Tests
             Assert.True(tool.WeightOptions[0].IsChecked);
             Assert.True(dirty > 0);
         }
+
+        [Fact]
+        public void P27_WeightPickedRightAfterOpeningMarksTheSegmentationDirty()
+        {
+            var demographics = new Demographics
+            {
+                DemographicVariables = new[] { new DemographicVariable("Income", VariableType.Numeric) }
+            };
+            var tool = new SegmentMenuToolViewModel(demographics, new Dictionary<string, string>(), null);
+            int dirty = 0;
+            tool.Events.GetEvent<SegmentationDirtyEvent>().Subscribe(() => dirty++);
+
+            tool.WeightOptions[1].IsChecked = true;
+
+            Assert.Equal(1, dirty);
+        }
     }
 }
