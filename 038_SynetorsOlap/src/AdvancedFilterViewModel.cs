@@ -74,8 +74,8 @@ namespace Synetors.Olap
 
 		public void RemoveLabelCondition(ILabelConditionViewModel condition)
 		{
-			// Conditions added since the last FillConditions are dropped outright; earlier ones
-			// are queued so ApplyConditions removes their expressions.
+			// Conditions added since the last FillConditions or ApplyConditions are dropped
+			// outright; earlier ones are queued so ApplyConditions removes their expressions.
 			condition.Destroy();
 
 			if (_newConditions.Contains(condition))
@@ -214,6 +214,9 @@ namespace Synetors.Olap
 
             // Apply copy of expressions
 			ol.FilterExpressions = filterExpressionList;
+
+			// Applied conditions now sit in the filters and count as existing ones.
+			_newConditions.Clear();
 		}
 
 		/// <summary>
