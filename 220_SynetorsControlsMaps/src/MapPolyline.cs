@@ -80,9 +80,10 @@ namespace Synetors.Controls.Maps
             /// </returns>
             public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
             {
-                // Any ICollection<Point> destination type is reported as convertible.
+                // An ICollection<Point> destination type is convertible when it has a public
+                // parameterless constructor.
                 return destinationType == typeof(string)
-                    || typeof(ICollection<Point>).IsAssignableFrom(destinationType)
+                    || (typeof(ICollection<Point>).IsAssignableFrom(destinationType) && destinationType.GetConstructor(Type.EmptyTypes) != null)
                     || base.CanConvertTo(context, destinationType);
             }
 
@@ -117,8 +118,10 @@ namespace Synetors.Controls.Maps
                     else if (typeof(ICollection<Point>).IsAssignableFrom(destinationType))
                     {
                         // The destination type must have a public parameterless constructor; the
-                        // points are then copied into the new instance in order.
-                        ICollection<Point> result = destinationType.GetConstructor(Type.EmptyTypes).Invoke(null) as ICollection<Point>;
+                        // points are then copied into the new instance in order. Without one, the
+                        // default conversion below applies.
+                        var constructor = destinationType.GetConstructor(Type.EmptyTypes);
+                        ICollection<Point> result = constructor != null ? constructor.Invoke(null) as ICollection<Point> : null;
 
                         if (result != null)
                         {
@@ -134,7 +137,7 @@ namespace Synetors.Controls.Maps
 
                 // Other destination types, or a constructor result that is not an
                 // ICollection<Point>, fall through to the default conversion.
-                return base.ConvertTo(value, destinationType);
+                return base.ConvertTo(context, culture, value, destinationType);
             }
 
             /// <summary>
@@ -160,6 +163,13 @@ namespace Synetors.Controls.Maps
                     string[] tokens = (value as string).Split(new char[] { ' ' });
 
                     return null;
+                }
+
+                if (value is IEnumerable<Point>)
+                {
+                    MapPolyline polyline = new MapPolyline();
+                    polyline.AddRange(value as IEnumerable<Point>);
+                    return polyline;
                 }
 
                 return base.ConvertFrom(context, culture, value);
