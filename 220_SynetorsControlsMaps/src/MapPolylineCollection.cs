@@ -139,7 +139,7 @@ namespace Synetors.Controls.Maps
                     }
                 }
 
-                return base.ConvertTo(value, destinationType);
+                return base.ConvertTo(context, culture, value, destinationType);
             }
 
             /// <summary>
@@ -163,12 +163,14 @@ namespace Synetors.Controls.Maps
                 {
                     MapPolylineCollection polylines = new MapPolylineCollection();
                     // Splitting on ';' keeps the space that follows each separator and leaves a
-                    // final token after the trailing "; " that ToString writes. Every token,
-                    // including that one, is converted and added.
+                    // final token after the trailing "; " that ToString writes. Blank tokens,
+                    // such as that one, are skipped.
                     string[] tokens = (value as string).Split(new char[] { ';' });
 
                     foreach (string token in tokens)
                     {
+                        if (token.Trim().Length == 0)
+                            continue;
                         // Each token is converted through the MapPolyline type conversion, so the
                         // result depends on that converter.
                         MapPolyline ml = (MapPolyline)TypeUtil.ChangeType(typeof(MapPolyline), token);
