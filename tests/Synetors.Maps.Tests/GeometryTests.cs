@@ -23,6 +23,14 @@ namespace Synetors.Maps.Tests
         }
 
         [Fact]
+        public void S104_FindsAPointInsideATriangle()
+        {
+            var triangle = new[] { new Point(0, 0), new Point(10, 0), new Point(0, 10) };
+
+            Assert.True(triangle.PolygonContainsPoint(new Point(2, 2)));
+        }
+
+        [Fact]
         public void S104_MeasuresAndClipsAPolyline()
         {
             var line = new[] { new Point(0, 0), new Point(3, 4), new Point(3, 14) };

@@ -19,7 +19,7 @@ namespace Synetors
 
 			int nPoints = points.Count;
 
-			if ( nPoints < 4 )
+			if ( nPoints < 3 )
 				return false;
 
 			bool odd = false;
