@@ -19,8 +19,9 @@ namespace Synetors.Controls.Maps
 		/// </summary>
 		public Geocs()
 		{
-			// The default ellipsoid type is GRS1980, but the Ellipsoid property stays null until
-			// EllipsoidType or Ellipsoid is set, because a default value fires no change callback.
+			// A default value fires no change callback, so the Ellipsoid for the default type is
+			// built here.
+			Ellipsoid = new Ellipsoid(EllipsoidType);
 			Update();
 		}
         /// <summary>
