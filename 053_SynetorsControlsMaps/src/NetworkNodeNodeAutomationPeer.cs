@@ -24,7 +24,8 @@ namespace Synetors.Controls.Maps
 				throw new ArgumentNullException("owner");
 			// Listening on the node lets selection changes made anywhere, not only through this
 			// peer, be reported to automation clients.
-			OwningNodeControl.Node.PropertyChanged += OwningNodeControl_PropertyChanged;
+			if (OwningNodeControl.Node != null)
+				OwningNodeControl.Node.PropertyChanged += OwningNodeControl_PropertyChanged;
 		}
 
 		/// <summary>
