@@ -162,6 +162,11 @@ namespace Synetors.Controls.Maps
 
 			foreach (NetworkNodeNode node in this.XamNetworkNode.SelectedNodes)
 			{
+				// A selected node without a control has no visual element and is skipped, as in
+				// GetChildrenCore.
+				if (node.Control == null)
+					continue;
+
 				// A selected node that has no peer yet gets one here, so clients can reach every
 				// selected node.
 				AutomationPeer nodePeer = UIElementAutomationPeer.FromElement(node.Control) ?? UIElementAutomationPeer.CreatePeerForElement(node.Control);
