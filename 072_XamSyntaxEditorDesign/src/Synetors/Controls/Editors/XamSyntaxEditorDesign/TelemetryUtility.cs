@@ -129,6 +129,9 @@ namespace Synetors.Controls.Editors.XamSyntaxEditorDesign
                     req.ContentLength = data.Length;
                     using (Stream send = req.GetRequestStream())
                         send.Write(data, 0, data.Length);
+                    using (WebResponse response = req.GetResponse())
+                    {
+                    }
                 }
 
                 if (isLogEnabled)
