@@ -165,6 +165,9 @@ namespace Synetors.Controls.Charts.XamDiagramDesign
 					{
 						stream.Write(content, 0, content.Length);
 					}
+					using (var response = httpWebRequest.GetResponse())
+					{
+					}
 				}
 				if (logging)
 				{
