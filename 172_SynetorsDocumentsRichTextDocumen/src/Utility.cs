@@ -147,6 +147,9 @@ namespace Synetors.Documents.RichTextDocumentDesign
 					{
 						s.Write(bytes, 0, bytes.Length);
 					}
+					using (WebResponse response = req.GetResponse())
+					{
+					}
 				}
 
 				if (logging)
