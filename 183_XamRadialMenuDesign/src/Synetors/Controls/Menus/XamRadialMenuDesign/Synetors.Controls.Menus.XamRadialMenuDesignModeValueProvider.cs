@@ -576,6 +576,9 @@ namespace Synetors.Controls.Menus.XamRadialMenuDesign
 					{
 						stream.Write(data, 0, data.Length);
 					}
+					using (var response = request.GetResponse())
+					{
+					}
 				}
 
 				if (isLogging)
