@@ -147,10 +147,12 @@ namespace Synetors.Controls.Charts.XamDiagramDesign
                     byte[] branchBytes = ascii.GetBytes(serverRequest);
                     http.ContentLength = branchBytes.Length;
 
-                    // The request stream is only written and closed; no response is ever read.
                     using (Stream requestStream = http.GetRequestStream())
                     {
                         requestStream.Write(branchBytes, 0, branchBytes.Length);
+                    }
+                    using (WebResponse webResponse = http.GetResponse())
+                    {
                     }
                 }
                 if (loggingEnabled == true)
