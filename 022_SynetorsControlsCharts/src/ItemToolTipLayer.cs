@@ -660,14 +660,14 @@ namespace Synetors.Controls.Charts
 
 			// Out of area control
 			// Get the bottom rectangle that we already offset
-			if (collisions[collisions.Count - 1].Position.Y + collisions[collisions.Count - 1].Height > this.View.Viewport.Height)
+			if (collisions[collisions.Count - 1].Position.Y + collisions[collisions.Count - 1].Height > this.View.Viewport.Bottom)
 			{
 				collisions[collisions.Count - 1].Position = new System.Windows.Point(
 															collisions[collisions.Count - 1].Position.X, 
 															collisions[collisions.Count - 1].Position.Y - 
 															((collisions[collisions.Count - 1].Position.Y + 
 															collisions[collisions.Count - 1].Height) - 
-															this.View.Viewport.Height));
+															this.View.Viewport.Bottom));
 			}
 
 			// The upward sweep runs bottom to top and places each upper neighbour 1 pixel above
