@@ -91,8 +91,7 @@ namespace Synetors.Controls.Maps
             if (arr != null)
                 fastAccess = true;
 
-            // The loop runs to count, not startIndex + count, so count acts as an end index.
-            for (int i = startIndex; i < count; i++)
+            for (int i = startIndex; i < startIndex + count; i++)
             {
                 // TFS51693
                 // null check is removed for each item.
