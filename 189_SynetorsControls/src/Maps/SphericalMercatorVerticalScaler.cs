@@ -101,7 +101,7 @@ namespace Synetors.Controls.Maps
 
             double toRadian = SphericalMercatorVerticalScaler.DegreeAsRadian;
             double s, l, gsv;
-            for (int i = startIndex; i < count; i++)
+            for (int i = startIndex; i < startIndex + count; i++)
             {
                 // TFS51693
                 // null check is removed for each item.
