@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Runtime.CompilerServices;
 
 namespace Synetors.Controls.Charts.VisualData
@@ -48,8 +49,8 @@ namespace Synetors.Controls.Charts.VisualData
             string serializedString = "{ labelValue: '";
             string labelText = LabelValue == null ? string.Empty : (LabelValue.ToString() ?? string.Empty);
             serializedString += labelText.Replace("\\", "\\\\").Replace("'", "\\'");
-            serializedString += "', labelSize: { width: " + LabelSize.Width + ", height: " + LabelSize.Height +
-                "}, labelPosition: { x: " + this.LabelPosition.X + ", y: " + this.LabelPosition.Y + "}}";
+            serializedString += "', labelSize: { width: " + LabelSize.Width.ToString(CultureInfo.InvariantCulture) + ", height: " + LabelSize.Height.ToString(CultureInfo.InvariantCulture) +
+                "}, labelPosition: { x: " + this.LabelPosition.X.ToString(CultureInfo.InvariantCulture) + ", y: " + this.LabelPosition.Y.ToString(CultureInfo.InvariantCulture) + "}}";
             return serializedString;
         }
     }
