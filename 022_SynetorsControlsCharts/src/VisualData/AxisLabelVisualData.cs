@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -73,16 +74,16 @@ namespace Synetors.Controls.Charts.VisualData
 		public PointData[] Anchors { get; set; }
 
 		/// <summary>
-		/// This builds a JS-style object literal with unquoted keys, not strict JSON. Numbers go
-		/// through ToString, so the output follows the current culture's number format.
+		/// This builds a JS-style object literal with unquoted keys, not strict JSON. Numbers are
+		/// written with the invariant culture, so the decimal separator is always a point.
 		/// </summary>
 		public string Serialize()
 		{
 			StringBuilder sb = new StringBuilder();
 			sb.AppendLine("{");
-			sb.AppendLine("position: { x: " + this.Position.X + ", y: " + this.Position.Y + "},");
-			sb.AppendLine("size: { width: " + this.Size.Width + ", height: " + this.Size.Height + "},");
-			sb.AppendLine("labelPosition: " + this.LabelPosition + ",");
+			sb.AppendLine("position: { x: " + this.Position.X.ToString(CultureInfo.InvariantCulture) + ", y: " + this.Position.Y.ToString(CultureInfo.InvariantCulture) + "},");
+			sb.AppendLine("size: { width: " + this.Size.Width.ToString(CultureInfo.InvariantCulture) + ", height: " + this.Size.Height.ToString(CultureInfo.InvariantCulture) + "},");
+			sb.AppendLine("labelPosition: " + this.LabelPosition.ToString(CultureInfo.InvariantCulture) + ",");
 
 			if (this.ChartPosition != null)
 				sb.AppendLine("chartPosition: " + this.ChartPosition.Serialize() + ",");
@@ -94,9 +95,9 @@ namespace Synetors.Controls.Charts.VisualData
 				// Only strings and DateTime values are quoted. Any other type is written raw, so
 				// it has to print as a valid literal.
 				if (this.LabelValue is string || this.LabelValue is DateTime)
-					sb.AppendLine("labelValue: \"" + this.LabelValue.ToString() + "\",");
+					sb.AppendLine("labelValue: \"" + this.LabelValue.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",");
 				else
-					sb.AppendLine("labelValue: " + this.LabelValue.ToString() + ",");
+					sb.AppendLine("labelValue: " + Convert.ToString(this.LabelValue, CultureInfo.InvariantCulture) + ",");
 			}
 			else
 				sb.AppendLine("labelValue: null,");
