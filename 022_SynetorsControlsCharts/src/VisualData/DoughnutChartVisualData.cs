@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Runtime;
@@ -103,26 +104,26 @@ namespace Synetors.Controls.Charts.VisualData
             {
                 if (first) first = false; else sb.Append(", ");
                 sb.Append("width: ");
-                sb.AppendLine(Width.ToString());
+                sb.AppendLine(Width.ToString(CultureInfo.InvariantCulture));
             }
             if (!double.IsNaN(Height))
             {
                 if (first) first = false; else sb.Append(", ");
                 sb.Append("height: ");
-                sb.AppendLine(Height.ToString());
+                sb.AppendLine(Height.ToString(CultureInfo.InvariantCulture));
             }
             if (!double.IsNaN(HoleRadius))
             {
                 if (first) first = false; else sb.Append(", ");
                 sb.Append("holeRadius: ");
-                sb.AppendLine(HoleRadius.ToString());
+                sb.AppendLine(HoleRadius.ToString(CultureInfo.InvariantCulture));
             }
 
             if (Viewport != null)
             {
                 if (first) first = false; else sb.Append(", ");
                 sb.AppendLine("viewport: {");
-                sb.Append("left: " + Viewport.Left + ", top: " + Viewport.Top + ", width: " + Viewport.Width + ", height: " + Viewport.Height);
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "left: {0}, top: {1}, width: {2}, height: {3}", Viewport.Left, Viewport.Top, Viewport.Width, Viewport.Height));
                 sb.AppendLine("}");
             }
 
@@ -141,7 +142,7 @@ namespace Synetors.Controls.Charts.VisualData
             // dipScalingRatio is always the last field, so it takes a comma only when something
             // was written before it.
             if(!first) sb.Append(", ");
-            sb.Append("dipScalingRatio: " + DipScalingRatio.ToString());
+            sb.Append("dipScalingRatio: " + DipScalingRatio.ToString(CultureInfo.InvariantCulture));
             sb.AppendLine("}");
 
             return sb.ToString();
