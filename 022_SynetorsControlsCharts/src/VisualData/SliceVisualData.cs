@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -143,14 +144,14 @@ namespace Synetors.Controls.Charts.VisualData
             {
                 if (first) first = false; else sb.Append(", ");
                 sb.Append("explodedOrigin: ");
-                sb.AppendLine("{ x: " + ExplodedOrigin.X.ToString() + ", y: " + ExplodedOrigin.Y.ToString() + "}");
+                sb.AppendLine("{ x: " + ExplodedOrigin.X.ToString(CultureInfo.InvariantCulture) + ", y: " + ExplodedOrigin.Y.ToString(CultureInfo.InvariantCulture) + "}");
             }
 
             if (!double.IsNaN(this.Origin.X) && !double.IsNaN(this.Origin.Y))
             {
                 if (first) first = false; else sb.Append(", ");
                 sb.Append("origin: ");
-                sb.AppendLine("{ x: " + Origin.X.ToString() + ", y: " + Origin.Y.ToString() + "}");
+                sb.AppendLine("{ x: " + Origin.X.ToString(CultureInfo.InvariantCulture) + ", y: " + Origin.Y.ToString(CultureInfo.InvariantCulture) + "}");
             }
 
             // Index is an int and can never be NaN, so index is always written.
@@ -165,7 +166,7 @@ namespace Synetors.Controls.Charts.VisualData
             {
                 if (first) first = false; else sb.Append(", ");
                 sb.Append("radius: ");
-                sb.AppendLine(this.Radius.ToString());
+                sb.AppendLine(this.Radius.ToString(CultureInfo.InvariantCulture));
             }
 
             // This separator is written unconditionally rather than through the first flag, which
@@ -177,14 +178,14 @@ namespace Synetors.Controls.Charts.VisualData
             {
                 if (first) first = false; else sb.Append(", ");
                 sb.Append("startAngle: ");
-                sb.AppendLine(this.StartAngle.ToString());
+                sb.AppendLine(this.StartAngle.ToString(CultureInfo.InvariantCulture));
             }
 
             if (!double.IsNaN(this.EndAngle))
             {
                 if (first) first = false; else sb.Append(", ");
                 sb.Append("endAngle: ");
-                sb.AppendLine(this.EndAngle.ToString());
+                sb.AppendLine(this.EndAngle.ToString(CultureInfo.InvariantCulture));
             }
 
             sb.AppendLine("}");
