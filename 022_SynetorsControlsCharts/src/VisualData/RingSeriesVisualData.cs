@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -54,8 +55,8 @@ namespace Synetors.Controls.Charts.VisualData
         /// <returns>The string representation of the current <see cref="RingSeriesVisualData"/>.</returns>
         public string Serialize()
         {
-            // The string fields are wrapped in single quotes without escaping. NaN numeric fields
-            // and null strings are left out of the output.
+            // The string fields are wrapped in single quotes, with backslashes and quotes in the
+            // name escaped. NaN numeric fields and null strings are left out of the output.
             StringBuilder sb = new StringBuilder();
             bool first = true;
 
@@ -65,13 +66,13 @@ namespace Synetors.Controls.Charts.VisualData
             {
                 if (first) first = false; else sb.Append(", ");
                 sb.Append("name: ");
-                sb.AppendLine("'" + Name + "'");
+                sb.AppendLine("'" + Name.Replace("\\", "\\\\").Replace("'", "\\'") + "'");
             }
             if (!double.IsNaN(LabelExtent))
             {
                 if (first) first = false; else sb.Append(", ");
                 sb.Append("labelExtent: ");
-                sb.AppendLine(LabelExtent.ToString());
+                sb.AppendLine(LabelExtent.ToString(CultureInfo.InvariantCulture));
             }
             if (LabelsPosition != null)
             {
@@ -93,7 +94,7 @@ namespace Synetors.Controls.Charts.VisualData
             {
                 if (first) first = false; else sb.Append(", ");
                 sb.Append("leaderLineMargin: ");
-                sb.AppendLine(LeaderLineMargin.ToString());
+                sb.AppendLine(LeaderLineMargin.ToString(CultureInfo.InvariantCulture));
             }
 
             // Rings is read without a null check, and rings is always the last key, so its closing
