@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Text;
 
@@ -27,7 +28,7 @@ namespace Synetors.Controls.Charts.VisualData
 			if (this.CategoryNames != null)
 			{
 				foreach (var cn in this.CategoryNames)
-					catNames += "\""+cn + "\",";
+					catNames += "\""+(cn ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",";
 
 				if(catNames != "")
 				{
@@ -44,11 +45,11 @@ namespace Synetors.Controls.Charts.VisualData
 			}
 			var sb = new StringBuilder();
 			sb.AppendLine("{");
-			sb.AppendLine("offsetX: " + this.OffsetX + ", ");
-			sb.AppendLine("offsetY: " + this.OffsetY + ", ");
+			sb.AppendLine("offsetX: " + this.OffsetX.ToString(CultureInfo.InvariantCulture) + ", ");
+			sb.AppendLine("offsetY: " + this.OffsetY.ToString(CultureInfo.InvariantCulture) + ", ");
 			sb.AppendLine("boxShape: " + this.BoxShape.Serialize() + ", ");
 			sb.AppendLine("pointerFillShape: " + this.PointerFillShape.Serialize() + ", ");
-			sb.AppendLine("viewport: { left: " + this.Viewport.Left + ", top: " + this.Viewport.Top + ", width: " + this.Viewport.Width + ", height: " + this.Viewport.Height + "}, ");
+			sb.AppendLine("viewport: { left: " + this.Viewport.Left.ToString(CultureInfo.InvariantCulture) + ", top: " + this.Viewport.Top.ToString(CultureInfo.InvariantCulture) + ", width: " + this.Viewport.Width.ToString(CultureInfo.InvariantCulture) + ", height: " + this.Viewport.Height.ToString(CultureInfo.InvariantCulture) + "}, ");
 			sb.AppendLine("pointerOutlineShape: " + this.PointerOutlineShape.Serialize()+", ");
 			sb.AppendLine("categoryNames: [" + catNames+"],");
 			sb.AppendLine("content: " + contentString+", ");
