@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -156,10 +157,10 @@ namespace Synetors.Controls.Charts.VisualData
 			string indent = "   ";
 			StringBuilder sb = new StringBuilder();
 			sb.AppendLine("{");
-			sb.AppendLine(indent + Prop("badgeMarginLeft") + this.BadgeMarginLeft + comma);
-			sb.AppendLine(indent + Prop("badgeMarginTop") + this.BadgeMarginTop + comma);
-			sb.AppendLine(indent + Prop("badgeMarginRight") + this.BadgeMarginRight + comma);
-			sb.AppendLine(indent + Prop("badgeMarginBottom") + this.BadgeMarginBottom + comma);
+			sb.AppendLine(indent + Prop("badgeMarginLeft") + this.BadgeMarginLeft.ToString(CultureInfo.InvariantCulture) + comma);
+			sb.AppendLine(indent + Prop("badgeMarginTop") + this.BadgeMarginTop.ToString(CultureInfo.InvariantCulture) + comma);
+			sb.AppendLine(indent + Prop("badgeMarginRight") + this.BadgeMarginRight.ToString(CultureInfo.InvariantCulture) + comma);
+			sb.AppendLine(indent + Prop("badgeMarginBottom") + this.BadgeMarginBottom.ToString(CultureInfo.InvariantCulture) + comma);
 			// A null BadgeBounds is written as an empty object; RowBounds, by contrast, becomes
 			// null.
 			if (this.BadgeBounds == null)
@@ -177,10 +178,10 @@ namespace Synetors.Controls.Charts.VisualData
 				sb.AppendLine(indent + Prop("badgeAppearance") + this.BadgeAppearance.Serialize() + comma);
 			}
 			sb.AppendLine(indent + Prop("rowBounds") + DataLegendVisualData.Serialize(this.RowBounds) + comma);
-			sb.AppendLine(indent + Prop("rowMarginLeft") + this.RowMarginLeft + comma);
-			sb.AppendLine(indent + Prop("rowMarginTop") + this.RowMarginTop + comma);
-			sb.AppendLine(indent + Prop("rowMarginRight") + this.RowMarginRight + comma);
-			sb.AppendLine(indent + Prop("rowMarginBottom") + this.RowMarginBottom + comma);
+			sb.AppendLine(indent + Prop("rowMarginLeft") + this.RowMarginLeft.ToString(CultureInfo.InvariantCulture) + comma);
+			sb.AppendLine(indent + Prop("rowMarginTop") + this.RowMarginTop.ToString(CultureInfo.InvariantCulture) + comma);
+			sb.AppendLine(indent + Prop("rowMarginRight") + this.RowMarginRight.ToString(CultureInfo.InvariantCulture) + comma);
+			sb.AppendLine(indent + Prop("rowMarginBottom") + this.RowMarginBottom.ToString(CultureInfo.InvariantCulture) + comma);
 
 			var ser = new List<string>();
 			foreach (var column in Columns)
