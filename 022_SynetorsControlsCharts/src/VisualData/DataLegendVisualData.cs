@@ -163,8 +163,9 @@ namespace Synetors.Controls.Charts.VisualData
 			{
 				return "null";
 			}
-			// Other values, strings included, are put between double quotes without escaping.
-			return "\"" + (value != null ? value.ToString() : "null") + "\"";
+			// Other values, strings included, are put between double quotes, with backslashes and
+			// quotes escaped.
+			return "\"" + (value != null ? value.ToString() : "null").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
 		}
 		#endregion
 	}
