@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows;
@@ -22,7 +23,7 @@ namespace Synetors
 
 		public string Serialize()
 		{
-			return "{ x: " + this.X + ", y: " + this.Y + " }";
+			return "{ x: " + this.X.ToString(CultureInfo.InvariantCulture) + ", y: " + this.Y.ToString(CultureInfo.InvariantCulture) + " }";
 		}
 
 		internal PointData ScaleByViewport(RectData viewport)
@@ -140,10 +141,10 @@ namespace Synetors
 		{
 			return "{ stroke: " + (this.Stroke != null ? this.Stroke.Serialize() : "null") +
 				", fill: " + (this.Fill != null ? this.Fill.Serialize() : "null") +
-				", strokeThickness: " + this.StrokeThickness +
+				", strokeThickness: " + this.StrokeThickness.ToString(CultureInfo.InvariantCulture) +
 				", visibility: " + (this.Visibility ? "true" : "false") +
-				", canvasLeft: " + this.CanvasLeft +
-				", canvasTop: " + this.CanvasTop + " }";
+				", canvasLeft: " + this.CanvasLeft.ToString(CultureInfo.InvariantCulture) +
+				", canvasTop: " + this.CanvasTop.ToString(CultureInfo.InvariantCulture) + " }";
 		}
 	}
 
@@ -166,10 +167,10 @@ namespace Synetors
 
 		public string Serialize()
 		{
-			return "{ text: " + (this.Text != null ? "\"" + this.Text + "\"" : "null") +
+			return "{ text: " + (this.Text != null ? "\"" + this.Text.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"" : "null") +
 				", textColor: " + ColorData.Serialize(this.TextColor) +
-				", fontFamily: " + (this.FontFamily != null ? "\"" + this.FontFamily + "\"" : "null") +
-				", fontSize: " + this.FontSize +
+				", fontFamily: " + (this.FontFamily != null ? "\"" + this.FontFamily.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"" : "null") +
+				", fontSize: " + this.FontSize.ToString(CultureInfo.InvariantCulture) +
 				", visibility: " + (this.Visibility ? "true" : "false") + " }";
 		}
 	}
@@ -208,7 +209,7 @@ namespace Synetors
 		public string Serialize()
 		{
 			StringBuilder sb = new StringBuilder();
-			sb.Append("{ type: \"" + this.Type + "\", name: " + (this.Name != null ? "\"" + this.Name + "\"" : "null"));
+			sb.Append("{ type: \"" + this.Type + "\", name: " + (this.Name != null ? "\"" + this.Name.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"" : "null"));
 			sb.Append(", appearance: " + (this.Appearance != null ? this.Appearance.Serialize() : "null"));
 			this.SerializeGeometry(sb);
 			sb.Append(" }");
@@ -257,7 +258,7 @@ namespace Synetors
 
 		protected override void SerializeGeometry(StringBuilder sb)
 		{
-			sb.Append(", width: " + this.Width + ", height: " + this.Height);
+			sb.Append(", width: " + this.Width.ToString(CultureInfo.InvariantCulture) + ", height: " + this.Height.ToString(CultureInfo.InvariantCulture));
 		}
 	}
 
@@ -284,7 +285,7 @@ namespace Synetors
 
 		protected override void SerializeGeometry(StringBuilder sb)
 		{
-			sb.Append(", x1: " + this.X1 + ", y1: " + this.Y1 + ", x2: " + this.X2 + ", y2: " + this.Y2);
+			sb.Append(", x1: " + this.X1.ToString(CultureInfo.InvariantCulture) + ", y1: " + this.Y1.ToString(CultureInfo.InvariantCulture) + ", x2: " + this.X2.ToString(CultureInfo.InvariantCulture) + ", y2: " + this.Y2.ToString(CultureInfo.InvariantCulture));
 		}
 	}
 
@@ -370,8 +371,8 @@ namespace Synetors
 		protected override void SerializeGeometry(StringBuilder sb)
 		{
 			sb.Append(", a: " + this.A.Serialize() + ", b: " + this.B.Serialize() + ", c: " + this.C.Serialize() + ", d: " + this.D.Serialize());
-			sb.Append(", outerSize: { width: " + this.OuterSize.Width + ", height: " + this.OuterSize.Height + " }");
-			sb.Append(", innerSize: { width: " + this.InnerSize.Width + ", height: " + this.InnerSize.Height + " }");
+			sb.Append(", outerSize: { width: " + this.OuterSize.Width.ToString(CultureInfo.InvariantCulture) + ", height: " + this.OuterSize.Height.ToString(CultureInfo.InvariantCulture) + " }");
+			sb.Append(", innerSize: { width: " + this.InnerSize.Width.ToString(CultureInfo.InvariantCulture) + ", height: " + this.InnerSize.Height.ToString(CultureInfo.InvariantCulture) + " }");
 			sb.Append(", isLargeArc: " + (this.IsLargeArc ? "true" : "false"));
 		}
 	}
