@@ -308,7 +308,8 @@ namespace Synetors.Controls.Grids.Primitives
 
 		private void Disconnect()
 		{
-			_formulaTextBox.Spreadsheet = null;
+			if (null != _formulaTextBox)
+				_formulaTextBox.Spreadsheet = null;
 
 			BindingOperations.ClearAllBindings(this);
 		}
