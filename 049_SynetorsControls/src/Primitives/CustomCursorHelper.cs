@@ -152,7 +152,7 @@ namespace Synetors.Controls.Primitives
                     this._currentSource == CursorSource.CustomCursorTemplate &&
                     (
                         (this._toolTip != null && !this._toolTip.IsOpen) ||
-                        (this._adorner != null && this._adorner.Parent == null)
+                        (this._adorner != null && VisualTreeHelper.GetParent(this._adorner) == null)
                     );
             }
         }
