@@ -166,19 +166,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
             lock (_evalLock)
             {
-                // Built on demand when Reset was not called first, so prices can still be told
-                // apart from other attributes.
-                if (_priceAttributes == null)
-                {
-                    _priceAttributes = new List<int>();
-                    for (int i = 0; i < exercise.AttributeInfo.Count; i++)
-                    {
-                        if (exercise.AttributeInfo[i].IsPrice)
-                        {
-                            _priceAttributes.Add(i);
-                        }
-                    }
-                }
+                EnsurePriceAttributes(exercise);
                 foreach (var priceatt in _priceAttributes)
                 {
                     // double.Epsilon marks an absent price attribute; it gets no entry in the
@@ -204,22 +192,30 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
             }
             return result;
         }
+        /// <summary>
+        /// Built on demand when Reset was not called first, so prices can still be told apart from
+        /// other attributes. Callers hold _evalLock.
+        /// </summary>
+        private void EnsurePriceAttributes(IConjointExerciseSimulationInfo exercise)
+        {
+            if (_priceAttributes == null)
+            {
+                _priceAttributes = new List<int>();
+                for (int i = 0; i < exercise.AttributeInfo.Count; i++)
+                {
+                    if (exercise.AttributeInfo[i].IsPrice)
+                    {
+                        _priceAttributes.Add(i);
+                    }
+                }
+            }
+        }
         private void EvaluateSingle(double[] variablevalues, IConjointExerciseSimulationInfo exercise, Dictionary<string, double> referencevalues, bool addincrementalprices, CultureInfo locale, ref double cost, ref double price)
         {
             EvaluateSymbols(locale);
             lock (_evalLock)
             {
-                if (_priceAttributes == null)
-                {
-                    _priceAttributes = new List<int>();
-                    for (int i = 0; i < exercise.AttributeInfo.Count; i++)
-                    {
-                        if (exercise.AttributeInfo[i].IsPrice)
-                        {
-                            _priceAttributes.Add(i);
-                        }
-                    }
-                }
+                EnsurePriceAttributes(exercise);
             }
             double[] variablecodevalues = variablevalues.Copy();
             _adjustForConditionalPrice(ref variablecodevalues);

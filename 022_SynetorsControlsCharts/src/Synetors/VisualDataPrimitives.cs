@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows;
+using Synetors.Controls.Charts.VisualData;
 
 namespace Synetors
 {
@@ -167,9 +168,9 @@ namespace Synetors
 
 		public string Serialize()
 		{
-			return "{ text: " + (this.Text != null ? "\"" + this.Text.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"" : "null") +
+			return "{ text: " + (this.Text != null ? "\"" + this.Text.Escape() + "\"" : "null") +
 				", textColor: " + ColorData.Serialize(this.TextColor) +
-				", fontFamily: " + (this.FontFamily != null ? "\"" + this.FontFamily.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"" : "null") +
+				", fontFamily: " + (this.FontFamily != null ? "\"" + this.FontFamily.Escape() + "\"" : "null") +
 				", fontSize: " + this.FontSize.ToString(CultureInfo.InvariantCulture) +
 				", visibility: " + (this.Visibility ? "true" : "false") + " }";
 		}
@@ -209,7 +210,7 @@ namespace Synetors
 		public string Serialize()
 		{
 			StringBuilder sb = new StringBuilder();
-			sb.Append("{ type: \"" + this.Type + "\", name: " + (this.Name != null ? "\"" + this.Name.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"" : "null"));
+			sb.Append("{ type: \"" + this.Type + "\", name: " + (this.Name != null ? "\"" + this.Name.Escape() + "\"" : "null"));
 			sb.Append(", appearance: " + (this.Appearance != null ? this.Appearance.Serialize() : "null"));
 			this.SerializeGeometry(sb);
 			sb.Append(" }");

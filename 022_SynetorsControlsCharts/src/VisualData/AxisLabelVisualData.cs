@@ -95,7 +95,7 @@ namespace Synetors.Controls.Charts.VisualData
 				// Only strings and DateTime values are quoted. Any other type is written raw, so
 				// it has to print as a valid literal.
 				if (this.LabelValue is string || this.LabelValue is DateTime)
-					sb.AppendLine("labelValue: \"" + this.LabelValue.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",");
+					sb.AppendLine("labelValue: \"" + this.LabelValue.ToString().Escape() + "\",");
 				else
 					sb.AppendLine("labelValue: " + Convert.ToString(this.LabelValue, CultureInfo.InvariantCulture) + ",");
 			}

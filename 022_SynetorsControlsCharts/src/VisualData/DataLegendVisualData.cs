@@ -165,7 +165,7 @@ namespace Synetors.Controls.Charts.VisualData
 			}
 			// Other values, strings included, are put between double quotes, with backslashes and
 			// quotes escaped.
-			return "\"" + (value != null ? value.ToString() : "null").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+			return "\"" + (value != null ? value.ToString() : "null").Escape() + "\"";
 		}
 		#endregion
 	}

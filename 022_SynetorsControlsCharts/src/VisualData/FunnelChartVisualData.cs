@@ -109,7 +109,7 @@ namespace Synetors.Controls.Charts.VisualData
     
             if (Name != null)
             {
-                sb.AppendLine("name: \"" + Name.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\", ");
+                sb.AppendLine("name: \"" + Name.Escape() + "\", ");
             }
             else
             {

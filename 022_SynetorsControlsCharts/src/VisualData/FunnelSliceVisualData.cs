@@ -241,9 +241,9 @@ namespace Synetors.Controls.Charts.VisualData
 			// written between quotes, with backslashes and quotes inside a label escaped.
 			sb.AppendLine("index: " + Index + ", ");
 			if (InnerLabel != null)
-				sb.AppendLine("innerLabel: \"" + InnerLabel.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\", ");
+				sb.AppendLine("innerLabel: \"" + InnerLabel.Escape() + "\", ");
 			if (OuterLabel != null)
-				sb.AppendLine("outerLabel: \"" + OuterLabel.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\", ");
+				sb.AppendLine("outerLabel: \"" + OuterLabel.Escape() + "\", ");
 			if (Appearance != null)
 				sb.AppendLine("appearance: " + Appearance.Serialize() + ", ");
 			if (InnerLabelAppearance != null)

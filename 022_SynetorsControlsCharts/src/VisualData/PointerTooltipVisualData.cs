@@ -28,7 +28,7 @@ namespace Synetors.Controls.Charts.VisualData
 			if (this.CategoryNames != null)
 			{
 				foreach (var cn in this.CategoryNames)
-					catNames += "\""+(cn ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",";
+					catNames += "\""+(cn ?? "").Escape() + "\",";
 
 				if(catNames != "")
 				{

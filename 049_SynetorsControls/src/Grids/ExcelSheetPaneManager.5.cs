@@ -391,37 +391,39 @@ namespace Synetors.Controls.Grids
 					int subsequentRow = firstVisibleRow.Value + 1;
 					// A visible row at the last row of the range has no row after it to search,
 					// so it forms a band on its own.
-					// search for next hidden row after the first visible row to see if we have a visible range.
 					if (subsequentRow <= lastRow)
-					foreach (WorksheetRow visibleRow in rows.GetItemsInRange(firstVisibleRow.Value + 1, lastRow))
 					{
-						if (visibleRow.Hidden)
+						// search for next hidden row after the first visible row to see if we have a visible range.
+						foreach (WorksheetRow visibleRow in rows.GetItemsInRange(firstVisibleRow.Value + 1, lastRow))
 						{
-							// When rows are hidden by default, an uncreated gap row counts as
-							// hidden, so the band cannot reach past a hidden created row.
-							if (defaultRowHidden)
-								break;
-							else
+							if (visibleRow.Hidden)
 							{
-								// When rows are visible by default, every row between the last
-								// created row seen and this hidden one is visible, so the band
-								// ends just before it.
-								currentLastVisibleRow = visibleRow.Index - 1;
-								break;
-							}
-						}
-						else
-						{
-							if (!defaultRowHidden)
-								currentLastVisibleRow = visibleRow.Index;
-							else
-							{
-								// When rows are hidden by default, the band grows only through
-								// consecutive created visible rows; a gap of uncreated, and so
-								// hidden, rows ends it.
-								if (visibleRow.Index != (currentLastVisibleRow ?? firstVisibleRow.Value) + 1)
+								// When rows are hidden by default, an uncreated gap row counts as
+								// hidden, so the band cannot reach past a hidden created row.
+								if (defaultRowHidden)
 									break;
-								currentLastVisibleRow = visibleRow.Index;
+								else
+								{
+									// When rows are visible by default, every row between the last
+									// created row seen and this hidden one is visible, so the band
+									// ends just before it.
+									currentLastVisibleRow = visibleRow.Index - 1;
+									break;
+								}
+							}
+							else
+							{
+								if (!defaultRowHidden)
+									currentLastVisibleRow = visibleRow.Index;
+								else
+								{
+									// When rows are hidden by default, the band grows only through
+									// consecutive created visible rows; a gap of uncreated, and so
+									// hidden, rows ends it.
+									if (visibleRow.Index != (currentLastVisibleRow ?? firstVisibleRow.Value) + 1)
+										break;
+									currentLastVisibleRow = visibleRow.Index;
+								}
 							}
 						}
 					}
