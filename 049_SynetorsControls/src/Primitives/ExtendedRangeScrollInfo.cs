@@ -118,9 +118,9 @@ namespace Synetors.Controls.Primitives
 
                 this.OnPropertyChanged("IsRangeChangeSuspended");
 
-                // The verified result is discarded here; the call only gives the derived class a
-                // chance to react to the current offset now that checks apply again.
-                this.VerifyRange(this.Offset);
+                // The current offset is verified again now that checks apply, and the verified
+                // result becomes the new offset.
+                this.Offset = this.VerifyRange(this.Offset);
             }
         }
 
