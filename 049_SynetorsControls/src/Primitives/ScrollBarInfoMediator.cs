@@ -185,7 +185,7 @@ namespace Synetors.Controls.Primitives
                         _scrollBar.Maximum = _scrollInfo.Maximum;
                         break;
                     case "Viewport":
-                        _scrollBar.ViewportSize = _scrollInfo.Viewport;
+                        _scrollBar.ViewportSize = double.IsInfinity(_scrollInfo.Viewport) ? _scrollInfo.Maximum : _scrollInfo.Viewport;
                         break;
                     case "Offset":
                         _scrollBar.Value = _scrollInfo.Offset;
