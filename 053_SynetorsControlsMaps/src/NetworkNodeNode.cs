@@ -1064,6 +1064,7 @@ namespace Synetors.Controls.Maps
                         // empty.
                         affectsLayout = this.OutgoingDegree > 0 || e.Count > 0;
                         this.RemoveOutConnections(0, this.OutgoingDegree);
+                        this.InsertConnections(fis, 0, fis.Count);
                     }
                     else
                     {
