@@ -168,6 +168,8 @@ namespace Synetors.Controls.Maps
 					_connectionsPool.Push((Path)pair.Item1);
 				}
 			}
+
+			_customPaths.Clear();
 		}
 
 		internal void Render()
