@@ -455,7 +455,7 @@ namespace Synetors.Controls.Maps
 
                 // Assigned only when different, so refocusing the active node does not set
                 // ActiveNode again.
-                if (this.Node != null && this.Node.NetworkNode.ActiveNode != this.Node)
+                if (this.Node != null && this.Node.NetworkNode != null && this.Node.NetworkNode.ActiveNode != this.Node)
                     this.Node.NetworkNode.ActiveNode = this.Node;
             }
         }
