@@ -168,9 +168,12 @@ namespace Synetors.Controls.Maps
 					continue;
 
 				// A selected node that has no peer yet gets one here, so clients can reach every
-				// selected node.
+				// selected node that has a peer.
 				AutomationPeer nodePeer = UIElementAutomationPeer.FromElement(node.Control) ?? UIElementAutomationPeer.CreatePeerForElement(node.Control);
-				elementProviderSimpleList.Add(this.ProviderFromPeer(nodePeer));
+				if (nodePeer != null)
+				{
+					elementProviderSimpleList.Add(this.ProviderFromPeer(nodePeer));
+				}
 			}
 
 			return elementProviderSimpleList.ToArray();
