@@ -256,7 +256,7 @@ namespace Synetors.Controls.Schedules.Primitives
 				// positive count and one step up for a negative count; the other direction needs
 				// an extra step.
 				if (up == (unitCount >= 0.0))
-					remainingCount += smallChange;
+					remainingCount += up ? smallChange : -smallChange;
 
 				duration = ProjectDuration.FromFormatUnits(remainingCount, format, false, this.MinutesPerDay, this.MinutesPerWeek, this.DaysPerMonth).Duration;
 			}
