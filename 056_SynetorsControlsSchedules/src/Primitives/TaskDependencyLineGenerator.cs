@@ -498,6 +498,8 @@ namespace Synetors.Controls.Schedules.Primitives
                                 for (int j = 0; j < 2; j++)
                                 {
                                     var dependencies = task.GetDependenciesIfAllocated(j == 0);
+                                    if (dependencies == null)
+                                        continue;
                                     foreach (var dependency in dependencies)
                                     {
                                         if (added.Add(dependency))
