@@ -451,10 +451,10 @@ namespace Synetors.Controls.Schedules.Primitives
 				indicators.EndUpdate();
 			}
 
-			// _indicators is only created when Indicators is read, so HasIndicators stays false
-			// until something reads the collection.
+			// HasIndicators is read from the internal collection, which exists whenever
+			// indicators were built.
 			this.SetValue(HasIndicatorsPropertyKey,
-				KnownBoxes.FromValue(_indicators != null && _indicators.Count > 0));
+				KnownBoxes.FromValue(_indicatorsInternal != null && _indicatorsInternal.Count > 0));
 		}
 		#endregion //VerifyIndicators
 
