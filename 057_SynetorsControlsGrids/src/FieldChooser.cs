@@ -817,11 +817,17 @@ namespace Synetors.Controls.Grids
         /// <param name="newValue">The new value.</param>
         private void OnDefaultItemsTemplateChanged(DataTemplate oldValue, DataTemplate newValue)
         {
-            if (newValue != null)
-            {
-                if (this.RowsGroup != null)
-                    this.RowsGroup.ItemTemplate = newValue;
-            }
+            if (this.RowsGroup != null)
+                this.RowsGroup.ItemTemplate = newValue;
+
+            if (this.ColumnsGroup != null)
+                this.ColumnsGroup.ItemTemplate = newValue;
+
+            if (this.FiltersGroup != null)
+                this.FiltersGroup.ItemTemplate = newValue;
+
+            if (this.MeasuresGroup != null)
+                this.MeasuresGroup.ItemTemplate = newValue;
         }
 
         /// <summary>
