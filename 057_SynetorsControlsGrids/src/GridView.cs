@@ -222,14 +222,14 @@ namespace Synetors.Controls.Grids
             double fieldChooserWidth = 0;
             if (this.FieldChooserPanel != null)
             {
-                // The field chooser is measured on the full available size, and its width is added
-                // to the reported width only, not taken from the size given to MeasureInternal.
+                // The field chooser is measured on the full available size, and its width is taken
+                // from the size given to MeasureInternal and added to the reported width.
                 this.FieldChooserPanel.Measure(availableSize);
                 Size fieldDesiredSize = FieldChooserPanel.DesiredSize;
                 fieldChooserWidth = fieldDesiredSize.Width;
             }
 
-            Size availableSizeWithoutFieldChooserSize = availableSize;            
+            Size availableSizeWithoutFieldChooserSize = new Size(System.Math.Max(0, availableSize.Width - fieldChooserWidth), availableSize.Height);
 
 			while (!this._isMeasureValid)
 			{
