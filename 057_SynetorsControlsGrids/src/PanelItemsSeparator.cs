@@ -124,7 +124,7 @@ namespace Synetors.Controls.Grids
                 {
                     // In a virtualizing panel, realized children need not start at item 0. This
                     // maps the child index through a GeneratorPosition to an item index. An index
-                    // equal to Count stays as the end position.
+                    // equal to Count maps to the item just after the last realized child.
                     if (collectionIndex < virtualizingPanel.Children.Count)
                     {
                         // Convert index to GeneratorPosition.
@@ -135,9 +135,10 @@ namespace Synetors.Controls.Grids
                         collectionIndex = virtualizingPanel.ItemContainerGenerator.
                             IndexFromGeneratorPosition(position);
                     }
-                    else if (collectionIndex > virtualizingPanel.Children.Count)
+                    else if (collectionIndex >= virtualizingPanel.Children.Count)
                     {
-                        collectionIndex = virtualizingPanel.Children.Count;
+                        collectionIndex = virtualizingPanel.ItemContainerGenerator.
+                            IndexFromGeneratorPosition(new GeneratorPosition(virtualizingPanel.Children.Count - 1, 0)) + 1;
                     }
                 }
                 
