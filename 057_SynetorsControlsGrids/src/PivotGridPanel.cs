@@ -325,7 +325,7 @@ namespace Synetors.Controls.Grids
 
 			// A scroll value past the last column is pulled back to the last column. When the
 			// collection is empty, i stays at its value and the loop does not run.
-			if (i >= Grid.DataColumns.Count && i > 0)
+			if (i >= Grid.DataColumns.Count && Grid.DataColumns.Count > 0)
 			{
 				i = Grid.DataColumns.Count - 1;
 			}
