@@ -417,7 +417,8 @@ namespace Synetors.Controls.Grids.Primitives
 		/// <param name="item"></param>
 		protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
 		{
-            ((ContentControl)element).Content = item;
+            if (element != item)
+                ((ContentControl)element).Content = item;
 
 			if (element is FieldItemControl)
 			{
