@@ -290,7 +290,16 @@ namespace Synetors.Controls.Grids.Primitives
                 Grid.IsColumnResizing = false;
             }
 
-            ((IResizable)this).Resizing(resizeValue);
+            // A cancelled drag reports the start width, which undoes the widths applied while
+            // dragging in immediate mode; in deferred mode nothing was applied yet.
+            if (!userCanceled || Grid.ColumnResizingSettings.AllowColumnResizing == PivotColumnResizingType.Immediate)
+            {
+                if ((Grid.MinEmptyRowsHeaderWidth < resizeValue && !Grid.AllowCompactLayout) || Grid.AllowCompactLayout)
+                {
+                    ResizeColumns(resizeValue);
+                    Grid.InvalidateScrollPanel();
+                }
+            }
         }
 
         void IResizable.Resizing(double resizeValue)
