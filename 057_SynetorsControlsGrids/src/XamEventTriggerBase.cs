@@ -104,7 +104,11 @@ namespace Synetors.Controls.Grids
 
 		private void UnregisterEvent()
 		{
-			String eventName = this.ResolveEventName();
+			this.UnregisterEvent(this.ResolveEventName());
+		}
+
+		private void UnregisterEvent(String eventName)
+		{
 			if (this.AssociatedObject != null)
 			{
 				EventInfo eventInfo = this.AssociatedObject.GetType().GetEvent(eventName);
@@ -129,10 +133,9 @@ namespace Synetors.Controls.Grids
 			XamEventTriggerBase trigger = d as XamEventTriggerBase;
 			if (trigger != null)
 			{
-				// UnregisterEvent here resolves the name from the value already set, so it removes
-				// the handler from the new event name, not the old one. A handler added under the
-				// old name stays subscribed.
-				trigger.UnregisterEvent();
+				// The handler is removed from the old event name before it is added to the new one.
+				String oldName = e.OldValue as String;
+				trigger.UnregisterEvent(String.IsNullOrEmpty(oldName) ? XamEventTriggerBase.DefaultEventName : oldName);
 				trigger.RegisterEvent();
 			}
 		}
