@@ -4025,9 +4025,8 @@ namespace Synetors.Controls.Grids
 			if (_selectionSettings != null)
 				_selectionSettings.Dispose();
 
-			// Handlers are only detached when a result exists, so a source without a result keeps
-			// its subscriptions to this grid.
-			if (this.DataSource != null && this.DataSource.Result != null)
+			// Handlers are detached whenever a data source is set, whether or not it has a result.
+			if (this.DataSource != null)
 			{
 				this.DataSource.ResultChanged -= new EventHandler<ResultChangedEventArgs>(this.DataSourceResultChanged);
 
