@@ -40,6 +40,14 @@ namespace Synetors.Controls.Grids
         /// </summary>
         public bool IsEnabled { get; set; }
 
+        /// <summary>
+        /// Initializes a new instance with IsEnabled set to true.
+        /// </summary>
+        protected XamTriggerAction()
+        {
+            IsEnabled = true;
+        }
+
 
         /// <summary>
         /// Gets the AssociatedObject.
@@ -118,8 +126,8 @@ namespace Synetors.Controls.Grids
         /// If the action does not require a parameter, the parameter may be set to a null reference.</param>
         internal void CallInvoke(object parameter)
         {
-            // IsEnabled is a plain bool that starts false, so Invoke never runs until IsEnabled is
-            // set to true.
+            // IsEnabled is a plain bool that starts true, so Invoke runs unless IsEnabled is
+            // set to false.
             if (IsEnabled)
             {
                 Invoke(parameter);
