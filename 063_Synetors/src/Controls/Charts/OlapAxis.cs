@@ -249,7 +249,7 @@ namespace Synetors.Controls.Charts
             // its points from _labelProvider.LabelsInfo.
             this._labelProvider.Init();
             BuildSeries();
-            if (DataSource != null)
+            if (DataSource != null && DataSource.Result != null)
             {
                 if (this.OlapAxisSource == OlapAxisSource.Columns)
                 {
@@ -285,9 +285,9 @@ namespace Synetors.Controls.Charts
         {
             SetCategoryAxis();
 
-            // SetCategoryAxis still runs on an empty source. Without a data source or any
+            // SetCategoryAxis still runs on an empty source. Without a data source, a result or any
             // measures, the series from the previous build are removed and none are built.
-            if (DataSource == null || DataSource.Measures.Count == 0)
+            if (DataSource == null || DataSource.Result == null || DataSource.Measures.Count == 0)
             {
                 RemovePreviousAxes();
                 return;
@@ -420,7 +420,7 @@ namespace Synetors.Controls.Charts
                     // already exists in the viewer, it is neither initialized nor added, and its
                     // name is not recorded for removal.
                     series = arg.Series;
-                    if (series != null && this.SeriesViewer.Series[series.Name] != null)
+                    if (series == null || this.SeriesViewer.Series[series.Name] != null)
                     {
                         continue;
                     }
