@@ -411,9 +411,9 @@ namespace Synetors.Controls.Charts
 				OlapLabel label = labels[i];
 				if (label != null)
 				{					
-					// The label control index follows the label index i, while the kept count
-					// comes from controlIndex, which skips null labels.
-					OlapLabelControl labelControl = LabelControls[i];
+					// The label control index and the kept count both come from controlIndex,
+					// which skips null labels.
+					OlapLabelControl labelControl = LabelControls[controlIndex];
 					labelControl.Content = label.Member;
 					labelControl.Label = label;					
 					controlIndex++;
