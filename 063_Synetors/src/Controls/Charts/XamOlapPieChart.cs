@@ -420,7 +420,7 @@ namespace Synetors.Controls.Charts
             InitTitle();
             Legend.Initializing = true;
 
-            if (DataSource == null)
+            if (DataSource == null || DataSource.Result == null)
             {
                 Legend.Items = null;
             }
