@@ -62,6 +62,9 @@ namespace Synetors.Controls.Grids
 				realTupleIndexes.Add(i);
 			}
 
+			if (res.Count == 0)
+				return res;
+
 			// Get the last tuple which has Span > 0 (have children)
 			var tuple = res[res.Count - 1];
 
