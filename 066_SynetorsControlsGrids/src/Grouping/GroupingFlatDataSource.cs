@@ -147,11 +147,9 @@ namespace Synetors.Controls.Grids.Grouping
                         int index = e.OldStartingIndex + groupsCount;
                         for (int i = 0; i < e.OldItems.Count; i++)
                         {
-                            // Removing at the same index repeatedly would shift items down, but
-                            // here the index is advanced after each removal, so this relies on the
-                            // removed range lining up as written.
+                            // Removing at the same index repeatedly takes each following item of
+                            // the removed range as the items shift down.
                             this.RowsCollection.RemoveAt(index);
-                            index += 1;
                         }
 
                         break;
@@ -334,7 +332,7 @@ namespace Synetors.Controls.Grids.Grouping
                                 continue;
 
                             this._allowReminderTotalForColumns = isActionAccepted;
-                            this.OnPropertyChanged("AllowReminderTotalForColumns");
+                            this.OnPropertyChanged("AllowRemainderTotalForColumns");
                         }
                         break;
                     case WaitAddColumnPermissionActionId:
@@ -513,9 +511,9 @@ namespace Synetors.Controls.Grids.Grouping
         }
 
         /// <summary>
-        /// With merging on, the area collapses into a single merged view model, or holds the
-        /// measure list alone when one hierarchy is used with several measures placed in that area.
-        /// An empty area gives an empty list.
+        /// With merging on, the area collapses into a single merged view model, or, for columns,
+        /// holds the measure list alone when one hierarchy is used with several measures placed in
+        /// that area. An empty area gives an empty list.
         /// </summary>
         protected override IList<IAreaItemViewModel> GetContextAreaItems(ExecutionContext executionContext)
         {
@@ -536,6 +534,7 @@ namespace Synetors.Controls.Grids.Grouping
                         }
                         else if (this.Measures.Count > 1 && this.MeasureListLocation == MeasureListLocation.Rows)
                         {
+                            rows.Add(this.MergedRowsFilterViewModel);
                             rows.Insert(this.MeasureListIndex, this.MeasureListViewModel);
                         }
                         else
@@ -735,7 +734,7 @@ namespace Synetors.Controls.Grids.Grouping
                     {
                         contextItems = GetContextAreaItems(ExecutionContext.RowsContext);
                         dataSourceState.Rows.Clear();
-                        foreach (var item in contextItems)
+                        foreach (var item in dataSourceState.RowsGroups.Concat(contextItems))
                             dataSourceState.Rows.Add(item);
                     }
                     break;
