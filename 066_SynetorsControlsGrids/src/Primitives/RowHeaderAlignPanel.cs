@@ -40,7 +40,7 @@ namespace Synetors.Controls.Grids.Primitives
             // The first max-depth entry marks the column that gets shifted left; when row groups
             // exist, the second entry is used instead, because the first one belongs to the group
             // column.
-            var maxDepthColumnIndex = this.GridLayout.Result.RowAxis.MaxDepthAxis[0];
+            var maxDepthColumnIndex = this.GridLayout.Result.RowAxis.MaxDepthAxis.Length > 0 ? this.GridLayout.Result.RowAxis.MaxDepthAxis[0] : 0;
 
             if (this.GridLayout.Grid.DataSourceState != null && this.DataSourceState.RowsGroups.Count > 0 && this.GridLayout.Result.RowAxis.MaxDepthAxis.Length > 1)
             {
@@ -155,11 +155,11 @@ namespace Synetors.Controls.Grids.Primitives
 
             int maxDepthColumnIndex = 0;
 
-            // With row groups, the first max-depth column receives the extra left-margin
-            // allowance, and child matching starts at the second entry.
+            // With row groups, the max-depth column that arrange shifts left receives the extra
+            // left-margin allowance, and child matching starts at the second entry.
             if (this.GridLayout.Grid.DataSourceState != null && this.DataSourceState.RowsGroups.Count > 0 && this.GridLayout.Result.RowAxis.MaxDepthAxis.Length > 0)
             {
-                maxDepthColumnIndex = this.GridLayout.Result.RowAxis.MaxDepthAxis[0];
+                maxDepthColumnIndex = this.GridLayout.Result.RowAxis.MaxDepthAxis[this.GridLayout.Result.RowAxis.MaxDepthAxis.Length > 1 ? 1 : 0];
                 columnIndex = 1;
             }
 
