@@ -271,7 +271,7 @@ namespace Synetors.Controls.Grids
         public override PivotRowBase GetRow(int index)
         {
             // In group view the index addresses the visible list, so it must be below RowsCount.
-            if (Grid.UseRowGroupByView && Grid.GroupingDataSourceState.RowsGroups.Count > 0)
+            if (Grid.UseRowGroupByView && Grid.GroupingDataSourceState != null && Grid.GroupingDataSourceState.RowsGroups.Count > 0)
             {
                 return _rowsInfo[index].GetRow(Grid);
             }
@@ -284,15 +284,16 @@ namespace Synetors.Controls.Grids
         {
             RowInfo rowInfo = (row as PivotGroupByRow).RowInfo;
             int index = _rowsInfo.IndexOf(rowInfo);
-            // Collapsing removes the following group rows until a row of the same hierarchy at the
-            // same or a shallower depth is reached. Data rows are stepped over and are not
-            // removed.
+            // Collapsing removes the following group rows until a row of an outer hierarchy, or of
+            // the same hierarchy at the same or a shallower depth, is reached. Data rows are
+            // stepped over and are not removed.
             if (rowInfo.IsExpanded)
             {
                 index++;
                 while (index < _rowsInfo.Count)
                 {
-                    if ((_rowsInfo[index].MemberIndex == rowInfo.MemberIndex && _rowsInfo[index].Member.LevelDepth <= rowInfo.Member.LevelDepth))
+                    if (_rowsInfo[index].MemberIndex < rowInfo.MemberIndex
+                        || (_rowsInfo[index].MemberIndex == rowInfo.MemberIndex && _rowsInfo[index].Member.LevelDepth <= rowInfo.Member.LevelDepth))
                     {
                         break;
                     }
@@ -360,7 +361,7 @@ namespace Synetors.Controls.Grids
         {
             get
             {
-                if (Grid.UseRowGroupByView && Grid.DataSource != null && Grid.GroupingDataSourceState.RowsGroups.Count > 0)
+                if (Grid.UseRowGroupByView && Grid.DataSource != null && Grid.GroupingDataSourceState != null && Grid.GroupingDataSourceState.RowsGroups.Count > 0)
                 {
                     return _rowsInfo.Count;
                 }
@@ -390,7 +391,7 @@ namespace Synetors.Controls.Grids
             {
                 if (row.Index == rowInfo.Index)
                 {
-                    return rowInfo.VisibleRowIndex;
+                    return _rowsInfo.IndexOf(rowInfo);
                 }
             }
             return -1;
