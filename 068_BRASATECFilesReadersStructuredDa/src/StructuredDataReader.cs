@@ -72,9 +72,9 @@ namespace BRASATEC.Files.Readers.StructuredData
                 _linenumber++;
             }
 
+            if (sd != null) sections.Add(sd);
             if (string.Compare(s, "[Data]", true) == 0) //sections are optional, but not data
             {
-                if (sd != null) sections.Add(sd);
                 _firstrecordline = _linenumber + 1;
             }
             else if (string.IsNullOrWhiteSpace(s) && !allowemptydata)//reached the end without a [Data] header; the [Data] header is not optional unless empty data is allowed.
@@ -160,6 +160,17 @@ namespace BRASATEC.Files.Readers.StructuredData
                         else if (text[delimpos] == '"') //special-case double-quotes
                         {
                             delimpos++; //move past the first quote, because a quote may be embedded within the field, so don't treat it as the end of the field
+                            if (delimpos == text.Length) //the opening quote was the last character of the line
+                            {
+                                string addon = reader.ReadLine();
+                                if (addon == null)
+                                {
+                                    throw new Exception("A quoted string did not have a closing quote.");
+                                }
+                                lineincrementaction.Invoke();
+                                text += "\n"; //reading lines automatically strips out the newline
+                                text += addon;
+                            }
 
                             #region special-case sub-section
                             while (delimpos < text.Length)
