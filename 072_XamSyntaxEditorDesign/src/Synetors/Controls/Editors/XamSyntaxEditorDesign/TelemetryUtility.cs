@@ -140,7 +140,15 @@ namespace Synetors.Controls.Editors.XamSyntaxEditorDesign
             catch (Exception e)
             {
                 if (isLogEnabled)
-                    Log(e.ToString());
+                {
+                    try
+                    {
+                        Log(e.ToString());
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
             }
         }
     }
