@@ -174,7 +174,7 @@ namespace Synetors.Documents.Parsing
                             StringComparison.InvariantCultureIgnoreCase ) )
                 {
                     int lineIndex = line.IndexOf( token );
-                    if ( lineIndex > 2 )
+                    if ( lineIndex >= 2 )
                     {
                         // The token two places before "Select" is taken as the "End" keyword, with
                         // one whitespace token between them. The search backwards starts from
