@@ -3447,7 +3447,7 @@ namespace Synetors.Documents.RichText.Docx
 			}
 
 			/// <summary>
-			/// Copies flip, rotation and extents into a new transform on the node. An absent xfrm
+			/// Copies flip, rotation and any extents into a new transform on the node. An absent xfrm
 			/// leaves Transform as it was.
 			/// </summary>
 			private static void LoadXfrm(CT_Transform2D transform2D, ImageNode imageNode, XmlPartManagerBase partManager)
@@ -3457,13 +3457,19 @@ namespace Synetors.Documents.RichText.Docx
 					return;
 				}
 
-				imageNode.Transform = new RichTextImageTransform()
+				var transform = new RichTextImageTransform()
 				{
 					FlipHorizontally = transform2D.HorizontalFlip,
 					FlipVertically = transform2D.VerticalFlip,
 					RotationAngle = transform2D.Rotation,
-					StretchSize = transform2D.Extents.ToRichTextSize(),
 				};
+
+				if (transform2D.Extents != null)
+				{
+					transform.StretchSize = transform2D.Extents.ToRichTextSize();
+				}
+
+				imageNode.Transform = transform;
 			}
 		}
     }
