@@ -345,6 +345,7 @@ namespace Synetors.Documents.RichText.Docx.PartManagers
 			{
 				// Nested hyperlink - not supported.
 				partManager.DocumentManager.OnUnsupportedContentDetected();
+				TryExitUnsupportedContentRegion( partManager, hyperlink );
 				return;
 			}
 			RunNode originalRun = run;
@@ -1798,7 +1799,7 @@ namespace Synetors.Documents.RichText.Docx.PartManagers
 									{
 										// r_embed -> part which the embedded data should pull data from
 										// r_link -> URI which the data should pull the image data from
-										Embed = this.SaveImage( Synetors.Documents.RichText.Serialization.SerializationUtilities.GetImageToSerialize( node ) ).GetResult(),
+										Embed = this.SaveImage( Synetors.Documents.RichText.Serialization.SerializationUtilities.GetImageToSerialize( node ) )?.GetResult(),
 										Link = this.SaveImageUri( Synetors.Documents.RichText.Serialization.SerializationUtilities.GetImageUriToSerialize( node ) )
 									},
 									SrcRect = DocXUtilities.ToCT_RelativeRect( node.Cropping ),
