@@ -127,8 +127,8 @@ namespace Synetors.Documents.RichText.Serialization
 
         /// <summary>
         /// Called after the 2 signature bytes have been read. Skipping 16 more bytes puts the
-        /// reader at byte 18, the width. Height can be negative in this header and is passed
-        /// through unchanged.
+        /// reader at byte 18, the width. Height can be negative in this header (top-down), and
+        /// its magnitude is used.
         /// </summary>
         private static Size? GetBitmapDimensions(BinaryReader binaryReader)
         {
@@ -140,7 +140,7 @@ namespace Synetors.Documents.RichText.Serialization
             binaryReader.ReadBytes(16);
             var width = binaryReader.ReadInt32(isLittleEndian: true);
             var height = binaryReader.ReadInt32(isLittleEndian: true);
-            return new Size(width, height);
+            return new Size(width, Math.Abs((double) height));
         }
 
         /// <summary>
@@ -203,8 +203,8 @@ namespace Synetors.Documents.RichText.Serialization
         }
 
         /// <summary>
-        /// Called after the FF D8 signature. It walks the marker segments until an SOF0 (FF C0)
-        /// segment, and returns null when the next byte is not 0xFF.
+        /// Called after the FF D8 signature. It walks the marker segments until a start-of-frame
+        /// segment (FF C0 to FF CF, except C4, C8 and CC), and returns null when the next byte is not 0xFF.
         /// </summary>
         private static Size? GetJfifDimensions(BinaryReader binaryReader)
         {
@@ -224,9 +224,9 @@ namespace Synetors.Documents.RichText.Serialization
                 var frameType = binaryReader.ReadByte();
                 // The segment length counts its own 2 bytes, which is why 2 is taken off before
                 // skipping. For example, a length of 16 skips 14 bytes.
-                var blockSize = (short) binaryReader.ReadInt16(isLittleEndian: false);
+                var blockSize = binaryReader.ReadUInt16(isLittleEndian: false);
 
-                if (frameType == 0xc0) // Start of Frame Marker
+                if (frameType >= 0xc0 && frameType <= 0xcf && frameType != 0xc4 && frameType != 0xc8 && frameType != 0xcc) // Start of Frame Marker
                 {
                     binaryReader.ReadByte(); // Data Precision, should be 8
                     // Image Size
@@ -235,8 +235,8 @@ namespace Synetors.Documents.RichText.Serialization
 
                     return new Size(width, height);
                 }
-                // Only SOF0 is recognised, so a JPEG that uses a different start-of-frame marker
-                // falls through to the end of the stream and the read fails there.
+                // A JPEG without any start-of-frame marker falls through to the end of the stream
+                // and the read fails there.
                 binaryReader.ReadBytes(blockSize - 2);
             }
 
