@@ -29,7 +29,7 @@ namespace Synetors.Controls.Schedules.Primitives
             new ElementLayerInfo(BackgroundId, null, null);
 
         private static ElementLayerInfo _nonWorkingTime =
-            new ElementLayerInfo(NonWorkingTimeId, new[] { BackgroundId }, new[] { SpecialRangesId });
+            new ElementLayerInfo(NonWorkingTimeId, new[] { SpecialRangesId }, new[] { BackgroundId });
 
         private static ElementLayerInfo _specialRanges =
             new ElementLayerInfo(SpecialRangesId, null, new[] { BackgroundId, NonWorkingTimeId });
