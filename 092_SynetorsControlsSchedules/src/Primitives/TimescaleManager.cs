@@ -340,11 +340,11 @@ namespace Synetors.Controls.Schedules.Primitives
             // causing the last bar on the chart to be cut off
             if (double.IsInfinity(this._currentExtent))
             {
-                // Assumes a smallest-interval band exists whenever an infinite extent reaches
-                // here; a null result would throw on Value.
+                // Without a smallest-interval band the end date is kept as it is.
                 DateRange? smallestRange = this.GetSmallestRange(maxRangeEndDate);
 
-                maxRangeEndDate = smallestRange.Value.End;
+                if (smallestRange.HasValue)
+                    maxRangeEndDate = smallestRange.Value.End;
             }
 
             #endregion // 5/2/2012 - BR28682 - Remaining copy changes for CR - 21681
