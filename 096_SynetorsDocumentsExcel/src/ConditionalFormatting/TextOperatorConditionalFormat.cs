@@ -317,9 +317,10 @@ namespace Synetors.Documents.Excel.ConditionalFormatting
 
 			// if we are using a formula for our text then evaluate it
 			// and compare against that value
-			if (this._textFormulaValue == null && _textFormula != null)
+			if (_textFormula != null)
 			{
-				this._textFormulaValue = this._textFormula.EvaluateHelper(this.Workbook, cellRef, false);
+				if (this._textFormulaValue == null)
+					this._textFormulaValue = this._textFormula.EvaluateHelper(this.Workbook, cellRef, false);
 
 				// A null or error result from the formula means no cell matches.
 				if (null == this._textFormulaValue || this._textFormulaValue.IsError)
