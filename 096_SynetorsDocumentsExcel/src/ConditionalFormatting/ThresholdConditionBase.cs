@@ -156,7 +156,7 @@ namespace Synetors.Documents.Excel.ConditionalFormatting
 
 			// The formula is cloned so the copy never shares a formula object with the source.
 			if (cf._formula != null)
-				this._formula = source.InitializeTargetReference(cf._formula.Clone() as SingleTargetFormula);
+				this._formula = this.InitializeTargetReference(cf._formula.Clone() as SingleTargetFormula);
 		}
 
 		#endregion //InitializeFrom
