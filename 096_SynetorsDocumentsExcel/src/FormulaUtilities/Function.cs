@@ -104,9 +104,9 @@ namespace Synetors.Documents.Excel.FormulaUtilities
             {
                 return paramClasses[index];
             }
-            // The cycling rule applies only when paramClasses ends exactly at tuplesStart.
+            // The cycling rule applies only when paramClasses ends exactly one tuple past tuplesStart.
             // Otherwise every extra argument reuses the last class.
-            if (this.tuplesDegree > 1 && this.paramClasses.Length == this.tuplesStart)
+            if (this.tuplesDegree > 1 && this.paramClasses.Length == this.tuplesStart + this.tuplesDegree)
             {
                 // Past the fixed classes, arguments repeat in groups of tuplesDegree taken from
                 // the tail of paramClasses. With 3 classes, start 1 and degree 2, index 4 maps to
