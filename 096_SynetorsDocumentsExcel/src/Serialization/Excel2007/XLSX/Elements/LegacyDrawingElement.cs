@@ -165,7 +165,8 @@ namespace Synetors.Documents.Excel.Serialization.Excel2007.XLSX.Elements
 
                 // The indexer overwrites any earlier entry with the same id instead of throwing.
                 manager.LoadedLegacyShapesByShapeId[unknownShape.ShapeId] = unknownShape;
-                sourceCollection.Add(unknownShape);
+                if (!ReferenceEquals(existingShape, unknownShape))
+                    sourceCollection.Add(unknownShape);
             }
         }
 
