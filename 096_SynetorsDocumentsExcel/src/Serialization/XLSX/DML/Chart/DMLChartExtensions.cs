@@ -1567,13 +1567,14 @@ namespace Synetors.Documents.Excel.Serialization.XLSX.DML.Chart
 				}
 			}
 
-			// Line, scatter and bubble charts keep Center, Right, Above and Below.
+			// Line, scatter and bubble charts keep Center, Left, Right, Above and Below.
 			if (WorksheetChart.IsLineChart(chartType, Synetors.Documents.Excel.Charts.ChartTypeContext.Default) ||
 				WorksheetChart.IsScatterOrBubbleChart(chartType))
 			{
 				switch (instance)
 				{
 					case Charts.DataLabelPosition.Center:
+					case Charts.DataLabelPosition.Left:
 					case Charts.DataLabelPosition.Right:
 					case Charts.DataLabelPosition.Above:
 					case Charts.DataLabelPosition.Below:
@@ -1985,10 +1986,16 @@ namespace Synetors.Documents.Excel.Serialization.XLSX.DML.Chart
 					item.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/trendline");
 			}
 
-			// Only the first error bar set is written for scatter series, and only when the list
-			// exists and that first entry is non-null. Later entries are not written.
-			if (instance.ErrBars != null && instance.ErrBars[0] != null)
-				instance.ErrBars[0].Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/errBars");
+			// Scatter series can hold several error bar sets, so every non-null entry is written
+			// in list order.
+			if (instance.ErrBars != null)
+			{
+				foreach (var item in instance.ErrBars)
+				{
+					if (item != null)
+						item.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/errBars");
+				}
+			}
 
 			if (instance.XVal != null)
 				instance.XVal.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/chart/xVal");
@@ -3530,15 +3537,15 @@ namespace Synetors.Documents.Excel.Serialization.XLSX.DML.Chart
 			if (instance.PPr != null)
 				instance.PPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/pPr");
 
-			if (instance.EndParaRPr != null)
-				instance.EndParaRPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/endParaRPr");
-
 			// A null run list writes a paragraph with only its properties.
 			if (instance.Runs != null)
 			{
 				foreach (var item in instance.Runs)
 					item.Save(partManager, saveManager, writer, null);
 			}
+
+			if (instance.EndParaRPr != null)
+				instance.EndParaRPr.Save(partManager, saveManager, writer, "http://purl.oclc.org/ooxml/drawingml/main/endParaRPr");
 
 
 			writer.WriteEndElement();
