@@ -72,7 +72,7 @@ namespace Synetors.Documents.Excel
                 }
                 else
                 {
-                    format = workbook.CellFormats.DefaultElement;
+                    format = workbook.CellFormats.DefaultElement.CloneInternal(workbook, false);
                     format.SetFormatting(styleFormat);
                 }
             }
