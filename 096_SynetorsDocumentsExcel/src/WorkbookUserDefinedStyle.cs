@@ -94,9 +94,9 @@ namespace Synetors.Documents.Excel
         /// </summary>
         public override void Reset()
         {
-            // Clears every format option flag. The formatting values themselves are left as they
+            // Sets every format option flag. The formatting values themselves are left as they
             // are.
-            this.StyleFormatInternal.FormatOptions = WorksheetCellFormatOptions.None;
+            this.StyleFormatInternal.FormatOptions = WorksheetCellFormatOptions.All;
         }
         #endregion // Reset
 
