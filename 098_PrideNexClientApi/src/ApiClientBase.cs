@@ -387,7 +387,15 @@ namespace PrideNex.ClientApi
                     {
                         // The body is read only here, so a gateway's page that is no JSON cannot
                         // hide the messages above.
-                        var defaultErrorMessage = (await response.Content.ReadAsAsync<ErrorMessageModel>().ConfigureAwait(false))?.Message;
+                        string defaultErrorMessage = null;
+                        try
+                        {
+                            defaultErrorMessage = (await response.Content.ReadAsAsync<ErrorMessageModel>().ConfigureAwait(false))?.Message;
+                        }
+                        catch (Exception ex) when (!(ex is OperationCanceledException))
+                        {
+                            // A body that cannot be read as an error model leaves the extra detail empty.
+                        }
                         message = $"There was an error while communicating with the Northwind Research Account server.  If this issue persists, please contact Northwind Research Support.{Environment.NewLine}{Environment.NewLine}Additional details:{Environment.NewLine}{Environment.NewLine}{defaultErrorMessage}";
                     }
 
