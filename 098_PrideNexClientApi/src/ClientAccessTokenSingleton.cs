@@ -37,7 +37,8 @@ namespace PrideNex.ClientApi
         {
             // Scope is compared as a plain string. A null scope matches only a token cached with a
             // null scope.
-            if (clientAccessToken == null || clientAccessToken.IsExpired || clientAccessToken.Scope != scope)
+            var token = clientAccessToken;
+            if (token == null || token.IsExpired || token.Scope != scope)
             {
                 var tokenResponse =
                     await
@@ -53,14 +54,15 @@ namespace PrideNex.ClientApi
                     throw new PrideNexException($"Get Client Access Token failed. Reason: {tokenResponse.Error ?? tokenResponse.HttpErrorReason}");
                 }
 
-                clientAccessToken = new ClientAccessToken()
+                token = new ClientAccessToken()
                 {
                     AccessToken = tokenResponse.AccessToken,
                     ExpiresAt = DateTime.UtcNow.AddSeconds(tokenResponse.ExpiresIn),
                     Scope = scope
                 };
+                clientAccessToken = token;
             }
-            return clientAccessToken;
+            return token;
         }
 
         public ClientAccessToken Token(string scope = null)
