@@ -37,7 +37,7 @@ namespace Synetors.Windows.Design.SmartTagFramework
             if (resourcePath == null)
                 throw new ArgumentNullException("resourcePath");
 
-            string assemblyName = assembly.FullName;
+            string assemblyName = assembly.GetName().Name;
 
             // Capacity is the assembly name plus the path plus 15, enough for the leading slash
             // and ";component/" (12 characters) with a little spare.
