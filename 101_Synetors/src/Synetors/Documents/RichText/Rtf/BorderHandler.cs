@@ -32,9 +32,9 @@ namespace Synetors.Documents.RichText.Rtf
             m[ "brdrnone" ] = ( i, t ) => i.GetCurrentBorderAllocated().BorderType = RichTextBorderType.None;
             m[ "brdroutset" ] = ( i, t ) => i.GetCurrentBorderAllocated().BorderType = RichTextBorderType.Outset;
             m[ "brdrs" ] = ( i, t ) => i.GetCurrentBorderAllocated().BorderType = RichTextBorderType.Single;
-            // The raw tag number becomes the point value with no scaling, e.g. "brsp20" yields an
-            // Extent of 20 points.
-            m[ "brsp" ] = ( i, t ) => i.GetCurrentBorderAllocated().Spacing = new Extent( t.ValueAsNumber, ExtentUnitType.Point );
+            // The raw tag number is in twips and is scaled to points, e.g. "brsp20" yields an
+            // Extent of 1 point.
+            m[ "brsp" ] = ( i, t ) => i.GetCurrentBorderAllocated().Spacing = new Extent( t.ValueAsNumber / 20f, ExtentUnitType.Point );
             m[ "brdrth" ] = ( i, t ) => i.GetCurrentBorderAllocated().BorderType = RichTextBorderType.Thick;
             m[ "brdrthtnlg" ] = ( i, t ) => i.GetCurrentBorderAllocated().BorderType = RichTextBorderType.ThickThinLargeGap;
             m[ "brdrthtnmg" ] = ( i, t ) => i.GetCurrentBorderAllocated().BorderType = RichTextBorderType.ThickThinMedGap;
@@ -49,9 +49,9 @@ namespace Synetors.Documents.RichText.Rtf
             m[ "brdrengrave" ] = ( i, t ) => i.GetCurrentBorderAllocated().BorderType = RichTextBorderType.Engrave;
             m[ "brdrtriple" ] = ( i, t ) => i.GetCurrentBorderAllocated().BorderType = RichTextBorderType.Triple;
             m[ "brdrwavy" ] = ( i, t ) => i.GetCurrentBorderAllocated().BorderType = RichTextBorderType.Wavy;
-            // Like brsp, the number is used as points unchanged, e.g. "brdrw15" gives a 15-point
-            // width.
-            m[ "brdrw" ] = ( i, t ) => i.GetCurrentBorderAllocated().Size = new Extent( t.ValueAsNumber, ExtentUnitType.Point );
+            // Like brsp, the number is in twips and is scaled to points, e.g. "brdrw15" gives a
+            // 0.75-point width.
+            m[ "brdrw" ] = ( i, t ) => i.GetCurrentBorderAllocated().Size = new Extent( t.ValueAsNumber / 20f, ExtentUnitType.Point );
         }
     }
 }
