@@ -193,7 +193,7 @@ namespace Synetors.Documents.RichText.Rtf
 
 			// Lists whose template is linked to a list style are not added to the root node's
 			// lists; only template-only lists are.
-			if (_currentListWrapper.ListTemplateWrapper.StyleLink == null)
+			if (_currentListWrapper.ListTemplateWrapper != null && _currentListWrapper.ListTemplateWrapper.StyleLink == null)
 				this._owner.RootNode.Lists.Add(_currentListWrapper.List);
 
 			this._currentListWrapper = null;
