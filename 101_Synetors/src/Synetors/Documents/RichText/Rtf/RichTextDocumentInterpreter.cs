@@ -2405,10 +2405,9 @@ namespace Synetors.Documents.RichText.Rtf
 				: base(interpreter)
 			{
 				this._border = interpreter._currentBorder;
+				// The character style id is kept in both the copy and the live settings info, so a
+				// nested group inherits it and closing the group restores the enclosing style.
 				this._characterSettingsInfo = interpreter._currentCharacterSettingsInfo;
-				// The character style id is cleared on the live settings info right after it is
-				// captured, so a nested group starts with no character style unless it sets one.
-				this._characterSettingsInfo.StyleId = null;
 				this._paragraphIsInTable = interpreter._paragraphIsInTable;
 				this._paragraphSettingsInfo = interpreter._currentParagraphSettingsInfo;
 				this._tableSettingsInfo = interpreter._currentTableSettingsInfo;
