@@ -102,7 +102,8 @@ namespace Synetors.Documents.RichText.Rtf
 			m[ "clbgdkcross" ] = delegate( TInterpreter i, IRtfTag t ) { i.SetTableCellShadingPattern( ShadingPattern.DarkCross );															};
 			m[ "clbgdkdcross" ] = delegate( TInterpreter i, IRtfTag t ) { i.SetTableCellShadingPattern( ShadingPattern.DarkDiagonalCross );													};
 			m[ "clbgdkfdiag" ] = delegate( TInterpreter i, IRtfTag t ) { i.SetTableCellShadingPattern( ShadingPattern.DarkForwardDiagonal );												};
-			m[ "clbgdkhoriz" ] = delegate( TInterpreter i, IRtfTag t ) { i.SetTableCellShadingPattern( ShadingPattern.DarkHorizontal );														};
+			// "clbgdkhoriz" is still read, because files saved earlier by RtfSerializer use it.
+			m[ "clbgdkhor" ] = m[ "clbgdkhoriz" ] = delegate( TInterpreter i, IRtfTag t ) { i.SetTableCellShadingPattern( ShadingPattern.DarkHorizontal );														};
 			m[ "clbgdkvert" ] = delegate( TInterpreter i, IRtfTag t ) { i.SetTableCellShadingPattern( ShadingPattern.DarkVertical );															};
 
 			m[ "clbgdcross" ] = delegate( TInterpreter i, IRtfTag t ) { i.SetTableCellShadingPattern( ShadingPattern.DiagonalCross );														};
@@ -227,8 +228,8 @@ namespace Synetors.Documents.RichText.Rtf
 			m[ "tsbrdrt" ] = delegate( TInterpreter i, IRtfTag t ) { i.InitializeCurrentTableCellSettingsBorder( TableCellBorderSide.Top );							};
 			m[ "tsbrdrv" ] = delegate( TInterpreter i, IRtfTag t ) { i.InitializeCurrentTableCellSettingsBorder( TableCellBorderSide.InsideVertical );			};
 
-			// Sets Wrap to true for the style's no-wrap tag, as the code stands.
-			m[ "tsnowrap" ] = delegate( TInterpreter i, IRtfTag t ) { i.GetCurrentTableCellSettingsAllocated().Wrap = true;	};
+			// Sets Wrap to false for the style's no-wrap tag.
+			m[ "tsnowrap" ] = delegate( TInterpreter i, IRtfTag t ) { i.GetCurrentTableCellSettingsAllocated().Wrap = false;	};
 			
 			// Background Colors
 			m[ "tscellcbpat" ] = delegate( TInterpreter i, IRtfTag t ) { i.SetTableCellShadingBackground( i.GetColorInfo(t.ValueAsNumber) );		};
