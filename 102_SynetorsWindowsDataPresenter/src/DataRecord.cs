@@ -3276,9 +3276,11 @@ namespace Synetors.Windows.DataPresenter
 			// iterate thru all the fields and refresh the cell values
 			foreach ( Field fld in this.FieldLayout.Fields )
 			{
-				// Collapsed fields are skipped entirely, so they receive no refresh or
-				// notification.
-				if ( fld.VisibilityResolved == Visibility.Collapsed )
+				// Collapsed fields not used for sorting, grouping or filtering are skipped
+				// entirely, so they receive no refresh or notification.
+				if ( fld.VisibilityResolved == Visibility.Collapsed
+					&& ! fld.IsSortOrGroupBy
+					&& ( null == rm || ! rm.IsFieldUsedinFilterCriteria( fld ) ) )
 					continue;
 
 				if ( fld.IsExpandableResolved )
