@@ -174,10 +174,9 @@ namespace Synetors.Windows.DataPresenter.Internal
 			_fixedFarExtent = lastSlot_FilledByFirstPageExclusively;
 
 			double space = Math.Max(panelExtent - offsetWithinPanel, 0);
-			// Later pages reserve only the fixed areas out of the full panel extent;
-			// offsetWithinPanel is reserved per page in PageInfo instead. A field larger than this
-			// can never fit on any page.
-			double standardPageSize = Math.Max(0, panelExtent - (firstSlot_FilledByFirstPageExclusively + lastSlot_FilledByFirstPageExclusively));
+			// Every page reserves the fixed areas and offsetWithinPanel out of the full panel
+			// extent. A field larger than this can never fit on any page.
+			double standardPageSize = Math.Max(0, panelExtent - (offsetWithinPanel + firstSlot_FilledByFirstPageExclusively + lastSlot_FilledByFirstPageExclusively));
 
 			List<PageFieldInfo> pfiToPostProcess = new List<PageFieldInfo>();
 			this._pages = new List<PageInfo>();
@@ -1193,31 +1192,31 @@ namespace Synetors.Windows.DataPresenter.Internal
 							previousOffset = lm.GetPreferredExtent(this._firstSlot, beginSlot - this._firstSlot, isVertical) * scaleFactor;
 						else
 							previousOffset = 0;
+					}
 
-						if (extendEndingFieldsToFill == true && fieldInfo.EndSlot == this._lastSlot)
-						{
-							// When filling, the fields ending at the page's last slot stretch to
-							// the end of the scrollable extent.
-							double specificFieldExtent = this._scrollableExtent - previousOffset;
+					if (extendEndingFieldsToFill == true && fieldInfo.EndSlot == this._lastSlot)
+					{
+						// When filling, the fields ending at the page's last slot stretch to
+						// the end of the scrollable extent.
+						double specificFieldExtent = this._scrollableExtent - previousOffset;
+						fieldInfo.InitializeExtent(specificFieldExtent);
+					}
+					// This is to take care of the field whose end extent is the last in the list. It
+					// might be bigger than the rest of the page.
+					else if (extendEndingFieldsToFill == false && fieldInfo.EndSlot == this._lastSlot)
+					{
+						// Otherwise they are only clipped, so that the last field cannot run
+						// past the end of the page.
+						double specificFieldExtent = this._scrollableExtent - previousOffset;
+						if (fieldInfo.Extent > specificFieldExtent)
 							fieldInfo.InitializeExtent(specificFieldExtent);
-						}
-						// This is to take care of the field whose end extent is the last in the list. It
-						// might be bigger than the rest of the page.
-						else if (extendEndingFieldsToFill == false && fieldInfo.EndSlot == this._lastSlot)
-						{
-							// Otherwise they are only clipped, so that the last field cannot run
-							// past the end of the page.
-							double specificFieldExtent = this._scrollableExtent - previousOffset;
-							if (fieldInfo.Extent > specificFieldExtent)
-								fieldInfo.InitializeExtent(specificFieldExtent);
-						}
+					}
 
-						fieldInfo.InitializeOffset(previousOffset + nearOffset);
+					fieldInfo.InitializeOffset(previousOffset + nearOffset);
 
-						if (!fieldInfo.IsGroup)
-						{
-							this._extentUsed = Math.Max(this._extentUsed, previousOffset + fieldInfo.Extent);
-						}
+					if (!fieldInfo.IsGroup)
+					{
+						this._extentUsed = Math.Max(this._extentUsed, previousOffset + fieldInfo.Extent);
 					}
 
 					FieldItem fld = fieldInfo.FieldItem;
