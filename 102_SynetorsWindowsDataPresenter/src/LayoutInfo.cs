@@ -369,7 +369,7 @@ namespace Synetors.Windows.DataPresenter
             // process each FieldItem
             foreach (var item in list)
             {
-                int pos = byRow ? item.Row : item.Column;
+                int pos = (byRow ? item.Row : item.Column) + offset;
 
                 // The offset only grows when the fixed area changes. Overlaps inside one area are
                 // left to the sibling overlap logic.
@@ -2771,7 +2771,7 @@ namespace Synetors.Windows.DataPresenter
 
                 private static int CalculateIntegralFactor(int numerator, int denominator)
                 {
-                    double result = numerator / denominator;
+                    double result = (double)numerator / denominator;
 
                     if (result == Math.Truncate(result))
                         return 1;
@@ -2779,7 +2779,7 @@ namespace Synetors.Windows.DataPresenter
                     int upperBound = numerator * denominator;
                     for (int i = 2; i < upperBound / 2; i++)
                     {
-                        result = numerator * i / denominator;
+                        result = (double)numerator * i / denominator;
                         if (result == Math.Truncate(result))
                             return i;
                     }
