@@ -239,11 +239,11 @@ namespace Synetors.Windows.DataPresenter
         {
             // The visual child order is the base children, then the header panel, then the
             // merged-cell panel as the last index.
-            if ( null != _mergedCellPanel && index == base.VisualChildrenCount )
+            if ( null != _mergedCellPanel && index == base.VisualChildrenCount + (null == _headerPanel ? 0 : 1) )
                 return _mergedCellPanel;
 
-            // When a merged-cell panel exists, the header panel sits one index before the end.
-            if (index == base.VisualChildrenCount - (null == _mergedCellPanel ? 0 : 1))
+            // The header panel sits right after the base children.
+            if (null != _headerPanel && index == base.VisualChildrenCount)
                 return _headerPanel;
 
             return base.GetVisualChild(index);
@@ -615,11 +615,10 @@ namespace Synetors.Windows.DataPresenter
                 {
                     int ret = base.VisualChildrenCount;
 
-                    // This returns early, so the header panel is counted only through
-                    // GetVisualChild's index arithmetic. Adding both panels here changes that
-                    // mapping.
+                    // Each overlay panel that exists adds one child, matching GetVisualChild's
+                    // index mapping.
                     if (null != _mergedCellPanel)
-                        return ret + 1;
+                        ret++;
 
                     if (null != _headerPanel)
                         return ret + 1;
@@ -1538,9 +1537,9 @@ namespace Synetors.Windows.DataPresenter
                         if (_horizontalOptimization.Count == 0)
                             return false;
 
-                        // Resumes after the first record of the remembered band and restores its
+                        // Resumes at the first record of the remembered band and restores its
                         // logical column. It returns without the usual column increment.
-                        this._indexOfFirstRecordOnPage = _horizontalOptimization[0].FirstRowOnPage + 1;
+                        this._indexOfFirstRecordOnPage = _horizontalOptimization[0].FirstRowOnPage;
                         this._indexOfLastRecordOnPage = -1;
                         this._logicalColumn = _horizontalOptimization[0].LogicalRow;
                         _horizontalOptimization.RemoveAt(0);
@@ -2092,11 +2091,11 @@ namespace Synetors.Windows.DataPresenter
                     if (summaries)
                     {
                         // Summaries missing in the report copy are filled from the source group-by
-                        // record that has the same description. First() throws when none matches.
+                        // record that has the same description. Nothing is copied when none matches.
                         DataPresenterBase presenter = ((DataPresenterReportControl)this.DataPresenter).SourceDataPresenter;
 
                         var otherGbrpRcd = presenter.Records
-                            .Where(d => d is GroupByRecord && ((GroupByRecord)d).Description.Equals(groupByRecord.Description)).First()
+                            .Where(d => d is GroupByRecord && ((GroupByRecord)d).Description.Equals(groupByRecord.Description)).FirstOrDefault()
                             as GroupByRecord;
 
                         if (null != otherGbrpRcd)
