@@ -2042,6 +2042,7 @@ namespace Synetors.Controls.Maps
 					// Reset clears every node in uninitializing mode, so incoming connections are
 					// not kept as orphans waiting for their targets.
 					RemoveNodes(0, _nodes.Count, true);
+					InsertNodes(fis, 0, fis.Count);
 					break;
 
 				default:
