@@ -66,13 +66,13 @@ namespace Synetors.Olap.Adomd
         /// polls it every 100 ms and does not proceed until it is true, so a measure group load
         /// started without a measure load never completes.
         /// </summary>
-        private bool _measureGroupsLoaded = false;
+        private volatile bool _measureGroupsLoaded = false;
         /// <summary>
         /// Set at the end of LoadDimensionsWorkerDoWork; LoadMeasureGroupDimensionsWorkerDoWork
-        /// polls it and waits for it. It is left false when the cube is not found on the server, so
-        /// a waiting worker keeps polling.
+        /// polls it and waits for it. It is also set when the cube is not found on the server, so
+        /// a waiting worker stops polling.
         /// </summary>
-        private bool _dimensionsLoaded = false;
+        private volatile bool _dimensionsLoaded = false;
         /// <summary>
         /// Shared between the measures worker, which clears and refills it, and the measure groups
         /// worker, which reads it after _measureGroupsLoaded turns true.
@@ -175,7 +175,8 @@ namespace Synetors.Olap.Adomd
         {
             // Despite the name, this runs synchronously on the caller's thread; the completion
             // event is raised before the method returns.
-            Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            using (Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString))
+            {
             conn.Open();
             AdomdRestrictionCollection rcoll = new AdomdRestrictionCollection();
             rcoll.Add("CATALOG_NAME", ((SqlAnalysisServices2008.Cube)cube).CatalogName);
@@ -193,6 +194,7 @@ namespace Synetors.Olap.Adomd
                 ResolveLoadedMembers(memberTable.Tables[0].Rows, loopLevel);
             }
 
+            }
             base.OnLoadMembersCompleted(new System.ComponentModel.AsyncCompletedEventArgs(null, false, hierarchy));
         }
 
@@ -204,7 +206,8 @@ namespace Synetors.Olap.Adomd
         [SecuritySafeCritical]
         public override void LoadMembers(ICube cube, IFilterViewModel filterViewModel, string memberUniqueName, int treeOpValue, Action<IFilterViewModel, PrefilteredMemberInfo> action)
         {
-            Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            using (Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString))
+            {
             conn.Open();
             AdomdRestrictionCollection rcoll = new AdomdRestrictionCollection();
             rcoll.Add("CATALOG_NAME", ((SqlAnalysisServices2008.Cube)cube).CatalogName);
@@ -234,6 +237,7 @@ namespace Synetors.Olap.Adomd
                 lastOne = mi;
             }
 
+            }
             // lastOne is now the topmost ancestor, not the selected member; callers walk down
             // through Child.
             action(filterViewModel, lastOne);
@@ -242,7 +246,8 @@ namespace Synetors.Olap.Adomd
         [SecuritySafeCritical]
         public override void LoadMembersAsync(ICube cube, IFilterMember filterMember)
         {
-            Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            using (Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString))
+            {
             conn.Open();
 
             // Each early return below leaves without raising OnLoadMembersCompleted, so callers
@@ -304,6 +309,7 @@ namespace Synetors.Olap.Adomd
                 }
             }
 
+            }
             // Raised for a null filterMember too, with null as the state.
             base.OnLoadMembersCompleted(new AsyncCompletedEventArgs(null, false, filterMember));
         }
@@ -316,7 +322,8 @@ namespace Synetors.Olap.Adomd
         [SecuritySafeCritical]
         public override void LoadMembersAsync(ICube cube, ILevel level)
         {
-            Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            using (Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString))
+            {
             conn.Open();
 
             CubeDef cubeDef = conn.Cubes[cube.Name];
@@ -368,6 +375,7 @@ namespace Synetors.Olap.Adomd
                 }
             }
 
+            }
             base.OnLoadMembersCompleted(new System.ComponentModel.AsyncCompletedEventArgs(null, false, level));
         }
 
@@ -472,14 +480,15 @@ namespace Synetors.Olap.Adomd
         {
             // Only one database is reported: the one the connection opened; its name fills all
             // four fields.
-            var ssasSchema = (SqlAnalysisServices2008.OlapSchema)e.Result;
+            var ssasSchema = e.Error == null ? (SqlAnalysisServices2008.OlapSchema)e.Result : null;
 
-            base.OnLoadSchemaCompleted(new LoadSchemaCompletedEventArgs(ssasSchema, null, false, ssasSchema));
+            base.OnLoadSchemaCompleted(new LoadSchemaCompletedEventArgs(ssasSchema, e.Error, false, ssasSchema));
         }
 
         private void LoadSchemaWorkerDoWork(object sender, DoWorkEventArgs e)
         {
-            Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            using (Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString))
+            {
             conn.Open();
 
             var newSchema = new SqlAnalysisServices2008.OlapSchema();
@@ -487,6 +496,7 @@ namespace Synetors.Olap.Adomd
             var dbName = conn.Database;
             AddDatabase(newSchema, new SqlAnalysisServices2008.Database(dbName, dbName, dbName, dbName));
             e.Result = newSchema;
+            }
         }
 
         private void LoadCubesWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -497,7 +507,8 @@ namespace Synetors.Olap.Adomd
 
         private void LoadCubesWorkerDoWork(object sender, DoWorkEventArgs e)
         {
-            Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            using (Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString))
+            {
             conn.Open();
 
             var newSchema = new SqlAnalysisServices2008.OlapSchema();
@@ -525,6 +536,7 @@ namespace Synetors.Olap.Adomd
                 }
             }
             e.Result = newSchema;
+            }
         }
 
         private void LoadDimensionsWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -540,12 +552,14 @@ namespace Synetors.Olap.Adomd
             // on an early return.
             e.Result = currentCube;
 
-            Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            using (Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString))
+            {
             conn.Open();
 
             CubeDef cubeDef = conn.Cubes[currentCube.Name];
             if (cubeDef == null)
             {
+                _dimensionsLoaded = true;
                 return;
             }
             foreach (Microsoft.AnalysisServices.AdomdClient.Dimension d in cubeDef.Dimensions)
@@ -594,6 +608,7 @@ namespace Synetors.Olap.Adomd
                     AddDimension(currentCube as Data.Base.Cube, newDim);
                 }
             }
+            }
             _dimensionsLoaded = true;
         }
 
@@ -608,12 +623,15 @@ namespace Synetors.Olap.Adomd
             var currentCube = (ICube)e.Argument;
             e.Result = currentCube;
 
-            Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            using (Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString))
+            {
             conn.Open();
 
             CubeDef cubeDef = conn.Cubes[currentCube.Name];
             if (cubeDef == null)
             {
+                _measureGroups.Clear();
+                _measureGroupsLoaded = true;
                 return;
             }
 
@@ -660,6 +678,7 @@ namespace Synetors.Olap.Adomd
                 _measureGroups.Add(new Data.Base.MeasureGroup(mgName, mgName, mgName));
             }
 
+            }
             _measureGroupsLoaded = true;
         }
 
@@ -701,7 +720,8 @@ namespace Synetors.Olap.Adomd
             var currentCube = (ICube)e.Argument;
             e.Result = currentCube;
 
-            Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            using (Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString))
+            {
             conn.Open();
 
             AdomdRestrictionCollection rcoll = new AdomdRestrictionCollection();
@@ -716,6 +736,7 @@ namespace Synetors.Olap.Adomd
 
                 AddMeasureGroupDimensions((currentCube as SqlAnalysisServices2008.Cube), mg, dim);
             }
+            }
         }
 
         private void LoadKpisWorkerWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -729,7 +750,8 @@ namespace Synetors.Olap.Adomd
             var currentCube = (ICube)e.Argument;
             e.Result = currentCube;
 
-            Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            using (Microsoft.AnalysisServices.AdomdClient.AdomdConnection conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString))
+            {
             conn.Open();
 
             // Runs after measures are loaded if the KPI measures below should reuse existing
@@ -849,6 +871,7 @@ namespace Synetors.Olap.Adomd
                     var weightItem = new KpiMeasure(newKpi, weight, string.Format("{0} Weight", newKpi.Caption), null);
                     AddMeasure(currentCube as Data.Base.Cube, weightItem);
                 }
+            }
             }
         }
     }
