@@ -32,11 +32,12 @@ namespace Synetors.Controls.Barcodes
 		internal override string ParseData()
 		{
 			System.Text.StringBuilder buff = new System.Text.StringBuilder();
+			buff.Append("(01)");
 			int initialBufferLength = buff.Length;
 
 			// The 4 bits right after the 4-bit header give the leading GTIN digit.
 			int firstIdentifierDigit = GeneralDecoder.ExtractNumericValueFromBitArray(HeaderSize, 4);
-			buff.Append("(01)" + firstIdentifierDigit);
+			buff.Append(firstIdentifierDigit);
 
 			// The compressed GTIN begins at bit 8.
 			EncodeCompressedGtinWithoutAI(buff, HeaderSize * 2, initialBufferLength);
