@@ -25,10 +25,11 @@ namespace Synetors.Controls.Barcodes
         /// </summary>
         internal const int NoLimit = -1;
         /// <summary>
-        /// Shared by every reader and reset at the start of each DecodeInternal call, so two
-        /// decodes running at once, on one reader or several, overwrite each other's zones.
+        /// Shared by every reader and reset at the start of each DecodeInternal call, so decodes
+        /// on one reader or several take ZonesLock and run one at a time.
         /// </summary>
         internal static List<BarcodeZone> Zones;
+        private static readonly object ZonesLock = new object();
 
         private BackgroundWorker backgroundWorker;
         /// <summary>
@@ -249,6 +250,8 @@ namespace Synetors.Controls.Barcodes
         private static List<object> DecodeInternal(ImageProcessing process, WriteableBitmap image, Symbology symbologyTypes, 
             int minSymbolSize, SymbolOrientation orientation, int maxNumberOfSymbols)
         {
+            lock (ZonesLock)
+            {
             Zones = new List<BarcodeZone>();
             List<ResultData> result = new List<ResultData>();
 
@@ -286,6 +289,7 @@ namespace Synetors.Controls.Barcodes
             catch { }
 
             return new List<object> { result, luminances, imageData, isZoomed };  
+            }
         }
 
         /// <summary>
