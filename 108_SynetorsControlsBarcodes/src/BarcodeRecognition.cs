@@ -238,8 +238,8 @@ namespace Synetors.Controls.Barcodes
 		/// <summary>
 		/// The divisor grows with image size, which keeps the minimum strip between about 20 and 40
 		/// pixels in most cases. For example, 800 gives 800/50 = 16, 1500 gives 15, 3000 gives 15,
-		/// and 400 gives 16. Images under 25 pixels give 0, and CalculateStopIteration would then
-		/// divide by zero.
+		/// and 400 gives 16. Images under 25 pixels give 1, so CalculateStopIteration never
+		/// divides by zero.
 		/// </summary>
 		private static int CalculateProperMinSize(int size)
 		{
@@ -249,7 +249,7 @@ namespace Synetors.Controls.Barcodes
 				return size / 100;
 			if (size > 500)
 				return size / 50;
-			return size / 25;
+			return Math.Max(1, size / 25);
 		}
 		#endregion //calculation
 
