@@ -105,16 +105,16 @@ namespace Synetors.Controls.Barcodes
 				int j;
 				for (j = i + 1; j < this.Segments.Count; j++)
 				{
-					if (this.Segments[j].RightCharater == null)
-					{
-						sequence.Add(this.Segments[j]);
+					if (sequence[sequence.Count - 1].RightCharater == null)
 						break;
-					}
 
 					if (sequence[sequence.Count - 1].RightCharater.LastIndex != this.Segments[j].LeftCharacter.FirstIndex)
 						break;
 
 					sequence.Add(this.Segments[j]);
+
+					if (this.Segments[j].RightCharater == null)
+						break;
 				}
 
 				string resultString = this.ParseSegmentInfo(sequence, vals);
