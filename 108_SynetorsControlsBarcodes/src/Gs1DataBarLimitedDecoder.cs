@@ -82,7 +82,9 @@ namespace Synetors.Controls.Barcodes
 
             //Find first occurance of white pixel (255)
             int start = 0;
-            while (thresholdImage[start] != 255) start++;
+            while (start < thresholdImage.Length && thresholdImage[start] != 255) start++;
+            if (start >= thresholdImage.Length)
+                return results;
             // Reads the two-element left guard, starting at the first white pixel. A null result
             // ends the scan with the results found so far.
             int[] leftGuard = BarcodeDecoder.GetCharPixels(thresholdImage, start, 2, 255);
@@ -436,7 +438,7 @@ namespace Synetors.Controls.Barcodes
 
             }
 
-            int tableStart = lcsTable[(mySum - 7) / 2];
+            int tableStart = (mySum > 19 || mySum < 7) ? 0 : lcsTable[(mySum - 7) / 2];
 
             // The sum of this set must be in 7..19. An even sum must also equal the first field of
             // its table row.
