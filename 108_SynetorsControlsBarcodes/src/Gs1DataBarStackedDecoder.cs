@@ -207,10 +207,13 @@ namespace Synetors.Controls.Barcodes
                               ? bottomPixelLocation.Y + (int)(4 * moduleSize + 0.5)
                               : bottomPixelLocation.X + (int)(4 * moduleSize + 0.5);
 
+            if (bottomRowImageIndex >= (this.Zone.ScanOrientation == SymbolOrientation.Horizontal ? height : width))
+                return null;
+
             int leftGuardBegin = topRowPixelStart;
 
             // Find left-most guard location
-            while (leftGuardBegin > 0 && vals[bottomRowImageIndex][leftGuardBegin] == 255)
+            while (leftGuardBegin > 0 && (this.Zone.ScanOrientation == SymbolOrientation.Horizontal ? vals[bottomRowImageIndex][leftGuardBegin] : vals[leftGuardBegin][bottomRowImageIndex]) == 255)
             {
                 if (topRowPixelStart - leftGuardBegin > 2.0 * moduleSize)
                     return null;
@@ -218,7 +221,7 @@ namespace Synetors.Controls.Barcodes
                 leftGuardBegin--;
             }
 
-            while (leftGuardBegin > 0 && vals[bottomRowImageIndex][leftGuardBegin] == 0)
+            while (leftGuardBegin > 0 && (this.Zone.ScanOrientation == SymbolOrientation.Horizontal ? vals[bottomRowImageIndex][leftGuardBegin] : vals[leftGuardBegin][bottomRowImageIndex]) == 0)
             {
                 if (topRowPixelStart - leftGuardBegin > 4.0 * moduleSize)
                     return null;
@@ -231,6 +234,9 @@ namespace Synetors.Controls.Barcodes
 
             PointInt topPixelLocation2 = ComplexLinearBarcodeDecoder.FindTopPoint(leftGuardBegin, bottomRowImageIndex, 0, true, vals, moduleSize);
 
+            if (topPixelLocation2 == null)
+                return null;
+
             // A bottom-row start that lies above the top row's lower edge belongs to the top row.
             if (this.Zone.ScanOrientation == SymbolOrientation.Horizontal
                    ? topPixelLocation2.Y < bottomPixelLocation.Y
@@ -240,6 +246,9 @@ namespace Synetors.Controls.Barcodes
             }
 
             PointInt bottomPixelLocation2 = ComplexLinearBarcodeDecoder.FindBottomPoint(leftGuardBegin, bottomRowImageIndex, height, true, vals, moduleSize);
+
+            if (bottomPixelLocation2 == null)
+                return null;
 
             // Heights of the top and bottom rows across the scan direction.
             double x1 = this.Zone.ScanOrientation == SymbolOrientation.Horizontal ? bottomPixelLocation.Y - topPixelLocation.Y : bottomPixelLocation.X - topPixelLocation.X;
@@ -265,6 +274,7 @@ namespace Synetors.Controls.Barcodes
                 }
 
                 pixels = this.GetRowPixels(bottomRowImageIndex, vals, height, width);
+                return ExcludeExistingZonePixels(pixels, ref bottomRowImageIndex);
             }
 
             if (topRowImageIndex == -1)
@@ -294,7 +304,7 @@ namespace Synetors.Controls.Barcodes
             {
                 result = this.Zone.ScanOrientation == SymbolOrientation.Horizontal
                          ? bottomRowIndex < height ? vals[bottomRowIndex] : null
-                         : bottomRowIndex < width ? vals[bottomRowIndex] : null;
+                         : bottomRowIndex < width ? vals.Select(row => row[bottomRowIndex]).ToArray() : null;
             }
 
             return result;
@@ -391,8 +401,11 @@ namespace Synetors.Controls.Barcodes
                                                                          moduleSize);
 
                 // Widens the top row by one module on each side.
-                topLeftPoint.X -= (int)moduleSize;
-                topRightPoint.X += (int)moduleSize;
+                if (topLeftPoint != null && topRightPoint != null)
+                {
+                    topLeftPoint.X -= (int)moduleSize;
+                    topRightPoint.X += (int)moduleSize;
+                }
             }
             else if (this.Zone.ScanOrientation == SymbolOrientation.Vertical)
             {
@@ -407,8 +420,11 @@ namespace Synetors.Controls.Barcodes
                 bottomRightPoint = ComplexLinearBarcodeDecoder.FindRightPoint(topRowIndex, topRowStartEnd[1], width,
                                                                                false, vals, moduleSize);
 
-                topRightPoint.Y -= (int)moduleSize;
-                bottomRightPoint.Y += (int)moduleSize;
+                if (topRightPoint != null && bottomRightPoint != null)
+                {
+                    topRightPoint.Y -= (int)moduleSize;
+                    bottomRightPoint.Y += (int)moduleSize;
+                }
             }
 
             if (bottomLeftPoint == null || topLeftPoint == null || bottomRightPoint == null || topRightPoint == null)
