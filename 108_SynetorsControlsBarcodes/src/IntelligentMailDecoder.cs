@@ -288,9 +288,9 @@ namespace Synetors.Controls.Barcodes
                     // bar and one gap) per step.
                     for (int i = MinSymbolElements - 1, j = startEnd[1]; i > MinSymbolElements * 3 / 4; i -= 2)
                     {
-                        // The extra 1 keeps j inside the bar, because startEnd[1] is an inclusive
-                        // end.
-                        j -= elementsConsequence[i] + elementsConsequence[i - 1] + 1;
+                        // Because startEnd[1] is an inclusive end, each step lands on the last
+                        // pixel of the previous bar.
+                        j -= elementsConsequence[i] + elementsConsequence[i - 1];
                         nextTop = isAboveTheTrack ? ComplexLinearBarcodeDecoder.FindTopPoint(j, index, 0, false, vals, moduleWidth) : ComplexLinearBarcodeDecoder.FindBottomPoint(j, index, height, false, vals, moduleWidth);
 
                         if (AreTopLeftPointsDifferent(firstTop, nextTop, moduleWidth))
@@ -314,7 +314,7 @@ namespace Synetors.Controls.Barcodes
 
                     for (int i = MinSymbolElements - 1, j = startEnd[1]; i > MinSymbolElements * 3 / 4; i -= 2)
                     {
-                        j -= elementsConsequence[i] + elementsConsequence[i - 1] + 1;
+                        j -= elementsConsequence[i] + elementsConsequence[i - 1];
                         nextLeft = isAboveTheTrack ? ComplexLinearBarcodeDecoder.FindRightPoint(index, j, width, false, vals, moduleWidth) : ComplexLinearBarcodeDecoder.FindLeftPoint(index, j, 0, false, vals, moduleWidth);
                         if (AreTopLeftPointsDifferent(firstLeft, nextLeft, moduleWidth))
                         {
@@ -382,7 +382,7 @@ namespace Synetors.Controls.Barcodes
                 // Each bar spreads its two bits over the ten 13-bit characters by table. Positions
                 // are counted from the right end of a 20-digit bit string, so the leading 7 digits
                 // stay zero.
-                bitArrays[IntelligentMailAlgorithm.AscChаr[i]][BytesCount - IntelligentMailAlgorithm.AscPos[i] - 1] = ascBitBar ? 1 : 0;
+                bitArrays[IntelligentMailAlgorithm.AscChar[i]][BytesCount - IntelligentMailAlgorithm.AscPos[i] - 1] = ascBitBar ? 1 : 0;
                 bitArrays[IntelligentMailAlgorithm.DscChar[i]][BytesCount - IntelligentMailAlgorithm.DscPos[i] - 1] = dscBitBar ? 1 : 0;
             }
 
@@ -526,7 +526,8 @@ namespace Synetors.Controls.Barcodes
             const int BytesCount = 13;
             byte[] bytes = new byte[BytesCount];
             // Codeword 0 seeds the value, and codewords 1 to 8 are each folded in with radix 1365.
-            bytes[12] = (byte)codewords[0];
+            bytes[11] = (byte)(codewords[0] >> 8);
+            bytes[12] = (byte)(codewords[0] & 0xff);
             
             for (int i = 1; i < codewords.Length - 1; i++)
             {
