@@ -466,13 +466,13 @@ namespace Synetors.Controls.Gauges
 						ArcSegment pathArc3 = new ArcSegment()
 						{
 							Point = tempEnd2,
-							IsLargeArc = (endAngle - startAngle) > Math.PI,
-							SweepDirection = System.Windows.Media.SweepDirection.Clockwise,
+							IsLargeArc = (Math.PI * 2) - (endAngle - startAngle) > Math.PI,
+							SweepDirection = System.Windows.Media.SweepDirection.Counterclockwise,
 							Size = new System.Windows.Size(innerRD, innerRD),
 						};
 
-						// The inner arc is drawn clockwise from the end edge to the start edge,
-						// around the side the loop measured.
+						// The inner arc is drawn counterclockwise from the end edge to the start
+						// edge, the other way round from the side the loop measured.
 						pf.Segments.Add(pathArc3);
 
 						//create the line from the arc
