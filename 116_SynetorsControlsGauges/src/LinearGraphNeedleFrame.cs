@@ -108,8 +108,7 @@ namespace Synetors.Controls.Gauges
 
 			
 		/// <summary>
-		/// Draws the needle outline in a fixed order. OuterPointUnderside is blended but not drawn
-		/// here. An optional cutout follows as a second figure.
+		/// Draws the needle outline in a fixed order. An optional cutout follows as a second figure.
 		/// </summary>
 		internal PathGeometry GetPathGeometry(double width, double centerX, double centerY)
 		{
@@ -130,6 +129,7 @@ namespace Synetors.Controls.Gauges
 
 			lastPoint = this.InnerPointUnderside.RenderSegment(lastPoint, figure, width, centerX, centerY);
 			lastPoint = this.FeatureUnderside.RenderSegment(lastPoint, figure, width, centerX, centerY);
+			lastPoint = this.OuterPointUnderside.RenderSegment(lastPoint, figure, width, centerX, centerY);
 
 			figure.IsClosed = true;
 			result.Figures.Add(figure);
