@@ -116,7 +116,7 @@ namespace Synetors.Controls.Gauges
 
 		internal RadialGaugeNeedleParameters Clone()
 		{
-			// FeaturePointExtent is not copied, so it is left at its default in the clone.
+			// FeaturePointExtent is copied along with the other members.
 			return new RadialGaugeNeedleParameters
 			{
 				MinExtent = this.MinExtent,
@@ -127,6 +127,7 @@ namespace Synetors.Controls.Gauges
 				BaseFeatureExtent = this.BaseFeatureExtent,
 				PointFeatureWidth = this.PointFeatureWidth,
 				PointFeatureExtent = this.PointFeatureExtent,
+				FeaturePointExtent = this.FeaturePointExtent,
 				NeedleShape = this.NeedleShape,
 				CapShape = this.CapShape,
 				CapWidth = this.CapWidth,
