@@ -741,19 +741,18 @@ namespace Synetors.Controls.Gauges
                 double angle = endingAngle;
                 double percent;
                 double extentRadius;
-                // This branch walks from endingAngle down to startingAngle. Its fraction is zero
-                // or negative, so the extent moves away from startExtent in the opposite
-                // direction.
+                // This branch walks from endingAngle down to startingAngle. Its fraction is still
+                // measured from startingAngle, so each angle gets the same extent as clockwise.
                 while (angle > startingAngle)
                 {
-                    percent = (angle - endingAngle) / (rangeWidth);
+                    percent = (angle - startingAngle) / (rangeWidth);
                     extentRadius = minExtent + percent * extentWidth;
                     point = new Point(centerX + Math.Cos(angle) * extentRadius, centerY + Math.Sin(angle) * extentRadius);
                     pc.Add(point);
                     angle -= angleIncrement;
                 }
                 angle = startingAngle;
-                percent = (angle - endingAngle) / (rangeWidth);
+                percent = (angle - startingAngle) / (rangeWidth);
                 extentRadius = minExtent + percent * extentWidth;
                 point = new Point(centerX + Math.Cos(angle) * extentRadius, centerY + Math.Sin(angle) * extentRadius);
                 pc.Add(point);
