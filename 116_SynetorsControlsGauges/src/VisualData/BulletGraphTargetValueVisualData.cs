@@ -13,9 +13,9 @@ namespace Synetors.Controls.Gauges.VisualData
 	{
 		public override string Serialize()
 		{
-			// Value goes through default double-to-string conversion, so the decimal separator
-			// follows the current culture.
-			return "{ value: " + this.Value + ", type: '" + this.Type + "'}";
+			// Value is converted with the invariant culture, so the decimal separator
+			// is always a period.
+			return "{ value: " + this.Value.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", type: '" + this.Type + "'}";
 		}
 		public override string Type
 		{
