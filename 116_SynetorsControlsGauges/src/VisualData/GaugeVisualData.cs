@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Windows;
@@ -174,9 +175,9 @@ namespace Synetors.Controls.Gauges.VisualData
             }
             if (first) first = false; else data.Append(", ");
             data.Append("viewport: {");
-            // Numbers are formatted with the current culture, so a decimal comma can appear in the
+            // Numbers are formatted with the invariant culture, so a decimal point is always used in the
             // output.
-            data.Append("left: " + Viewport.Left + ", top: " + Viewport.Top + ", width: " + Viewport.Width + ", height: " + Viewport.Height);
+            data.Append("left: " + Viewport.Left.ToString(CultureInfo.InvariantCulture) + ", top: " + Viewport.Top.ToString(CultureInfo.InvariantCulture) + ", width: " + Viewport.Width.ToString(CultureInfo.InvariantCulture) + ", height: " + Viewport.Height.ToString(CultureInfo.InvariantCulture));
             data.AppendLine("}");
 
             data.AppendLine("}");
