@@ -1,5 +1,6 @@
 namespace Synetors.Controls.Gauges.VisualData
 {
+    using System.Globalization;
     using System.Runtime.CompilerServices;
     using System.Windows;
 
@@ -47,12 +48,12 @@ namespace Synetors.Controls.Gauges.VisualData
         public string Serialize()
         {
             // Builds an object literal for the rendering engine. LabelValue is placed inside
-            // single quotes without escaping, and numbers use the current culture's ToString.
+            // single quotes without escaping, and numbers use the invariant culture's ToString.
             // Appearance must not be null.
             return "{ " +
                 "labelValue: '" + LabelValue + "', " +
-                "labelSize: { width: " + LabelSize.Width + ", height: " + LabelSize.Height + "}, " +
-                "labelPosition: { x: " + LabelPosition.X + ", y: " + LabelPosition.Y + "}, " +
+                "labelSize: { width: " + LabelSize.Width.ToString(CultureInfo.InvariantCulture) + ", height: " + LabelSize.Height.ToString(CultureInfo.InvariantCulture) + "}, " +
+                "labelPosition: { x: " + LabelPosition.X.ToString(CultureInfo.InvariantCulture) + ", y: " + LabelPosition.Y.ToString(CultureInfo.InvariantCulture) + "}, " +
                 "appearance: " + Appearance.Serialize() + "}";
         }
         #endregion
