@@ -51,9 +51,8 @@ namespace Synetors.Controls.Gauges.VisualData
             indicator.Append(AppearanceHelper.SerializeColor(this.ItemBrush));
             indicator.Append(", ");
             indicator.Append("thickness: ");
-            // Thickness is formatted with the current culture. Under a culture that uses a decimal
-            // comma, the number contains a comma.
-            indicator.Append(this.Thickness.ToString());
+            // Thickness is formatted with the invariant culture so the number never contains a comma.
+            indicator.Append(this.Thickness.ToString(System.Globalization.CultureInfo.InvariantCulture));
             indicator.Append("}");
 
             return indicator.ToString(); ;
