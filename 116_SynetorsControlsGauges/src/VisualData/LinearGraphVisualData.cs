@@ -190,7 +190,7 @@ namespace Synetors.Controls.Gauges.VisualData
 			// Viewport is written last and unconditionally; a subclass that appends entries relies
 			// on this record ending in "}".
 			sb.Append("viewport: {");
-			sb.Append("left: " + this.Viewport.Left + ", top: " + this.Viewport.Top + ", width: " + this.Viewport.Width + ", height: " + this.Viewport.Height);
+			sb.Append("left: " + this.Viewport.Left.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", top: " + this.Viewport.Top.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", width: " + this.Viewport.Width.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", height: " + this.Viewport.Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			sb.AppendLine("}");
 
 			sb.Append("}");
