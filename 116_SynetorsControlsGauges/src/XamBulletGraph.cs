@@ -2782,8 +2782,9 @@ namespace Synetors.Controls.Gauges
 
 						// Each step is rounded to hundredths so repeated addition does not drift;
 						// for example 0.1 + 0.2 gives 0.30000000000000004 and is stored as 0.3.
-						// Tick positions therefore land on two-decimal values.
-						min = Math.Round( ( min + interval ) * 100 ) / 100;
+						// Tick positions therefore land on two-decimal values. An interval that
+						// rounding to hundredths would cancel, such as 0.004, is added unrounded.
+						min = Math.Round( interval * 100 ) == 0 ? min + interval : Math.Round( ( min + interval ) * 100 ) / 100;
 					}
 				}
 			}
@@ -2939,7 +2940,7 @@ namespace Synetors.Controls.Gauges
 					if ( min <= ActualMaximumValue - LabelsPreTerminal )
 					{
 						filteredValues.Add( new Tuple<double, double>( min, scaler.Scale( min ) ) );
-						min = Math.Round( ( min + labelInterval ) * 100 ) / 100;
+						min = Math.Round( labelInterval * 100 ) == 0 ? min + labelInterval : Math.Round( ( min + labelInterval ) * 100 ) / 100;
 					}
 				}
 			}
@@ -3565,6 +3566,9 @@ namespace Synetors.Controls.Gauges
 				case SubtitlePropertyName:
 				case TitlesHorizontalRatioPropertyName:
 				case TitleStylePropertyName:
+				case SubtitleStylePropertyName:
+				case ValueOutlinePropertyName:
+				case ValueStrokeThicknessPropertyName:
 				case TargetValueBrushPropertyName:
 				case TargetValueOutlinePropertyName:
 				case TargetValueStrokeThicknessPropertyName:
