@@ -184,12 +184,13 @@ namespace Synetors.Controls.Gauges
 
 		/// <summary>
 		/// The order children are added sets the draw order: ranges at the back, then underlay,
-		/// labels and ticks, value, target, and overlay on top.
+		/// scale, labels and ticks, value, target, and overlay on top.
 		/// </summary>
 		private void PrepareLayout()
 		{
 			this.DrawingCanvas.Children.Add(this.RangeCanvas);
 			this.DrawingCanvas.Children.Add(this._underlayPath);
+			this.DrawingCanvas.Children.Add(this._scalePath);
 			this.DrawingCanvas.Children.Add(this.PathCanvas);
 			this.DrawingCanvas.Children.Add(this._valuePath);
 			this.DrawingCanvas.Children.Add(this._targetValuePath);
@@ -339,7 +340,7 @@ namespace Synetors.Controls.Gauges
 			this.ToolTipPopup.PlacementTarget = e.Source as UIElement;
 			this.ToolTipPopup.Placement = PlacementMode.Custom;
 
-			this.ToolTipPopup.CustomPopupPlacementCallback += placePopup;
+			this.ToolTipPopup.CustomPopupPlacementCallback = placePopup;
 			this.ToolTipPopup.AllowsTransparency = true;
 
 
