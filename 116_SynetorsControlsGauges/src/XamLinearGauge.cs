@@ -1816,7 +1816,7 @@ namespace Synetors.Controls.Gauges
 				double val = this.ActualMinimumValue + this.TicksPostInitial;
 				// Rounding the step to two decimals keeps repeated addition of fractions from
 				// drifting past the last tick. For example, 0.1 times 10 still reaches 1.0. An
-				// interval below 0.005 rounds val back to itself, and the loop never ends.
+				// interval that rounding would cancel, such as 0.004, is added unrounded.
 				while (val <= this.ActualMaximumValue - this.TicksPreTerminal)
 				{
 					if (val > this.ActualMaximumValue - this.TicksPreTerminal)
@@ -1837,7 +1837,7 @@ namespace Synetors.Controls.Gauges
 							minorTickValues.Add(scaler.Scale(value + val));
 					}
 
-					val = Math.Round((val + interval) * 100) / 100;
+					val = Math.Round(interval * 100) == 0 ? val + interval : Math.Round((val + interval) * 100) / 100;
 
 				}
 			}
@@ -2035,7 +2035,7 @@ namespace Synetors.Controls.Gauges
 
 					labelValues.Add(new Tuple<double, double>(val, scaler.Scale(val)));
 
-					val = Math.Round((val + labelInterval) * 100) / 100;
+					val = Math.Round(labelInterval * 100) == 0 ? val + labelInterval : Math.Round((val + labelInterval) * 100) / 100;
 				}
 			}
 
