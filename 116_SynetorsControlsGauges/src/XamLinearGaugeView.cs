@@ -441,7 +441,7 @@ namespace Synetors.Controls.Gauges
 			// context has an item.
 			bool contentReady = tooltip != null && this.ToolTipContext.Item != null;
 
-			if (openingTooltip && contentReady || tooltipChanged)
+			if ((openingTooltip || tooltipChanged) && contentReady)
 			{
 				ToolTipPopup.DataContext = this.ToolTipContext;
 				this.UpdateToolTipContent(contentControl, this.ToolTipContext, tooltipType);
