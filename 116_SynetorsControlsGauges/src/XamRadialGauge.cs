@@ -1219,6 +1219,7 @@ namespace Synetors.Controls.Gauges
 				case TickStartExtentPropertyName:
 				case TickEndExtentPropertyName:
 				case TickBrushPropertyName:
+				case FontBrushPropertyName:
 				case ScaleBrushPropertyName:
                 case LabelIntervalPropertyName:
                 case MinorTickCountPropertyName:
@@ -1454,7 +1455,7 @@ namespace Synetors.Controls.Gauges
 			{
 				// Prepare must follow the frame swap above, because it always writes into whatever
 				// NextFrame is now.
-				this.PrepareNeedle(); this.PrepareScale(); this.PrepareBacking();
+				this.PrepareBacking(); this.PrepareNeedle(); this.PrepareScale();
 			}
 
 			if (this.IsDirty && this.ShouldAnimate)
