@@ -322,13 +322,13 @@ namespace Synetors.Calculations.Engine
         #region GetCountOrAvgArgumentFlags
 
         /// <summary>
-        /// Counting text and booleans (includeTextAndBooleans) also counts empty reference values
-        /// and expands references. Otherwise empty references, text and booleans are skipped.
+        /// Counting text and booleans (includeTextAndBooleans) skips empty reference values and
+        /// expands references. Otherwise empty references, text and booleans are skipped.
         /// </summary>
         internal static CalcArgumentFlags GetCountArgumentFlags( CalculationNumberStack numberStack, bool includeTextAndBooleans, bool skipHiddenColumns, bool skipHiddenRows )
         {
             CalcArgumentFlags flags = includeTextAndBooleans
-                ? CalcArgumentFlags.ManualFlags | CalcArgumentFlags.IncludeEmptyReferenceValues | CalcArgumentFlags.IncludeTextValues | CalcArgumentFlags.IncludeBooleanValues | CalcArgumentFlags.ExpandReferences
+                ? CalcArgumentFlags.ManualFlags | CalcArgumentFlags.SkipEmptyReferenceValues | CalcArgumentFlags.IncludeTextValues | CalcArgumentFlags.IncludeBooleanValues | CalcArgumentFlags.ExpandReferences
                 : CalcArgumentFlags.TreatEmptyReferenceAsNoValue | CalcArgumentFlags.SkipEmptyReferenceValues | CalcArgumentFlags.DeterminePresenceOfEmptyArrayValues | CalcArgumentFlags.ManualFlags | CalcArgumentFlags.SkipTextValues | CalcArgumentFlags.SkipBooleanValues;
 
             return GetArgumentFlags( flags, numberStack, skipHiddenColumns, skipHiddenRows );
