@@ -147,7 +147,7 @@ namespace Synetors.Calculations.Engine
 
 			if ( e is InvalidCastException )
 			{
-				value = new CalculationErrorValue( CalculationErrorCode.Num,
+				value = new CalculationErrorValue( CalculationErrorCode.Value,
 					e.Message, e );
 				return;
 			}
