@@ -43,7 +43,7 @@ namespace Synetors.Calculations.Engine
 
             set
             {
-                this.references.Insert( pos, value );
+                this.references[ pos ] = value;
             }
         }
         
@@ -395,7 +395,8 @@ namespace Synetors.Calculations.Engine
                 //that stores up to this many elements along with a mechanism which allows a recalc formula implementation
                 //to access the current element as well as elements whose location is indicated by an index into the 
                 //array.
-                maxEvaluationRowOffset = System.Math.Max( maxEvaluationRowOffset, Math.Abs( nextFormula.EvaluationRowOffset ) );
+                if ( nextFormula != null )
+                    maxEvaluationRowOffset = System.Math.Max( maxEvaluationRowOffset, Math.Abs( nextFormula.EvaluationRowOffset ) );
             }
             DEBUG_OUTPUT_Reference( firstRef );
 
