@@ -650,7 +650,7 @@ namespace Synetors.Calculations.Engine
 						newRP = new RefParser();
 						// Combines this reference's path with the incoming one, so a relative
 						// input is resolved in this reference's context.
-						newRP.Merge(ParsedReference, ((RefBase)inReference).ParsedReference, true);
+						newRP.Merge(ParsedReference, ((RefBase)inReference).RelativeReference, true);
 
 						// A data reference resolving a path with a summary scope asks RefLoop to
 						// fall back from summary items to data items.
