@@ -367,7 +367,7 @@ namespace Synetors.Calculations.Engine
 					
 					// The endpoint with the smaller or equal numeric scope becomes normalizedFrom,
 					// e.g. Value<4> : Value<1> is ordered 1 to 4.
-					if (fromRP[lastFromIndex].IsNumericScopeLTE(toRP[lastFromIndex]))
+					if (fromNormalizedRP[lastFromIndex].IsNumericScopeLTE(toNormalizedRP[lastFromIndex]))
 					{
 						normalizedFrom = (RefBase)oneRef;
 						normalizedTo = (RefBase)twoRef;
