@@ -104,7 +104,7 @@ namespace Synetors.Calculations.Engine
                 // WRT to the tuple before the index
                 //
                 if (mergedRP.NextToLastTuple != null && this.relativeRP.IsRelative && mergedRP.LastTuple.Scope == RefTuple.RefScope.RelativeIndex && mergedRP.NextToLastTuple.Scope == RefTuple.RefScope.Index)
-                    mergedRP.NextToLastTuple.ScopeIndex = mergedRP.NextToLastTuple.ScopeIndex - mergedRP.LastTuple.ScopeIndex;
+                    mergedRP.NextToLastTuple.ScopeIndex = mergedRP.NextToLastTuple.ScopeIndex + mergedRP.LastTuple.ScopeIndex;
 
                 // AbsoluteName, NormalizedAbsoluteName and References all follow from this merged
                 // reference rather than from baseRef's own.
