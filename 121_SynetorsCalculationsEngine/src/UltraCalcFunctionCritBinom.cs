@@ -112,7 +112,7 @@ namespace Synetors.Calculations.Engine
 					}
 					if ( diff < alpha && f2_T < alpha )
 					{
-						double item = f1_T * ( li_F - ShiftLimit ) * lf_P / ShiftLimit / ( 1 - lf_P );
+						double item = f1_T * ( li_F - ShiftLimit ) * lf_P / ( ShiftLimit + 1 ) / ( 1 - lf_P );
 						diff = f2_T;
 						f2_T = f2_T + item;
 						f1_T = item;
