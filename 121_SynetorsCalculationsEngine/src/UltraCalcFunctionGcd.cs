@@ -10,6 +10,9 @@ namespace Synetors.Calculations.Engine
 		{
 			CalculationValue[] args = this.GetArguments( numberStack, argumentCount, true );
 
+			if ( args[ 0 ].IsError )
+				return new CalculationValue( args[ 0 ].ToErrorValue( ) );
+
 			int number1 = args[ 0 ].ToInt( );
 
 			if ( number1 < 0 )
