@@ -3,13 +3,13 @@ namespace Synetors.Calculations.Engine
 	#region UltraCalcFunctionInt
 
 	/// <summary>
-	/// Rounds down to the next lower integer, so -2.5 gives -3; the result is cast to int.
+	/// Rounds down to the next lower integer, so -2.5 gives -3; the result is kept as a decimal.
 	/// </summary>
 	internal class UltraCalcFunctionInt : BuiltInFunctionBase
 	{
 		protected override CalculationValue Evaluate(CalculationNumberStack numberStack, int argumentCount)
 		{
-                return new CalculationValue((int)System.Math.Floor(numberStack.Pop().ToDecimal()));
+                return new CalculationValue(System.Math.Floor(numberStack.Pop().ToDecimal()));
         }
 
 		public override string Name
