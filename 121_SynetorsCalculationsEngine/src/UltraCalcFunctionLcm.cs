@@ -12,6 +12,9 @@ namespace Synetors.Calculations.Engine
 			CalculationValue[] args = this.GetArguments( numberStack, argumentCount, true );
 
 			// The running result is folded pairwise with each later argument.
+			if ( args[ 0 ].IsError )
+				return new CalculationValue( args[ 0 ].ToErrorValue( ) );
+
 			int number1 = args[ 0 ].ToInt( );
 
 			if ( number1 < 0 )
@@ -87,8 +90,9 @@ namespace Synetors.Calculations.Engine
 			// argument is 0, the product is 0 and so is the result.
 			if ( num1 == 0 && num2 == 0 )
 				return 0;
-			// Example: 4 and 6 give 24 / 2 = 12.
-			return ( ( num1 * num2 ) / UltraCalcFunctionGcd.GCD( num1, num2 ) );
+			// Example: 4 and 6 give 4 / 2 * 6 = 12. A result past the int range throws, which
+			// gives #NUM!.
+			return checked( ( num1 / UltraCalcFunctionGcd.GCD( num1, num2 ) ) * num2 );
 		}
 		#endregion //LCM
 	}
