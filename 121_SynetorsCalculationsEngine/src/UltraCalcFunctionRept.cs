@@ -28,7 +28,7 @@ namespace Synetors.Calculations.Engine
             if (times == 0 || string.IsNullOrEmpty(first))
                 return new CalculationValue(string.Empty);
 
-            int lengthResult = first.Length * times;
+            long lengthResult = (long)first.Length * times;
 
             // Results longer than 32767 characters give #VALUE!, which is the cell text length
             // limit.
@@ -36,7 +36,7 @@ namespace Synetors.Calculations.Engine
                 return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Value));
 
             // The exact final length is known, so the builder is sized once.
-            StringBuilder result = new StringBuilder(lengthResult);
+            StringBuilder result = new StringBuilder((int)lengthResult);
             for (int i = 0; i < times; i++)
                 result.Append(first);
             return new CalculationValue(result.ToString());
