@@ -49,7 +49,7 @@ namespace Synetors.Calculations.Engine
 			valueToConvertInteger = valueToConvert.ToInt();
 			// The range is checked here so that the RomanNumeral constructor never throws for user
 			// input and a #VALUE! error is returned instead.
-			if (valueToConvertInteger < 0 || valueToConvertInteger > 3999)
+			if (valueToConvertInteger < 0 || valueToConvertInteger > 3999 || valueForm < 0 || valueForm > 4)
 				return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Value));
 
 			RomanNumeral r = new RomanNumeral(valueToConvertInteger);
