@@ -87,8 +87,13 @@ namespace Synetors.Calculations.Engine
             // Style 0 rounds halves away from zero, so 2.5 gives 3 and -2.5 gives -3.
             if (0 == roundStyle)
                 return MathUtilities.MidpointRoundingAwayFromZero(number, power);
-            // Other styles use Math.Round, which rounds halves to even and accepts at most 15
-            // digits, so larger counts are scaled by hand below.
+            // Other styles use Math.Round, which rounds halves to even and accepts only 0 to 15
+            // digits, so other counts are scaled by hand.
+            if (power < 0)
+            {
+                double scale = System.Math.Pow(10, -power);
+                return System.Math.Round(MathUtilities.RoundToExcelDisplayValue(number / scale)) * scale;
+            }
             if (power <= 15)
                 return System.Math.Round(number, power);
             else
