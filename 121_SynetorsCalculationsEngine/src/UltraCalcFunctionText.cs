@@ -138,10 +138,12 @@ namespace Synetors.Calculations.Engine
             Group ampmGroup = match.Groups["AMPM"];
             if (0 != ampmGroup.Length)
             {
-                // With AM/PM, an hour of 12 or more is not a valid time, so the whole string is
-                // rejected.
-                if (hours >= 12)
+                // With AM/PM, an hour above 12 is not a valid time, so the whole string is
+                // rejected. An hour of 12 counts as 0 before the PM offset is added.
+                if (hours > 12)
                     return null;
+                if (hours == 12)
+                    hours = 0;
                 if (ampmGroup.Value.StartsWith("P", StringUtilities.StringComparisonInvariantCultureIgnoreCase))
                     hours += 12;
             }
