@@ -89,8 +89,8 @@ namespace Synetors.Calculations.Engine
                     long num;
 
                     // Each character is parsed as a single decimal digit; anything else is mapped
-                    // as a capital letter where A is 10. Lowercase and other characters land at or
-                    // above the base and are reported as invalid.
+                    // as a capital letter where A is 10. Lowercase and other characters land outside
+                    // the range of the base, or between '9' and 'A', and are reported as invalid.
                     if (!long.TryParse(ch.ToString(), NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent | NumberStyles.AllowLeadingSign | NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite | NumberStyles.AllowThousands, culture, out num)) 
                     {
                         num = (int)ch - 65;
@@ -99,7 +99,7 @@ namespace Synetors.Calculations.Engine
 
                     // The invalid character is recorded but scanning goes on; the error names the
                     // last invalid character reached, which is the leftmost one.
-                    if (num >= numberSystem)
+                    if (num < 0 || num >= numberSystem || (ch > '9' && ch < 'A'))
                         invalidChar = ch;
                     else
                     {
