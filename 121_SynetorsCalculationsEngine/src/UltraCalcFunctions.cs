@@ -919,6 +919,9 @@ namespace Synetors.Calculations.Engine
             // exponent becomes n+1 and one payment is subtracted. The sign is flipped so outflows
             // produce a positive value. For example, rate 0.1, 2 periods, payment -100, type 0:
             // (1.21 - 1)/0.1 = 2.1, giving -210, which is returned as 210.
+            if (rate == 0)
+                return (startingValue + payment * period) * -1;
+
             return ((payment * ((Math.Pow(1 + rate, option == 0 ? period : period + 1) - 1) / rate))
                 - (option == 0 ? 0 : payment)
                 + startingValue * (Math.Pow(1 + rate, period))) * -1;
@@ -970,6 +973,9 @@ namespace Synetors.Calculations.Engine
 				pmt *= ( 1 + rate );
             
             // "Pmt * ((1 - (1 + Rate) ^ -NPer) / Rate + (decimal) FV / (decimal) ((1 + Rate) ^ NPer)) * -1"
+			if ( rate == 0 )
+				return new CalculationValue( ( pmt * num + fv ) * -1 );
+
 			return new CalculationValue( ( pmt * ( 1 - Math.Pow( ( 1 + rate ), -num ) ) / ( rate ) + fv / Math.Pow( ( 1 + rate ), num ) ) * -1 );
 		}
 
@@ -1027,7 +1033,7 @@ namespace Synetors.Calculations.Engine
 				return new CalculationValue( ( pv / ( 1 + rate ) * ( rate / ( 1 - Math.Pow( ( rate + 1 ), -num ) ) ) - fv ) * -1 );
 			}
 			else
-				return new CalculationValue( ( pv / num - fv ) * -1 );
+				return new CalculationValue( ( ( pv + fv ) / num ) * -1 );
 		}
 
         public override string Name
