@@ -757,24 +757,33 @@ namespace Synetors.Calculations.Engine
             // = 2 in March, giving 2024-03-02.
             while (true)
             {
-                // Only months above 12 are folded into years; a month of zero or less gives i <=
-                // 0, is left unchanged and reaches DaysInMonth as is.
+                // Months are folded into years with floor division, so months above 12 move
+                // forward and a month of zero or less moves back into earlier years.
                 int delta = month - 1;
-                int i = delta / 12;
-                if (i > 0)
+                int i = delta >= 0 ? delta / 12 : (delta - 11) / 12;
+                if (i != 0)
                 {
                     year += i;
-                    month = delta % 12 + 1;
+                    month = delta - i * 12 + 1;
                 }
 
-                // Checked inside the loop because DateTime.DaysInMonth throws for years past 9999,
-                // and month overflow can push the year there before the check after the loop.
-                if (10000 <= year)
+                // Checked inside the loop because DateTime.DaysInMonth throws for years below 1 or
+                // past 9999, and month overflow can push the year there before the check after the loop.
+                if (year < 1 || 10000 <= year)
                     return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
 
                 int daysInMonth = System.DateTime.DaysInMonth(year, month);
-                // Day values of zero or less are never adjusted here and go straight to the
-                // DateTime constructor.
+                // Day values of zero or less step back one month and add that month's length,
+                // so day 0 becomes the last day of the previous month.
+                if (day < 1)
+                {
+                    year -= month == 1 ? 1 : 0;
+                    month = month == 1 ? 12 : month - 1;
+                    if (year < 1)
+                        return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
+                    day += System.DateTime.DaysInMonth(year, month);
+                    continue;
+                }
                 if (day <= daysInMonth)
                     break;
 
