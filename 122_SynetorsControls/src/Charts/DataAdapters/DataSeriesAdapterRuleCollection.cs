@@ -78,11 +78,11 @@ namespace Synetors.Controls.Charts.DataAdapters
 						}
 					}
 					break;
-				// Move and Reset from Inner are not repeated here, so after either of them the two
-				// lists can differ.
+				// Move from Inner is not repeated here, so after it the two lists can differ.
 				case NotifyCollectionChangedAction.Move:
 					break;
 				case NotifyCollectionChangedAction.Reset:
+					this.Clear();
 					break;
 			}
 			this._ignoreExternalChanges = false;
