@@ -325,11 +325,11 @@ namespace Synetors.Controls.Charts.DataAdapters
 		/// <returns></returns>
 		public string GetCurrentPath()
 		{
-			// Segments are joined with dots in stack order, so the newest segment comes first:
-			// pushing "Orders" then "Items" gives "Items.Orders". No segments give "".
+			// Segments are joined with dots in push order, so the oldest segment comes first:
+			// pushing "Orders" then "Items" gives "Orders.Items". No segments give "".
 			string path = "";
 			bool first = true;
-			foreach ( string name in this._paths )
+			foreach ( string name in this._paths.Reverse() )
 			{
 				if ( first )
 				{
