@@ -78,11 +78,17 @@ namespace Synetors.Controls.Charts.DataAdapters
 						}
 					}
 					break;
-				// Move and Reset from Inner are not repeated here, so after either of them this
-				// collection can hold a different order or content than Inner.
+				// Move and Reset from Inner are repeated here, so after either of them this
+				// collection holds the same order and content as Inner.
 				case NotifyCollectionChangedAction.Move:
+					this.Move( e.OldStartingIndex, e.NewStartingIndex );
 					break;
 				case NotifyCollectionChangedAction.Reset:
+					this.Clear();
+					for ( int i = 0; i < this.Inner.Count; i++ )
+					{
+						this.Add( (DataSeries)this.Inner[i] );
+					}
 					break;
 			}
 			this._ignoreExternalChanges = false;
