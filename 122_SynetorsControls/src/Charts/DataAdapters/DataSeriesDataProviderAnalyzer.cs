@@ -53,9 +53,10 @@ namespace Synetors.Controls.Charts.DataAdapters
             {
                 _includedProperties = value;
 
-                // Only the set is cleared here, so matchers from earlier assignments stay in the
-                // list and keep matching after the list is replaced or set to null.
+                // Both the set and the matchers are cleared here, so nothing from an earlier
+                // assignment keeps matching after the list is replaced or set to null.
                 _includedPropertiesSet.Clear();
+                _includedPropertiesMatchers.Clear();
                 if (_includedProperties == null)
                 {
                     _hasInclusions = false;
@@ -87,9 +88,10 @@ namespace Synetors.Controls.Charts.DataAdapters
             {
                 _excludedProperties = value;
 
-                // As with inclusions, only the exact-name set is cleared; earlier exclusion
-                // matchers are kept.
+                // As with inclusions, both the exact-name set and earlier exclusion
+                // matchers are cleared.
                 _excludedPropertiesSet.Clear();
+                _excludedPropertiesMatchers.Clear();
                 if (_excludedProperties == null)
                 {
                     _hasExclusions = false;
@@ -322,17 +324,16 @@ namespace Synetors.Controls.Charts.DataAdapters
         {
             // Without at least one plottable object-typed property, no collections are reported
             // and the data source is never read.
-            if (GetAllObjectProperties().Length == 0)
+            string[] objectProperties = GetAllObjectProperties();
+            if (objectProperties.Length == 0)
                 return new string[0];
 
-            IDataSourceLocalDataProvider ds = Owner.GetCurrentDataSource();
             List<String> list = new List<string>();
-            // The same index i is used for both the item and the schema property name, so item i
-            // is paired with property name i.
-            for (int i = 0; i < ds.ActualCount; i++)
+            // Each object property is tested with its first non-null value in the source.
+            for (int i = 0; i < objectProperties.Length; i++)
             {
-                if (IsCollection(ds.GetItemAtIndex(i)))
-                    list.Add(ds.ActualSchema.PropertyNames[i]);
+                if (IsCollection(GetNonNullPropertyValue(objectProperties[i])))
+                    list.Add(objectProperties[i]);
             }
 
 
@@ -1097,7 +1098,9 @@ namespace Synetors.Controls.Charts.DataAdapters
             }
             else
             {
-                titleString = GetNonNullPropertyValue(titleString).ToString();
+                object value = GetNonNullPropertyValue(titleString);
+                if (value != null)
+                    titleString = value.ToString();
             }
 
             return titleString;
@@ -1156,6 +1159,8 @@ namespace Synetors.Controls.Charts.DataAdapters
                 // count as duplicates.
                 if (valueObj == null)
                     value = DateTime.MinValue;
+                else if (valueObj is DateTimeOffset)
+                    value = ((DateTimeOffset)valueObj).UtcDateTime;
                 else
                     value = Convert.ToDateTime(valueObj);
 
@@ -1338,7 +1343,7 @@ namespace Synetors.Controls.Charts.DataAdapters
                 // The gap is relative to the larger value. With 100 and 104, 4 / 104 is about
                 // 0.038, below 0.05, so the column is not diverse. With 100 and 110 the ratio is
                 // about 0.091, so it is.
-                if (Math.Abs(val - lastVal) / val < 0.05)
+                if (val == lastVal || Math.Abs(val - lastVal) / Math.Max(Math.Abs(val), Math.Abs(lastVal)) < 0.05)
                     return false;
             }        
 
