@@ -359,15 +359,15 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                                         }
                                     }
                                 }
-                                // Each GetSubProvider must be balanced by PopSubProvider so the
-                                // context's current source is restored.
-                                context.PopSubProvider();
                             }
+                            // Each GetSubProvider must be balanced by PopSubProvider so the
+                            // context's current source is restored.
+                            context.PopSubProvider();
                         }
                     }
-                    context.PopSubProvider();
-                    if (abort) { break; }
                 }
+                context.PopSubProvider();
+                if (abort) { break; }
             }
 
             // now add the props
@@ -566,15 +566,14 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                         {
                             object subShape = shapesProvider.GetItemAtIndex(j);
                             if (subShape != null && data.Analyzer.IsCollection(subShape)) {
-                                data.PointsPerShape = Math.Max(shapesProvider.ActualCount, data.PointsPerShape);
-                                // This adds the shape count once for each shape that is itself a
-                                // collection.
-                                data.PointsTotal += shapesProvider.ActualCount;
                                 Synetors.Controls.DataSource.IDataSourceLocalDataProvider pointsProvider = context.GetSubProvider(subShape, "[" + j + "]");
+                                data.PointsPerShape = Math.Max(pointsProvider.ActualCount, data.PointsPerShape);
+                                // This adds the point count of each shape that is itself a
+                                // collection.
+                                data.PointsTotal += pointsProvider.ActualCount;
                                 int pointsCount = pointsProvider.ActualCount;
-                                // Empty point lists are skipped before the pop below, so their
-                                // sub-provider is never popped.
-                                if (pointsCount == 0) { continue; }
+                                // Empty point lists are skipped once their sub-provider is popped.
+                                if (pointsCount == 0) { context.PopSubProvider(); continue; }
                                 if (i == 0 && j == 0) {
                                     if (!data.BindingX.HasPath() || !data.BindingY.HasPath()) {
                                         // try to find them on .sub[0].PROP
@@ -634,7 +633,6 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                             }
                             
                         }
-                        context.PopSubProvider();
                         // last correction, if shapetype is still unknown, and each record has one point, the scattertype should be point.
                         if (data.ScatterType == ScatterType.Unknown) {
                             // When there is one point per record or one shape per record, the data
@@ -649,6 +647,7 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                             }
                         }
                     }
+                    context.PopSubProvider();
 
                 }
                            
