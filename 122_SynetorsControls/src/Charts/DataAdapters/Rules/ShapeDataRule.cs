@@ -120,8 +120,8 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                                 if (data.PossiblyGeo)
                                 {
                                     // When X or Y is monotonic and the data may be geographic, the
-                                    // suggestion is a polygon series, not a polyline.
-                                    ds.SuggestedSeries = DataSeriesType.GeographicPolygon;
+                                    // suggestion is a polyline series, not a polygon.
+                                    ds.SuggestedSeries = DataSeriesType.GeographicPolyline;
                                 }
                             }
                             else
