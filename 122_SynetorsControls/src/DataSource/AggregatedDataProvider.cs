@@ -615,8 +615,8 @@ namespace Synetors.Controls.DataSource
                     newDS.SchemaChanged += NewDS_SchemaChanged;
                 }
 
-                // A new target does not set _requiresDataRefresh, so this refresh only rebuilds if
-                // a notification has already marked the data stale.
+                // A new target marks the data stale, so this refresh rebuilds the rows from it.
+                _requiresDataRefresh = true;
                 QueueAutoRefresh();
             }
         }
@@ -700,8 +700,8 @@ namespace Synetors.Controls.DataSource
                 return;
             }
 
-            // Refreshes caused only by property changes do nothing unless a data or schema
-            // notification has set this flag first.
+            // Refreshes caused only by property changes do nothing unless a target change or a
+            // data or schema notification has set this flag first.
             if(this._requiresDataRefresh == false)
             {
                 return;
@@ -1420,7 +1420,7 @@ namespace Synetors.Controls.DataSource
             int summariesCount = SummaryKeys.Count;
 
             // Drill items come only from layers marked FullLayer. The same array is stored under
-            // every top-level drill key and every layer drill key.
+            // every top-level drill key.
             object[] outputItems = GetDrillItems();
             for(int i = 0; i < SummaryKeys.Count; i++)
             {
@@ -1455,7 +1455,7 @@ namespace Synetors.Controls.DataSource
                         SetDynamicItemProperty(item, layerKey, summary);
 
                         var drillLayerKey = GetLayerDrillKeyName(currLayer, key, op, j);
-                        SetDynamicItemProperty(item, drillLayerKey, outputItems);
+                        SetDynamicItemProperty(item, drillLayerKey, outputLayerItems);
 
                         // Records every layer column name across all rows, so FillProperties can
                         // give rows that lack a column a NaN value.
