@@ -105,7 +105,7 @@ namespace Synetors.Controls.DataSource
 		[RevealAlwaysWriteback]
 		[BlazorAlwaysWriteback]
 		[WidgetDependencyProperty(false)]
-		[TSTwoWayProperty(true, "GroupDescriptionsChanged", "GroupDescriptions", true, false)]
+		[TSTwoWayProperty(true, "SummaryDescriptionsChanged", "SummaryDescriptions", true, false)]
 		public DataSourceSummaryDescriptionCollection SummaryDescriptions
 		{
 			get { return _summaryDescriptions; }
