@@ -511,6 +511,11 @@ namespace Synetors.Controls.DataSource
             this.Close();
             this.InitWorker();
 
+            if (_worker == null)
+            {
+                return;
+            }
+
             if (this.ActualSchema == null)
             {
                 _worker.AddPageRequest(AsyncVirtualDataSourceProviderWorker.SchemaRequestIndex, DataSourcePageRequestPriority.High);
