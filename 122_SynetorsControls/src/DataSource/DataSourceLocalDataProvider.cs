@@ -256,7 +256,10 @@ namespace Synetors.Controls.DataSource
                 int indexRemoved = _list.IndexOf(item);
                 _list.RemoveAt(indexRemoved);
 
-                NotifyRemoveItem(indexRemoved, item);
+                if (_observableCollection == null)
+                {
+                    NotifyRemoveItem(indexRemoved, item);
+                }
             }
         } 
 
@@ -276,7 +279,10 @@ namespace Synetors.Controls.DataSource
                 int indexInserted = _list.Count;
                 _list.Insert(indexInserted, item);
 
-                NotifyInsertItem(indexInserted, item);
+                if (_observableCollection == null)
+                {
+                    NotifyInsertItem(indexInserted, item);
+                }
             }
         } 
 
