@@ -1083,7 +1083,7 @@ namespace Synetors.Controls.DataSource {
         /// </summary>
         [System.Runtime.CompilerServices.BlazorSuppressWidgetMember]
         public override FilterExpressionWrapperType GetWrapperType() {
-            return FilterExpressionWrapperType.NextQuarter;
+            return FilterExpressionWrapperType.LastQuarter;
         }
 
         /// <summary>
