@@ -473,10 +473,17 @@ namespace Synetors.Controls.DataSource
 						
 						break;
 					}
-				// Other literal types push nothing, which leaves the parent to pop an item that is
-				// not its own, or to fail on an empty stack.
+				// Other literal types are logged and still push one literal, so the parent pops its
+				// own item.
 				default:
-					break;
+					{
+						LogError("unsupported literal type: " + type);
+						var literalExpr = new LiteralFilterExpression { LiteralValue = node.Value };
+
+						this._conversionStack.Push(literalExpr);
+
+						break;
+					}
 			}
 		}
 
