@@ -550,6 +550,11 @@ namespace Synetors.Controls.DataSource
             {
                 _internalProviderWrite.ItemsSource = (IEnumerable)newValue;
             }
+            else if (propertyName == LeftJoinPropertyPropertyName || propertyName == RightJoinPropertyPropertyName || propertyName == JoinTypePropertyName || propertyName == JoinCollisionTypePropertyName)
+            {
+                _requiresDataRefresh = true;
+                QueueAutoRefresh();
+            }
             else if (propertyName == DeferAutoRefreshPropertyName)
             {
                 // Turning deferral off queues a refresh for any changes made while it was on.
@@ -587,6 +592,7 @@ namespace Synetors.Controls.DataSource
                     newDS.SchemaChanged += new DataSourceSchemaChangedHandler(NewDS_SchemaChanged);
                 }
 
+                _requiresDataRefresh = true;
                 QueueAutoRefresh();
             }
             else if (propertyName == RightDataSourcePropertyName)
@@ -611,6 +617,7 @@ namespace Synetors.Controls.DataSource
                     newDS.SchemaChanged += new DataSourceSchemaChangedHandler(NewDS_SchemaChanged);
                 }
 
+                _requiresDataRefresh = true;
                 QueueAutoRefresh();
             }
         }
@@ -663,8 +670,8 @@ namespace Synetors.Controls.DataSource
                 return;
             }
 
-            // This returns early when no queued refresh is outstanding. Because of that,
-            // FlushAutoRefresh does nothing unless a refresh was actually queued.
+            // This returns early when no queued refresh is outstanding. FlushAutoRefresh does not
+            // go through this check.
             if (!_autoRefreshQueued)
                 return;
 
@@ -689,10 +696,10 @@ namespace Synetors.Controls.DataSource
             if (this._targetDataSource == null)
                 return;
 
-            // This flag is only set by description changes, schema changes and target
-            // notifications. A refresh with nothing changed returns without rebuilding. The flag
-            // is cleared before the work, so a failure during flattening is not retried until
-            // something marks it dirty again.
+            // This flag is only set by source and join setting changes, description changes,
+            // schema changes and target notifications. A refresh with nothing changed returns
+            // without rebuilding. The flag is cleared before the work, so a failure during
+            // flattening is not retried until something marks it dirty again.
             if (!this._requiresDataRefresh)
                 return;
             this._requiresDataRefresh = false;
@@ -722,6 +729,7 @@ namespace Synetors.Controls.DataSource
             if (RightDataSource != null && RightJoinProperty != null && LeftJoinProperty != null)
             {
                 object[] rightData = FlattenData(_rightDataSource);
+                _flattenedArray = data;
                 data = PerformJoin(data, rightData);
             }
 
@@ -804,9 +812,9 @@ namespace Synetors.Controls.DataSource
                     object val = ds.GetItemProperty(rowItem, joinProp);
                     // Each left row is stored under its join key, so when two rows share a key the
                     // later one replaces the earlier and only the last one can be matched. A null
-                    // key goes into the dictionary, and Dictionary throws ArgumentNullException
-                    // for a null key, so a null join value fails the whole join.
-                    leftMap[val] = rowItem;
+                    // key is not stored, so a row with a null join value can never be matched.
+                    if (val != null)
+                        leftMap[val] = rowItem;
                 }
             }
             return leftMap;
@@ -902,13 +910,11 @@ namespace Synetors.Controls.DataSource
             for (int i = 0; i < left.Length; ++i)
             {
                 object leftItem = left[i];
-                // The key is always read with LeftJoinProperty, even when this is called for a
-                // right join with the sides swapped. In that case the right data source is queried
-                // for the left key name.
-                object key = leftDS.GetItemProperty(leftItem, LeftJoinProperty);
-                // ContainsKey throws on a null key, so a left row whose join value is null stops
-                // the join instead of being dropped or kept as unmatched.
-                bool rightContains = rightMap.ContainsKey(key);
+                // The key is read with the driving side's join property, which is RightJoinProperty
+                // for a right join with the sides swapped.
+                object key = leftDS.GetItemProperty(leftItem, JoinType == FlatDataProviderJoinType.Right ? RightJoinProperty : LeftJoinProperty);
+                // A row whose join value is null never matches and is kept only as unmatched.
+                bool rightContains = key != null && rightMap.ContainsKey(key);
 
                 // In an inner join only matched rows come out. In an outer join every row of the
                 // driving side comes out once, and rows that exist only on the other side are
@@ -1031,7 +1037,8 @@ namespace Synetors.Controls.DataSource
         /// </summary>
         public void FlushAutoRefresh()
         {
-            DoRefreshInternal();
+            _autoRefreshQueued = false;
+            RefreshInternal();
         }
 
         /// <summary>
@@ -1231,6 +1238,15 @@ namespace Synetors.Controls.DataSource
                     _flattenedArray[i] = item;
                 }
             }
+            if (_flattenedArray != null && RightDataSource != null && RightJoinProperty != null && LeftJoinProperty != null)
+            {
+                // With a join the output is rebuilt from the updated target rows.
+                object[] leftData = _flattenedArray;
+                object[] rightData = FlattenData(_rightDataSource);
+                _flattenedArray = leftData;
+                ItemsSource = PerformJoin(leftData, rightData);
+                return;
+            }
             // The clear notification tells consumers to drop all cached indexes, because rows that
             // were placeholders before the range was actualized may now be real items.
             this._internalProviderWrite.NotifyClearItems();
@@ -1249,8 +1265,8 @@ namespace Synetors.Controls.DataSource
             }
 
             // The last flattened array is cached so that range actualization can update it in
-            // place. When a join runs, this holds the right source's rows, because that side is
-            // flattened second.
+            // place. When a join runs, the refresh restores it to the target's rows after the right
+            // side is flattened.
             _flattenedArray = r.ToArray();
             return _flattenedArray;
         }
