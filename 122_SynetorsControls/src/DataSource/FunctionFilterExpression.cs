@@ -563,7 +563,7 @@ namespace Synetors.Controls.DataSource
 			}
 			if (propertyType is string)
 			{
-				return this.GetLiteralTargetType((string)literalValue);
+				return this.GetLiteralTargetType((string)propertyType);
 			}
 			return typeof(object);
 		}
