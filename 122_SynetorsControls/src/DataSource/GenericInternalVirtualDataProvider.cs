@@ -139,6 +139,7 @@ namespace Synetors.Controls.DataSource
 			// afterwards makes any later Fill call throw until the next FillPageStart.
 			response.CompletionSource.SetResult(response);
 
+			_pendingResponses.Remove(_activeRequestId);
 			_activeRequestId = -1;
 		}
 
