@@ -133,9 +133,9 @@ namespace Synetors.Controls.DataSource
 		{
 			// Removing a value above the minimum leaves it unchanged. Removing the value equal to
 			// it may remove the only minimum, and the next smallest is not known without a full
-			// pass, so the summary is flagged dirty and the old result is returned. This assumes
-			// the removed item's property value is not null.
-			if (this.DataSource.GetItemProperty(item, this.PropertyName).Equals(previousResult.Value))
+			// pass, so the summary is flagged dirty and the old result is returned. A null
+			// property value counts as equal only to a null minimum.
+			if (object.Equals(this.DataSource.GetItemProperty(item, this.PropertyName), previousResult.Value))
 				this.IsSummaryDirty = true;
 
 			return previousResult;
