@@ -134,10 +134,11 @@ namespace Synetors.Controls.DataSource
         /// <returns>A <see cref="ISummaryResult"/> implementation with the result of the calculation</returns>
         public ISummaryResult GetResults()
         {
-            // Copies ShouldDisplay onto the result. EndCalculation must return non-null, because
-            // the base version returns null and that would throw here.
+            // Copies ShouldDisplay onto the result. A null from EndCalculation means no result
+            // and is returned as is.
             ISummaryResult result = EndCalculation();
-            result.ShouldDisplay = this.ShouldDisplay;
+            if (result != null)
+                result.ShouldDisplay = this.ShouldDisplay;
             return result;
         }
 
