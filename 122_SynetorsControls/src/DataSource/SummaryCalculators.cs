@@ -207,7 +207,7 @@ namespace Synetors.Controls.DataSource
             // currentCount already excludes the removed row, so the old sum is recovered with
             // currentCount + 1. Example: an average of 5 over 3 rows minus a removed 7, with
             // currentCount 2, gives (5 * 3 - 7) / 2 = 4.
-            double d = (base.GetValueAsDouble(previousResult.Value) * (double)(currentCount + 1) - num) / (double)currentCount;
+            double d = (currentCount > 0) ? ((base.GetValueAsDouble(previousResult.Value) * (double)(currentCount + 1) - num) / (double)currentCount) : 0.0;
             return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Average, base.GetExpectedTypeFromDouble(d), this.ShouldDisplay);
         }
     }
