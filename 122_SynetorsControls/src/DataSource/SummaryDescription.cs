@@ -193,9 +193,8 @@ namespace Synetors.Controls.DataSource
         /// <returns>A hash code for the current System.Object.</returns>
         public override int GetHashCode()
         {
-            // Uses the same two fields as Equals. A null PropertyName throws
-            // NullReferenceException here.
-            return this.PropertyName.GetHashCode() * 17 + (int)this.Operand;
+            // Uses the same two fields as Equals. A null PropertyName hashes as zero.
+            return (this.PropertyName == null ? 0 : this.PropertyName.GetHashCode()) * 17 + (int)this.Operand;
         }
 
         #endregion //Public
