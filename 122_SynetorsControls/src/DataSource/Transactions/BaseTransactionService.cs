@@ -205,9 +205,9 @@ namespace Synetors.Controls.DataSource.Transactions
             // has one state. The state keeps the type of the first transaction.
             if (states.ContainsKey(transaction.ID))
             {
-                // Merge receives the whole state object, not its Value, as the target.
+                // Merge receives the state's stored Value as the target.
                 if (this.Merge != null)
-                    this.Merge(states[transaction.ID], transaction.Value);
+                    this.Merge(states[transaction.ID].Value, transaction.Value);
                 else
                     states[transaction.ID].Value = transaction.Value;
             }
@@ -489,9 +489,8 @@ namespace Synetors.Controls.DataSource.Transactions
                 List<Transaction> trans = new List<Transaction>();
                 for (int i = 0; i < this.PendingTransactions.Count; i++)
                 {
-                    // Compares references with ==, not Equals or the service's comparer, so boxed
-                    // value IDs and equal arrays do not match.
-                    if (this.PendingTransactions[i].ID == id)
+                    // Compares IDs with the service's comparer, the same one that keys the states.
+                    if (this._pendingStates.Comparer.Equals(this.PendingTransactions[i].ID, id))
                         trans.Add(this.PendingTransactions[i]);
                 }
 
