@@ -174,7 +174,7 @@ namespace Synetors.Controls.DataSource.Transactions
 			{
 				for (int i = 0; i < this._transactions.Count; i++)
 				{
-					if (this._transactions[i].ID == id)
+					if (this.IsSameID(this._transactions[i].ID, id))
 					{
 						this._transactions.RemoveAt(i);
 						i--;
@@ -187,7 +187,7 @@ namespace Synetors.Controls.DataSource.Transactions
 				{
 					for (int k = 0; k < this._undoStack[j].Transactions.Count; k++)
 					{
-						if (this._undoStack[j].Transactions[k].ID == id)
+						if (this.IsSameID(this._undoStack[j].Transactions[k].ID, id))
 						{
 							this._undoStack[j].Transactions.RemoveAt(k);
 							k--;
@@ -229,6 +229,11 @@ namespace Synetors.Controls.DataSource.Transactions
 			return null;
 		}
 
+		private bool IsSameID(object a, object b)
+		{
+			return this._equalityComparer != null ? this._equalityComparer.Equals(a, b) : object.Equals(a, b);
+		}
+
 		public TransactionState GetPendingState(object id)
 		{
 			return base.GetState(id);
@@ -255,8 +260,9 @@ namespace Synetors.Controls.DataSource.Transactions
 				for (int i = 0; i < base.PendingTransactions.Count; i++)
 				{
 					Transaction value = base.PendingTransactions[i];
-					// Read but not used; it throws if a pending transaction has no pending state.
-					TransactionState transactionState = base.PendingStates[value.ID];
+					// Read but not used; a transaction whose pending state was merged away has none.
+					TransactionState transactionState;
+					base.PendingStates.TryGetValue(value.ID, out transactionState);
 					this._transactions.Add(value);
 					this.UpdateState(this._states, value);
 					transactionHistory.Transactions.Add(value);
@@ -332,7 +338,7 @@ namespace Synetors.Controls.DataSource.Transactions
 			if (pendingCommit != null)
 			{
 				this.OnStateChanged(TransactionEvent.Commit, pendingCommit);
-				this._pendingCommits.RemoveAt(pendingCommit.Index);
+				this._pendingCommits.Remove(pendingCommit);
 			}
 		}
 
@@ -341,7 +347,7 @@ namespace Synetors.Controls.DataSource.Transactions
 			TransactionCommit pendingCommit = this.GetPendingCommit(commitID);
 			if (pendingCommit != null)
 			{
-				this._pendingCommits.RemoveAt(pendingCommit.Index);
+				this._pendingCommits.Remove(pendingCommit);
 			}
 		}
 
@@ -355,10 +361,10 @@ namespace Synetors.Controls.DataSource.Transactions
 				int index = this._transactions.Count - transactionHistory.Transactions.Count;
 				this._transactions.RemoveRange(index, transactionHistory.Transactions.Count);
 				this._redoStack.Insert(0, transactionHistory);
-				// State is rebuilt from the remaining undo entries, newest first, because merged
+				// State is rebuilt from the remaining undo entries, oldest first, because merged
 				// state cannot be reversed.
 				this._states.Clear();
-				for (int i = 0; i < this._undoStack.Count; i++)
+				for (int i = this._undoStack.Count - 1; i >= 0; i--)
 				{
 					for (int j = 0; j < this._undoStack[i].Transactions.Count; j++)
 					{
