@@ -204,12 +204,12 @@ namespace Synetors.Controls
 		/// </summary>
 		public IDataSourceSchema GetSchema()
 		{
-			// The schema is cached after the first call. With no list it is an empty schema with
-			// zero-length name and type arrays.
+			// The schema is cached once an item is found to build it from. With no list or no
+			// item it is an empty schema with zero-length name and type arrays.
 			if ( _schema == null )
 			{
-				if (_list == null)
-					_schema = new DefaultDataSourceSchema(new string[0], new DataSourceSchemaValueType[0]);
+				if (_list == null || this.FindSchemaItem() == null)
+					return new DefaultDataSourceSchema(new string[0], new DataSourceSchemaValueType[0]);
 				else
 					_schema = this.ResolveSchema();
 			}
@@ -357,6 +357,8 @@ namespace Synetors.Controls
 					{
 						// An IList is used as is. Any other enumerable is copied once, and that
 						// copy is then kept in step through the Notify methods.
+						_schema = null;
+						_reflectionHelpers.Clear();
 						if ( this.ItemsSource != null )
 						{
 							// if they supplied an IList use it directly for efficiency so we don't 
@@ -541,7 +543,12 @@ namespace Synetors.Controls
 		public void NotifyClearItems()
 		{
 			if ( this.MustSyncListWithChanges )
+			{
 				_list.Clear();
+				if ( this.ItemsSource != null )
+					foreach ( object item in this.ItemsSource.OfType<object>() )
+						_list.Add( item );
+			}
 
 			if ( this.UpdateNotifier != null )
 				this.UpdateNotifier.NotifyClearItems();
