@@ -70,9 +70,8 @@ namespace Synetors.Controls.Description
 			this.BindingFieldsWriter.WriteLine("if (this._" + CodeGeneratingComponentRenderer.Camelify(name) + " == null)");
 			this.BindingFieldsWriter.WriteLine("{");
 			this.BindingFieldsWriter.IncreaseIndent();
-			// The array is declared under the camel-cased name but pushed to and assigned from the
-			// raw name, so the two only line up when name is already camel case.
-			this.BindingFieldsWriter.WriteCode("let " + CodeGeneratingComponentRenderer.Camelify(name) + ": " + typeName  + " = [];");
+			// The array is declared, pushed to and assigned from under the raw name.
+			this.BindingFieldsWriter.WriteCode("let " + name + ": " + typeName  + " = [];");
 			for (int i = 0; i < items.Count; i++)
 			{
 				this.BindingFieldsWriter.WriteCode(codeBlocks[i]);
@@ -88,8 +87,8 @@ namespace Synetors.Controls.Description
 			this.BindingFieldsWriter.DecreaseIndent();
 			this.BindingFieldsWriter.WriteLine("}");
 
-			// Unlike EmitConvertedCodeField, this returns the Pascal-cased name.
-			return CodeGeneratingComponentRenderer.Pascalify(name);
+			// Like EmitConvertedCodeField, this returns the camel-cased getter name.
+			return CodeGeneratingComponentRenderer.Camelify(name);
 		}
 
 		protected override CodeGeneratingComponentRendererCodeEmitter GetCodeBehindEmitter(CodeGenerationRendererOptions options, CodeGeneratingRendererResult result)
