@@ -26,7 +26,7 @@ namespace Synetors.Controls.Description
 			metadata["LabelFontSize"] = "(w:LabelSettings.FontSize,p:LabelFontSize,s:LabelTextStyle/FontSizeTransform,wf:LabelFontSize,xam:LabelFontSize,web:LabelTextStyle/FontSizeTransform)Number:double";
 
 			metadata["LabelFontStyle"] = "(w:LabelSettings.FontStyle/FontStyleTransform,p:LabelFontStyle/FontStyleTransform,s:LabelTextStyle/FontStyleTransform,xam:LabelTextStyle/FontStyleTransform,wf:LabelTextStyle/FontStyleTransform,web:LabelTextStyle/FontStyleTransform,k:LabelFontStyle/FontStyleTransform,gtk:LabelFontStyle)String";
-			metadata["LabelFontWeight"] = "(w:LabelSettings.FontWeight/FontWeightTransform,p:LabelFontWeight/FontWeightTransform,s:LabelTextStyle/FontWeightTransform,xam:LabelTextSTyle/FontWeightTransform,wf:LabelTextStyle/FontWeightTransform,web:LabelTextStyle/FontWeightTransform,k:LabelFontStyle/FontWeightTransform,gtk:LabelFontWeight)String";
+			metadata["LabelFontWeight"] = "(w:LabelSettings.FontWeight/FontWeightTransform,p:LabelFontWeight/FontWeightTransform,s:LabelTextStyle/FontWeightTransform,xam:LabelTextStyle/FontWeightTransform,wf:LabelTextStyle/FontWeightTransform,web:LabelTextStyle/FontWeightTransform,k:LabelFontStyle/FontWeightTransform,gtk:LabelFontWeight)String";
 
 			metadata["TitleFontFamily"] = "(w:TitleSettings.FontFamily/FontFamilyTransform,p:TitleFontFamily,s:TitleTextStyle/FontFamilyTransform,xam:TitleFontFamily,wf:TitleFontFamily,web:TitleTextStyle/FontFamilyTransform)String";
 			metadata["TitleFontSize"] = "(w:TitleSettings.FontSize,p:TitleFontSize,s:TitleTextStyle/FontSizeTransform,wf:TitleFontSize,xam:TitleTextStyle/FontSizeTransform,web:TitleTextStyle/FontSizeTransform,gtk:TitleFontSize)Number:double";
