@@ -192,7 +192,7 @@ namespace Synetors.Controls.Description
                 }
                 else
                 {
-                    Writer.Write(CurrentName + "." + prop + "Name" + " = " + val.SourceRef.Name + ";");
+                    Writer.Write(CurrentName + "." + prop + "Name" + " = " + "\"" + val.SourceRef.Name + "\"" + ";");
                 }
             }
             else
