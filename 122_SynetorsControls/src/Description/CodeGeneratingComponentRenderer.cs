@@ -688,7 +688,7 @@ namespace Synetors.Controls.Description
                     case CodeGenerationTargetPlatforms.Blazor:
                         return Pascalify(value);
                     case CodeGenerationTargetPlatforms.Kotlin:
-                        return Pascalify(value);
+                        return Camelify(value);
                     case CodeGenerationTargetPlatforms.Swift:
                         return Camelify(value);
                     case CodeGenerationTargetPlatforms.GTK:
