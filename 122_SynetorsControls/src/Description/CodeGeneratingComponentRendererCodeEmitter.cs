@@ -831,7 +831,7 @@ namespace Synetors.Controls.Description
             // Strips Prefix and "Component", then camel-cases the rest. For example, with prefix
             // "Igx", "IgxDataChartComponent" becomes "DataChart" before camel-casing. Prefix is ""
             // here unless overridden, and it is separate from ComponentPrefix.
-            String autoName = typeName.Replace(this.Prefix, "").Replace("Component", "");
+            String autoName = (String.IsNullOrEmpty(this.Prefix) ? typeName : typeName.Replace(this.Prefix, "")).Replace("Component", "");
             autoName = CodeGeneratingComponentRenderer.Camelify(autoName);
 
             return this._result.GetAutoName(autoName);
@@ -863,7 +863,7 @@ namespace Synetors.Controls.Description
                 }
                 // With no pushed name, the name is derived from the current type in the same way
                 // as GetAutoName, but without asking the result for an auto name.
-                return CodeGeneratingComponentRenderer.Camelify(this.CurrentTypeName.Replace(this.Prefix, "").Replace("Component", ""));
+                return CodeGeneratingComponentRenderer.Camelify((String.IsNullOrEmpty(this.Prefix) ? this.CurrentTypeName : this.CurrentTypeName.Replace(this.Prefix, "")).Replace("Component", ""));
             }
         }
 
@@ -934,6 +934,7 @@ namespace Synetors.Controls.Description
         public void PopName()
         {
             this.LastPoppedName = _currentName.Pop();
+            _hasAutoName.Pop();
         }
         public void CollectFields(StringBuilder fields)
         {
