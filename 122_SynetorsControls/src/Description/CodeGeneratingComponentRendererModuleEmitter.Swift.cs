@@ -95,9 +95,11 @@ namespace Synetors.Controls.Description
                 }
                 this.DescriptionRegisterWriter.WriteLine(mod + ".register(context);");
             }
-            // Counts every module, even before description output is on, so a header would be
-            // skipped if modules came before "withDescriptions".
-            _moduleCount++;
+            // Counts only modules registered while description output is on, so the header is
+            // written for the first of them.
+            if (_emitDescriptionModules) {
+                _moduleCount++;
+            }
         }
         protected override void EndModules()
         {
