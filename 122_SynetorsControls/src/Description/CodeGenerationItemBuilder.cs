@@ -120,8 +120,8 @@ namespace Synetors.Controls.Description
 		}
 
 		/// <summary>
-		/// Removing the entry makes GetPropertyValue return null. If the property is set again
-		/// later, it is not re-added to _propertiesList, so it keeps its old slot in the emit
+		/// Removing the entry makes GetPropertyValue return null. It is also removed from
+		/// _propertiesList, so if the property is set again later it moves to the end of the emit
 		/// order.
 		/// </summary>
 		internal void ResetPropertyValue(string propertyName, TypeDescriptionMetadata propertyMetadata)
@@ -129,6 +129,7 @@ namespace Synetors.Controls.Description
 			if (_properties.ContainsKey(propertyName))
 			{
 				_properties.Remove(propertyName);
+				_propertiesList.Remove(propertyName);
 			}
 		}
 
