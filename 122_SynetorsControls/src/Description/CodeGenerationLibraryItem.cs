@@ -252,9 +252,9 @@ namespace Synetors.Controls.Description
 							{
 								var dictContent = CodeGenerationLibraryItemContent.FromJson(contentArr.Items[i]);
 								ret._content.Add(dictContent);
-								// Dictionary.Add throws when two stored contents share a platform,
-								// unlike AddPlatformContent which overwrites.
-								ret._contentByPlatform.Add(dictContent.Platform, dictContent);
+								// A later content for the same platform replaces the earlier entry,
+								// as in AddPlatformContent.
+								ret._contentByPlatform[dictContent.Platform] = dictContent;
 							}
 						}
 					}
