@@ -203,7 +203,7 @@ namespace Synetors.Controls.Description {
 		/// <summary>
 		/// If the target has no collection yet, a new list with a copy of the items is stored.
 		/// Otherwise the existing list is cleared and refilled in place, so anyone holding that
-		/// list sees the change.
+		/// list sees the change. An existing array has a fixed size, so a new array is stored instead.
 		/// </summary>
 		public void SetOrUpdateCollectionOnTarget(object container, string propertyName, TypeDescriptionMetadata propertyMetadata, TypeDescriptionContext context, object target, object value)
 		{
@@ -224,6 +224,17 @@ namespace Synetors.Controls.Description {
 			} else {
 				// modify in place
                 var valArray = (IList)value;
+			    if (oldValue is Array)
+			    {
+			        var newArray = new object[valArray.Count];
+			        for (int i = 0; i < newArray.Length; i++)
+			        {
+			            newArray[i] = valArray[i];
+			        }
+
+			        SetPropertyValue(target, propertyName, propertyMetadata, newArray, oldValue, null);
+			        return;
+			    }
 			    var existingArray = (IList)oldValue;
 				existingArray.Clear();
 				for (int i = 0; i < valArray.Count; i++)
