@@ -4,6 +4,7 @@ using System.Linq;
 using Synetors.Controls.DataSource;
 using System.Runtime.CompilerServices;
 using System.Globalization;
+using System.Text;
 
 namespace Synetors.Controls.Description
 {
@@ -16,6 +17,31 @@ namespace Synetors.Controls.Description
     {
         public ComponentRendererSerializationProvider()
         {
+        }
+
+        private readonly List<object> _ancestors = new List<object>();
+
+        private static string EscapeJsonString(string s)
+        {
+            var r = new StringBuilder(s.Length + 2);
+            foreach (char c in s)
+            {
+                switch (c)
+                {
+                    case '"': r.Append("\\\""); break;
+                    case '\\': r.Append("\\\\"); break;
+                    case '\n': r.Append("\\n"); break;
+                    case '\r': r.Append("\\r"); break;
+                    case '\t': r.Append("\\t"); break;
+                    default:
+                        if (c < ' ')
+                            r.Append("\\u").Append(((int)c).ToString("x4", CultureInfo.InvariantCulture));
+                        else
+                            r.Append(c);
+                        break;
+                }
+            }
+            return r.ToString();
         }
 
         /// <summary>
@@ -65,8 +91,8 @@ namespace Synetors.Controls.Description
                 if (v is string)
                 {
                     // v is known to be a string here, so the null check always takes the quoted
-                    // branch; quotes and backslashes inside it are not escaped.
-                    sb.Append(v == null ? "null" : "\"" + v.ToString() + "\"");
+                    // branch; quotes, backslashes and control characters inside it are escaped.
+                    sb.Append(v == null ? "null" : "\"" + EscapeJsonString(v.ToString()) + "\"");
                 }
                 else if (v is int)
                 {
@@ -183,7 +209,7 @@ namespace Synetors.Controls.Description
                 switch (s.PropertyTypes[l])
                 {
                     case DataSourceSchemaPropertyType.StringValue:
-                        sb.Append(g == null ? "null" : "\"" + g.ToString() + "\"");
+                        sb.Append(g == null ? "null" : "\"" + EscapeJsonString(g.ToString()) + "\"");
                         break;
                     case DataSourceSchemaPropertyType.BooleanValue:
                         // Booleans here are written quoted, unlike the bare true and false of the
@@ -208,9 +234,23 @@ namespace Synetors.Controls.Description
                         sb.Append(g == null ? "null" : "\"" + ((DateTime)g).ToString("o") + "\"");
                         break;
                     case DataSourceSchemaPropertyType.ObjectValue:
-                        // Nested objects recurse, so a reference cycle between objects never
-                        // terminates.
-                        this.SerializeRefValue(sb, g);
+                        // Nested objects recurse; an object already being written further up is
+                        // written as null, so a reference cycle terminates.
+                        var owner = lds.GetItemAtIndex(index);
+                        if (g != null && (ReferenceEquals(g, owner) || _ancestors.Any(o => ReferenceEquals(o, g))))
+                        {
+                            sb.Append("null");
+                            break;
+                        }
+                        _ancestors.Add(owner);
+                        try
+                        {
+                            this.SerializeRefValue(sb, g);
+                        }
+                        finally
+                        {
+                            _ancestors.RemoveAt(_ancestors.Count - 1);
+                        }
                         break;
                     // Unlisted types append nothing after the colon.
                     default:
