@@ -42,13 +42,14 @@ namespace Synetors.Controls.Description
             // type again returns at the check above.
             context.MarkSeen(_metadata);
 
-            // Registers the types named by "ExportedType:" and "@args" entries below, so the
-            // context can resolve them when it reads a column.
+            // Registers the types named by "ExportedType:", "Collection:" and "@args" entries below,
+            // so the context can resolve them when it reads a column.
             GridColumnAnimationSettingsDescriptionMetadata.Register(context);
             ColumnWidthDescriptionMetadata.Register(context);
             ColumnFilterConditionDescriptionMetadata.Register(context);
             FilterExpressionDescriptionMetadata.Register(context);
             HeaderDescriptionMetadata.Register(context);
+            FilterOperandDescriptionMetadata.Register(context);
             FormatCellEventArgsDescriptionMetadata.Register(context);
         }
 
