@@ -11,8 +11,8 @@ namespace Synetors.Controls.Description
     internal class DescriptionTreeBuilder
     {
         /// <summary>
-        /// Returns every public property, or only the dirty ones in the order they were set when
-        /// preserveKeyOrder is true. In the ordered case, properties that were never set are
+        /// Returns every public property, or the Type property followed by the dirty ones in the
+        /// order they were set when preserveKeyOrder is true. In the ordered case, properties that were never set are
         /// excluded before the dirty check.
         /// </summary>
         public static PropertyInfo[] GetPropertyKeys(TypeDescriptionContext context, Description description_, bool preserveKeyOrder)
@@ -30,6 +30,11 @@ namespace Synetors.Controls.Description
                 var keyPropertyMap = new System.Collections.Generic.Dictionary<string, PropertyInfo>();
                 for (int i = 0; i < classProps.Length; i++)
                     keyPropertyMap[classProps[i].Name] = classProps[i];
+
+                // Type is never marked dirty but is always emitted, so it is included here.
+                for (int i = 0; i < classProps.Length; i++)
+                    if (classProps[i].Name.ToLower() == "type" && Array.IndexOf(keys, classProps[i].Name) < 0)
+                        preservedOrderList.Add(classProps[i]);
 
                 for (int i = 0; i < keys.Length; i++)
                     preservedOrderList.Add(keyPropertyMap[keys[i]]);
