@@ -48,6 +48,12 @@ namespace Synetors.Controls.Description
                         break;
 
                     case DescriptionTreeActionType.ReplaceItem:
+                        //is root node replace
+                        if (action.TargetNode == null) {
+                            info.RemovedIds.Add(((DescriptionTreeNode)action.OldValue).Id);
+                            info.NewRootContent.Add(action);
+                            break;
+                        }
                         // The array is changed in place, so anything else holding the same array
                         // sees the replacement as well.
                         object[] olds = (object[])action.TargetNode.Get(action.PropertyName).Value;
@@ -66,6 +72,11 @@ namespace Synetors.Controls.Description
                         break;
 
                     case DescriptionTreeActionType.RemoveItem:
+                        //is root node remove
+                        if (action.TargetNode == null) {
+                            info.RemovedIds.Add(((DescriptionTreeNode)action.OldValue).Id);
+                            break;
+                        }
                         object[] olds2 = (object[])action.TargetNode.Get(action.PropertyName).Value;
                         object oldVal2 = olds2[action.OldIndex];
                         if (oldVal2 is DescriptionTreeNode) {
@@ -308,13 +319,17 @@ namespace Synetors.Controls.Description
                                     bool refTypeDifferent = false;
                                     // For EmbeddedRef nodes, any difference in property name, or
                                     // in value by reference, forces a replace instead of a
-                                    // recursive diff. The loop assumes the second node has at
-                                    // least as many properties as the first.
+                                    // recursive diff. A second node with fewer properties than
+                                    // the first is also replaced.
                                     if (treeNode1.Type == treeNode2.Type && treeNode1.Type == "EmbeddedRef") {
                                         DescriptionPropertyValue[] node1Props = treeNode1.Items().ToArray();
                                         DescriptionPropertyValue[] node2Props = treeNode2.Items().ToArray();
                                         for (int k = 0; k <= node1Props.Length - 1; k++) {
                                             DescriptionPropertyValue node1Prop = node1Props[k];
+                                            if (k >= node2Props.Length) {
+                                                refTypeDifferent = true;
+                                                break;
+                                            }
                                             DescriptionPropertyValue node2Prop = node2Props[k];
                                             if (node1Prop.PropertyName != node2Prop.PropertyName || node1Prop.Value != node2Prop.Value) {
                                                 refTypeDifferent = true;
