@@ -445,10 +445,9 @@ namespace Synetors.Controls.Description
                     if (!obj.ContainsKey(propName)) continue;
                     if (written > 0) typeWriter.Write(", ");
                     written++;
-                    // The raw JSON key is used as the member name, not ToPropertyName, so it
-                    // matches the generated property only when the key is already a valid
-                    // Pascal-case name.
-                    typeWriter.Write(propName + " = ");
+                    // The member name comes from ToPropertyName, so it matches the generated
+                    // property.
+                    typeWriter.Write(ToPropertyName(propName) + " = ");
                     if (propType.IsArray)
                     {
                         WriteItem(typeName + "_" + ToPropertyName(propName) + "Item", propType.SubObjectPropertyNames, propType.SubObjectPropertyTypes, obj[propName], typeWriter);
@@ -492,9 +491,9 @@ namespace Synetors.Controls.Description
                 case JsonDictionaryValueType.BooleanValue:
                     return (bool)jsonVal.Value ? "true" : "false";
                 case JsonDictionaryValueType.NumberValue:
-                    // ToString uses the current culture, so a comma decimal separator would
-                    // produce invalid C#.
-                    return jsonVal == null || jsonVal.Value == null ? "double.NaN" : ((double)jsonVal.Value).ToString();
+                    // ToString uses the invariant culture, so the decimal separator is always a
+                    // period.
+                    return jsonVal == null || jsonVal.Value == null ? "double.NaN" : ((double)jsonVal.Value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case JsonDictionaryValueType.StringValue:
                     return jsonVal.Value == null ? "null" : "@\"" + ((string)jsonVal.Value).Replace("\"", "\"\"") + "\"";
                 case JsonDictionaryValueType.NullValue:
@@ -514,7 +513,7 @@ namespace Synetors.Controls.Description
                 case JsonDictionaryValueType.BooleanValue:
                     return (bool)jsonVal.Value ? "true" : "false";
                 case JsonDictionaryValueType.NumberValue:
-                    return ((double)jsonVal.Value).ToString();
+                    return ((double)jsonVal.Value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case JsonDictionaryValueType.StringValue:
                     return "@\"" + ((string)jsonVal.Value).Replace("\"", "\"\"") + "\"";
                 case JsonDictionaryValueType.NullValue:
