@@ -23,14 +23,17 @@ namespace Synetors.Controls.Description
 
         private int _moduleCount = 0;
 
+        private bool _rendererHeaderWritten = false;
+
         protected int ModuleCount { get { return _moduleCount; } }
 
         protected override void StartModules()
         {
             base.StartModules();
-            // The count is reset on each pass because the Renderer property header is written only
-            // when it is zero.
+            // The count and header state are reset on each pass because the Renderer property
+            // header is written only once per pass.
             _moduleCount = 0;
+            _rendererHeaderWritten = false;
         }
 
         protected string Prefix
@@ -90,11 +93,11 @@ namespace Synetors.Controls.Description
 
             if (_emitDescriptionModules)
             {
-                // The Renderer property header is written only for the first module counted. If
-                // "withDescriptions" comes after other modules, the count is already above zero,
-                // so the header is never written but EndModules still closes it.
-                if (_moduleCount == 0)
+                // The Renderer property header is written only for the first module that gets a
+                // registration; EndModules closes it.
+                if (!_rendererHeaderWritten)
                 {
+                    _rendererHeaderWritten = true;
                     this.DescriptionRegisterWriter.WriteLine("private ComponentRenderer _componentRenderer = null;");
                     this.DescriptionRegisterWriter.WriteLine("public ComponentRenderer Renderer");
                     this.DescriptionRegisterWriter.WriteLine("{");
