@@ -23,7 +23,7 @@ namespace Synetors.Controls.Description
 		{
 			// The generic argument here excludes ']' rather than '>', unlike the handler emitter,
 			// so a nested generic such as List<X> matches here differently.
-			CodeGeneratingRegexHelper regGetDesc = new CodeGeneratingRegexHelper("CodeGenHelper\\.GetDescription<([^\\]]+)>\\(\"([^\"]*)\"\\)");
+			CodeGeneratingRegexHelper regGetDesc = new CodeGeneratingRegexHelper("CodeGenHelper\\.GetDescription<([^\\]]+?)>\\(\"([^\"]*)\"\\)");
 			str = regGetDesc.Execute(str, delegate (Func<int, string> getGroup, int start, int length)
 			{
 				string type = getGroup(1);
@@ -38,7 +38,7 @@ namespace Synetors.Controls.Description
 				return null;
 			});
 
-			CodeGeneratingRegexHelper regFindByName = new CodeGeneratingRegexHelper("CodeGenHelper\\.FindByName<([^\\]]+)>\\(\"([^\"]*)\"\\)");
+			CodeGeneratingRegexHelper regFindByName = new CodeGeneratingRegexHelper("CodeGenHelper\\.FindByName<([^\\]]+?)>\\(\"([^\"]*)\"\\)");
 			str = regFindByName.Execute(str, delegate (Func<int, string> getGroup, int start, int length)
 			{
 				string type = getGroup(1);
