@@ -199,6 +199,7 @@ namespace Synetors.Controls.Description
 			// descriptions are registered together with this one.
 			ColumnFilterConditionDescriptionMetadata.Register(context);
 			FilterExpressionDescriptionMetadata.Register(context);
+			FilterOperandDescriptionMetadata.Register(context);
 		}
 			
 		internal static void FillMetadata(Dictionary<string, string> metadata)
