@@ -36,9 +36,10 @@ namespace Synetors.Controls.Description
 			// endless recursion if a dependency registers this type back.
 			context.MarkSeen(_metadata);
 
-			// Registers the types that Condition, PropertyUpdatedRef and
+			// Registers the types that Properties, Condition, PropertyUpdatedRef and
 			// FilterStringErrorsParsingRef refer to, so a context knows them before this type is
 			// used.
+			Synetors.Controls.Description.GridConditionalStylePropertyDescriptionMetadata.Register(context);
 			Synetors.Controls.Description.FilterExpressionDescriptionMetadata.Register(context);
 			Synetors.Controls.Description.PropertyUpdatedEventArgsDescriptionMetadata.Register(context);
 			Synetors.Controls.Description.GridConditionFilterStringErrorsParsingEventArgsDescriptionMetadata.Register(context);
