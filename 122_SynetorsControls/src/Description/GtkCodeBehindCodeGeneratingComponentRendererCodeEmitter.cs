@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Synetors.Controls.Description
 {
@@ -13,8 +14,8 @@ namespace Synetors.Controls.Description
             if (value == null || double.IsNaN((double)value))
                 return "";
             // A null or NaN duration writes nothing; otherwise the milliseconds are written in the
-            // current culture.
-            return "TimeSpan.FromMilliseconds(" + (double)value + ")";
+            // invariant culture.
+            return "TimeSpan.FromMilliseconds(" + ((double)value).ToString(CultureInfo.InvariantCulture) + ")";
         }
 
         public override bool IsCodeBehind
