@@ -652,7 +652,8 @@ namespace Synetors.Controls.Description
 				// Literals match case-insensitively, so "TRUE" and "True" are accepted; a "t" not
 				// followed by "rue" falls through to the name branch.
 				if (currPosition + "true".Length <= fullLen &&
-					input.Substring(currPosition, "true".Length).ToLower() == "true")
+					input.Substring(currPosition, "true".Length).ToLower() == "true" &&
+					(currPosition + "true".Length == fullLen || !this.IsAlphaNumeric(input[currPosition + "true".Length])))
 				{
 					currPosition += "true".Length;
 
@@ -670,7 +671,8 @@ namespace Synetors.Controls.Description
 				curr == 'F')
 			{
 				if (currPosition + "false".Length <= fullLen &&
-					input.Substring(currPosition, "false".Length).ToLower() == "false")
+					input.Substring(currPosition, "false".Length).ToLower() == "false" &&
+					(currPosition + "false".Length == fullLen || !this.IsAlphaNumeric(input[currPosition + "false".Length])))
 				{
 					currPosition += "false".Length;
 
@@ -688,7 +690,8 @@ namespace Synetors.Controls.Description
 				curr == 'N')
 			{
 				if (currPosition + "null".Length <= fullLen &&
-					input.Substring(currPosition, "null".Length).ToLower() == "null")
+					input.Substring(currPosition, "null".Length).ToLower() == "null" &&
+					(currPosition + "null".Length == fullLen || !this.IsAlphaNumeric(input[currPosition + "null".Length])))
 				{
 					currPosition += "null".Length;
 
@@ -851,7 +854,8 @@ namespace Synetors.Controls.Description
 					{
 						Type = JsonDictionaryTokenType.NumberValue,
 						Value = double.Parse(value,
-							System.Globalization.NumberStyles.Float)
+							System.Globalization.NumberStyles.Float,
+							System.Globalization.CultureInfo.InvariantCulture)
 					});
 				}
 
