@@ -183,7 +183,7 @@ namespace Synetors.Controls.Description
 
 			if (this.CurrentTypeName == "any" && propName.Contains("-"))
 			{
-				this.Writer.Write(this.CurrentName + "." + CodeGeneratingComponentRenderer.Camelify(this.CurrentName) + "['" + propName + "']");
+				this.Writer.Write(this.CurrentName + "['" + propName + "']");
 			}
 			else
 			{
