@@ -116,6 +116,8 @@ namespace Synetors.Controls.Description
                 VmPropsWriter.WriteLine("return RemoteJSON.LoadFrom(\"" + url + "\");");
                 VmPropsWriter.DecreaseIndent();
                 VmPropsWriter.WriteLine("}");
+                VmPropsWriter.DecreaseIndent();
+                VmPropsWriter.WriteLine("}");
                 VmPropsWriter.WriteLine("");
                 return;
             }
@@ -131,7 +133,7 @@ namespace Synetors.Controls.Description
             }
             else
             {
-                changeRequestStr = " OnPropertyChanged(\"" + ToTypeName(key, isItem: false) + "\");";
+                changeRequestStr = " OnPropertyChanged(\"" + ToPropertyName(key) + "\");";
             }
             if (libraryItem != null)
             {
@@ -176,6 +178,7 @@ namespace Synetors.Controls.Description
             VmPropsWriter.DecreaseIndent();
             VmPropsWriter.WriteLine("}");
             VmPropsWriter.DecreaseIndent();
+            VmPropsWriter.WriteLine("}");
             VmPropsWriter.WriteLine("");
         }
 
@@ -472,8 +475,9 @@ namespace Synetors.Controls.Description
                     }
                     return num;
                 case JsonDictionaryValueType.StringValue:
-                    // Strings go into raw triple-quoted literals, so no escaping is done.
-                    return jsonVal.Value == null? "null" : "\"\"\"" + ((string)jsonVal.Value) + "\"\"\"";
+                    // Strings go into raw triple-quoted literals; "$" and runs of three quotes are
+                    // written as template expressions so they stay literal text.
+                    return jsonVal.Value == null? "null" : "\"\"\"" + ((string)jsonVal.Value).Replace("$", "${'$'}").Replace("\"\"\"", "\"\"${'\"'}") + "\"\"\"";
                 case JsonDictionaryValueType.NullValue:
                     return "null";
             }
@@ -487,8 +491,13 @@ namespace Synetors.Controls.Description
                 case JsonDictionaryValueType.BooleanValue:
                     return !((bool)jsonVal.Value) ? "false" : "true";
                 case JsonDictionaryValueType.NumberValue:
-                    // Unlike GetPropertyValueString, whole numbers get no ".0" here.
-                    return ((double)jsonVal.Value).ToString(CultureInfo.InvariantCulture);
+                    // As in GetPropertyValueString, whole numbers get ".0" so Kotlin reads them as Double.
+                    string num = ((double)jsonVal.Value).ToString(CultureInfo.InvariantCulture);
+                    if (!num.Contains(".") && !num.Contains("E") && !num.Contains("e"))
+                    {
+                        num += ".0";
+                    }
+                    return num;
                 case JsonDictionaryValueType.StringValue:
                     return "\"\"\"" + ((string)jsonVal.Value) + "\"\"\"";
                 case JsonDictionaryValueType.NullValue:
