@@ -16,6 +16,7 @@ namespace Synetors.Controls.Description
         Dictionary<string, List<string>> _moduleMaps = new Dictionary<string, List<string>>();
 
         private bool _emitDescriptionModules = false;
+        private bool _descriptionHeaderWritten = false;
 
         public KotlinCodeGeneratingComponentRendererModuleEmitter(CodeGenerationTargetPlatforms platform, CodeGenerationRendererOptions options
             , CodeGeneratingRendererResult result) : base(options, result)
@@ -81,11 +82,10 @@ namespace Synetors.Controls.Description
 
             if (_emitDescriptionModules)
             {
-                // The getter header is written only before the first module. _moduleCount also
-                // counts modules seen before the marker, so if any came first, no header is
-                // written.
-                if (_moduleCount == 0)
+                // The getter header is written only before the first description module.
+                if (!_descriptionHeaderWritten)
                 {
+                    _descriptionHeaderWritten = true;
                     DescriptionRegisterWriter.WriteLine("private var _componentRenderer: ComponentRenderer? = null;");
                     DescriptionRegisterWriter.WriteLine("public var Renderer: ComponentRenderer");
                     DescriptionRegisterWriter.IncreaseIndent();
