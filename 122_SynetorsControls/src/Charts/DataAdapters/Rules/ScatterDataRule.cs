@@ -552,13 +552,12 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                 if (shapes != null && context.Analyzer.IsCollection(shapes))
                 {
                     data.Fitness = 1.2;
-                    // This uses the outer provider's count, not the count of shapes in this
-                    // record.
-                    data.ShapesPerRecord = Math.Max(data.Provider.ActualCount, data.ShapesPerRecord);
-                    data.ShapesTotal += data.Provider.ActualCount;
 
                     Synetors.Controls.DataSource.IDataSourceLocalDataProvider shapesProvider = context.GetSubProvider(shapes, data.BindingShapes.Path);
                     int shapesCount = shapesProvider.ActualCount;
+                    // This uses the count of shapes in this record.
+                    data.ShapesPerRecord = Math.Max(shapesCount, data.ShapesPerRecord);
+                    data.ShapesTotal += shapesCount;
                     if (shapesCount != 0)
                     {
 
