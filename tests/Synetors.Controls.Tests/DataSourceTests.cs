@@ -172,6 +172,44 @@ namespace Synetors.Controls.Tests
             public double Target { get; set; }
         }
 
+        public class AreaTarget
+        {
+            public string Area { get; set; }
+            public double Target { get; set; }
+        }
+
+        [Fact]
+        public void S54_FlatProviderJoinsRowsWithoutAKeyAndRightJoinsOnTheRightKey()
+        {
+            var context = new QueueContext();
+            var items = Sales();
+            items.Add(new Sale { Id = 6, Amount = 1 });
+            var sales = Local(items, context);
+            sales.FlushAutoRefresh();
+            var targets = Local(new[] { new AreaTarget { Area = "East", Target = 100 } }, context);
+            targets.FlushAutoRefresh();
+            var flat = new FlatDataProvider();
+            flat.TargetDataSource = sales;
+            flat.RightDataSource = targets;
+            flat.LeftJoinProperty = "Region";
+            flat.RightJoinProperty = "Area";
+            flat.JoinType = FlatDataProviderJoinType.Left;
+            flat.FlushAutoRefresh();
+
+            // The sale with no region is kept, unmatched.
+            Assert.Equal(6, flat.ActualCount);
+            Assert.Equal(1.0, Convert.ToDouble(flat.GetItemValue(flat.GetItemAtIndex(5), "Amount")));
+
+            // A right join is driven by the right rows and their own key.
+            flat.JoinType = FlatDataProviderJoinType.Right;
+            flat.FlushAutoRefresh();
+            Assert.Equal(1, flat.ActualCount);
+            var row = flat.GetItemAtIndex(0);
+            Assert.Equal("East", flat.GetItemValue(row, "Area"));
+            Assert.Equal(100.0, Convert.ToDouble(flat.GetItemValue(row, "Target")));
+            Assert.Equal("East", flat.GetItemValue(row, "Region"));
+        }
+
         [Fact]
         public void S55_SummaryCalculatorsFollowAddedAndRemovedItems()
         {

@@ -108,6 +108,30 @@ namespace Synetors.Controls.Tests
             Assert.All(adapter.DataSeries, d => Assert.Equal("Month", d.GetMemberPathFor(DataSeriesIntent.AxisLabelValue)));
         }
 
+        public class Region
+        {
+            public string Name { get; set; }
+            public List<List<Point>> Points { get; set; }
+        }
+
+        [Fact]
+        public void S60_ScatterRuleKeepsTheRootSourceAfterAnEmptyShape()
+        {
+            var ring = new List<Point> { new Point(0, 0), new Point(1, 0), new Point(1, 1), new Point(0, 0) };
+            var regions = new List<Region> { new Region { Name = "R1", Points = new List<List<Point>> { ring, new List<Point>() } } };
+            var provider = new DataSourceLocalDataProvider();
+            provider.ItemsSource = regions;
+            var adapter = new Synetors.Controls.Charts.DataAdapters.Implementation.DataSeriesAdapter();
+            adapter.ExternalObject = new ChartHost(provider);
+            adapter.ItemsSource = regions;
+            adapter.Rules.Clear();
+            adapter.Rules.Add(new Synetors.Controls.Charts.DataAdapters.Rules.ScatterDataRule());
+
+            var series = Assert.Single(adapter.DataSeries);
+            Assert.Same(regions, series.Data);
+            Assert.Equal("", series.DataPath);
+        }
+
         [Fact]
         public void S66_LabelsAimedAtOnePointAreMovedApart()
         {
@@ -158,7 +182,17 @@ namespace Synetors.Controls.Tests
         {
             private readonly IDataSourceLocalDataProvider _provider;
             public ChartHost(IDataSourceLocalDataProvider provider) { _provider = provider; }
-            public IDataSourceLocalDataProvider GetDataProvider(object itemsSource) { return _provider; }
+            public IDataSourceLocalDataProvider GetDataProvider(object itemsSource)
+            {
+                if (itemsSource == _provider.ItemsSource)
+                {
+                    return _provider;
+                }
+                // Nested collections, such as a record's shapes, get a provider of their own.
+                var provider = new DataSourceLocalDataProvider();
+                provider.ItemsSource = (System.Collections.IEnumerable)itemsSource;
+                return provider;
+            }
             public IDataSource GetLocalDataSource(object itemsSource) { return null; }
         }
 
