@@ -369,6 +369,7 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
 
                     if (provider.ActualCount == 0)
                     {
+                        context.PopSubProvider();
                         continue;
                     }
                     for (int ss = 0; ss < provider.ActualCount; ss++)
@@ -385,6 +386,7 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                             var cCount = provider2.ActualCount;
                             if (cCount == 0)
                             {
+                                context.PopSubProvider();
                                 continue;
                             }
 
