@@ -80,6 +80,13 @@ namespace Synetors.Charts.Tests
 
             Assert.Equal(DataSeriesType.GeographicPolygon, series.SuggestedSeries);
             Assert.Equal("Points", series.GetMemberPathFor(DataSeriesIntent.SeriesShape));
+
+            // An empty shape leaves the series on the records themselves.
+            regions[0].Points.Add(new List<Point>());
+            series = Assert.Single(Run(regions, new AdvancedScatterSeriesRule()));
+            Assert.Equal(DataSeriesType.GeographicPolygon, series.SuggestedSeries);
+            Assert.Same(regions, series.Data);
+            Assert.Equal("", series.DataPath);
         }
 
         [Fact]
