@@ -437,9 +437,9 @@ namespace Synetors.Controls.DataSource.Transactions
 				List<Transaction> list = new List<Transaction>();
 				for (int i = 0; i < base.PendingTransactions.Count; i++)
 				{
-					// A match is reference equality or, when a comparer was given, comparer
-					// equality.
-					if (base.PendingTransactions[i].ID == id || (this._equalityComparer != null && this._equalityComparer.Equals(base.PendingTransactions[i].ID, id)))
+					// A match is reference equality or, by the comparer when one was given and by
+					// object equality otherwise, an equal ID.
+					if (base.PendingTransactions[i].ID == id || this.IsSameID(base.PendingTransactions[i].ID, id))
 					{
 						list.Add(base.PendingTransactions[i]);
 					}
