@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using Synetors.Controls.DataSource;
+using Synetors.Controls.DataSource.Transactions;
 using Xunit;
 
 namespace Synetors.Controls.Tests
@@ -329,6 +330,42 @@ namespace Synetors.Controls.Tests
             ds.CommitEdits(false);
 
             Assert.Equal(new[] { "set " + ds.IndexOfKey(new object[] { 3 }) }, notifier.Calls);
+        }
+
+        [Fact]
+        public void S58_TransactionServiceKeepsLogAndStateInStep()
+        {
+            var service = new TransactionService((to, from) => { }, v => v, null);
+            Func<TransactionType, object, Transaction> t = (type, id) => new Transaction { Type = type, ID = id };
+
+            // Undo replays the remaining entries oldest first: the record stays an add.
+            service.Add(t(TransactionType.Add, "a"));
+            service.Add(t(TransactionType.Update, "a"));
+            service.Add(t(TransactionType.Update, "b"));
+            service.Undo();
+            Assert.Equal(TransactionType.Add, service.GetState("a").TransactionType);
+
+            // Two pending commits accepted in order.
+            int first = service.Commit(true, false);
+            service.Add(t(TransactionType.Update, "c"));
+            int second = service.Commit(true, false);
+            service.AcceptCommit(first);
+            service.AcceptCommit(second);
+            Assert.Null(service.GetPendingCommit(second));
+
+            // A record added and deleted while pending is saved without its pending state.
+            service.StartPending();
+            service.Add(t(TransactionType.Add, "d"));
+            service.Add(t(TransactionType.Delete, "d"));
+            Assert.Equal(2, service.GetPendingTransactions(new string('d', 1)).Length);
+            service.EndPending(true);
+            Assert.Null(service.GetState("d"));
+
+            // Clearing by an equal boxed ID removes the log entries with the state.
+            service.Clear(true, null);
+            service.Add(t(TransactionType.Update, 5));
+            service.Clear(false, 5);
+            Assert.False(service.CanUndo);
         }
     }
 }
