@@ -24,5 +24,23 @@ namespace Synetors.Controls.Tests
             Assert.Equal(new[] { "name", "size", "on", "none", "list" }, again.GetKeys());
             Assert.Equal(parsed.ToJson(), again.ToJson());
         }
+
+        [Fact]
+        public void S61_JsonParsesKeywordLikeNamesAndFractionsUnderAnyCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var parsed = (JsonDictionaryObject)new JsonDictionaryParser().Parse("{ nullable: 1.5, trueName: true, falsey: null }");
+
+                Assert.Equal(new[] { "nullable", "trueName", "falsey" }, parsed.GetKeys());
+                Assert.Equal(1.5, parsed.GetNumber("nullable"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }
