@@ -85,14 +85,14 @@ namespace Synetors.Calculations.Engine
         internal static double Round(double number, int power, int roundStyle)
         {
             // Style 0 rounds halves away from zero, so 2.5 gives 3 and -2.5 gives -3.
-            if (0 == roundStyle)
+            if (0 == roundStyle && power >= 0)
                 return MathUtilities.MidpointRoundingAwayFromZero(number, power);
             // Other styles use Math.Round, which rounds halves to even and accepts only 0 to 15
-            // digits, so other counts are scaled by hand.
+            // digits, so other counts are scaled by hand; a negative count does so in either style.
             if (power < 0)
             {
                 double scale = System.Math.Pow(10, -power);
-                return System.Math.Round(MathUtilities.RoundToExcelDisplayValue(number / scale)) * scale;
+                return Round(MathUtilities.RoundToExcelDisplayValue(number / scale), 0, roundStyle) * scale;
             }
             if (power <= 15)
                 return System.Math.Round(number, power);
