@@ -49,6 +49,18 @@ namespace Synetors.Calculations.Tests
 			Assert.Equal( expected, Evaluate( formula ).ToString( ) );
 		}
 
+		[Theory]
+		[InlineData( "DAY(DATE(2024, 3, 0))", "29" )]
+		[InlineData( "MONTH(DATE(2024, 0, 15))", "12" )]
+		[InlineData( "FV(0, 10, -100, -1000)", "2000" )]
+		[InlineData( "PMT(0, 10, -1000, 500)", "50" )]
+		[InlineData( "ROUND(1234.5, -2)", "1200" )]
+		[InlineData( "ROUND(1250, -2, 1)", "1200" )]
+		public void S26_ZeroOrNegativeArgumentsAreEvaluated( string formula, string expected )
+		{
+			Assert.Equal( expected, Evaluate( formula ).ToString( ) );
+		}
+
 		[Fact]
 		public void S29_FormulaErrorsAreReported( )
 		{
