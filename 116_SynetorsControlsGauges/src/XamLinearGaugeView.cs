@@ -425,9 +425,9 @@ namespace Synetors.Controls.Gauges
 			ToolTipPopup.PlacementTarget = mouseArgs.Source as UIElement;
 			
             ToolTipPopup.Placement = PlacementMode.Custom;
-            // This subscribes on every update, so the handler accumulates; it always returns the
-            // same placement at the target's origin.
-            ToolTipPopup.CustomPopupPlacementCallback += placePopup;
+            // The handler is assigned, not added, so it is set once however often this runs; it
+            // always returns the same placement at the target's origin.
+            ToolTipPopup.CustomPopupPlacementCallback = placePopup;
 			
 			// prepare popup
             ToolTipPopup.AllowsTransparency = true;
