@@ -353,7 +353,7 @@ namespace Synetors.Controls.Gauges
 			// Context.Item is read here, so RetorneVooltipContext must always return a context,
 			// even for an unknown type.
 			bool tooltipIsSet = newTooltip != null && this.ToolTipContext.Item != null;
-			if ((showNewTooltip && tooltipIsSet) || resetTooltipContext)
+			if ((showNewTooltip || resetTooltipContext) && tooltipIsSet)
 			{
 				// Only refresh the tooltip context if we have to
 				this.ToolTipPopup.DataContext = this.ToolTipContext;
