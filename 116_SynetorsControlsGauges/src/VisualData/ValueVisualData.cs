@@ -14,7 +14,7 @@ namespace Synetors.Controls.Gauges.VisualData
 		public override string Serialize()
 		{
 			// Uses the same record shape as the target value item; only the type tag differs.
-			return "{ value: " + this.Value + ", type: '" + this.Type + "'}";
+			return "{ value: " + this.Value.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", type: '" + this.Type + "'}";
 		}
 		public override string Type
 		{
