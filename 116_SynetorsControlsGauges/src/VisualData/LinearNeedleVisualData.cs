@@ -26,9 +26,9 @@ namespace Synetors.Controls.Gauges.VisualData
         /// </summary>
         public override string Serialize()
         {
-            // Value is formatted with the current culture, so a comma decimal separator can appear
-            // in the output.
-            return "{ value: " + this.Value + ", type: '" + this.Type + "'}";
+            // Value is formatted with the invariant culture, so the decimal separator is always a
+            // period.
+            return "{ value: " + this.Value.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", type: '" + this.Type + "'}";
         }
 
         /// <summary>
