@@ -12,12 +12,12 @@ namespace Synetors.Controls.Gauges.VisualData
         public double Angle { get; set; }
 
         /// <summary>
-        /// Produces a small object-literal style string with the angle in the current culture's
+        /// Produces a small object-literal style string with the angle in the invariant culture's
         /// number format.
         /// </summary>
         public string Serialize()
         {
-            return "{ angle: " + Angle.ToString() + "}";
+            return "{ angle: " + Angle.ToString(System.Globalization.CultureInfo.InvariantCulture) + "}";
         }
     }
 
