@@ -55,7 +55,7 @@ namespace Synetors.Controls.Gauges.VisualData
         {
             // The label text is placed between single quotes without escaping. Appearance must not
             // be null.
-            return "{ labelValue: '" + LabelValue + "', labelSize: { width: " + LabelSize.Width + ", height: " + LabelSize.Height + "}, labelPosition: { x: " + LabelPosition.X + ", y: " + LabelPosition.Y + "}, appearance: " + Appearance.Serialize() + "}";
+            return "{ labelValue: '" + LabelValue + "', labelSize: { width: " + LabelSize.Width.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", height: " + LabelSize.Height.ToString(System.Globalization.CultureInfo.InvariantCulture) + "}, labelPosition: { x: " + LabelPosition.X.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", y: " + LabelPosition.Y.ToString(System.Globalization.CultureInfo.InvariantCulture) + "}, appearance: " + Appearance.Serialize() + "}";
         }
     }
 }
