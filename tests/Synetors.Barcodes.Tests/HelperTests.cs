@@ -33,6 +33,20 @@ namespace Synetors.Barcodes.Tests
             Assert.Equal(codewords, received);
         }
 
+        [Fact]
+        public void S122_CorrectsTwoPdf417CodewordErrorsWithReedSolomon()
+        {
+            int[] codewords = WithErrorCorrection(new[] { 10, 900, 13, 928, 1, 2, 3, 4, 5, 6 }, 4);
+            int[] received = (int[])codewords.Clone();
+            received[2] = 500;
+            received[7] = 77;
+
+            int corrected = Pdf417ReedSolomon.CorrectErasuresAndErrors(received, null, received.Length, 4);
+
+            Assert.Equal(2, corrected);
+            Assert.Equal(codewords, received);
+        }
+
         /// <summary>
         /// Appends k PDF417 error correction codewords: the remainder of data times x^k divided by
         /// (x - 3)(x - 3^2)...(x - 3^k) over GF(929), negated.
