@@ -93,7 +93,7 @@ namespace Synetors.Controls.Description
 			this.BindingFieldsWriter.WriteLine( "{" );
 			this.BindingFieldsWriter.IncreaseIndent();
 
-			this.BindingFieldsWriter.WriteCode( "let " + CodeGeneratingComponentRenderer.Camelify( name ) + ": " + itemType + " = [];" );
+			this.BindingFieldsWriter.WriteCode( "let " + name + ": " + itemType + " = [];" );
 			// codeBlocks and items are read by the same index, so codeBlocks must hold at least
 			// items.Count entries.
 			for ( int i = 0; i < items.Count; i++ )
