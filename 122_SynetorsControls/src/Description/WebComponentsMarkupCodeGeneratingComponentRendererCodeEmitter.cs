@@ -375,7 +375,7 @@ namespace Synetors.Controls.Description
             BindingFieldsWriter.WriteLine("{");
             BindingFieldsWriter.IncreaseIndent();
 
-            BindingFieldsWriter.WriteCode("let " + Camelify(name) + ": " + platformType + " = [];");
+            BindingFieldsWriter.WriteCode("let " + name + ": " + platformType + " = [];");
             // codeBlocks must line up index-for-index with items; each block is expected to
             // declare the item's SuggestedRootName before it is pushed.
             for (var i = 0; i < items.Count; i++)
