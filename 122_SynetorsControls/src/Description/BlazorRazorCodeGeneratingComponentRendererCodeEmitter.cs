@@ -77,7 +77,7 @@ namespace Synetors.Controls.Description
 
 			// The array is sized to the item count, and each code block must declare the item's
 			// SuggestedRootName before that name is stored at its index.
-			this.BindingFieldsWriter.WriteCode("var " + CodeGeneratingComponentRenderer.Camelify(name) + " = new " + arrType.Replace("[]", "") + "[" + items.Count + "];");
+			this.BindingFieldsWriter.WriteCode("var " + name + " = new " + arrType.Replace("[]", "") + "[" + items.Count + "];");
 			for (int i = 0; i < items.Count;i++)
 			{
 				this.BindingFieldsWriter.WriteCode(codeBlocks[i]);
