@@ -21,9 +21,8 @@ namespace Synetors.Controls.Description
 			{
 				return "";
 			}
-			// The double is concatenated with the current culture's formatting, so 1.5 may come
-			// out as "1,5" on some machines.
-			return "TimeSpan.FromMilliseconds(" + (double)value + ")";
+			// The double is written with the invariant culture, so 1.5 always comes out as "1.5".
+			return "TimeSpan.FromMilliseconds(" + ((double)value).ToString(System.Globalization.CultureInfo.InvariantCulture) + ")";
 		}
 		public override bool IsCodeBehind { get { return true; } }
 		protected override CodeGeneratingComponentRendererCodeEmitter GetCodeBehindEmitter(CodeGenerationRendererOptions options, CodeGeneratingRendererResult result)
