@@ -12,9 +12,9 @@ namespace Synetors.Controls.Description
         {
             if (value == null || double.IsNaN((double)value))
                 return "";
-            // The double is turned into text with the current culture, so a comma decimal
-            // separator would break the FromMilliseconds call.
-            return "TimeSpan.FromMilliseconds(" + (double)value + ")";
+            // The double is turned into text with the invariant culture, so the decimal
+            // separator is always a period.
+            return "TimeSpan.FromMilliseconds(" + ((double)value).ToString(System.Globalization.CultureInfo.InvariantCulture) + ")";
         }
 
         public override bool IsCodeBehind
