@@ -481,9 +481,8 @@ namespace Synetors.Controls.Description
                 case JsonDictionaryValueType.BooleanValue:
                     return (bool)jsonVal.Value == false ? "false" : "true";
                 case JsonDictionaryValueType.NumberValue:
-                    // The number uses the current culture's ToString, so a culture with a comma
-                    // decimal separator would write 1,5 instead of 1.5.
-                    return ((double)jsonVal.Value).ToString();
+                    // The number uses the invariant culture, so 1.5 is always written as 1.5.
+                    return ((double)jsonVal.Value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case JsonDictionaryValueType.StringValue:
                     // Strings become template literals, so backticks in the text are escaped.
                     return "`" + ((string)jsonVal.Value).Replace("`", "\\`") + "`";
@@ -500,7 +499,7 @@ namespace Synetors.Controls.Description
                 case JsonDictionaryValueType.BooleanValue:
                     return (bool)jsonVal.Value == false ? "false" : "true";
                 case JsonDictionaryValueType.NumberValue:
-                    return ((double)jsonVal.Value).ToString();
+                    return ((double)jsonVal.Value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case JsonDictionaryValueType.StringValue:
                     return "`" + ((string)jsonVal.Value).Replace("`", "\\`") + "`";
                 case JsonDictionaryValueType.NullValue:
