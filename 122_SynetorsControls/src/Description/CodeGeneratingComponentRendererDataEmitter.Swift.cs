@@ -108,21 +108,23 @@ namespace Synetors.Controls.Description
                 this.VmPropsWriter.WriteLine("return RemoteJSON.LoadFrom(\"" + url + "\");");
                 this.VmPropsWriter.DecreaseIndent();
                 this.VmPropsWriter.WriteLine("}");
+                this.VmPropsWriter.DecreaseIndent();
+                this.VmPropsWriter.WriteLine("}");
                 this.VmPropsWriter.WriteLine("");
             }
             else
             {
                 string call = ToFieldName(key) + " = " + this.ToTypeName(key, false) + "(); ";
                 string changeNotification = "";
-                // Blazor targets refresh with StateHasChanged; others raise a change for the type
-                // name, which is what the notification string carries.
+                // Blazor targets refresh with StateHasChanged; others raise a change for the
+                // property name, which is what the notification string carries.
                 if (this.Result.Platform == CodeGenerationTargetPlatforms.Blazor)
                 {
                     changeNotification = " StateHasChanged();";
                 }
                 else
                 {
-                    changeNotification = " OnPropertyChanged(\"" + this.ToTypeName(key, false) + "\");";
+                    changeNotification = " OnPropertyChanged(\"" + this.ToPropertyName(key) + "\");";
                 }
 				if (libraryItem != null) {
 					// CDN data or async items are fetched, and the field is set in the
@@ -165,6 +167,7 @@ namespace Synetors.Controls.Description
             this.VmPropsWriter.DecreaseIndent();
             this.VmPropsWriter.WriteLine("}");
             this.VmPropsWriter.DecreaseIndent();
+            this.VmPropsWriter.WriteLine("}");
             this.VmPropsWriter.WriteLine("");
         }
         protected override void EmitVMSubObjectProperty(string key, string[] propertyNames, CodeGeneratingComponentRendererDataEmitterPropertyType[] propertyTypes, JsonDictionaryObject itemObj)
@@ -441,7 +444,7 @@ namespace Synetors.Controls.Description
                     if (jsonVal == null || jsonVal.Value == null) {
                         return "Double.nan";
                     }
-                    var numStr = ((double)jsonVal.Value).ToString();
+                    var numStr = ((double)jsonVal.Value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                     // Whole numbers get ".0" so Swift reads them as Double literals, e.g. 5
                     // becomes "5.0"; exponent forms are left as they are.
                     if (!numStr.Contains(".") && !numStr.Contains("E") && !numStr.Contains("e"))
@@ -474,7 +477,7 @@ namespace Synetors.Controls.Description
                     }
                     return "true";
                 case JsonDictionaryValueType.NumberValue:
-                    return ((double)jsonVal.Value).ToString();
+                    return ((double)jsonVal.Value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case JsonDictionaryValueType.StringValue:
                     // Strings go in a triple-quoted literal, so embedded quotes and line breaks
                     // need no escaping here.
