@@ -499,7 +499,7 @@ namespace Synetors.Controls.Description
                     }
                     return num;
                 case JsonDictionaryValueType.StringValue:
-                    return "\"\"\"" + ((string)jsonVal.Value) + "\"\"\"";
+                    return "\"\"\"" + ((string)jsonVal.Value).Replace("$", "${'$'}").Replace("\"\"\"", "\"\"${'\"'}") + "\"\"\"";
                 case JsonDictionaryValueType.NullValue:
                     return "null";
             }
