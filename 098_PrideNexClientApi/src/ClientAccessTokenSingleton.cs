@@ -67,7 +67,8 @@ namespace PrideNex.ClientApi
 
         public ClientAccessToken Token(string scope = null)
         {
-            if (clientAccessToken == null || clientAccessToken.IsExpired || clientAccessToken.Scope != scope)
+            var token = clientAccessToken;
+            if (token == null || token.IsExpired || token.Scope != scope)
             {
                 var client = new OAuth2Client(new Uri(OpenIdConfigurationManager.TokenEndpoint),
                     OpenIdConfigurationManager.ClientCredentialsClientId,
@@ -81,14 +82,15 @@ namespace PrideNex.ClientApi
                     throw new PrideNexException($"Get Client Access Token failed. Reason: {tokenResponse.Error ?? tokenResponse.HttpErrorReason}");
                 }
 
-                clientAccessToken = new ClientAccessToken()
+                token = new ClientAccessToken()
                 {
                     AccessToken = tokenResponse.AccessToken,
                     ExpiresAt = DateTime.UtcNow.AddSeconds(tokenResponse.ExpiresIn),
                     Scope = scope
                 };
+                clientAccessToken = token;
             }
-            return clientAccessToken;
+            return token;
         }
     }
 }
