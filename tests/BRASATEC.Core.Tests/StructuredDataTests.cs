@@ -32,6 +32,29 @@ namespace BRASATEC.Core.Tests
         }
 
         [Fact]
+        public void B40_FieldStartingWithALineBreakAndLastSectionWithoutDataAreRead()
+        {
+            var stream = new MemoryStream();
+            using (var writer = new StructuredDataWriter(stream, false))
+            {
+                writer.AddRecord(new[] { "1", "\nsecond line", "x" });
+            }
+
+            stream.Position = 0;
+            using (var reader = new StructuredDataReader(stream, false))
+            {
+                Assert.Equal(new[] { "1", "\nsecond line", "x" }, reader.ReadNextRecord());
+                Assert.Null(reader.ReadNextRecord());
+            }
+
+            var headersOnly = new MemoryStream(System.Text.Encoding.UTF8.GetBytes("[Study]\nName=Cars\n"));
+            using (var reader = new StructuredDataReader(headersOnly, false, true))
+            {
+                Assert.Equal("Cars", Assert.Single(reader.Headers)["Name"]);
+            }
+        }
+
+        [Fact]
         public void B40_AFileWithoutADataSectionIsRefused()
         {
             var stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes("[Study]\nName=Cars\n"));
