@@ -92,6 +92,27 @@ namespace Synetors.Misc.Tests
             Assert.Equal(new object[] { 9.0, 3.0, null, 11.0 }, result.Cells.Cast<ICell>().Select(c => c?.Value is string ? null : c?.Value));
         }
 
+        [Fact]
+        public void S134_RowGroupsStayInFrontOfMergedRows()
+        {
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            var dataSource = new GroupingFlatDataSource
+            {
+                ConnectionSettings = new GroupingConnectionSettings { ItemsSource = Sales },
+                Cube = DataSourceBase.GenerateInitialCube("GroupedSale"),
+                RowsGroups = DataSourceBase.GenerateInitialItems("[Region].[Region]"),
+                Rows = DataSourceBase.GenerateInitialItems("[Product].[Product]"),
+                Columns = DataSourceBase.GenerateInitialItems("[Size].[Size]"),
+                Measures = DataSourceBase.GenerateInitialItems("Amount"),
+            };
+            dataSource.MergeHierarchySettings.AllowMergeOfRows = true;
+
+            IResult result = Load(dataSource, r => r.ColumnAxis.Tuples.Count == 2);
+
+            Assert.Equal("North/Tea North/Milk South/Tea", string.Join(" ", result.RowAxis.Tuples.Select(Captions)));
+            Assert.Equal(new object[] { 2.0, 3.0, 7.0, null, null, 11.0 }, result.Cells.Cast<ICell>().Select(c => c?.Value is string ? null : c?.Value));
+        }
+
         [Theory]
         [InlineData(false, 1)]
         [InlineData(true, 2)]
