@@ -511,9 +511,9 @@ namespace Synetors.Controls.Grids.Grouping
         }
 
         /// <summary>
-        /// With merging on, the area collapses into a single merged view model, or, for columns,
-        /// holds the measure list alone when one hierarchy is used with several measures placed in
-        /// that area. An empty area gives an empty list.
+        /// With merging on, the area collapses into a single merged view model, joined by the
+        /// measure list when several measures are placed in that area. An empty area gives an
+        /// empty list.
         /// </summary>
         protected override IList<IAreaItemViewModel> GetContextAreaItems(ExecutionContext executionContext)
         {
@@ -564,6 +564,7 @@ namespace Synetors.Controls.Grids.Grouping
                     }
                     else if (this.Measures.Count > 1 && this.MeasureListLocation == MeasureListLocation.Columns)
                     {
+                        columns.Add(this.MergedColumnsFilterViewModel);
                         columns.Insert(this.MeasureListIndex, this.MeasureListViewModel);
                     }
                     else
