@@ -32,6 +32,9 @@ namespace Synetors.Documents.Excel.Serialization.Excel2007.SharedElements.Legacy
 			if (legacyShapeData == null)
 				return;
 
+			if (value == null)
+				return;
+
 			value = value.Trim();
 
 			short val;
