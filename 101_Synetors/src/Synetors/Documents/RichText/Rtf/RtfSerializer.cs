@@ -3227,7 +3227,7 @@ namespace Synetors.Documents.RichText.Rtf
 				if ( settings.StartOnNextPage == true )
 					this.WriteTag( "pagebb" );
 
-				this.WriteToggleProperty( "hyphpar", settings.SuppressAutoHyphens );
+				this.WriteToggleProperty( "hyphpar", !settings.SuppressAutoHyphens );
 
 				if ( settings.SuppressLineNumbers == true )
 					this.WriteTag( "noline" );
