@@ -4326,7 +4326,7 @@ namespace Synetors.Documents.RichText.Rtf
 				forceCellMarginDefaults = true;
 
 			// Write the cell information.
-			if ( tableCellSettingsBase.Wrap == true )
+			if ( tableCellSettingsBase.Wrap == false )
 				this.WriteTag( "tsnowrap" );
 
 			if ( tableCellSettings != null )
