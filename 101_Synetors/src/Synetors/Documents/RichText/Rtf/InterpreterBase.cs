@@ -336,7 +336,7 @@ namespace Synetors.Documents.RichText.Rtf
 			settings.FitText = false;
 			settings.HideMark = false;
 			settings.VerticalAlignment = TableCellVerticalAlignment.Top;
-			settings.Wrap = false;
+			settings.Wrap = true;
 			return settings;
 		}
 
