@@ -501,8 +501,8 @@ namespace Synetors.Olap.Adomd
 
         private void LoadCubesWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            var ssasSchema = (SqlAnalysisServices2008.OlapSchema)e.Result;
-            base.OnLoadCubesCompleted(new LoadCubesCompletedEventArgs(ssasSchema, null, false, ssasSchema));
+            var ssasSchema = e.Error == null ? (SqlAnalysisServices2008.OlapSchema)e.Result : null;
+            base.OnLoadCubesCompleted(new LoadCubesCompletedEventArgs(ssasSchema, e.Error, false, ssasSchema));
         }
 
         private void LoadCubesWorkerDoWork(object sender, DoWorkEventArgs e)
@@ -741,7 +741,7 @@ namespace Synetors.Olap.Adomd
 
         private void LoadKpisWorkerWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            var currentCube = (ICube)e.Result;
+            var currentCube = e.Error == null ? (ICube)e.Result : null;
             base.OnLoadKpisCompleted(new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, currentCube));
         }
 
