@@ -1167,7 +1167,7 @@ namespace Synetors.Controls.DataSource
                         NotifySetItem(e.NewStartingIndex, e.OldItems[0], e.NewItems[0]);
                     }
                     break;
-                // On Reset, a copied list is cleared and listeners are told all items are gone.
+                // On Reset, a copied list is refilled from the source and listeners are told to start over.
                 case NotifyCollectionChangedAction.Reset:
                     NotifyClearItems();
                     break;
@@ -1297,6 +1297,13 @@ namespace Synetors.Controls.DataSource
             if (MustSyncListWithChanges)
             {
                 this._list.Clear();
+                if (ItemsSource != null)
+                {
+                    foreach (var item in ItemsSource)
+                    {
+                        this._list.Add(item);
+                    }
+                }
             }
             if (UpdateNotifier != null)
             {
