@@ -11,10 +11,10 @@ namespace Synetors.Calculations.Engine
 		{
 			CalculationValue[] args = this.GetArguments( numberStack, argumentCount, true );
 
-			// The running result is folded pairwise with each later argument.
 			if ( args[ 0 ].IsError )
 				return new CalculationValue( args[ 0 ].ToErrorValue( ) );
 
+			// The running result is folded pairwise with each later argument.
 			int number1 = args[ 0 ].ToInt( );
 
 			if ( number1 < 0 )

@@ -4,7 +4,6 @@ using System.Linq;
 using Synetors.Controls.DataSource;
 using System.Runtime.CompilerServices;
 using System.Globalization;
-using System.Text;
 
 namespace Synetors.Controls.Description
 {
@@ -20,29 +19,6 @@ namespace Synetors.Controls.Description
         }
 
         private readonly List<object> _ancestors = new List<object>();
-
-        private static string EscapeJsonString(string s)
-        {
-            var r = new StringBuilder(s.Length + 2);
-            foreach (char c in s)
-            {
-                switch (c)
-                {
-                    case '"': r.Append("\\\""); break;
-                    case '\\': r.Append("\\\\"); break;
-                    case '\n': r.Append("\\n"); break;
-                    case '\r': r.Append("\\r"); break;
-                    case '\t': r.Append("\\t"); break;
-                    default:
-                        if (c < ' ')
-                            r.Append("\\u").Append(((int)c).ToString("x4", CultureInfo.InvariantCulture));
-                        else
-                            r.Append(c);
-                        break;
-                }
-            }
-            return r.ToString();
-        }
 
         /// <summary>
         /// Only these types take the primitive path; DateTimeOffset is not listed, so its branch
@@ -91,8 +67,8 @@ namespace Synetors.Controls.Description
                 if (v is string)
                 {
                     // v is known to be a string here, so the null check always takes the quoted
-                    // branch; quotes, backslashes and control characters inside it are escaped.
-                    sb.Append(v == null ? "null" : "\"" + EscapeJsonString(v.ToString()) + "\"");
+                    // branch; quotes, backslashes, tabs and line breaks inside it are escaped.
+                    sb.Append(v == null ? "null" : "\"" + JsonDictionaryItem.Escape(v.ToString()) + "\"");
                 }
                 else if (v is int)
                 {
@@ -209,7 +185,7 @@ namespace Synetors.Controls.Description
                 switch (s.PropertyTypes[l])
                 {
                     case DataSourceSchemaPropertyType.StringValue:
-                        sb.Append(g == null ? "null" : "\"" + EscapeJsonString(g.ToString()) + "\"");
+                        sb.Append(g == null ? "null" : "\"" + JsonDictionaryItem.Escape(g.ToString()) + "\"");
                         break;
                     case DataSourceSchemaPropertyType.BooleanValue:
                         // Booleans here are written quoted, unlike the bare true and false of the

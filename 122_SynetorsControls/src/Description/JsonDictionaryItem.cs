@@ -36,7 +36,7 @@ namespace Synetors.Controls.Description
 		/// Backslash is doubled first so the backslashes added by the later replacements are not
 		/// doubled again.
 		/// </summary>
-		protected string Escape(string val)
+		internal protected static string Escape(string val)
 		{
 			if (val == null)
 			{

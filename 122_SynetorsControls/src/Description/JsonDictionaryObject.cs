@@ -227,7 +227,7 @@ namespace Synetors.Controls.Description
 
 					// Keys are always quoted on output even though the parser accepts them
 					// unquoted.
-					writer.Write("\"" + this.Escape(key) + "\": ");
+					writer.Write("\"" + Escape(key) + "\": ");
 
 					if (value == null)
 					{

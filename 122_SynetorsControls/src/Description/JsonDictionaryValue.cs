@@ -64,7 +64,7 @@ namespace Synetors.Controls.Description
 				case JsonDictionaryValueType.StringValue:
 
 					// A null string value is written as an empty string, not as null.
-					string valString = this.Value != null ? this.Escape((string)this.Value) : "";
+					string valString = this.Value != null ? Escape((string)this.Value) : "";
 
 					writer.Write("\"" + valString + "\"");
 

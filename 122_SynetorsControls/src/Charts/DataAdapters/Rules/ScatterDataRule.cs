@@ -555,7 +555,6 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
 
                     Synetors.Controls.DataSource.IDataSourceLocalDataProvider shapesProvider = context.GetSubProvider(shapes, data.BindingShapes.Path);
                     int shapesCount = shapesProvider.ActualCount;
-                    // This uses the count of shapes in this record.
                     data.ShapesPerRecord = Math.Max(shapesCount, data.ShapesPerRecord);
                     data.ShapesTotal += shapesCount;
                     if (shapesCount != 0)
@@ -566,11 +565,9 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                             object subShape = shapesProvider.GetItemAtIndex(j);
                             if (subShape != null && data.Analyzer.IsCollection(subShape)) {
                                 Synetors.Controls.DataSource.IDataSourceLocalDataProvider pointsProvider = context.GetSubProvider(subShape, "[" + j + "]");
-                                data.PointsPerShape = Math.Max(pointsProvider.ActualCount, data.PointsPerShape);
-                                // This adds the point count of each shape that is itself a
-                                // collection.
-                                data.PointsTotal += pointsProvider.ActualCount;
                                 int pointsCount = pointsProvider.ActualCount;
+                                data.PointsPerShape = Math.Max(pointsCount, data.PointsPerShape);
+                                data.PointsTotal += pointsCount;
                                 // Empty point lists are skipped once their sub-provider is popped.
                                 if (pointsCount == 0) { context.PopSubProvider(); continue; }
                                 if (i == 0 && j == 0) {
