@@ -29,7 +29,7 @@ namespace Synetors.Controls.Description
         /// </summary>
         protected override string TransformTemplateCode(string key, string str)
         {
-            CodeGeneratingRegexHelper regex = new CodeGeneratingRegexHelper("CodeGenHelper\\.getDescription<([^\\]]+)>\\(\"([^\"]*)\"\\)");
+            CodeGeneratingRegexHelper regex = new CodeGeneratingRegexHelper("CodeGenHelper\\.getDescription<([^>]+)>\\(\"([^\"]*)\"\\)");
             str = regex.Execute(str, (getGroup, start, length) => 
                 {
                     getGroup(1);
@@ -46,7 +46,7 @@ namespace Synetors.Controls.Description
                     return null;
                 });
 
-            CodeGeneratingRegexHelper regex2 = new CodeGeneratingRegexHelper("CodeGenHelper\\.findByName<([^\\]]+)>\\(\"([^\"]*)\"\\)");
+            CodeGeneratingRegexHelper regex2 = new CodeGeneratingRegexHelper("CodeGenHelper\\.findByName<([^>]+)>\\(\"([^\"]*)\"\\)");
             str = regex2.Execute(str, (getGroup, start, length) =>
                 {
                     getGroup(1);
