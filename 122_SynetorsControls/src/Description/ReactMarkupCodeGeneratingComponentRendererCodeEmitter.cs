@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 #endregion // Using Statements
 
@@ -140,7 +141,7 @@ namespace Synetors.Controls.Description
 						tempStrBinding += ", ";
 					}
 
-					tempStrBinding += vals[ j ].ToString();
+					tempStrBinding += Convert.ToString( vals[ j ], CultureInfo.InvariantCulture );
 				}
 
 				return tempStrBinding;
@@ -163,7 +164,7 @@ namespace Synetors.Controls.Description
 				{
 					if ( val.MetaData.SpecificExternalType == "int" || val.MetaData.SpecificExternalType == "double" )
 					{
-						sb += valz[ j ].ToString();
+						sb += Convert.ToString( valz[ j ], CultureInfo.InvariantCulture );
 						continue;
 					}
 				}
