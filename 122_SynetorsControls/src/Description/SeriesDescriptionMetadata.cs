@@ -7,12 +7,12 @@ namespace Synetors.Controls.Description
 
 		/// <summary>
 		/// Overrides applied after the main fill. Because dictionary assignment replaces existing
-		/// keys, anything set here wins over an earlier entry with the same key, e.g. DataSourceRef
-		/// loses its "p:" mapping and ends as a String DataRef.
+		/// keys, anything set here wins over an earlier entry with the same key, e.g.
+		/// HighlightedDataSourceRef gains its "gtk:" mapping.
 		/// </summary>
 		static void RegisterOtherMetadata(Dictionary<string, string> metadata)
 		{
-			metadata["DataSourceRef"] = "(w:ItemsSource,xam:ItemsSource)DataRef:String";
+			metadata["DataSourceRef"] = "(w:ItemsSource,xam:ItemsSource,p:ItemsSource)DataRef::object";
 			metadata["HighlightedDataSourceRef"] = "(w:HighlightedItemsSource,xam:HighlightedItemsSource,p:HighlightedDataSource,gtk:HighlightedItemsSource)DataRef::object";
 			metadata["Title"] = "String";
 			metadata["TooltipTemplateRef"] = "(w:ToolTip)DataRef:String";
