@@ -27,6 +27,7 @@ namespace Synetors.Controls.Description
             if (context.HasMetadata(SeriesLayerDescriptionMetadata._metadata))
                 return;			
             context.MarkSeen(SeriesLayerDescriptionMetadata._metadata);
+            SeriesLayerPropertyOverlayDescriptionMetadata.Register(context);
         }
 
         internal static void FillMetadata(Dictionary<string, string> metadata) // items: names; value: info
