@@ -36,13 +36,12 @@ namespace Synetors.Controls.Description
 
 
             helper = new CodeGeneratingRegexHelper("CodeGenHelper\\.findByName\\(([^\\]]+)\\.self, \"([^\"]*)\"\\)");
-            // Unlike the handler, this always uses the description field, even when HasDescription
-            // would be false for the name.
+            // This uses the description field only when HasDescription is true for the name.
             str = helper.Execute(str, (getGroup, start, length) =>
             {
                 getGroup(1);
                 string name = getGroup(2);
-                if (!this.Result.GenerationOptions.ForceHelperLookups)
+                if (this.Result.HasDescription(name) && !this.Result.GenerationOptions.ForceHelperLookups)
                 {
                     string descName = this.Result.GetDescriptionField(name);
                     return "this." + descName;
