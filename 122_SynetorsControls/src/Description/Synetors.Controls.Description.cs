@@ -708,6 +708,10 @@ namespace Synetors.Controls.Description {
             {
                 return AsFloatArray((float[])value);
             }
+            if (value is short[])
+            {
+                return AsShortArray((short[])value);
+            }
             if (value is string[])
             {
                 return AsStringArray((string[])value);
