@@ -91,7 +91,7 @@ namespace Synetors.Controls.Description
 			if (_userValues.Count > 0)
 			{
 				first = true;
-				builder.AppendLine("refs: {");
+				builder.AppendLine("\"refs\": {");
 				builder.IncreaseTabLevel();
 				foreach (string k in _userValues.Keys)
 				{
@@ -591,7 +591,7 @@ namespace Synetors.Controls.Description
 
 			// The old key is removed only after the notification, so listeners can still resolve
 			// the replaced item by its uuid.
-			if (_itemMaps.ContainsKey(refNamev))
+			if (_itemMaps.ContainsKey(refNamev) && oldKey != newKey)
 			{
 				Dictionary<string, object> itemMap = _itemMaps[refNamev];
 				Dictionary<object, string> reverseItemMap = _reverseItemMaps[refNamev];
@@ -729,7 +729,7 @@ namespace Synetors.Controls.Description
 				Dictionary<object, string> reverseItemMap = _reverseItemMaps[refNamev];
 				// Each removed item's key is recomputed. An item without "___id" is given a new
 				// Guid by GetDSItemKey, so it matches no existing entry.
-				for (int i = 0; i < oldItems.Length; i++)
+				for (int i = 0; oldItems != null && i < oldItems.Length; i++)
 				{
 					oldItem = oldItems[i];
 					if (oldItem != null)
@@ -1032,7 +1032,7 @@ namespace Synetors.Controls.Description
 
 			if (msgo.ContainsKey("dataIntents"))
 			{
-				ProcessDataIntents((JsonDictionaryObject)msgo["dataIntents"], refNamev, oldValue, refValueArray);
+				ProcessDataIntents((JsonDictionaryObject)msgo["dataIntents"], refNamev, refValue, refValueArray);
 			}
 
 			object refValue0 = ResolveRefValueImmediate(cont, refNamev);
@@ -2935,6 +2935,10 @@ namespace Synetors.Controls.Description
 		{
 			var root = new JsonDictionaryObject();
 
+			if (returnMetadata == null)
+			{
+				returnMetadata = new TypeDescriptionMetadata() { KnownType = TypeDescriptionWellKnownType.Void };
+			}
 			root["knownType"] = new JsonDictionaryValue() { Type = JsonDictionaryValueType.StringValue, Value = returnMetadata.KnownType.ToString() };
 			if (returnMetadata.SpecificType != null)
 			{
@@ -4306,9 +4310,9 @@ namespace Synetors.Controls.Description
                             break;
 						}
 					case "long":
-						// val is a double at this point, so the direct unboxing to long throws an
-						// InvalidCastException.
-						val = (long)((long)val);
+						// val is usually a double at this point, so it is unboxed as a double and
+						// then truncated.
+						val = val is long ? (long)val : (long)(double)val;
                         val = (long)ConvertToPixels((long)val);
                         break;
 					case "decimal":
@@ -4403,9 +4407,9 @@ namespace Synetors.Controls.Description
 							break;
 						}
 					case "long":
-						// Same unboxing as in CoerceToPixel: a boxed double here cannot be unboxed
-						// to long.
-						val = (long)val;
+						// Same unboxing as in CoerceToPixel: a boxed double is unboxed as a double
+						// and then truncated.
+						val = val is long ? (long)val : (long)(double)val;
 						break;
 					case "decimal":
 						val = (decimal)(double)val;
