@@ -15,9 +15,10 @@ namespace Synetors.Controls.Description
 		/// </summary>
 		public static void Register(TypeDescriptionContext context)
 		{
-			// Only the menu base metadata is registered here; that class adds the base tool action
-			// entries into its own dictionary.
+			// The tool action metadata registers its event argument types; the menu base metadata
+			// copies the base tool action entries into its own dictionary.
 			ToolActionDescriptionMetadata.Register(context);
+			ToolActionMenuBaseDescriptionMetadata.Register(context);
 		}
 	}
 
