@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using System.Windows;
 
 namespace Synetors.Controls.Description
@@ -227,9 +228,8 @@ namespace Synetors.Controls.Description
                 }
                 if (CurrentTypeName == "any" && propCameled.Contains("-"))
                 {
-                    // This path indexes CurrentName.<camel-cased CurrentName>, not CurrentName
-                    // itself, unlike the plain assignment below.
-                    Writer.Write(CurrentName + "." + Camelify(CurrentName) + "['" + propCameled + "']");
+                    // This path indexes CurrentName itself with bracket syntax.
+                    Writer.Write(CurrentName + "['" + propCameled + "']");
                 }
                 else
                 {
@@ -316,23 +316,22 @@ namespace Synetors.Controls.Description
                 case TypeDescriptionWellKnownType.PixelPoint:
                     {
                         var p = (System.Windows.Point)val.Value;
-                        // Numbers come from default ToString, so the output follows the current
-                        // culture's decimal separator.
-                        var ret = "{ x: " + p.X + ", " + "y: " + p.Y + "}";
+                        // Numbers are written with the invariant culture's decimal separator.
+                        var ret = "{ x: " + p.X.ToString(CultureInfo.InvariantCulture) + ", " + "y: " + p.Y.ToString(CultureInfo.InvariantCulture) + "}";
                         return ret;
                     }
                 case TypeDescriptionWellKnownType.Rect:
                 case TypeDescriptionWellKnownType.PixelRect:
                     {
                         var r = (System.Windows.Rect)val.Value;
-                        var ret = "{ left: " + r.Left + ", " + "top: " + r.Top + ", " + "width: " + r.Width + ", height: " + r.Height + "}";
+                        var ret = "{ left: " + r.Left.ToString(CultureInfo.InvariantCulture) + ", " + "top: " + r.Top.ToString(CultureInfo.InvariantCulture) + ", " + "width: " + r.Width.ToString(CultureInfo.InvariantCulture) + ", height: " + r.Height.ToString(CultureInfo.InvariantCulture) + "}";
                         return ret;
                     }
                 case TypeDescriptionWellKnownType.Size:
                 case TypeDescriptionWellKnownType.PixelSize:
                     {
                         var s = (System.Windows.Size)val.Value;
-                        var ret = "{ width: " + s.Width + ", height: " + s.Height + "}";
+                        var ret = "{ width: " + s.Width.ToString(CultureInfo.InvariantCulture) + ", height: " + s.Height.ToString(CultureInfo.InvariantCulture) + "}";
                         return ret;
                     }
                 case TypeDescriptionWellKnownType.Unknown:
