@@ -26,9 +26,9 @@ namespace Synetors.Controls.Description {
             context.MarkSeen(_metadata);
                         
                         
-            // State is a grid state description, so its metadata must be available whenever a
+            // State is a grid state info description, so its metadata must be available whenever a
             // collection entry is rebuilt.
-            WebGridStateDescriptionMetadata.Register(context);
+            WebGridStateInfoDescriptionMetadata.Register(context);
         }
         
         internal static void FillMetadata(Dictionary<string, string> metadata) {
@@ -43,7 +43,7 @@ namespace Synetors.Controls.Description {
             metadata["__skipSuffix"] = "Boolean";
             metadata["Id"] = "String";
             metadata["ParentRowID"] = "Unknown";
-            metadata["State"] = "ExportedType:WebGridState";
+            metadata["State"] = "ExportedType:WebGridStateInfo";
 
         }
         
