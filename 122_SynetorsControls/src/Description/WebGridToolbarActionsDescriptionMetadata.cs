@@ -48,6 +48,7 @@ namespace Synetors.Controls.Description
             // The content base is registered first so that the base type exists when Actions
             // refers to it.
             Synetors.Controls.Description.WebGridToolbarContentDescriptionMetadata.Register(context);
+            Synetors.Controls.Description.WebGridToolbarBaseActionDescriptionMetadata.Register(context);
             EnsureMetadata(context);
             context.RegisterDescriptionConstructor("WebGridToolbarActions", () => { return new Synetors.Controls.Description.WebGridToolbarActionsDescription(); });
             context.Register("WebGridToolbarActions", _metadata);
