@@ -25,8 +25,9 @@ namespace Synetors.Controls.Description
             }
             // Marked first so that mutual registrations end at the check above.
             context.MarkSeen(_metadata);
-            // Only the SourcePane type is registered here; WebContentPane, used by Panes, is not.
+            // The SourcePane type and WebContentPane, used by Panes, are registered here.
             WebDockManagerPaneDescriptionMetadata.Register(context);
+            WebContentPaneDescriptionMetadata.Register(context);
 
         }
 
