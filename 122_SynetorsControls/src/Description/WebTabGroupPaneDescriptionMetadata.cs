@@ -35,6 +35,7 @@ namespace Synetors.Controls.Description
 			if(context.HasMetadata(_metadata) == true)
 				return;
 			context.MarkSeen( _metadata );
+			WebContentPaneDescriptionMetadata.Register(context);
 		}
 		#endregion
 		#region Metadata
