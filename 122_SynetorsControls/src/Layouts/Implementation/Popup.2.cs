@@ -1137,6 +1137,20 @@ namespace Synetors.Controls.Layouts.Implementation
 				var oi = GetOuterAnimationInfo(show);
 				var i = GetInnerAnimationInfo(show);
 				View.AnimationEnded(ref oi, ref i);
+				this.OnPropertyChanged(Popup.IsShownPropertyName, oldValue, this.isShown);
+				if (this.isShown)
+				{
+					if (this.OnPopup != null)
+					{
+						this.OnPopup(this, new OnPopupEventArgs());
+					}
+				}
+				else if (this.OnClosed != null)
+				{
+					this.OnClosed(this, new OnClosedEventArgs());
+				}
+				this.IsShowing = false;
+				this.IsClosing = false;
 				return;
 			}
 
