@@ -426,6 +426,8 @@ this.SetIsFocusable(this.Model.IsFocusable);
                             Width = new GridLength(  1d, GridUnitType.Star  ) } );
 
 
+                            ((Border)this.pointer.Children[0]).Margin = new Thickness(0);
+
                             this.contentShadowContainer.Children.Add( this.pointer );
                             Grid.SetColumn(this.pointer, 0);
                             Grid.SetColumn(this.contentAreaOuter, 1);
