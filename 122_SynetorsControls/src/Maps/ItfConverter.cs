@@ -96,9 +96,9 @@ namespace Synetors.Controls.Maps
 					this.TriangulationSource = Synetors.Controls.Charts.TriangulationSource.LoadItf(e.Result);
 				}
 
-				// Raised whether or not loading succeeded. The args always report no error and not
-				// cancelled, so success shows only in TriangulationSource.
-				this.OnImportCompleted(new System.ComponentModel.AsyncCompletedEventArgs(null, false, null));
+				// Raised whether or not loading succeeded. The args carry the load's error and
+				// cancellation state.
+				this.OnImportCompleted(new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, null));
 			};
 
 			// The completion handler is attached before the load starts, so an immediate
