@@ -1478,16 +1478,16 @@ namespace Synetors.Controls.Navigation.Implementation
 				double deltaY = point.Y - this._previousDragPosition.Y;
 				double deltaX = point.X - this._previousDragPosition.X;
 
-				// The direction is decided once per drag, from the first delta that is positive on
-				// either axis; the larger positive axis wins, and a first move that is negative on
-				// both axes leaves neither axis exclusive for the rest of the drag.
+				// The direction is decided once per drag, from the first delta; the axis with the
+				// larger movement wins, and a first delta of zero on both axes leaves neither axis
+				// exclusive for the rest of the drag.
 				if(LockScrollDirection && !_isScrollDirectionLocked)
 				{
 					this._isScrollDirectionLocked = true;
 					
-					if(deltaY > 0 || deltaX > 0)
+					if(deltaY != 0 || deltaX != 0)
 					{
-						if(deltaY > deltaX)
+						if(Math.Abs(deltaY) > Math.Abs(deltaX))
 						{
 							this._isVerticalExclusive = true;
 						}
