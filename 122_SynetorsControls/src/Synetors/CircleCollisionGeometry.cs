@@ -66,8 +66,8 @@ namespace Synetors
         /// <returns></returns>
         protected override bool CollidesWithCore(CollisionRect box)
         {
-            // Only the four corners are tested, so a box that overlaps the circle with no corner
-            // inside it counts as no collision.
+            // The corners are tested first, then the point of the box nearest to the center,
+            // which also covers a box that overlaps the circle with no corner inside it.
             Point topLeft = new Point(box.Left, box.Top);
             Point topRight = new Point(box.Right, box.Top);
             Point bottomRight = new Point(box.Right, box.Bottom);
@@ -75,8 +75,9 @@ namespace Synetors
 
             Point center = new Point(_centerX, _centerY);
             double radius = _radius;
+            Point nearest = new Point(Math.Max(box.Left, Math.Min(_centerX, box.Right)), Math.Max(box.Top, Math.Min(_centerY, box.Bottom)));
 
-            if (GeometryUtil.IsInsideCircle(topLeft, center, radius) || GeometryUtil.IsInsideCircle(topRight, center, radius) || GeometryUtil.IsInsideCircle(bottomRight, center, radius) || GeometryUtil.IsInsideCircle(bottomLeft, center, radius))
+            if (GeometryUtil.IsInsideCircle(topLeft, center, radius) || GeometryUtil.IsInsideCircle(topRight, center, radius) || GeometryUtil.IsInsideCircle(bottomRight, center, radius) || GeometryUtil.IsInsideCircle(bottomLeft, center, radius) || GeometryUtil.IsInsideCircle(nearest, center, radius))
             {
                 return true;
             }
