@@ -472,8 +472,10 @@ namespace Synetors
             if (obj == null)
                 return base.Equals(obj);
 
-            // Throws an InvalidCastException if obj is not a CollisionRect.
-            CollisionRect r = (CollisionRect)obj;
+            // Returns false if obj is not a CollisionRect.
+            CollisionRect r = obj as CollisionRect;
+            if ((object)r == null)
+                return false;
 
             return r.Left == this.Left &&
                    r.Top == this.Top &&
