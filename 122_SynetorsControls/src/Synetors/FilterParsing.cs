@@ -81,7 +81,8 @@ namespace Synetors    {
 			if (CurrentTokenIsUnaryOperator(tokens, currPosition, fullLen))
 			{
 				FilterSyntaxToken op = tokens[currPosition];
-				int rightBindingPower = BindingPower(tokens, currPosition, fullLen);
+				// not takes the binding power of and, so and/or end its operand but comparisons do not.
+				int rightBindingPower = 20;
 				currPosition++;
 				FilterSyntaxParseResult rightRslt = ParseExpression(tokens, currPosition, fullLen, rightBindingPower);
 				if (rightRslt.HasErrors)
@@ -156,7 +157,7 @@ namespace Synetors    {
 			return new FilterSyntaxParseResult() { Result = left.Result, CurrPosition = currPosition };
 		}
 		/// <summary>
-		/// Every operator has a distinct value. Arithmetic ranges from 90 to 130, comparisons from
+		/// Operators on the same level share a value. Arithmetic ranges from 90 to 130, comparisons from
 		/// 30 to 80, and and/or are 20 and 10. This makes arithmetic bind tighter than comparisons,
 		/// and comparisons tighter than logic.
 		/// </summary>
@@ -183,13 +184,13 @@ namespace Synetors    {
 				case FilterSyntaxTokenType.GeToken:
 					return 50;
 				case FilterSyntaxTokenType.AddToken:
-					return 100;
+					return 90;
 				case FilterSyntaxTokenType.SubToken:
 					return 90;
 				case FilterSyntaxTokenType.MulToken:
 					return 130;
 				case FilterSyntaxTokenType.DivToken:
-					return 120;
+					return 130;
 				case FilterSyntaxTokenType.ModToken:
 					return 110;
 				case FilterSyntaxTokenType.OpenParen:
