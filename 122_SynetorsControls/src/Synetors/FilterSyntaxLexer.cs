@@ -172,7 +172,7 @@ namespace Synetors
                 // Check for bool type: true or false. case insensitive.
                 if ((currPosition + "true".Length <= fullLen))
                 {
-                    if (input.Substring(currPosition, "true".Length).ToLower() == "true")
+                    if (input.Substring(currPosition, "true".Length).ToLower() == "true" && this.IsKeywordEnd(currPosition + "true".Length, fullLen, input))
                     {
                         currPosition += "true".Length;
                         tokens.Add(new FilterSyntaxToken { Type = FilterSyntaxTokenType.TrueToken, Value = true });
@@ -188,7 +188,7 @@ namespace Synetors
                 // Check for bool type: true or false. case insensitive.
                 if ((currPosition + "false".Length <= fullLen))
                 {
-                    if (input.Substring(currPosition, "false".Length).ToLower() == "false")
+                    if (input.Substring(currPosition, "false".Length).ToLower() == "false" && this.IsKeywordEnd(currPosition + "false".Length, fullLen, input))
                     {
                         currPosition += "false".Length;
                         tokens.Add(new FilterSyntaxToken { Type = FilterSyntaxTokenType.FalseToken, Value = false });
@@ -203,7 +203,7 @@ namespace Synetors
                 // Check for null. case insensitive.
                 if ((currPosition + "null".Length <= fullLen))
                 {
-                    if (input.Substring(currPosition, "null".Length).ToLower() == "null")
+                    if (input.Substring(currPosition, "null".Length).ToLower() == "null" && this.IsKeywordEnd(currPosition + "null".Length, fullLen, input))
                     {
                         currPosition += "null".Length;
                         tokens.Add(new FilterSyntaxToken { Type = FilterSyntaxTokenType.NullToken });
@@ -245,7 +245,7 @@ namespace Synetors
                 }
                 else if(posForTimeOffset >= 0)
                 {
-                    DateTime d = DateTime.ParseExact(input.Substring(currPosition, posForTimeOffset - currPosition + 1), "hh:mm:ss.FFFFFFFFFFFF", CultureInfo.InvariantCulture);
+                    DateTime d = DateTime.Parse(input.Substring(currPosition, posForTimeOffset - currPosition + 1), CultureInfo.InvariantCulture);
                     tokens.Add(new FilterSyntaxToken { Type = FilterSyntaxTokenType.TimeLiteral, Value = d });
                     return posForTimeOffset + 1;
                 }
@@ -363,13 +363,14 @@ namespace Synetors
                     {
                         // NumberStyles.Float allows the sign, decimal point and exponent that the
                         // scan above accepted.
-                        tokens.Add(new FilterSyntaxToken { Type = FilterSyntaxTokenType.FloatingPointLiteral, Value = double.Parse(s, NumberStyles.Float) });
+                        tokens.Add(new FilterSyntaxToken { Type = FilterSyntaxTokenType.FloatingPointLiteral, Value = double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture) });
                     }
                     else
                     {
-                        // The integer text is parsed as a double and then cast, so the token value
-                        // is an int, not a long or a double.
-                        tokens.Add(new FilterSyntaxToken { Type = FilterSyntaxTokenType.IntegerLiteral, Value = (int)double.Parse(s, NumberStyles.Integer) });
+                        // The token value is an int, or a long when the text is outside the int
+                        // range.
+                        long l = long.Parse(s, NumberStyles.Integer, CultureInfo.InvariantCulture);
+                        tokens.Add(new FilterSyntaxToken { Type = FilterSyntaxTokenType.IntegerLiteral, Value = (l >= int.MinValue && l <= int.MaxValue) ? (object)(int)l : l });
                     }
                 }
                 return currPosition;
@@ -885,6 +886,18 @@ namespace Synetors
             return false;
         }
 
+
+        /// <summary>
+        /// Returns true if the position is past the end or holds a char that cannot continue an identifier.
+        /// </summary>
+        /// <param name="pos"></param>
+        /// <param name="fullLen"></param>
+        /// <param name="input"></param>
+        /// <returns></returns>
+        private bool IsKeywordEnd(int pos, int fullLen, string input)
+        {
+            return pos >= fullLen || !(this.IsAlphaNumeric(input[pos]) || input[pos] == '_');
+        }
 
         /// <summary>
         /// Returns true if char is a letter otherwise false.
