@@ -71,15 +71,15 @@ namespace Synetors
         public FastIterationDictionary(IEqualityComparer<TKey> comparer)
             : base()
         {
-            // The comparer applies only to this dictionary. ListMap uses default key equality, so
-            // both must treat keys the same way for Remove and the indexer to find the slot.
+            // The comparer applies to this dictionary and to ListMap, so both treat keys the same
+            // way for Remove and the indexer to find the slot.
             _internalDictionary = new Dictionary<TKey, TValue>(comparer);
             // KeyList, ValueList and RemovedList are parallel by index, and ListMap gives each
             // live key's slot in them. Removed entries stay as flagged slots until Clean compacts
             // the lists.
             KeyList = new List<TKey>();
             ValueList = new List<TValue>();
-            ListMap = new Dictionary<TKey, int>();
+            ListMap = new Dictionary<TKey, int>(comparer);
             RemovedList = new List<bool>();
         }
 
@@ -735,8 +735,8 @@ namespace Synetors
             {
                 // Children without an entry fall back to cell 0,0, the same default as GetRow and
                 // GetColumn.
-                int row = _rowChildLookup.ContainsKey(child) ? _rowChildLookup[child] : 0;
-                int col = _colChildLookup.ContainsKey(child) ? _colChildLookup[child] : 0;
+                int row = Math.Min(_rowChildLookup.ContainsKey(child) ? _rowChildLookup[child] : 0, size.RowHeights.Length - 1);
+                int col = Math.Min(_colChildLookup.ContainsKey(child) ? _colChildLookup[child] : 0, size.ColumnWidths.Length - 1);
 
                 double height = size.RowHeights[row];
                 double width = size.ColumnWidths[col];
@@ -770,8 +770,8 @@ namespace Synetors
 
             foreach (var child in this.Children)
             {
-                int row = this.GetRow(child);
-                int col = this.GetColumn(child);
+                int row = Math.Min(this.GetRow(child), _layoutInfo.RowCount - 1);
+                int col = Math.Min(this.GetColumn(child), _layoutInfo.ColCount - 1);
 
                 map[row][col].Add(child);
             }
@@ -807,6 +807,11 @@ namespace Synetors
 
         internal void ClearChildren()
         {
+            foreach (var c in _children)
+            {
+                _colChildLookup.Remove(c);
+                _rowChildLookup.Remove(c);
+            }
             _children.Clear();
         }
 
@@ -1102,6 +1107,8 @@ namespace Synetors
         /// </summary>
         public void ProvideContainer(object container)
         {
+            if (this._container != null && this._container != container)
+                this._container.Children.Clear();
             this._container = (Panel)container;
             if (this._container != null)
             {
