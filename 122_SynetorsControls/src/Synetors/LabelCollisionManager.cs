@@ -2554,6 +2554,7 @@ namespace Synetors
 				// value to skip placing the box.
 				if (newCollisions == null)
 				{
+					info.CollidesWith = null;
 					info.Colliding = false;
 					this._movedLabels.Add(info);
 					return false;
