@@ -195,6 +195,14 @@ namespace Synetors
                     if (desc != null)
                         this._propertyKey = desc.DependencyProperty;
                 }
+                else if (this.PropertyName == "Canvas.Left")
+                {
+                    this._propertyKey = Canvas.LeftProperty;
+                }
+                else if (this.PropertyName == "Canvas.Top")
+                {
+                    this._propertyKey = Canvas.TopProperty;
+                }
                 else
                 {
                     System.ComponentModel.DependencyPropertyDescriptor desc = System.ComponentModel.DependencyPropertyDescriptor.FromName(this.PropertyName, depObj.GetType(), depObj.GetType());
