@@ -363,8 +363,8 @@ namespace Synetors
         
         internal QuadTreeForceVector GetForceVectorForPoint(double targetX, double targetY, double ratio)
         {
-            // When the target sits exactly on the center of mass the distance is 0, and the force
-            // terms become NaN or infinite.
+            // When the target sits exactly on the center of mass the distance is 0, and the node
+            // then contributes no force.
             double distance = Math.Sqrt((targetX - this.CenterOfMassX) * (targetX - this.CenterOfMassX)
                                          + (targetY - this.CenterOfMassY) * (targetY - this.CenterOfMassY));
             
@@ -372,6 +372,15 @@ namespace Synetors
             // distance makes this true at zero distance.
             if (this.Box.HalfWidth * 2.0 / distance < ratio || this.IsLeaf)
             {
+                if (distance == 0.0)
+                {
+                    return new QuadTreeForceVector()
+                    {
+                        X = 0.0,
+                        Y = 0.0
+                    };
+                }
+
                 // The force points away from the mass and falls off as 1/distance; for example an
                 // offset of (3,4) with mass 5 gives (0.6,0.8).
                 double gravityFactor = (targetX - this.CenterOfMassX) * (double)this.Mass / (distance * distance);
