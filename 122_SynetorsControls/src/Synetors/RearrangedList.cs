@@ -61,7 +61,14 @@ namespace Synetors
 
         public bool Contains(T item)
         {
-            return this._inner.Contains(item);
+            foreach (var index in this._indexes)
+            {
+                if (EqualityComparer<T>.Default.Equals(this._inner[index], item))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         public void CopyTo(T[] array, int arrayIndex)
