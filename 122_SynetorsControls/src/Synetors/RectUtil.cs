@@ -108,7 +108,8 @@ namespace Synetors
         }
 
         /// <summary>
-        /// Smallest squared distance from any of the eight corners to the other rect. Each further
+        /// 0 when the rects overlap, else the smallest squared distance from any of the eight
+        /// corners to the other rect. Each further
         /// check runs only while the distance is still above 0, since 0 cannot be improved.
         /// </summary>
         public static double GetDistanceSquared(this Rect rect, Rect rc)
@@ -116,6 +117,10 @@ namespace Synetors
             if (rect.IsEmpty)
             {
                 return double.PositiveInfinity;
+            }
+            if (rect.IntersectsWith(rc))
+            {
+                return 0;
             }
             var distance = rect.GetDistanceSquared(rc.Left, rc.Top);
 
