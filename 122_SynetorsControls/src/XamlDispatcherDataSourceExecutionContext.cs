@@ -51,7 +51,7 @@ namespace Synetors.Controls
 
 				if (toUse == null)
 				{
-					toUse = new System.Windows.Threading.DispatcherTimer();
+					toUse = new System.Windows.Threading.DispatcherTimer(DispatcherPriority.Background, _dispatcher);
 					_inUse.Add(true);
 					_timers.Add(toUse);
 				}
