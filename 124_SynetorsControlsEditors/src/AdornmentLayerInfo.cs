@@ -11,15 +11,10 @@ namespace Synetors.Controls.Editors
     {
         #region Member Variables
 
-        [ThreadStatic]
         private static AdornmentLayerInfo s_adornmentLayerInfo_TextBackground = null;
-        [ThreadStatic]
         private static AdornmentLayerInfo s_adornmentLayerInfo_Selection = null;
-        [ThreadStatic]
         private static AdornmentLayerInfo s_adornmentLayerInfo_SyntaxError = null;
-        [ThreadStatic]
         private static AdornmentLayerInfo s_adornmentLayerInfo_TextForeground = null;
-        [ThreadStatic]
         private static AdornmentLayerInfo s_adornmentLayerInfo_Caret = null;
 
         private string _key;
