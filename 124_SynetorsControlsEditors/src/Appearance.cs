@@ -554,12 +554,19 @@ namespace Synetors.Controls.Editors
 		{
 			get
 			{
-				if (s_measureHelpersCache == null || !s_measureHelpersCache.IsAlive)
-					s_measureHelpersCache = new WeakReference( new Dictionary<string, MeasureHelper>(5) );
-				
-				// The target can be collected between the IsAlive check and this read, in which
-				// case this returns null and callers would fail.
-				return Synetors.CoreUtilities.GetWeakReferenceTargetSafe(s_measureHelpersCache) as Dictionary<string, MeasureHelper>;
+				Dictionary<string, MeasureHelper> cache = null;
+				if (s_measureHelpersCache != null)
+					cache = Synetors.CoreUtilities.GetWeakReferenceTargetSafe(s_measureHelpersCache) as Dictionary<string, MeasureHelper>;
+
+				// The target is read once into a local, so the returned dictionary stays
+				// referenced while callers use it.
+				if (cache == null)
+				{
+					cache = new Dictionary<string, MeasureHelper>(5);
+					s_measureHelpersCache = new WeakReference(cache);
+				}
+
+				return cache;
 			}
 		}
 		#endregion // MeasureHelpersCache
@@ -585,17 +592,18 @@ namespace Synetors.Controls.Editors
 					sb.Append(this.FontItalic ? "1" : "0");
 
 					string key = sb.ToString();
+					Dictionary<string, MeasureHelper> cache = MeasureHelpersCache;
 
-					if (MeasureHelpersCache.ContainsKey(key))
+					if (cache.ContainsKey(key))
 					{
-						this._measureHelper = MeasureHelpersCache[key];
+						this._measureHelper = cache[key];
 					}
 					else
 					{
 						MeasureHelper mh = new MeasureHelper(this.FontBold, this.FontItalic, 
 							this.FontFamily, this.FontSize);
 
-						MeasureHelpersCache.Add(key, mh);
+						cache.Add(key, mh);
 
 						this._measureHelper = mh;
 					}
