@@ -35,7 +35,7 @@ namespace Synetors.Controls.Editors
 
         /// <summary>
         /// ThreadStatic fields are initialized only on the first thread that runs the static
-        /// initializer; on any other thread this field starts null.
+        /// initializer; on any other thread this field starts null and is created on first use.
         /// </summary>
         [ThreadStatic]
         private static regex::Regex s_firstNonWhitespaceRegex = Synetors.SyntaxParsing.Utilities.CreateRegexCompiled("[\\S]");
@@ -754,6 +754,10 @@ namespace Synetors.Controls.Editors
             // line depends on how SnapshotLineInfo handles out-of-range indexes.
             SnapshotLineInfo line = snapshot.LineFromIndex(this.TextLocation.Line + offsetFromCurrentCaretLine);
             string text = line.GetText(false);
+            if (s_firstNonWhitespaceRegex == null)
+            {
+                s_firstNonWhitespaceRegex = Synetors.SyntaxParsing.Utilities.CreateRegexCompiled("[\\S]");
+            }
             regex::Match match = s_firstNonWhitespaceRegex.Match(text);
             int column = 0;
 
@@ -778,8 +782,8 @@ namespace Synetors.Controls.Editors
         /// </summary>
         internal void MoveToNextLineStart()
         {
-            // Moving down one line with -Character lands at column 0 of the next line.
-            this.Move(1, -this.TextLocation.Character, false, true);
+            // Moving down one line with int.MinValue lands at column 0 of the next line.
+            this.Move(1, int.MinValue, false, true);
         }
 
         /// <summary>
@@ -795,7 +799,7 @@ namespace Synetors.Controls.Editors
         /// </summary>
         internal void MoveToPreviousLineStart()
         {
-            this.Move(-1, -this.TextLocation.Character, false, true);
+            this.Move(-1, int.MinValue, false, true);
         }
 
         /// <summary>
