@@ -74,7 +74,7 @@ namespace Synetors.Controls.Editors
             {
                 try
                 {
-                    return Clipboard.GetText(TextDataFormat.Text);
+                    return Clipboard.GetText(TextDataFormat.UnicodeText);
                 }
                 catch (System.Security.SecurityException)
                 {
