@@ -264,8 +264,11 @@ namespace Synetors.Controls.Editors
                     shiftKey = PresentationUtilities.IsModifierPressed(ModifierKeys.Shift);
                     ctrlAndShiftKeys = PresentationUtilities.IsModifierPressed(ModifierKeys.Control | ModifierKeys.Shift);
 
-                    // The current snapshot is read here with no null check on document, so Home
-                    // relies on a document being present.
+                    // Without a document Home is left unhandled, as with the other editing keys.
+                    if (document == null)
+                    {
+                        break;
+                    }
                     TextDocumentSnapshot snapshot = document.CurrentSnapshot;
                     if (ctrlKey)
                     {
