@@ -1296,7 +1296,7 @@ namespace Synetors.Controls.Editors
 			if (_selectionEnd.Snapshot.IsCompatibleWith(snapshot))
 			{
 				// On selection end we want the truth, which is that the caret ALWAYS moves along with the text.
-				_selectionEnd = _selectionEnd.TranslateTo(snapshot, PointTrackingMode.MinPositionAffinity);
+				_selectionEnd = _selectionEnd.TranslateTo(snapshot, PointTrackingMode.MaxPositionAffinity);
 			}
 
 			// TFS 72167 : Added support for suppression, and extended suppression support here.
