@@ -153,10 +153,13 @@ namespace Synetors.Controls.Editors{
         
         #region RemoveAdornmentLayer
         /// <summary>
-        /// Only the visual child is removed. The dictionary entry stays, so the same info cannot be
-        /// added again and GetAdornmentLayer still returns this layer.
+        /// The visual child is removed along with its dictionary entry, so the same info can be
+        /// added again and GetAdornmentLayer no longer returns this layer.
         /// </summary>
         internal void RemoveAdornmentLayer(Primitives.AdornmentLayer adornmentLayerToRemove) {
+            AdornmentLayerInfo info = adornmentLayerToRemove.AdornmentLayerInfo;
+            if (this.Layers.ContainsKey(info) && this.Layers[info] == adornmentLayerToRemove)
+                this.Layers.Remove(info);
             if (_viewTextArea.Children.Contains(adornmentLayerToRemove))
             {
                 _viewTextArea.Children.Remove(adornmentLayerToRemove);
@@ -166,11 +169,12 @@ namespace Synetors.Controls.Editors{
 
         #region RemoveAllAdornmentLayers
         /// <summary>
-        /// All children of the text area are cleared, but the dictionary is not. Calling
-        /// VerifyLayers afterwards therefore does not recreate the layers.
+        /// All children of the text area are cleared along with the dictionary. Calling
+        /// VerifyLayers afterwards therefore recreates the layers.
         /// </summary>
         internal void RemoveAllAdornmentLayers() {
             _viewTextArea.Children.Clear();
+            this.Layers.Clear();
         }
         #endregion RemoveAllAdornmentLayers
 
