@@ -287,9 +287,18 @@ namespace Synetors.Controls.Editors {
 							int appearanceMapCount = tokensAndTags[mappedToken].Count;
 							if (1 == appearanceMapCount) {
 
-								classificationType = ResolveClassificationType(tokensAndTags[mappedToken][0].Tag, appearanceMap);
+								IClassificationTag singleTag = tokensAndTags[mappedToken][0].Tag;
+								classificationType = ResolveClassificationType(singleTag, appearanceMap);
 								appearanceMap = resolvedAppearanceMap;
 								appearance = appearanceMap.GetAppearance(classificationType);
+								if (singleTag is ClassificationAppearanceTag) {
+									appearanceMap = (singleTag as ClassificationAppearanceTag).ClassificationAppearanceMap;
+									if (appearance != null) {
+										appearance = appearance.MergeAppearance(appearanceMap.GetAppearance(classificationType));
+									} else {
+										appearance = appearanceMap.GetAppearance(classificationType);
+									}
+								}
 
 							} else {
 
