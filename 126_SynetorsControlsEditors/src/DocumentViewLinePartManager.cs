@@ -495,7 +495,7 @@ namespace Synetors.Controls.Editors{
                             appendToPrevious = true;
                         }
     
-                        if (appendToPrevious) {
+                        if (appendToPrevious || previousInfo.PartType != info.PartType) {
                             if (previousInfo != null) {
                                 this.UpdatePartInfoFormattedText(previousInfo);
                                 compressed.Add(previousInfo);
@@ -506,24 +506,22 @@ namespace Synetors.Controls.Editors{
                             previousInfo = new DocumentViewLinePartInfo(info.ViewLine, info.PartType, info.Text, info.Left, info.Appearance);
                             previousInfo.Width = info.Width;
                         } else {
-                            // A merged tab's text is not appended, only its width, so the merged
-                            // text can be shorter than the width it covers.
+                            // Only text parts merge here, so the merged text covers the width.
                             previousInfo.AppendText(info.Text);
                             previousInfo.Width += info.Width;
                         }
     
                         break;
                     case DocumentViewLinePartType.Tab:
-                        // A tab can merge into a preceding text part, and text can merge into a
-                        // tab, depending only on IsCompatibleWith. The merged part then keeps the
-                        // first part's type.
+                        // A tab merges only into a preceding tab part, and text only into text,
+                        // when IsCompatibleWith allows it.
                         appendToPrevious = false; // default to false           
                         // first the appearance has to be compatible
                         if (previousInfo == null || !previousInfo.IsCompatibleWith(info)) {
                             appendToPrevious = true;
                         }
 
-                        if (appendToPrevious) {
+                        if (appendToPrevious || previousInfo.PartType != info.PartType) {
                             if (previousInfo != null) {
                                 // Formatted text is rebuilt only once a merged group is complete,
                                 // which is when the combined text is final.
