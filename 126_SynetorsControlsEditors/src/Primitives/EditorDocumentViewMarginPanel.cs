@@ -219,7 +219,7 @@ namespace Synetors.Controls.Editors.Primitives
 		{
 			get
 			{
-				if ( _syntaxEditor == null )
+				if ( _syntaxEditor == null && this.DocumentView != null )
 					_syntaxEditor = this.DocumentView.SyntaxEditor;
 
 				return _syntaxEditor;
