@@ -93,7 +93,7 @@ namespace Synetors.Controls.Editors.Primitives
                 x += primaryWidth;
                 _verticalSplitter.Arrange(new Rect(x, 0.0, width, finalSize.Height));
                 x += width;
-                views[1].Presenter.Arrange(new Rect(x, 0.0, (finalSize.Width - primaryWidth - width), finalSize.Height));
+                views[1].Presenter.Arrange(new Rect(x, 0.0, Math.Max(0.0, finalSize.Width - primaryWidth - width), finalSize.Height));
             }
             else
             {
@@ -109,7 +109,7 @@ namespace Synetors.Controls.Editors.Primitives
                 y += primaryHeight;
                 _horizontalSplitter.Arrange(new Rect(0.0, y, finalSize.Width, height));
                 y += height;
-                views[1].Presenter.Arrange(new Rect(0.0, y, finalSize.Width, finalSize.Height - primaryHeight - height));
+                views[1].Presenter.Arrange(new Rect(0.0, y, finalSize.Width, Math.Max(0.0, finalSize.Height - primaryHeight - height)));
             }
 
             return finalSize;
