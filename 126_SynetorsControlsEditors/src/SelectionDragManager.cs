@@ -110,7 +110,7 @@ namespace Synetors.Controls.Editors
 
 				this.UpdateCaretVisibilityForSelectionDrag(null, false);
 
-				_isDragInProgress = false;
+				this.IsDragInProgress = false;
 				_activeDocumentView = null;
 				_activeViewSelectionManager = null;
 
@@ -355,6 +355,9 @@ namespace Synetors.Controls.Editors
 		private void ProcessDragLeave(Point pointInSyntaxEditorCoordinates, SelectionDragDropEffects effects, SyntaxEditorDataObject data)
 		{
 			this.UpdateActiveViewCaretPosition(pointInSyntaxEditorCoordinates);
+
+			if(this.Timer.IsEnabled)
+				this.Timer.Stop();
 		}
 
 		private SelectionDragDropEffects ProcessDragOver(Point pointInSyntaxEditorCoordinates, SelectionDragDropEffects effects, SyntaxEditorDataObject data)
