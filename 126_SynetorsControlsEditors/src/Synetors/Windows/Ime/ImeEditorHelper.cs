@@ -553,9 +553,11 @@ namespace Synetors.Windows.Ime
 				}
 				else
 				{
+					this.ImeEditor.InsertText(this.CompositionStartOffset, combinedString, false, ImeClauseAdornmentStyle.None);
 					// A single IME character leaves the caret one position after the composition
 					// start.
 					this._caretOffsetResolved = 1;
+					this.ImeEditor.SetSelection(this.CompositionStartOffset + this._caretOffsetResolved, 0);
 				}
 
 			}
