@@ -54,12 +54,13 @@ namespace Synetors.Controls.Editors
 
             if (true == initialTabsOnly)
             {
-                // The first-visible-character index found here is held in a local that nothing
-                // reads, so initialTabsOnly does not change the output below.
+                // The first-visible-character index found here limits expansion to the tabs
+                // before it.
                 Match matchNonWhiteSpace = CompiledRegex.Match(sourceText);
                 if (true == matchNonWhiteSpace.Success)
                 {
                     int posOfFirstVisibleChar = matchNonWhiteSpace.Index;
+                    originalCharPos = posOfFirstVisibleChar;
                 }
             }
 
@@ -67,7 +68,7 @@ namespace Synetors.Controls.Editors
             {
                 int foundPos = sourceText.IndexOf("\t", curPos);
 
-                if (-1 == foundPos)
+                if (-1 == foundPos || foundPos >= originalCharPos)
                 {
                     sb.Append(sourceText.Substring(curPos));
                     break;
