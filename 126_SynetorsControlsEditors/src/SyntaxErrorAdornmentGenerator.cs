@@ -329,7 +329,7 @@ namespace Synetors.Controls.Editors
 
                     double length = viewLine.GetPixelLengthOfTextSpan(intersection);
 
-                    NodeDiagnostic diagnostic = span.Tag.Diagnostic;
+                    NodeDiagnostic diagnostic = unmodifiedSpan.Tag.Diagnostic;
                     ClassificationType adornmentColor;
                     switch (diagnostic.Severity)
                     {
