@@ -810,7 +810,7 @@ namespace Synetors.Controls.Editors
 					}
 					else
 					{
-						if (ctrl.TextUpdateMode == EditorDocumentViewTextUpdateMode.Insert)
+						if (newLinePressed || ctrl.TextUpdateMode == EditorDocumentViewTextUpdateMode.Insert)
 						    SyntaxEditorUtilities.InsertTextHelper(documentView, textDoc, caret.SnapshotPoint, text, lineInfo.OverallOffset + tl.Character);
 						else
 							SyntaxEditorUtilities.ReplaceTextHelper(documentView, textDoc, caret.SnapshotPoint, text, lineInfo.OverallOffset + tl.Character, 1);
