@@ -304,7 +304,7 @@ namespace Synetors.Controls.Editors
                 SnapshotLineInfo lineInfo = newLine.SnapshotLineInfo;
                 // int.MaxValue and int.MinValue are used as "line end" and "line start"; Math.Max
                 // and Math.Min bring them back into the range 0 to TextLength.
-                charIndex = Math.Min(lineInfo.TextLength, Math.Max(0, currentLocation.Character + characterPositionsToMove));
+                charIndex = (int)Math.Min((long)lineInfo.TextLength, Math.Max(0L, (long)currentLocation.Character + characterPositionsToMove));
 
                 this.PreferredCharacterPosition = charIndex;
             }
@@ -535,7 +535,7 @@ namespace Synetors.Controls.Editors
 
         internal void MoveToNextLineStart()
         {
-            this.Move(1, -this.TextLocation.Character, false, true);
+            this.Move(1, int.MinValue, false, true);
         }
 
         internal void MoveToPreviousLineEnd()
@@ -545,7 +545,7 @@ namespace Synetors.Controls.Editors
 
         internal void MoveToPreviousLineStart()
         {
-            this.Move(-1, -this.TextLocation.Character, false, true);
+            this.Move(-1, int.MinValue, false, true);
         }
 
         internal void OnAmbientPropertyChanged()
