@@ -65,6 +65,8 @@ namespace Synetors.Controls.Editors
 			// Unsubscribe before dropping the view so that later layout events no longer reach
 			// this generator.
 			_documentView.LayoutChanged -= new EventHandler<DocumentViewLayoutChangedEventArgs>(documentView_LayoutChanged);
+			if (_layoutIdleTimer != null)
+				_layoutIdleTimer.Stop();
 			_documentView = null;
 
 			if (_adornmentsInitialized)
