@@ -169,14 +169,11 @@ namespace Synetors.Controls.Editors
         /// </summary>
         protected void RemoveAll()
         {
-            // This raises MappingsChanged directly rather than through OnMappingsChanged, so
-            // overrides of OnMappingsChanged do not run here.
+            // This raises MappingsChanged through OnMappingsChanged, so overrides of
+            // OnMappingsChanged run here.
             this.Map.Clear();
 
-            if (this.MappingsChanged != null)
-            {
-                this.MappingsChanged(this, EventArgs.Empty);
-            }
+            this.OnMappingsChanged(EventArgs.Empty);
         }
         #endregion //Protected Methods
 
