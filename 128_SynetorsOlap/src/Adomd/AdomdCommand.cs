@@ -43,10 +43,12 @@ namespace Synetors.Olap.Adomd
             // generation still stops the query before anything is sent to the server.
             string command = GenerateCommand(query);
 
-            // A cancelled command returns without raising the completed event, so callers waiting
-            // on that event are never notified.
+            // A cancelled command raises the completed event with the cancelled flag set and returns.
             if (this.CancelPending)
+            {
+                this.OnExecuteCommandCompleted(new ExecuteCommandCompletedEventArgs(null, null, true, query));
                 return;
+            }
 
             GridData grid = new GridData { Axes = new List<AxisData>() };
 
