@@ -44,10 +44,11 @@ namespace Synetors.Olap.Adomd
             {
                 if (_conn == null)
                 {
-                    _conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
-                    // If Open throws, _conn keeps the unopened object and the next access returns
-                    // it without trying to open it again.
-                    _conn.Open();
+                    var conn = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+                    // If Open throws, _conn stays null and the next access tries to open
+                    // a new connection.
+                    conn.Open();
+                    _conn = conn;
                 }
 
                 return _conn;
