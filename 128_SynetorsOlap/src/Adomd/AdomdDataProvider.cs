@@ -25,7 +25,7 @@ namespace Synetors.Olap.Adomd
     {
         private AdomdConnection _connection;
         private bool _measureGroupsLoaded;
-        private bool _dimensionsLoaded;
+        private volatile bool _dimensionsLoaded;
         private BackgroundWorker _loadSchemaWorker = new BackgroundWorker();
         private BackgroundWorker _loadCubesWorker = new BackgroundWorker();
         private BackgroundWorker _loadDimensionsWorker = new BackgroundWorker();
@@ -93,6 +93,7 @@ namespace Synetors.Olap.Adomd
 		[SecuritySafeCritical]
         public override void LoadDimensionsAsync(ICube cube)
         {
+            _dimensionsLoaded = false;
             _loadDimensionsWorker.RunWorkerAsync(cube);
         }
 
@@ -122,6 +123,7 @@ namespace Synetors.Olap.Adomd
             restrictions.Add("HIERARCHY_UNIQUE_NAME", hierarchy.UniqueName);
 
             DataSet dataSet = oConnection.GetSchemaDataSet("MDSCHEMA_MEMBERS", restrictions);
+            oConnection.Dispose();
 
             // Levels go shallow to deep, so ResolveLoadedMembers can attach each level's members
             // to parents loaded on the pass before. The same row set is scanned once per level.
@@ -150,6 +152,7 @@ namespace Synetors.Olap.Adomd
             restrictions.Add("MEMBER_UNIQUE_NAME", memberUniqueName);
 
             DataSet dataSet = oConnection.GetSchemaDataSet("MDSCHEMA_MEMBERS", restrictions);
+            oConnection.Dispose();
             PrefilteredMemberInfo tempChild = new PrefilteredMemberInfo();
             tempChild.UniqueName = memberUniqueName;
             tempChild.IsSelected= true;
@@ -180,6 +183,8 @@ namespace Synetors.Olap.Adomd
         public override void LoadMembersAsync(ICube cube, IFilterMember filterMember)
         {
             Microsoft.AnalysisServices.AdomdClient.AdomdConnection oConnection = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            try
+            {
             oConnection.Open();
 
             CubeDef oCube = oConnection.Cubes[cube.Name];
@@ -252,12 +257,19 @@ namespace Synetors.Olap.Adomd
             // was already loaded or was at the deepest level. It is not raised on the early
             // returns above.
             this.OnLoadMembersCompleted(new AsyncCompletedEventArgs(null, false, filterMember));
+            }
+            finally
+            {
+                oConnection.Dispose();
+            }
         }
 
 		[SecuritySafeCritical]
         public override void LoadMembersAsync(ICube cube, ILevel level)
         {
             Microsoft.AnalysisServices.AdomdClient.AdomdConnection oConnection = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            try
+            {
             oConnection.Open();
 
             CubeDef oCube = oConnection.Cubes[cube.Name];
@@ -318,6 +330,11 @@ namespace Synetors.Olap.Adomd
             }            
 
             this.OnLoadMembersCompleted(new AsyncCompletedEventArgs(null, false, level));
+            }
+            finally
+            {
+                oConnection.Dispose();
+            }
         }
 
 		[SecuritySafeCritical]
@@ -407,8 +424,8 @@ namespace Synetors.Olap.Adomd
 
         private void LoadSchemaWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            Data.Xmla.SqlAnalysisServices2008.OlapSchema schema = (Data.Xmla.SqlAnalysisServices2008.OlapSchema)e.Result;
-            this.OnLoadSchemaCompleted(new LoadSchemaCompletedEventArgs(schema, null, false, schema));
+            Data.Xmla.SqlAnalysisServices2008.OlapSchema schema = (e.Error == null && !e.Cancelled) ? (Data.Xmla.SqlAnalysisServices2008.OlapSchema)e.Result : null;
+            this.OnLoadSchemaCompleted(new LoadSchemaCompletedEventArgs(schema, e.Error, e.Cancelled, schema));
         }
 
         private void LoadSchemaWorkerDoWork(object sender, DoWorkEventArgs e)
@@ -419,6 +436,7 @@ namespace Synetors.Olap.Adomd
             var oSchema = new Data.Xmla.SqlAnalysisServices2008.OlapSchema();
 
             string csDatabaseName = oConnection.Database;
+            oConnection.Dispose();
             // A schema holds exactly one database: the connection's current one. Its name is used
             // for all four name and caption fields.
             AddDatabase(oSchema, new Data.Xmla.SqlAnalysisServices2008.Database(csDatabaseName, csDatabaseName, csDatabaseName, csDatabaseName));
@@ -462,6 +480,7 @@ namespace Synetors.Olap.Adomd
                 }
             }
 
+            oConnection.Dispose();
             e.Result = oSchema;
         }
 
@@ -479,6 +498,8 @@ namespace Synetors.Olap.Adomd
             e.Result = oCube;
 
             Microsoft.AnalysisServices.AdomdClient.AdomdConnection oConnection = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            try
+            {
             oConnection.Open();
  
             CubeDef oOlapCube = oConnection.Cubes[oCube.Name];
@@ -528,7 +549,12 @@ namespace Synetors.Olap.Adomd
                     AddDimension(oCube as Synetors.Olap.Data.Base.Cube, newDimension);
                 }
             }
-            _dimensionsLoaded = true;
+            }
+            finally
+            {
+                _dimensionsLoaded = true;
+                oConnection.Dispose();
+            }
         }
 
         private void LoadMeasuresWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -543,11 +569,15 @@ namespace Synetors.Olap.Adomd
             e.Result = oCube;
 
             Microsoft.AnalysisServices.AdomdClient.AdomdConnection oConnection = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            try
+            {
             oConnection.Open();
  
             CubeDef oOlapCube = oConnection.Cubes[oCube.Name];
             if (oOlapCube == null)
             {
+                _measureGroups.Clear();
+                _measureGroupsLoaded = true;
                 return;
             }
 
@@ -596,12 +626,17 @@ namespace Synetors.Olap.Adomd
             }
 
             _measureGroupsLoaded = true;
+            }
+            finally
+            {
+                oConnection.Dispose();
+            }
         }
 
         private void LoadMeasureGroupsWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             var oCube = (Data.ICube)e.Result;
-            // Error and cancel state are passed on here. The schema, cube, dimension and measure
+            // Error and cancel state are passed on here. The cube, dimension and measure
             // handlers pass null and false and read e.Result, which throws if their worker failed.
             this.OnLoadMeasureGroupsCompleted(new AsyncCompletedEventArgs(e.Error, e.Cancelled, oCube));
         }
@@ -636,7 +671,7 @@ namespace Synetors.Olap.Adomd
         {
             // Waits for LoadDimensionsWorkerDoWork to set _dimensionsLoaded, because
             // AddMeasureGroupDimensions links rows to dimensions by unique name. The flag is reset
-            // only in LoadSchemaAsync, so after one dimension load, later calls do not wait again.
+            // in LoadSchemaAsync and LoadDimensionsAsync, so each call waits for the latest dimension load.
             while (!_dimensionsLoaded)
             {
                 Thread.Sleep(100);
@@ -655,6 +690,7 @@ namespace Synetors.Olap.Adomd
             DataSet dataSet = oConnection.GetSchemaDataSet("MDSCHEMA_MEASUREGROUP_DIMENSIONS",
                                                            restrictions);            
 
+            oConnection.Dispose();
             foreach (DataRow row in dataSet.Tables[0].Rows)
             {
                 // One row is returned per pair of measure group and dimension. A dimension shared
@@ -678,6 +714,8 @@ namespace Synetors.Olap.Adomd
             e.Result = oCube;
 
             Microsoft.AnalysisServices.AdomdClient.AdomdConnection oConnection = new Microsoft.AnalysisServices.AdomdClient.AdomdConnection(((AdomdConnectionSettings)ConnectionSettings).ConnectionString);
+            try
+            {
             oConnection.Open();
  
             CubeDef oOlapCube = oConnection.Cubes[oCube.Name];
@@ -804,6 +842,11 @@ namespace Synetors.Olap.Adomd
                 }
                 #endregion
                 #endregion
+            }
+            }
+            finally
+            {
+                oConnection.Dispose();
             }
         }
     }
