@@ -30,8 +30,8 @@ namespace Synetors.Persistence
             if (s == "Forever")
                 return RepeatBehavior.Forever;
 
-            // A duration such as "D:00:00:05" splits into more than two parts and so returns null.
-            string[] split = s.Split(new char[] { ':' });
+            // Only the first colon splits, so a duration such as "D:00:00:05" keeps its own colons.
+            string[] split = s.Split(new char[] { ':' }, 2);
 
             if (split.Length == 2)
             {
