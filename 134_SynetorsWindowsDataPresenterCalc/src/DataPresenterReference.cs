@@ -75,7 +75,10 @@ namespace Synetors.Windows.DataPresenter.Calculations {
                 if (fieldLayout != lastFLtoGetRecordCollectionRef)
                 {
                     if (!_fieldLayoutReferences.TryGetValue(fieldLayout, out flrLastFLtoGetRecordCollectionRef))
+                    {
+                        lastFLtoGetRecordCollectionRef = null;
                         continue;
+                    }
 
                     lastFLtoGetRecordCollectionRef = fieldLayout;
                 }
