@@ -130,10 +130,13 @@ namespace Synetors.Windows.DataPresenter.Calculations
         {
             if (formulaReference is DataPresenterRefBase)
             {
-                RefParser formulaRP = _fieldReference.ParsedReference;
+                RefParser formulaRP = _fromRP;
                 RefParser otherRP = ((DataPresenterRefBase)formulaReference).ParsedReference;
                 if (formulaRP != null && otherRP != null)
+                {
                     formulaRP.MarkRelativeIndices(otherRP, true);
+                    _toRP.MarkRelativeIndices(otherRP, true);
+                }
             }
         }
         #endregion // MarkRelativeIndices
