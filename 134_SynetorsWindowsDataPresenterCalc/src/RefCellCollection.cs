@@ -175,7 +175,7 @@ namespace Synetors.Windows.DataPresenter.Calculations
 			{
 				// Yields one summary result per record collection reached, and stops at the first
 				// step with no current collection.
-				return _recordIterator.MoveNext() && _recordIterator.CurrentRecordCollection != null;
+				return null != _recordIterator && _recordIterator.MoveNext() && _recordIterator.CurrentRecordCollection != null;
 			}
 
 			public void Reset()
