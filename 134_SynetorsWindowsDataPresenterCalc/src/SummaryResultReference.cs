@@ -145,9 +145,6 @@ namespace Synetors.Windows.DataPresenter.Calculations
 			// We'll consider the summary result definition with the generated results to maintain that context and not 
 			// a nested field or record. Nested field/record are handled by the corresponding members in RecordCollectionReference.
 			//
-			if (this._summaryResult != null && this._summaryResult.SummaryDefinition.Calculator != null)
-				return this;
-
 			if (!(reference is RefBase))
 				return reference;
 
