@@ -633,7 +633,7 @@ namespace Synetors.Documents
             foreach (var token in line.Snapshot.GetTokens(offset, tokenToCheck => !tokenToCheck.TerminalSymbol.IsWhitespace, true))
             {
                 // Check for token outside of line
-                if (token.OverallOffset >= line.OverallOffset + line.Length)
+                if (token.OverallOffset < line.OverallOffset)
                     break;
 
                 // Ensure it's a keyword token
