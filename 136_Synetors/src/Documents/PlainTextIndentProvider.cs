@@ -17,8 +17,10 @@ namespace Synetors.Documents
         {
             TextDocumentSnapshot snapshot = document.CurrentSnapshot;
             SnapshotLineInfo lineToIndex = snapshot.LineFromIndex(lineIndex);
-            // Plain text has no block rules, so a new line takes the current indent of the target
-            // line as it stands.
+            // Plain text has no block rules: a line with text keeps its own indent, and an empty
+            // new line takes the current indent of the previous line as it stands.
+            if (lineIndex > 0 && string.IsNullOrWhiteSpace(lineToIndex.GetText(false)))
+                lineToIndex = snapshot.LineFromIndex(lineIndex - 1);
             return lineToIndex.GetIndent();
         }
     }
