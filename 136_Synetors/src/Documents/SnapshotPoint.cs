@@ -433,7 +433,7 @@ namespace Synetors.Documents
                         // to the old text. For example, if 3 characters were inserted and the
                         // point is at 10, it moves to 7.
                         retVal -= version.LengthDelta;
-                        retVal = Math.Min(retVal, version.OldLength - 1);
+                        retVal = Math.Min(retVal, version.OldLength);
                         retVal = Math.Max(retVal, 0);
                     }
                 }
