@@ -89,9 +89,9 @@ namespace Synetors.Documents.Tagging
             List<ITaggerProvider> taggerProviderCache = document.TaggerProviderCache;
             foreach (ITaggerProvider tp in taggerProviderCache)
             {
-                // Only providers whose declared tag type can take a T are used; if none match, the
+                // Only providers whose declared tag type is a T are used; if none match, the
                 // sequence is empty.
-                if (tp.SupportedTagType.IsAssignableFrom(typeof(T)))
+                if (typeof(T).IsAssignableFrom(tp.SupportedTagType))
                 {
                     // A new tagger is created on every enumeration, so no tagger state carries
                     // over between calls.
