@@ -370,7 +370,9 @@ namespace Synetors.Documents
                 if (this._callback != null)
                 {
                     // send to the proper sync context
-                    if (this._synchContext == SynchronizationContext.Current)
+                    if (this._synchContext == null)
+                        this._callback(state);
+                    else if (this._synchContext == SynchronizationContext.Current)
                         this._synchContext.Send(this._callback, state);
                     else
                         this._synchContext.Post(this._callback, state);
@@ -2417,7 +2419,7 @@ namespace Synetors.Documents
             {
                 // Fewer columns are left than one tab covers, so spaces fill the rest to reach the
                 // exact column.
-                if (indentWidth < this._tabExtent)
+                if (indentWidth < this._tabExtent || this._tabExtent == 0)
                 {
                     // pad the remainder with spaces to keep the same spacing relationship
                     // between the indent and the other text
