@@ -193,32 +193,10 @@ namespace Synetors.Documents
                             return;
                         }
 
-                        LexerToken lexerToken = tkn.LexerToken;
-                        bool tokenConsumesText;
-
-                        // The cached token is dropped for passing its end only when
-                        // tokenConsumesText ends up false. Otherwise it stays cached even when the
-                        // offset has moved past its span.
-                        if (lexerToken.TerminalSymbolId == 3)
-                        {
-                            tokenConsumesText = false;
-                        }
-                        else
-                        {
-                            TerminalSymbol ts = tkn.Language.Grammar.TerminalSymbols[lexerToken.TerminalSymbolId];
-                            if (ts != null && ts.ConsumesText == false)
-                            {
-                                tokenConsumesText = false;
-                            }
-                            else
-                            {
-                                tokenConsumesText = (lexerToken.TextAsBytes == null);
-                            }
-                        }
-
+                        // The cached token is dropped once the offset has moved past its span.
                         // For a token at 20 with length 4, the token is cleared at offset 24 and
                         // kept at 23.
-                        if (!tokenConsumesText && (tokenOffset + tkn.Length) <= _offset)
+                        if ((tokenOffset + tkn.Length) <= _offset)
                         {
                             _currentToken = null;
                         }
