@@ -243,7 +243,7 @@ namespace Synetors.Documents
             {
                 string text = snapshot.GetText(span.Offset, span.Length);
 
-                Match match = _regex.Match(text, searchBackwards ? span.End : span.Start);
+                Match match = _regex.Match(text, searchBackwards ? span.Length : 0);
 
                 bool wholeWordOnly = this.WholeWordOnly;
 
@@ -262,7 +262,7 @@ namespace Synetors.Documents
 
                     match = match.NextMatch();
 
-                    if (match == null || match.Length == 0 || IsEndReached(stopAtOffset, match.Index, searchBackwards))
+                    if (match == null || match.Length == 0 || IsEndReached(stopAtOffset - span.Start, match.Index, searchBackwards))
                         break;
                 }
             }
@@ -279,16 +279,15 @@ namespace Synetors.Documents
                     results.Add(new TextSearchResult(new SnapshotSpan(snapshot, spanFound.Value)));
                     if (searchBackwards)
                     {
-                        // The next pass starts one past the found span; for example a forward
-                        // match at 10 of length 3 continues at 14, which skips the character right
-                        // after the match.
-                        startOffset = spanFound.Value.Start - 1;
+                        // The next pass starts at the edge of the found span; for example a forward
+                        // match at 10 of length 3 continues at 13.
+                        startOffset = spanFound.Value.Start;
                         if (startOffset < stopAtOffset)
                             break;
                     }
                     else
                     {
-                        startOffset = spanFound.Value.End + 1;
+                        startOffset = spanFound.Value.End;
                         if (startOffset > stopAtOffset)
                             break;
                     }
@@ -412,7 +411,7 @@ namespace Synetors.Documents
             // A Regex.Match result is never null; failure is signalled by Success being false and
             // Index being 0.
             Match match = _regex.Match(text, startOffset);
-            if (match == null)
+            if (!match.Success)
                 return null;
 
             if (IsEndReached(stopAtOffet, match.Index, searchBackwards))
