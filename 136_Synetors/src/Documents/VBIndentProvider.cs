@@ -365,7 +365,7 @@ namespace Synetors.Documents
                         // Only a keyword counts. Any identifier, literal or punctuation in between
                         // means the token is not directly preceded by a keyword.
                         case LanguageElement.ReservedKeyword:
-                            return t.Text;
+                            return firstCR ? string.Empty : t.Text;
 
                         default:
                             return string.Empty;
