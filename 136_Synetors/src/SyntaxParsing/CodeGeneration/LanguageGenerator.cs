@@ -166,10 +166,10 @@ namespace Synetors.SyntaxParsing.CodeGeneration
 
                 AppendLine( sb, indentLevel, "this.CreateNonTerminalSymbols(grammar);" );
                 AppendLine( sb, indentLevel, "this.CreateSyntaxRules(grammar);" );
-                // SetStartSymbol is always called, but WriteSetStartSymbol emits the method only
-                // when the grammar has a start symbol. A grammar without one therefore yields code
-                // that does not compile.
-                AppendLine( sb, indentLevel, "this.SetStartSymbol(grammar);" );
+                // WriteSetStartSymbol emits the method only when the grammar has a start symbol,
+                // so the call is emitted under the same condition.
+                if ( grammar.StartSymbol != null )
+                    AppendLine( sb, indentLevel, "this.SetStartSymbol(grammar);" );
       
                 indentLevel--;
                 AppendLine( sb, indentLevel, "}" );
@@ -374,8 +374,8 @@ namespace Synetors.SyntaxParsing.CodeGeneration
         /// <param name="indentLevel"></param>
         private static void WriteSetStartSymbol( StringBuilder sb, Grammar grammar, int indentLevel )
         {
-            // No method is emitted when there is no start symbol, which leaves the call written by
-            // the constructor unresolved.
+            // No method is emitted when there is no start symbol, and the constructor then omits
+            // the call.
             if ( grammar.StartSymbol == null )
                 return;
 
@@ -749,10 +749,9 @@ namespace Synetors.SyntaxParsing.CodeGeneration
             TerminalRule terminalRule = rule as TerminalRule;
             if ( terminalRule != null )
             {
-                // The terminal name is quoted without going through Escape. A name containing a
-                // quote or backslash would therefore produce a literal that differs from
-                // CreateTerminalSymbols, which escapes its names.
-                temp = string.Format( "{0}{1}{0}", quote, terminalRule.TerminalSymbol.Name );
+                // The terminal name goes through Escape, so the literal matches the one written
+                // by CreateTerminalSymbols.
+                temp = string.Format( "{0}{1}{0}", quote, Escape( terminalRule.TerminalSymbol.Name ) );
                 AppendLineFormat( sb, indentLevel, "{0}.AddTerminalRule( terminals[{1}] );", parentRulesName, temp );
                 return;
             }
