@@ -705,6 +705,7 @@ namespace Synetors.SyntaxParsing.Ebnf
             this.whitespacePattern = null;
             this.whitespaceSymbolName = null;
             this.statements= null;
+            this.newLines = null;
 
             if (this.commentTable != null)
             {
@@ -964,6 +965,10 @@ namespace Synetors.SyntaxParsing.Ebnf
                     // line.
                     GrammarStatement statement = GrammarStatement.ParseLine(this, recycled, input, ref charPos);
                     statementList.Add(statement);
+                    if (statement.IsXmlSpecialSequence)
+                    {
+                        SpecialSequences.Add( statement.SpecialSequence );
+                    }
                     break;
 
                     #endregion Last statement child
@@ -1331,6 +1336,7 @@ namespace Synetors.SyntaxParsing.Ebnf
 
                             if (tst.GetValue(out symName, out symType))
                             {
+                                grammar.TerminalSymbols.Exists(symName, out ts);
                             }
                         }
                         else
@@ -1725,8 +1731,8 @@ namespace Synetors.SyntaxParsing.Ebnf
             {
                 return 1;
             }
-            // Newline offsets are worked out once per input and cached. Setting NewLine clears
-            // this cache; the cache is kept between parses.
+            // Newline offsets are worked out once per input and cached. Setting NewLine or
+            // starting a new parse clears this cache.
             if (newLines == null)
             {
                 newLines = new List<int>();
@@ -1938,15 +1944,15 @@ namespace Synetors.SyntaxParsing.Ebnf
                 int pos = comment.CharacterPosition;
                 int len = pos + comment.Length;
                 // The end bound is inclusive, so the character right after a comment also counts
-                // as inside it. The early break assumes the table enumerates comments in rising
-                // position order, which holds only while entries are just added.
+                // as inside it. Every comment is checked, because the table does not enumerate
+                // comments in position order.
                 if (charPos >= pos && charPos <= len)
                 {
                     return true;
                 }
                 else if (pos > charPos)
                 {
-                    break;
+                    continue;
                 }
                 
             }
