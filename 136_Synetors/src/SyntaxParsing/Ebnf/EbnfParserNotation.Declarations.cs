@@ -222,7 +222,6 @@ namespace Synetors.SyntaxParsing.Ebnf
 			set
 			{
                 this.VerifyProperty("EndOfStatementSymbol", value);
-                this.VerifyProperty("", value);
                 this.endOfStatementSymbol = value;
 			}
 		}
@@ -353,7 +352,6 @@ namespace Synetors.SyntaxParsing.Ebnf
 			set
 			{
                 this.VerifyProperty("RepetitionBlockOpeningSymbol", value);
-                this.VerifyProperty("", value);
                 this.repetitionBlockOpeningSymbol = value;
 			}
 		}
