@@ -1143,7 +1143,7 @@ namespace Synetors.SyntaxParsing.Ebnf
                 List<StatementToken> groupList = new List<StatementToken>();
                 int start = -1, end = -1;
 
-                needsReducing = GetRange(operatorType, tokenList, out start, out end, groupList);
+                needsReducing = GetRange(operatorType, tokenList, out start, out end, groupList) && start >= 0;
                 if (needsReducing && start >= 0)
                 {
                     tokenList.RemoveRange(start, end - start + 1);
@@ -1594,12 +1594,10 @@ namespace Synetors.SyntaxParsing.Ebnf
                 WhitespaceToken wp = list[i] as WhitespaceToken;
                 if (wp != null)
                 {
-                    eol = wp.CharacterPosition;
-
                     int offs = wp.Text.IndexOf(newLine);
                     if (offs >= 0)
                     {
-                        eol += offs + newLine.Length;
+                        eol = wp.CharacterPosition + offs + newLine.Length;
                         break;
                     }
                 }
@@ -1610,12 +1608,10 @@ namespace Synetors.SyntaxParsing.Ebnf
                 WhitespaceToken wp = list[i] as WhitespaceToken;
                 if (wp != null)
                 {
-                    eop = wp.CharacterPosition;
-
                     int offs = wp.Text.IndexOf(newLine);
                     if (offs >= 0)
                     {
-                        eop += offs;
+                        eop = wp.CharacterPosition + offs;
                         break;
                     }
                 }
