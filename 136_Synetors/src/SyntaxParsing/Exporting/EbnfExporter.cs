@@ -360,7 +360,10 @@ namespace Synetors.SyntaxParsing.Exporting
                 if (this.WriteAlternationRule(grammar, notation, rule, null, sb))
                     continue;
 
-                this.WriteRepetitionRule(grammar, notation, rule, null, sb);
+                if (this.WriteRepetitionRule(grammar, notation, rule, null, sb))
+                    continue;
+
+                this.WriteConjunctionRule(grammar, notation, rule, null, sb);
             }
         }
 
@@ -563,7 +566,7 @@ namespace Synetors.SyntaxParsing.Exporting
             {
                 if (max > 1)
                 {
-                    sb.Append(min.ToString());
+                    sb.Append(max.ToString());
                     sb.Append(SPACE);
 
                     sb.Append(notation.RepetitionOperatorSymbol);
