@@ -647,14 +647,13 @@ namespace Synetors.SyntaxParsing
 		}
 
 		/// <summary>
-		/// Runs at most once per compile: the id table being non-null is taken to mean ids were
-		/// already assigned. Reset clears that table but leaves it non-null, so ids are not
-		/// regenerated after a Reset.
+		/// Runs at most once per compile: the id table being non-empty is taken to mean ids were
+		/// already assigned. Reset clears that table, so ids are regenerated after a Reset.
 		/// </summary>
 		internal void GenerateIdentifiers()
 		{
 			// if we've already compiled then there's no reason to generate ids again
-			if ( this.symbolIdTable != null )
+			if ( this.symbolIdTable != null && this.symbolIdTable.Count > 0 )
 				return;
 			
 			TerminalSymbolsCollection terminals = this.TerminalSymbols;
@@ -1154,7 +1153,7 @@ namespace Synetors.SyntaxParsing
 		#region TextFromFile
 		/// <summary>
 		/// A missing file throws FileNotFoundException directly. Other read failures are wrapped
-		/// with the file name. A null encoding is passed on to File.ReadAllText.
+		/// with the file name. A null encoding falls back to Encoding.Default.
 		/// </summary>
 		private static string TextFromFile(string filename, Encoding encoding)
 		{
@@ -1165,7 +1164,7 @@ namespace Synetors.SyntaxParsing
 			try
 			{
 				// return the Ebnf file as a string
-				return File.ReadAllText( filename, encoding );
+				return File.ReadAllText( filename, encoding ?? Encoding.Default );
 			}
 			catch ( Exception exception )
 			{
