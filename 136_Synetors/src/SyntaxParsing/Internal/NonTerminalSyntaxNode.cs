@@ -539,6 +539,17 @@ namespace Synetors.SyntaxParsing.Internal
             {
                 _children.InsertRange(nodeIndex, newNodes);
 
+                foreach (ISyntaxNode node in newNodes)
+                {
+                    if (null == node)
+                        continue;
+
+                    _length += node.Length;
+
+                    if (!_hasErrors)
+                        _hasErrors = node.HasErrors;
+                }
+
                 // A HasPriority level is kept as it is. Otherwise inserting may raise the level to
                 // ChildHasPriority.
                 if (_priorityLevel != NonTerminalPriorityLevel.HasPriority)
@@ -757,7 +768,11 @@ namespace Synetors.SyntaxParsing.Internal
 
                 // The new root is wrapped in a new node and this node is left unchanged, so any
                 // existing readers still see the old children.
-                return new ThreadSafeArrayBased(_nonTerminalSymbolId, newRootContainer, _stateId, _priorityLevel);
+                NonTerminalPriorityLevel priorityLevel = _priorityLevel;
+                if (priorityLevel == NonTerminalPriorityLevel.None)
+                    priorityLevel = CalculateChildrenPriorityLevel(newNodes, false);
+
+                return new ThreadSafeArrayBased(_nonTerminalSymbolId, newRootContainer, _stateId, priorityLevel);
             }
 
             #endregion //InsertNodes
