@@ -2182,7 +2182,7 @@ namespace Synetors.SyntaxParsing.Internal
 			// If there's no pending tokenization or the tokens is prior to 
 			// pending tokenization placeholders count, then we are good to go...
 			//
-			if (_pendingTokenizeInfo == null || _pendingTokenizeInfo._tokenCount >= tokenIndex)
+			if (_pendingTokenizeInfo == null || _pendingTokenizeInfo._tokenCount > tokenIndex)
 				return;
 
 			lock (_bufferId)
