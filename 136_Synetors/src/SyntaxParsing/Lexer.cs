@@ -72,6 +72,9 @@ namespace Synetors.SyntaxParsing
 
         private static void AddTerminalAndLexerState(Dictionary<TerminalSymbol, HashSet<LexerState>> table, TerminalSymbol ts, LexerState ls)
         {
+            if (ts == null)
+                return;
+
             HashSet<LexerState> table2 = null;
             if (!table.TryGetValue(ts, out table2))
             {
