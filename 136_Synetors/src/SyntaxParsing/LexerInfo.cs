@@ -81,6 +81,7 @@ namespace Synetors.SyntaxParsing
             _input = input;
             _charPos = charPos;
             _maxLines = maxLines;
+            _createdLines = null;
             _beforeTokens = beforeTokens;
             _lexerState = lexerState;
             _includeEOS = includeEOS;
