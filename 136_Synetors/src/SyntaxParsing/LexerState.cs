@@ -353,7 +353,7 @@ namespace Synetors.SyntaxParsing
                 string lexerState = null;
                 // Throws when another state already starts on this symbol; the table maps a start
                 // symbol name to a state name.
-                if (grammar.LexerStateStartSymbolTable.TryGetValue(value.Name, out lexerState))
+                if (grammar != null && grammar.LexerStateStartSymbolTable.TryGetValue(value.Name, out lexerState))
                     throw new Exception(Utilities.GetString("EbnfParseError_Description_LexerStateAlreadySet", value.Name, lexerState));
 
                 this.enterSymbol = value; 
@@ -819,7 +819,10 @@ namespace Synetors.SyntaxParsing
             foreach (var item in source.Values)
             {
                 var lexerState = new LexerState(item.Name);
-                lexerState.InitializeFrom(item.symbolNames, item.enterSymbolName, item.exitSymbolName, item.exitOnNewLine, item.parentName);
+                string itemEnterSymbolName, itemExitSymbolName;
+                List<string> itemSymbolNames;
+                item.GetNames(out itemEnterSymbolName, out itemExitSymbolName, out itemSymbolNames);
+                lexerState.InitializeFrom(itemSymbolNames, itemEnterSymbolName, itemExitSymbolName, item.exitOnNewLine, item.parentName);
                 lexerStates.AddHelper(lexerState.Name, lexerState);
             }
         }
