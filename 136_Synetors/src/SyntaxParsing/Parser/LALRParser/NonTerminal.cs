@@ -171,11 +171,11 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
         /// </summary>
         internal bool IsLastTerm(NonTerminal derivation, HashSet<NonTerminal> stack)
 		{
-			// Each derivation is tried at most once per walk, which ends cycles.
-			if (stack.Contains(derivation))
+			// Each nonterminal is expanded at most once per walk, which ends cycles.
+			if (stack.Contains(this))
 				return false;
 
-			stack.Add(derivation);
+			stack.Add(this);
 
 			foreach (Production production in this)
 			{
