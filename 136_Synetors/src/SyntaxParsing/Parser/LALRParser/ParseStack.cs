@@ -376,10 +376,10 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 
 			items = Prune(language, items, ref this.parser.context);
 
-			bool hasPriority = nonterminalSymbol.HasPriority;
+			bool hasPriority = nonterminalSymbol != null && nonterminalSymbol.HasPriority;
 
-			// nonterminalSymbol is used on the line above, so this line is only reached when it is
-			// not null.
+			// nonterminalSymbol is null for a repetition placeholder symbol, and hasPriority is then
+			// false.
 			node = (nonterminalSymbol != null) ?
 				NonTerminalSyntaxNode.Create(items, productionId, stateAfterPop, hasPriority) :
 				new RepetitionPlaceholderParseNode(productionId, items, stateAfterPop, hasPriority);
@@ -435,10 +435,16 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 					if (thisNTSNode != null && thisNTSNode.IsMutable)
 					{
 						if (prunedNodes == null)
+						{
 							prunedNodes = new List<ISyntaxNode>();
 
+							for (int j = 0; j < i; j++)
+								prunedNodes.Add(nodes[j]);
+						}
+
 						// A mutable node that is kept is frozen first, and that alone starts the
-						// copied list, so the caller never gets back a node that can still change.
+						// copied list, with the nodes before it copied over first, so the caller
+						// never gets back a node that can still change.
 						thisNode = thisNTSNode.ToImmutable();
 					}
 
@@ -1014,7 +1020,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 			{
 				// Length includes TrailingTriviaLength; we don't care about trailing trivia since we
 				// are concerned with our insertion point after this node.
-				end = start + (node.Length - node.LeadingTriviaLength - 1);
+				end = node.OverallOffset + (node.Length - 1);
 			}
 			else
 				end = start;
