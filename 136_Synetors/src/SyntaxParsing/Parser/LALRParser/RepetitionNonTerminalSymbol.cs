@@ -28,6 +28,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 				this.Rules = repRule.Rules;
 			}
 
+			this.parent = parent;
 			this.id = id;
 			// Reads repRule after the null check above, so a null repRule throws here.
 			this.min = repRule.MinimumOccurrences;
