@@ -248,6 +248,7 @@ namespace Synetors.SyntaxParsing
         public object GetService(Type serviceType)
         {			
 					// Look to see if a service of the specified type is registered in our collection
+					lock ( this )
 					if ( this.RegisteredCoreServices.ContainsKey(serviceType) )
 					{
 						// Null is returned both for an unregistered type and for a type registered
@@ -271,6 +272,7 @@ namespace Synetors.SyntaxParsing
         public object GetService(string serviceKey)
         {			
 			  // Look to see if a service with the specified key is registered in our collection
+				lock ( this )
 				if ( this.RegisteredNonCoreServices.ContainsKey(serviceKey) )
 				{
 					// As with the Type overload, a null key throws ArgumentNullException, and a
