@@ -656,11 +656,10 @@ namespace Synetors.SyntaxParsing
             {
                 var firstTerminal = this.GetFirstTerminalNode();
 
-                // For a nonterminal, this node's leading trivia and the first terminal's leading
-                // trivia are added together before cutting.
+                // For a nonterminal, the first terminal's leading trivia is the amount cut.
                 var ltl = this.IsTerminalNode
                     ? this.LeadingTriviaLength
-                    : this.LeadingTriviaLength + firstTerminal.LeadingTriviaLength;
+                    : firstTerminal.LeadingTriviaLength;
 
                 realStart += ltl;
                 realLength -= ltl;
@@ -811,13 +810,13 @@ namespace Synetors.SyntaxParsing
             private Thread _thread;
             private SyntaxNode _node;
             private SyntaxNode _currentAncestorNode;
+            private bool _started;
 
             internal AncestorEnumerator(SyntaxNode node)
             {
                 this._thread = Thread.CurrentThread;
                 this._node = node;
-                // Starts on the start node itself, so the first MoveNext already moves to its
-                // parent.
+                // Starts on the start node itself, so the first MoveNext yields it.
                 this.Reset();
             }
 
@@ -850,6 +849,12 @@ namespace Synetors.SyntaxParsing
             {
                 this.Verify();
 
+                if (!this._started)
+                {
+                    this._started = true;
+                    return this._currentAncestorNode != null;
+                }
+
                 //SCENARIO: The ancestor enumeration has already ended.
                 if (this._currentAncestorNode == null)
                     throw new InvalidOperationException( Utilities.GetString("EnumeratorPassedEnd") );
@@ -864,6 +869,7 @@ namespace Synetors.SyntaxParsing
                 this.Verify();
 
                 this._currentAncestorNode = this._node;
+                this._started = false;
             }
 
             private void Verify()
@@ -1035,6 +1041,12 @@ namespace Synetors.SyntaxParsing
                 }
                 else
                 {
+                    if (nsn == null || nsn.ChildCount == 0)
+                    {
+                        _endReached = true;
+                        return null;
+                    }
+
                     if (this._relativeSpan != null)
                     {
                         // check the parent before doing extra work
