@@ -125,7 +125,7 @@ namespace Synetors.SyntaxParsing
 
 		#region _MaximumOccurrences
 		
-		internal virtual int? _MaximumOccurrences { get { return null; } }
+		internal virtual int? _MaximumOccurrences { get { return 1; } }
 		
 		#endregion //_MaximumOccurrences
 
