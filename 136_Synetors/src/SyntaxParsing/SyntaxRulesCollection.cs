@@ -402,14 +402,15 @@ namespace Synetors.SyntaxParsing
 		}
 
 		/// <summary>
-		/// The starting symbol, possibly null, is pre-marked so that references back to it are
+		/// The starting symbol, when not null, is pre-marked so that references back to it are
 		/// reported but not descended into again.
 		/// </summary>
 		internal void Recurse( NonTerminalSymbol nonTerminalSymbol, TerminalRuleHandler tsHandler, NonTerminalRuleHandler ntsHandler )
 		{
 			bool keepGoing = true;
 			var alreadyProcessed = new Dictionary<NonTerminalSymbol, object>();
-			alreadyProcessed.Add( nonTerminalSymbol, null );
+			if ( nonTerminalSymbol != null )
+				alreadyProcessed.Add( nonTerminalSymbol, null );
 
 			this.Recurse( this, alreadyProcessed, ref keepGoing, tsHandler, ntsHandler );
 		}
