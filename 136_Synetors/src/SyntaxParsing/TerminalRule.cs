@@ -69,10 +69,10 @@ namespace Synetors.SyntaxParsing
 			// The whitespace symbol is read from the source grammar through Parent, so this rule
 			// must be attached to a parent with a grammar before it is cloned.
 			TerminalSymbol whitespaceSymbol = Parent.Grammar.WhitespaceSymbol;
-			// An explicitly named whitespace symbol with the same name is reused as is; any other
-			// name is looked up in the destination grammar and must already exist there, or the
-			// indexer throws.
-			TerminalSymbol ts = whitespaceSymbol.IsExplicitlyNamed && whitespaceSymbol.Name == this.TerminalSymbol.Name ? whitespaceSymbol : destinationGrammar.TerminalSymbols[this.TerminalSymbol.Name];
+			// An explicitly named whitespace symbol with the same name maps to the destination grammar's
+			// whitespace symbol; any other name is looked up in the destination grammar and must already
+			// exist there, or the indexer throws.
+			TerminalSymbol ts = whitespaceSymbol.IsExplicitlyNamed && whitespaceSymbol.Name == this.TerminalSymbol.Name ? destinationGrammar.WhitespaceSymbol : destinationGrammar.TerminalSymbols[this.TerminalSymbol.Name];
 
 			// cloned items will use the TerminalSymbol instance associated with the correct grammar
 			TerminalRule r = new TerminalRule( destinationCollection, ts );
