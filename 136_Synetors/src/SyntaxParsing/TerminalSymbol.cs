@@ -126,7 +126,7 @@ namespace Synetors.SyntaxParsing
             string whitespacePattern = grammar.WhitespacePattern;
             bool isRegex = !string.IsNullOrEmpty(whitespacePattern);
             TerminalSymbolComparison comparison = isRegex ? TerminalSymbolComparison.RegularExpression : TerminalSymbolComparison.Literal;
-            TerminalSymbol whitespaceSymbol = new TerminalSymbol(grammar, null, whitespacePattern, comparison);
+            TerminalSymbol whitespaceSymbol = new TerminalSymbol(grammar, null, whitespacePattern ?? string.Empty, comparison);
             whitespaceSymbol.languageElement = LanguageElement.Whitespace;
             return whitespaceSymbol;
         }
