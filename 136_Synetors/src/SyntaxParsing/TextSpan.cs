@@ -165,7 +165,7 @@ namespace Synetors.SyntaxParsing
         {
             // Touching ranges yield an empty span rather than null, e.g. (0, 5) and (5, 3) give
             // (5, 0). Null comes back only when a gap separates them.
-            int start = Math.Max(this._offset, span._offset);
+            int start = Math.Max(this.Start, span.Start);
             int end = Math.Min(this.End, span.End);
             if (start > end)
             {
@@ -184,7 +184,7 @@ namespace Synetors.SyntaxParsing
         /// <returns>True if the ranges intersect.</returns>
         public bool IntersectsWith(TextSpan span)
         {
-            int start = Math.Max(this._offset, span._offset);
+            int start = Math.Max(this.Start, span.Start);
             int end = Math.Min(this.End, span.End);
             // True even for ranges that only touch, e.g. (0, 5) and (5, 3). OverlapsWith requires
             // shared characters.
@@ -201,7 +201,7 @@ namespace Synetors.SyntaxParsing
         /// <returns>The maximum span within both the current range and the specified range.</returns>
         public TextSpan? Overlap(TextSpan span)
         {
-            int start = Math.Max(this._offset, span._offset);
+            int start = Math.Max(this.Start, span.Start);
             int end = Math.Min(this.End, span.End);
             // Unlike Intersection, touching ranges give null here, so any result has a positive
             // length.
@@ -223,7 +223,7 @@ namespace Synetors.SyntaxParsing
         /// <returns>True if the two ranges overlap.</returns>
         public bool OverlapsWith(TextSpan span)
         {
-            int start = Math.Max(this._offset, span._offset);
+            int start = Math.Max(this.Start, span.Start);
             int end = Math.Min(this.End, span.End);
             // Requires at least one shared character; touching ranges do not overlap.
             return start < end;
