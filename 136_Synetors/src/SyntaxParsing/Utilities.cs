@@ -413,7 +413,7 @@ namespace Synetors.SyntaxParsing
                 return string.Empty;
             }
 
-            int nEndOfLiteral = 0;
+            int nEndOfLiteral = value.Length;
             Regex whitespaceRegex = new Regex( @"[ \t]+" );
 
             Match whitespaceMatch = whitespaceRegex.Match( value );
@@ -431,7 +431,7 @@ namespace Synetors.SyntaxParsing
                     break;
                 }
             }
-            return value.Substring( 0, nEndOfLiteral + 1 );
+            return value.Substring( 0, nEndOfLiteral );
         }
         /// <summary>
         /// Uses an invariant-culture comparison, and two nulls count as equal.
