@@ -89,10 +89,16 @@ public class CsvFileReader : IDisposable
 			// reader.
 			var hasheader = Reader.Configuration.HasHeaderRecord;
 			var locale = Locale;
+			var delimiter = Reader.Configuration.Delimiter;
 			Reader.Dispose();
-			// The new configuration does not carry the list-separator delimiter, and the header
-			// row is not re-read here.
+			// The new configuration carries the same delimiter, and the header row is re-read here.
 			Reader = new CsvReader(new StreamReader(Filename), new CsvConfiguration(locale) { HasHeaderRecord = hasheader });
+			((IParserConfiguration)Reader.Configuration).Delimiter = delimiter;
+			if (hasheader)
+			{
+				Reader.Read();
+				Reader.ReadHeader();
+			}
 		}
 	}
 
@@ -130,9 +136,8 @@ public class CsvFileReader : IDisposable
 		}
 		catch
 		{
-			// Any parsing failure is reported the same way as end of file, so callers cannot tell
-			// the two apart.
-			return null;
+			// Any parsing failure is passed on to the caller.
+			throw;
 		}
 	}
 
@@ -153,8 +158,7 @@ public class CsvFileReader : IDisposable
 					var tt = Reader[i];
 					if (tt != null)
 					{
-						// A row wider than ColumnLabels, or a repeated label, throws here and the
-						// whole row comes back as null.
+						// A row wider than ColumnLabels, or a repeated label, throws here.
 						row.Add(ColumnLabels[i], tt);
 					}
 					else
@@ -168,7 +172,7 @@ public class CsvFileReader : IDisposable
 		}
 		catch
 		{
-			return null;
+			throw;
 		}
 	}
 
