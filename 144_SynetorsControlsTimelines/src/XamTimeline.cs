@@ -227,7 +227,10 @@ namespace Synetors.Controls.Timelines
                     // ZoomChanged handler returns early instead of writing the same scroll values
                     // back into the axis.
                     Initialized = false;
-                    Zoombar.Range.FromScaleScroll(newAxis.ScrollScale, newAxis.ScrollPosition);
+                    if (Zoombar != null)
+                    {
+                        Zoombar.Range.FromScaleScroll(newAxis.ScrollScale, newAxis.ScrollPosition);
+                    }
                     Initialized = true;
                 }
             }
@@ -822,7 +825,7 @@ namespace Synetors.Controls.Timelines
             {
                 newValue.Timeline = this;
             }
-            if (Initialized)
+            if (Initialized && this.Scene != null)
             {
                 this.Scene.ArrangeElements();
             }
@@ -1004,7 +1007,10 @@ namespace Synetors.Controls.Timelines
                 return;
             }
             SeriesChanged();
-            Legend.ArrangeElements();
+            if (Legend != null)
+            {
+                Legend.ArrangeElements();
+            }
         }
 
         internal void SeriesChanged()
