@@ -251,6 +251,8 @@ namespace Synetors.Controls.Timelines
 			// determine the interval to use
 			if (AutoRange || this.Unit == 0)
 				ActualUnit = DetermineAutoInterval(min, max);
+			else
+				ActualUnit = this.Unit;
 		}
 
 		/// <summary>
