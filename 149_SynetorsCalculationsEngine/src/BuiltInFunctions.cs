@@ -124,6 +124,9 @@ namespace Synetors.Calculations.Engine
 						}
 					}
 
+					if (numberOfArguments == 0)
+						return CalculationFunction.Divide(new CalculationValue(result), new CalculationValue((double)numberOfArguments));
+
 					result = result / numberOfArguments;
 					return new CalculationValue(result);
 				}
