@@ -339,9 +339,10 @@ namespace Synetors.Calculations.Engine
             if (falgZero != 0)
                 dPayment *= (1 + dRate);
 
-            // A zero rate divides by zero and gives NaN, not an error value. For example, rate
+            // A zero rate gives the undiscounted sum of payments and future value. For example, rate
             // 0.1, 2 periods, payment -100 and no future value gives 173.55.
-            double result = ((dPayment * (1 - Math.Pow((1 + dRate), -dNPer)) / dRate + futureValue / Math.Pow((1 + dRate), dNPer)) * -1);
+            double result = dRate == 0 ? (dPayment * dNPer + futureValue) * -1 :
+                ((dPayment * (1 - Math.Pow((1 + dRate), -dNPer)) / dRate + futureValue / Math.Pow((1 + dRate), dNPer)) * -1);
 
             #endregion //Calculate
 
@@ -558,9 +559,9 @@ namespace Synetors.Calculations.Engine
                 return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
 
             double dPresentValue;
-            // A zero present value is rejected here already, so the later check for a zero rate
-            // and zero present value can never be reached.
-            if (numberStack.Pop().ToDouble(out dPresentValue) == false || dPresentValue == 0)
+            // This value is the payment argument. A zero value is rejected by the later check only
+            // when the rate is also zero.
+            if (numberStack.Pop().ToDouble(out dPresentValue) == false)
                 return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
 
             double dInterest;
