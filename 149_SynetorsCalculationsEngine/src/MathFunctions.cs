@@ -413,9 +413,8 @@ namespace Synetors.Calculations.Engine
             // Math.Log returns negative infinity for 0 and NaN for negative input.
             double log = Math.Log(number);
 
-            // Only the infinite case, input 0, becomes #NUM!. A negative input gives NaN, which is
-            // not infinite, so it passes through as the result.
-            if (double.IsInfinity(log))
+            // The infinite case, input 0, and the NaN case, negative input, both become #NUM!.
+            if (double.IsInfinity(log) || double.IsNaN(log))
                 return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
 
             return new CalculationValue(log);
