@@ -25,13 +25,13 @@ namespace Synetors.Calculations.Engine
 			if (n < 0 || decimalNum < 0 || number < k)
 				return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
 
-			double result1 = UltraCalcFunctionFact.Factorial(number);
-			double result2 = UltraCalcFunctionFact.Factorial(k);
 			int number3 = number - k;
-			double result3 = UltraCalcFunctionFact.Factorial(number3);
-			// Computed as n!/(k!(n-k)!) in double, e.g. 5,2 gives 120/(2*6)=10; large n overflows
-			// to infinity and the division then yields NaN or infinity instead of #NUM!.
-			double result = result1 / (result2 * result3);
+			// Computed as a running product of (n-m+i)/i for i = 1..m, where m = min(k, n-k),
+			// e.g. 5,2 gives (4/1)*(5/2)=10; this avoids forming n! so large n stays finite.
+			int m = k < number3 ? k : number3;
+			double result = 1.0;
+			for (int i = 1; i <= m; i++)
+				result = result * (number - m + i) / i;
 
 			CalculationValue resultCalc = new CalculationValue(result);
 			return resultCalc;
