@@ -67,17 +67,20 @@ namespace Synetors.Calculations.Engine
 				// Adjust the year.
 				int adjMo = month - 1;
 
-				// Integer division makes only months above 12 carry; month 0 or negative gives no
-				// offset here.
+				// Floored division makes months above 12 carry forward and month 0 or negative
+				// roll back into earlier years.
 				int yearOffset = adjMo / 12;
-				if ( yearOffset > 0 )
+				if ( adjMo % 12 < 0 )
+					yearOffset--;
+				if ( yearOffset != 0 )
 				{
 					year += yearOffset;
-					month = ( adjMo % 12 ) + 1;
+					month = adjMo - yearOffset * 12 + 1;
 				}
 
-				// Checked inside the loop because DaysInMonth throws for years past 9999.
-				if ( year >= 10000 )
+				// Checked inside the loop because DaysInMonth throws for years outside 1 to 9999;
+				// a year below 1900 may still grow as days carry, so it is checked after the loop.
+				if ( year < 1 || year >= 10000 )
 					return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
 
 				int daysInMonth = DateTime.DaysInMonth(year, month);
@@ -98,9 +101,12 @@ namespace Synetors.Calculations.Engine
 			if ( year >= 10000 )
 				return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
 
-			// Day 0 or a negative day or month reaches this constructor unchanged, so it throws
-			// rather than rolling backwards.
-			DateTime dtResult = new System.DateTime(year, month, day);
+			// Day 0 or a negative day rolls backwards from the first of the month; results before
+			// 1900 are rejected.
+			DateTime dtResult = new System.DateTime(year, month, 1);
+			if ( day < 1 && dtResult.Subtract(new DateTime(1900, 1, 1)).TotalDays < 1 - (double)day )
+				return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
+			dtResult = dtResult.AddDays((double)day - 1);
 			return new CalculationValue(dtResult);
 		}
 		#endregion //Evaluate
