@@ -46,21 +46,21 @@ namespace Synetors.Calculations.Engine
 				// Group separators go every three characters from the right, leaving the final '0'
 				// alone.
 				for ( int i = builder.Length - 4; i > 0; i -= 3 )
-					builder.Insert( i, numberStack.Culture.NumberFormat.NumberGroupSeparator );
+					builder.Insert( i, "," );
 			}
 
 			// With zero or negative decimals no decimal part is in the mask, so the number is
 			// rounded first; -2 rounds 1234 to 1200.
 			if ( 0 < decimals )
 			{
-				builder.Append( numberStack.Culture.NumberFormat.NumberDecimalSeparator );
+				builder.Append( "." );
 				for ( int i = decimals; 0 < i; i-- )
 					builder.Append( "0" );
 			}
 			else
 				num1 = UltraCalcFunctionRound.Round( num1, decimals );
 
-			string result = num1.ToString( builder.ToString() );
+			string result = num1.ToString( builder.ToString(), numberStack.Culture );
 			if ( result == null ||
 				result.Length == 0 )
 				result = "0";
