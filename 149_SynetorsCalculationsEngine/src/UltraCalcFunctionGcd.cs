@@ -12,8 +12,10 @@ namespace Synetors.Calculations.Engine
 			// Range arguments are flattened into one array, as every parameter may be enumerable.
 			CalculationValue[] arguments = this.GetArguments(numberStack, argumentCount, true);
 
-			// Only the first argument is read without an error check, so an error there is
-			// converted through ToInt rather than passed on.
+			// The first argument is checked for an error, which is passed on, before it is
+			// converted through ToInt.
+			if (arguments[0].IsError)
+				return new CalculationValue(arguments[0].ToErrorValue());
 			int num1 = arguments[0].ToInt();
 			if (num1 < 0)
 				return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
