@@ -11,8 +11,9 @@ namespace Synetors.Calculations.Engine
 		{
 			CalculationValue[] arguments = this.GetArguments(numberStack, argumentCount, true);
 
-			// Values are converted by ToInt and negatives give #NUM!; the first argument is not
-			// checked for an error value.
+			// Values are converted by ToInt and negatives give #NUM!; error values are passed on.
+			if (arguments[0].IsError)
+				return new CalculationValue(arguments[0].ToErrorValue());
 			int num1 = arguments[0].ToInt();
 			if (num1 < 0)
 				return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
@@ -55,9 +56,9 @@ namespace Synetors.Calculations.Engine
 			// Without this the GCD of 0 and 0 is 0 and the division below would throw.
 			if (num1 == 0 && num2 == 0)
 				return 0;
-			// The product is formed in int before dividing, so large operands can overflow before
-			// the division, e.g. 4,6 gives 24/2=12.
-			return (num1 * num2) / UltraCalcFunctionGcd.GCD(num1, num2);
+			// One operand is divided by the GCD before multiplying, and a result beyond the int
+			// range raises an overflow, which gives #NUM!, e.g. 4,6 gives 4/2*6=12.
+			return checked((num1 / UltraCalcFunctionGcd.GCD(num1, num2)) * num2);
 		}
 		#endregion
 	}
