@@ -55,9 +55,12 @@ namespace Synetors.Calculations.Engine
 			if (n < 0 || 3999 < n)
 				return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Value));
 
+			// A form outside 0 to 4 would make GetRomanNumeral throw an ArgumentException, so it
+			// becomes a #VALUE! error here instead.
+			if (form < 0 || 4 < form)
+				return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Value));
+
 			var num = new RomanNumeral(n);
-			// A form outside 0 to 4 makes GetRomanNumeral throw an ArgumentException instead of
-			// returning an error value.
 			return new CalculationValue(num.ToString(form));
 		}
 
