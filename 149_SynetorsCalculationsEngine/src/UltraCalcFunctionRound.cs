@@ -110,12 +110,12 @@ namespace Synetors.Calculations.Engine
             }
 
             // we should be able to use the built-in round for power =< 15
-            if (power <= 15)
+            if (power >= 0 && power <= 15)
                 return Math.Round(number, power);
             else
             {
-                // For more than 15 digits, the number is scaled up, rounded to its display value,
-                // rounded to a whole number and scaled back down. Math.Round's default midpoint
+                // For a negative digit count or more than 15 digits, the number is scaled by the power
+                // of ten, rounded to its display value, rounded to a whole number and scaled back. Math.Round's default midpoint
                 // handling applies at that step.
                 double powerDivisor = Math.Pow(10, power);
 
