@@ -25,7 +25,9 @@ namespace Synetors.Calculations.Engine
 		{
 			// Pops run in reverse argument order: life, then salvage, then cost. Only a zero life
 			// is an error; a negative life gives a negative depreciation instead.
-			int life = numberStack.Pop().ToInt32();
+			double life;
+			if ( false == numberStack.Pop().ToDouble(out life) )
+				return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
 
 			// A zero life returns the divide error rather than letting the division produce
 			// infinity.
