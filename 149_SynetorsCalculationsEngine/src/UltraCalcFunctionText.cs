@@ -138,7 +138,7 @@ namespace Synetors.Calculations.Engine
 			}
 
 			// "6:30 PM" gives 18/24 + 30/1440 = 0.7708.
-			return hours / 24.0 + (minutes / (24.0 * 60.0)) + (seconds / (24.0 * 60.0 * 60.0)) + (milliseconds / (24.0 * 60.0 * 60.0 * 1000));
+			return hours / 24.0 + (minutes / (24.0 * 60.0)) + (seconds / (24.0 * 60.0 * 60.0)) + (milliseconds / (24.0 * 60.0 * 60.0 * 10000));
 		}
 
 		#endregion //ParseTime 
