@@ -697,6 +697,12 @@ namespace Synetors.Controls.Layouts
                                     // ends of the list.
                                     prevScrollPosition = rowCol.LastScrollPositionGenerated;
                                 }
+                                else if (scrollOffset != this._scrollLogicalOffset)
+                                {
+                                    // When walking forwards, the next step starts after the last
+                                    // item of the generated row or column.
+                                    prevScrollPosition = rowCol.LastScrollPositionGenerated;
+                                }
 
                                 // If the position did not move, it is forced one step in the walk
                                 // direction. Without this, the same row or column would be
@@ -979,7 +985,7 @@ namespace Synetors.Controls.Layouts
 
                 manager = this.GridBagLayoutMinimized;
                 rcSlot = manager.LayoutItems.IndexOf(li);
-                if (rcSlot < 1)
+                if (rcSlot < 0)
                 {
                     return -1;
                 }
