@@ -65,8 +65,8 @@ namespace BRASATEC.Analysis.ACBC
             if (uiLength == 0 || ((uiRespondentDataOffset < uiLength) && (uiRespondentDataOffset > uiProjectDataOffset)))
                 uiLength = uiRespondentDataOffset;
             // In the extended format the respondent offset table may also sit between sections.
-            // The comparison against the project offset is kept exactly as the format expects.
-            if (uiDataFileVersion >= FileVersionExtended && ((uiRespOffsetOffset < uiLength) && (uiRespOffsetOffset < uiProjectDataOffset)))
+            // The table only bounds the section when it starts after the project offset.
+            if (uiDataFileVersion >= FileVersionExtended && ((uiRespOffsetOffset < uiLength) && (uiRespOffsetOffset > uiProjectDataOffset)))
                 uiLength = uiRespOffsetOffset;
 
             // The length becomes relative to the project offset. An end offset smaller than the
