@@ -122,9 +122,10 @@ namespace BRASATEC.Analysis.ACBC
 
 			try
 			{
-                // One respondent with a screener task turns the flag on for the whole file;
-                // EndBuild writes the final value into the byte reserved in PROJDATA.
-                if (resp.Tasks.Any(t => t.Type == TaskType.Screener)) bScreenerParameter = true;
+                // A screener task in the first respondent written turns the flag on for the whole file
+                // (while it is off, screener tasks are not coded); EndBuild writes the final value
+                // into the byte reserved in PROJDATA.
+                if (iRespondentsWritten == 0 && resp.Tasks.Any(t => t.Type == TaskType.Screener)) bScreenerParameter = true;
 
 				// The RESPDATA header is written lazily on the first respondent only. Its length
 				// and count slots stay zero until EndBuild fills them in.
@@ -139,8 +140,8 @@ namespace BRASATEC.Analysis.ACBC
 					lstRespondentIDs.Clear();
 				}
 
-				// The shared bScreenerParameter is passed in, so a respondent built before the
-				// first screener task was seen is coded with the flag still false.
+				// The shared bScreenerParameter is passed in, so every written respondent is
+				// coded with the same flag value.
 				buildresp = resp.ToBuildResp(AttributeModel, lstOmissions, enumCoding, iSummedAttribute,
 					lstBYOExcludedAtts, dBYOLevelTaskWeight, bScreenerParameter, enumEngine, ref strResults);
 
