@@ -280,7 +280,7 @@ namespace BRASATEC.Analysis.ACBC
 		/// <summary>
 		/// Returns levelcount - 1 segment terms. The first term is the value capped at the second
 		/// knot. Each later term is how far the value goes past its own knot, capped at the next
-		/// knot. Terms beyond the segment that holds the value stay 0.
+		/// knot except in the last segment. Terms beyond the segment that holds the value stay 0.
 		/// </summary>
 		private static IEnumerable<double> CodePiecewiseTerms(int att, double value)
 		{
@@ -310,7 +310,7 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					break;
 				}
-				array2[i] = Math.Min(num, array[i + 1]);
+				array2[i] = (i == num2 - 1) ? num : Math.Min(num, array[i + 1]);
 				if (i > 0)
 				{
 					array2[i] -= array[i];
@@ -392,7 +392,7 @@ namespace BRASATEC.Analysis.ACBC
 							// With log-linear or piecewise coding of the summed attribute, a total
 							// below its first level cannot be coded, so the base is raised until
 							// the cheapest level reaches that first level.
-							if (num3 + num4 < AttributeModel.GetAttributeLevelValue(iSummedAttribute, 0, false))
+							if (num2 + num4 < AttributeModel.GetAttributeLevelValue(iSummedAttribute, 0, false))
 							{
 								num2 += AttributeModel.GetAttributeLevelValue(iSummedAttribute, 0, false) - (num2 + num4);
 							}
@@ -514,7 +514,7 @@ namespace BRASATEC.Analysis.ACBC
 					if (i == att)
 					{
 						// A 0-based level is passed here; CodeLinearLevel and CodeLogLinearLevel
-						// below treat their argument as 1-based.
+						// below take it as 1-based, so 1 is added for them.
 						list.AddRange(from v in VariableCoder.Code(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(i), Convert.ToInt32(level + 0.1))
 						select (double)v);
 					}
@@ -530,7 +530,7 @@ namespace BRASATEC.Analysis.ACBC
 				case AttributeCodingMethod.Linear:
 					if (i == att)
 					{
-						list.Add(BuildExtensions.CodeLinearLevel(i, level));
+						list.Add(BuildExtensions.CodeLinearLevel(i, level + 1.0));
 					}
 					else
 					{
@@ -552,7 +552,7 @@ namespace BRASATEC.Analysis.ACBC
 				case AttributeCodingMethod.LogLinear:
 					if (i == att)
 					{
-						list.Add(BuildExtensions.CodeLogLinearLevel(i, level));
+						list.Add(BuildExtensions.CodeLogLinearLevel(i, level + 1.0));
 					}
 					else
 					{
@@ -635,7 +635,7 @@ namespace BRASATEC.Analysis.ACBC
 					{
 						array = new double[]
 						{
-							BuildExtensions.CodeLinearLevel(num4, level)
+							BuildExtensions.CodeLinearLevel(num4, level + 1.0)
 						};
 					}
 					else
@@ -667,7 +667,7 @@ namespace BRASATEC.Analysis.ACBC
 					{
 						array = new double[]
 						{
-							BuildExtensions.CodeLogLinearLevel(num4, level)
+							BuildExtensions.CodeLogLinearLevel(num4, level + 1.0)
 						};
 					}
 					else
@@ -715,7 +715,7 @@ namespace BRASATEC.Analysis.ACBC
 					{
 						array2 = new double[]
 						{
-							BuildExtensions.CodeLinearLevel(num5, level)
+							BuildExtensions.CodeLinearLevel(num5, level + 1.0)
 						};
 					}
 					else
@@ -747,7 +747,7 @@ namespace BRASATEC.Analysis.ACBC
 					{
 						array2 = new double[]
 						{
-							BuildExtensions.CodeLogLinearLevel(num5, level)
+							BuildExtensions.CodeLogLinearLevel(num5, level + 1.0)
 						};
 					}
 					else
