@@ -29,6 +29,8 @@ namespace BRASATEC.Analysis.ACBC
             if (utils == null)
             {
                 RunScenario(progress);
+                if (double.IsNaN(dBaselineLogLikelihood))
+                    return;
                 for (int att1 = 0; att1 < model.AttributeCount - 1; att1++)
                 {
                     for (int att2 = att1 + 1; att2 < model.AttributeCount; att2++)
@@ -74,12 +76,14 @@ namespace BRASATEC.Analysis.ACBC
                 else
                 {
                     var label = "Main Effects";
+                    dBaselineLogLikelihood = double.NaN;
                     progress.AddReport(label, provider.NumVariables, double.Epsilon, double.Epsilon, double.Epsilon, double.Epsilon, reportgrid);
                 }
 
                 // Cancellation is checked in both loop conditions, so a cancel stops the search
-                // before the next pair is fitted. The lists are still disposed afterwards.
-                for (int att1 = 0; att1 < model.AttributeCount - 1 && !progress.CheckForCancel(); att1++)
+                // before the next pair is fitted. A failed baseline fits no pair. The lists are
+                // still disposed afterwards.
+                for (int att1 = 0; att1 < model.AttributeCount - 1 && !double.IsNaN(dBaselineLogLikelihood) && !progress.CheckForCancel(); att1++)
                 {
                     for (int att2 = att1 + 1; att2 < model.AttributeCount && !progress.CheckForCancel(); att2++)
                     {
@@ -272,8 +276,8 @@ namespace BRASATEC.Analysis.ACBC
                     var label = "Main Effects";
                     if (isbaseline)
                     {
-                        dBaselineLogLikelihood = parameters["LogLikelihood"];
-                        dBaselinePctCert = parameters["PctCert"];
+                        dBaselineLogLikelihood = double.NaN;
+                        dBaselinePctCert = double.NaN;
                     }
                     else
                     {
