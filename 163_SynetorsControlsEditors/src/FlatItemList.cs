@@ -537,8 +537,16 @@ namespace Synetors.Controls.Editors
 		{
 			if ( propertyItem.IsExpandableResolved && propertyItem.IsExpanded && propertyItem.HasChildren )
 			{
+				var propertyGrid = this.PropertyGrid;
+				var panel = propertyGrid.ItemLayoutPanel;
+				var estimatedHeight = null != panel
+										? panel.EstimatedItemHeight
+										: 30.0;
+
 				foreach ( var childPropertyItem in propertyItem.Children )
 				{
+					this.InitializePropertyItem( childPropertyItem, estimatedHeight, propertyItem.NestingLevel + 1, propertyGrid );
+
 					this.Add( childPropertyItem );
 
 					// Recursion alert.
