@@ -618,22 +618,7 @@ namespace Synetors.Controls.Editors.Primitives
 					d.SetCMYKValuesToCurrentColor();
 					d.SetHSLValuesToCurrentColor();
 					d.SetRGBValuesToCurrentColor();
-					// While the UI is being loaded from the brush, nothing is written back to the
-					// brush. Writing back at that point would replace the brush being read.
-					if (!d._isUpdatingUIFromBrush)
-					{
-						if (d.IsGradientBrush)
-							d.UpdateActiveGradientStopFromCurrentColor();
-						else
-							d.UpdateBrushFromUI();
-
-						// The colour is remembered only when solid mode is active. Switching back
-						// from None or a gradient can then restore it through LastSolidColor.
-						if (d.IsSolidColorBrush && !d.IsGradientBrush)
-						{
-							d._lastSolidColor = (Color)e.NewValue;
-						}
-					}
+					d.UpdateBrushFromCurrentColor();
 				}
 				finally	
 				{ 
@@ -1227,6 +1212,7 @@ namespace Synetors.Controls.Editors.Primitives
 					this.CurrentColor = cmykColor.ToColor();
 					this.UpdateColorSelectionAreas();
 					this.UpdateColorFormat(ColorFormat.CMYK);
+					this.UpdateBrushFromCurrentColor();
 				}
 				finally
 				{ 
@@ -1255,6 +1241,7 @@ namespace Synetors.Controls.Editors.Primitives
 					this.CurrentColor = hslColor.ToColor();
 					this.UpdateColorSelectionAreas();
 					this.UpdateColorFormat(ColorFormat.HSL);
+					this.UpdateBrushFromCurrentColor();
 				}
 				finally
 				{ 
@@ -1263,6 +1250,27 @@ namespace Synetors.Controls.Editors.Primitives
 			}
 		}
 		#endregion //ProcessHSLValueChanged
+
+		#region UpdateBrushFromCurrentColor
+
+		private void UpdateBrushFromCurrentColor()
+		{
+			// While the UI is being loaded from the brush, nothing is written back to the
+			// brush. Writing back at that point would replace the brush being read.
+			if (this._isUpdatingUIFromBrush)
+				return;
+
+			if (this.IsGradientBrush)
+				this.UpdateActiveGradientStopFromCurrentColor();
+			else
+				this.UpdateBrushFromUI();
+
+			// The colour is remembered only when solid mode is active. Switching back
+			// from None or a gradient can then restore it through LastSolidColor.
+			if (this.IsSolidColorBrush && !this.IsGradientBrush)
+				this._lastSolidColor = this.CurrentColor;
+		}
+		#endregion //UpdateBrushFromCurrentColor
 
 		#region ProcessRGBValueChanged
 
@@ -1933,8 +1941,8 @@ namespace Synetors.Controls.Editors.Primitives
 				{
 					Color color = Colors.Black;
 
-					if (this.SelectedBrush != null)
-						color = (this.SelectedBrush as SolidColorBrush).Color;
+					if (this.SelectedBrush is SolidColorBrush)
+						color = ((SolidColorBrush)this.SelectedBrush).Color;
 					else
 						color = Colors.Transparent;
 
@@ -2000,13 +2008,13 @@ namespace Synetors.Controls.Editors.Primitives
 		}
 
 		/// <summary>
-		/// Any key released on the slider removes the active stop, provided more than two stops
-		/// remain. At least two stops are always kept.
+		/// Releasing the Delete key on the slider removes the active stop, provided more than two
+		/// stops remain. At least two stops are always kept.
 		/// </summary>
 		void GradientStopsSlider_KeyUp(object sender, KeyEventArgs e)
 		{
 			var slider = sender as XamNumericRangeSlider;
-			if (slider != null && slider.Thumbs.Count > 2 && slider.ActiveThumb != null)
+			if (e.Key == Key.Delete && slider != null && slider.Thumbs.Count > 2 && slider.ActiveThumb != null)
 			{
 				int activeIndex = slider.Thumbs.IndexOf(slider.ActiveThumb);
 				slider.Thumbs.Remove(slider.ActiveThumb);
