@@ -98,7 +98,7 @@ namespace Synetors.Controls.Editors.Primitives
 				return null;
 
 			// Linear scan by reference; returns null for an item with no element in the last pass.
-			return _elementsInMostRecentLayout.FirstOrDefault(x => x.Key == item).Value;
+			return _elementsInMostRecentLayout == null ? null : _elementsInMostRecentLayout.FirstOrDefault(x => x.Key == item).Value;
 		}
 
 		internal void EndLayout(Action<PropertyGridItem> elementDiscardedCallback)
