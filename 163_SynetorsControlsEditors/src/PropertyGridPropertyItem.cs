@@ -805,10 +805,10 @@ namespace Synetors.Controls.Editors
 				// that are not seen.
 				if (!_areStandardValuesSupported.HasValue)
 				{
-					if (_typeConverter == null)
+					if (this.Converter == null)
 						_areStandardValuesSupported = false;
 					else
-						_areStandardValuesSupported = _typeConverter.GetStandardValuesSupported(TypeDescriptorContext);
+						_areStandardValuesSupported = this.Converter.GetStandardValuesSupported(TypeDescriptorContext);
 				}
 				return _areStandardValuesSupported.Value;
 			}
@@ -2363,7 +2363,7 @@ namespace Synetors.Controls.Editors
 			} // foreach
 
 
-			if ( this.IsMergeParent )
+			if ( this.IsMergeParent && null != this._bindingAdapter )
 				this._bindingAdapter.PushValueToEditor(this.GetPropertyValue(), false);
 		}
 		#endregion // ResetPropertyValueSafe
@@ -3227,6 +3227,9 @@ namespace Synetors.Controls.Editors
 				var propertyItem = _propertyItem;
 				if (e.PropertyName == propertyItem.PropertyName)
 				{
+					propertyItem.SetValueInternal(propertyItem.GetPropertyValue());
+					propertyItem.OnPropertyValueChanged();
+
 					if (propertyItem.IsExpandableResolved)
 					{
 						//reset the IsExpanded so that the display name and value are updated
