@@ -1056,10 +1056,11 @@ namespace Synetors.Controls.Editors
             {
                 // An empty array is treated like null. Otherwise SelectedObject mirrors the first
                 // element, and the remaining elements are visible only through SelectedObjects.
-                if (e.NewValue == null || (e.NewValue as object[]).Length < 1)
+                object[] newObjects = pg.SelectedObjects;
+                if (newObjects == null || newObjects.Length < 1)
                     pg.SelectedObject = null;
                 else
-                    pg.SelectedObject = (e.NewValue as object[])[0];
+                    pg.SelectedObject = newObjects[0];
             }
             finally
             {
@@ -1079,7 +1080,13 @@ namespace Synetors.Controls.Editors
         [EditorBrowsable(EditorBrowsableState.Never)]
         public object[] SelectedObjects
         {
-            get { return this.GetValue(XamPropertyGrid.SelectedObjectsProperty) as object[]; }
+            get
+            {
+                // Other enumerables are read as an array of their items; the value itself, which
+                // may come from a binding, stays as it was set.
+                IEnumerable value = (IEnumerable)this.GetValue(XamPropertyGrid.SelectedObjectsProperty);
+                return value as object[] ?? (value == null ? null : value.Cast<object>().ToArray());
+            }
             set { this.SetValue(XamPropertyGrid.SelectedObjectsProperty, value); }
         }
         #endregion // SelectedObjects
