@@ -293,7 +293,7 @@ namespace Synetors.Controls.Grids.Core
 				return true;
 
 			int startColumn = 0;
-			int endColumn = ws.Columns.MaxCount;
+			int endColumn = ws.Columns.MaxCount - 1;
 			LockedEditRangeInfoForWorksheet wsRangeInfo = (lockedRangeInfo != null) ? lockedRangeInfo.GetWorksheetInfo(ws) : null;
 
 			foreach (Range<int> range in selection.SelectedRows)
@@ -363,6 +363,7 @@ namespace Synetors.Controls.Grids.Core
 						lockedRangeInfoForCellRange.AddUnallocatedRowBlock(nextStartRow, rowIndex - 1);
 
 					allRowsNotPresent = true;
+					nextStartRow = rowIndex + 1;
 				}
 				else
 				{
