@@ -158,7 +158,7 @@ namespace Synetors.Controls.Grids.Core
 							var measureContext = new CellSizeMeasurementContext(worksheet.Workbook, provider);
 							var maxRange = _maxRangeAddress;
 							var usedRange = worksheet.GetUsedRange(maxRange.FirstRow, maxRange.LastRow, (short)maxRange.FirstColumn, (short)maxRange.LastColumn);
-							for (int i = usedRange.FirstColumnIndex; i < usedRange.LastColumnIndex; i++)
+							for (int i = usedRange.FirstColumnIndex; i <= usedRange.LastColumnIndex; i++)
 							{
 								var column = columns[i];
 								// When auto-fit yields no width, the current width is kept.
