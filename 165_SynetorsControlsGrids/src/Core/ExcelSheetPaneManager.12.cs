@@ -272,17 +272,18 @@ namespace Synetors.Controls.Grids.Core
                             if (spreadsheetCellValueInfo != null)
                             {
                                 WorksheetHyperlink mergedCellHyperlink = hyperlinkArray[i, j];
-                                cellBlock = spreadsheetCellValueInfo.RowWithValue.TryGetCellBlock(actualColIndex);
-                                if (cellBlock != null && cellBlock.DoesCellHaveValue(actualColIndex, out dataType, out value) && cellBlock.DoesCellUseCalculations(dataType, value))
+                                short valueColIndex = spreadsheetCellValueInfo.ColumnIndexForValue;
+                                cellBlock = spreadsheetCellValueInfo.RowWithValue.TryGetCellBlock(valueColIndex);
+                                if (cellBlock != null && cellBlock.DoesCellHaveValue(valueColIndex, out dataType, out value) && cellBlock.DoesCellUseCalculations(dataType, value))
                                 {
                                     // The calculated cell is recorded at the merged area's start
                                     // row, not at the current slot's row.
-                                    _cellsInViewWithCalculations.Add(new SpreadsheetCell(spreadsheetCellValueInfo.StartRowIndex, actualColIndex));
+                                    _cellsInViewWithCalculations.Add(new SpreadsheetCell(spreadsheetCellValueInfo.StartRowIndex, valueColIndex));
 
                                     // determine if the cell has a hyperlink
                                     if (mergedCellHyperlink == null)
                                     {
-                                        mergedCellHyperlink = spreadsheetCellValueInfo.RowWithValue.GetCellFormulaHyperlink(actualColIndex);
+                                        mergedCellHyperlink = spreadsheetCellValueInfo.RowWithValue.GetCellFormulaHyperlink(valueColIndex);
                                     }
                                 }
 
