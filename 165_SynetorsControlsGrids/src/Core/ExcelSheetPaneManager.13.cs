@@ -655,7 +655,7 @@ namespace Synetors.Controls.Grids.Core
                 }
                 else
                 {
-                    data.Rotation = 0;
+                    fmt.SetRotation(0, true, options);
                     indent = 0;
                 }
 
