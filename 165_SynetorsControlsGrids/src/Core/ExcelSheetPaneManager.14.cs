@@ -112,6 +112,10 @@ namespace Synetors.Controls.Grids.Core {
                                 && ((this._borders & Synetors.Controls.Grids.Core.SpreadsheetCellRangeBorders.RightBorder) == Synetors.Controls.Grids.Core.SpreadsheetCellRangeBorders.RightBorder))) {
                         this.SetRight(mergedCell.CellFormat);
                     }
+                    else if (((mergedCell.LastColumn != selectionRange.LastColumnIndex) 
+                                && ((this._borders & Synetors.Controls.Grids.Core.SpreadsheetCellRangeBorders.InsideVertical) == Synetors.Controls.Grids.Core.SpreadsheetCellRangeBorders.InsideVertical))) {
+                        this.SetRight(mergedCell.CellFormat);
+                    }
                 }
             }
         }
@@ -261,11 +265,12 @@ namespace Synetors.Controls.Grids.Core {
                         }
                         // A cell is yielded only when the scan is on its row and has not passed
                         // its column. Worked case for a block B2:D3 with every cell visible: B2 is
-                        // yielded at row 2, column B. At column C the check fails, and row 3 fails
-                        // on the row test.
+                        // yielded at row 2, column B and the scan then moves past the block, and
+                        // row 3 fails on the row test.
                         if (((cell.Row == row) 
                                     && (cell.Column >= column))) {
                             yield return cell;
+                            column = cellRange.LastColumn;
                         }
                         else {
                             // Jumps to the block's last column so the loop's increment moves to
