@@ -335,8 +335,8 @@ namespace Synetors.Controls.Grids.Core
 					int? lastRow = null;
 
 					if (firstRow.Value + 1 > range.LastRow)
-						break;
-
+						lastRow = firstRow;
+					else
 					foreach (var wsRow in rowsCollection.GetItemsInRange(firstRow.Value + 1, range.LastRow))
 					{
 						if (wsRow.Hidden)
@@ -385,7 +385,7 @@ namespace Synetors.Controls.Grids.Core
 
 					// When rows are visible by default, lastRow + 1 is the hidden row that ended
 					// the run, so the search for the next visible row starts after it.
-					firstRow = GetFirstVisibleRow(lastRow.Value + 2, range.LastRow, _worksheet);
+					firstRow = GetFirstVisibleRow(lastRow.Value + (defaultRowHidden ? 1 : 2), range.LastRow, _worksheet);
 				}
 			}
 
