@@ -69,8 +69,8 @@ namespace Synetors.Controls.Grids.Core
 
 		private void EnforceUnlockedCellSelectionMode()
 		{
-			// Only acts when the pending action is to select an unlocked cell. A move Right with
-			// unlocked-only off still sends the active cell away from its position.
+			// Only acts when the pending action is to select an unlocked cell. A move Right that
+			// does not extend the selection (as Enter does in this mode) sends the active cell on.
 			if (this.GetUnlockedCellSelectionModePendingAction() == ChangeActions.SelectUnlockedCell)
 			{
 				// We cannot assume we have an active pane here.
@@ -465,7 +465,7 @@ namespace Synetors.Controls.Grids.Core
                                     curRow = nextCell.Value.Row;
                                     curCol = nextCell.Value.Column;
                                 }
-                                while (curCellHasValue == false || startingTable == null);
+                                while (curCellHasValue || startingTable != null);
 
                                 // return the last available cell
                                 nextCell = new SpreadsheetCell(curRow, curCol);
