@@ -529,9 +529,11 @@ namespace Synetors.Controls.Grids.Core
 			{
 				_visualContainer = new VisualContainer();
 				_visualContainer.RenderTransform = this.Control.ZoomTransform;
-				this.Panel.Children.Add(_visualContainer);
 				_visualContainer.Clip = _clipGeometry = new RectangleGeometry();
 			}
+
+			if (!this.Panel.Children.Contains(_visualContainer))
+				this.Panel.Children.Add(_visualContainer);
 
 			Size measuredSize = base.MeasureOverride(availableSize);
 			double zoomLevel = this.Control.ZoomLevel;
