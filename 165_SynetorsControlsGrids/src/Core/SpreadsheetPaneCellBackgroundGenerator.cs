@@ -147,11 +147,12 @@ namespace Synetors.Controls.Grids.Core
 						// to the right or bottom that needs to overlap this one.
 						if (cell == null || !cell.IsMergedCell)
 						{
-							// Shrinking is skipped when the neighbour slot is at maxRow - 1 or
-							// maxColumn - 1, so the last cells are not pulled in.
-							if (i != maxRow - 1 && cellFillArray[i + 1, j].Background != null)
+							// Shrinking is skipped in the last row or column, whose neighbour
+							// slot lies past the view and is not drawn, so the last cells are
+							// not pulled in.
+							if (i != maxRow && cellFillArray[i + 1, j].Background != null)
 								bottom -= lineDevicePixels;
-							if (j != maxColumn - 1 && cellFillArray[i, j + 1].Background != null)
+							if (j != maxColumn && cellFillArray[i, j + 1].Background != null)
 								right -= lineDevicePixels;
 						}
 
