@@ -71,8 +71,8 @@ namespace Synetors.Controls.Grids.Core
 
             Spreadsheet spreadsheet = this.Control;
             bool inEditMode = null != spreadsheet && spreadsheet.IsInEditMode;
-            // This dereferences the control without the null check used for edit mode.
-            bool resizingAllowed = spreadsheet.CanResizeHeader( isRowSR );
+            // Without a control, resizing is treated as disallowed.
+            bool resizingAllowed = null != spreadsheet && spreadsheet.CanResizeHeader( isRowSR );
 
             SpreadsheetHeaderResizeOperation unhideOperation = _unhideOperation;
             SpreadsheetHeaderResizeOperation resizeOperation = _resizeOperation;
