@@ -46,7 +46,10 @@ namespace Synetors.Controls.Primitives
 		protected sealed override void OnUnloaded()
 		{
 			if (_renderer != null)
+			{
 				((IRenderer)_renderer).OnUnloaded();
+				_renderer = null;
+			}
 
 			this.OnUnloadedOverride();
 		}
