@@ -19,9 +19,11 @@ namespace Synetors.Controls.Charts.AutomationPeers
         {
             Treemap = treemap;
             Treemap.LayoutTypeChanged += new System.EventHandler<LayoutTypeChangedEventArgs>(Treemap_LayoutTypeChanged);
+            this._lastView = this.CurrentView;
         }
 
         private XamTreemap _treemap;
+        private int _lastView;
         public XamTreemap Treemap
         {
             get
@@ -150,10 +152,13 @@ namespace Synetors.Controls.Charts.AutomationPeers
 
         private void RaiseLayoutTypeChangedEvent(LayoutType newLayoutType)
         {
+            int newView = ( newLayoutType == LayoutType.Squarified || this.Treemap.LayoutOrientation == Orientation.Horizontal ) ? ( int )newLayoutType : Vertical | ( int )newLayoutType;
+            int oldView = this._lastView;
+            this._lastView = newView;
             // Skips building the event when no automation client listens for property changes.
             if ( AutomationPeer.ListenerExists(AutomationEvents.PropertyChanged) )
             {
-                this.RaisePropertyChangedEvent(MultipleViewPatternIdentifiers.CurrentViewProperty, LayoutType.Squarified, newLayoutType);
+                this.RaisePropertyChangedEvent(MultipleViewPatternIdentifiers.CurrentViewProperty, oldView, newView);
             }
         }
 
