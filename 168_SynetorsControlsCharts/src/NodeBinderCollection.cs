@@ -80,11 +80,11 @@ namespace Synetors.Controls.Charts
 		#region InsertItem
 		protected override void InsertItem( int index, NodeBinder item )
 		{
-			// Treemap must be set before items are inserted, since it is read here and
-			// dereferenced below.
+			// Treemap may not be set yet when items are inserted; the Treemap setter
+			// passes it to binders added earlier.
 			item.Treemap = this.Treemap;
 			base.InsertItem( index, item );
-			if ( this.Treemap.BindersGrid != null && !this.Treemap.BindersGrid.Children.Contains( item ) )
+			if ( this.Treemap != null && this.Treemap.BindersGrid != null && !this.Treemap.BindersGrid.Children.Contains( item ) )
 			{
 				this.Treemap.BindersGrid.Children.Add( item );
 			}
