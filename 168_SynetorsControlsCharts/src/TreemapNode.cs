@@ -36,7 +36,7 @@ namespace Synetors.Controls.Charts
 		/// Identifies the <see cref="ToolTip"/> dependency property.
 		/// </summary>
 		public static readonly DependencyProperty ToolTipProperty =
-			DependencyProperty.Register("ToolTip", typeof(string), typeof(TreemapNode), 
+			DependencyProperty.Register("ToolTip", typeof(object), typeof(TreemapNode), 
 			new PropertyMetadata(null, delegate(DependencyObject sender, DependencyPropertyChangedEventArgs e)
 				{
 					// Passes the value to ToolTipService, so setting ToolTip here is what attaches
@@ -92,7 +92,7 @@ namespace Synetors.Controls.Charts
 		/// </remarks>
 		public ToolTip ToolTip
 		{
-			get { return (ToolTip)this.GetValue(ToolTipProperty); }
+			get { return this.GetValue(ToolTipProperty) as ToolTip; }
 			set { this.SetValue(ToolTipProperty, value); }
 		}
 
@@ -712,8 +712,8 @@ namespace Synetors.Controls.Charts
 			int y1 = (int)Math.Round(rect.Top);
 			// Right and bottom edges are inclusive. For example, Left 10 and Width 5 give x1=10
 			// and x2=14.
-			int x2 = (int)Math.Round(rect.Left + rect.Width - 1);
-			int y2 = (int)Math.Round(rect.Top + rect.Height - 1);
+			int x2 = Math.Min((int)Math.Round(rect.Left + rect.Width - 1), writeableBitmap.PixelWidth - 1);
+			int y2 = Math.Min((int)Math.Round(rect.Top + rect.Height - 1), writeableBitmap.PixelHeight - 1);
 
 			// The color is packed as 0xAARRGGBB. On little-endian hardware this is stored as
 			// B,G,R,A bytes, the Bgra32 layout.
