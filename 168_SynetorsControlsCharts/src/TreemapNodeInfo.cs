@@ -824,7 +824,7 @@ namespace Synetors.Controls.Charts
                     case FastItemsSourceEventAction.Remove:
                         for (int i = 0; i < e.Count; i++)
                         {
-                            RemoveNode(e.Position + i);
+                            RemoveNode(e.Position);
                         }
                         break;
                     case FastItemsSourceEventAction.Replace:
@@ -978,8 +978,7 @@ namespace Synetors.Controls.Charts
             double value = binder.RetrieveValue(item);
 
             // Zero is treated like a missing value, so the area is taken from the children.
-            if (Double.IsNaN(value) || value == 0)
-                IsAggregatedArea = true;
+            IsAggregatedArea = Double.IsNaN(value) || value == 0;
 
             return value;
         }
