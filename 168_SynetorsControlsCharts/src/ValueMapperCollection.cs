@@ -105,9 +105,8 @@ namespace Synetors.Controls.Charts
 			// it is in the collection.
 			item.Treemap = this.Treemap;
 			base.InsertItem(index, item);
-			// This reads Treemap.MappersGrid, so an item added before a treemap is assigned throws
-			// a null reference.
-			if (this.Treemap.MappersGrid != null && !this.Treemap.MappersGrid.Children.Contains(item))
+			// This reads Treemap.MappersGrid only when a treemap is assigned.
+			if (this.Treemap != null && this.Treemap.MappersGrid != null && !this.Treemap.MappersGrid.Children.Contains(item))
 			{
 				// Mappers are added to the grid as children, which places them in the visual tree;
 				// the Contains check keeps the same mapper from being added twice.
