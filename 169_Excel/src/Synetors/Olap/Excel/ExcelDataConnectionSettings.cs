@@ -90,9 +90,9 @@ namespace Synetors.Olap.Excel
             ExcelDateTimeToSystemFormats.Add("[$-409]mmm\\-yy;@", "MMM\\-yy");
             ExcelDateTimeToSystemFormats.Add("[$-409]mmmm\\-yy;@", "MMMM\\-yy");
             ExcelDateTimeToSystemFormats.Add("[$-409]mmmm\\ d\\,\\ yyyy;@", "MMMM\\ d\\,\\ yyyy");
-            // The AM/PM marker has no counterpart in the .NET string, so the hour is shown as
-            // 12-hour "h" without a designator.
-            ExcelDateTimeToSystemFormats.Add("[$-409]m/d/yy\\ h:mm\\ AM/PM;@", "M/d/yy\\ h:mm");
+            // The AM/PM marker maps to the .NET "tt" designator, so the hour is shown as
+            // 12-hour "h" with a designator.
+            ExcelDateTimeToSystemFormats.Add("[$-409]m/d/yy\\ h:mm\\ AM/PM;@", "M/d/yy\\ h:mm\\ tt");
             ExcelDateTimeToSystemFormats.Add("m/d/yy\\ h:mm;@", "M/d/yy\\ H:mm");
             ExcelDateTimeToSystemFormats.Add("[$-409]mmmmm;@", "MMMM");
             ExcelDateTimeToSystemFormats.Add("[$-409]mmmmm\\-yy;@", "MMMM\\-yy");
