@@ -55,9 +55,13 @@ namespace Synetors.ColorTuner.EventAggregator
         public void Publish<TMessage>(TMessage message)
         {
             var type = typeof(TMessage);
-            // The keys are copied without holding the lock, so a subscribe or cleanup on another
-            // thread can run during the copy.
-            var subscriptions = new List<Type>(_subscriptions.Keys);
+            // The keys are copied while holding the lock, so a subscribe or cleanup on another
+            // thread cannot run during the copy.
+            List<Type> subscriptions;
+            lock (_subscriptions)
+            {
+                subscriptions = new List<Type>(_subscriptions.Keys);
+            }
 
             if (subscriptions.Contains(type))
             {
@@ -68,7 +72,12 @@ namespace Synetors.ColorTuner.EventAggregator
                     // Subscribers are copied under the lock and invoked outside it, so a handler
                     // can subscribe or unsubscribe without deadlocking or changing the list while
                     // it is being walked.
-                    weakSubscriptions = _subscriptions[type].OfType<IWeakSubscription<TMessage>>().ToList();
+                    IList list;
+                    if (!_subscriptions.TryGetValue(type, out list))
+                    {
+                        list = new ArrayList();
+                    }
+                    weakSubscriptions = list.OfType<IWeakSubscription<TMessage>>().ToList();
                 }
 
                 foreach (var subscription in weakSubscriptions)
@@ -134,7 +143,11 @@ namespace Synetors.ColorTuner.EventAggregator
                 // removes released entries.
                 lock (_subscriptions)
                 {
-                    var list = _subscriptions[type];
+                    IList list;
+                    if (!_subscriptions.TryGetValue(type, out list))
+                    {
+                        list = new ArrayList();
+                    }
                     foreach (var item in list)
                     {
                         var subscription = item as IWeakSubscription<TMessage>;
