@@ -614,6 +614,12 @@ namespace Synetors.ColorTuner
 			// if null, create an empty one.
 			if (themePersistence == null || themePersistence.ThemeItems == null)
 			{
+				// an existing file that could not be read is left untouched rather than overwritten.
+				if (File.Exists(ResolveSavedThemesPath(item.Version)))
+				{
+					return;
+				}
+
 				themePersistence = new ThemePersistence
 				{
 					ThemeItems = new List<ThemeItem>(),
@@ -638,7 +644,10 @@ namespace Synetors.ColorTuner
 			}
 
             // ensure that this item has a unique id.
-            item.Id = themePersistence.GetUniqueId();
+            if (themePersistence.ThemeItems.Any(i => i.Id == item.Id))
+            {
+                item.Id = themePersistence.GetUniqueId();
+            }
 			themePersistence.ThemeItems.Add(item);
 
 			// Save the file.
