@@ -162,7 +162,9 @@ namespace Synetors.ColorTuner
                 this.Subtitle = String.Format("({0})", VSManager.CurrentProject.Name);
             else
                 this.Subtitle = String.Empty;
-            // Both lists are rebuilt on every refresh, so edits made on disk show up.
+            if (this.VSManager == null || this.VSManager.CurrentProject == null)
+                return;
+            // Both lists are rebuilt on every refresh while a project is current, so edits made on disk show up.
             ResolveInstalledThemes();
             ResolveSavedThemes();
         }
