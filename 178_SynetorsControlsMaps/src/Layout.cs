@@ -223,7 +223,12 @@ namespace Synetors.Controls.Maps
 					// Derender the node when its branch is completely off screen or too small to be seen.
 					//
 					if (!accRect.IntersectsWith(viewport) || RectUtil.GetArea(accRect) < 8)
+					{
 						this.NodesPanel.Derender(node);
+						// The connector is still drawn, so a line from a visible parent runs off the viewport's edge.
+						this.NodesPanel.ConnectToParent(node, context);
+						continue;
+					}
 
 				}
 
@@ -354,7 +359,12 @@ namespace Synetors.Controls.Maps
 					// Derender the node when its branch is completely off screen or too small to be seen.
 					//
 					if (!accRect.IntersectsWith(viewport) || RectUtil.GetArea(accRect) < 8)
+					{
 						this.NodesPanel.Derender(node);
+						// The connector is still drawn, so a line from a visible parent runs off the viewport's edge.
+						this.NodesPanel.ConnectToParent(node, context);
+						continue;
+					}
 
 				}
 
