@@ -1021,9 +1021,9 @@ namespace Synetors.Controls.Maps
             switch (ea.Action)
             {
                 case FastItemsSourceEventAction.PropertyChanged:
-                    // ea.Position is used directly as an index into ChildItems, with no items
-                    // source offset added.
-                    OrgChartNode node = this.ChildItems[ea.Position];
+                    // ea.Position is offset by this items source's start index to find the child
+                    // in ChildItems.
+                    OrgChartNode node = this.ChildItems[GetItemsSourceStartIndex(fis) + ea.Position];
                     OrgChartNodeLayout oldLayout = node.NodeLayout;
                     // A property change on a child's data matters only when it names one of that
                     // child's children properties. The old child collection is then torn down and
