@@ -208,7 +208,7 @@ namespace Synetors.Controls.Maps
         {
             get
             {
-                if (this.OwningNodeControl.Node == null)
+                if (this.OwningNodeControl.Node == null || this.OwningNodeControl.Node.Data == null)
                 {
                     // An unbound control reports an empty value.
                     return string.Empty;
