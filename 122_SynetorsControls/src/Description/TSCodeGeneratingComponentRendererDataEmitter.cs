@@ -135,6 +135,7 @@ namespace Synetors.Controls.Description
 
             string typeName = ToTypeName(key, false);
             string fieldInitialization = "null";
+            string fetchingFlag = ToFieldName(key) + "_isFetching";
 
             switch (location)
             {
@@ -155,24 +156,24 @@ namespace Synetors.Controls.Description
             }
 
             this.VmPropsWriter.WriteLine("private " + ToFieldName(key) + ": " + typeName + " = " + fieldInitialization + ";");
-            // Each fetched property writes its own _isFetching field; two such properties on one
-            // view model would declare the same field twice.
+            // Each fetched property writes its own fetching flag field, named from its backing
+            // field, so several such properties can share one view model.
             if(location == CodeGenerationLibraryItemContentLocation.CDNSkipHydrate || location == CodeGenerationLibraryItemContentLocation.CDN
                 || (libraryItem != null && libraryItem.IsAsync))
             {
-                this.VmPropsWriter.WriteLine("private _isFetching: boolean = false;");
+                this.VmPropsWriter.WriteLine("private " + fetchingFlag + ": boolean = false;");
             }
 
             this.VmPropsWriter.WriteLine("public get " + CodeGeneratingComponentRenderer.Camelify(key) + "(): " + typeName + " {");
             this.VmPropsWriter.IncreaseIndent();
             if(libraryItem != null && libraryItem.IsAsync)
             {
-                // The _isFetching flag stops repeated getter calls from starting a second fetch
+                // The fetching flag stops repeated getter calls from starting a second fetch
                 // while the first is still running; until it finishes the getter returns null.
-                this.VmPropsWriter.WriteLine("if (this." + ToFieldName(key) + " == null && !this._isFetching)");
+                this.VmPropsWriter.WriteLine("if (this." + ToFieldName(key) + " == null && !this." + fetchingFlag + ")");
                 this.VmPropsWriter.WriteLine("{");
                 this.VmPropsWriter.IncreaseIndent();
-                this.VmPropsWriter.WriteLine("this._isFetching = true;");
+                this.VmPropsWriter.WriteLine("this." + fetchingFlag + " = true;");
                 this.VmPropsWriter.WriteLine("( async () => { this." + ToFieldName(key) + " = await (await " + ToTypeName(key, false) + ".fetch()); " + state_update + " })();");
                 this.VmPropsWriter.DecreaseIndent();
                 this.VmPropsWriter.WriteLine("}");
@@ -181,10 +182,10 @@ namespace Synetors.Controls.Description
             {
                 if (location == CodeGenerationLibraryItemContentLocation.CDNSkipHydrate || location == CodeGenerationLibraryItemContentLocation.CDN)
                 {
-                    this.VmPropsWriter.WriteLine("if (this." + ToFieldName(key) + " == null && !this._isFetching)");
+                    this.VmPropsWriter.WriteLine("if (this." + ToFieldName(key) + " == null && !this." + fetchingFlag + ")");
                     this.VmPropsWriter.WriteLine("{");
                     this.VmPropsWriter.IncreaseIndent();
-                    this.VmPropsWriter.WriteLine("this._isFetching = true;");
+                    this.VmPropsWriter.WriteLine("this." + fetchingFlag + " = true;");
                     this.VmPropsWriter.WriteLine("( async () => {");
                     this.VmPropsWriter.WriteLine("    const url = '" + cdnPath + "';");
                     this.VmPropsWriter.WriteLine("    this." + ToFieldName(key) + " = await (await fetch(url)).json();");
@@ -484,8 +485,9 @@ namespace Synetors.Controls.Description
                     // The number uses the invariant culture, so 1.5 is always written as 1.5.
                     return ((double)jsonVal.Value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case JsonDictionaryValueType.StringValue:
-                    // Strings become template literals, so backticks in the text are escaped.
-                    return "`" + ((string)jsonVal.Value).Replace("`", "\\`") + "`";
+                    // Strings become template literals, so backslashes, backticks and dollar signs
+                    // in the text are escaped.
+                    return "`" + ((string)jsonVal.Value).Replace("\\", "\\\\").Replace("`", "\\`").Replace("$", "\\$") + "`";
                 case JsonDictionaryValueType.NullValue:
                     return "null"; 
             }
@@ -501,7 +503,7 @@ namespace Synetors.Controls.Description
                 case JsonDictionaryValueType.NumberValue:
                     return ((double)jsonVal.Value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case JsonDictionaryValueType.StringValue:
-                    return "`" + ((string)jsonVal.Value).Replace("`", "\\`") + "`";
+                    return "`" + ((string)jsonVal.Value).Replace("\\", "\\\\").Replace("`", "\\`").Replace("$", "\\$") + "`";
                 case JsonDictionaryValueType.NullValue:
                     return "null";
             }
