@@ -52,9 +52,9 @@ namespace Synetors.Controls.Description
                     getGroup(1);
                     string itemName = getGroup(2);
 
-                    // Unlike getDescription, no HasDescription check is made here, so every
-                    // findByName call becomes a field reference unless helper lookups are forced.
-                    if (!Result.GenerationOptions.ForceHelperLookups)
+                    // As with getDescription, only names the result holds a description for
+                    // become field references; other calls keep the helper lookup.
+                    if (Result.HasDescription(itemName) && !Result.GenerationOptions.ForceHelperLookups)
                     {
                         string fieldName = Result.GetDescriptionField(itemName);
                         return "this." + fieldName;
