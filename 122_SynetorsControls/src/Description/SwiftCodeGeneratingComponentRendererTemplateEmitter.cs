@@ -19,9 +19,9 @@ namespace Synetors.Controls.Description
 
         protected override string TransformTemplateCode(string key, string str)
         {
-            // Here group 1 excludes ']' where the handler pattern excludes '>', so the two
-            // emitters accept different type text.
-            CodeGeneratingRegexHelper helper = new CodeGeneratingRegexHelper("CodeGenHelper\\.getDescription\\(([^\\]]+)\\.self, \"([^\"]*)\"\\)");
+            // Group 1 stops at the comma after the type, so two calls on one line are matched
+            // one by one.
+            CodeGeneratingRegexHelper helper = new CodeGeneratingRegexHelper("CodeGenHelper\\.getDescription\\(([^,]+)\\.self, \"([^\"]*)\"\\)");
             str = helper.Execute(str, (getGroup, start, length) =>
             {
                 getGroup(1);
@@ -35,7 +35,7 @@ namespace Synetors.Controls.Description
             });
 
 
-            helper = new CodeGeneratingRegexHelper("CodeGenHelper\\.findByName\\(([^\\]]+)\\.self, \"([^\"]*)\"\\)");
+            helper = new CodeGeneratingRegexHelper("CodeGenHelper\\.findByName\\(([^,]+)\\.self, \"([^\"]*)\"\\)");
             // This uses the description field only when HasDescription is true for the name.
             str = helper.Execute(str, (getGroup, start, length) =>
             {
