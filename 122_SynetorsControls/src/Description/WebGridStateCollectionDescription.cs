@@ -74,10 +74,10 @@ namespace Synetors.Controls.Description {
         /// <summary>
         /// This field has no access modifier and so defaults to private.
         /// </summary>
-        WebGridStateDescription _state;
+        WebGridStateInfoDescription _state;
                         
         [ClientName("state")]
-        public WebGridStateDescription State {
+        public WebGridStateInfoDescription State {
             get{ 
                 return this._state;
             }
