@@ -62,7 +62,7 @@ namespace Synetors.Controls.Description
             {
                 if (i > 0)
                     str += ", ";
-                str += arr[i].ToString();
+                str += Convert.ToString(arr[i], CultureInfo.InvariantCulture);
             }
             return str + "]";
         }
