@@ -61,7 +61,7 @@ namespace Synetors.Controls.Description
             {
                 if (i > 0)
                     str += ", ";
-                str += arr[i].ToString();
+                str += Convert.ToString(arr[i], System.Globalization.CultureInfo.InvariantCulture);
             }
             return str;
         }
