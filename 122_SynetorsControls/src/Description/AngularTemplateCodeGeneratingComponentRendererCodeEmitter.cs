@@ -124,7 +124,7 @@ namespace Synetors.Controls.Description
 					{
 						str += ", ";
 					}
-					str += list[i].ToString();
+					str += Convert.ToString(list[i], System.Globalization.CultureInfo.InvariantCulture);
 				}
 				return str;
 			}
