@@ -108,7 +108,7 @@ namespace Synetors.Controls.Description
                 {
                     result += ", ";
                 }
-                result += arr[i].ToString();
+                result += Convert.ToString(arr[i], System.Globalization.CultureInfo.InvariantCulture);
             }
             return result;
         }
