@@ -52,7 +52,7 @@ namespace Synetors.Controls.Description
 				{
 					arrayItems += ", ";
 				}
-				arrayItems += valList[i].ToString();
+				arrayItems += Convert.ToString(valList[i], System.Globalization.CultureInfo.InvariantCulture);
 			}
 			return arrayItems;
 		}
