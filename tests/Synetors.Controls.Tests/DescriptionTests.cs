@@ -47,6 +47,18 @@ namespace Synetors.Controls.Tests
             Assert.Equal(json, new DescriptionSerializer().Serialize(context, back));
         }
 
+        [Fact]
+        public void S62_SeriesLayerOverlaysReadBackInAFreshContext()
+        {
+            var context = new TypeDescriptionContext(TypeDescriptionPlatform.WPF);
+            SeriesLayerDescriptionMetadata.Register(context);
+            var layer = new SeriesLayerDescription { PropertyOverlays = new[] { new SeriesLayerPropertyOverlayDescription { PropertyName = "Brush" } } };
+
+            var result = new DescriptionSerializer().Deserialize(context, new DescriptionSerializer().Serialize(context, layer));
+            Assert.Empty(result.Warnings);
+            Assert.Equal("Brush", ((SeriesLayerDescription)result.Result).PropertyOverlays[0].PropertyName);
+        }
+
         [Theory]
         [InlineData("styleKey", "hot")]
         [InlineData("properties[1].propertyName", "Foreground")]
