@@ -289,6 +289,19 @@ namespace Synetors.Controls.Tests
             Assert.False(string.IsNullOrEmpty(broken.Errors));
         }
 
+        [Theory]
+        [InlineData("Amount sub 10 add 10 eq 20", new[] { 3 })]
+        [InlineData("Amount div 10 mul 2 eq 6", new[] { 1 })]
+        [InlineData("not Region eq 'East' and Amount gt 10", new[] { 1 })]
+        [InlineData("Amount lt 3000000000", new[] { 1, 2, 3, 4, 5 })]
+        public void S57_OperatorsOfOneLevelAssociateLeftAndLiteralsKeepTheirValue(string filter, int[] expected)
+        {
+            var ds = Local(Sales(), new QueueContext());
+            ds.FilterExpressions.Add(FilterExpressionParsingHelper.GetFilterExpression(filter).Result);
+            ds.FlushAutoRefresh();
+            Assert.Equal(expected, Enumerable.Range(0, ds.ActualCount).Select(i => ((Sale)ds.GetItemAtIndex(i)).Id).ToArray());
+        }
+
         [Fact]
         public void S58_EditsAreRecordedUndoneRedoneAndCommitted()
         {
