@@ -154,6 +154,14 @@ namespace Synetors.Controls.Tests
         }
 
         [Fact]
+        public void S66_OverlapWithNoCornerInsideIsFound()
+        {
+            // A bar across a circle, and two rects crossing like a plus sign.
+            Assert.True(new CircleCollisionGeometry(0, 0, 10).CollidesWith(new CollisionRect(-20, -2, 40, 4)));
+            Assert.Equal(0.0, new Rect(0, 4, 10, 2).GetDistanceSquared(new Rect(4, 0, 2, 10)));
+        }
+
+        [Fact]
         public void S66_FontStringsRectsAndInsertionIndexes()
         {
             var culture = Thread.CurrentThread.CurrentCulture;
