@@ -79,7 +79,7 @@ namespace Synetors.Controls.Maps
                 {
                     this.TriangulationSource = TriangulationSource.LoadItf(e.Result);
                 }
-                this.OnImportCompleted(new System.ComponentModel.AsyncCompletedEventArgs(null, false, null));
+                this.OnImportCompleted(new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, null));
             });
             processor.GetBinaryReaderAsync();
         }
