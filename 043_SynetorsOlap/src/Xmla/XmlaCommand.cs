@@ -254,10 +254,12 @@ namespace Synetors.Olap.Xmla
             var mdx = GenerateCommand(query);
 
             // CancelPending is checked after the query text is built. A cancel requested before
-            // this point sends no request and raises no completed event. The flag is reset at the
-            // start of each call, so later calls on this instance run normally.
+            // this point sends no request and raises the completed event with the cancelled flag
+            // set. The flag is reset at the start of each call, so later calls on this instance
+            // run normally.
             if (CancelPending)
             {
+                this.OnExecuteCommandCompleted(new ExecuteCommandCompletedEventArgs(null, null, true, query));
                 return;
             }
 
