@@ -162,6 +162,17 @@ namespace Synetors.Controls.Tests
         }
 
         [Fact]
+        public void S66_LoneBoxFeelsNoForceFromItself()
+        {
+            var tree = new QuadTree(100, 100, 4, 4);
+            tree.Insert(new QuadTreeBoundingBox { CenterX = 30, CenterY = 40, HalfWidth = 5, HalfHeight = 5 });
+            tree.UpdateCenterOfMass();
+            var force = tree.GetForceVectorForPoint(30, 40, 0.5);
+            Assert.Equal(0.0, force.X);
+            Assert.Equal(0.0, force.Y);
+        }
+
+        [Fact]
         public void S66_FontStringsRectsAndInsertionIndexes()
         {
             var culture = Thread.CurrentThread.CurrentCulture;
