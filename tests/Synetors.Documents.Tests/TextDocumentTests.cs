@@ -87,6 +87,25 @@ namespace Synetors.Documents.Tests
         }
 
         [Fact]
+        public void S03_ReplaceAllTakesAdjacentMatches()
+        {
+            var document = Document("aa aa");
+
+            document.FindReplaceAll(new TextSearchCriteria("a"), "b");
+
+            Assert.Equal("bb bb", document.CurrentSnapshot.GetText());
+        }
+
+        [Fact]
+        public void S03_MultiLineFindWithoutAMatchFindsNothing()
+        {
+            var document = Document("a\nb");
+
+            Assert.Empty(document.FindReplace("x", new TextSearchCriteria("b\na"), 0).Results);
+            Assert.Equal("a\nb", document.CurrentSnapshot.GetText());
+        }
+
+        [Fact]
         public void S04_LexerTokenizesAndRelexesEditedText()
         {
             var document = Document("ab, c");
