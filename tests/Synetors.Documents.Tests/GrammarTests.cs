@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Synetors.Documents;
 using Synetors.Documents.Tagging;
 using Synetors.SyntaxParsing;
@@ -95,6 +96,15 @@ Term = num | ""("", Expr, "")"";
 
             Assert.False(result.Success);
             Assert.Contains(result.Errors, e => e.Reason == reason && e.Line == line && e.Column == column);
+        }
+
+        [Fact]
+        public void S05_LeadingOperatorIsReportedWithoutHanging()
+        {
+            var import = Task.Run(() => new Grammar().FromEbnf("A = , \"a\" | \"b\";\n"));
+
+            Assert.True(import.Wait(10000));
+            Assert.Contains(import.Result.Errors, e => e.Reason == EbnfParseErrorReason.MissingOperand);
         }
 
         [Fact]
