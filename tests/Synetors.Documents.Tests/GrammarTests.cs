@@ -132,6 +132,21 @@ Term = num | ""("", Expr, "")"";
         }
 
         [Fact]
+        public void S06_ReimportedGrammarCompilesAgain()
+        {
+            var grammar = Read(Calculator);
+            Assert.NotNull(grammar.LALRParseTable);
+            Assert.True(grammar.FromEbnf(Calculator.Replace("\"+\"", "\"-\"")).Success);
+
+            var document = new TextDocument();
+            document.Language = new Language(grammar);
+            document.InitializeText("1-2");
+            document.Parse();
+
+            Assert.Equal("Expr(Term(1) - Term(2) )", Shape(document.SyntaxTree.RootNode));
+        }
+
+        [Fact]
         public void S07_DocumentParsesIntoSyntaxTree()
         {
             var root = Parsed("1 + (2+3)").SyntaxTree.RootNode;
