@@ -155,8 +155,10 @@ Term = num | ""("", Expr, "")"";
             Assert.False(root.HasErrors);
         }
 
-        [Fact]
-        public void S07_ParseAsyncHandsTheTreeBackToTheCallersContext()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void S07_ParseAsyncHandsTheTreeBackToTheCallersContext(bool callerHasContext)
         {
             var document = new TextDocument();
             document.Language = new Language(Read(Calculator));
@@ -165,7 +167,7 @@ Term = num | ""("", Expr, "")"";
             document.PropertyChanged += (sender, e) => { if (e.PropertyName == "SyntaxTree") parsed.Set(); };
 
             var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            SynchronizationContext.SetSynchronizationContext(callerHasContext ? new SynchronizationContext() : null);
             try
             {
                 document.ParseAsync();
