@@ -238,14 +238,17 @@ Term = num | ""("", Expr, "")"";
             Assert.Equal(6, error.Span.Offset);
         }
 
-        [Fact]
-        public void S09_PlainTextKeepsTheLineIndent()
+        [Theory]
+        [InlineData("  abc\n", 0, 2)]
+        [InlineData("  abc\n", 1, 2)]
+        [InlineData("  abc\ndef\n", 1, 0)]
+        public void S09_PlainTextKeepsTheLineIndent(string text, int lineIndex, int expected)
         {
             var document = new TextDocument();
-            document.InitializeText("  abc\n");
+            document.InitializeText(text);
             var indent = (IIndentServiceProvider)document.Language.ServicesManager.GetService(CoreServiceTypes.IndentServiceProviderType);
 
-            Assert.Equal(2, indent.CalculateLineIndent(document, 0));
+            Assert.Equal(expected, indent.CalculateLineIndent(document, lineIndex));
         }
     }
 }
