@@ -224,8 +224,8 @@ namespace Synetors.SyntaxParsing
 					// and the missing exit is reported as a missing token.
 					if (lexer.Match(input, charPos, nl, out length))
 					{
-						if (exit.IsNewLine)
-							terminalSymbol = exit;
+						if (exit == null || exit.IsNewLine)
+							terminalSymbol = exit ?? nl;
 						else
 						{
 							terminalSymbol = nl;
