@@ -70,6 +70,25 @@ Term = num | ""("", Expr, "")"";
         }
 
         [Fact]
+        public void S04_StateWithoutExitSymbolEndsAtTheLineBreak()
+        {
+            var grammar = Read(@"?<Grammar><StartSymbol>S</StartSymbol></Grammar>?;
+?<TerminalSymbols>
+  <TerminalSymbol><Name>rest</Name><Value>[^\r\n]+</Value><Comparison>RegularExpression</Comparison></TerminalSymbol>
+</TerminalSymbols>?;
+S = { ""a"" | ""#"" | rest };
+");
+            LexerState comment = grammar.LexerStates.Add("comment");
+            comment.EnterSymbol = grammar.TerminalSymbols["#"];
+            comment.AddSymbol(grammar.TerminalSymbols["rest"]);
+            var document = new TextDocument();
+            document.Language = new Language(grammar);
+            document.InitializeText("a# b\na");
+
+            Assert.Equal(new[] { "a", "#", " b", "\n", "a", "" }, document.CurrentSnapshot.GetTokens().Select(t => t.Text));
+        }
+
+        [Fact]
         public void S05_EbnfGivesTerminalsRulesAndStartSymbol()
         {
             var grammar = Read(Calculator);
