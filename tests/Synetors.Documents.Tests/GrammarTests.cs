@@ -174,6 +174,14 @@ S = { ""a"" | ""#"" | rest };
             Assert.False(root.HasErrors);
         }
 
+        [Fact]
+        public void S07_NodeTextLeavesOutOnlyTheLeadingSpace()
+        {
+            var term = Parsed("1 + (2+3)").SyntaxTree.RootNode.ChildNodes().ElementAt(2);
+
+            Assert.Equal("(2+3)", term.GetText());
+        }
+
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
