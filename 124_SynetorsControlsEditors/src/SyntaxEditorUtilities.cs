@@ -27,10 +27,8 @@ namespace Synetors.Controls.Editors
 
         /// <summary>
         /// The regex finds the first non-whitespace character, which bounds the leading indentation
-        /// when only initial tabs are expanded. ThreadStatic means the initializer runs only on the
-        /// first thread that touches the class; on any other thread this field is null.
+        /// when only initial tabs are expanded. It is shared by all threads.
         /// </summary>
-        [ThreadStatic]
         private static Regex s_regex = Utilities.CreateRegexCompiled(@"[^\s]");
 
 		/// <summary>
