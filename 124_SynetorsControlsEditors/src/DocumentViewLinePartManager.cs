@@ -23,11 +23,6 @@ namespace Synetors.Controls.Editors
         private List<DocumentViewLinePartInfo> _partInfoList;
         private readonly char TABCHAR = '\t';
         private readonly char SPACECHAR = ' ';
-        /// <summary>
-        /// ThreadStatic only initializes the field on the thread that runs the static initializer;
-        /// on any other thread it starts null.
-        /// </summary>
-        [ThreadStatic]
         private static Regex s_firstNonSpaceRegex = SyntaxParsing.Utilities.CreateRegexCompiled(@"[^\x20]");
         private static Regex s_firstSpaceOrTabRegex = SyntaxParsing.Utilities.CreateRegexCompiled(@"[ \t]");
 
