@@ -1073,12 +1073,10 @@ namespace Synetors.Calculations.Engine
 			double pmt;
 			double pv;
 			double rate;
-			// The pops follow reverse argument order: pv, then pmt, then rate. The pmt check sits
-			// between them, so a zero payment stops before rate is read.
+			// The pops follow reverse argument order: pv, then pmt, then rate. A zero payment is
+			// rejected below only when the rate is also zero.
 			if ( ! numberStack.Pop( ).ToDouble( out pv )
 				|| ! numberStack.Pop( ).ToDouble( out pmt ) 
-				// Excel will return #NUM error if pmt=0
-				|| pmt == 0
 				|| ! numberStack.Pop( ).ToDouble( out rate ) )
 				return new CalculationValue( new CalculationErrorValue( CalculationErrorCode.Num ) );
 
