@@ -967,7 +967,9 @@ namespace Synetors.Calculations.Engine
     {
         protected override CalculationValue Evaluate(CalculationNumberStack numberStack, int argumentCount)
         {
-            int life = numberStack.Pop().ToInt32();
+            double life;
+            if ( !numberStack.Pop().ToDouble (out life) )
+                return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Num));
             // Only a zero life is rejected, so negative lives give a negative result.
             if (life == 0)
                 return new CalculationValue(new CalculationErrorValue(CalculationErrorCode.Div));
