@@ -56,6 +56,7 @@ namespace Synetors.Calculations.Tests
 		[InlineData( "PMT(0, 10, -1000, 500)", "50" )]
 		[InlineData( "ROUND(1234.5, -2)", "1200" )]
 		[InlineData( "ROUND(1250, -2, 1)", "1200" )]
+		[InlineData( "SLN(1000, 0, 0.5)", "2000" )]
 		public void S26_ZeroOrNegativeArgumentsAreEvaluated( string formula, string expected )
 		{
 			Assert.Equal( expected, Evaluate( formula ).ToString( ) );
