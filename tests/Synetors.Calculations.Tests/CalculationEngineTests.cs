@@ -57,6 +57,7 @@ namespace Synetors.Calculations.Tests
 		[InlineData( "ROUND(1234.5, -2)", "1200" )]
 		[InlineData( "ROUND(1250, -2, 1)", "1200" )]
 		[InlineData( "SLN(1000, 0, 0.5)", "2000" )]
+		[InlineData( "ROUND(NPER(0.1, 0, -100, 200), 2)", "7.27" )]
 		public void S26_ZeroOrNegativeArgumentsAreEvaluated( string formula, string expected )
 		{
 			Assert.Equal( expected, Evaluate( formula ).ToString( ) );
