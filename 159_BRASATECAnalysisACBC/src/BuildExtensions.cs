@@ -127,7 +127,11 @@ namespace BRASATEC.Analysis.ACBC
 					list3.AddRange(BuildExtensions.CodeBYOTasks(current, resp.IncrementalLevelValues));
 					break;
 				case TaskType.Screener:
-					list3.AddRange(BuildExtensions.CodeScreenerTasks(current));
+					// Screener tasks need the screener parameter, so without it they are left out.
+					if (bIncludeScreener)
+					{
+						list3.AddRange(BuildExtensions.CodeScreenerTasks(current));
+					}
 					break;
 				}
 			}
