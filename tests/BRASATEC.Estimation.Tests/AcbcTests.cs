@@ -124,6 +124,20 @@ namespace BRASATEC.Estimation.Tests
         }
 
         [Fact]
+        public void B43_BuildYourOwnTaskCodesLinearLevelValues()
+        {
+            var model = AttributeModel.Create(new[] { 3 }, new[] { "Size" }, new[] { AttributeCodingMethod.Linear });
+            var respondent = new Respondent { ID = "1", IncludedLevels = new[] { true, true, true } };
+            respondent.AddTask(new Task { Type = TaskType.BYO, Concepts = new double[,] { { 2 } }, Responses = new double[] { 1 } });
+            string warnings = string.Empty;
+
+            var task = respondent.ToBuildResp(model, new[] { OmittedLevelOption.NoLevelsOmitted }, VariableCodingMethod.Binary, -1, null, 1, false, EstimationMethod.HB, ref warnings).Tasks.Single();
+
+            Assert.Equal(new[] { new[] { 1.0 }, new[] { 2.0 }, new[] { 3.0 } }, task.X);
+            Assert.Equal(new[] { 0.0, 1, 0 }, task.Y);
+        }
+
+        [Fact]
         public void B44_LogitOnTheBuildFileRecoversThePartWorthOrder()
         {
             using (var folder = new TempFolder())
