@@ -103,6 +103,19 @@ namespace BRASATEC.Shared.Tests
         }
 
         [Fact]
+        public void B37_CsvSeekToBeginAndBadRowsKeepTheRecords()
+        {
+            using (var folder = new TempFolder())
+            using (var reader = new CsvFileReader(folder.File("data.csv", "id,score\n1,2\n2,a\"b\n"), true))
+            {
+                reader.ReadRecord();
+                reader.SeekToBegin();
+                Assert.Equal("2", reader.ReadRecordAsDictionary()["score"]);
+                Assert.ThrowsAny<Exception>(() => reader.ReadRecord());
+            }
+        }
+
+        [Fact]
         public void B38_CsvWriterQuotesFieldsForTheReader()
         {
             using (var folder = new TempFolder())
