@@ -157,7 +157,7 @@ namespace Synetors    {
 			return new FilterSyntaxParseResult() { Result = left.Result, CurrPosition = currPosition };
 		}
 		/// <summary>
-		/// Operators on the same level share a value. Arithmetic ranges from 90 to 130, comparisons from
+		/// Arithmetic operators on the same level share a value, 90 or 130; comparisons range from
 		/// 30 to 80, and and/or are 20 and 10. This makes arithmetic bind tighter than comparisons,
 		/// and comparisons tighter than logic.
 		/// </summary>
@@ -192,7 +192,7 @@ namespace Synetors    {
 				case FilterSyntaxTokenType.DivToken:
 					return 130;
 				case FilterSyntaxTokenType.ModToken:
-					return 110;
+					return 130;
 				case FilterSyntaxTokenType.OpenParen:
 					return 140;
 				default:
