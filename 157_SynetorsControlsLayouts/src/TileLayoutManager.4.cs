@@ -957,8 +957,7 @@ namespace Synetors.Controls.Layouts
                     manager = this.GridBagLayoutMaximized;
                     rcSlot = this.GetRowColumnSlot(isColumn, li, manager);
 
-                    // Slots below 1 are treated as not found.
-                    if (rcSlot < 1)
+                    if (rcSlot < 0)
                     {
                         return -1;
                     }
