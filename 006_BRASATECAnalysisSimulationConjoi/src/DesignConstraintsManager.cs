@@ -460,30 +460,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
                     for (var ri = 0; ri < codedOpts.RowCount(); ri++)
                     {
-                        var isAHit = true;
-                        foreach (var a in cp)
-                        {
-                            var val = codedOpts[ri][a.Attribute - 1];
-                            // Level 0 requires N/A, -1 requires any value except N/A, and
-                            // anything else must equal the coded level index.
-                            if (a.Level == 0 && val != double.Epsilon)
-                            {
-                                isAHit = false;
-                                break;
-                            }
-                            else if (a.Level == -1 && val == double.Epsilon)
-                            {
-                                isAHit = false;
-                                break;
-                            }
-                            else if (a.Level != 0 && a.Level != -1 && a.Level != val)
-                            {
-                                isAHit = false;
-                                break;
-                            }
-                        }
-
-                        if (isAHit)
+                        if (IsConceptHit(cp, codedOpts[ri]))
                         {
                             conceptRows[ci].Add(ri);
                         }
@@ -500,6 +477,33 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
             }
 
             return new DesignConstraintViolationResult(DesignConstraintViolationResultStatus.NotProhibited);
+        }
+
+        /// <summary>
+        /// True when the coded row has every attribute level of the concept.
+        /// </summary>
+        private static bool IsConceptHit(ProhibitedCombination.AttributeLevelPair[] concept, double[] codedRow)
+        {
+            foreach (var a in concept)
+            {
+                var val = codedRow[a.Attribute - 1];
+                // Level 0 requires N/A, -1 requires any value except N/A, and
+                // anything else must equal the coded level index.
+                if (a.Level == 0 && val != double.Epsilon)
+                {
+                    return false;
+                }
+                else if (a.Level == -1 && val == double.Epsilon)
+                {
+                    return false;
+                }
+                else if (a.Level != 0 && a.Level != -1 && a.Level != val)
+                {
+                    return false;
+                }
+            }
+
+            return true;
         }
 
         /// <summary>
@@ -538,26 +542,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
                     for (var ri = 0; ri < codedOpts.RowCount(); ri++)
                     {
-                        var isAHit = true;
-                        foreach (var a in cp)
-                        {
-                            var val = codedOpts[ri][a.Attribute - 1];
-                            if (a.Level == 0 && val != double.Epsilon)
-                            {
-                                isAHit = false;
-                                break;
-                            }
-                            else if (a.Level == -1 && val == double.Epsilon)
-                            {
-                                isAHit = false;
-                                break;
-                            }
-                            else if (a.Level != 0 && a.Level != -1 && a.Level != val)
-                            {
-                                isAHit = false;
-                                break;
-                            }
-                        }
+                        var isAHit = IsConceptHit(cp, codedOpts[ri]);
 
                         conceptMet[ci] |= isAHit;
 
