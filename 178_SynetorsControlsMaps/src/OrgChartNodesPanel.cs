@@ -574,7 +574,7 @@ namespace Synetors.Controls.Maps
               IsPreview = true
             };
 
-            context.ViewportRect = new Rect(scale * pane.Window.X, scale * pane.Window.Y, this.OrgChart.WindowRect.Width, this.OrgChart.WindowRect.Width);
+            context.ViewportRect = new Rect(scale * pane.Window.X, scale * pane.Window.Y, this.OrgChart.WindowRect.Width, this.OrgChart.WindowRect.Height);
             context.WindowRect = pane.Window;
             context.Scale = scale;
             context.Bitmap = new RenderTargetBitmap(pixelWidth, pixelHeight, 96, 96, PixelFormats.Default);
