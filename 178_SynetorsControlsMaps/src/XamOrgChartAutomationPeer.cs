@@ -149,6 +149,9 @@ namespace Synetors.Controls.Maps
             // The returned providers follow the order of SelectedNodes.
             foreach (OrgChartNode node in this.XamOrgChart.SelectedNodes)
             {
+                if (node.Control == null)
+                    continue;
+
                 var peer = UIElementAutomationPeer.FromElement(node.Control) ??
                            UIElementAutomationPeer.CreatePeerForElement(node.Control);
                 selectedPeers.Add(ProviderFromPeer(peer));
