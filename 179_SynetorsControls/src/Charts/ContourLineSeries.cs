@@ -383,7 +383,7 @@ namespace Synetors.Controls.Charts
 		protected override bool ValidateSeries(Rect viewportRect, Rect windowRect, SeriesView view)
 		{
 			return base.ValidateSeries(viewportRect, windowRect, view) &&
-				this.ValueResolver != null &&
+				this.ValueResolver != null && this.ValueColumn != null &&
 				this.XColumn != null && this.YColumn != null && this.TriangleVertexColumn1 != null && this.TriangleVertexColumn2 != null && this.TriangleVertexColumn3 != null &&
 				this.XColumn.Count > 0 && this.YColumn.Count > 0 && this.TriangleVertexColumn1.Count > 0 && this.TriangleVertexColumn2.Count > 0 && this.TriangleVertexColumn3.Count > 0;
 		}
