@@ -324,7 +324,7 @@ namespace Synetors.Controls.Charts
             // The buffer stores the triangle index plus one, so an unpainted 0 becomes -1 here and
             // is rejected.
             int titem = _itemIndexes[index] - 1;
-            if (titem < 0 || titem > this.TriangleVertexColumn1.Count)
+            if (titem < 0 || titem >= this.TriangleVertexColumn1.Count)
             {
                 return null;
             }
