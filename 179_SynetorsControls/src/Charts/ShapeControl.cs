@@ -48,7 +48,7 @@ namespace Synetors.Controls.Charts
 		{
 			base.OnApplyTemplate();
 			// Path stays null when the template has no part named RootElement, and MeasureOverride
-			// then reads Path.Data without a check.
+			// then skips assigning the geometry.
 			Path = GetTemplateChild(RootElementName) as System.Windows.Shapes.Path;
 			// The control starts in the Normal state without a transition, so a reapplied template
 			// never opens mid-animation.
@@ -79,7 +79,7 @@ namespace Synetors.Controls.Charts
 			// to futher morph the bounds to place it on the output rendering area,
 			// so we need to clone the bounds when that happens so
 			// they will not have cached the data.
-			if(Path.Data != Data)
+			if(Path != null && Path.Data != Data)
 			{
 				try
 				{
