@@ -366,6 +366,15 @@ namespace Synetors.Controls.Charts
                 }
             }
         }
+        private static Rect GetItemBounds(object item)
+        {
+            IEnumerable<IEnumerable<Point>> nested = item as IEnumerable<IEnumerable<Point>>;
+            if (nested != null)
+            {
+                return PointCollectionUtil.GetBounds(nested);
+            }
+            return PointCollectionUtil.GetBounds((IEnumerable<Point>)item);
+        }
         #endregion //BoundsColumn
 
         /// <summary>
@@ -763,16 +772,16 @@ namespace Synetors.Controls.Charts
                 case FastItemsSourceEventAction.Change:
                     if (propertyName == this.ShapeMemberPath)
                     {
-                        // Change, Insert and Replace cast to List<List<Point>>, so items of other
-                        // point types throw here although ResetBoundsColumn accepts them.
-                        BoundsColumn[position] = PointCollectionUtil.GetBounds((List<List<Point>>)this.ShapeColumn[position]);
+                        // Change, Insert and Replace accept the same point types as
+                        // ResetBoundsColumn.
+                        BoundsColumn[position] = GetItemBounds(this.ShapeColumn[position]);
                     }
                     break;
                 case FastItemsSourceEventAction.Insert:
                     // Inserts go in ascending order so each new bound lands at its item's index.
                     for (int i = position; i < position + count; i++)
                     {
-                        BoundsColumn.Insert(i, PointCollectionUtil.GetBounds((List<List<Point>>)this.ShapeColumn[i]));
+                        BoundsColumn.Insert(i, GetItemBounds(this.ShapeColumn[i]));
                     }
                     break;
                 case FastItemsSourceEventAction.Remove:
@@ -782,7 +791,7 @@ namespace Synetors.Controls.Charts
                 case FastItemsSourceEventAction.Replace:
                     for (int i = position; i < position + count; i++)
                     {
-                        BoundsColumn[i] = PointCollectionUtil.GetBounds((List<List<Point>>)this.ShapeColumn[i]);
+                        BoundsColumn[i] = GetItemBounds(this.ShapeColumn[i]);
                     }
                     break;
                 case FastItemsSourceEventAction.Reset:
