@@ -131,6 +131,9 @@ namespace Synetors.Controls.Charts
             // A NaN value at any vertex leaves the whole triangle unpainted.
             if (double.IsNaN(value0) || double.IsNaN(value1) || double.IsNaN(value2))
                 return;
+            // A triangle wholly above or below the bitmap covers no row of it.
+            if (botY < 0 || topY > imageHeight - 1)
+                return;
             // The cross-product sign tells which edge is on the left, so every span is drawn left
             // to right.
             bool pointsAreOrdered = (p1.X - p0.X) * (p2.Y - p0.Y) - (p2.X - p0.X) * (p1.Y - p0.Y) >= 0;
