@@ -143,6 +143,8 @@ namespace Synetors.Controls.Charts
             // circumcircle.
             if(m1 == 0 && m2 == 0)
             {
+                this.Inside = false;
+                this.Complete = false;
                 return false;
             }
 
@@ -543,8 +545,8 @@ namespace Synetors.Controls.Charts
                             s2Y = s2.Y;
                         }
 
-                        // The return value is not checked. After a collinear triangle, Complete
-                        // and Inside keep their values from the previous call.
+                        // The return value is not checked. For a collinear triangle, Complete
+                        // and Inside are both false.
                         testPoint.Test(pX, pY, s0X, s0Y, s1X, s1Y, s2X, s2Y);
                             
                         // if point is in circle
@@ -677,7 +679,17 @@ namespace Synetors.Controls.Charts
             {
                 if (this.Context.Async)
                 {
-                    Thread thread = new Thread(new ThreadStart(Step));
+                    TriangulatorContext scheduled = this.Context;
+                    Thread thread = new Thread(new ThreadStart(() =>
+                    {
+                        lock (ContextLock)
+                        {
+                            if (this.Context == scheduled)
+                            {
+                                this.Step();
+                            }
+                        }
+                    }));
                     thread.Start();
                 }
                 else
