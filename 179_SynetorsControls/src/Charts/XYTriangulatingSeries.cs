@@ -620,6 +620,7 @@ namespace Synetors.Controls.Charts
             // reset, so the next render triangulates again.
             if (TrianglesSource == null)
             {
+                this.CancelTriangulation();
                 Triangulation = null;
                 TriangleVertexColumn1 = null;
                 TriangleVertexColumn2 = null;
