@@ -228,6 +228,7 @@ namespace Synetors.Controls.Maps
 		protected internal Size Refresh(Size finalSize)
 		{
 			if (this.GeographicMap == null ||
+				this.MultiScaleImage == null ||
 				finalSize.Width < 1 ||
 				finalSize.Height < 1)
 			{
@@ -239,8 +240,8 @@ namespace Synetors.Controls.Maps
 
 			Rect effectiveViewport = this.GeographicMap.GetEffectiveViewport(rect);
 
-			// Refresh assumes OnApplyTemplate has found the MultiScaleImage. It is used here
-			// without a null check.
+			// Refresh returns early above when OnApplyTemplate has not found the MultiScaleImage,
+			// so it is set here.
 			this.MultiScaleImage.Arrange(rect);
 
 
