@@ -177,8 +177,7 @@ namespace Synetors.Controls.Maps
 		internal const string MarkerStylePropertyName = "MarkerStyle";
 
 		/// <summary>
-		/// The view binds no MarkerStyle onto the hosted series, so changing this only raises the
-		/// property-changed notice.
+		/// The view binds MarkerStyle onto the hosted series, like the other marker settings.
 		/// </summary>
 		public static readonly DependencyProperty MarkerStyleProperty =
 			DependencyProperty.Register("MarkerStyle", typeof(Style), typeof(GeographicShapeSeries), new PropertyMetadata((sender, e) =>

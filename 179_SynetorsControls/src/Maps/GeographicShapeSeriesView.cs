@@ -34,7 +34,7 @@ namespace Synetors.Controls.Maps
 			this.ShapeModel.HostedSeries.SetBinding(ShapeSeries.MarkerBrushProperty, new Binding("MarkerBrush") { Source = this.ShapeModel });
 			this.ShapeModel.HostedSeries.SetBinding(ShapeSeries.MarkerOutlineProperty, new Binding("MarkerOutline") { Source = this.ShapeModel });
 			this.ShapeModel.HostedSeries.SetBinding(ShapeSeries.MarkerTypeProperty, new Binding("MarkerType") { Source = this.ShapeModel });
-			// MarkerStyle is not bound here, so it does not reach the hosted series.
+			this.ShapeModel.HostedSeries.SetBinding(ShapeSeries.MarkerStyleProperty, new Binding("MarkerStyle") { Source = this.ShapeModel });
 			this.ShapeModel.HostedSeries.SetBinding(ShapeSeries.MarkerTemplateProperty, new Binding("MarkerTemplate") { Source = this.ShapeModel });
 			this.ShapeModel.HostedSeries.SetBinding(ShapeSeries.MarkerCollisionAvoidanceProperty, new Binding("MarkerCollisionAvoidance") { Source = this.ShapeModel });
 		}
