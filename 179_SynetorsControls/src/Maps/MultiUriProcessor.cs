@@ -42,9 +42,10 @@ namespace Synetors.Controls.Maps
             // because Dictionary keys must be unique. With an empty array, RegisterComplete is
             // never called, so Completed is never raised.
             ProgressMonitor monitor = new ProgressMonitor(this.Uris);
+            Exception error = null;
             monitor.Completed += (sender, e) =>
             {
-                this.OnGetBinaryReadersCompleted(new MultiUriProcessor.GetBinaryReadersCompletedEventArgs(readers, null, false, null));
+                this.OnGetBinaryReadersCompleted(new MultiUriProcessor.GetBinaryReadersCompletedEventArgs(readers, error, false, null));
             };
 
             foreach (Uri uri in this.Uris)
@@ -56,10 +57,11 @@ namespace Synetors.Controls.Maps
                 processor.GetBinaryReaderCompleted += (sender, e) =>
                 {
                     readers.Add(processor.Uri, e.Result);
+                    error = error ?? e.Error;
 
-                    // A failed read registers false. CheckComplete then never sees all parts true,
-                    // so the completed notice is not raised for this batch.
-                    monitor.RegisterComplete(processor.Uri, e.Error == null);
+                    // A failed read still registers as complete, so the completed notice is raised
+                    // once every part has finished, with its reader null and the first error.
+                    monitor.RegisterComplete(processor.Uri, true);
                 };
 
                 processor.GetBinaryReaderAsync();
