@@ -110,7 +110,7 @@ namespace Synetors.Controls.Maps
 			if (values != null)
 				isDoublearray = true;
 
-			for (int i = startIndex; i < count; i++)
+			for (int i = startIndex; i < startIndex + count; i++)
 			{
 				if (isDoublearray)
 					unscaledValue = values[i];
