@@ -107,7 +107,7 @@ namespace Synetors.Controls.Maps
 
 			double conversionToRadian = SphericalMercatorVerticalScaler.DegreeAsRadian;
 			double radiansValue, sine, a;
-			for (int i = startIndex; i < count; i++)
+			for (int i = startIndex; i < startIndex + count; i++)
 			{
 				if (isDoublearray)
 					unscaledValue = values[i];
