@@ -263,11 +263,11 @@ namespace Synetors.Controls.Maps
             {
                 // if the ratio is more vertical than the default, increase the width
                 var multip = projectedRatio / _defaultWorldRect_projectedHeight;
-                // multip is the required width as a fraction of 360 degrees; half of the extra
+                // multip is the factor by which the width must grow; half of the extra
                 // width is added on each side, which keeps the centre longitude fixed.
-                var diffwidth = multip - ratio;
+                var diffwidth = multip * ratio - ratio;
                 new_left -= (diffwidth / 2) * _defaultWorldRect.Width;
-                new_width = multip * _defaultWorldRect.Width;
+                new_width = multip * input.Width;
             }
             else if (projectedRatio < _defaultWorldRect_projectedHeight)
             {
