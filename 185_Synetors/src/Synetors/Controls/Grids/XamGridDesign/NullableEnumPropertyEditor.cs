@@ -121,11 +121,12 @@ namespace Synetors.Controls.Grids.XamGridDesign
         /// </summary>
         private void EditorSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            PropertyValue propertyValue = this._owner.DataContext as PropertyValue;
+            ComboBox owner = (ComboBox)sender;
+            PropertyValue propertyValue = owner.DataContext as PropertyValue;
 
             if (propertyValue != null)
             {
-                string value = (string)this._owner.SelectedItem;
+                string value = (string)owner.SelectedItem;
 
                 if (value == "(Null)")
                 {
@@ -135,7 +136,7 @@ namespace Synetors.Controls.Grids.XamGridDesign
                 {
                     // Items are exact enum names, so parsing is case-sensitive and cannot fail for
                     // listed items.
-                    propertyValue.Value = System.Enum.Parse(this._enumType, value);
+                    propertyValue.Value = System.Enum.Parse(propertyValue.ParentProperty.PropertyType.GetGenericArguments()[0], value);
                 }
             }
         }
