@@ -707,7 +707,7 @@ namespace Synetors.Windows.DataPresenter.DataSources
 			if (this.IsCollectionViewRefreshDeferred)
 				_sortDescriptionsChangedWhileDeferred = true;
 			else
-				this.RefreshPrivate();
+				this.ProcessSortDescriptionsCollectionChanged();
 		}
 		#endregion //OnSortDescriptionsCollectionChanged
 
@@ -1013,7 +1013,8 @@ namespace Synetors.Windows.DataPresenter.DataSources
             }
 
             var requestedFields = new List<String>(); //array to hold valid requested fields for paging-adapter source
-            var requestedFieldsAndTypes = this.CurrentConsumer.GetRequestedFieldNamesAndTypes();
+            var schemaConsumer = this.CurrentConsumer;
+            var requestedFieldsAndTypes = schemaConsumer != null ? schemaConsumer.GetRequestedFieldNamesAndTypes() : null;
             // A consumer field counts only when both its name and its mapped framework type match.
             // If none match, PropertiesRequested stays null.
             if (requestedFieldsAndTypes != null && requestedFieldsAndTypes.Count > 0)
@@ -1243,21 +1244,14 @@ namespace Synetors.Windows.DataPresenter.DataSources
 
 		bool ICollectionView.MoveCurrentTo(object item)
 		{
-			_currentPosition = -1;
-			if (DataItems.Contains(item))
+			int index = DataItems.IndexOf(item);
+			if (index >= 0)
 			{
-				if (CurrentChanging != null)
-					CurrentChanging(this, new CurrentChangingEventArgs());
-
-				_currentPosition = DataItems.IndexOf(item);
-
-				if (CurrentChanged != null)
-					CurrentChanged(this, EventArgs.Empty);
-
-				return true;
+				return ((ICollectionView)this).MoveCurrentToPosition(index);
 			}
 			else
 			{
+				((ICollectionView)this).MoveCurrentToPosition(-1);
 				return false;
 			}
 		}
@@ -1547,14 +1541,18 @@ namespace Synetors.Windows.DataPresenter.DataSources
             
             if (dynamicDataItem != null)
 			{
-                // Besides returning the item, each read moves the underlying visible window: from
+                // Besides returning the item, each read with a live consumer moves the underlying visible window: from
                 // the consumer's first visible index to 30 past this index, clamped to the last
                 // item. Example: index 10 with Count 1000 gives 40; index 100 with Count 110 gives
                 // 109.
-                var firstIndex = ((IAsyncPagingDataSourceConsumer)_currentConsumer.Target).GetFirstVisibleIndex();
-                var lastIndex = Math.Min(this.Count - 1, index + 30);
-                _underlyingVirtualDataSource.FirstVisibleIndexRequested = firstIndex;
-                _underlyingVirtualDataSource.LastVisibleIndexRequested = lastIndex;	
+                var consumer = this.CurrentConsumer;
+                if (consumer != null)
+                {
+                    var firstIndex = consumer.GetFirstVisibleIndex();
+                    var lastIndex = Math.Min(this.Count - 1, index + 30);
+                    _underlyingVirtualDataSource.FirstVisibleIndexRequested = firstIndex;
+                    _underlyingVirtualDataSource.LastVisibleIndexRequested = lastIndex;
+                }
 			}
 			else
 				return null;
