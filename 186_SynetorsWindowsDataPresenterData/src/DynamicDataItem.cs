@@ -30,7 +30,9 @@ namespace Synetors.Windows.DataPresenter.DataSources
 
             if (underlyingDataItem != null)
             {
-                _originalPropertyValues = UnpackAndValidateUnderlyingDataItem(underlyingDataItem).Item1;
+                var unpackedUnderlyingItem = UnpackAndValidateUnderlyingDataItem(underlyingDataItem);
+                if (unpackedUnderlyingItem != null)
+                    _originalPropertyValues = unpackedUnderlyingItem.Item1;
             }
             _modifiedPropertyValues = new Dictionary<int, object>(_context.PropertyDescriptors.Count);
         }
@@ -64,7 +66,7 @@ namespace Synetors.Windows.DataPresenter.DataSources
         }
 
         /// <summary>
-        /// Fills a placeholder once: it returns false if values already exist or none are given.
+        /// Fills a placeholder once: it returns false if values already exist or none or only some are given.
         /// The empty property name in the change event tells bindings that every property may have
         /// changed.
         /// </summary>
@@ -76,7 +78,11 @@ namespace Synetors.Windows.DataPresenter.DataSources
             if (underlyingDataItem == null)
                 return false;
 
-            _originalPropertyValues = UnpackAndValidateUnderlyingDataItem(underlyingDataItem).Item1;
+            var unpackedUnderlyingItem = UnpackAndValidateUnderlyingDataItem(underlyingDataItem);
+            if (unpackedUnderlyingItem == null)
+                return false;
+
+            _originalPropertyValues = unpackedUnderlyingItem.Item1;
             RaisePropertyChanged(string.Empty);
             return true;
         }
