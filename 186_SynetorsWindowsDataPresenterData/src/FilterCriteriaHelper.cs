@@ -198,11 +198,11 @@ namespace Synetors.Windows.DataPresenter.DataSources
                 Tuple<DateTime, DateTime> cachedStartAndEndDates = relativeDate.GetCachedStartAndEndDates();
 
                 DateTime dateRangeBegin = cachedStartAndEndDates.Item1.Date;
-                // The start is moved to midnight. The end adds 23:59:59 to the end value as it is,
-                // so it lands on the last second of that day only when the value is at midnight.
+                // The start is moved to midnight. The end is moved to midnight and then 23:59:59 is
+                // added, so it lands on the last second of that day.
                 // Example: a start at 14:00 on one day and an end at midnight two days later cover
                 // midnight of the first day through 23:59:59 of the third.
-                DateTime dateRangeEnd = cachedStartAndEndDates.Item2.AddHours(23).AddMinutes(59).AddSeconds(59);
+                DateTime dateRangeEnd = cachedStartAndEndDates.Item2.Date.AddHours(23).AddMinutes(59).AddSeconds(59);
 
                 filterExpression = CreateDateInRangeExpression(fieldName, DateTime.Now, dateRangeBegin, dateRangeEnd);
             }
