@@ -410,7 +410,7 @@ namespace Synetors.Controls.Charts
 			// Buffer entries store triangle index plus one, so subtracting one turns the empty
 			// marker 0 into -1.
 			int itemIndex = itemIndexByPoint[index] - 1;
-			if (itemIndex < 0 || itemIndex > this.TriangleVertexColumn1.Count)
+			if (itemIndex < 0 || itemIndex >= this.TriangleVertexColumn1.Count)
 				return null;
 
 			int numberOfDataItems = XSource.Length;
