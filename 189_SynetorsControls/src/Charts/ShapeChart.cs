@@ -3236,8 +3236,8 @@ namespace Synetors.Controls.Charts
 
 		/// <summary>
 		/// Both overloads do nothing without a chart, so earlier property changes are not applied
-		/// to series. Series built later take Resolution, Thickness and marker type from
-		/// InitializeSeries instead.
+		/// to series. Series built later take Resolution, Thickness, unknown value plotting and
+		/// marker type from InitializeSeries instead.
 		/// </summary>
 		void ForEachSeries(Action<Series> action)
 		{
@@ -3282,8 +3282,9 @@ namespace Synetors.Controls.Charts
 		/// <summary>
 		/// This only ever turns logarithmic on. With several data series, one that suggests a
 		/// logarithmic primary axis makes XAxis logarithmic for all of them. The primary axis maps
-		/// to XAxis and the secondary axis to YAxis. ResetChart turns both off before each rebuild,
-		/// so a setting from a previous source does not carry over.
+		/// to XAxis and the secondary axis to YAxis. ResetChart returns both to XAxisIsLogarithmic
+		/// and YAxisIsLogarithmic before each rebuild, so a setting from a previous source does not
+		/// carry over.
 		/// </summary>
 		void UpdateAxes(DataSeries ds)
 		{
@@ -3546,8 +3547,9 @@ namespace Synetors.Controls.Charts
 
 		/// <summary>
 		/// This rebuilds every series from scratch. ResetChart empties the chart first, so a null
-		/// ItemsSource leaves the chart with no series rather than the previous ones. Axes become
-		/// logarithmic again only through UpdateAxes, for data series that suggest it.
+		/// ItemsSource leaves the chart with no series rather than the previous ones. Beyond the
+		/// XAxisIsLogarithmic and YAxisIsLogarithmic settings, axes become logarithmic only through
+		/// UpdateAxes, for data series that suggest it.
 		/// </summary>
 		void RepopulateSeriesFromDataAdapter()
 		{
@@ -3643,13 +3645,12 @@ namespace Synetors.Controls.Charts
 		/// <summary>
 		/// This reads DataChart.Series directly, so it must run only after DataChart has been
 		/// checked for null. RepopulateSeriesFromDataAdapter is the only caller. Both axes go back
-		/// to linear on every rebuild. The XAxisIsLogarithmic and YAxisIsLogarithmic fields keep
-		/// their values, so they can differ from the axes afterwards.
+		/// to the XAxisIsLogarithmic and YAxisIsLogarithmic settings on every rebuild.
 		/// </summary>
 		void ResetChart()
 		{
 			// Reset axes.
-			ForEachAxis(axis => axis.IsLogarithmic = false);
+			ForEachAxis(axis => axis.IsLogarithmic = axis == XAxis ? XAxisIsLogarithmic : YAxisIsLogarithmic);
 
 			// Each old series is detached from its source and from the shared XAxis and YAxis
 			// before removal, so removed series keep no reference to the axes the next series will
@@ -3702,6 +3703,8 @@ namespace Synetors.Controls.Charts
 		{
 			series.Resolution = this.Resolution;
 			series.Thickness = this.Thickness;
+			if (series is IUnknownValuePlotting)
+				((IUnknownValuePlotting)series).UnknownValuePlotting = this.UnknownValuePlotting;
 
 			if (series is ScatterBase)
 			{
@@ -4066,8 +4069,8 @@ namespace Synetors.Controls.Charts
 						break;
 					DataChart.SubtitleHorizontalAlignment = SubtitleAlignment;
 					break;
-				// This reaches only the series present now. InitializeSeries does not copy this
-				// value, so series created by a later rebuild do not receive it from here.
+				// This reaches the series present now. InitializeSeries copies this value to
+				// series created by a later rebuild.
 				case UnknownValuePlottingPropertyName:
 					this.ForEachSeries((series) =>
 						{
