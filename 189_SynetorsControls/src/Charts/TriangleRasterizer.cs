@@ -197,6 +197,8 @@ namespace Synetors.Controls.Charts
             // the long edge height away from zero.
             if (noAffectYEnd == noAffectYStart)
                 return; // too thin? just skip the whole thing
+            if (noAffectYEnd < 0 || noAffectYStart > pixelsY - 1)
+                return; // wholly outside the bitmap's rows
             // skip triangles with missing values
             if (Double.IsNaN(value0) || Double.IsNaN(value1) || Double.IsNaN(value2))
                 return; // won't bother rasterizing one incorrectly
