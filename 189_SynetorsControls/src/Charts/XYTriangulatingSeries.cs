@@ -362,10 +362,12 @@ namespace Synetors.Controls.Charts
 				// triangles data source
 				case TrianglesSourcePropertyName:
 					// Setting TrianglesSource to null only drops the fast source. Auto
-					// triangulation can then restart on the next render, because
-					// RefreshAutoTriangulation is not called here.
+					// triangulation can then restart on the next render, because its flag and
+					// earlier result are cleared here.
 					if (TrianglesSource == null)
 					{
+						Triangulation = null;
+						AutoTriangulated = false;
 						FastTrianglesSource = null;
 					}
 					else
@@ -471,6 +473,7 @@ namespace Synetors.Controls.Charts
 			{
 				// Clearing Triangulation and AutoTriangulated together lets RenderSeriesOverride
 				// start a fresh triangulation on the next render.
+				CancelTriangulation();
 				Triangulation = null;
 				TriangleVertexColumn1 = null;
 				TriangleVertexColumn2 = null;
