@@ -519,14 +519,28 @@ namespace Synetors.Controls.Maps
                 return;
             }
 
-            // open a reader
-            System.IO.Stream messageStream = response.GetResponseStream();
+            T serviceResponse;
+            try
+            {
+                // open a reader
+                using (System.IO.Stream messageStream = response.GetResponseStream())
+                {
+                    // Deserialize the JSON data into the response model
+                    DataContractJsonSerializer deserializer =
+                        new DataContractJsonSerializer(typeof(T));
 
-            // Deserialize the JSON data into the response model
-            DataContractJsonSerializer deserializer =
-                new DataContractJsonSerializer(typeof(T));
-
-            T serviceResponse = (T)deserializer.ReadObject(messageStream);
+                    serviceResponse = (T)deserializer.ReadObject(messageStream);
+                }
+            }
+            catch (Exception)
+            {
+                // A body that cannot be read as T is ignored.
+                return;
+            }
+            finally
+            {
+                response.Close();
+            }
 
             if (serviceResponse == null)
             {
