@@ -148,8 +148,8 @@ namespace Synetors.Controls.Maps
                     break;
 
                 case ClippingFillRulePropertyName:
-                    // No ClippingFillRule is pushed when the hosted series is created, so a value
-                    // set before that reaches the hosted series only when it changes again.
+                    // The hosted series may not exist yet; OnHostedSeriesUpdated pushes the
+                    // current ClippingFillRule when it is created.
                     if (HostedSeries != null)
                     {
                         ((TileSeries)HostedSeries).ClippingFillRule = this.ClippingFillRule;
@@ -166,6 +166,7 @@ namespace Synetors.Controls.Maps
             base.OnHostedSeriesUpdated();
 
             ((TileSeries)HostedSeries).TileImagery = this.TileImagery;
+            ((TileSeries)HostedSeries).ClippingFillRule = this.ClippingFillRule;
 
             if (this._tilesSoruce != null)
             {
