@@ -304,6 +304,9 @@ namespace Synetors.Controls.Maps
         {
             IsInitialized = false;
 
+            if (!ShouldRestBeUsed())
+                return;
+
             if (!IsValidApiKey())
             {
                 // We don't want to produce an invalid Tile Path so send empty string instead of null.
@@ -333,8 +336,10 @@ namespace Synetors.Controls.Maps
 
         private void CancelPendingRequest()
         {
-            if (this._pendingBingRequest != null)
-                this._pendingBingRequest.Abort();
+            WebRequest pending = this._pendingBingRequest;
+            this._pendingBingRequest = null;
+            if (pending != null)
+                pending.Abort();
         }
 
         /// <summary>
@@ -424,10 +429,12 @@ namespace Synetors.Controls.Maps
         {
             // GetResponseCompleted is called when we process the Bing uri response.
             HttpWebRequest request = (HttpWebRequest)res.AsyncState;
-            // Any failure to get a response clears the tile path and subdomains instead of leaving
-            // earlier values in place.
+            // Any failure to get a response for the latest request clears the tile path and
+            // subdomains instead of leaving earlier values in place.
             if (!request.HaveResponse)
             {
+                if (request != _pendingBingRequest)
+                    return;
                 UpdateActualTilePathAndSubDomain("", null);
                 return;
             }
@@ -439,12 +446,23 @@ namespace Synetors.Controls.Maps
             }
             catch (Exception)
             {
+                if (request != _pendingBingRequest)
+                    return;
                 UpdateActualTilePathAndSubDomain("", null);
                 return;
             }
 
-            var dcs = new DataContractJsonSerializer(typeof(BingResponse));
-            var rs = (BingResponse)dcs.ReadObject(response.GetResponseStream());
+            BingResponse rs;
+            try
+            {
+                var dcs = new DataContractJsonSerializer(typeof(BingResponse));
+                rs = (BingResponse)dcs.ReadObject(response.GetResponseStream());
+            }
+            catch (Exception)
+            {
+                UpdateActualTilePathAndSubDomain("", null);
+                return;
+            }
             // A response with no resource set or resource leaves the current tile path unchanged
             // rather than clearing it.
             if (rs.ResourceSets == null ||
