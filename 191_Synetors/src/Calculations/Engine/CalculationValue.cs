@@ -99,7 +99,7 @@ namespace Synetors.Calculations.Engine
 			else if ( e is ArithmeticException )
 				this.value = new CalculationErrorValue( CalculationErrorCode.Num, e.Message, e );
 			else if ( e is InvalidCastException )
-				this.value = new CalculationErrorValue( CalculationErrorCode.Num, e.Message, e );
+				this.value = new CalculationErrorValue( CalculationErrorCode.Value, e.Message, e );
             else if ( e is FormatException)
 				this.value = new CalculationErrorValue( CalculationErrorCode.Value, e.Message, e );
 			else if ( e is CalculationValueException )
