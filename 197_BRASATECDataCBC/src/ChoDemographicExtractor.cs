@@ -170,7 +170,8 @@ public static class ChoDemographicExtractor
 						hashDemoMaxima[i] = 0;
 					// A whole positive value raises the maximum; for example, 3 then 5 gives 5. A
 					// fractional or non-positive value sets -1.
-					if ((Math.Floor(resp.Demographics[i]) == Math.Ceiling(resp.Demographics[i])) &&
+					if ((hashDemoMaxima[i] != -1) &&
+							(Math.Floor(resp.Demographics[i]) == Math.Ceiling(resp.Demographics[i])) &&
 							(resp.Demographics[i] > 0))
 						hashDemoMaxima[i] = Math.Max(hashDemoMaxima[i], Convert.ToInt32(resp.Demographics[i]));
 					else
