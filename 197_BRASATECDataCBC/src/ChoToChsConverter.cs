@@ -123,7 +123,7 @@ namespace BRASATEC.Data.CBC
                     foreach (string str in astrLines)
                     {
                         double val = 0;
-                        if (double.TryParse(str, out val) == false)
+                        if (double.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, locale, out val) == false)
                         {
                             bFoundOneNotNumber = true;
                             break;
@@ -156,7 +156,7 @@ namespace BRASATEC.Data.CBC
                                 // Blank fields are stored as 0 rather than rejected.
                                 if (astrLine[nIndex].Trim().Length > 0)
                                 {
-                                    adblRvals[i] = double.Parse(astrLine[nIndex]);
+                                    adblRvals[i] = double.Parse(astrLine[nIndex], locale);
                                 }
                             }
                             catch (FormatException)
