@@ -257,11 +257,13 @@ namespace BRASATEC.Data.CBC
             int iNumRealConcepts = this.NumConcepts - (HasNoneConcept ? 1 : 0);
             copy.Concepts = new double[iNumRealConcepts, this.NumAttributes];
             copy.Responses = new double[iNumRealConcepts];
+            int iNone = NoneConceptIndex;
             for (int iReal = 0; iReal < iNumRealConcepts; iReal++)
             {
+                int iSrc = (iNone >= 0 && iReal >= iNone) ? iReal + 1 : iReal;
                 for (int a = 0; a < copy.NumAttributes; a++)
-                    copy[iReal, a] = this[iReal, a];
-                copy.Responses[iReal] = this.Responses[iReal];
+                    copy[iReal, a] = this[iSrc, a];
+                copy.Responses[iReal] = this.Responses[iSrc];
             }
 
             return copy;
