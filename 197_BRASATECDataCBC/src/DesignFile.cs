@@ -25,7 +25,7 @@ namespace BRASATEC.Data.CBC
             /// A row needs at least 4 fields; every field after concept is an attribute, and blank
             /// attributes fail to parse here.
             /// </summary>
-            public static DesignFileLine Create(string[] astrTokens)
+            public static DesignFileLine Create(string[] astrTokens, CultureInfo locale)
             {
                 if (astrTokens == null)
                 {
@@ -39,13 +39,13 @@ namespace BRASATEC.Data.CBC
                 try
                 {
                     int nToken = 0;
-                    line.Version = Convert.ToInt32(astrTokens[nToken++]);
-                    line.Task = Convert.ToInt32(astrTokens[nToken++]);
-                    line.Concept = Convert.ToInt32(astrTokens[nToken++]);
+                    line.Version = Convert.ToInt32(astrTokens[nToken++], locale);
+                    line.Task = Convert.ToInt32(astrTokens[nToken++], locale);
+                    line.Concept = Convert.ToInt32(astrTokens[nToken++], locale);
                     line.Attributes = new double[astrTokens.Length - 3];
                     for (int i = 0; i < line.Attributes.Length; i++)
                     {
-                        line.Attributes[i] = Convert.ToDouble(astrTokens[nToken++]);
+                        line.Attributes[i] = Convert.ToDouble(astrTokens[nToken++], locale);
                     }
                     if (nToken != astrTokens.Length)
                     {
@@ -64,6 +64,7 @@ namespace BRASATEC.Data.CBC
 
         #region Member Variables
         private string strFileName = string.Empty;
+        private CultureInfo cultLocale;
         private BRASATEC.Data.IO.CSVFileReader filData;
         private string[] astrLastLine;
         private List<ConjointTask> lstFixedDesign = new List<ConjointTask>();
@@ -98,6 +99,7 @@ namespace BRASATEC.Data.CBC
             DesignFile rval = (new DesignFile()
             {
                 strFileName = strFileName,
+                cultLocale = locale,
                 filData = BRASATEC.Data.IO.CSVFileReader.Open(strFileName, locale)
             });
             rval.ReadHeader();
@@ -132,7 +134,7 @@ namespace BRASATEC.Data.CBC
                 List<DesignFileLine> lstDesign = new List<DesignFileLine>();
                 if ((astrLastLine != null) && (astrLastLine.Length > 0))
                 {
-                    lstDesign.Add(DesignFileLine.Create(astrLastLine));
+                    lstDesign.Add(DesignFileLine.Create(astrLastLine, cultLocale));
                 }
                 while (true)
                 {
@@ -141,7 +143,7 @@ namespace BRASATEC.Data.CBC
                     {
                         break;
                     }
-                    DesignFileLine line = DesignFileLine.Create(astrLastLine);
+                    DesignFileLine line = DesignFileLine.Create(astrLastLine, cultLocale);
                     // Rows of a version must be consecutive; a change of version number ends the
                     // current one.
                     if ((lstDesign.Count >= 1) && (lstDesign[0].Version != line.Version))
@@ -165,9 +167,9 @@ namespace BRASATEC.Data.CBC
                     // fixed tasks.
                     if (NumAttributes == -1)
                     {
-                        NumAttributes = ver[0].NumAttributes;
+                        NumAttributes = ver[lstFixedDesign.Count].NumAttributes;
                     }
-                    else if (NumAttributes != ver[0].NumAttributes)
+                    else if (NumAttributes != ver[lstFixedDesign.Count].NumAttributes)
                     {
                         throw new Exception("Two design versions have different numbers of attributes.");
                     }
@@ -238,7 +240,7 @@ namespace BRASATEC.Data.CBC
                 List<DesignFileLine> lstDesign = new List<DesignFileLine>();
                 if ((astrLastLine != null) && (astrLastLine.Length > 0))
                 {
-                    lstDesign.Add(DesignFileLine.Create(astrLastLine));
+                    lstDesign.Add(DesignFileLine.Create(astrLastLine, cultLocale));
                 }
                 while (true)
                 {
@@ -247,7 +249,7 @@ namespace BRASATEC.Data.CBC
                     {
                         break;
                     }
-                    DesignFileLine line = DesignFileLine.Create(astrLastLine);
+                    DesignFileLine line = DesignFileLine.Create(astrLastLine, cultLocale);
                     // Fixed tasks are read only from version 0 rows at the start of the file;
                     // version 0 rows after other versions are not treated as fixed.
                     if (line.Version != 0)
