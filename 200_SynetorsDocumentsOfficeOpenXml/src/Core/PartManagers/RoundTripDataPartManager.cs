@@ -85,7 +85,7 @@ namespace Synetors.Documents.OfficeOpenXml.Core.PartManagers
 
 					result.Relationships.Add(new RoundTripPartData
 					{
-						ContentType = targetPart.ContentType,
+						ContentType = targetPart?.ContentType,
 						RelationshipId = relationship.Id,
 						TargetUri = relationship.TargetUri,
 						ImageData = imageData,
