@@ -108,12 +108,7 @@ namespace Synetors.Documents.OfficeOpenXml.Core {
         /// later close mc:AlternateContent with WriteEndElement.
         /// </summary>
         public void WriteAlternateContentElement(IEnumerable<AlternateContentChoice> choices, Action fallbackContent = null, bool closeElement = true) {
-            WriteAlternateContentElementAsync(choices, () => {
-                if(fallbackContent != null)
-                return WorkItem.Create(fallbackContent);
-                
-                return null;
-            }, closeElement).ExecuteSynchronously();
+            WriteAlternateContentElementAsync(choices, fallbackContent == null ? null : (Func<WorkItem>)(() => WorkItem.Create(fallbackContent)), closeElement).ExecuteSynchronously();
         }
 
         public WorkItem WriteAlternateContentElementAsync(IEnumerable<AlternateContentChoice> choices, Func<WorkItem> fallbackContent = null, bool closeElement = true) {
