@@ -226,6 +226,30 @@ namespace Synetors.Documents.OfficeOpenXml.Excel.NamespaceDefinitions
                 partManager.XmlWriteManager.WriteAttribute(delete_Attribute, attrValue);
             }
 
+            if (editValue != false)
+            {
+                attrValue = ST_OnOff.ToString(editValue);
+                partManager.XmlWriteManager.WriteAttribute(edit_Attribute, attrValue);
+            }
+
+            if (ghostColValue != false)
+            {
+                attrValue = ST_OnOff.ToString(ghostColValue);
+                partManager.XmlWriteManager.WriteAttribute(ghostCol_Attribute, attrValue);
+            }
+
+            if (ghostRowValue != false)
+            {
+                attrValue = ST_OnOff.ToString(ghostRowValue);
+                partManager.XmlWriteManager.WriteAttribute(ghostRow_Attribute, attrValue);
+            }
+
+            if (mergeValue != false)
+            {
+                attrValue = ST_OnOff.ToString(mergeValue);
+                partManager.XmlWriteManager.WriteAttribute(merge_Attribute, attrValue);
+            }
+
             // A null version means no attribute is written, which matches the null the reader
             // returns when the attribute is absent.
             if (minSupportedVersionValue != null)
@@ -238,6 +262,78 @@ namespace Synetors.Documents.OfficeOpenXml.Excel.NamespaceDefinitions
             // depends on how WriteAttribute handles null.
             attrValue = nameValue;
             partManager.XmlWriteManager.WriteAttribute(name_Attribute, attrValue);
+
+            if (pasteAllValue != false)
+            {
+                attrValue = ST_OnOff.ToString(pasteAllValue);
+                partManager.XmlWriteManager.WriteAttribute(pasteAll_Attribute, attrValue);
+            }
+
+            if (pasteBordersValue != false)
+            {
+                attrValue = ST_OnOff.ToString(pasteBordersValue);
+                partManager.XmlWriteManager.WriteAttribute(pasteBorders_Attribute, attrValue);
+            }
+
+            if (pasteColWidthsValue != false)
+            {
+                attrValue = ST_OnOff.ToString(pasteColWidthsValue);
+                partManager.XmlWriteManager.WriteAttribute(pasteColWidths_Attribute, attrValue);
+            }
+
+            if (pasteCommentsValue != false)
+            {
+                attrValue = ST_OnOff.ToString(pasteCommentsValue);
+                partManager.XmlWriteManager.WriteAttribute(pasteComments_Attribute, attrValue);
+            }
+
+            if (pasteDataValidationValue != false)
+            {
+                attrValue = ST_OnOff.ToString(pasteDataValidationValue);
+                partManager.XmlWriteManager.WriteAttribute(pasteDataValidation_Attribute, attrValue);
+            }
+
+            if (pasteFormatsValue != false)
+            {
+                attrValue = ST_OnOff.ToString(pasteFormatsValue);
+                partManager.XmlWriteManager.WriteAttribute(pasteFormats_Attribute, attrValue);
+            }
+
+            if (pasteFormulasValue != false)
+            {
+                attrValue = ST_OnOff.ToString(pasteFormulasValue);
+                partManager.XmlWriteManager.WriteAttribute(pasteFormulas_Attribute, attrValue);
+            }
+
+            if (pasteNumberFormatsValue != false)
+            {
+                attrValue = ST_OnOff.ToString(pasteNumberFormatsValue);
+                partManager.XmlWriteManager.WriteAttribute(pasteNumberFormats_Attribute, attrValue);
+            }
+
+            if (pasteValuesValue != false)
+            {
+                attrValue = ST_OnOff.ToString(pasteValuesValue);
+                partManager.XmlWriteManager.WriteAttribute(pasteValues_Attribute, attrValue);
+            }
+
+            if (rowColShiftValue != false)
+            {
+                attrValue = ST_OnOff.ToString(rowColShiftValue);
+                partManager.XmlWriteManager.WriteAttribute(rowColShift_Attribute, attrValue);
+            }
+
+            if (splitAllValue != false)
+            {
+                attrValue = ST_OnOff.ToString(splitAllValue);
+                partManager.XmlWriteManager.WriteAttribute(splitAll_Attribute, attrValue);
+            }
+
+            if (splitFirstValue != false)
+            {
+                attrValue = ST_OnOff.ToString(splitFirstValue);
+                partManager.XmlWriteManager.WriteAttribute(splitFirst_Attribute, attrValue);
+            }
         }
 
         #endregion // WriteMetadataTypeElement
