@@ -18,7 +18,7 @@ namespace Synetors.Documents.OfficeOpenXml.Excel.PartManagers
         public const string BasePartName = "/xl/drawings/drawing.xml";
         public const string ContentTypeValue = @"application/vnd.openxmlformats-officedocument.drawingml.chartshapes+xml";
         public const string RelationshipTypeValueTransitional = @"http://schemas.openxmlformats.org/officeDocument/2006/relationships/chartUserShapes";
-        public const string RelationshipTypeValueStrict = @"http://purl.oclc.org/ooxml/officeDocument/relationships/chart";
+        public const string RelationshipTypeValueStrict = @"http://purl.oclc.org/ooxml/officeDocument/relationships/chartUserShapes";
 
         #endregion // Constants
 
