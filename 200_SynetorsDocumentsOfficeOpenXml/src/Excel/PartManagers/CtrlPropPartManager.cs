@@ -54,11 +54,11 @@ namespace Synetors.Documents.OfficeOpenXml.Excel.PartManagers
         }
 
         /// <summary>
-        /// False, so only the unnumbered base name is used.
+        /// True, so each control property part gets its own numbered name.
         /// </summary>
         public override sealed bool IsNumbered
         {
-            get { return false; }
+            get { return true; }
         }
     }
 }
