@@ -1786,10 +1786,16 @@ namespace Synetors.Documents.OfficeOpenXml.Word
             // _currentToken then holds the unescaped text.
             if (this.TryConsumeCurrentToken(TokenType.DoubleQuote, LexerState.IsInQuotedString))
             {
+                // For an empty string (""), the lexer returns the closing quote first, so the
+                // argument is empty and that quote ends it.
+                if (_currentToken.Type == TokenType.DoubleQuote)
+                {
+                    argument = string.Empty;
+                    return this.TryConsumeCurrentToken(TokenType.DoubleQuote, LexerState.Default);
+                }
+
                 argument = _currentToken.Text;
 
-                // For an empty string (""), the lexer returns the closing quote first. The
-                // TextOrIdentifier check then fails and false is returned.
                 return
                     this.TryConsumeCurrentToken(TokenType.TextOrIdentifier, LexerState.IsInQuotedString) &&
                     this.TryConsumeCurrentToken(TokenType.DoubleQuote, LexerState.Default);
