@@ -158,7 +158,7 @@ namespace BRASATEC.Files.Archive
             // the returned stream is closed. Until then the file is not in the working folder,
             // although IsDirty is already set.
             String tempfile = Path.GetTempFileName();
-            return new FileStreamDecorator(File.Create(tempfile), () => File.Copy(tempfile, strDestination, true));
+            return new FileStreamDecorator(File.Create(tempfile), () => { try { File.Copy(tempfile, strDestination, true); } finally { File.Delete(tempfile); } });
         }
 
         public void AddFile(string strFileName, string strContents, Encoding encoding, UserPrompt prompt)
