@@ -187,6 +187,11 @@ namespace Synetors.Controls.Maps
             // selection returns an empty array.
             foreach (var node in this.XamNetworkNode.SelectedNodes)
             {
+                if (node.Control == null)
+                {
+                    continue;
+                }
+
                 var peer =  UIElementAutomationPeer.FromElement(node.Control) ?? UIElementAutomationPeer.CreatePeerForElement(node.Control);
                 result.Add(this.ProviderFromPeer(peer));
             }
@@ -439,7 +444,14 @@ namespace Synetors.Controls.Maps
         {
             get
             {
-                return this.ProviderFromPeer(this);
+                if (this.OwningNodeControl.Node == null)
+                {
+                    return null;
+                }
+
+                XamNetworkNode networkNode = this.OwningNodeControl.Node.NetworkNode;
+                AutomationPeer containerPeer = UIElementAutomationPeer.FromElement(networkNode) ?? UIElementAutomationPeer.CreatePeerForElement(networkNode);
+                return containerPeer == null ? null : this.ProviderFromPeer(containerPeer);
             }
         }
 
