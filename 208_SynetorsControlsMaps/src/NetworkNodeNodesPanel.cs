@@ -133,10 +133,10 @@ namespace Synetors.Controls.Maps {
 
             foreach ( var custom in _customPaths ) {
                 Children.Remove( custom.Item1 );
-                // Only pooled paths, flagged true, have their style binding cleared and go back to
+                // Only pooled paths, flagged true, have their bindings cleared and go back to
                 // the pool. Callback elements are only removed from the panel.
                 if ( custom.Item2 ) {
-                    ( (FrameworkElement)custom.Item1 ).ClearValue( StyleProperty );
+                    ClearPathBindings( (Path)custom.Item1 );
                     _connectionsPool.Push( (Path)custom.Item1 );
                 }
             }
