@@ -11,8 +11,7 @@ namespace BRASATEC.Desktop.Wpf.Application
     public partial class EditableTextLabel : UserControl
     {
         /// <summary>
-        /// Holds the first non-null Text this control received; later Text changes do not replace
-        /// it.
+        /// Holds the Text as it was when the editor last opened, which Escape restores.
         /// </summary>
         string _oldText;
 
@@ -60,7 +59,7 @@ namespace BRASATEC.Desktop.Wpf.Application
         {
             if (d is EditableTextLabel editableTextLabel)
             {
-                // Only the first value is recorded, which Escape later restores.
+                // The first value is recorded here; entering edit mode records the current value.
                 if (editableTextLabel._oldText == null)
                     editableTextLabel._oldText = (string)e.NewValue;
                 Trace.WriteLine($"{nameof(EditableTextLabel)}._oldText = {editableTextLabel._oldText}");
@@ -137,6 +136,7 @@ namespace BRASATEC.Desktop.Wpf.Application
         {
             if (sender is TextBox textBox)
             {
+                _oldText = Text;
                 // Selecting all on entry makes the first keystroke replace the whole text.
                 textBox.Focus();
                 textBox.SelectAll();
