@@ -166,7 +166,7 @@ namespace BRASATEC.Desktop.Wpf.Application
             // handled stops the Hyperlink's own navigation.
             if( !string.IsNullOrEmpty( _historyLink ) && IsWebLink( _historyLink ) )
             {
-                Process.Start( _historyLink );
+                Process.Start( new ProcessStartInfo( _historyLink ) { UseShellExecute = true } );
             }
             e.Handled = true;
         }
@@ -175,7 +175,7 @@ namespace BRASATEC.Desktop.Wpf.Application
         {
             if( !string.IsNullOrEmpty( _downloadLink ) && IsWebLink( _downloadLink ) )
             {
-                Process.Start( _downloadLink );
+                Process.Start( new ProcessStartInfo( _downloadLink ) { UseShellExecute = true } );
             }
             // The window always closes, whether or not a link was opened.
             Close();
