@@ -128,8 +128,8 @@ namespace BRASATEC.Analysis.Histograms
 
         public static HistogramBin[] ComputeFixedWidthBins(double min, double max, double width)
         {
-            // For example min 3, max 27, width 10 gives ceil(2.4) = 3 bins.
-            int bincount = Convert.ToInt32(Math.Ceiling((max - min) / width));
+            // For example min 3, max 27, width 10 spans the rounded edges 0 to 30, giving 3 bins.
+            int bincount = Convert.ToInt32(Math.Round((max.Ceiling(width) - min.Floor(width)) / width));
             if (bincount == 0)
             {
                 bincount = 1;
@@ -151,8 +151,8 @@ namespace BRASATEC.Analysis.Histograms
                 };
             }
 
-            // The last edge is rounded up to a multiple of width, here 30; because the count
-            // ignores rounding at min, this edge can fall short of or pass the last computed edge.
+            // The last edge is rounded up to a multiple of width, here 30, which matches the last
+            // computed edge.
             bins[bincount - 1].Max = max.Ceiling(width);
             return bins;
         }
