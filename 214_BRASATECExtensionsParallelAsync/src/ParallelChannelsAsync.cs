@@ -203,12 +203,21 @@ namespace BRASATEC.Extensions.ParallelAsync
                                                  , CancellationToken  cancellationToken
         )
         {
-            foreach (var item in collection)
+            try
             {
-                cancellationToken.ThrowIfCancellationRequested();
-                await channel.Writer
-                             .WriteAsync(item, cancellationToken)
-                             .ConfigureAwait(continueOnCapturedContext: false);
+                foreach (var item in collection)
+                {
+                    cancellationToken.ThrowIfCancellationRequested();
+                    await channel.Writer
+                                 .WriteAsync(item, cancellationToken)
+                                 .ConfigureAwait(continueOnCapturedContext: false);
+                }
+            }
+            catch (Exception ex)
+            {
+                // Completing with the error ends the consumers' read loops.
+                channel.Writer.TryComplete(ex);
+                throw;
             }
 
             // Ends the consumers' read loops once every item is queued.
