@@ -10,12 +10,17 @@ public class ThrottledProgress<T> : IProgress<T>, IAsyncDisposable
     private readonly IProgress<T> _progress;
     private readonly Channel<T> _channel;
     private Task _completion;
+    private TaskCompletionSource<bool> _reportHandled;
 
     public ThrottledProgress(Action<T> handleReport)
     {
         // Progress<T> captures the current synchronization context here, so handlers run on the
         // constructor's context.
-        _progress = new Progress<T>(handleReport);
+        _progress = new Progress<T>(value =>
+        {
+            try { handleReport(value); }
+            finally { _reportHandled?.TrySetResult(true); }
+        });
 
         // Capacity one with DropOldest keeps only the newest unread update; a faster writer
         // overwrites it rather than waiting.
@@ -33,7 +38,12 @@ public class ThrottledProgress<T> : IProgress<T>, IAsyncDisposable
     private async Task ConsumeAsync()
     {
         await foreach (var value in _channel.Reader.ReadAllAsync().ConfigureAwait(false))
+        {
+            var handled = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            _reportHandled = handled;
             _progress.Report(value);
+            await handled.Task.ConfigureAwait(false);
+        }
     }
 
     void IProgress<T>.Report(T value)
