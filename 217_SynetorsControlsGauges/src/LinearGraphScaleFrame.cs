@@ -259,11 +259,15 @@ namespace Synetors.Controls.Gauges
 		{
 			this.TickBrush = previous.TickBrush.GetInterpolation(p, next.TickBrush, Synetors.InterpolationMode.RGB);
 			this.MinorTickBrush = previous.MinorTickBrush.GetInterpolation(p, next.MinorTickBrush, Synetors.InterpolationMode.RGB);
-			// A null FontBrush is allowed only when both sides are null. If just one side is null,
-			// the call below dereferences it anyway.
+			// A null FontBrush on both sides stays null. When only previous is null, next's brush
+			// is taken as is.
 			if (previous.FontBrush == null && next.FontBrush == null)
 			{
 				this.FontBrush = null;
+			}
+			else if (previous.FontBrush == null)
+			{
+				this.FontBrush = next.FontBrush;
 			}
 			else
 			{
