@@ -91,7 +91,7 @@ namespace Synetors.Controls.Gauges
 			}
 		}
 
-		public static readonly DependencyProperty ItemBrushProperty = DependencyProperty.Register("ItemBrush", typeof(Brush), typeof(LinearGraphTooltipDataContext), new PropertyMetadata(null, (o, e) => (o as LinearGraphTooltipDataContext).RaisePropertyChanged("ItemBrush", e.OldValue, e.NewValue)));
+		public static readonly DependencyProperty ItemBrushProperty = DependencyProperty.Register("ItemBrush", typeof(Brush), typeof(LinearGraphTooltipDataContext), new PropertyMetadata(null, (o, e) => (o as LinearGraphTooltipDataContext).RaisePropertyChanged("Brush", e.OldValue, e.NewValue)));
 
 		#endregion //Brush
 
