@@ -108,8 +108,7 @@ namespace Synetors.Controls.Gauges
 		public double CapInnerWidth;
 
 		/// <summary>
-		/// Shallow copy; the brushes are shared rather than duplicated. FeaturePointExtent is not
-		/// copied, so it is left at 0 in the clone.
+		/// Shallow copy; the brushes are shared rather than duplicated.
 		/// </summary>
 		internal RadialGaugeNeedleParameters Clone()
 		{
@@ -122,6 +121,7 @@ namespace Synetors.Controls.Gauges
 					BaseFeatureExtent = this.BaseFeatureExtent,
 					PointFeatureWidth = this.PointFeatureWidth,
 					PointFeatureExtent = this.PointFeatureExtent,
+					FeaturePointExtent = this.FeaturePointExtent,
 					NeedleShape = this.NeedleShape,
 					CapShape = this.CapShape,
 					CapWidth = this.CapWidth,
