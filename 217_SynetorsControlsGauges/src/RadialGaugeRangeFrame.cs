@@ -126,7 +126,7 @@ namespace Synetors.Controls.Gauges
 
             // An outer edge with a constant extent is a true circular arc. A tapering edge is
             // approximated with straight pieces. Negative extents are raised to 0 for the arc.
-            if (isSameRadialFormat)
+            if (isSameRadialFormat && !isCompletelyFormedCircle)
             {
                 Tuple<System.Windows.Point, System.Windows.Media.PathSegment> PointSegment1 = this.GetArc(StartAngle, EndAngle, Math.Max(0, StartOuterExtent), radius, centerX, centerY, true);
                 figure.StartPoint = PointSegment1.Item1;
@@ -143,7 +143,7 @@ namespace Synetors.Controls.Gauges
             System.Windows.Media.PathSegment secondArc;
             System.Windows.Media.LineSegment line2;
 
-            if(isSameRadialFormat2)
+            if(isSameRadialFormat2 && !isCompletelyFormedCircle)
             {
                 // The inner edge is built counterclockwise, from EndAngle back to StartAngle. Its
                 // start point becomes the line target, which joins the end of the outer edge
@@ -190,7 +190,7 @@ namespace Synetors.Controls.Gauges
 
             double endRadius = radius * endExtent;
 
-            double largestRadius = Math.Max(startRadius, endRadius);
+            double largestRadius = Math.Max(Math.Abs(startRadius), Math.Abs(endRadius));
 
             double twiceBiggestMagnitude = largestRadius + largestRadius;
 
