@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 
 namespace Synetors.Controls.Gauges.VisualData 
@@ -12,9 +13,9 @@ namespace Synetors.Controls.Gauges.VisualData
 
 		public override string Serialize()
 		{
-			// Value.ToString() uses the current culture, so in some locales the number is written
-			// with a decimal comma.
-			return "{ value: " + this.Value.ToString() + ", " + "type: " + "'" + Type + "'" + "}";
+			// Value is formatted with the invariant culture, so the number is always written
+			// with a decimal point.
+			return "{ value: " + this.Value.ToString(CultureInfo.InvariantCulture) + ", " + "type: " + "'" + Type + "'" + "}";
 		}
 		public override string Type
 		{
@@ -31,7 +32,7 @@ namespace Synetors.Controls.Gauges.VisualData
 
 		public override string Serialize()
 		{
-			return "{ value: " + this.Value.ToString() + ", " + "type: " + "'" + Type + "'" + "}";
+			return "{ value: " + this.Value.ToString(CultureInfo.InvariantCulture) + ", " + "type: " + "'" + Type + "'" + "}";
 		}
 		public override string Type
 		{
