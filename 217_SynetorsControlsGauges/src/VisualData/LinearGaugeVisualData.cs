@@ -17,7 +17,7 @@ namespace Synetors.Controls.Gauges.VisualData
 
 		public override string Serialize()
 		{
-			return "{ value: " + this.Value.ToString() + ", " + "type: " + "'" + Type + "'" + "}";
+			return "{ value: " + this.Value.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", " + "type: " + "'" + Type + "'" + "}";
 		}
 		public override string Type
 		{
