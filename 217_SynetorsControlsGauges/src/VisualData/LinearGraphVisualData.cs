@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 
 namespace Synetors.Controls.Gauges.VisualData 
@@ -126,7 +127,7 @@ namespace Synetors.Controls.Gauges.VisualData
 		public double Thickness { get; set; }
 
 		/// <summary>
-		/// A null Item still writes "item: " with no value. Outline and ItemBrush must be non-null.
+		/// A null Item writes "item: null". Outline and ItemBrush must be non-null.
 		/// </summary>
 		public string Serialize()
 		{
@@ -136,6 +137,10 @@ namespace Synetors.Controls.Gauges.VisualData
 			if (Item != null)
 			{
 				builder.Append(Item.Serialize());
+			}
+			else
+			{
+				builder.Append("null");
 			}
 
 			builder.Append(", ");
@@ -440,10 +445,10 @@ namespace Synetors.Controls.Gauges.VisualData
 				builder.Append(", ");
 			}
 			builder.Append("viewport: {");
-			builder.Append("left: " + this.Viewport.Left +
-								", top: " + this.Viewport.Top +
-								", width: " + this.Viewport.Width +
-								", height: " + this.Viewport.Height);
+			builder.Append("left: " + Convert.ToString(this.Viewport.Left, CultureInfo.InvariantCulture) +
+								", top: " + Convert.ToString(this.Viewport.Top, CultureInfo.InvariantCulture) +
+								", width: " + Convert.ToString(this.Viewport.Width, CultureInfo.InvariantCulture) +
+								", height: " + Convert.ToString(this.Viewport.Height, CultureInfo.InvariantCulture));
 			builder.AppendLine("}");
 
 			// This uses Append, not AppendLine, so "}" is the final character; the subclass splice
