@@ -22,10 +22,10 @@ namespace Synetors.Controls.Gauges.VisualData
         /// <returns>Serialized object</returns>
         public string Serialize()
         {
-            // The angle is formatted with the current culture, so some locales write a comma as
-            // the decimal separator, which breaks the listed form.
+            // The angle is formatted with the invariant culture, so every locale writes a dot as
+            // the decimal separator, which keeps the listed form intact.
             return "{ " +
-                string.Format("angle: {0}", this.Angle) +
+                string.Format(System.Globalization.CultureInfo.InvariantCulture, "angle: {0}", this.Angle) +
                 "}";
         }
     }
