@@ -70,9 +70,9 @@ namespace Synetors.Controls.Gauges.VisualData
         public string Serialize()
         {
             // Label text is placed between single quotes without escaping, so a quote inside it
-            // ends the string early. Numbers use the current culture's format.
+            // ends the string early. Numbers use the invariant culture's format.
             return "{ " +
-                string.Format("labelValue: '{0}', labelSize: {{ width: {1}, height: {2}}}, labelPosition: {{ x: {3}, y: {4}}}, appearance: {5}",
+                string.Format(System.Globalization.CultureInfo.InvariantCulture, "labelValue: '{0}', labelSize: {{ width: {1}, height: {2}}}, labelPosition: {{ x: {3}, y: {4}}}, appearance: {5}",
                 this.LabelValue, this.LabelSize.Width, this.LabelSize.Height,
                 this.LabelPosition.X, this.LabelPosition.Y, this.Appearance.Serialize()) +
                 "}";
