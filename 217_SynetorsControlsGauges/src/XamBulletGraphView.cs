@@ -204,6 +204,7 @@ namespace Synetors.Controls.Gauges
 		{			
 			// Populate drawingCanvas with elements **in the correct stacking order**
 			this.DrawingCanvas.Children.Add(_scaleBackgroundPath);
+			this.DrawingCanvas.Children.Add(_scalePath);
 			// Ranges are drawn above the scale background and below the underlay.
 			this.DrawingCanvas.Children.Add(RangeCanvas);
 			this.DrawingCanvas.Children.Add(_underlayPath);
