@@ -149,15 +149,15 @@ namespace Synetors.Controls.Maps.AutomationPeers
             }
             if (y > 0)
             {
-                margin.Bottom += y;
+                margin.Top += y;
                 if (margin.Bottom + margin.Top + Pane.ActualHeight > dock.ActualHeight)
-                    margin.Top -= y;
+                    margin.Bottom -= y;
             }
             else
             {
-                margin.Top -= y;
+                margin.Bottom -= y;
                 if (margin.Bottom + margin.Top + Pane.ActualHeight > dock.ActualHeight)
-                    margin.Bottom += y;
+                    margin.Top += y;
             }
             Pane.Margin = margin;
         }
