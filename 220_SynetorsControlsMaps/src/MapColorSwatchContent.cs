@@ -324,14 +324,14 @@ namespace Synetors.Controls.Maps
 
 		/// <summary>
 		/// Range mode puts labels on the boundaries between ranges, from 0 to 1 in steps of
-		/// 1/(Count-1). With a single stop this divides 0 by 0.
+		/// 1/(Count-1). With a single stop the label is placed at 0.
 		/// </summary>
 		private MapLabel[] GetRangeLabels( Rect labelRect, DoubleCollection valueStops, ValueScale scale )
 		{
 			MapLabel[] ret = new MapLabel[valueStops.Count];
 			for ( int i = 0; i < valueStops.Count; i++ )
 			{
-				double leftFrac = (double)( i + 0 ) / (double)( valueStops.Count - 1 );
+				double leftFrac = (double)( i + 0 ) / (double)Math.Max( 1, valueStops.Count - 1 );
 				double value = valueStops[i];
 				MapLabel label = new MapLabel( );
 				TextBlock tb = new TextBlock( );
@@ -373,7 +373,7 @@ namespace Synetors.Controls.Maps
 					Path path = new Path( );
 					path.Style = this.ColorSwatchPane.SwatchStyle;
 
-					Rect barRect = new Rect( interiorRect.Left + left * interiorRect.Width + 2, interiorRect.Top, ( right - left ) * interiorRect.Width - 4, interiorRect.Height );
+					Rect barRect = new Rect( interiorRect.Left + left * interiorRect.Width + 2, interiorRect.Top, Math.Max( ( right - left ) * interiorRect.Width - 4, 0 ), interiorRect.Height );
 
 					Brush fill = this.ColorSwatchPane.Layer.GetScaledBrush( 0.5 * ( valueStops[i] + valueStops[i + 1] ) );
 
