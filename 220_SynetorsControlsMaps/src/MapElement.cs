@@ -1397,7 +1397,7 @@ namespace Synetors.Controls.Maps
 						this.Layer.PlaceWindow();
 					}
 				}
-                else if (dp == ValueProperty || dp == ScaledValueProperty || dp == ToolTipProperty || (dp == null && this.HasCustomProperty(name)))
+                else if (dp == ValueProperty || dp == ScaledValueProperty || dp == ToolTipProperty || dp == null)
                 {
                     // A null dp marks a custom property coming from SetProperty or
                     // RemoveCustomProperty. Custom names, Value, ScaledValue and ToolTip can feed
@@ -1681,6 +1681,7 @@ namespace Synetors.Controls.Maps
 							// shape beneath.
 							element.Element.IsHitTestVisible = false;
 							element.Element.FontFamily = this.ActualFontFamily;
+							element.Element.FontStyle = this.ActualFontStyle;
 							element.Element.FontWeight = this.ActualFontWeight;
 							element.Element.Foreground = this.ActualForeground;
 							element.Element.FontSize = this.ActualFontSize;
@@ -1702,6 +1703,7 @@ namespace Synetors.Controls.Maps
 							{
 								element.ShadowElement.IsHitTestVisible = false;
 								element.ShadowElement.FontFamily = element.Element.FontFamily;
+								element.ShadowElement.FontStyle = element.Element.FontStyle;
 								element.ShadowElement.FontWeight = element.Element.FontWeight;
 								element.ShadowElement.FontSize = this.ActualFontSize;
 							}
@@ -1749,6 +1751,7 @@ namespace Synetors.Controls.Maps
 							element.ShadowElement = new System.Windows.Controls.TextBlock();
 							element.ShadowElement.IsHitTestVisible = false;
 							element.ShadowElement.FontFamily = element.Element.FontFamily;
+							element.ShadowElement.FontStyle = element.Element.FontStyle;
 							element.ShadowElement.FontWeight = element.Element.FontWeight;
 							element.ShadowElement.Text = element.Element.Text;
 							element.ShadowElement.FontSize = element.Element.FontSize;
@@ -1826,8 +1829,8 @@ namespace Synetors.Controls.Maps
 						this.Visual.ShadowShape.IsHitTestVisible = false;
 						this.Visual.ShadowShape.RenderTransform = new TranslateTransform()
 						{ 
-							X = this.Layer.ShadowOffset.X * result, 
-							Y = this.Layer.ShadowOffset.Y * result 
+							X = shadowOffset.X * result, 
+							Y = shadowOffset.Y * result 
 						};
 					}
 				}
