@@ -51,12 +51,14 @@ namespace Synetors.Controls.Maps
 		/// <exclude />
 		public void Begin()
 		{
-			// Begin always sets the direction to forward. Store runs only when the timer is idle,
-			// so a restart mid-animation keeps the values captured first.
+			// Begin always sets the direction to forward. Store runs only when the timer is idle
+			// and P is at 0, so a restart mid-animation or at full progress keeps the values
+			// captured first.
 			this.D = 0.2;
 			if (!this.Timer.IsEnabled)
 			{
-				this.Store();
+				if (this.P == 0)
+					this.Store();
 				this.Timer.Start();
 			}
 		}
@@ -68,7 +70,8 @@ namespace Synetors.Controls.Maps
 				this.D = -this.D;
 			if (!this.Timer.IsEnabled)
 			{
-				this.Store();
+				if (this.P == 0)
+					this.Store();
 				this.Timer.Start();
 			}
 		}
@@ -91,6 +94,7 @@ namespace Synetors.Controls.Maps
 				this.Timer.Stop();
 			// Restore runs even when the timer was already stopped, so End always puts the element
 			// back.
+			this.P = 0;
 			this.Restore();
 		}
 
