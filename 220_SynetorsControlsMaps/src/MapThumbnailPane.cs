@@ -448,7 +448,12 @@ namespace Synetors.Controls.Maps
 
         private static void OnDragCursorChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            (d as MapThumbnailPane).previewPath.Style = (Style)e.NewValue;
+            MapThumbnailPane mapThumbnailPane = d as MapThumbnailPane;
+
+            if (mapThumbnailPane != null)
+            {
+                mapThumbnailPane.Cursor = (Cursor)e.NewValue;
+            }
         }
 
         #endregion
