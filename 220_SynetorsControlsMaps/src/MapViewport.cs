@@ -667,7 +667,7 @@ namespace Synetors.Controls.Maps
 		private void MapViewport_SizeChanged(object sender, SizeChangedEventArgs e)
 		{
 			// On resize, only animate window rect changes.
-			if (windowAnimator != null)
+			if (windowAnimator != null && this.Map != null)
 			{
 				// A NaN center means the map has no window yet, so there is nothing to animate
 				// toward.
