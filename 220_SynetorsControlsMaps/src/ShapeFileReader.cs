@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Media;
 using System.Linq;
 using System.Net;
+using System.Globalization;
 
 namespace Synetors.Controls.Maps
 {
@@ -55,6 +56,8 @@ namespace Synetors.Controls.Maps
 			Layer = layer;
 			shpReader = null;
 			dbfReader = null;
+			isDBFReadCompleted = false;
+			isSHPReadCompleted = false;
 			if (Layer == null) return;
 			if (Layer.Map == null)
 			{
@@ -107,6 +110,10 @@ namespace Synetors.Controls.Maps
 				dbfClient.OpenReadCompleted += OpenReadDbfCompleted;
 				dbfClient.OpenReadAsync(new System.Uri(this.Uri + ".dbf", System.UriKind.RelativeOrAbsolute));
 			}
+			else
+			{
+				isDBFReadCompleted = true;
+			}
 			if (shpReader == null)
 			{
 				shpClient = new WebClient();
@@ -115,7 +122,9 @@ namespace Synetors.Controls.Maps
 			}
 			else
 			{
-				Import();
+				isSHPReadCompleted = true;
+				if (isDBFReadCompleted)
+					Import();
 			}
 		}
 
@@ -688,7 +697,7 @@ namespace Synetors.Controls.Maps
 					{
 						case XBaseDataType.Number:
 							double d;
-							if (double.TryParse(str_value, out d))
+							if (double.TryParse(str_value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d))
 							{
 								// note that you need to explicitly box a struct for the KeyValuePair
 								row.Attributes.Add(new KeyValuePair<string, object>(base_field.Name, d));
@@ -709,7 +718,8 @@ namespace Synetors.Controls.Maps
 
 						case XBaseDataType.Date:
 							DateTime dt;
-							if (DateTime.TryParse(str_value, out dt))
+							if (DateTime.TryParseExact(str_value, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out dt)
+								|| DateTime.TryParse(str_value, out dt))
 							{
 								// note that you need to explicitly box a struct for the KeyValuePair
 								row.Attributes.Add(new KeyValuePair<string, object>(base_field.Name, dt));
