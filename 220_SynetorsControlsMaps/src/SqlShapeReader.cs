@@ -50,13 +50,13 @@ namespace Synetors.Controls.Maps
 
 		/// <summary>
 		/// A removal rebuilds every element from the whole DataSource. An addition converts only
-		/// the new rows and appends them. A Replace event carries both, so the full rebuild runs
-		/// first and the new rows are then appended.
+		/// the new rows and appends them. A Replace, Move or Reset event only runs the full
+		/// rebuild, which already includes the new rows.
 		/// </summary>
 		private void DataSource_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
 
-			if (e.OldItems != null) // Removed items
+			if (e.OldItems != null || e.Action == NotifyCollectionChangedAction.Reset) // Removed items
 			{
 				// A null result means no point has parsed yet, so the current elements are kept.
 				MapElementCollection mapElements = GetMapElementsFromDataSource(DataSource as IEnumerable);
@@ -66,7 +66,7 @@ namespace Synetors.Controls.Maps
 				}
 			}
 
-			if (e.NewItems != null) // Added items
+			if (e.NewItems != null && e.OldItems == null) // Added items
 			{
 				// The bounds fields accumulate across calls, so WorldBounds and the layer rect are
 				// recomputed here from every point ever parsed, not only from these rows.
@@ -202,7 +202,7 @@ namespace Synetors.Controls.Maps
 			
 			if (currentElement is SymbolElement)
 			{
-				currentElement.SymbolOrigin = this.ProjectToMap(currentElement.SymbolOrigin, projection,null);
+				currentElement.SymbolOrigin = this.ProjectToMap(currentElement.SymbolOrigin, projection, CoordinateSystem);
 			}
 
 			SurfaceElement shapeElement = currentElement as SurfaceElement;
