@@ -324,7 +324,7 @@ namespace Synetors.Controls.Maps
 				Visual.TextBlocks = new SmartTextBlock[1];
 				// SmartSize is the gap from the anchor, so the caption clears the symbol by the
 				// symbol's own scaled size.
-				Visual.TextBlocks[0] = new SmartTextBlock { Origin = this.SymbolOrigin, SmartSize = scale };
+				Visual.TextBlocks[0] = new SymbolText { Origin = this.SymbolOrigin, SmartSize = scale };
 			}
 		}
 		#endregion // Methods
