@@ -955,8 +955,8 @@ namespace Synetors.Controls.Maps
 					if (!actualWorldRect.IsEmpty && this.isAutoWorldRect)
 					{
 						Point actualWorldCenter = RectUtil.GetCenter(actualWorldRect);
-						double width = actualWorldRect.Width * this.WindowScale;
-						double height = actualWorldRect.Width * this.WindowScale;
+						double width = actualWorldRect.Width / this.WindowScale;
+						double height = actualWorldRect.Height / this.WindowScale;
 						this.WindowRect = new Rect(
 							actualWorldCenter.X - 0.5 * width,
 							actualWorldCenter.Y - 0.5 * height,
@@ -1317,7 +1317,7 @@ namespace Synetors.Controls.Maps
 		{
 			if (!this.WindowRect.IsEmpty)
 			{
-				this.WindowRect = this.WindowRect;
+				this.OnWindowRectChanged(new MapWindowRectChangedEventArgs(this.WindowRect, this.WindowCenter, this.WindowScale));
 			}
 			// A fit requested before the viewport was measured is performed as soon as the
 			// viewport has a size.
