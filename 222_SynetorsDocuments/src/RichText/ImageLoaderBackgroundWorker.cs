@@ -128,7 +128,7 @@ namespace Synetors.Documents.RichText {
             _currentLoadRequest.CacheImageSettings();
             Synetors.Documents.RichText.RichTextImage image = _currentLoadRequest.ImageSetting;
             string imageUri = _currentLoadRequest.ImageUriSetting;
-            // A cached image skips loading entirely, but the request is still marked Completed.
+            // A cached image skips loading and is returned to the caller at once.
             BitmapImageLoader res = _currentLoadRequest.GetCachedImage(image, imageUri);
             if (res == null) {
                 try {
@@ -152,7 +152,8 @@ namespace Synetors.Documents.RichText {
                 if (res != null) {
                     _currentLoadRequest.ReturnState(res);
                 }
-            }
+            } else
+                _currentLoadRequest.ReturnState(res);
             _currentLoadRequest.Status = ImageLoadRequestStatus.Completed;
             _currentLoadRequest = null;
         }
