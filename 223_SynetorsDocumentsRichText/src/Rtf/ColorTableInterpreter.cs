@@ -162,9 +162,9 @@ namespace Synetors.Documents.RichText.Rtf
                     return new ColorInfo(this.ThemeColorType.Value);
                 }
 
-                // Missing channels default to 255, so an entry giving only red 0 becomes cyan (0,
-                // 255, 255), fully opaque.
-                var color = Color.FromArgb(255, this.R ?? 255, this.G ?? 255, this.B ?? 255);
+                // Missing channels default to 0, so an entry giving only red 0 becomes black (0,
+                // 0, 0), fully opaque.
+                var color = Color.FromArgb(255, this.R ?? 0, this.G ?? 0, this.B ?? 0);
                 if (mergedTintShade.HasValue)
                     return new ColorInfo(color, mergedTintShade.Value);
 
