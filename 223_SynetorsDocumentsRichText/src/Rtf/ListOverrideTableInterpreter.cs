@@ -201,6 +201,7 @@ namespace Synetors.Documents.RichText.Rtf
                 }
             }
             _currentListLevelOverride = null;
+            _currentListLevelOverrideHasStartOverride = false;
         }
 
         /// <summary>
@@ -223,9 +224,8 @@ namespace Synetors.Documents.RichText.Rtf
         }
 
         /// <summary>
-        /// Resolves paragraph styles whose list numbers were seen before this table was read. On
-        /// the first number with no matching override the method returns at once, so the pending
-        /// entries are neither resolved further nor cleared.
+        /// Resolves paragraph styles whose list numbers were seen before this table was read. A
+        /// number with no matching override is skipped, and the pending entries are cleared.
         /// </summary>
         private void OnListOverrideTableLoaded()
         {
@@ -240,7 +240,7 @@ namespace Synetors.Documents.RichText.Rtf
                 ListWrapper template;
                 if ( ! _owner.ListWrappersById.TryGetValue( listNumId, out template ) )
                 {
-                    return;
+                    continue;
                 }
                 SerializationUtilities.GetParagraphSettingsAllocated( style ).ListId = template.List.Id;
             }
