@@ -90,7 +90,7 @@ using System.Linq;
                 { "listlevel", delegate( ListTableInterpreter i, IRtfGroup g ) { ListLevelInterpreter.LoadListLevel( i._owner, g, i.GetCurrentListTemplateWrapperAllocated().ListTemplate.LevelDefinitions.Count, delegate( ListLevelDefinition l ) { i.GetCurrentListTemplateWrapperAllocated().ListTemplate.LevelDefinitions.Add( l ); } ); } },
                 { "IGStyleId", delegate( ListTableInterpreter i, IRtfGroup g ) { i.VisitChildrenOfGroup( g, null, null, i.AppendIGStyleId, false ); } },
                 { "list", delegate( ListTableInterpreter i, IRtfGroup g ) { i.VisitChildrenOfGroup( g, null, i.OnListLoaded, null, true ); } },
-                { "liststylename", delegate( ListTableInterpreter i, IRtfGroup g ) { i.VisitChildrenOfGroup( g, i.InitializeListStyleFromListTemplate, null, i.AppendCurrentStyleName, true ); } },
+                { "liststylename", delegate( ListTableInterpreter i, IRtfGroup g ) { i.VisitChildrenOfGroup( g, delegate { if ( null == i._currentListStyleConstructionInfo ) { i.InitializeListStyleFromListTemplate(); } }, null, i.AppendCurrentStyleName, true ); } },
             };
         }
 
