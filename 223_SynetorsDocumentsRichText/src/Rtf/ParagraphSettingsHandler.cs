@@ -96,7 +96,7 @@ namespace Synetors.Documents.RichText.Rtf
 			m[ "nowwrap" ] = ( i, t ) => { i.GetCurrentParagraphSettingsAllocated().WordWrap = false; };
 			m[ "rtlpar" ] = ( i, t ) => { i.GetCurrentParagraphSettingsAllocated().RightToLeft = true; };
 			m[ "pagebb" ] = ( i, t ) => { i.GetCurrentParagraphSettingsAllocated().StartOnNextPage = true; };
-			m[ "hyphpar" ] = ( i, t ) => { i.GetCurrentParagraphSettingsAllocated().SuppressAutoHyphens = t.GetTogglePropertyValue( true ); };
+			m[ "hyphpar" ] = ( i, t ) => { i.GetCurrentParagraphSettingsAllocated().SuppressAutoHyphens = !t.GetTogglePropertyValue( true ); };
 			m[ "noline" ] = ( i, t ) => { i.GetCurrentParagraphSettingsAllocated().SuppressLineNumbers = true; };
 			m[ "absnoovrlp" ] = ( i, t ) => { i.GetCurrentParagraphSettingsAllocated().SuppressOverlap = t.GetTogglePropertyValue( true ); };
 			m[ "toplinepunct" ] = ( i, t ) => { i.GetCurrentParagraphSettingsAllocated().TopLinePunctuation = true; };
