@@ -1353,16 +1353,16 @@ namespace Synetors.Documents.RichText.Rtf
 				switch ( prop.Name )
 				{
 					case "cropFromBottom":
-						cropFromBottom = ParseShapePropertyValueFixed( prop.ValueText );
+						cropFromBottom = ParseShapePropertyValueFixed( prop.ValueText ) * pictureInfo.DesiredHeight.GetValueOrDefault();
 						break;
 					case "cropFromLeft":
-						cropFromLeft = ParseShapePropertyValueFixed( prop.ValueText );
+						cropFromLeft = ParseShapePropertyValueFixed( prop.ValueText ) * pictureInfo.DesiredWidth.GetValueOrDefault();
 						break;
 					case "cropFromRight":
-						cropFromRight = ParseShapePropertyValueFixed( prop.ValueText );
+						cropFromRight = ParseShapePropertyValueFixed( prop.ValueText ) * pictureInfo.DesiredWidth.GetValueOrDefault();
 						break;
 					case "cropFromTop":
-						cropFromTop = ParseShapePropertyValueFixed( prop.ValueText );
+						cropFromTop = ParseShapePropertyValueFixed( prop.ValueText ) * pictureInfo.DesiredHeight.GetValueOrDefault();
 						break;
 					case "fFlipH":
 						isFlippedH = ST_OnOff.ParseBool( prop.ValueText );
