@@ -2787,7 +2787,7 @@ namespace Synetors.Documents.RichText.Rtf
                     this.WriteTag("nosnaplinegrid");
                 if (settings.StartOnNextPage == true)
                     this.WriteTag("pagebb");
-                this.WriteToggleProperty("hyphpar", settings.SuppressAutoHyphens);
+                this.WriteToggleProperty("hyphpar", !settings.SuppressAutoHyphens);
 
                 if (settings.SuppressLineNumbers == true)
                     this.WriteTag("noline");
@@ -3755,7 +3755,7 @@ namespace Synetors.Documents.RichText.Rtf
             if (isStyle)
                 isAtTableLevel = true;
 
-            if (tableCellSettingsBase.Wrap == true)
+            if (tableCellSettingsBase.Wrap == false)
                 this.WriteTag("tsnowrap");
 
             if (tableCellSettings != null)
@@ -4345,7 +4345,7 @@ namespace Synetors.Documents.RichText.Rtf
             if (spacing.LinePercent != null)
             {
                 // NB: the line percent is also expressed in twips.
-                int twips = (int)(240f * spacing.LinePercent.Value);
+                int twips = (int)(240f * spacing.LinePercent.Value / 100f);
                 this.WriteTag(twipsTagName, twips);
                 this.WriteTag(linePercentTagName, spacing.LinePercent.Value);
                 return;
