@@ -53,7 +53,7 @@ namespace Synetors.Documents.RichText.Rtf
 						   },
 						   {
 							   "svb",
-							   (i, g) => i.VisitChildrenOfGroup(g, null, i.OnBinaryValueLoaded, null, true)
+							   (i, g) => i.VisitChildrenOfGroup(g, null, i.OnBinaryValueLoaded, i.AppendShapePropertyValue, true)
 						   }
 					   };
 		}
