@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Synetors.Documents.RichText.Serialization;
 using Itenso.Rtf;
 using Itenso.Rtf.Interpreter;
@@ -380,10 +381,11 @@ namespace Synetors.Documents.RichText.Rtf
 					if ( null == _currentStyleConstructionInfo )
 						return;
 
-					// The style is added to the root before FinalizeCurrentStyle runs, so the
-					// collection holds the same instance that is then finalized.
-					_owner.RootNode.Styles.Add( _currentStyleConstructionInfo.Style);
-					RichTextStyleBase newlyLoadedStyle = _currentStyleConstructionInfo.FinalizeCurrentStyle(this, _currentTableArea);
+					// A table style is written once per conditional area under the same number, and
+					// its builder then reuses the style already in the root, so it is added only once.
+					if ( !_owner.RootNode.Styles.Contains( _currentStyleConstructionInfo.Style ) )
+						_owner.RootNode.Styles.Add( _currentStyleConstructionInfo.Style );
+					_currentStyleConstructionInfo.FinalizeCurrentStyle( this, _currentTableArea );
 					
 					// clear the currently loaded one
 					_currentStyleConstructionInfo = null;
