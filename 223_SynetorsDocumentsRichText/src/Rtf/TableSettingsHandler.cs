@@ -607,7 +607,7 @@ namespace Synetors.Documents.RichText.Rtf
 
             m["tsnowrap"] = (i, t) =>
                 {
-                    i.GetCurrentTableCellSettingsAllocated().Wrap = true;
+                    i.GetCurrentTableCellSettingsAllocated().Wrap = false;
                 };
 
             m["tscellcbpat"] = (i, t) =>
