@@ -363,7 +363,7 @@ namespace Synetors.Documents.RichText.Docx.PartManagers
 				                                     	           {
 				                                     	           	Blip = new CT_Blip
 				                                     	           	       {
-				                                     	           	       	Embed = this.SaveImage(SerializationUtilities.GetImageToSerialize(node, true, true)).GetResult(),
+				                                     	           	       	Embed = this.SaveImage(SerializationUtilities.GetImageToSerialize(node, true, true))?.GetResult(),
 				                                     	           	       	Link = this.SaveImageUri(SerializationUtilities.GetImageUriToSerialize(node, true, true))
 				                                     	           	       },
 				                                     	           	SrcRect = DocXUtilities.ToCT_RelativeRect(node.Cropping),
