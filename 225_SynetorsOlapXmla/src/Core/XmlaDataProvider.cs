@@ -237,10 +237,19 @@ namespace Synetors.Olap.Xmla.Core
             // completed and anyone awaiting it waits forever.
             if (e.Result != null)
             {
-                var respSer = new ArraySerializer();
-                // Only direct children named "row" in the rowset namespace become objects, and
-                // their document order is kept.
-                var result = respSer.Deserialize(e.Result.Return, XName.Get("row", "urn:schemas-microsoft-com:xml-analysis:rowset"), ser);
+                IEnumerable<T> result;
+                try
+                {
+                    var respSer = new ArraySerializer();
+                    // Only direct children named "row" in the rowset namespace become objects, and
+                    // their document order is kept.
+                    result = respSer.Deserialize(e.Result.Return, XName.Get("row", "urn:schemas-microsoft-com:xml-analysis:rowset"), ser);
+                }
+                catch (Exception ex)
+                {
+                    tcs.SetException(ex);
+                    return;
+                }
                 tcs.SetResult(result);
             }
         }
@@ -262,7 +271,16 @@ namespace Synetors.Olap.Xmla.Core
             if (e.Result != null)
             {
                 // The whole Return element goes to the serializer as one node.
-                var result = ser.Deserialize(e.Result.Return);
+                T result;
+                try
+                {
+                    result = ser.Deserialize(e.Result.Return);
+                }
+                catch (Exception ex)
+                {
+                    tcs.SetException(ex);
+                    return;
+                }
                 tcs.SetResult(result);
             }
         }
