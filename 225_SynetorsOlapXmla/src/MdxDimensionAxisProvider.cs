@@ -513,6 +513,12 @@ namespace Synetors.Olap.Xmla
                     {
                         foreach (ICoreMember filterMember in filtervm.FilterMembers.OfType<ICoreMember>())
                         {
+                            if (filterMember.IsSelected == false)
+                            {
+                                //skip not selected
+                                continue;
+                            }
+
                             VisualMember childVisualMembersOfFilterViewModel = BuildVisualMember(filterMember, areaItems, measures, i);
                             currentVisualMember.AddChild(childVisualMembersOfFilterViewModel);
                         }
