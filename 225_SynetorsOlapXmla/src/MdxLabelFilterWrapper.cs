@@ -61,8 +61,8 @@ namespace Synetors.Olap.Xmla
 
         private string GetExpressionPart(LabelConditionExpression labelConditionExpression)
         {
-            // Only the first value is used, so Between and NotBetween, which would need two, emit
-            // just a keyword.
+            // Most conditions use only the first value; Between and NotBetween also read the second
+            // value as the upper bound.
             string value = labelConditionExpression.Values[0];
             // Quotes are doubled to stay inside an MDX string literal, e.g. ab"c becomes "ab""c".
             string literal = value != null ? value.Replace("\"", "\"\"") : null;
@@ -71,7 +71,7 @@ namespace Synetors.Olap.Xmla
             switch (labelConditionExpression.Condition)
             {
                 case LabelFilterCondition.Between:
-                    return string.Format("BETWEEN");
+                    return string.Format("({0} >= \"{1}\" AND {0} <= \"{2}\")", fieldName, literal, EscapeLiteral(labelConditionExpression.Values[1]));
                 case LabelFilterCondition.DoesNotEqual:
                     return string.Format("{0} {2} \"{1}\"", fieldName, literal, "<>");
                 case LabelFilterCondition.Equals:
@@ -95,7 +95,7 @@ namespace Synetors.Olap.Xmla
                 case LabelFilterCondition.LessThanOrEqualTo:
                     return string.Format("{0} {2} \"{1}\"", fieldName, literal, "<=");
                 case LabelFilterCondition.NotBetween:
-                    return string.Format("NOT BETWEEN");
+                    return string.Format("({0} < \"{1}\" OR {0} > \"{2}\")", fieldName, literal, EscapeLiteral(labelConditionExpression.Values[1]));
                 case LabelFilterCondition.Contains:
                     // Instr returns the 1-based position or 0, so greater than 0 means the caption
                     // contains the text and equal to 0 means it does not.
@@ -105,6 +105,11 @@ namespace Synetors.Olap.Xmla
                 default:
                     throw new NotSupportedException(string.Format("Expression condition {0} is not supported.", Enum.GetName(typeof(LabelFilterCondition), labelConditionExpression.Condition)));
             }
+        }
+
+        private static string EscapeLiteral(string value)
+        {
+            return value != null ? value.Replace("\"", "\"\"") : null;
         }
     }
 }
