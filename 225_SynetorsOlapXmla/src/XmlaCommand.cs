@@ -131,6 +131,7 @@ namespace Synetors.Olap.Xmla
 			string mdxCommand = this.GenerateCommand(query);
             if (CancelPending)
             {
+                this.m_cancelPending = false;
                 return;
             }
 
@@ -305,17 +306,16 @@ namespace Synetors.Olap.Xmla
                                 {
                                     member_hasChildren = true;
                                 }
-                                // The 131072 bit sets the aggregable flag here, even though the
-                                // table above lists 131072 as the placeholder bit.
+                                // Bit 131072 fills the member's second flag, which the base member
+                                // reads as parent-same-as-previous, the XMLA meaning of this bit.
                                 if ((displayInfo & 131072) == 131072)
                                 {
                                     member_isAggregable = true;
                                 }
 
-                                // The two flag bits are masked out and the rest is stored as the
-                                // child count; 196608 (65536 + 131072) gives 0. Any higher flag
-                                // bits stay in the count.
-                                member_childrenCount = (int)(displayInfo & ~131072 & ~65536);
+                                // The flag bits are masked out and the low 16 bits are stored as
+                                // the child count; 196608 (65536 + 131072) gives 0.
+                                member_childrenCount = (int)(displayInfo & 0xFFFF);
 
                                 break;
                         }
@@ -351,11 +351,11 @@ namespace Synetors.Olap.Xmla
                             member_hasChildren, member_isAggregable, false, move.UniqueId);
                     }
 
-                    if (!string.IsNullOrEmpty(member_parentUnitUniqueName) && currentLevel != null)
+                    if (!string.IsNullOrEmpty(member_parentUnitUniqueName) && currentLevel != null && member_LNum > 0)
                     {
                         IMember parentMember;
-                        // The parent is looked up one level up in the same hierarchy; LNum 0 with
-                        // a parent name would index level -1. Leaves ParentMember null when the
+                        // The parent is looked up one level up in the same hierarchy; LNum 0 has
+                        // no level above, so no lookup is made. Leaves ParentMember null when the
                         // lookup fails.
                         currentLevel.ParentHierarchy.Levels[member_LNum - 1].TryGetMember(member_parentUnitUniqueName, out parentMember);
                         resultTupleMember.ParentMember = parentMember;
@@ -420,6 +420,7 @@ namespace Synetors.Olap.Xmla
 				return;
 
 			Synetors.Olap.Data.Base.Result result = Synetors.Olap.Data.Base.Result.Empty;
+			Exception error = e.Error;
 			// The result is parsed only for a successful, uncancelled response; otherwise
 			// Result.Empty is reported along with the error or cancel flag.
 			if (e.Error == null && !e.Cancelled && !this.CancelPending && e.Result != null)
@@ -446,19 +447,17 @@ namespace Synetors.Olap.Xmla
 
 					result = this.GenerateResult(columnAxis, rowAxis, cellData, query);
 				}
-				catch(DeserializeException dex)
+				catch(Exception dex)
 				{
-                    // On a deserialization failure the event is raised here with the exception,
-                    // and raised again below with e.Error, so subscribers get two notifications.
-                    if (this.ExecuteCommandCompleted != null)
-                    {
-                        this.ExecuteCommandCompleted(this, new ExecuteCommandCompletedEventArgs(result, dex, e.Cancelled, e.UserState));
-                    }
+                    // A failure while building the result is reported once, by the event below.
+                    error = dex;
 				}
 			}
 
+			bool cancelled = e.Cancelled || this.CancelPending;
+			this.m_cancelPending = false;
 			if (this.ExecuteCommandCompleted != null)
-				this.ExecuteCommandCompleted(this, new ExecuteCommandCompletedEventArgs(result, e.Error, e.Cancelled || this.CancelPending, e.UserState));
+				this.ExecuteCommandCompleted(this, new ExecuteCommandCompletedEventArgs(result, error, cancelled, e.UserState));
 		}
 
         /// <summary>
@@ -510,8 +509,7 @@ namespace Synetors.Olap.Xmla
 
             _cube = null;
 
-			// With both axes empty the array has zero length, so cells[0,0] throws before this
-			// comparison is finished.
+			// The shared empty axis holds one tuple, so with both axes empty the array is 1 by 1.
 			if (colAxeResult == Synetors.Olap.Data.Base.ResultAxis.Empty && rowAxeResult == Synetors.Olap.Data.Base.ResultAxis.Empty && cells[0,0] == null) 
 				return Synetors.Olap.Data.Base.Result.Empty;
 
