@@ -69,6 +69,10 @@ namespace Synetors.Olap.Xmla
             {
                 encoding = this.XmlaConnectionSettings.Encoding;
             }
+            if (this.XmlaConnectionSettings == null)
+            {
+                throw new System.InvalidOperationException("The connection settings are not XMLA connection settings, so no server address is available.");
+            }
             XmlaSoapWebClient<T> client = new XmlaSoapWebClient<T>(this.XmlaConnectionSettings.ServerUri, encoding);
 
             // Credentials are taken from the settings, not from the Credentials property. When
