@@ -650,11 +650,11 @@ namespace Synetors.Olap.Xmla
 		/// </summary>
 		private void XmlaServiceDiscoverDimensionsCompleted(Task<IEnumerable<Dimension>> task, Synetors.Olap.Data.Xmla.SqlAnalysisServices2008.Cube cube)
 		{
-			// On failure the completion is raised with a null error, so listeners only see the
-			// cancelled flag and a cube whose dimensions may be partly filled.
+			// On failure the completion is raised with the task's error and the cancelled flag,
+			// and a cube whose dimensions may be partly filled.
 			if (task.IsFaulted || task.IsCanceled)
 			{
-				OnLoadDimensionsCompleted(new AsyncCompletedEventArgs(null, task.IsCanceled, cube));
+				OnLoadDimensionsCompleted(new AsyncCompletedEventArgs(task.Exception, task.IsCanceled, cube));
 				return;
 			}
 
@@ -750,7 +750,7 @@ namespace Synetors.Olap.Xmla
 		{
 			if (task.IsFaulted || task.IsCanceled)
 			{
-				OnLoadDimensionsCompleted(new AsyncCompletedEventArgs(null, task.IsCanceled, cube));
+				OnLoadDimensionsCompleted(new AsyncCompletedEventArgs(task.Exception, task.IsCanceled, cube));
 				return;
 			}
 
