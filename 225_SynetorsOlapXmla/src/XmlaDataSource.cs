@@ -1623,7 +1623,10 @@ namespace Synetors.Olap.Xmla
 					foreach (var member in filterMemberLevel.Members.OrderBy(m => m.Caption))
 					{
 						IFilterMember filterMember = filterViewModel.GetFilterMember(member);
-						filterSources.Add(filterMember.FilterSource);
+						if (filterMember != null)
+						{
+							filterSources.Add(filterMember.FilterSource);
+						}
 					}
 					if (this.GetFilterSourcesCompleted != null)
 					{
