@@ -12,8 +12,8 @@ namespace Synetors.Olap.Xmla
         protected override void GetDataSourceSpecificProperties(DataSourceBase dataSource)
         {
             XmlaDataSource xmlaDataSource = (XmlaDataSource)dataSource;
-            // Assumes a database is selected; a null Database would throw here.
-            this.DatabaseUniqueName = xmlaDataSource.Database.UniqueName;
+            // With no database selected, the saved name stays null.
+            this.DatabaseUniqueName = xmlaDataSource.Database != null ? xmlaDataSource.Database.UniqueName : null;
         }
 
         protected override void GetDataSourceType()
@@ -85,8 +85,13 @@ namespace Synetors.Olap.Xmla
                         this.datasource.PropertyChanged -= dataSourcePropertyChanged;
                     }
                 };
-                        this.datasource.PropertyChanged += dataSourcePropertyChanged;
                         mre = new ManualResetEvent(false);
+                        this.datasource.PropertyChanged += dataSourcePropertyChanged;
+                        if (xmlaDataSource.Databases != null)
+                        {
+                            this.datasource.PropertyChanged -= dataSourcePropertyChanged;
+                            mre.Set();
+                        }
                     }
                 }
                 else
@@ -134,14 +139,13 @@ namespace Synetors.Olap.Xmla
                         // First throws when no database has the saved name. The message is
                         // recorded and the worker ends without waiting.
                         var targetDatabase = xmlaDataSource.Databases.First(element => element.UniqueName == this.DatabaseUniqueName);
+                        mre = new ManualResetEvent(false);
+                        this.datasource.LoadCubesCompleted += loadCubesCompleted;
+
                         // The database is assigned in ProgressChanged, not DoWork, so the setter
                         // runs on the thread that started the worker. DoWork then blocks until
                         // LoadCubesCompleted fires.
                         databaseWorker.ReportProgress(100, targetDatabase);
-
-
-                        this.datasource.LoadCubesCompleted += loadCubesCompleted;
-                        mre = new ManualResetEvent(false);
                     }
                     catch (Exception ex)
                     {
@@ -185,9 +189,10 @@ namespace Synetors.Olap.Xmla
                 // Cube selection happens in ProgressChanged on the starting thread. DoWork waits
                 // until measure groups load or that handler releases it.
                 cubeWorker.ReportProgress(100);
-                if (mre != null)
+                var waitEvent = mre;
+                if (waitEvent != null)
                 {
-                    mre.WaitOne();
+                    waitEvent.WaitOne();
                 }
             };
 
