@@ -79,12 +79,11 @@ namespace Synetors.Olap.Xmla
 					property.Value));
 			}
 
-			// Restriction children are created with no namespace, unlike property children, which
-			// use the analysis namespace.
+			// Restriction children are created in the analysis namespace, like property children.
 			foreach (KeyValuePair<string, object> item in this._restrictions)
 			{
 				restrictionList.Add(new XElement(
-					XName.Get(item.Key, String.Empty), 
+					XName.Get(item.Key, xNamespace.NamespaceName), 
 					item.Value));
 			}
 
