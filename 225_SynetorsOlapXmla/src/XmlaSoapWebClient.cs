@@ -107,6 +107,8 @@ namespace Synetors.Olap.Xmla
 		private void RequestDataAsyncCompleted(object sender, UploadDataCompletedEventArgs e)
 		{
 			XDocument resultDocument = null;
+			Exception error = e.Error;
+			_requestCompleted = true;
 			
 			if (e.Error == null)
 			{
@@ -124,24 +126,28 @@ namespace Synetors.Olap.Xmla
 
 				// Needs exactly five comma-separated flags with the fifth equal to "1"; anything
 				// else is parsed as plain UTF-8 XML.
-				if (flags != null && flags.Length == 5 && flags[4] == "1")
+				try
 				{
-					// IsCompleted is set only on this compressed path.
-					_requestCompleted = true;
-						
-					using (Stream responseStream = XmlaCompression.Decompress(e.Result))
+					if (flags != null && flags.Length == 5 && flags[4] == "1")
 					{
-						resultDocument = XDocument.Load(responseStream);
+						using (Stream responseStream = XmlaCompression.Decompress(e.Result))
+						{
+							resultDocument = XDocument.Load(responseStream);
+						}
+					}
+					else
+					{
+						resultDocument = XDocument.Parse(Encoding.UTF8.GetString(e.Result));
 					}
 				}
-				else
+				catch (Exception ex)
 				{
-					resultDocument = XDocument.Parse(Encoding.UTF8.GetString(e.Result));
+					error = ex;
 				}
 			}
 
 			// Runs for errors and cancellation too, in which case resultDocument stays null.
-			this.OnRequestCompletedImpl(resultDocument, e.Error, e.Cancelled, e.UserState);
+			this.OnRequestCompletedImpl(resultDocument, error, e.Cancelled, e.UserState);
 		}
 
 		private void RequestStringAsyncCompleted(object sender, UploadStringCompletedEventArgs e)
@@ -222,17 +228,18 @@ namespace Synetors.Olap.Xmla
 						}
 
 						Session session = null;
-						// The Session element is looked up at the document root, not in the SOAP
-						// header.
-						XElement sessionNode = resultDocument
+						// The Session element is looked up in the SOAP header.
+						XElement headerNode = resultDocument
+							.Element(XName.Get("Envelope", "http://schemas.xmlsoap.org/soap/envelope/"))
+							.Element(XName.Get("Header", "http://schemas.xmlsoap.org/soap/envelope/"));
+						XElement sessionNode = headerNode == null ? null : headerNode
 							.Element(XName.Get(
 								"Session",
 								"urn:schemas-microsoft-com:xml-analysis"));
 
 						if (sessionNode != null)
 						{
-							XmlSerializer serializer = new XmlSerializer(typeof(Session));
-							session = (Session)serializer.Deserialize(new StringReader(sessionNode.ToString()));
+							session = new Session() { SessionId = (string)sessionNode.Attribute("SessionId") };
 						}
 						
 						// When T is neither result type, arg is still null at this point, so a
