@@ -28,7 +28,6 @@ namespace BRASATEC.Analysis.MaxDiff
         #region Standard
 
         private ChoiceFileExport() { }
-        ~ChoiceFileExport() { Close(); }
         /// <summary>
         /// Establishes the instance for use
         /// </summary>
