@@ -305,6 +305,10 @@ namespace BRASATEC.Analysis.MaxDiff
 
                             if (bIllConditioned == true)
                             {
+                                if (iIteration == 0)
+                                {
+                                    dCurrentLogLikelihood = ComputeLogLikelihood(iNumGroups, aadCurrentSolutions, adGroupMembership);
+                                }
                                 break;
                             }
 
