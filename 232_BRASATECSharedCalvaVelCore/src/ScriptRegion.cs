@@ -89,7 +89,7 @@ namespace BRASATEC.Shared.CalvaVel.Core
 
         /// <summary>
         /// With line 3 and matches at 5 and 12 with a two-character separator, the line starts at
-        /// 14, giving 14 - 3 + column.
+        /// 14, giving 14 - 1 + column.
         /// </summary>
         private int LineColumnToIndex(List<int> newLineIndexes, int newLineLength, int line, int column, string complaintProperty)
         {
@@ -100,7 +100,7 @@ namespace BRASATEC.Shared.CalvaVel.Core
                 throw new ArgumentException("The script has fewer lines than " + complaintProperty + ".");
             }
             int indexOfStartOfLine = line > 1 ? newLineIndexes[line - 2] + newLineLength : 0;
-            int startOfLineAdjusted = indexOfStartOfLine - line;
+            int startOfLineAdjusted = indexOfStartOfLine - 1;
             return startOfLineAdjusted + column;
         }
     }
