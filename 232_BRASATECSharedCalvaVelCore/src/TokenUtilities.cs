@@ -301,7 +301,8 @@ namespace BRASATEC.Shared.CalvaVel.Core
 
         public static string GetTokenFriendlyName(IToken token)
         {
-            return TokenFriendlyNames[token?.Type ?? 0];
+            int type = token?.Type ?? 0;
+            return type == -1 ? EndOfFile : TokenFriendlyNames[type];
         }
 
         public static bool IsKeyword(IToken token)
