@@ -250,6 +250,6 @@ public class ExpressionBuilderVisitor : CalvaVelParserBaseVisitor<Expression>
         var concatMethod = typeof(string).GetMethod(nameof(string.Concat), new[] { typeof(object), typeof(object) })
                            ?? throw new NullReferenceException($"{nameof(string.Concat)} could not be found.");
 
-        return Expression.Call(concatMethod, leftExpression, rightExpression);
+        return Expression.Call(concatMethod, Expression.Convert(leftExpression, typeof(object)), Expression.Convert(rightExpression, typeof(object)));
     }
 }
