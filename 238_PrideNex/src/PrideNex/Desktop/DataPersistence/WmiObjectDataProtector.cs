@@ -20,7 +20,7 @@ namespace PrideNex.Desktop.DataPersistence
 		}
 
 		/// <summary>
-		/// Protect data by prefixing it with a salt computed as its hash, encrypting it, and prepending
+		/// Protect data by prefixing it with a random salt, encrypting it, and prepending
 		/// the Initialization Vector and the salt to the encrypted data
 		/// </summary>
 		/// <param name="plainData">The data to encrypt</param>
@@ -34,10 +34,11 @@ namespace PrideNex.Desktop.DataPersistence
 			byte[] salt;
 			byte[] encryptedData;
 
-			// salt with which to prefix the unencrypted data (the hash of the data, saltSize bytes)
-			using (SHA256 sha = SHA256.Create())
+			// salt with which to prefix the unencrypted data (random bytes, saltSize bytes)
+			using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
 			{
-				salt = sha.ComputeHash(plainData);
+				salt = new byte[saltSize];
+				rng.GetBytes(salt);
 			}
 
 			using (Aes aes = Aes.Create())
