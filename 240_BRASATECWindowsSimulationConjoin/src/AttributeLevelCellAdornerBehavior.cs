@@ -129,10 +129,10 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             base.OnDetaching();
 
-            Adorner = null;
-
             UnhookEventHandlers();
             AssociatedObject.FieldLayoutInitialized -= FieldLayoutInitialized;
+
+            Adorner = null;
         }
 
         #endregion
@@ -474,6 +474,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         }
         private void SizeChanged(object sender, SizeChangedEventArgs e)
         {
+            if (Adorner == null) return;
             RelocateAdorner();
         }
         private void Sorted(object sender, SortedEventArgs e)
