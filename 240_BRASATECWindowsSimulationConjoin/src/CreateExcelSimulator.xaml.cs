@@ -24,7 +24,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             CreateCommand = new BasicCommand(Create, CanCreate);
             CancelCommand = new BasicCommand(CancelWindow);
 
-            Success = true;
+            Success = false;
 
             UtilityRuns = new System.Collections.ObjectModel.ObservableCollection<SelectableItem>();
         }
