@@ -42,9 +42,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             CreateSimPackageViewModel result = new CreateSimPackageViewModel();
             result.projectvm = projectvm;
-            // Set to true at creation, so a window closed without Finish or Cancel still reports
-            // success. Only CancelWindow sets it to false.
-            result.Success = true;
+            // Set to false at creation, so a window closed without Finish or Cancel does not
+            // report success. Only FinishTab sets it to true.
+            result.Success = false;
 
             result.UtilityRuns = new System.Collections.ObjectModel.ObservableCollection<SelectableItem>();
             foreach (string utilityrun in projectvm.UtilityRunLabels)
