@@ -44,7 +44,20 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 // Built afresh on each read; sorted by the same text the picker shows. Specific
                 // cultures only, since RegionInfo in FormatDisplay rejects neutral ones.
-                return CultureInfo.GetCultures(CultureTypes.SpecificCultures).OrderBy(x => x.FormatDisplay());
+                return CultureInfo.GetCultures(CultureTypes.SpecificCultures).Where(HasRegion).OrderBy(x => x.FormatDisplay());
+            }
+        }
+
+        private static bool HasRegion(CultureInfo culture)
+        {
+            try
+            {
+                new RegionInfo(culture.Name);
+                return true;
+            }
+            catch (ArgumentException)
+            {
+                return false;
             }
         }
 
