@@ -258,10 +258,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             var srholder = (DataPresenterBase.SelectedItemHolder)parameter;
             var records = srholder.Records.Cast<Record>();
-            // These are grid record positions. DeleteRespondents uses them as indices into
-            // RespondentData, so they match only while the grid shows the rows in collection
-            // order.
-            SelectedRespondents = records.Select(r => r.Index);
+            // These are the positions of the selected rows' data items in RespondentData, which
+            // DeleteRespondents uses as indices, whatever order the grid shows the rows in.
+            SelectedRespondents = records.OfType<DataRecord>().Select(r => r.DataItemIndex);
         }
 
         public ObservableCollection<DemographicVariableViewModel> Variables { get { return variables; } }
