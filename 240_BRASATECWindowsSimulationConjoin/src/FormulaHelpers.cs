@@ -88,7 +88,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         // 1.
                         string[] tokens = matchtext.Tokenize('(', argSeparator, ')').AsArray();
 
-                        if (selectedparamindex == -1)
+                        if (selectedparamindex == -1 || selectedparamindex + 1 >= tokens.Length)
                         {
                             preSelection = matchtext;
                         }
