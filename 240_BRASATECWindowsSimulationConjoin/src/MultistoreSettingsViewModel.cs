@@ -757,9 +757,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             settings.StoreHitProbability = storefrequency.Select(f => (float)f).ToArray();
 
             var storeavail = new bool[settings.StoreLabels.Length][];
-            // Products are looked up by the raw LABEL@INTERNAL value, not the "Product n" fallback
-            // used in Create, and a null label throws.
-            var prodnameslist = this.scenariovm.Options.Select(v => v["LABEL@INTERNAL"].ToString()).ToList();
+            // Products are looked up by LABEL@INTERNAL, with the same "Product n" fallback used in
+            // Create for unlabelled options.
+            var prodnameslist = this.scenariovm.Options.Select((v, i) => { var label = v["LABEL@INTERNAL"] as string; return string.IsNullOrEmpty(label) ? string.Format("Product {0}", i + 1) : label; }).ToList();
             int arrayidx = 0;
             for (int r = 0; r < this.GranularStoreInfo.Count; r++)
             {
