@@ -233,8 +233,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 MultistoreSettingsViewModel multistoreSettingsViewModel = (MultistoreSettingsViewModel)DataContext;
                 
-                // Is there a dupe? Check it against the first item.
-                if (multistoreSettingsViewModel.GranularStoreInfo.Count > 0 && multistoreSettingsViewModel.GranularStoreInfo[0]["Store (Region) Name"].ToString() == name)
+                // Is there a dupe? Check it against every other item.
+                if (Enumerable.Range(0, multistoreSettingsViewModel.GranularStoreInfo.Count).Any(i => !ReferenceEquals(multistoreSettingsViewModel.GranularStoreInfo[i], storeDataItem) && Convert.ToString(multistoreSettingsViewModel.GranularStoreInfo[i]["Store (Region) Name"]) == name))
                 {
                     // Cancelling restores the record, but the grid may still show the rejected
                     // value until the property change below is raised.
