@@ -281,8 +281,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 var x = new SerializableDictionary<string, string[]>();
                 foreach (var o in colNettedShares)
                 {
-                    // Only checked products are kept; a later share with the same label overwrites
-                    // an earlier one in the dictionary.
+                    // Only checked products are kept; ProcessErrors blocks saving two shares with
+                    // the same label, which would overwrite each other here.
                     x[o.Label] = o.Products.Where(v => v.Checked).Select(v=>v.Label).ToArray();
                 }
                 return x;
@@ -316,6 +316,12 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 canadd = false;
                 cansave = false;
                 this.ErrorText = "Netted shares cannot be used when products have the same label.";
+                return;
+            }
+            if (this.colNettedShares.Count > this.colNettedShares.Select(s => s.Label).Distinct().Count())
+            {
+                cansave = false;
+                this.ErrorText = "Two netted shares have the same label.";
                 return;
             }
             var x = this.NettedShareVariables;
