@@ -44,7 +44,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         /// </summary>
         public void DetachOwner(XamDataChart owner)
         {
-            owner = null;
+            ownerchart = null;
+            xaxis = null;
+            yaxis = null;
             dicSeries.Clear();
             this.ClearValue(DataContextProperty);
         }
@@ -84,6 +86,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
         void SeriesBinderInfo_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (ownerchart == null)
+                return;
             // Add and Remove handle only the first item in the change; Reset, Replace and Move
             // rebuild the whole chart instead of patching it.
             switch (e.Action)
@@ -165,7 +169,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                           Text=" ("
                       });
                     TextBlock YBlock = new TextBlock();
-                    // Number has no case here, so a Number Y value leaves this tooltip text empty.
+                    // Number and Utility Y values show two decimals in this tooltip text.
                     switch (chartseries.YValueType)
                     {
                         case ChartValueType.Percentage:
@@ -179,6 +183,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                             }
                             break;
+                        case ChartValueType.Number:
                         case ChartValueType.Utility:
                             {
                                 Binding yBinding = new Binding("Item.Y")
@@ -352,6 +357,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         /// </summary>
         private void GenerateSeries()
         {
+            if (ownerchart == null)
+                return;
             this.ownerchart.Series.Clear();
             this.ownerchart.Axes.Clear();
             xaxis = null;
