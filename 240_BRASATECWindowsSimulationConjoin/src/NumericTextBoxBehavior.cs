@@ -164,7 +164,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             string strNegativeSign = oNumberInfo.NegativeSign;
 
             //Partial, "valid" entries
-            if( input == strDecimalSeparator || (this.AllowNegative && input == string.Format(@"{0}{1}", strNegativeSign, strDecimalSeparator ) ) )
+            if( input == strDecimalSeparator || (this.AllowNegative && (input == strNegativeSign || input == string.Format(@"{0}{1}", strNegativeSign, strDecimalSeparator ) ) ) )
             {
                 return true;
             }
