@@ -145,6 +145,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 				newdict["Selected"] = false;
 				vm.TupleRows.Add(newdict);
 			}
+			vm.IsDirtyChanged += (sender, e) => pricinginfovm.IsDirty |= e.IsDirty;
 			return vm;
 		}
 		/// <summary>
