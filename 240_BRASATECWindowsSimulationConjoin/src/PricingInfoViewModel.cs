@@ -737,6 +737,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 			}
 
 			// user defined labels/values cannot be empty
+			var udflabels = new HashSet<string>();
 			foreach (var udf in this.UserDefinedVariables)
 			{
 				if (string.IsNullOrWhiteSpace(udf.Label))
@@ -747,6 +748,11 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 				else if (udf.Label.IsNumber(((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture, false))
 				{
 					this.ErrorText = "A user-defined variable cannot have a number as a label.";
+					return false;
+				}
+				else if (udf.Label == "Reserved_Market_Size" || !udflabels.Add(udf.Label))
+				{
+					this.ErrorText = "Each user-defined variable must have a unique label.";
 					return false;
 				}
 
