@@ -183,26 +183,27 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 // forwards every item's change through this single list.
                 if (valuechanged == null || !valuechanged.GetInvocationList().Contains(value))
                     valuechanged += value;
-                // Items already present are also wired directly, so each of them raises the
-                // handler twice: once directly and once through OnValueChanged.
+                // Items already present are made sure to forward through OnValueChanged exactly
+                // once, so each of them raises the handler once.
                 foreach (ProhibitionRowItem p in this.Items)
-                    p.ValueChanged += value;
+                {
+                    p.ValueChanged -= OnValueChanged;
+                    p.ValueChanged += OnValueChanged;
+                }
             }
             remove
             {
-                // Removing the handler also unhooks it from the items currently present; items
-                // added later only reach it through OnValueChanged.
+                // Items reach the handler only through OnValueChanged, so removing it here is enough.
                 valuechanged -= value;
-                foreach (ProhibitionRowItem p in this.Items)
-                    p.ValueChanged -= value;
             }
 
         }
         protected override void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            // Only Add is handled: items added later forward their changes through OnValueChanged,
+            // Only Add and Replace are handled: items added later forward their changes through OnValueChanged,
             // and removed or replaced items are never unhooked.
-            if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Add)
+            if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Add
+                || e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Replace)
                 foreach (ProhibitionRowItem p in e.NewItems.Cast<ProhibitionRowItem>())
                     p.ValueChanged += OnValueChanged;
             base.OnCollectionChanged(e);
