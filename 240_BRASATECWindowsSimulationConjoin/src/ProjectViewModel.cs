@@ -825,15 +825,14 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 }
             }
 
-            // If the deleted run was selected, selection moves to the previous run, or to index 0
-            // when the deleted run was first. For runs [A, B, C], deleting B selects A and
-            // deleting A selects A's old slot. The lookup uses the summaries from before the
-            // rebuild below, and the value stays selected only if it names a run that is still
-            // there.
+            // If the deleted run was selected, selection moves to the previous run, or to the next
+            // run when the deleted run was first. For runs [A, B, C], deleting B selects A and
+            // deleting A selects B. The lookup uses the summaries from before the rebuild below;
+            // a run can only be deleted while there are at least two.
             if(this.SelectedUtilityRun == summary.RunLabel)
             {
                 int idx = this.UtilityRunSummaries.IndexOf(summary);
-                this.SelectedUtilityRun = this.UtilityRunSummaries[idx > 0 ? idx - 1 : 0].RunLabel;
+                this.SelectedUtilityRun = this.UtilityRunSummaries[idx > 0 ? idx - 1 : 1].RunLabel;
                 this.RaisePropertyChanged("SelectedUtilityRun");
             }
 
@@ -1420,27 +1419,32 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             this.recentprojectloadinprogress = true;
             this.RecentProjectsEnabled = false;
-            UIServices.SetBusyState();
+            try
+            {
+                UIServices.SetBusyState();
 
-            string recentproj = parameter as string;
-            // A missing file offers to remove the entry from the recent list instead of raising an
-            // error.
-            if (File.Exists(recentproj))
-            {
-                this.OpenProjectFile(recentproj);
-                WindowViewLoadService.SetBackstageOpen(false);
-            }
-            else
-            {
-                if (MessageBox.Show(string.Format("The file '{0}' could not be found in the specified location.  Would you like to remove it from the list of recent projects?", recentproj), "Project not found", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+                string recentproj = parameter as string;
+                // A missing file offers to remove the entry from the recent list instead of raising an
+                // error.
+                if (File.Exists(recentproj))
                 {
-                    MostRecentProjectManager.RemoveRecentProject(recentproj);
+                    this.OpenProjectFile(recentproj);
+                    WindowViewLoadService.SetBackstageOpen(false);
+                }
+                else
+                {
+                    if (MessageBox.Show(string.Format("The file '{0}' could not be found in the specified location.  Would you like to remove it from the list of recent projects?", recentproj), "Project not found", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+                    {
+                        MostRecentProjectManager.RemoveRecentProject(recentproj);
+                    }
                 }
             }
-
-            this.RecentProjectsEnabled = true;
-            this.recentprojectloadinprogress = false;
-            this.RaisePropertyChanged("RecentProjects");
+            finally
+            {
+                this.RecentProjectsEnabled = true;
+                this.recentprojectloadinprogress = false;
+                this.RaisePropertyChanged("RecentProjects");
+            }
         }
 
         private bool ShouldStillOpen
