@@ -107,13 +107,13 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         /// With an empty list this is SelectedIndex &lt; -1, which is never true, so moving down is
         /// disabled.
         /// </summary>
-        private bool CanMoveDown(Object parameter) { return (SelectedIndex < Objectives.Count() - 1); }
+        private bool CanMoveDown(Object parameter) { return (SelectedIndex >= 0 && SelectedIndex < Objectives.Count() - 1); }
         private void MoveDown(Object parameter)
         {
             // Copy - needed for WPF, don't know about WinForms
             Int32 nIndex = SelectedIndex;
             // Together with the test in CanMoveDown this keeps nIndex + 1 inside the list.
-            if (nIndex < (Objectives.Count() - 1))
+            if (nIndex >= 0 && nIndex < (Objectives.Count() - 1))
             {
                 // Swap the elements at the selected index and the one below.
                 ObjFuncRowItem objTemp = Objectives[nIndex];
