@@ -44,7 +44,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
     /// <summary>
     /// Grows the bound collection before a paste so pasted rows can land past the last record,
     /// turns off the grid's read-only paste message unless asked for, and trims pasted text on
-    /// Ctrl+V.
+    /// Ctrl+V when TrimText is set.
     /// </summary>
     class ClipboardBehavior : Behavior<XamDataGridEx>
     {
@@ -161,9 +161,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 return;
             }
             // The clipboard is rewritten before the grid handles the keystroke, so each pasted
-            // line is trimmed at both ends. The TrimText property is never read here, so trimming
-            // happens whatever its value.
-            if (e.Key == System.Windows.Input.Key.V && System.Windows.Input.Keyboard.Modifiers == System.Windows.Input.ModifierKeys.Control
+            // line is trimmed at both ends. Trimming only happens when TrimText is true.
+            if (this.TrimText && e.Key == System.Windows.Input.Key.V && System.Windows.Input.Keyboard.Modifiers == System.Windows.Input.ModifierKeys.Control
                 && grid.ActiveCell != null && System.Windows.Clipboard.ContainsText())
             {
                 // Carriage returns and line feeds both split the text, and the lines are joined
