@@ -62,7 +62,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             // This opaque colour highlights every cell whose value came from the search, not from
             // the option's fixed level.
             var attributeHighlightBrush = System.Windows.Media.Color.FromArgb(255, 79, 129, 189);
-            var max = 1;
+            var max = int.MaxValue;
 
             foreach (var segmentlabel in segmentLabels) {
                 Dictionary<string, int> ids = null;
