@@ -254,6 +254,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 	        ConjointScenario scen = ToScenario(AttributeInfo, false);
             if (scen.Options.Length == 0)
             {
+                IsSimulating = false;
+                RaisePropertyChanged("HasWarningsOrErrors");
                 RaisePropertyChanged("Scenarios");
                 RaisePropertyChanged("SelectedScenario");
                 return;
