@@ -89,9 +89,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
         }
       }
       objectivelimits.CollectionChanged += (sender, e) => { vm.IsDirty = true; };
-      // ChangeAction is static, so each Create adds another handler that outlives this view model,
-      // and every later limit edit also runs the handlers of earlier dialogs.
-      ObjectiveLimitItem.ChangeAction = ObjectiveLimitItem.ChangeAction + (() => {
+      // ChangeAction is static, so each Create replaces the handler with one for this view model.
+      ObjectiveLimitItem.ChangeAction = (() => {
         vm.IsDirty=true;
         // Reset the collection, forcing the grid to display the latest objective labels if necessary.
         var currentobjlimits = vm.ObjectiveLimits;
@@ -150,9 +149,10 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
         Objective = o.Objective.FromDescription<ObjectiveFunction>(),
         PerUnit=o.PerUnit,Minimum=o.Minimum,Maximum=o.Maximum}).ToArray();
       settings.LimitResults=LimitResults;
-      // NumberLimit is converted even when LimitResults is false, and in that case it was not
-      // validated.
-      settings.SetsToReport= Convert.ToInt32(NumberLimit);
+      // When LimitResults is false NumberLimit was not validated, so it is stored only if it parses.
+      int setstoreport;
+      if (LimitResults || int.TryParse(NumberLimit, out setstoreport))
+        settings.SetsToReport= Convert.ToInt32(NumberLimit);
       settings.IncludedStaticOptions=StaticIncludes.Where(x => x.Checked).Select(x => x.Label).ToArray();
       settings.GridReplications=Convert.ToInt32(GridReplications);
     }
