@@ -34,14 +34,15 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             XamDataGrid dataGrid = (XamDataGrid)sender;
 
-            // Gives a grid with no active record its first record and first cell, and assumes that
+            // Gives a grid with no active record its first record, and its first cell when that
             // record is a DataRecord. An empty grid is left as it is.
             if (dataGrid.ActiveRecord == null)
             {
                 if (dataGrid.Records.Count > 0)
                 {
                     dataGrid.ActiveRecord = dataGrid.Records[0];
-                    dataGrid.ActiveCell = ((DataRecord)dataGrid.Records[0]).Cells[0];
+                    if (dataGrid.Records[0] is DataRecord)
+                        dataGrid.ActiveCell = ((DataRecord)dataGrid.Records[0]).Cells[0];
                 }
             }
 
