@@ -332,7 +332,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                         // The solver's normalized targets are written back rounded to two
                         // decimals, for example 0.333333 becomes 33.33.
-                        this.ProductTargetShares[i].TargetShare = double.Parse((targets[i] * 100).ToString("F2"), SimulatorApp.AppSettings.CurrentCulture);
+                        this.ProductTargetShares[i].TargetShare = double.Parse((targets[i] * 100).ToString("F2", SimulatorApp.AppSettings.CurrentCulture), SimulatorApp.AppSettings.CurrentCulture);
                         this.ProductTargetShares[i].RaisePropertyChanged("TargetShare");
                     }
                 }
@@ -346,7 +346,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     {
                         this.ShareAdjustments[i].Multiplier = mults[i];
                         this.ShareAdjustments[i].RaisePropertyChanged("Multiplier");
-                        this.ProductTargetShares[i].TargetShare = double.Parse((targets[i] * 100).ToString("F2"), SimulatorApp.AppSettings.CurrentCulture);
+                        this.ProductTargetShares[i].TargetShare = double.Parse((targets[i] * 100).ToString("F2", SimulatorApp.AppSettings.CurrentCulture), SimulatorApp.AppSettings.CurrentCulture);
                         this.ProductTargetShares[i].RaisePropertyChanged("TargetShare");
 
                     }
