@@ -211,8 +211,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         }
 
         /// <summary>
-        /// Counts newline characters, so clipboard text that does not end in a newline reports one
-        /// line fewer than it contains. Empty or non-text data gives 0.
+        /// Counts lines in the clipboard text, including a last line that does not end in a
+        /// newline. Empty or non-text data gives 0.
         /// </summary>
         private int RecordsToPasteInClipboard()
         {
@@ -221,7 +221,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 return 0;
             }
-            return clipboard.ToCharArray().Count(c => c == '\n');
+            var lineCount = clipboard.ToCharArray().Count(c => c == '\n');
+            return clipboard.Length > 0 && !clipboard.EndsWith("\n") ? lineCount + 1 : lineCount;
         }
 
         private void ShareAdjustmentDataGrid_OnSelectedItemsChanged(object sender, SelectedItemsChangedEventArgs e)
