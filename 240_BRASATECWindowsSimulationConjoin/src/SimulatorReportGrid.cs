@@ -368,8 +368,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 }
                 else
                 {
-                    // This throws on a null value when AutoWidth is requested.
-                    iWidth = obj.ToString().Length;
+                    // A null value counts as empty text when AutoWidth is requested.
+                    iWidth = Convert.ToString(obj).Length;
                 }
 
                 if (dicAutoWidthColumns.ContainsKey(colindex))
@@ -380,7 +380,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             if (cstyle.HasFlag(ReportGridCellStyles.AutoHeight))
             {
-                string strObj = obj.ToString();
+                string strObj = Convert.ToString(obj);
                 if (dicAutoHeightRows.ContainsKey(rowindex))
                     dicAutoHeightRows[rowindex] = Math.Max(dicAutoHeightRows[rowindex], strObj.Length);
                 else
