@@ -619,7 +619,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                         // A note is written before each objective's table whenever the run has any
                         // prohibited concept.
-                        if (runinfo.ProhibitedConcepts.Length > 0)
+                        if (runinfo.ProhibitedConcepts != null && runinfo.ProhibitedConcepts.Length > 0)
                         {
                             report.Write("* Prohibited combinations are highlighted in red", ReportGridAlignment.Left, ReportGridFontStyle.Normal, (ReportGridCellStyles.HasForegroundColor | ReportGridCellStyles.NoFoldSeparator), SimulatorGridCellStyles.Normal, default(int?), Colors.Red);
                             report.LineFeed();
@@ -644,7 +644,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                                 // Red for prohibited concepts takes precedence over the netting
                                 // colour, even when the row also has changed cells.
-                                if (runinfo.ProhibitedConcepts.Contains(i))
+                                if (runinfo.ProhibitedConcepts != null && runinfo.ProhibitedConcepts.Contains(i))
                                 {
                                     clrForeground = Colors.Red;
                                 }
@@ -779,7 +779,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             {
                                 Color? clrForeground = null;
 
-                                if (runinfo.ProhibitedConcepts.Contains(i))
+                                if (runinfo.ProhibitedConcepts != null && runinfo.ProhibitedConcepts.Contains(i))
                                 {
                                     clrForeground = Colors.Red;
                                 }
