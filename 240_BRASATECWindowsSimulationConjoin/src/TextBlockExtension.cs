@@ -76,8 +76,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 			var textBlock = o as TextBlock;
 			if (textBlock == null) return;
 
-			// A null value clears all inlines. Any other value is appended without clearing, so
-			// repeated changes add up.
+			// A null value clears all inlines. Any other value replaces the current inlines, so
+			// only the latest value is shown.
 			var inline = (Inline)e.NewValue;
 
 			if (inline == null)
@@ -86,6 +86,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 			}
 			else
 			{
+				textBlock.Inlines.Clear();
 				textBlock.Inlines.Add(inline);
 			}
 		}
