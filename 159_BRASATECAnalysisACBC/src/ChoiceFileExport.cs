@@ -54,18 +54,6 @@ namespace BRASATEC.Analysis.ACBC
 
         #endregion
 
-        #region Destructor
-
-        /// <summary>
-        /// Closing here also covers callers that never call Dispose.
-        /// </summary>
-        ~ChoiceFileExport()
-        {
-            Close();
-        }
-
-        #endregion
-
         #region Static Create Method
         /// <summary>
         /// Opens and overwrites the choice file as ASCII. Pass -1 as iSummedAttribute when there is
