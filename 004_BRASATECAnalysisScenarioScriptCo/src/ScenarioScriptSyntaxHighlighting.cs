@@ -91,7 +91,7 @@ namespace BRASATEC.Analysis.ScenarioScript.Core
           // The tokens are the function name followed by the arguments, hence the +1 offset below.
           var tokenresultargs = tokenresult.Tokenize('(', listseparator, ')').AsArray();
 
-          if (functionargumentindex == - 1)
+          if (functionargumentindex == - 1 || functionargumentindex + 1 >= tokenresultargs.Length)
           { text = tokenresult;
           }
           else
