@@ -88,6 +88,15 @@ namespace BRASATEC.Simulator.Tests
         }
 
         [Fact]
+        public void P08_FormulaHintWithMoreArgumentsThanTheHelperTakesShowsTheHelper()
+        {
+            var parts = BRASATEC.Windows.Simulation.Conjoint.FormulaHelpers.GetHelperHighlighting(
+                BRASATEC.Windows.Simulation.Conjoint.FormulaHelpers.HelperTexts, "=RANGE(1, 2, 3, 4, 5", null, new Dictionary<string, double>(), new CultureInfo("en-US"));
+
+            Assert.Equal(new[] { "=RANGE(start, end, [increment], [default])", null, null }, parts);
+        }
+
+        [Fact]
         public void P09_ScenariosQueuedWhilePausedRunThroughTheEngineWhenReleased()
         {
             var exercise = new Exercise();
