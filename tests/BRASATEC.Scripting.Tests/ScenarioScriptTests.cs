@@ -64,6 +64,7 @@ namespace BRASATEC.Scripting.Tests
         [InlineData("=RANGE(1, ", "=RANGE(start, ", "end", ", [increment], [default])")]
         [InlineData("=DEFAULTVALUE(", "=DEFAULTVALUE(", "value", ")")]
         [InlineData("=SOLVE", "=SOLVEFORSHARE(value)", null, null)]
+        [InlineData("=RANGE(1, 2, 3, 4, 5", "=RANGE(start, end, [increment], [default])", null, null)]
         public void B07_HelperHighlightsTheArgumentBeingTyped(string typed, string before, string current, string after)
         {
             var parts = ScenarioScriptSyntaxHighlighting.GetHelperHighlighting(ScenarioScriptSyntaxHighlighting.HelperTexts, typed, null, Levels(), new CultureInfo("en-US"));
