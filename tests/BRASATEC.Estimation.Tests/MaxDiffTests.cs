@@ -92,6 +92,22 @@ namespace BRASATEC.Estimation.Tests
         }
 
         [Fact]
+        public void B52_RunIllConditionedFromTheFirstIterationReportsItsOwnFit()
+        {
+            // Item A is never shown, so the ridge adjustment is needed on the first iteration.
+            var respondents = MaxDiffSimulation.Respondents(30).Select(r => { r.Tasks = r.Tasks.Where(t => !t.Items.Contains(0)).ToArray(); return r; }).Where(r => r.Tasks.Length > 0);
+            using (var provider = MaxDiffSimulation.Provider(respondents))
+            {
+                var report = new ReportGridData();
+                LClass.Estimate(provider, new LClassSettings(), new QuietProgress(), report, out ILClassResults results);
+
+                var rows = report.Sheets.SelectMany(sheet => sheet.Rows).ToList();
+                Assert.Contains(rows, row => row.FirstOrDefault() == "**Warning: The data are ill-conditioned.  A ridge adjustment was made.");
+                Assert.InRange(double.Parse(rows.First(row => row.FirstOrDefault() == "Percent Certainty")[1], System.Globalization.CultureInfo.InvariantCulture), -50, 50);
+            }
+        }
+
+        [Fact]
         public void B53_CountsGiveBestAndWorstProportions()
         {
             var counts = Counts.Create(4, AnchorMethod.None, MaxDiffIncludedResponses.BestAndWorst);
