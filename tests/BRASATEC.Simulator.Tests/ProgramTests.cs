@@ -97,6 +97,17 @@ namespace BRASATEC.Simulator.Tests
         }
 
         [Fact]
+        public void P10_NettedSharesRenamedToTheSameLabelCannotBeSaved()
+        {
+            var shares = new Dictionary<string, string[]> { { "X", new[] { "P1", "P2" } }, { "Y", new[] { "P3", "P4" } } };
+            var vm = BRASATEC.Windows.Simulation.Conjoint.NettedSharesViewModel.Create(new[] { "P1", "P2", "P3", "P4" }, shares, false);
+            Assert.True(vm.CloseWindowSaveCommand.CanExecute(null));
+
+            vm.NettedShareCollection[1].Label = "X";
+            Assert.False(vm.CloseWindowSaveCommand.CanExecute(null));
+        }
+
+        [Fact]
         public void P09_ScenariosQueuedWhilePausedRunThroughTheEngineWhenReleased()
         {
             var exercise = new Exercise();
