@@ -44,7 +44,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
         }
 
         public void DetachOwner(XamDataChart owner) {
-            owner = null;
+            ownerchart = null;
+            categoryaxis = null;
+            valueaxis = null;
             dicSeries.Clear();
             this.ClearValue(DataContextProperty);
         }
@@ -80,6 +82,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
         /// ignored. Every other action (Reset, Replace, Move) rebuilds the whole chart.
         /// </summary>
         void SeriesBinderInfo_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
+            if (ownerchart == null)
+                return;
             switch (e.Action) {
                 case NotifyCollectionChangedAction.Add:
                     AddSeries((CategoricalChartSeries)e.NewItems[0]);
@@ -247,6 +251,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint {
         /// defines the new axes. A null Source leaves the chart empty.
         /// </summary>
         private void GenerateSeries() {
+            if (ownerchart == null)
+                return;
             ownerchart.Series.Clear();
             ownerchart.Axes.Clear();
             categoryaxis = null;
