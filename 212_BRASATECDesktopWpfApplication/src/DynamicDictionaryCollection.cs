@@ -171,9 +171,9 @@ namespace BRASATEC.Desktop.Wpf.Application
 
         protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
         {
-            // Only Add is hooked; Remove, Replace and Reset leave existing OnValueChanged
-            // subscriptions in place.
-            if (e.Action == NotifyCollectionChangedAction.Add)
+            // The new items of Add and Replace are hooked; Remove, Replace and Reset leave the
+            // old items' OnValueChanged subscriptions in place.
+            if (e.Action == NotifyCollectionChangedAction.Add || e.Action == NotifyCollectionChangedAction.Replace)
             {
                 foreach (BindableDynamicDictionary item in e.NewItems.Cast<BindableDynamicDictionary>())
                 {
