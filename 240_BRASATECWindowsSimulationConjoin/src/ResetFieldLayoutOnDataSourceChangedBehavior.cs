@@ -128,9 +128,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 return 0;
             }
-            // Counts line feeds, so text with no final newline counts one row less than it shows,
-            // and a single line with no newline counts as 0.
-            return clipboardText.Count(c => c == '\n');
+            // Counts line feeds, plus a last line that has no final newline.
+            return clipboardText.Count(c => c == '\n') + (clipboardText.EndsWith("\n") ? 0 : 1);
         }
 
         public bool ShowErrorOnReadOnlyPaste
