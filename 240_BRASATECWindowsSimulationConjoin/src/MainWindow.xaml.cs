@@ -282,10 +282,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             // Non-text clipboard content yields 0, which never triggers row creation.
             if (clipboardText == null) return 0;
 
-            // The row count is the number of line feeds, so text whose last line has no trailing
-            // newline counts one row short, and "a\nb" reports 1. Tabs inside a line do not affect
-            // the count.
-            return clipboardText.ToCharArray().Count(c => c == '\n');
+            // The row count is the number of line feeds plus a last line that has no trailing
+            // newline, so "a\nb" reports 2. Tabs inside a line do not affect the count.
+            return clipboardText.ToCharArray().Count(c => c == '\n') + (clipboardText.Length > 0 && !clipboardText.EndsWith("\n") ? 1 : 0);
         }
 
         [Obsolete("This event handler should be replaced by the EditModeOnTypeBehavior behavior")]
