@@ -81,9 +81,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 return 0;
             }
 
-            // Counts newline characters, so a last line with no trailing newline is not counted;
-            // empty text gives 0.
-            return stringData.ToCharArray().Count(c => c == '\n');
+            // Counts newline characters plus a last line with no trailing newline; empty text
+            // gives 0.
+            return stringData.ToCharArray().Count(c => c == '\n') + (stringData.Length > 0 && !stringData.EndsWith("\n") ? 1 : 0);
         }
 
         private void RibbonClick_OnHandler(object sender, RoutedEventArgs e)
