@@ -439,8 +439,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             if (iData == null)
                 return 0;
 
-            // Get the number of cell lines
-            return iData.ToCharArray().Count(c => c == '\n');
+            // Get the number of cell lines, including a last line with no trailing newline
+            return iData.ToCharArray().Count(c => c == '\n') + (iData.Length > 0 && !iData.EndsWith("\n") ? 1 : 0);
         }
 
         /// <summary>
