@@ -47,7 +47,8 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
             if (g.ActiveRecord == null && g.Records.Count > 0)
             {
                 g.ActiveRecord = g.Records[0];
-                g.ActiveCell = ((DataRecord)g.Records[0]).Cells[0];
+                if (g.Records[0] is DataRecord)
+                    g.ActiveCell = ((DataRecord)g.Records[0]).Cells[0];
             }
 
             // Temporarily switch the Selection mode of records, so that huge grids to not slow down
