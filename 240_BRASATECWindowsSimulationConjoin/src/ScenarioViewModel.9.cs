@@ -225,7 +225,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                     // The note appears only when this run produced a prohibited concept. Rows are
                     // then matched by index through ProhibitedConcepts.Contains(row).
-                    if (runInfo.ProhibitedConcepts.Length > 0)
+                    if (runInfo.ProhibitedConcepts != null && runInfo.ProhibitedConcepts.Length > 0)
                     {
                         report.Write("* Prohibited combinations are highlighted in red", ReportGridAlignment.Left, ReportGridFontStyle.Normal, ReportGridCellStyles.HeaderCell | ReportGridCellStyles.Wrap, 
                             SimulatorGridCellStyles.Normal, null, Colors.Red, null, false);
@@ -251,7 +251,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             
                             // Red for a prohibited row takes priority over the changed-row colour.
                             // A changed row is always bold, whatever its colour.
-                            if (runInfo.ProhibitedConcepts.Contains(row))
+                            if (runInfo.ProhibitedConcepts != null && runInfo.ProhibitedConcepts.Contains(row))
                             {
                                 textColor = Colors.Red;
                             }
@@ -361,7 +361,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         {
                             Color? textColor = null;
 
-                            if (runInfo.ProhibitedConcepts.Contains(row))
+                            if (runInfo.ProhibitedConcepts != null && runInfo.ProhibitedConcepts.Contains(row))
                             {
                                 textColor = Colors.Red;
                             }
