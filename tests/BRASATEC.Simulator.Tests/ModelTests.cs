@@ -17,6 +17,7 @@ using ScenarioOption = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.Scenar
 using ProhibitedCombination = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.ProhibitedCombination;
 using ObjectiveFunction = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.ObjectiveFunction;
 using SearchAlgorithm = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.SearchAlgorithm;
+using SimulationMethod = BRASATEC.Analysis.Simulation.Conjoint.Abstractions.SimulationMethod;
 using SegmentationProvider = BRASATEC.Windows.Simulation.Conjoint.SegmentationProvider;
 using ProjectXml = BRASATEC.Data.XmlSerializers.Core;
 
@@ -182,6 +183,32 @@ namespace BRASATEC.Simulator.Tests
                 var copy = new SegmentationProvider(demographics, new[] { age.Clone() });
                 Assert.Equal(new[] { SegmentationProviderConstants.TotalColumnLabel, "41", SegmentationProviderConstants.OtherColumnLabel }, copy.SegmentLabels);
             }
+        }
+
+        [Fact]
+        public void P10_SearchSettingsSaveWithTheResultLimitOffAndNoNumber()
+        {
+            using (var folder = new TempFolder())
+            {
+                var exercise = HbuProjectCreator.Create(folder.File("run.hbu", ProjectDataTests.Hbu));
+                var scenario = new ConjointScenario { Label = "S", Options = new[] { new ScenarioOption { Label = "P", Variables = new[] { "Brand A", "1" } } } };
+                var search = SearchSettingsViewModel.Create(exercise, scenario, CultureInfo.InvariantCulture, false);
+                search.LimitResults = false;
+                search.NumberLimit = "";
+                search.FromViewModel(scenario.Settings.SearchSettings);
+                Assert.False(scenario.Settings.SearchSettings.LimitResults);
+            }
+        }
+
+        [Fact]
+        public void P10_ReportMetricsMoveDownNeedsASelectedRow()
+        {
+            var metrics = ReportingMetricsViewModel.Create(new[] { ObjectiveFunction.Share }, SimulationMethod.ShareOfPreference, true, false);
+            var first = metrics.Objectives[0];
+            metrics.SelectedIndex = -1;
+            Assert.False(metrics.MoveDownCommand.CanExecute(null));
+            metrics.MoveDownCommand.Execute(null);
+            Assert.Same(first, metrics.Objectives[0]);
         }
 
         [Fact]
