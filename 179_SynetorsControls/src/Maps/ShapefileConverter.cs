@@ -127,6 +127,16 @@ namespace Synetors.Controls.Maps
                         dbfReader = e.Result[uri];
                     }
                 }
+                // A shapefile that failed to load is reported through ImportCompleted.
+                if (shpReader == null)
+                {
+                    if (dbfReader != null)
+                    {
+                        dbfReader.Close();
+                    }
+                    OnImportCompleted(new AsyncCompletedEventArgs(e.Error, false, null));
+                    return;
+                }
                 // ParseShapes relies on Position and Length, so a non-seekable stream is first
                 // copied fully into a MemoryStream in 512-byte chunks. The shp reader must stay
                 // open until parsing finishes.
@@ -156,9 +166,9 @@ namespace Synetors.Controls.Maps
                     dbfReader.Close();
                     dbfReader.Dispose();
                 }
-                // Completion is raised only after both readers are closed. Parse exceptions
-                // propagate instead of reaching this event.
-                OnImportCompleted(new AsyncCompletedEventArgs(null, false, null));
+                // Completion is raised only after both readers are closed, with the error of a
+                // failed load. Parse exceptions propagate instead of reaching this event.
+                OnImportCompleted(new AsyncCompletedEventArgs(e.Error, false, null));
             };
             p.GetBinaryReadersAsync();
         }
