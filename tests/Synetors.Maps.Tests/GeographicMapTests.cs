@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows;
 using GeographicMap::Synetors.Controls.Charts;
@@ -90,6 +91,22 @@ namespace Synetors.Maps.Tests
             Assert.Equal(4, source.Triangles.Count);
             Assert.All(source.Triangles, t => Assert.Contains(4, new[] { t.V1, t.V2, t.V3 }));
             Assert.Equal(4, source.Triangles.SelectMany(t => new[] { t.V1, t.V2, t.V3 }).Where(v => v != 4).Distinct().Count());
+        }
+
+        [Fact]
+        public void S97_RestartBeforeAnEarlierRunStepsTriangulatesOnce()
+        {
+            // The square with its centre again. Holding the triangulator's lock keeps the
+            // asynchronous run's step pending until the synchronous run has finished.
+            var triangulator = new Triangulator(5, new double[] { 0, 2, 2, 0, 1 }, new double[] { 0, 0, 2, 2, 1 });
+            lock (typeof(Triangulator).GetField("ContextLock", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(triangulator))
+            {
+                triangulator.TriangulateAsync();
+                triangulator.Triangulate();
+            }
+            Thread.Sleep(200);
+
+            Assert.Equal(4, triangulator.GetResult().Count);
         }
 
         [Fact]
