@@ -439,7 +439,7 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                         }
 
                         //check for Z
-                        if (shapeData.Bindings.Value.HasPath())
+                        else if (shapeData.Bindings.Value.HasPath())
                         {
                             shapeData.ShapeType = ShapeType.PolyLineZ;
                         } else {
