@@ -33,6 +33,12 @@ namespace Synetors.Charts.Tests
             public List<List<Point>> Points { get; set; }
         }
 
+        public class Stop
+        {
+            public string Name { get; set; }
+            public List<Point> Points { get; set; }
+        }
+
         /// <summary>
         /// Runs the adapter with only the given rules, as the shape chart sets it up. The adapter
         /// is internal to 122 and the chart controls that own it are absent, so it is reached by
@@ -87,6 +93,16 @@ namespace Synetors.Charts.Tests
             Assert.Equal(DataSeriesType.GeographicPolygon, series.SuggestedSeries);
             Assert.Same(regions, series.Data);
             Assert.Equal("", series.DataPath);
+        }
+
+        [Fact]
+        public void S101_ScatterRuleProposesPointsForRecordsHoldingOnePointEach()
+        {
+            var stops = Enumerable.Range(0, 3).Select(i => new Stop { Name = "S" + i, Points = new List<Point> { new Point(i, 40 + i) } }).ToList();
+
+            var series = Assert.Single(Run(stops, new AdvancedScatterSeriesRule()));
+
+            Assert.Equal(DataSeriesType.GeographicScatter, series.SuggestedSeries);
         }
 
         [Fact]
