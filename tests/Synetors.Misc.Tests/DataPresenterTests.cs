@@ -61,5 +61,16 @@ namespace Synetors.Misc.Tests
             Assert.Equal(new[] { "" }, changed);
             Assert.Equal(-1, context.GetPropertyDescriptorOrdinalPositionFromPropertyName("Price"));
         }
+
+        [Fact]
+        public void S49_RowMissingASchemaPropertyLeavesAPlaceholder()
+        {
+            var partial = new Dictionary<string, object> { { "Name", "Tea" } };
+            var placeholder = new DynamicDataItem(Context("Count", "Name"), null);
+
+            Assert.False(new DynamicDataItem(Context("Count", "Name"), partial).IsDataAvailable);
+            Assert.False(placeholder.InitializeOriginalPropertyValues(partial));
+            Assert.False(placeholder.IsDataAvailable);
+        }
     }
 }
