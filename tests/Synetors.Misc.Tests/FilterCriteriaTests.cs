@@ -1,4 +1,6 @@
 using System;
+using Synetors.Controls.DataSource;
+using Synetors.Windows.Controls;
 using Synetors.Windows.DataPresenter.DataSources;
 using Xunit;
 
@@ -20,6 +22,22 @@ namespace Synetors.Misc.Tests
             Assert.Null(converted);
             Assert.False(FilterCriteriaHelper.ConvertComparisonConditionValue("x", typeof(Guid), ref converted));
             Assert.Equal("x", converted);
+        }
+
+        private class TwoDaysFromAfternoon : SpecialFilterOperandFactory.RelativeDateOperand
+        {
+            public override DateTime GetRelativeDate() { return new DateTime(2024, 3, 1); }
+            public override Tuple<DateTime, DateTime> GetCachedStartAndEndDates() { return Tuple.Create(new DateTime(2024, 3, 1, 14, 0, 0), new DateTime(2024, 3, 3, 14, 0, 0)); }
+        }
+
+        [Fact]
+        public void S50_RelativeDateRangeEndsOnTheLastSecondOfItsLastDay()
+        {
+            var grouped = (OperationFilterExpression)FilterCriteriaHelper.CreateExpressionForSpecialFilterOperand(new TwoDaysFromAfternoon(), "Sold", typeof(DateTime), false);
+            var range = (OperationFilterExpression)grouped.Left;
+
+            Assert.Equal(new DateTime(2024, 3, 1), ((LiteralFilterExpression)((OperationFilterExpression)range.Left).Right).LiteralValue);
+            Assert.Equal(new DateTime(2024, 3, 3, 23, 59, 59), ((LiteralFilterExpression)((OperationFilterExpression)range.Right).Right).LiteralValue);
         }
     }
 }
