@@ -79,6 +79,23 @@ namespace BRASATEC.Scripting.Tests
             Assert.Equal(1, e.Region.StartColumn);
         }
 
+        [Fact]
+        public void B08_ErrorOnALaterLineConvertsToTheRangeOfItsText()
+        {
+            var script = "Age > 1\nName * 2";
+            var e = Assert.Throws<TypeCheckException>(() => CreateBuilder().TypeCheck(script));
+
+            var range = e.Region.ConvertToRange(script, "\n");
+
+            Assert.Equal("Name * 2", script.Substring(range.Start, range.Stop - range.Start + 1));
+        }
+
+        [Fact]
+        public void B08_EndOfInputHasAFriendlyName()
+        {
+            Assert.Equal("<EOF>", TokenUtilities.GetTokenFriendlyName(new Antlr4.Runtime.CommonToken(Antlr4.Runtime.TokenConstants.Eof)));
+        }
+
         [Theory]
         [InlineData("Age > 30 And Region = \"North\"", true)]
         [InlineData("Age > 30 And Not Region = \"North\"", false)]
