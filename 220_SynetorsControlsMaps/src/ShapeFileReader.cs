@@ -706,7 +706,7 @@ namespace Synetors.Controls.Maps
 
 						case XBaseDataType.FloatingPoint:
 							float f;
-							if (float.TryParse(str_value, out f))
+							if (float.TryParse(str_value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out f))
 							{
 								// note that you need to explicitly box a struct for the KeyValuePair
 								row.Attributes.Add(new KeyValuePair<string, object>(base_field.Name, f));
