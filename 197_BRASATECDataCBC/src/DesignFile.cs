@@ -198,7 +198,7 @@ namespace BRASATEC.Data.CBC
                 foreach (string str in astrLine)
                 {
                     double val = 0;
-                    if (double.TryParse(str, out val) == false)
+                    if (double.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, cultLocale, out val) == false)
                     {
                         bFoundOneNotNumber = true;
                         break;
