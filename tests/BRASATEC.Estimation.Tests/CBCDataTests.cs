@@ -91,6 +91,14 @@ namespace BRASATEC.Estimation.Tests
         }
 
         [Fact]
+        public void B29_CopyWithoutNoneKeepsTheRealConceptsWhenTheNoneComesFirst()
+        {
+            var copy = Task(new double[,] { { 0, 0 }, { 1, 2 }, { 2, 1 } }, 0, 1, 0).CopyWithoutNone();
+            Assert.Equal(new double[,] { { 1, 2 }, { 2, 1 } }, copy.Concepts);
+            Assert.Equal(new double[] { 1, 0 }, copy.Responses);
+        }
+
+        [Fact]
         public void B30_DualCsvFilesGiveEachRespondentItsVersionsTasks()
         {
             using (var folder = new TempFolder())
