@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using BRASATEC.Application;
+using BRASATEC.Data;
 using BRASATEC.Data.CBC;
 using BRASATEC.Data.Conjoint;
 using Xunit;
@@ -96,6 +98,25 @@ namespace BRASATEC.Estimation.Tests
             var copy = Task(new double[,] { { 0, 0 }, { 1, 2 }, { 2, 1 } }, 0, 1, 0).CopyWithoutNone();
             Assert.Equal(new double[,] { { 1, 2 }, { 2, 1 } }, copy.Concepts);
             Assert.Equal(new double[] { 1, 0 }, copy.Responses);
+        }
+
+        [Fact]
+        public void B30_DesignFileParsesItsValuesWithTheGivenLocale()
+        {
+            using (var folder = new TempFolder())
+            using (var file = DesignFile.Open(folder.File("d.csv", "Version;Task;Concept;Brand;Price\n1;1;1;1;0,5\n1;1;2;2;1,5\n"), new CultureInfo("de-DE")))
+            {
+                Assert.True(file.ReadNextVersion(out ConjointDesignVersion version));
+                Assert.Equal(new[] { 0.5, 1.5 }, new[] { version[0][0, 1], version[0][1, 1] });
+            }
+        }
+
+        [Fact]
+        public void B30_DesignVersionWithOtherAttributeCountThanTheFixedTasksIsRefused()
+        {
+            using (var folder = new TempFolder())
+            using (var file = DesignFile.Open(folder.File("d.csv", "0,1,1,1,2\n0,1,2,2,1\n1,1,1,1\n1,1,2,2\n"), CultureInfo.InvariantCulture))
+                Assert.Contains("different numbers of attributes", Assert.ThrowsAny<Exception>(() => file.ReadNextVersion(out ConjointDesignVersion version)).Message);
         }
 
         [Fact]
