@@ -161,6 +161,39 @@ namespace BRASATEC.Estimation.Tests
         }
 
         [Fact]
+        public void B31_DemographicWithAFractionalValueHasNoCategoriesWhateverFollows()
+        {
+            using (var folder = new TempFolder())
+            {
+                string cho = folder.File("data.cho");
+                var later = Respondent();
+                later.Demographics = new double[] { 3, 3 };
+                using (var writer = LegacyChoiceFileWriter.Create(cho, ChoiceTaskNoneOption.Present))
+                {
+                    writer.AddRespondent(Respondent());
+                    writer.AddRespondent(later);
+                }
+                Assert.Equal(new[] { 3, -1 }, ChoDemographicExtractor.RetrieveDemographicCategories(cho, null));
+            }
+        }
+
+        [Fact]
+        public void B31_ChsTakesTheAllocationsInTheGivenLocale()
+        {
+            using (var folder = new TempFolder())
+            {
+                string chs = folder.File("data.chs"), results = string.Empty;
+                string sums = folder.File("sums.csv", "5;0,5;0,5;0;0;0;1\n");
+                Assert.True(ChoToChsConverter.Convert(chs, WriteCho(folder), sums, new CultureInfo("de-DE"), ref results), results);
+                using (var reader = LegacyChoiceFileReader.Open(chs))
+                {
+                    Assert.True(reader.ReadNextRespondent(out CBCRespondent respondent));
+                    Assert.Equal(new[] { 0.5, 0.5, 0 }, respondent.Tasks[0].Responses);
+                }
+            }
+        }
+
+        [Fact]
         public void B32_LegacyChoiceFileIsReadBackAsWritten()
         {
             using (var folder = new TempFolder())
