@@ -253,7 +253,16 @@ namespace Synetors.Olap.Xmla.Core
                 // Only direct children named row in the XML for Analysis rowset namespace become
                 // items. Other children of the return element are ignored, and a response with no
                 // rows yields an empty list.
-                IEnumerable<T> collection = arraySerializer.Deserialize(e.Result.Return, XName.Get("row", "urn:schemas-microsoft-com:xml-analysis:rowset"), ser);
+                IEnumerable<T> collection;
+                try
+                {
+                    collection = arraySerializer.Deserialize(e.Result.Return, XName.Get("row", "urn:schemas-microsoft-com:xml-analysis:rowset"), ser);
+                }
+                catch (Exception ex)
+                {
+                    tcs.SetException(ex);
+                    return;
+                }
 
                 tcs.SetResult(collection);
             }
@@ -283,7 +292,16 @@ namespace Synetors.Olap.Xmla.Core
             var result = e.Result;
             if (result != null)
             {
-                T o = ser.Deserialize(e.Result.Return);
+                T o;
+                try
+                {
+                    o = ser.Deserialize(e.Result.Return);
+                }
+                catch (Exception ex)
+                {
+                    tcs.SetException(ex);
+                    return;
+                }
                 tcs.SetResult(o);
             }
             else
