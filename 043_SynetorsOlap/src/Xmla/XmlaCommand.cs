@@ -416,9 +416,8 @@ namespace Synetors.Olap.Xmla
                                 {
                                     levelIsVirtual = true;
                                 }
-                                // The remaining bits, without the two flags above, give the children cardinality.
-                                childrenCardinality = 
-                                    (int)(displayInfo & ~(0x0001UL << 16) & ~(0x0001UL << 17));
+                                // The low 16 bits, below the flags, give the children cardinality.
+                                childrenCardinality = (int)(displayInfo & 0xFFFF);
                                 break;
                         }
                     }
@@ -457,11 +456,11 @@ namespace Synetors.Olap.Xmla
                             knownMember.UniqueId);
                     }
 
-                    if (!string.IsNullOrEmpty(memberParentUniqueName) && knownLevel != null)
+                    if (!string.IsNullOrEmpty(memberParentUniqueName) && knownLevel != null && levelDepth > 0)
                     {
                         // The parent is looked up one level above the member's depth. This assumes
                         // LNum matches the index into the hierarchy's Levels collection. A depth
-                        // of 0 with a parent name would index -1.
+                        // of 0 has no level above, so no lookup is made.
                         var parentLevel = knownLevel.ParentHierarchy.Levels[levelDepth - 1];
 
                         IMember parentMember;
@@ -557,7 +556,7 @@ namespace Synetors.Olap.Xmla
 
                         result = GenerateResult(columnAxis, rowAxis, cellData, query);
                     }
-                    catch (DeserializeException ex)
+                    catch (Exception ex)
                     {
                         var errorArgs = new ExecuteCommandCompletedEventArgs(result, ex, e.Cancelled, e.UserState);
 
