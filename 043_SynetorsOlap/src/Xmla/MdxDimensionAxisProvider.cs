@@ -306,6 +306,11 @@ namespace Synetors.Olap.Xmla
                     {
                         foreach (var member in filterViewModel.FilterMembers.OfType<ICoreMember>())
                         {
+                            if (member.IsSelected == false)
+                            {
+                                continue;
+                            }
+
                             var filterMemberVisualMember = this.BuildVisualMember(member, areaItems, measures, i);
                             parent.AddChild(filterMemberVisualMember, true);
                         }
