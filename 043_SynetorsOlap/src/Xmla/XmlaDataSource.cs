@@ -1535,7 +1535,10 @@ namespace Synetors.Olap.Xmla
                 foreach (IMember mbr in members)
                 {
                     IFilterMember fltrMbr = filterViewModel.GetFilterMember(mbr);
-                    result.Add(fltrMbr.FilterSource);
+                    if (fltrMbr != null)
+                    {
+                        result.Add(fltrMbr.FilterSource);
+                    }
                 }
 
                 if (GetFilterSourcesCompleted != null)
@@ -1643,7 +1646,10 @@ namespace Synetors.Olap.Xmla
                         foreach (IMember mbr in members)
                         {
                             IFilterMember fltrMbr = filterViewModel.GetFilterMember(mbr);
-                            result.Add(fltrMbr.FilterSource);
+                            if (fltrMbr != null)
+                            {
+                                result.Add(fltrMbr.FilterSource);
+                            }
                         }
 
                         GetFilterSourcesCompleted(this, new GetFilterSourcesCompletedEventArgs(result, null, false, level));
@@ -1683,7 +1689,10 @@ namespace Synetors.Olap.Xmla
                     foreach (IMember mbr in members)
                     {
                         IFilterMember fltrMbr = filterViewModel.GetFilterMember(mbr);
-                        result.Add(fltrMbr.FilterSource);
+                        if (fltrMbr != null)
+                        {
+                            result.Add(fltrMbr.FilterSource);
+                        }
                     }
 
                     if (GetFilterSourcesCompleted != null)
