@@ -85,8 +85,11 @@ namespace Synetors.Olap.Xmla
                 encoding = this.XmlaConnectionSettings.Encoding;
             }
 
-			// Reads ServerUri with no null check, so settings of any other type throw here even
-			// though the encoding step allowed for them.
+			// Settings of any other type carry no server address.
+			if (this.XmlaConnectionSettings == null)
+			{
+				throw new System.InvalidOperationException("The connection settings are not XMLA connection settings, so no server address is available.");
+			}
 			XmlaSoapWebClient<T> xmlaWebClient = new XmlaSoapWebClient<T>(this.XmlaConnectionSettings.ServerUri, encoding);
 
 			// Without credentials the client keeps its own defaults.
