@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -54,6 +55,51 @@ namespace BRASATEC.Core.Tests
             await progress.DisposeAsync();
             await Task.WhenAny(done.Task, Task.Delay(10000));
             Assert.True(done.Task.IsCompleted);
+        }
+
+        [Fact]
+        public async Task B58_ForEachAsyncReportsAFailureOfTheCollection()
+        {
+            IEnumerable<int> Items() { yield return 1; throw new InvalidOperationException("source"); }
+            var run = ParallelChannelsAsync.ForEachAsync(Items(), 2, CancellationToken.None, (i, ct) => Task.CompletedTask);
+            Assert.Same(run, await Task.WhenAny(run, Task.Delay(10000)));
+            Assert.Equal("source", (await Assert.ThrowsAsync<InvalidOperationException>(() => run)).Message);
+        }
+
+        [Fact]
+        public async Task B58_ThrottledProgressPostsTheNextReportOnlyAfterTheHandlerRan()
+        {
+            var context = new QueueContext();
+            var seen = new List<int>();
+            var previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(context);
+            var progress = new ThrottledProgress<int>(seen.Add);
+            SynchronizationContext.SetSynchronizationContext(previous);
+            IProgress<int> sink = progress;
+            sink.Report(1);
+            Assert.True(SpinWait.SpinUntil(() => !context.Posted.IsEmpty, 5000));
+            sink.Report(2);
+            sink.Report(3);
+            Thread.Sleep(100);
+            Assert.Single(context.Posted);
+            context.RunNext();
+            Assert.True(SpinWait.SpinUntil(() => !context.Posted.IsEmpty, 5000));
+            context.RunNext();
+            await progress.DisposeAsync();
+            Assert.Equal(new[] { 1, 3 }, seen);
+        }
+
+        private class QueueContext : SynchronizationContext
+        {
+            public ConcurrentQueue<Action> Posted { get; } = new ConcurrentQueue<Action>();
+
+            public override void Post(SendOrPostCallback d, object state) => Posted.Enqueue(() => d(state));
+
+            public void RunNext()
+            {
+                Posted.TryDequeue(out var next);
+                next();
+            }
         }
 
         private static void InterlockedMax(ref int target, int value)
