@@ -168,12 +168,12 @@ namespace Synetors.Controls.Gauges
 
         /// <summary>
         /// The property is registered as "ItemBrush" but exposed as Brush, so listeners are
-        /// notified under "ItemBrush", not "Brush".
+        /// notified under "Brush", the name they bind to.
         /// </summary>
         private static PropertyChangedCallback ItemBrushChanged = delegate(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
             LinearGraphTooltipDataContext obj = o as LinearGraphTooltipDataContext;
-            obj.RaisePropertyChanged("ItemBrush", e.OldValue, e.NewValue);
+            obj.RaisePropertyChanged("Brush", e.OldValue, e.NewValue);
         };
         #endregion
 
