@@ -51,15 +51,15 @@ namespace Synetors.Controls.Gauges.VisualData
 
 		/// <summary>
 		/// LabelValue, LabelSize, LabelPosition and Appearance must all be set; a null throws here.
-		/// Numbers use current-culture formatting.
+		/// Numbers use invariant-culture formatting.
 		/// </summary>
 		public string Serialize()
 		{
 			string labelValueString = LabelValue.ToString();
 
 			string returnValue = "{ labelValue: " + "'" + labelValueString + "'";
-			returnValue += ", labelSize: { width: " + LabelSize.Width + ", height: " + LabelSize.Height + "}";
-			returnValue += ", labelPosition: { x: " + LabelPosition.X + ", y: " + LabelPosition.Y + "}";
+			returnValue += ", labelSize: { width: " + LabelSize.Width.ToString(CultureInfo.InvariantCulture) + ", height: " + LabelSize.Height.ToString(CultureInfo.InvariantCulture) + "}";
+			returnValue += ", labelPosition: { x: " + LabelPosition.X.ToString(CultureInfo.InvariantCulture) + ", y: " + LabelPosition.Y.ToString(CultureInfo.InvariantCulture) + "}";
 			returnValue += ", appearance: " + Appearance.Serialize() + "}";
 
 			return returnValue;
@@ -153,7 +153,7 @@ namespace Synetors.Controls.Gauges.VisualData
 
 			builder.Append(", ");
 			builder.Append("thickness: ");
-			builder.Append(Thickness.ToString());
+			builder.Append(Thickness.ToString(CultureInfo.InvariantCulture));
 
 			builder.Append("}");
 			return builder.ToString();
