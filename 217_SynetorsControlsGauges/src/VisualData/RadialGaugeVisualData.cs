@@ -295,10 +295,10 @@ namespace Synetors.Controls.Gauges.VisualData
 				builder.Append(", ");
 			}
 			builder.Append("viewport: {");
-			builder.Append("left: " + this.Viewport.Left +
-								", top: " + this.Viewport.Top +
-								", width: " + this.Viewport.Width +
-								", height: " + this.Viewport.Height);
+			builder.Append("left: " + this.Viewport.Left.ToString(System.Globalization.CultureInfo.InvariantCulture) +
+								", top: " + this.Viewport.Top.ToString(System.Globalization.CultureInfo.InvariantCulture) +
+								", width: " + this.Viewport.Width.ToString(System.Globalization.CultureInfo.InvariantCulture) +
+								", height: " + this.Viewport.Height.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			builder.AppendLine("}");
 						
 			builder.AppendLine("}");
