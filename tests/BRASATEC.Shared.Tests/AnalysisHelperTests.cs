@@ -39,6 +39,17 @@ namespace BRASATEC.Shared.Tests
             Assert.Equal(30, fixedWidth.Last().Max);
         }
 
+        [Theory]
+        [InlineData(5, 25, 10, 3)]
+        [InlineData(-7, 12, 5, 5)]
+        public void B02_FixedWidthBinsAllHaveTheRequestedWidth(double min, double max, double width, int count)
+        {
+            var bins = Histogram.ComputeFixedWidthBins(min, max, width);
+
+            Assert.Equal(count, bins.Length);
+            Assert.All(bins, b => Assert.Equal(width, b.Max - b.Min, 10));
+        }
+
         [Fact]
         public void B03_DistancesSparseStorageAndDensity()
         {
