@@ -106,6 +106,24 @@ namespace Synetors.Documents.Tests
             Assert.Equal("7", (string)root.Element(chartEx + "extra").Attribute("id"));
         }
 
+        [Fact]
+        public void S14_AlternateContentWithoutFallbackWritesNoFallback()
+        {
+            var part = new XmlPart();
+            part.Content = writer =>
+            {
+                writer.WriteStartElement(ChartExStrict + "/chartSpace", "cx1");
+                writer.WriteAlternateContentElement(
+                    new[] { new AlternateContentChoice(new[] { DrawingMLChartEx2015.Instance }, () => WorkItem.Create(() => { writer.WriteStartElementLocal("chart"); writer.WriteEndElement(); })) });
+                writer.WriteEndElement();
+            };
+            var stream = new MemoryStream();
+            part.CloneForSerialization(new DocumentManager(ST_ConformanceClass.transitional), stream).Save(null);
+
+            XElement alternate = XElement.Parse(Encoding.UTF8.GetString(stream.ToArray())).Element((XNamespace)MarkupCompatibility2006.Namespace + "AlternateContent");
+            Assert.Equal(new[] { "Choice" }, alternate.Elements().Select(e => e.Name.LocalName));
+        }
+
         [Theory]
         [InlineData("720", 720)]
         [InlineData("1in", 1440)]
