@@ -168,5 +168,13 @@ namespace Synetors.Documents.Tests
             Assert.IsType<ShapeField>(FieldParser.Parse("SHAPE"));
             Assert.Null(FieldParser.Parse("DATE \\@ \"d MMM\""));
         }
+
+        [Fact]
+        public void S16_FieldParserReadsAnEmptySwitchArgumentAndTheSwitchesAfterIt()
+        {
+            var link = (HyperlinkField)FieldParser.Parse("HYPERLINK \"http://example.org\" \\o \"\" \\* MERGEFORMAT");
+            Assert.Equal("", link.ScreenTip);
+            Assert.Equal(FormattingType.PreserveFormattingDuringFieldUpdates, link.FormattingType);
+        }
     }
 }
