@@ -65,7 +65,7 @@ namespace Synetors.Olap.Xmla
             // value as the upper bound.
             string value = labelConditionExpression.Values[0];
             // Quotes are doubled to stay inside an MDX string literal, e.g. ab"c becomes "ab""c".
-            string literal = value != null ? value.Replace("\"", "\"\"") : null;
+            string literal = EscapeLiteral(value);
             string fieldName = string.Format("{0}.CurrentMember.Member_Caption",
                                              labelConditionExpression.Level.ParentHierarchy.UniqueName);
             switch (labelConditionExpression.Condition)

@@ -366,6 +366,7 @@ namespace Synetors.Controls.Charts
                 }
             }
         }
+
         private static Rect GetItemBounds(object item)
         {
             IEnumerable<IEnumerable<Point>> nested = item as IEnumerable<IEnumerable<Point>>;

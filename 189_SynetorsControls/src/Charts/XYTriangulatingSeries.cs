@@ -361,13 +361,12 @@ namespace Synetors.Controls.Charts
 
 				// triangles data source
 				case TrianglesSourcePropertyName:
-					// Setting TrianglesSource to null only drops the fast source. Auto
-					// triangulation can then restart on the next render, because its flag and
-					// earlier result are cleared here.
+					// Setting TrianglesSource to null drops the fast source, and
+					// RefreshAutoTriangulation clears the automatic flag and earlier result, so
+					// triangulation restarts on the next render.
 					if (TrianglesSource == null)
 					{
-						Triangulation = null;
-						AutoTriangulated = false;
+						RefreshAutoTriangulation();
 						FastTrianglesSource = null;
 					}
 					else
