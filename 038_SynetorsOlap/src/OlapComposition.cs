@@ -15,9 +15,6 @@ namespace Synetors.Olap
 		private readonly Dictionary<Type, List<Type[]>> _parts =
 			new Dictionary<Type, List<Type[]>>();
 
-		// Part types whose constructor arguments are currently being resolved.
-		private readonly HashSet<Type> _resolving = new HashSet<Type>();
-
 		/// <summary>
 		/// Adds a part to composition.
 		/// </summary>
@@ -60,7 +57,7 @@ namespace Synetors.Olap
 		/// <returns>Instance of the specified part type.</returns>
 		public T ResolveOlapPart<T>(params object[] parameters) where T : class
 		{
-			return ResolveOlapPart(typeof(T), parameters) as T;
+			return ResolveOlapPart(typeof(T), new HashSet<Type>(), parameters) as T;
 		}
 
 		#region Private methods
@@ -103,7 +100,8 @@ namespace Synetors.Olap
 			return false;
 		}
 
-		private object ResolveOlapPart(Type partType, params object[] parameters)
+		// resolving holds the part types whose constructor arguments this call is resolving.
+		private object ResolveOlapPart(Type partType, HashSet<Type> resolving, params object[] parameters)
 		{
 			// A supplied object that already implements the requested type wins over building a
 			// new one, and the first such object in the array is returned.
@@ -118,7 +116,7 @@ namespace Synetors.Olap
 			}
 			foreach (var part in _parts)
 			{
-				if (partType.IsAssignableFrom(part.Key) && !_resolving.Contains(part.Key))
+				if (partType.IsAssignableFrom(part.Key) && !resolving.Contains(part.Key))
 				{
 					var constructorInterfaceTypes = part.Value;
 					foreach (var connectors in constructorInterfaceTypes)
@@ -137,7 +135,7 @@ namespace Synetors.Olap
 						if (constructorParameters.Length > parameters.Length)
 							continue; // wrong configuration.
 
-						_resolving.Add(part.Key);
+						resolving.Add(part.Key);
 						try
 						{
 							for (int i = 0; i < connectors.Length; i++)
@@ -145,7 +143,7 @@ namespace Synetors.Olap
 								Type partInterface = connectors[i];
 								// Resolution is recursive, so a constructor argument may itself be a
 								// registered part built from the same parameters.
-								constructorParameters[i] = ResolveOlapPart(partInterface, parameters);
+								constructorParameters[i] = ResolveOlapPart(partInterface, resolving, parameters);
 								if (constructorParameters[i] == null)
 								{
 									hasAbsentServices = true;
@@ -155,7 +153,7 @@ namespace Synetors.Olap
 						}
 						finally
 						{
-							_resolving.Remove(part.Key);
+							resolving.Remove(part.Key);
 						}
 						if (!hasAbsentServices)
 						{
