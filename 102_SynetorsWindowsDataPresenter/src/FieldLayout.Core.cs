@@ -1,4 +1,4 @@
-// The members of FieldLayout that FieldLayout.cs and FieldLayout.2.cs use and no folder holds,
+// The members of FieldLayout that FieldLayout.cs and FieldLayout.Synchronization.cs use and no folder holds,
 // written from the calls of 102's classes and of the program: the layout's state, its fields and
 // field items, its settings and their resolved values, its key and parent, the provider of its data
 // items' properties, its sorted fields, summaries and filters. Each does the plain work its name says.
