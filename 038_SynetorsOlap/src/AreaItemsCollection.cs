@@ -127,12 +127,12 @@ namespace Synetors.Olap
 							// an item may appear in only one area of the group.
 							foreach (AreaItemsCollection oc in this.UniqueGroup.Collections)
 							{
-								foreach (IAreaItemViewModel item2 in oc)
+								foreach (IAreaItemViewModel areaItem in oc)
 								{
-									IComparable item1 = item2 as IComparable;
+									IComparable comparableItem = areaItem as IComparable;
 
-									if (item1 != null
-										&& item1.CompareTo(newItem) == 0)
+									if (comparableItem != null
+										&& comparableItem.CompareTo(newItem) == 0)
 									{
 										// Throwing here aborts the insert before base.InsertItem
 										// is reached, but SuppressMessages and the cancel flag are
