@@ -1862,10 +1862,10 @@ namespace Synetors.Olap.Xmla
                     // only slicer.
                     if (changeSource == null || slicers.Count == 1 || (slicer != changeSource && slicer.TargetHierarchy != changeSource.TargetHierarchy))
                     {
-                        bool flag = UpdateSlicerReferenceState(slicer);
+                        bool isQueryStarted = UpdateSlicerReferenceState(slicer);
                         // The result is true if at least one slicer query was started, which lets
                         // the caller skip the next refresh in BuildDataAsync.
-                        result = flag ? true : result;
+                        result = isQueryStarted ? true : result;
                     }
                 }
             }
