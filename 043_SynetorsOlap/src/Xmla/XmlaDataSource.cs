@@ -2083,7 +2083,7 @@ namespace Synetors.Olap.Xmla
             // Runs on the UI task scheduler because the processing inserts into the same row,
             // column, filter and measure collections that other UI-side callbacks expect to be
             // touched on that thread.
-            _taskFactory.StartNew(() =>             // #77555: we are processing the data on the same thread that we're inserting the new R/C/F/M items because the call backs in QueryDependent tasks expect that.
+            _taskFactory.StartNew(() =>             // We are processing the data on the same thread that we're inserting the new R/C/F/M items because the call backs in QueryDependent tasks expect that.
             {
                 // Counts down the requests started in UpdateSlicerReferenceState; when it reaches
                 // zero the factory is dropped so a later round builds a new one.
