@@ -920,7 +920,7 @@ namespace Synetors.Olap.Xmla
                 }
             }
 
-            IMdxAxis slicersAxis = GetSlicerAxisProvider().CreateAxis(2);
+            IMdxAxis slicersAxis = GetSlicerAxisProvider().CreateAxis(MdxAxis.OlapAxisType.FilterAxis);
             MdxCalculatedMembersCache cache = GetCalculatedMembersCacheProvider().GetCalculatedMembersCache();
 
             // Rows are passed first and columns second to the Query constructor; PivotGrid passes
