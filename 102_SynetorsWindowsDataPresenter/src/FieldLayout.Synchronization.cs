@@ -885,7 +885,7 @@ namespace Synetors.Windows.DataPresenter
 
 				this._fieldDescriptors = new FieldDescriptor[fieldCount];
 
-				var flag = false;
+				var isAnyPropertyDescriptorInitialized = false;
 				PropertyDescriptorCollection pdc = null;
 				try
 				{
@@ -912,7 +912,7 @@ namespace Synetors.Windows.DataPresenter
 						oldFieldDescriptor = null;
 
 					FieldDescriptor fd;
-					Field flld;
+					Field matchedField;
 
 					// try a quick match first (since field descriptors are stored
 					// in order)
@@ -922,17 +922,17 @@ namespace Synetors.Windows.DataPresenter
 						oldFieldDescriptor.Field.Index >= 0)
 					{
 						fd = oldFieldDescriptors[i];
-						flld = fd.Field;
+						matchedField = fd.Field;
 						// Clearing the slot by the field's current index, not by i, keeps the
 						// field out of both the slow-path scan and the unbound pass.
-						tempFields[flld.Index] = null;
+						tempFields[matchedField.Index] = null;
 					}
 					else
 					{
 						// do another go around to find a field that is associated with the
 						// property descriptor
 						fd = null;
-						flld = null;
+						matchedField = null;
 
 						for (int fieldIndex = 0; fieldIndex < fieldCount; fieldIndex++)
 						{
@@ -943,7 +943,7 @@ namespace Synetors.Windows.DataPresenter
 
 							if (fld.DoesPropertyMatch(pd))
 							{
-								flld = fld;
+								matchedField = fld;
 
 								// null-out the temp field so we don't throw it out
 								tempFields[fieldIndex] = null;
@@ -953,29 +953,29 @@ namespace Synetors.Windows.DataPresenter
 						}
 					}
 
-					if (fd == null && flld != null)
+					if (fd == null && matchedField != null)
 					{
-						fd = new FieldDescriptor(flld, pd, this._provider);
+						fd = new FieldDescriptor(matchedField, pd, this._provider);
 
 						// If fields are not auto generated and the field layout has already been
 						// initialized then initialize the property descriptor of a field bound
 						// to an item property that hasn't been initialized yet
 						if (!this._fieldLayout.AutoGenerateFieldsResolved &&
 							this._fieldLayout._fieldLayoutInitializedEventRaised &&
-							flld.BindingType == UnboundFieldBindingType.Item &&
-							!flld.IsPropertyDescriptorInitialized)
+							matchedField.BindingType == UnboundFieldBindingType.Item &&
+							!matchedField.IsPropertyDescriptorInitialized)
 						{
-							flld.DataType = pd.PropertyType;
-							flld.InitializePropertyDescriptor(pd, true);
-							flag = true; 
+							matchedField.DataType = pd.PropertyType;
+							matchedField.InitializePropertyDescriptor(pd, true);
+							isAnyPropertyDescriptorInitialized = true; 
 						}
 
 						// initialize the default label
-						flld.InitializeDefaultLabel(this._fieldLayout.GetLabelFromPropertyDescriptor(pd, this.Provider.Source));
+						matchedField.InitializeDefaultLabel(this._fieldLayout.GetLabelFromPropertyDescriptor(pd, this.Provider.Source));
 					}
 
 					if (fd != null)
-						this._fieldDescriptors[flld.Index] = fd;
+						this._fieldDescriptors[matchedField.Index] = fd;
 				}
 
 				// Both unbound lookups are rebuilt from scratch on every rebuild. They stay null
@@ -1035,7 +1035,7 @@ namespace Synetors.Windows.DataPresenter
 					}
 				}
 
-				if (flag)
+				if (isAnyPropertyDescriptorInitialized)
 				{
 					var dataPresenter = this._fieldLayout != null ? this._fieldLayout.DataPresenter : null;
 
