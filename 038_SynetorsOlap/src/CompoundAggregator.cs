@@ -185,8 +185,7 @@ namespace Synetors.Olap
             // AverageResult.
             averageValue.IncreaseWith(average, this.Sum);
 
-            AverageResult<double> avgDoubleResult = new AverageResult<double>(averageValue.Result, averageValue);
-            return avgDoubleResult;
+            return new AverageResult<double>(averageValue.Result, averageValue);
 
 		}
 
