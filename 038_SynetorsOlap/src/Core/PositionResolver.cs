@@ -76,8 +76,7 @@ namespace Synetors.Olap.Core
                 return null;
 
             var parentPosition = Positions[parentPositionIndex];
-            var parentPositionItem = parentPosition[indexInTheTuple];
-            return parentPositionItem;
+            return parentPosition[indexInTheTuple];
         }
 
         /// <summary>
