@@ -2063,8 +2063,7 @@ namespace Synetors.Olap
             else
                 vm = GetFilterViewModelFromHierarchy(member.ParentLevel.ParentHierarchy);
 
-            IFilterSource newFilterSource = CreateFilterMember(vm, parentFilterMember, member, null);
-            return newFilterSource;
+            return CreateFilterMember(vm, parentFilterMember, member, null);
         }
 
         /// <summary>
@@ -2452,8 +2451,7 @@ namespace Synetors.Olap
                 result = (SwitchAxisMemberResult)data[1];
             }
 
-            var sourceState = new DataSourceState(Rows, Columns, Filters, Measures, MeasureListIndex, MeasureListLocation,  RawResult, result);
-            return sourceState;
+            return new DataSourceState(Rows, Columns, Filters, Measures, MeasureListIndex, MeasureListLocation,  RawResult, result);
         }
 
         /// <summary>
