@@ -63,8 +63,7 @@ namespace Synetors.Olap
         /// </summary>
         internal static MethodInfo GetToListMethod(Type sourceType)
         {
-            MethodInfo method = toListMethodInfo.MakeGenericMethod(sourceType);
-            return method;
+            return toListMethodInfo.MakeGenericMethod(sourceType);
         }
 
         internal static IList ToList(this IEnumerable source, MethodInfo methodInfo)
