@@ -1220,8 +1220,7 @@ namespace Synetors.Olap.FlatData
                                                cells);
 			}
 
-			IResult buildedResult = new Result(rowAxis, columnAxis, cells);
-			return buildedResult;
+			return new Result(rowAxis, columnAxis, cells);
 		}
 
 
@@ -1370,8 +1369,7 @@ namespace Synetors.Olap.FlatData
 					}
 				}
 			}
-			IResult buildedResult = new Result(rowAxis, columnAxis, cells);
-			return buildedResult;
+			return new Result(rowAxis, columnAxis, cells);
 		}
 
 		private void CalculateCompoundMeasures(IResultAxis rowAxis, IResultAxis columnAxis, IList<IAreaItemViewModel> rows,
@@ -3140,8 +3138,7 @@ namespace Synetors.Olap.FlatData
 		protected virtual IDimension CreateDimension(string dimensionName, string caption)
 		{
 			string uniqueName = "[" + dimensionName + "]";
-			IDimension dimension = new global::Synetors.Olap.Data.Base.Dimension(dimensionName, uniqueName, caption, dimensionName);
-			return dimension;
+			return new global::Synetors.Olap.Data.Base.Dimension(dimensionName, uniqueName, caption, dimensionName);
 		}
 
 		private bool IsHierarchyNameUnique(IDimension dimension, string hierarchyName)
