@@ -59,8 +59,7 @@ namespace Synetors.Olap.FlatData
 
             // The instance must be a DataRowMetadata; the property is read from the record it
             // wraps, and any other type throws an InvalidCastException.
-            object value = this.GetValueFromInstance(((DataRowMetadata)instance).DataObject);
-            return value;
+            return this.GetValueFromInstance(((DataRowMetadata)instance).DataObject);
         }
     }
 }
