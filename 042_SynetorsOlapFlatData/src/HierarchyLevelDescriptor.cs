@@ -189,8 +189,7 @@ namespace Synetors.Olap.FlatData
                 memberExpression = Expression.Property(memberExpression, levelPaths[i]);
             }
 
-            LambdaExpression levelExpression = Expression.Lambda(memberExpression, param);
-            return levelExpression;
+            return Expression.Lambda(memberExpression, param);
         }
     }
 }
