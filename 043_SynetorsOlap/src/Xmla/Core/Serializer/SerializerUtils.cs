@@ -27,8 +27,8 @@ namespace Synetors.Olap.Xmla.Core.Serializer
         {
             // Comparison is case-insensitive, and only "true" counts; "1", a missing element and
             // any other text all read as false.
-            var e = (GetText(element) ?? string.Empty).ToLower();
-            return e == "true";
+            var text = (GetText(element) ?? string.Empty).ToLower();
+            return text == "true";
         }
 
         public static DateTime GetDateTime (XElement element)
@@ -45,20 +45,16 @@ namespace Synetors.Olap.Xmla.Core.Serializer
 
         private static DateTime ParseDate(string dateString)
         {
-            var s = dateString;
             // DateTime.Parse follows the current culture, so the same date text can parse
             // differently, or fail, on different machines.
-            var d = DateTime.Parse(s);
-
-            return d;
+            return DateTime.Parse(dateString);
         }
             
 
         // Default date is 01/01/2000
         private static DateTime GetDefaultDate()
         {
-            var d = new DateTime(2000, 1, 1);
-            return d;
+            return new DateTime(2000, 1, 1);
         }
     }
 }
