@@ -986,8 +986,7 @@ namespace Synetors.Olap.Xmla
                     }
                     if (filterElementType == FilterElementType.Children)
                     {
-                        var childrensElement = new MdxChildrenCollectionElement(coreMember.UniqueName, coreMember.UniqueName, coreMember.LevelDepth, coreMember.HierarchyUniqueName, null);
-                        return childrensElement;
+                        return new MdxChildrenCollectionElement(coreMember.UniqueName, coreMember.UniqueName, coreMember.LevelDepth, coreMember.HierarchyUniqueName, null);
                     }
 
                     // A null or Tree type gives a single element, the same as Single.
