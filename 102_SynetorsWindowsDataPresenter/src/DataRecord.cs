@@ -1554,8 +1554,7 @@ namespace Synetors.Windows.DataPresenter
 
 				if ( null != fieldDescriptor )
 				{
-					object value = fieldDescriptor.PropertyDescriptor.GetValue( this.DataItem );
-					return value;
+					return fieldDescriptor.PropertyDescriptor.GetValue( this.DataItem );
 				}
 
 				return null;
