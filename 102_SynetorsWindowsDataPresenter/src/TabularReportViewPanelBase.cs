@@ -731,8 +731,7 @@ namespace Synetors.Windows.DataPresenter
         private double CalculateExtraExtentNeeded()
         {
             bool scale = _reportSettings.HorizontalPaginationMode == HorizontalPaginationMode.Scale && _scaleFactor < 1;
-            var extraExtentNeeded = scale ? 0 : Math.Max(this._largestRecordExtentInPreviousMeasure - this._availableExtentInPreviousMeasure, 0);
-            return extraExtentNeeded;
+            return scale ? 0 : Math.Max(this._largestRecordExtentInPreviousMeasure - this._availableExtentInPreviousMeasure, 0);
         }
             #endregion //CalculateExtraExtentNeeded	
         
