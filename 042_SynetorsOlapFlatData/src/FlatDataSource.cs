@@ -1097,8 +1097,8 @@ namespace Synetors.Olap.FlatData
         /// </summary>
         protected override bool SwitchMemberWorkStartAction(Work work)
         {
-            bool isNotLastStartedWork = base.SwitchMemberWorkStartAction(work);
-            if (isNotLastStartedWork)
+            bool isProcessed = base.SwitchMemberWorkStartAction(work);
+            if (isProcessed)
                 return true;
 
             if (work.IsStartWaiting)
@@ -1130,19 +1130,19 @@ namespace Synetors.Olap.FlatData
         /// </summary>
         protected override bool StartWork(Work work)
         {
-            bool isNotLastStartedWork = base.StartWork(work);
-            if (isNotLastStartedWork)
+            bool isProcessed = base.StartWork(work);
+            if (isProcessed)
                 return true;
             if (work.Identity == LiveDataUpdateWorkId)
             {
-                isNotLastStartedWork = LiveDataUpdateWorkStartAction(work);
+                isProcessed = LiveDataUpdateWorkStartAction(work);
             }
-            if (isNotLastStartedWork)
+            if (isProcessed)
             {
                 work.IsStarted = true;
                 work.IsStartWaiting = false;
             }
-            return isNotLastStartedWork;
+            return isProcessed;
         }
 
         protected internal override IFilterMember CreateFilterMember(IFilterViewModel filterViewModel, IFilterMember parent,
