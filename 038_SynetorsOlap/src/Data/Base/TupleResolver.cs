@@ -24,8 +24,8 @@ namespace Synetors.Olap.Data.Base
 
         public IMember ResolveParentTupleMember(IMember member)
         {
-            int t;
-            return (IMember)ResolveParentPositionItem((Member)member, out t);
+            int parentTupleIndex;
+            return (IMember)ResolveParentPositionItem((Member)member, out parentTupleIndex);
         }
         public IMember ResolveParentTupleMember(IMember member, out int parentTupleIndex)
         {
