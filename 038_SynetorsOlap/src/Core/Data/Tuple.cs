@@ -133,12 +133,12 @@ namespace Synetors.Olap.Core.Data
         {
             get
             {
-                decimal num;
+                decimal numericCaption;
                 // The parse uses the current culture. A numeric caption sorts as a decimal, so
                 // "12.5" becomes 12.5m, while "Total" stays a string.
-                if (decimal.TryParse(this.Caption, out num))
+                if (decimal.TryParse(this.Caption, out numericCaption))
                 {
-                    return num;
+                    return numericCaption;
                 }
 
                 return this.Caption;
