@@ -405,11 +405,11 @@ namespace Synetors.Olap.Xmla
             // entry, since no catalog has been chosen yet.
             Core.XmlaDataProvider provider = new Core.XmlaDataProvider(_xmlaConnection, OnInitXmlaMethod);
 
-            IList<KeyValueItem> restrictions = new List<KeyValueItem>();
+            IList<KeyValueItem> properties = new List<KeyValueItem>();
             foreach (XmlaQueryProperty property in this.DiscoverProperties)
-                restrictions.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
+                properties.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
 
-            var task = provider.DiscoverCatalogsAsync(restrictions, null);
+            var task = provider.DiscoverCatalogsAsync(properties, null);
             // All completion handlers run on the UI task scheduler, so they can update the object
             // model and raise events on the UI thread.
             task.ContinueWith(XmlaServiceDiscoverSchemaCompleted, _taskScheduler);
@@ -430,17 +430,17 @@ namespace Synetors.Olap.Xmla
             {
             Core.XmlaDataProvider provider = new Core.XmlaDataProvider(_xmlaConnection, OnInitXmlaMethod);
 
-            IList<KeyValueItem> properties = new List<KeyValueItem>()
+            IList<KeyValueItem> restrictions = new List<KeyValueItem>()
                 {
                 new KeyValueItem { Key = CatalogNameStringConstant, Value = catalogName }
                 };
 
-            IList<KeyValueItem> restrictions = new List<KeyValueItem>();
+            IList<KeyValueItem> properties = new List<KeyValueItem>();
             foreach (XmlaQueryProperty property in this.DiscoverProperties)
-                    restrictions.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
-            EnsureCatalogNameProperty(restrictions, catalogName);
+                    properties.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
+            EnsureCatalogNameProperty(properties, catalogName);
 
-            var task = provider.DiscoverCubesAsync(restrictions, properties);
+            var task = provider.DiscoverCubesAsync(properties, restrictions);
             task.ContinueWith(XmlaServiceDiscoverCubesCompleted, _taskScheduler);
             }
 
@@ -458,18 +458,18 @@ namespace Synetors.Olap.Xmla
         public override void LoadMeasuresAsync(ICube cube)
             {
             Core.XmlaDataProvider provider = new Core.XmlaDataProvider(_xmlaConnection, OnInitXmlaMethod);
-            IList<KeyValueItem> properties = new List<KeyValueItem>(new[]
+            IList<KeyValueItem> restrictions = new List<KeyValueItem>(new[]
                 {
                 new KeyValueItem { Key = CatalogNameStringConstant, Value = cube.CatalogName },
                 new KeyValueItem { Key = CubeNameStringConstant, Value = cube.Name }
                 }.ToList());
 
-            IList<KeyValueItem> restrictions = new List<KeyValueItem>();
+            IList<KeyValueItem> properties = new List<KeyValueItem>();
             foreach (XmlaQueryProperty property in this.DiscoverProperties)
-                    restrictions.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
-            EnsureCatalogNameProperty(restrictions, cube.CatalogName);
+                    properties.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
+            EnsureCatalogNameProperty(properties, cube.CatalogName);
 
-            var task = provider.DiscoverMeasuresAsync(restrictions, properties);
+            var task = provider.DiscoverMeasuresAsync(properties, restrictions);
             // The cast to the Analysis Services Cube throws inside the continuation if another
             // ICube implementation is passed in.
             task.ContinueWith(t => this.XmlaServiceDiscoverMeasuresCompleted(t, (Data.Xmla.SqlAnalysisServices2008.Cube)cube), _taskScheduler);
@@ -489,18 +489,18 @@ namespace Synetors.Olap.Xmla
         public override void LoadDimensionsAsync(ICube cube)
             {
             Core.XmlaDataProvider provider = new Core.XmlaDataProvider(_xmlaConnection, OnInitXmlaMethod);
-            IList<KeyValueItem> properties = new List<KeyValueItem>(new[]
+            IList<KeyValueItem> restrictions = new List<KeyValueItem>(new[]
                 {
                 new KeyValueItem { Key = CatalogNameStringConstant, Value = cube.CatalogName },
                 new KeyValueItem { Key = CubeNameStringConstant, Value = cube.Name }
                 }.ToList());
 
-            IList<KeyValueItem> restrictions = new List<KeyValueItem>();
+            IList<KeyValueItem> properties = new List<KeyValueItem>();
             foreach (XmlaQueryProperty property in this.DiscoverProperties)
-                    restrictions.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
-            EnsureCatalogNameProperty(restrictions, cube.CatalogName);
+                    properties.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
+            EnsureCatalogNameProperty(properties, cube.CatalogName);
 
-            var task = provider.DiscoverDimensionsAsync(restrictions, properties);
+            var task = provider.DiscoverDimensionsAsync(properties, restrictions);
             task.ContinueWith(t => this.XmlaServiceDiscoverDimensionsCompleted(t, (Data.Xmla.SqlAnalysisServices2008.Cube)cube), _taskScheduler);
             }
 
@@ -518,18 +518,18 @@ namespace Synetors.Olap.Xmla
         public override void LoadMeasureGroupDimensionsAsync(ICube cube)
             {
             Core.XmlaDataProvider provider = new Core.XmlaDataProvider(_xmlaConnection, OnInitXmlaMethod);
-            IList<KeyValueItem> properties = new List<KeyValueItem>(new[]
+            IList<KeyValueItem> restrictions = new List<KeyValueItem>(new[]
                 {
                 new KeyValueItem { Key = CatalogNameStringConstant, Value = cube.CatalogName },
                 new KeyValueItem { Key = CubeNameStringConstant, Value = cube.Name }
                 }.ToList());
 
-            IList<KeyValueItem> restrictions = new List<KeyValueItem>();
+            IList<KeyValueItem> properties = new List<KeyValueItem>();
             foreach (XmlaQueryProperty property in this.DiscoverProperties)
-                restrictions.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
-            EnsureCatalogNameProperty(restrictions, cube.CatalogName);
+                properties.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
+            EnsureCatalogNameProperty(properties, cube.CatalogName);
 
-            var task = provider.DiscoverMeasureGroupDimensionsAsync(restrictions, properties);
+            var task = provider.DiscoverMeasureGroupDimensionsAsync(properties, restrictions);
             task.ContinueWith(t => this.XmlaServiceDiscoverMeasureGroupDimensionsCompleted(t, (Data.Xmla.SqlAnalysisServices2008.Cube)cube), _taskScheduler);
             }
 
@@ -547,18 +547,18 @@ namespace Synetors.Olap.Xmla
         public override void LoadMeasureGroupsAsync(ICube cube)
             {
             Core.XmlaDataProvider provider = new Core.XmlaDataProvider(_xmlaConnection, OnInitXmlaMethod);
-            IList<KeyValueItem> properties = new List<KeyValueItem>(new[]
+            IList<KeyValueItem> restrictions = new List<KeyValueItem>(new[]
                 {
                 new KeyValueItem { Key = CatalogNameStringConstant, Value = cube.CatalogName },
                 new KeyValueItem { Key = CubeNameStringConstant, Value = cube.Name }
                 }.ToList());
 
-            IList<KeyValueItem> restrictions = new List<KeyValueItem>();
+            IList<KeyValueItem> properties = new List<KeyValueItem>();
             foreach (XmlaQueryProperty property in this.DiscoverProperties)
-                restrictions.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
-            EnsureCatalogNameProperty(restrictions, cube.CatalogName);
+                properties.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
+            EnsureCatalogNameProperty(properties, cube.CatalogName);
 
-            var task = provider.DiscoverMeasureGroupsAsync(restrictions, properties);
+            var task = provider.DiscoverMeasureGroupsAsync(properties, restrictions);
             task.ContinueWith(t => this.XmlaServiceDiscoverMeasureGroupsCompleted(t, (Data.Xmla.SqlAnalysisServices2008.Cube)cube), _taskScheduler);
             }
 
@@ -685,12 +685,12 @@ namespace Synetors.Olap.Xmla
 
             // Connection-level discover properties are copied for each request; Catalog is added
             // only when they do not already name one.
-            IList<KeyValueItem> restrictions2 = new List<KeyValueItem>();
+            IList<KeyValueItem> properties = new List<KeyValueItem>();
             foreach (XmlaQueryProperty property in this.DiscoverProperties)
-                restrictions2.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
-            EnsureCatalogNameProperty(restrictions2, cube.CatalogName);
+                properties.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
+            EnsureCatalogNameProperty(properties, cube.CatalogName);
 
-            var task = provider.DiscoverMembersAsync(restrictions2, discovery);
+            var task = provider.DiscoverMembersAsync(properties, discovery);
             task.ContinueWith(t => this.XmlaServiceDiscoverMembersCompleted(t, (Data.Xmla.SqlAnalysisServices2008.Cube)cube, userState), _taskScheduler);
             }
         #endregion // LoadMembersAsync (member)
@@ -902,18 +902,18 @@ namespace Synetors.Olap.Xmla
                 }
 
             var provider = new Core.XmlaDataProvider(_xmlaConnection, OnInitXmlaMethod);
-            IList<KeyValueItem> properties = new List<KeyValueItem>(new[]
+            IList<KeyValueItem> restrictions = new List<KeyValueItem>(new[]
                 {
                 new KeyValueItem { Key = CatalogNameStringConstant, Value = cube.CatalogName },
                 new KeyValueItem { Key = CubeNameStringConstant, Value = cube.Name }
                 }.ToList());
 
-            IList<KeyValueItem> restrictions = new List<KeyValueItem>();
+            IList<KeyValueItem> properties = new List<KeyValueItem>();
             foreach (XmlaQueryProperty property in this.DiscoverProperties)
-                restrictions.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
-            EnsureCatalogNameProperty(restrictions, cube.CatalogName);
+                properties.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
+            EnsureCatalogNameProperty(properties, cube.CatalogName);
 
-            var task2 = provider.DiscoverHierarchiesAsync(restrictions, properties);
+            var task2 = provider.DiscoverHierarchiesAsync(properties, restrictions);
             task2.ContinueWith(t => XmlaServiceDiscoverHierarchiesCompleted(t, cube), _taskScheduler);
             }
         #endregion // Discover dimensions
@@ -995,18 +995,18 @@ namespace Synetors.Olap.Xmla
                 }
 
             var provider = new Core.XmlaDataProvider(_xmlaConnection, OnInitXmlaMethod);
-            IList<KeyValueItem> properties = new List<KeyValueItem>(new[]
+            IList<KeyValueItem> restrictions = new List<KeyValueItem>(new[]
                 {
                 new KeyValueItem { Key = CatalogNameStringConstant, Value = cube.CatalogName },
                 new KeyValueItem { Key = CubeNameStringConstant, Value = cube.Name }
                 }.ToList());
 
-            IList<KeyValueItem> restrictions = new List<KeyValueItem>();
+            IList<KeyValueItem> properties = new List<KeyValueItem>();
             foreach (XmlaQueryProperty property in this.DiscoverProperties)
-                restrictions.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
-            EnsureCatalogNameProperty(restrictions, cube.CatalogName);
+                properties.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
+            EnsureCatalogNameProperty(properties, cube.CatalogName);
 
-            var task2 = provider.DiscoverLevelsAsync(restrictions, properties);
+            var task2 = provider.DiscoverLevelsAsync(properties, restrictions);
             task2.ContinueWith(t => XmlaServiceDiscoverLevelsCompleted(t, cube), _taskScheduler);
             }
         #endregion // Discover hierarchies
