@@ -913,8 +913,8 @@ namespace Synetors.Olap.Xmla
                 properties.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
             EnsureCatalogNameProperty(properties, cube.CatalogName);
 
-            var task2 = provider.DiscoverHierarchiesAsync(properties, restrictions);
-            task2.ContinueWith(t => XmlaServiceDiscoverHierarchiesCompleted(t, cube), _taskScheduler);
+            var hierarchiesTask = provider.DiscoverHierarchiesAsync(properties, restrictions);
+            hierarchiesTask.ContinueWith(t => XmlaServiceDiscoverHierarchiesCompleted(t, cube), _taskScheduler);
             }
         #endregion // Discover dimensions
 
@@ -1006,8 +1006,8 @@ namespace Synetors.Olap.Xmla
                 properties.Add(new KeyValueItem { Key = property.PropertyName, Value = property.Value });
             EnsureCatalogNameProperty(properties, cube.CatalogName);
 
-            var task2 = provider.DiscoverLevelsAsync(properties, restrictions);
-            task2.ContinueWith(t => XmlaServiceDiscoverLevelsCompleted(t, cube), _taskScheduler);
+            var levelsTask = provider.DiscoverLevelsAsync(properties, restrictions);
+            levelsTask.ContinueWith(t => XmlaServiceDiscoverLevelsCompleted(t, cube), _taskScheduler);
             }
         #endregion // Discover hierarchies
 
