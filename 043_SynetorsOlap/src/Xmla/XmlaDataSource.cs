@@ -760,11 +760,11 @@ namespace Synetors.Olap.Xmla
         /// <returns>Shrunk axis</returns>
         private IMdxAxis ShrinkChildrenOfMember(TupleResolver tupleResolver, IMdxAxis axisToShrink, IMember member, MdxSettings mdxSettings)
         {
-            IPositionItem<string, object> member2 = (IPositionItem<string, object>)member;
-            IPosition<string, object> position = member2.Position;
+            IPositionItem<string, object> positionItem = (IPositionItem<string, object>)member;
+            IPosition<string, object> position = positionItem.Position;
             var positionUniqueNames = position.GetItems().Select(i => i.Key).ToList();
 
-            var children = ((PositionResolver<string, object>)tupleResolver).GetChildren(position, position.IndexOf(member2));
+            var children = ((PositionResolver<string, object>)tupleResolver).GetChildren(position, position.IndexOf(positionItem));
             var uniqueNames = children.Select(tii => tii.Key).ToList();
             uniqueNames.Add(member.UniqueName);
 
