@@ -2117,16 +2117,16 @@ namespace Synetors.Olap.Xmla
                         Axis columns = axes.AxesCollection.ElementAt(0);
                         Axis rows = axes.AxesCollection.ElementAt(1);
 
-                        int tuples = GetTuples(columns);
-                        int tuples1 = GetTuples(rows);
+                        int columnTupleCount = GetTuples(columns);
+                        int rowTupleCount = GetTuples(rows);
                         // Rows of the response are the target level's members and columns are the
                         // two measures UniqueNames and SelectionState, in that order, as set up by
                         // GetSlicerStateQuery.
-                        ICell[,] cellarray = new ICell[tuples1, tuples];
+                        ICell[,] cellarray = new ICell[rowTupleCount, columnTupleCount];
 
                         this.FillCellData(cellarray, cells);
 
-                        for (int i = 0; i < tuples1; i++)
+                        for (int i = 0; i < rowTupleCount; i++)
                         {
                             string levelMemberUniqueName = cellarray[i, 0].FormattedValue;
                             // SelectionState is the count of the member's intersection with
