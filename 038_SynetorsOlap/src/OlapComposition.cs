@@ -40,13 +40,13 @@ namespace Synetors.Olap
 			if (!HasProperConstructor(type, interfaceConnectors))
 				throw new ArgumentException(OlapResources.GetString(OlapResources.MissingConstructorStringConstant));
 
-			List<Type[]> params1;
+			List<Type[]> constructorSignatures;
 			// The same part type may be registered several times; each call adds another
 			// constructor signature tried in registration order.
-			if (!_parts.TryGetValue(type, out params1))
+			if (!_parts.TryGetValue(type, out constructorSignatures))
 				_parts.Add(type, new List<Type[]> { interfaceConnectors });
 			else
-				params1.Add(interfaceConnectors);
+				constructorSignatures.Add(interfaceConnectors);
 		}
 
 		/// <summary>
