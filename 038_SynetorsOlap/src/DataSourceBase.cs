@@ -1602,17 +1602,17 @@ namespace Synetors.Olap
                 SkipRefreshGrid = true;
                 IsPivoting = true;
                 IsSwitchingAreaItemLocation = true;
-                var buffer = new List<IAreaItemViewModel>();
-                buffer.AddRange(Columns);
+                var columnItems = new List<IAreaItemViewModel>();
+                columnItems.AddRange(Columns);
                 Columns.Clear();
-                var buffer1 = new List<IAreaItemViewModel>();
-                buffer1.AddRange(Rows);
+                var rowItems = new List<IAreaItemViewModel>();
+                rowItems.AddRange(Rows);
                 Rows.Clear();
 
-                foreach (var item in buffer1)
+                foreach (var item in rowItems)
                     Columns.Add(item);
 
-                foreach (var item in buffer)
+                foreach (var item in columnItems)
                     Rows.Add(item);
 
                 // The measure list follows the axes only when it is shown, which needs more than
