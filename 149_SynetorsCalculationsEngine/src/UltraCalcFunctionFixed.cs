@@ -5,7 +5,7 @@ namespace Synetors.Calculations.Engine
 		
 		protected override CalculationValue Evaluate( CalculationNumberStack numberStack, int argumentCount )
 		{
-			double num1 = 0;
+			double number = 0;
 			int decimals = 2;
 			bool noCommas = false;
 			System.Text.StringBuilder builder = new System.Text.StringBuilder( 100 );
@@ -28,7 +28,7 @@ namespace Synetors.Calculations.Engine
 			CalculationValue numValue = numberStack.Pop();
 			if ( numValue.IsError )
 				return new CalculationValue( numValue.ToErrorValue() );
-			num1 = numValue.ToDouble();
+			number = numValue.ToDouble();
 
 			// The integer mask is as wide as decimal.MaxValue, all '#' except a final '0' so zero
 			// prints as 0.
@@ -58,9 +58,9 @@ namespace Synetors.Calculations.Engine
 					builder.Append( "0" );
 			}
 			else
-				num1 = UltraCalcFunctionRound.Round( num1, decimals );
+				number = UltraCalcFunctionRound.Round( number, decimals );
 
-			string result = num1.ToString( builder.ToString(), numberStack.Culture );
+			string result = number.ToString( builder.ToString(), numberStack.Culture );
 			if ( result == null ||
 				result.Length == 0 )
 				result = "0";
