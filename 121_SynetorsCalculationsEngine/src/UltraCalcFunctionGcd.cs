@@ -83,13 +83,13 @@ namespace Synetors.Calculations.Engine
 
 		#region GCD
         /// <MetaDataID>{313c324b-38e9-46ec-b118-c3135351c8fd}</MetaDataID>
-        internal static int GCD( int num1, int num2 )
+        internal static int GCD( int a, int b )
 		{
 			// Euclid's algorithm. GCD(12, 18) goes to GCD(18, 12), then GCD(12, 6), then GCD(6,
 			// 0), which is 6. A zero argument leaves the other value as the result.
-			if ( num2 == 0 )
-				return num1;
-			return GCD( num2, num1 % num2 );
+			if ( b == 0 )
+				return a;
+			return GCD( b, a % b );
 		}
 		#endregion //GCD
 	}

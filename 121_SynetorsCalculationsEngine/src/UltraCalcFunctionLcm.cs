@@ -84,15 +84,15 @@ namespace Synetors.Calculations.Engine
 
 		#region LCM
         /// <MetaDataID>{e24291d3-493c-422d-87ef-99f6e019085c}</MetaDataID>
-        internal static int LCM( int num1, int num2 )
+        internal static int LCM( int a, int b )
 		{
 			// GCD(0, 0) is 0, so this case returns early to avoid dividing by zero. When only one
 			// argument is 0, the product is 0 and so is the result.
-			if ( num1 == 0 && num2 == 0 )
+			if ( a == 0 && b == 0 )
 				return 0;
 			// Example: 4 and 6 give 4 / 2 * 6 = 12. A result past the int range throws, which
 			// gives #NUM!.
-			return checked( ( num1 / UltraCalcFunctionGcd.GCD( num1, num2 ) ) * num2 );
+			return checked( ( a / UltraCalcFunctionGcd.GCD( a, b ) ) * b );
 		}
 		#endregion //LCM
 	}
