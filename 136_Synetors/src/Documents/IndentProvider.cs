@@ -146,13 +146,12 @@ namespace Synetors.Documents
                                 if (PreProcessorPrefix > (Char)0)
                                 {
                                     {
-                                        Token token = (Token)firstNonWhitespaceToken;
-                                        if (token.Length > 0)
+                                        Token firstToken = (Token)firstNonWhitespaceToken;
+                                        if (firstToken.Length > 0)
                                         {
                                             {
-                                                Token token1 = (Token)firstNonWhitespaceToken;
-                                                string text = token1.Text;
-                                                if (text[0] == PreProcessorPrefix)
+                                                string firstTokenText = firstToken.Text;
+                                                if (firstTokenText[0] == PreProcessorPrefix)
                                                 {
                                                     indent = 0;
                                                 }
@@ -234,13 +233,13 @@ namespace Synetors.Documents
                 if (PreProcessorPrefix > (Char)0)
                 {
                     {
-                        Token token2 = (Token)firstNonWhitespaceToken;
-                        if (token2.Length > 0)
+                        Token firstToken = (Token)firstNonWhitespaceToken;
+                        if (firstToken.Length > 0)
                         {
-                            string text1 = firstNonWhitespaceToken.Value.Text;
+                            string firstTokenText = firstNonWhitespaceToken.Value.Text;
                             // Any directive line at this point goes to column 0. Region directives
                             // instead line up with the previous code line.
-                            if (text1[0] == PreProcessorPrefix)
+                            if (firstTokenText[0] == PreProcessorPrefix)
                             {
                                 if (!isRegionDeclaration)
                                 {
