@@ -133,9 +133,9 @@ namespace Synetors.Calculations.Engine
 		internal static CalculationValue AddValues(IList<CalculationValue> values, CalcArgumentFlags flags, Action<double> action)
 		{
 			int argumentCount = values.Count;
-			for (int count2 = 0; count2 < argumentCount; count2++)
+			for (int i = 0; i < argumentCount; i++)
 			{
-				CalculationValue errorValue = AddValue(values[count2], CalcArgumentSource.Direct, flags, action);
+				CalculationValue errorValue = AddValue(values[i], CalcArgumentSource.Direct, flags, action);
 				if (errorValue != null)
 					return errorValue;
 			}
@@ -144,7 +144,7 @@ namespace Synetors.Calculations.Engine
 		}
 
 		/// <summary>
-		/// The last argument is popped first. Reading index argumentCount - count2 then walks back
+		/// The last argument is popped first. Reading index argumentCount - i then walks back
 		/// to the front, so with 3 arguments the indices run 2, 1, 0 and the action sees them in
 		/// formula order. Processing stops at the first error.
 		/// </summary>
@@ -155,13 +155,13 @@ namespace Synetors.Calculations.Engine
 
 			try
 			{
-				for (int count2 = 0; count2 < argumentCount; count2++)
+				for (int i = 0; i < argumentCount; i++)
 				{
 					valueList.Add(numberStack.Pop());
 				}
-				for (int count2 = 1; count2 <= argumentCount; count2++)
+				for (int i = 1; i <= argumentCount; i++)
 				{
-					CalculationValue errorValue = AddValue(valueList[argumentCount - count2], CalcArgumentSource.Direct, flags, action);
+					CalculationValue errorValue = AddValue(valueList[argumentCount - i], CalcArgumentSource.Direct, flags, action);
 					if (errorValue != null)
 						return errorValue;
 				}

@@ -161,7 +161,7 @@ namespace Synetors.Calculations.Engine
 
             try
             {
-                for (int count2 = 0; count2 < argumentCount; count2++)
+                for (int i = 0; i < argumentCount; i++)
                 {
                     double val;
 
