@@ -716,7 +716,7 @@ namespace Synetors.SyntaxParsing
 
 			grammar.GenerateIdentifiers();
 
-			int a1 = 0;
+			int percentComplete = 0;
 
 			LanguageBase language = new Language( grammar );
 
@@ -725,9 +725,9 @@ namespace Synetors.SyntaxParsing
 			// check for user canceled
 			bool cancel = false;
 
-			a1 = 2;
+			percentComplete = 2;
 			if ( null != pc )
-				pc( a1, out cancel );
+				pc( percentComplete, out cancel );
 
 			if ( cancel )
 				return null;
@@ -735,9 +735,9 @@ namespace Synetors.SyntaxParsing
 			FirstTerminalsTable firstTerminalsTable = new FirstTerminalsTable( grammar, productionTable );
 			
 
-			a1 = 5;
+			percentComplete = 5;
 			if ( null != pc )
-				pc( a1, out cancel );
+				pc( percentComplete, out cancel );
 
 			if ( cancel )
 				return null;
@@ -745,9 +745,9 @@ namespace Synetors.SyntaxParsing
 			// The 5 and 95 arguments give the percentage band the state builder reports within.
 			IList<LALRParserGenerator.State> states = LALRParserGenerator.CreateStates( productionTable, pc, 5, 95, false );
 			
-			a1 = 96;
+			percentComplete = 96;
 			if ( null != pc )
-				pc( a1, out cancel );
+				pc( percentComplete, out cancel );
 
 			if ( cancel )
 				return null;
@@ -755,9 +755,9 @@ namespace Synetors.SyntaxParsing
 			LALRParseTable parseTable = LALRParserGenerator.LALRParseTableGenerator.CreateLALRParseTable( productionTable, firstTerminalsTable, states, pc, out conflicts, parameters.AllowConflicts );
 
 
-			a1 = 98;
+			percentComplete = 98;
 			if ( null != pc )
-				pc( a1, out cancel );
+				pc( percentComplete, out cancel );
 
 			if ( cancel )
 				return null;
