@@ -654,12 +654,12 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 				}
 			}
 
-			int count2 = rules.Count;
-			for (int i2 = 0; i2 < count2; i2++)
+			int ruleCount = rules.Count;
+			for (int i = 0; i < ruleCount; i++)
 			{
-				var rule = rules[i2];
+				var rule = rules[i];
 
-				var alternationList = alternation != null ? alternation[i2] : null;
+				var alternationList = alternation != null ? alternation[i] : null;
 				var current = alternationList != null ? alternationList : list;
 
 				////
@@ -1282,14 +1282,14 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 			var prod = nts.FirstNonEpsilonProduction;
 
 			// The first production of the augmented start symbol has to begin with a nonterminal.
-			var firstTerm1 = prod != null ? prod[0] : null;
-			var nonTerminalTerm1 = firstTerm1 as NonTerminal;
+			var firstTerm = prod != null ? prod[0] : null;
+			var nonTerminalTerm = firstTerm as NonTerminal;
 
 			////
 			// Could be declared as a terminal symbol, but check first that it's not.
-			var startNonTerminal1 = nonTerminalTerm1 != null ? nonTerminalTerm1.NonTerminalSymbol : null;
+			var startNonTerminal = nonTerminalTerm != null ? nonTerminalTerm.NonTerminalSymbol : null;
 
-			if (startNonTerminal1 == null)
+			if (startNonTerminal == null)
 			{
 				// Grammars that are not augmented get a null initial state.
 				Utilities.DebugFail("This is not an augmented grammar.");
@@ -1357,10 +1357,10 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 			// The initial kernel item gets end-of-stream as its lookahead before the spontaneous
 			// and propagated lookaheads are computed, so that it can seed propagation into the
 			// states reached from state zero.
-			var start1 = state.KernelItems.FirstOrDefault();
-			if (start1 != null)
+			var initialItem = state.KernelItems.FirstOrDefault();
+			if (initialItem != null)
 			{
-				start1.LookaheadTerms.AddTerm(new Terminal(grammar.EndOfStreamSymbol));
+				initialItem.LookaheadTerms.AddTerm(new Terminal(grammar.EndOfStreamSymbol));
 			}
 
 			helper.InitializeItemsWithSpontaneouslyGeneratedLookaheads(allStates);
@@ -1870,30 +1870,30 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 				// 3) T
 				term = this.production[this.position];
 
-				var repetition1 = term as Repetition;
+				var repetitionTerm = term as Repetition;
 				Symbol symbol = null;
 
-				if (repetition1 == null)
+				if (repetitionTerm == null)
 				{
 					newPosition = this.position + 1;
 					symbol = term.Symbol;
 				}
 				else
 				{
-					repetition = repetition1;
+					repetition = repetitionTerm;
 					// A Repetition term is followed by a term at position + 1, so the next item
 					// skips both. The transition symbol is taken from the repetition's End index,
 					// not from the Repetition term itself.
 					newPosition = this.position + 2;
-					symbol = this.production[repetition1.End].Symbol;
+					symbol = this.production[repetitionTerm.End].Symbol;
 				}
 
 				////
 				// End of stream is excluded unless explicitly requested.
-				var ts1 = symbol as TerminalSymbol;
+				var terminalSymbol = symbol as TerminalSymbol;
 				// Terminal id 3 is treated as end-of-stream, so by default no transition is made
 				// on it.
-				if (eos == false && ts1 != null && ts1.Id == 3 /* eos */)
+				if (eos == false && terminalSymbol != null && terminalSymbol.Id == 3 /* eos */)
 				{
 					return null;
 				}
