@@ -1893,7 +1893,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 				var terminalSymbol = symbol as TerminalSymbol;
 				// Terminal id 3 is treated as end-of-stream, so by default no transition is made
 				// on it.
-				if (eos == false && terminalSymbol != null && terminalSymbol.Id == 3 /* eos */)
+				if (eos == false && terminalSymbol != null && terminalSymbol.Id == TerminalSymbol.EndOfStreamSymbolIdentifier)
 				{
 					return null;
 				}
@@ -2000,7 +2000,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 						var terminalSymbol = this.production[max - 1].Symbol as TerminalSymbol;
 						if (terminalSymbol != null)
 						{
-							if (terminalSymbol.Id == 3 /*End-Of-Stream */ ||
+							if (terminalSymbol.Id == TerminalSymbol.EndOfStreamSymbolIdentifier ||
 								terminalSymbol.IsEpsilon)
 							{
 								return true;

@@ -35,7 +35,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
             get
             {
                 TerminalSymbol ts = this.Symbol as TerminalSymbol;
-                return ts != null && ts.Id == 3;
+                return ts != null && ts.Id == TerminalSymbol.EndOfStreamSymbolIdentifier;
             }
         }
     }
