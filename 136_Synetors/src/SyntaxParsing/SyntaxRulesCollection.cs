@@ -563,14 +563,14 @@ namespace Synetors.SyntaxParsing
 
 				if ( nts != null )
 				{
-					var nts2 = nts.NonTerminalSymbol;
+					var nonTerminalSymbol = nts.NonTerminalSymbol;
 
 					// Each non-terminal is checked only once. This also stops infinite recursion
 					// on recursive grammars.
-					if ( alreadyProcessed.ContainsKey( nts2 ) )
+					if ( alreadyProcessed.ContainsKey( nonTerminalSymbol ) )
 						continue;
 
-					alreadyProcessed.Add( nts2, null );
+					alreadyProcessed.Add( nonTerminalSymbol, null );
 				}
 
 				if ( child != null )
@@ -708,10 +708,10 @@ namespace Synetors.SyntaxParsing
 
 				if ( nts != null )
 				{
-					var nts2 = nts.NonTerminalSymbol;
+					var nonTerminalSymbol = nts.NonTerminalSymbol;
 
-					if ( !table.ContainsKey( nts2 ) )
-						table.Add( nts2, null );
+					if ( !table.ContainsKey( nonTerminalSymbol ) )
+						table.Add( nonTerminalSymbol, null );
 				}
 				else if ( rule != null && rule.HasRules )
 					GetImmediateDescendants( rule.Rules, table );
@@ -727,9 +727,9 @@ namespace Synetors.SyntaxParsing
 			var values = nonTerminalSymbols.Table.Values;
 			foreach ( NonTerminalSymbol nts in values )
 			{
-				var table2 = new Dictionary<NonTerminalSymbol, object>();
-				GetDescendantNonTerminals( nts, table2 );
-				table.Add( nts, table2 );
+				var descendants = new Dictionary<NonTerminalSymbol, object>();
+				GetDescendantNonTerminals( nts, descendants );
+				table.Add( nts, descendants );
 			}
 		}
 

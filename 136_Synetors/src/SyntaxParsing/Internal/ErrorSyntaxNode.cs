@@ -88,11 +88,11 @@ namespace Synetors.SyntaxParsing.Internal
 			/// don't have to.
 			/// 
 
-			NonTerminalSymbol nts2 = nts.Parent;
+			NonTerminalSymbol parentSymbol = nts.Parent;
             // Only one level of parent is substituted, not the whole ancestor chain.
-            if ( nts2 != null )
+            if ( parentSymbol != null )
             {
-                nts = nts2;
+                nts = parentSymbol;
                 symbolId = nts.IdAsShort;
             }
 
@@ -112,9 +112,7 @@ namespace Synetors.SyntaxParsing.Internal
             var hasPriority = nts.HasPriority;
             // The wrapper uses the possibly substituted parent's id and priority, so it and its
             // child leaf share the same symbol id.
-            var result2 = NonTerminalSyntaxNode.Create( children, symbolId, stateId, hasPriority );
-
-            return result2;
+            return NonTerminalSyntaxNode.Create( children, symbolId, stateId, hasPriority );
         }
 
         #endregion Internal Create methods
