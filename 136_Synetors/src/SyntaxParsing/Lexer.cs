@@ -516,14 +516,12 @@ namespace Synetors.SyntaxParsing
                 return LexerToken.Empty;
             }
 
-            LexerToken whiteSpace = this.ParseHelper(input, charPos, whitespaceSymbol, currentLexerState, out length);
-            return whiteSpace;
+            return this.ParseHelper(input, charPos, whitespaceSymbol, currentLexerState, out length);
         }
 
         private LexerToken ParseNewLine(string input, int charPos, LexerState currentLexerState, TerminalSymbol newLineSymbol, out int length)
         {
-            LexerToken parsedNewLine = this.ParseHelper(input, charPos, newLineSymbol, currentLexerState, out length);
-            return parsedNewLine;
+            return this.ParseHelper(input, charPos, newLineSymbol, currentLexerState, out length);
         }
 
         private LexerToken ParseHelper(string input, int charPos, TerminalSymbol ts, LexerState currentLexerState, out int length)

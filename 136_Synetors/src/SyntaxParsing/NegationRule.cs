@@ -23,8 +23,7 @@ namespace Synetors.SyntaxParsing
 		/// </summary>
 		internal override SyntaxRuleBase Clone( SyntaxRulesCollection destinationCollection, Grammar destinationGrammar )
 		{
-			NegationRule r = new NegationRule( destinationCollection );
-			return r;
+			return new NegationRule( destinationCollection );
 		}
 		#endregion //Constructor
 	}

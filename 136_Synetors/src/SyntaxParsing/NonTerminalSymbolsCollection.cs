@@ -116,8 +116,7 @@ namespace Synetors.SyntaxParsing
         {
             // Add does not touch the table directly; the symbol is expected to register itself
             // through AddHelper.
-            NonTerminalSymbol symbol = NonTerminalSymbol.Create(grammar, name);
-            return symbol;
+            return NonTerminalSymbol.Create(grammar, name);
         }
 
         /// <summary>

@@ -409,8 +409,7 @@ namespace Synetors.SyntaxParsing
 		/// </summary>
 		internal override SyntaxRuleBase Clone( SyntaxRulesCollection destinationCollection, Grammar destinationGrammar )
 		{
-			var result = new AlternationRule( destinationCollection );
-			return result;
+			return new AlternationRule( destinationCollection );
 		}
 		#endregion Clone
 
@@ -452,8 +451,7 @@ namespace Synetors.SyntaxParsing
 		#region Clone
 		internal override SyntaxRuleBase Clone( SyntaxRulesCollection destinationCollection, Grammar destinationGrammar )
 		{
-			var result = new ConcatenationRule( destinationCollection );
-			return result;
+			return new ConcatenationRule( destinationCollection );
 		}
 		#endregion Clone
 
@@ -554,8 +552,7 @@ namespace Synetors.SyntaxParsing
 		#region Clone
 		internal override SyntaxRuleBase Clone( SyntaxRulesCollection destinationCollection, Grammar destinationGrammar )
 		{
-			var result = new OptionalRule( destinationCollection );
-			return result;
+			return new OptionalRule( destinationCollection );
 		}
 		#endregion Clone
 
@@ -594,8 +591,7 @@ namespace Synetors.SyntaxParsing
 		#region Clone
 		internal override SyntaxRuleBase Clone( SyntaxRulesCollection destinationCollection, Grammar destinationGrammar )
 		{
-			var result = new ConjunctionRule( destinationCollection );
-			return result;
+			return new ConjunctionRule( destinationCollection );
 		}
 		#endregion Clone
 

@@ -135,8 +135,7 @@ namespace Synetors.SyntaxParsing
 		{
 			// The collection is not changed here directly; it is assumed that Create registers the
 			// symbol through AddHelper.
-			TerminalSymbol ts = TerminalSymbol.Create(this.grammar, name, value, comparison);
-			return ts;
+			return TerminalSymbol.Create(this.grammar, name, value, comparison);
 		}
 
 				#endregion //Add

@@ -719,8 +719,7 @@ namespace Synetors.SyntaxParsing.Ebnf
 
         internal Comment ParseComment(ref string input, ref int charPos)
         {
-            Comment comment = importer.ParseComment(this, ref input, ref charPos);
-            return comment;
+            return importer.ParseComment(this, ref input, ref charPos);
         }
 
         internal SpecialSequence ParseSpecialSequence(ref string input, ref int charPos)
@@ -1651,8 +1650,7 @@ namespace Synetors.SyntaxParsing.Ebnf
         {
             get
             {
-                GrammarStatement value = null;
-                return value;
+                return null;
             }
         }
         #endregion  //Null

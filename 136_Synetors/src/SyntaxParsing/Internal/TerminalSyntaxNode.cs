@@ -192,8 +192,7 @@ namespace Synetors.SyntaxParsing.Internal
 
 			// Going through Create means a clone with zero trivia becomes a plain
 			// TerminalSyntaxNode even if the source had an offset.
-			var result = Create( tokenToUse, this._stateId, leadingTriviaToUse );
-			return result; 
+			return Create( tokenToUse, this._stateId, leadingTriviaToUse );
 		} 
 		#endregion Public Methods
 

@@ -1628,8 +1628,7 @@ namespace Synetors.SyntaxParsing.Internal
 
 			VerifyForAdjacentSignificantToken(this, ref firstLineOfChange, ref offset, ref initialLexerState, tokenIndex, sb, linesRemoved);
 
-			TokenLineBufferInternal newBuffer = this.CreateLines(Language, ref initialLexerState, sb.ToString(), linesRemoved, firstLineOfChange.LineIndex, endOfStream);
-			return newBuffer;
+			return this.CreateLines(Language, ref initialLexerState, sb.ToString(), linesRemoved, firstLineOfChange.LineIndex, endOfStream);
 		}
 
 		#endregion // ProcessLineForTextDeletion

@@ -220,8 +220,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 				statesFinal = finalParseState.ToArray();
 
 				// A null ambiguity array means the table has no ambiguous actions.
-				var lalrParseTable = new LALRParseTable(statesFinal, table, ambiguousActions == null ? null : ambiguousActions.ToArray());
-				return lalrParseTable;
+				return new LALRParseTable(statesFinal, table, ambiguousActions == null ? null : ambiguousActions.ToArray());
 				#endregion // Derive Final Data Set From Cache
 			}
 

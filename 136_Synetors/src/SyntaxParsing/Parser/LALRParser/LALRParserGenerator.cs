@@ -1587,8 +1587,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 			{
 				position = AdjustPosition(production, position);
 
-				LRItem lri = new LRItem(nonTerminal, production, position);
-				return lri;
+				return new LRItem(nonTerminal, production, position);
 			}
 
 			private static int AdjustPosition(Production production, int position)
@@ -2980,8 +2979,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 			/// <returns>A new state.</returns>
 			public static State Create(Symbol transitionFrom)
 			{
-				State state = new State(transitionFrom);
-				return state;
+				return new State(transitionFrom);
 			}			
 
 			/// <summary>

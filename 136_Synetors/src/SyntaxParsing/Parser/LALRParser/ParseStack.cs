@@ -1221,8 +1221,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 
 			public static ParseData FromParseAction(ushort fromState, ParseAction action)
 			{
-				ParseData result = new ParseData(fromState, action.Production, action.Position, action.Index);
-				return result;
+				return new ParseData(fromState, action.Production, action.Position, action.Index);
 			}
 
 			public static ParseData? FromNode(LALRParseTable parseTable, ISyntaxNode node)
@@ -1241,8 +1240,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 					// use the shift action of the ambiguous entry.
 					action = ambAction.ShiftAction.Value;
 
-					ParseData ambiguousResult = FromParseAction(node.ParseData, action);
-					return ambiguousResult;
+					return FromParseAction(node.ParseData, action);
 				}
 
 				switch (action.ActionType)
@@ -1250,8 +1248,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 					case ActionType.Shift:
 					case ActionType.GoTo:
 						{
-							ParseData result = FromParseAction(node.ParseData, action);
-							return result;
+							return FromParseAction(node.ParseData, action);
 						}
 				}
 
