@@ -85,16 +85,14 @@ namespace Synetors.Calculations.Engine
 			// DayOfWeek counts Sunday as 0 while FirstDayOfWeek counts from 1, hence the +1.
 			FirstDayOfWeek firstDayOfWeek = (FirstDayOfWeek)((int)culture.DateTimeFormat.FirstDayOfWeek + 1);
 			FirstWeekOfYear firstWeekOfYear = GetFirstWeekOfYear( culture.DateTimeFormat.CalendarWeekRule );
-			long diff = CalcManagerUtilities.DateAndTimeDateDiff( interval, date1, date2, firstDayOfWeek, firstWeekOfYear );
-			return diff;
+			return CalcManagerUtilities.DateAndTimeDateDiff( interval, date1, date2, firstDayOfWeek, firstWeekOfYear );
 		}
 
 		internal static long DateDiffInvariant( CultureInfo culture, DateInterval interval, DateTime date1, DateTime date2 )
 		{
 			FirstDayOfWeek firstDayOfWeek = (FirstDayOfWeek)((int)culture.DateTimeFormat.FirstDayOfWeek + 1);
 			FirstWeekOfYear firstWeekOfYear = GetFirstWeekOfYear( culture.DateTimeFormat.CalendarWeekRule );
-			long diff = CalcManagerUtilities.DateAndTimeDateDiff( interval, date1, date2, firstDayOfWeek, firstWeekOfYear );
-			return diff;
+			return CalcManagerUtilities.DateAndTimeDateDiff( interval, date1, date2, firstDayOfWeek, firstWeekOfYear );
 		}
 	}
 }
