@@ -92,7 +92,7 @@ namespace Synetors.ColorTuner
 
         public object AdditionalParam
         {
-            get { return (object)GetValue(AdditionalParamProperty); }
+            get { return GetValue(AdditionalParamProperty); }
             set { SetValue(AdditionalParamProperty, value); }
         }
 
