@@ -62,8 +62,7 @@ namespace Synetors.ColorTuner
 		{
 			// Assumes CurrentProject is set. A null themes directory means no installed themes.
 			ProjectInfo ip = VSManager.CurrentProject;
-			string ipt = ColorTunerUtils.ResolveThemesDir(ip.ProjectType, ip.Version);
-			return ipt;
+			return ColorTunerUtils.ResolveThemesDir(ip.ProjectType, ip.Version);
 		}
 
 		/// <summary>
