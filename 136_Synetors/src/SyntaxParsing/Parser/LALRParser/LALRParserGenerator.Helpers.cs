@@ -158,11 +158,11 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 
 			private int Find(int id)
 			{
-				int temp = 0;
-				int result = this.terms.Count - 1;
-				while (temp <= result)
+				int low = 0;
+				int high = this.terms.Count - 1;
+				while (low <= high)
 				{
-					var middle = temp + (result - temp) / 2;
+					var middle = low + (high - low) / 2;
 					// The ids are symbol ids, so the subtraction cannot overflow int.
 					var compareResult = this.terms[middle].Id - id;
 					if (compareResult == 0)
@@ -174,14 +174,14 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 					// <0 means the item is greater to the left,
 					if (compareResult < 0)
 					{
-						temp = middle + 1;
+						low = middle + 1;
 						continue;
 					}
 
-					result = middle - 1;
+					high = middle - 1;
 				}
 
-				return ~temp;
+				return ~low;
 			}
 
 			public bool OverlapsWith(TermCollection otherCache)
