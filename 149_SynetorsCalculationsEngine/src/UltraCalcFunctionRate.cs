@@ -151,10 +151,10 @@ namespace Synetors.Calculations.Engine
 				if ( calcFV( guess, term, payment, pv, type, fv, ref newSign ) )
 					return new CalculationValue( guess );
 		
-				int sign1 = 0;
-				calcFV( pMin, term, payment, pv, type, fv, ref sign1 );
+				int pMinSign = 0;
+				calcFV( pMin, term, payment, pv, type, fv, ref pMinSign );
 
-				if ( newSign == sign1 )
+				if ( newSign == pMinSign )
 					pMin = guess;
 				else
 					pMax = guess;
