@@ -51,21 +51,21 @@ namespace BRASATEC.Analysis.ACBC
 			enumEstMethod = estimationmethod;
 			// Example: a model with 10 coded parameters, two attributes needing the extra
 			// build-your-own parameter, and the screener enabled gives 10 + 2 + 1 = 13.
-			int num = AttributeModel.GetCodedParameterCount(enumVarCoding, false, false);
+			int parameterCount = AttributeModel.GetCodedParameterCount(enumVarCoding, false, false);
 			for (int i = 0; i < AttributeModel.AttributeCount; i++)
 			{
 				if (BuildExtensions.RequiresExtraBYOParameter(i))
 				{
-					num++;
+					parameterCount++;
 				}
 			}
 			if (bIncludeScreener)
 			{
-				num++;
+				parameterCount++;
 			}
 			// CodeScreenerTasks sizes its boundary row from this value and places the screener
 			// flag in its last slot.
-			iParameterCount = num;
+			iParameterCount = parameterCount;
 			// Cleared per respondent so only this respondent's warnings are returned.
 			lstWarnings.Clear();
 			oRespondent = resp;
@@ -83,74 +83,74 @@ namespace BRASATEC.Analysis.ACBC
 				throw new Exception("The included levels are null");
 			}
 			// Builds the included-level flags without the levels of summed attributes. The source
-			// array still holds those levels, so num2 skips over them to stay aligned.
-			List<bool> list = new List<bool>();
+			// array still holds those levels, so levelOffset skips over them to stay aligned.
+			List<bool> includedLevels = new List<bool>();
 			int j = 0;
-			int num2 = 0;
+			int levelOffset = 0;
 			while (j < AttributeModel.AttributeCount)
 			{
 				if (AttributeModel.GetAttributeCodingMethod(j) != AttributeCodingMethod.Summed)
 				{
 					for (int k = 0; k < AttributeModel.GetAttributeLevelCount(j); k++)
 					{
-						list.Add(resp.IncludedLevels[num2]);
-						num2++;
+						includedLevels.Add(resp.IncludedLevels[levelOffset]);
+						levelOffset++;
 					}
 				}
 				else
 				{
-					num2 += AttributeModel.GetAttributeLevelCount(j);
+					levelOffset += AttributeModel.GetAttributeLevelCount(j);
 				}
 				j++;
 			}
-			result.IncludedLevels = list.ToArray();
+			result.IncludedLevels = includedLevels.ToArray();
 			if (resp.Priors != null)
 			{
-				List<Constraint> list2 = new List<Constraint>();
+				List<Constraint> constraints = new List<Constraint>();
 				// Each prior row can expand into several constraints, so they are collected with
 				// AddRange rather than one per row.
 				for (int l = 0; l < resp.Priors.RowCount<double>(); l++)
 				{
-					list2.AddRange(Constraint.Code(resp.Priors[l], modelinfo, coding, summedattribute));
+					constraints.AddRange(Constraint.Code(resp.Priors[l], modelinfo, coding, summedattribute));
 				}
-				result.Constraints = list2.ToArray();
+				result.Constraints = constraints.ToArray();
 			}
-			List<BuildRespondent.Task> list3 = new List<BuildRespondent.Task>();
-			foreach (Task current in resp.Tasks)
+			List<BuildRespondent.Task> tasks = new List<BuildRespondent.Task>();
+			foreach (Task task in resp.Tasks)
 			{
-				switch (current.Type)
+				switch (task.Type)
 				{
 				case TaskType.Standard:
-					list3.AddRange(BuildExtensions.CodeStandardTasks(current));
+					tasks.AddRange(BuildExtensions.CodeStandardTasks(task));
 					break;
 				case TaskType.BYO:
-					list3.AddRange(BuildExtensions.CodeBYOTasks(current, resp.IncrementalLevelValues));
+					tasks.AddRange(BuildExtensions.CodeBYOTasks(task, resp.IncrementalLevelValues));
 					break;
 				case TaskType.Screener:
 					// Screener tasks need the screener parameter, so without it they are left out.
 					if (bIncludeScreener)
 					{
-						list3.AddRange(BuildExtensions.CodeScreenerTasks(current));
+						tasks.AddRange(BuildExtensions.CodeScreenerTasks(task));
 					}
 					break;
 				}
 			}
 			// Attributes that can take part in a build-your-own task: all of them except the
 			// summed one.
-			int num3 = modelinfo.AttributeCount;
+			int byoAttributeCount = modelinfo.AttributeCount;
 			if (iSummedAttribute != -1)
 			{
-				num3--;
+				byoAttributeCount--;
 			}
             // When the respondent has no build-your-own task, or every eligible attribute is
             // excluded from it, the boundary tasks are coded on their own so the extra parameters
             // still get data.
-            if (resp.Tasks.Count(f => f.Type == TaskType.BYO) == 0 || lstBYOExcludedAttributes.Count == num3)
+            if (resp.Tasks.Count(f => f.Type == TaskType.BYO) == 0 || lstBYOExcludedAttributes.Count == byoAttributeCount)
             {
-				list3.AddRange(BuildExtensions.CodeMissingLevelTasks());
+				tasks.AddRange(BuildExtensions.CodeMissingLevelTasks());
 			}
 			// Null entries are dropped before the tasks are stored.
-			result.Tasks = (from t in list3
+			result.Tasks = (from t in tasks
 			where t != null
 			select t).ToArray<BuildRespondent.Task>();
 			warnings = string.Join("\n", lstWarnings.ToArray());
@@ -163,7 +163,7 @@ namespace BRASATEC.Analysis.ACBC
 		/// </summary>
 		private static bool MissingAllLevels(int att)
 		{
-			int num = 0;
+			int levelOffset = 0;
 			for (int i = 0; i < att; i++)
 			{
 				switch (AttributeModel.GetAttributeCodingMethod(i))
@@ -173,7 +173,7 @@ namespace BRASATEC.Analysis.ACBC
 				case AttributeCodingMethod.LogLinear:
 				case AttributeCodingMethod.Piecewise:
 				case AttributeCodingMethod.Summed:
-					num += AttributeModel.GetAttributeLevelCount(i);
+					levelOffset += AttributeModel.GetAttributeLevelCount(i);
 					break;
 				case AttributeCodingMethod.Ordered:
 					// An ordered attribute before att stops the coding, since its level width is
@@ -187,7 +187,7 @@ namespace BRASATEC.Analysis.ACBC
 			}
 			for (int j = 0; j < AttributeModel.GetAttributeLevelCount(att); j++)
 			{
-				if (oRespondent.IncludedLevels[num + j])
+				if (oRespondent.IncludedLevels[levelOffset + j])
 				{
 					return false;
 				}
@@ -202,26 +202,26 @@ namespace BRASATEC.Analysis.ACBC
 			{
 				return 0.0;
 			}
-			double num = level;
+			double value = level;
 			if (att != iSummedAttribute)
 			{
 				// Levels are 1-based and stored as doubles; adding 0.1 before rounding guards
 				// against values stored just below the integer. A summed attribute already carries
 				// its raw value.
-				num = AttributeModel.GetAttributeLevelValue(att, Convert.ToInt32(level + 0.1) - 1, false);
+				value = AttributeModel.GetAttributeLevelValue(att, Convert.ToInt32(level + 0.1) - 1, false);
 			}
 			int attributeLevelCount = AttributeModel.GetAttributeLevelCount(att);
-			double num2 = AttributeModel.GetAttributeLevelValues(att, false).Min<double>();
-			double num3 = AttributeModel.GetAttributeLevelValues(att, false).Max<double>();
-			if (num < num2 || num > num3)
+			double minValue = AttributeModel.GetAttributeLevelValues(att, false).Min<double>();
+			double maxValue = AttributeModel.GetAttributeLevelValues(att, false).Max<double>();
+			if (value < minValue || value > maxValue)
 			{
-				lstWarnings.Add(string.Format("Warning: Respondent '{0}' has an extrapolated value of {1:F2} for attribute {2}.", oRespondent.ID, num, att + 1));
+				lstWarnings.Add(string.Format("Warning: Respondent '{0}' has an extrapolated value of {1:F2} for attribute {2}.", oRespondent.ID, value, att + 1));
 			}
 			// Monotone regression rescales the range from min to max onto 0 to 8. For example,
 			// with min 10, max 30 and value 20 the result is 4.
 			if (enumEstMethod == EstimationMethod.MonotoneRegression)
 			{
-				num = 8.0 * (num - num2) / (num3 - num2);
+				value = 8.0 * (value - minValue) / (maxValue - minValue);
 			}
 			else
 			{
@@ -229,10 +229,10 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					// For the summed attribute the value maps onto -1 to 1. For example, with min
 					// 10, max 30 and value 25 the result is 0.5.
-					num = 2.0 * (num - num2) / (num3 - num2) - 1.0;
+					value = 2.0 * (value - minValue) / (maxValue - minValue) - 1.0;
 				}
 			}
-			return num;
+			return value;
 		}
 		private static double CodeLogLinearLevel(int att, double level)
 		{
@@ -240,35 +240,35 @@ namespace BRASATEC.Analysis.ACBC
 			{
 				return 0.0;
 			}
-			double num = level;
+			double value = level;
 			if (att != iSummedAttribute)
 			{
-				num = AttributeModel.GetAttributeLevelValue(att, Convert.ToInt32(level + 0.1) - 1, false);
+				value = AttributeModel.GetAttributeLevelValue(att, Convert.ToInt32(level + 0.1) - 1, false);
 			}
 			AttributeModel.GetAttributeLevelCount(att);
-			double num2 = AttributeModel.GetAttributeLevelValues(att, false).Min<double>();
-			double num3 = AttributeModel.GetAttributeLevelValues(att, false).Max<double>();
+			double minValue = AttributeModel.GetAttributeLevelValues(att, false).Min<double>();
+			double maxValue = AttributeModel.GetAttributeLevelValues(att, false).Max<double>();
 			// A logarithm needs positive values, so a zero or negative value, or range end, stops
 			// the coding.
-			if (num <= 0.0 || num2 <= 0.0 || num3 <= 0.0)
+			if (value <= 0.0 || minValue <= 0.0 || maxValue <= 0.0)
 			{
 				throw new Exception("A value specified for a log-linear attribute is less than or equal to zero, which cannot be evaluated.");
 			}
-			if (num < num2 || num > num3)
+			if (value < minValue || value > maxValue)
 			{
-				lstWarnings.Add(string.Format("Warning: Respondent '{0}' has an extrapolated value of {1:F2} for attribute {2}.", oRespondent.ID, num, att + 1));
+				lstWarnings.Add(string.Format("Warning: Respondent '{0}' has an extrapolated value of {1:F2} for attribute {2}.", oRespondent.ID, value, att + 1));
 			}
 			if (enumEstMethod == EstimationMethod.MonotoneRegression)
 			{
-				num = 8.0 * (Math.Log(num) - Math.Log(num2)) / (Math.Log(num3) - Math.Log(num2));
+				value = 8.0 * (Math.Log(value) - Math.Log(minValue)) / (Math.Log(maxValue) - Math.Log(minValue));
 			}
 			else
 			{
 				// Centres the log on the midpoint of the log range. For example, with min 1, max
 				// 100 and value 10 the result is log 10 - log 10 = 0.
-				num = Math.Log(num) - (Math.Log(num3) + Math.Log(num2)) / 2.0;
+				value = Math.Log(value) - (Math.Log(maxValue) + Math.Log(minValue)) / 2.0;
 			}
-			return num;
+			return value;
 		}
 		/// <summary>
 		/// Maps the range from min to max onto -(n-1) to n-1, where n is the level count. For
@@ -276,10 +276,10 @@ namespace BRASATEC.Analysis.ACBC
 		/// </summary>
 		private static double RescalePiecewiseTerm(int att, double value)
 		{
-			double num = AttributeModel.GetAttributeLevelCount(att) - 1.0;
-			double num2 = AttributeModel.GetAttributeLevelValues(att, false).Min<double>();
-			double num3 = AttributeModel.GetAttributeLevelValues(att, false).Max<double>();
-			return 2.0 * (value - num2) * num / (num3 - num2) - num;
+			double segmentCount = AttributeModel.GetAttributeLevelCount(att) - 1.0;
+			double minValue = AttributeModel.GetAttributeLevelValues(att, false).Min<double>();
+			double maxValue = AttributeModel.GetAttributeLevelValues(att, false).Max<double>();
+			return 2.0 * (value - minValue) * segmentCount / (maxValue - minValue) - segmentCount;
 		}
 		/// <summary>
 		/// Returns levelcount - 1 segment terms. The first term is the value capped at the second
@@ -289,38 +289,38 @@ namespace BRASATEC.Analysis.ACBC
 		private static IEnumerable<double> CodePiecewiseTerms(int att, double value)
 		{
 			int attributeLevelCount = AttributeModel.GetAttributeLevelCount(att);
-			double[] array = (from v in AttributeModel.GetAttributeLevelValues(att, false)
+			double[] knots = (from v in AttributeModel.GetAttributeLevelValues(att, false)
 			select BuildExtensions.RescalePiecewiseTerm(att, v)).ToArray<double>();
-			double num = BuildExtensions.RescalePiecewiseTerm(att, value);
+			double scaledValue = BuildExtensions.RescalePiecewiseTerm(att, value);
 			// Values below the lowest level cannot be represented by the segments, so they throw.
 			// Values above the highest level only raise a warning and extend the last segment.
-			if (num < (from f in array
+			if (scaledValue < (from f in knots
 			select f).Min<double>())
 			{
 				throw new Exception(string.Format("A value of {0:F2} was specified for a piecewise attribute.  The minimum value is {1:F2}.", value, AttributeModel.GetAttributeLevelValues(att, false).Min<double>()));
 			}
-			if (num > (from f in array
+			if (scaledValue > (from f in knots
 			select f).Max<double>())
 			{
 				lstWarnings.Add(string.Format("Warning: Respondent '{0}' has an extrapolated value of {1:F2} for attribute {2}.", oRespondent.ID, value, att + 1));
 			}
-			int num2 = attributeLevelCount - 1;
-			double[] array2 = new double[num2];
-			for (int i = 0; i < num2; i++)
+			int segmentCount = attributeLevelCount - 1;
+			double[] terms = new double[segmentCount];
+			for (int i = 0; i < segmentCount; i++)
 			{
 				// Ends the loop once the value lies below this segment's start, leaving the
 				// remaining terms at 0.
-				if (num < array[i])
+				if (scaledValue < knots[i])
 				{
 					break;
 				}
-				array2[i] = (i == num2 - 1) ? num : Math.Min(num, array[i + 1]);
+				terms[i] = (i == segmentCount - 1) ? scaledValue : Math.Min(scaledValue, knots[i + 1]);
 				if (i > 0)
 				{
-					array2[i] -= array[i];
+					terms[i] -= knots[i];
 				}
 			}
-			return array2;
+			return terms;
 		}
 		/// <summary>
 		/// Attributes whose worst levels were omitted and whose rank order is ascending get their
@@ -338,98 +338,98 @@ namespace BRASATEC.Analysis.ACBC
 		/// </summary>
 		private static IEnumerable<BuildRespondent.Task> CodeBYOTasks(Task task, double[][] aadIncrementalLevelValues)
 		{
-			List<BuildRespondent.Task> list = new List<BuildRespondent.Task>();
-			List<double> list2 = new List<double>();
-			List<double> list3 = new List<double>();
+			List<BuildRespondent.Task> tasks = new List<BuildRespondent.Task>();
+			List<double> includedLevels = new List<double>();
+			List<double> excludedLevels = new List<double>();
 			int attributeCount = AttributeModel.AttributeCount;
-			bool[] array = new bool[attributeCount];
+			bool[] isEligible = new bool[attributeCount];
 			// This Initialize call does not set the elements to true; check which elements this
 			// array ends up allowing before relying on it.
-			array.Initialize(true);
+			isEligible.Initialize(true);
 			if (iSummedAttribute != -1)
 			{
-				array[iSummedAttribute] = false;
+				isEligible[iSummedAttribute] = false;
 			}
 			for (int i = 0; i < attributeCount; i++)
 			{
 				if (AttributeModel.GetAttributeCodingMethod(i) == AttributeCodingMethod.Summed)
 				{
-					array[i] = false;
+					isEligible[i] = false;
 				}
 			}
 			for (int j = 0; j < attributeCount; j++)
 			{
 				if (BuildExtensions.MissingAllLevels(j))
 				{
-					array[j] = false;
+					isEligible[j] = false;
 				}
 			}
-			foreach (int num in lstBYOExcludedAttributes)
+			foreach (int excludedAttribute in lstBYOExcludedAttributes)
 			{
 				// Excluded attribute indexes must lie within the attribute count, or the
 				// assignment throws.
-				array[num] = false;
+				isEligible[excludedAttribute] = false;
 			}
 			for (int k = 0; k < attributeCount; k++)
 			{
-				if (array[k] && task[0, k] != 0.0)
+				if (isEligible[k] && task[0, k] != 0.0)
 				{
-					double num2 = 0.0;
+					double baseTotal = 0.0;
 					if (iSummedAttribute >= 0)
 					{
 						// The task's level is 1-based; subtracting 0.9 and rounding turns it into
 						// the 0-based index of the incremental value. The result is the summed
 						// total minus this attribute's own contribution, so each alternative level
 						// can be added back in.
-						num2 = task[0, iSummedAttribute] - aadIncrementalLevelValues[k][Convert.ToInt32(task[0, k] - 0.9)];
+						baseTotal = task[0, iSummedAttribute] - aadIncrementalLevelValues[k][Convert.ToInt32(task[0, k] - 0.9)];
 					}
 					if (iSummedAttribute != -1)
 					{
 						if (AttributeModel.GetAttributeCodingMethod(iSummedAttribute) == AttributeCodingMethod.Piecewise || AttributeModel.GetAttributeCodingMethod(iSummedAttribute) == AttributeCodingMethod.LogLinear)
 						{
-							double num3 = task[0, iSummedAttribute];
-							double num4 = aadIncrementalLevelValues[k][0];
+							double summedTotal = task[0, iSummedAttribute];
+							double minIncrement = aadIncrementalLevelValues[k][0];
 							for (int l = 1; l < AttributeModel.GetAttributeLevelCount(k); l++)
 							{
-								num4 = Math.Min(aadIncrementalLevelValues[k][l], num4);
+								minIncrement = Math.Min(aadIncrementalLevelValues[k][l], minIncrement);
 							}
 							// With log-linear or piecewise coding of the summed attribute, a total
 							// below its first level cannot be coded, so the base is raised until
 							// the cheapest level reaches that first level.
-							if (num2 + num4 < AttributeModel.GetAttributeLevelValue(iSummedAttribute, 0, false))
+							if (baseTotal + minIncrement < AttributeModel.GetAttributeLevelValue(iSummedAttribute, 0, false))
 							{
-								num2 += AttributeModel.GetAttributeLevelValue(iSummedAttribute, 0, false) - (num2 + num4);
+								baseTotal += AttributeModel.GetAttributeLevelValue(iSummedAttribute, 0, false) - (baseTotal + minIncrement);
 							}
 						}
 					}
 					if (BuildExtensions.RequiresExtraBYOParameter(k))
 					{
-						BuildExtensions.GetBYOIncludedLevels(k, ref list2, ref list3);
-						List<double[]> list4 = new List<double[]>();
-						List<double> list5 = new List<double>();
-						foreach (double num5 in list2)
+						BuildExtensions.GetBYOIncludedLevels(k, ref includedLevels, ref excludedLevels);
+						List<double[]> concepts = new List<double[]>();
+						List<double> choices = new List<double>();
+						foreach (double includedLevel in includedLevels)
 						{
-							int att = (int)num5;
-							list4.Add(BuildExtensions.CodeBYOConcept(k, att, num2, aadIncrementalLevelValues).ToArray<double>());
+							int level = (int)includedLevel;
+							concepts.Add(BuildExtensions.CodeBYOConcept(k, level, baseTotal, aadIncrementalLevelValues).ToArray<double>());
 							// Marks as chosen the level that equals the task's 1-based level minus
 							// 1.
-							list5.Add((task[0, k] - 1.0 == att) ? 1.0 : 0.0);
+							choices.Add((task[0, k] - 1.0 == level) ? 1.0 : 0.0);
 						}
-						list.Add(new BuildRespondent.Task
+						tasks.Add(new BuildRespondent.Task
 						{
 							Type = task.Type,
-							X = list4.ToArray(),
-							Y = list5.ToArray()
+							X = concepts.ToArray(),
+							Y = choices.ToArray()
 						});
-						for (int m = 0; m < list3.Count; m++)
+						for (int m = 0; m < excludedLevels.Count; m++)
 						{
-							list4.Clear();
-							list4.Add(BuildExtensions.CodeBYOBoundary(k).ToArray<double>());
-							list4.Add(BuildExtensions.CodeBYOConcept(k, list3[m], num2, aadIncrementalLevelValues).ToArray<double>());
-							list.Add(new BuildRespondent.Task
+							concepts.Clear();
+							concepts.Add(BuildExtensions.CodeBYOBoundary(k).ToArray<double>());
+							concepts.Add(BuildExtensions.CodeBYOConcept(k, excludedLevels[m], baseTotal, aadIncrementalLevelValues).ToArray<double>());
+							tasks.Add(new BuildRespondent.Task
 							{
 								Type = task.Type,
-								X = list4.ToArray(),
+								X = concepts.ToArray(),
 								Y = new double[]
 								{
 									dBYOExcludedLevelTaskWeight,
@@ -437,15 +437,15 @@ namespace BRASATEC.Analysis.ACBC
 								}
 							});
 						}
-						for (int n = 0; n < list2.Count; n++)
+						for (int n = 0; n < includedLevels.Count; n++)
 						{
-							list4.Clear();
-							list4.Add(BuildExtensions.CodeBYOBoundary(k).ToArray<double>());
-							list4.Add(BuildExtensions.CodeBYOConcept(k, list2[n], num2, aadIncrementalLevelValues).ToArray<double>());
-							list.Add(new BuildRespondent.Task
+							concepts.Clear();
+							concepts.Add(BuildExtensions.CodeBYOBoundary(k).ToArray<double>());
+							concepts.Add(BuildExtensions.CodeBYOConcept(k, includedLevels[n], baseTotal, aadIncrementalLevelValues).ToArray<double>());
+							tasks.Add(new BuildRespondent.Task
 							{
 								Type = task.Type,
-								X = list4.ToArray(),
+								X = concepts.ToArray(),
 								Y = new double[]
 								{
 									0.0,
@@ -456,25 +456,25 @@ namespace BRASATEC.Analysis.ACBC
 					}
 					else
 					{
-						BuildExtensions.GetBYOIncludedLevels(k, ref list2, ref list3);
-						List<double[]> list6 = new List<double[]>();
-						List<double> list7 = new List<double>();
-						foreach (double num6 in list2)
+						BuildExtensions.GetBYOIncludedLevels(k, ref includedLevels, ref excludedLevels);
+						List<double[]> concepts = new List<double[]>();
+						List<double> choices = new List<double>();
+						foreach (double includedLevel in includedLevels)
 						{
-							int att2 = (int)num6;
-							list6.Add(BuildExtensions.CodeBYOConcept(k, att2, num2, aadIncrementalLevelValues).ToArray<double>());
-							list7.Add((task[0, k] - 1.0 == att2) ? 1.0 : 0.0);
+							int level = (int)includedLevel;
+							concepts.Add(BuildExtensions.CodeBYOConcept(k, level, baseTotal, aadIncrementalLevelValues).ToArray<double>());
+							choices.Add((task[0, k] - 1.0 == level) ? 1.0 : 0.0);
 						}
-						list.Add(new BuildRespondent.Task
+						tasks.Add(new BuildRespondent.Task
 						{
 							Type = task.Type,
-							X = list6.ToArray(),
-							Y = list7.ToArray()
+							X = concepts.ToArray(),
+							Y = choices.ToArray()
 						});
 					}
 				}
 			}
-			return list;
+			return tasks;
 		}
 		/// <summary>
 		/// Splits the attribute's 0-based levels into those the respondent included and those
@@ -482,16 +482,16 @@ namespace BRASATEC.Analysis.ACBC
 		/// </summary>
 		private static void GetBYOIncludedLevels(int att, ref List<double> lstIncluded, ref List<double> lstExcluded)
 		{
-			int num = 0;
+			int levelOffset = 0;
 			for (int i = 0; i < att; i++)
 			{
-				num += AttributeModel.GetAttributeLevelCount(i);
+				levelOffset += AttributeModel.GetAttributeLevelCount(i);
 			}
 			lstIncluded.Clear();
 			lstExcluded.Clear();
 			for (int j = 0; j < AttributeModel.GetAttributeLevelCount(att); j++)
 			{
-				if (oRespondent.IncludedLevels[num++])
+				if (oRespondent.IncludedLevels[levelOffset++])
 				{
 					lstIncluded.Add(j);
 				}
@@ -509,7 +509,7 @@ namespace BRASATEC.Analysis.ACBC
 		/// </summary>
 		private static IEnumerable<double> CodeBYOConcept(int att, double level, double totalvalue, double[][] aadIncrementalLevelValues)
 		{
-			List<double> list = new List<double>();
+			List<double> codes = new List<double>();
 			for (int i = 0; i < AttributeModel.AttributeCount; i++)
 			{
 				switch (AttributeModel.GetAttributeCodingMethod(i))
@@ -519,7 +519,7 @@ namespace BRASATEC.Analysis.ACBC
 					{
 						// A 0-based level is passed here; CodeLinearLevel and CodeLogLinearLevel
 						// below take it as 1-based, so 1 is added for them.
-						list.AddRange(from v in VariableCoder.Code(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(i), Convert.ToInt32(level + 0.1))
+						codes.AddRange(from v in VariableCoder.Code(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(i), Convert.ToInt32(level + 0.1))
 						select (double)v);
 					}
 					else
@@ -528,72 +528,72 @@ namespace BRASATEC.Analysis.ACBC
 						{
 							throw new Exception("This feature is not available.");
 						}
-						list.AddRange(new double[VariableCoder.GetCodedVariableLength(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(i))]);
+						codes.AddRange(new double[VariableCoder.GetCodedVariableLength(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(i))]);
 					}
 					break;
 				case AttributeCodingMethod.Linear:
 					if (i == att)
 					{
-						list.Add(BuildExtensions.CodeLinearLevel(i, level + 1.0));
+						codes.Add(BuildExtensions.CodeLinearLevel(i, level + 1.0));
 					}
 					else
 					{
 						if (i == BuildExtensions.iSummedAttribute)
 						{
-							double num = totalvalue;
+							double summedValue = totalvalue;
 							if (aadIncrementalLevelValues != null)
 							{
-								num += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
+								summedValue += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
 							}
-							list.Add(BuildExtensions.CodeLinearLevel(i, num));
+							codes.Add(BuildExtensions.CodeLinearLevel(i, summedValue));
 						}
 						else
 						{
-							list.Add(0.0);
+							codes.Add(0.0);
 						}
 					}
 					break;
 				case AttributeCodingMethod.LogLinear:
 					if (i == att)
 					{
-						list.Add(BuildExtensions.CodeLogLinearLevel(i, level + 1.0));
+						codes.Add(BuildExtensions.CodeLogLinearLevel(i, level + 1.0));
 					}
 					else
 					{
 						if (i == BuildExtensions.iSummedAttribute)
 						{
-							double num2 = totalvalue;
+							double summedValue = totalvalue;
 							if (aadIncrementalLevelValues != null)
 							{
-								num2 += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
+								summedValue += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
 							}
-							list.Add(BuildExtensions.CodeLogLinearLevel(i, num2));
+							codes.Add(BuildExtensions.CodeLogLinearLevel(i, summedValue));
 						}
 						else
 						{
-							list.Add(0.0);
+							codes.Add(0.0);
 						}
 					}
 					break;
 				case AttributeCodingMethod.Piecewise:
 					if (i == att)
 					{
-						list.AddRange(BuildExtensions.CodePiecewiseTerms(i, AttributeModel.GetAttributeLevelValue(i, Convert.ToInt32(level + 0.1), false)));
+						codes.AddRange(BuildExtensions.CodePiecewiseTerms(i, AttributeModel.GetAttributeLevelValue(i, Convert.ToInt32(level + 0.1), false)));
 					}
 					else
 					{
 						if (i == BuildExtensions.iSummedAttribute)
 						{
-							double num3 = totalvalue;
+							double summedValue = totalvalue;
 							if (aadIncrementalLevelValues != null)
 							{
-								num3 += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
+								summedValue += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
 							}
-							list.AddRange(BuildExtensions.CodePiecewiseTerms(i, num3));
+							codes.AddRange(BuildExtensions.CodePiecewiseTerms(i, summedValue));
 						}
 						else
 						{
-							list.AddRange(new double[AttributeModel.GetAttributeLevelCount(i) - 1]);
+							codes.AddRange(new double[AttributeModel.GetAttributeLevelCount(i) - 1]);
 						}
 					}
 					break;
@@ -606,59 +606,59 @@ namespace BRASATEC.Analysis.ACBC
 			// columns.
 			for (int j = 0; j < AttributeModel.InteractionCount; j++)
 			{
-				int num4 = 0;
-				int num5 = 0;
-				AttributeModel.GetInteraction(j, ref num4, ref num5);
-				if (num4 > num5)
+				int firstAttribute = 0;
+				int secondAttribute = 0;
+				AttributeModel.GetInteraction(j, ref firstAttribute, ref secondAttribute);
+				if (firstAttribute > secondAttribute)
 				{
-					int num6 = num4;
-					num4 = num5;
-					num5 = num6;
+					int swap = firstAttribute;
+					firstAttribute = secondAttribute;
+					secondAttribute = swap;
 				}
-				double[] array = new double[0];
-				double[] array2 = new double[0];
-				switch (AttributeModel.GetAttributeCodingMethod(num4))
+				double[] firstCodes = new double[0];
+				double[] secondCodes = new double[0];
+				switch (AttributeModel.GetAttributeCodingMethod(firstAttribute))
 				{
 				case AttributeCodingMethod.Categorical:
-					if (num4 == att)
+					if (firstAttribute == att)
 					{
-						array = (from v in VariableCoder.Code(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(num4), Convert.ToInt32(level + 0.1))
+						firstCodes = (from v in VariableCoder.Code(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(firstAttribute), Convert.ToInt32(level + 0.1))
 						select (double)v).ToArray<double>();
 					}
 					else
 					{
-						if (num4 == BuildExtensions.iSummedAttribute)
+						if (firstAttribute == BuildExtensions.iSummedAttribute)
 						{
 							throw new Exception("This feature is not available.");
 						}
-						array = new double[VariableCoder.GetCodedVariableLength(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(num4))];
+						firstCodes = new double[VariableCoder.GetCodedVariableLength(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(firstAttribute))];
 					}
 					break;
 				case AttributeCodingMethod.Linear:
-					if (num4 == att)
+					if (firstAttribute == att)
 					{
-						array = new double[]
+						firstCodes = new double[]
 						{
-							BuildExtensions.CodeLinearLevel(num4, level + 1.0)
+							BuildExtensions.CodeLinearLevel(firstAttribute, level + 1.0)
 						};
 					}
 					else
 					{
-						if (num4 == BuildExtensions.iSummedAttribute)
+						if (firstAttribute == BuildExtensions.iSummedAttribute)
 						{
-							double num7 = totalvalue;
+							double summedValue = totalvalue;
 							if (aadIncrementalLevelValues != null)
 							{
-								num7 += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
+								summedValue += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
 							}
-							array = new double[]
+							firstCodes = new double[]
 							{
-								BuildExtensions.CodeLinearLevel(num4, num7)
+								BuildExtensions.CodeLinearLevel(firstAttribute, summedValue)
 							};
 						}
 						else
 						{
-							array = new double[1];
+							firstCodes = new double[1];
 						}
 					}
 					break;
@@ -667,78 +667,78 @@ namespace BRASATEC.Analysis.ACBC
 				case AttributeCodingMethod.Ordered:
 					throw new Exception("This feature is not available.");
 				case AttributeCodingMethod.LogLinear:
-					if (num4 == att)
+					if (firstAttribute == att)
 					{
-						array = new double[]
+						firstCodes = new double[]
 						{
-							BuildExtensions.CodeLogLinearLevel(num4, level + 1.0)
+							BuildExtensions.CodeLogLinearLevel(firstAttribute, level + 1.0)
 						};
 					}
 					else
 					{
-						if (num4 == BuildExtensions.iSummedAttribute)
+						if (firstAttribute == BuildExtensions.iSummedAttribute)
 						{
-							double num8 = totalvalue;
+							double summedValue = totalvalue;
 							if (aadIncrementalLevelValues != null)
 							{
-								num8 += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
+								summedValue += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
 							}
-							array = new double[]
+							firstCodes = new double[]
 							{
-								BuildExtensions.CodeLogLinearLevel(num4, num8)
+								BuildExtensions.CodeLogLinearLevel(firstAttribute, summedValue)
 							};
 						}
 						else
 						{
-							array = new double[1];
+							firstCodes = new double[1];
 						}
 					}
 					break;
 				case AttributeCodingMethod.Piecewise:
 					throw new Exception("This feature is not available.");
 				}
-				switch (AttributeModel.GetAttributeCodingMethod(num5))
+				switch (AttributeModel.GetAttributeCodingMethod(secondAttribute))
 				{
 				case AttributeCodingMethod.Categorical:
-					if (num5 == att)
+					if (secondAttribute == att)
 					{
-						array2 = (from v in VariableCoder.Code(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(num5), Convert.ToInt32(level + 0.1))
+						secondCodes = (from v in VariableCoder.Code(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(secondAttribute), Convert.ToInt32(level + 0.1))
 						select (double)v).ToArray<double>();
 					}
 					else
 					{
-						if (num5 == BuildExtensions.iSummedAttribute)
+						if (secondAttribute == BuildExtensions.iSummedAttribute)
 						{
 							throw new Exception("This feature is not available.");
 						}
-						array2 = new double[VariableCoder.GetCodedVariableLength(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(num5))];
+						secondCodes = new double[VariableCoder.GetCodedVariableLength(BuildExtensions.enumVarCoding, AttributeModel.GetAttributeLevelCount(secondAttribute))];
 					}
 					break;
 				case AttributeCodingMethod.Linear:
-					if (num5 == att)
+					if (secondAttribute == att)
 					{
-						array2 = new double[]
+						secondCodes = new double[]
 						{
-							BuildExtensions.CodeLinearLevel(num5, level + 1.0)
+							BuildExtensions.CodeLinearLevel(secondAttribute, level + 1.0)
 						};
 					}
 					else
 					{
-						if (num5 == BuildExtensions.iSummedAttribute)
+						if (secondAttribute == BuildExtensions.iSummedAttribute)
 						{
-							double num9 = totalvalue;
+							double summedValue = totalvalue;
 							if (aadIncrementalLevelValues != null)
 							{
-								num9 += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
+								summedValue += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
 							}
-							array2 = new double[]
+							secondCodes = new double[]
 							{
-								BuildExtensions.CodeLinearLevel(num5, num9)
+								BuildExtensions.CodeLinearLevel(secondAttribute, summedValue)
 							};
 						}
 						else
 						{
-							array2 = new double[1];
+							secondCodes = new double[1];
 						}
 					}
 					break;
@@ -747,41 +747,41 @@ namespace BRASATEC.Analysis.ACBC
 				case AttributeCodingMethod.Ordered:
 					throw new Exception("This feature is not available.");
 				case AttributeCodingMethod.LogLinear:
-					if (num5 == att)
+					if (secondAttribute == att)
 					{
-						array2 = new double[]
+						secondCodes = new double[]
 						{
-							BuildExtensions.CodeLogLinearLevel(num5, level + 1.0)
+							BuildExtensions.CodeLogLinearLevel(secondAttribute, level + 1.0)
 						};
 					}
 					else
 					{
-						if (num5 == BuildExtensions.iSummedAttribute)
+						if (secondAttribute == BuildExtensions.iSummedAttribute)
 						{
-							double num10 = totalvalue;
+							double summedValue = totalvalue;
 							if (aadIncrementalLevelValues != null)
 							{
-								num10 += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
+								summedValue += aadIncrementalLevelValues[att][Convert.ToInt32(level + 0.1)];
 							}
-							array2 = new double[]
+							secondCodes = new double[]
 							{
-								BuildExtensions.CodeLogLinearLevel(num5, num10)
+								BuildExtensions.CodeLogLinearLevel(secondAttribute, summedValue)
 							};
 						}
 						else
 						{
-							array2 = new double[1];
+							secondCodes = new double[1];
 						}
 					}
 					break;
 				case AttributeCodingMethod.Piecewise:
 					throw new Exception("This feature is not available.");
 				}
-				for (int k = 0; k < array.Length; k++)
+				for (int k = 0; k < firstCodes.Length; k++)
 				{
-					for (int l = 0; l < array2.Length; l++)
+					for (int l = 0; l < secondCodes.Length; l++)
 					{
-						list.Add(array[k] * array2[l]);
+						codes.Add(firstCodes[k] * secondCodes[l]);
 					}
 				}
 			}
@@ -790,14 +790,14 @@ namespace BRASATEC.Analysis.ACBC
 			{
 				if (BuildExtensions.RequiresExtraBYOParameter(m))
 				{
-					list.Add(0.0);
+					codes.Add(0.0);
 				}
 			}
 			if (bIncludeScreener)
 			{
-				list.Add(0.0);
+				codes.Add(0.0);
 			}
-			return list;
+			return codes;
 		}
 		/// <summary>
 		/// A row of zeros the full parameter width, with a 1 at att's extra build-your-own slot.
@@ -806,26 +806,26 @@ namespace BRASATEC.Analysis.ACBC
 		/// </summary>
 		private static IEnumerable<double> CodeBYOBoundary(int att)
 		{
-			int num = -1;
-			int num2 = AttributeModel.GetCodedParameterCount(enumVarCoding, false, false);
+			int boundaryIndex = -1;
+			int parameterCount = AttributeModel.GetCodedParameterCount(enumVarCoding, false, false);
 			for (int i = 0; i < AttributeModel.AttributeCount; i++)
 			{
 				if (BuildExtensions.RequiresExtraBYOParameter(i))
 				{
-					num2++;
+					parameterCount++;
 				}
 				if (i == att)
 				{
-					num = num2 - 1;
+					boundaryIndex = parameterCount - 1;
 				}
 			}
 			if (BuildExtensions.bIncludeScreener)
 			{
-				num2++;
+				parameterCount++;
 			}
-			double[] array = new double[num2];
-			array[num] = 1.0;
-			return array;
+			double[] row = new double[parameterCount];
+			row[boundaryIndex] = 1.0;
+			return row;
 		}
 		/// <summary>
 		/// Codes only the boundary pair tasks, with no summed total, for respondents whose
@@ -833,45 +833,45 @@ namespace BRASATEC.Analysis.ACBC
 		/// </summary>
 		private static IEnumerable<BuildRespondent.Task> CodeMissingLevelTasks()
 		{
-			List<BuildRespondent.Task> list = new List<BuildRespondent.Task>();
-			List<double> list2 = new List<double>();
-			List<double> list3 = new List<double>();
+			List<BuildRespondent.Task> tasks = new List<BuildRespondent.Task>();
+			List<double> includedLevels = new List<double>();
+			List<double> excludedLevels = new List<double>();
 			int attributeCount = AttributeModel.AttributeCount;
-			bool[] array = new bool[attributeCount];
-			array.Initialize(true);
+			bool[] isEligible = new bool[attributeCount];
+			isEligible.Initialize(true);
 			if (iSummedAttribute != -1)
 			{
-				array[iSummedAttribute] = false;
+				isEligible[iSummedAttribute] = false;
 			}
 			for (int i = 0; i < attributeCount; i++)
 			{
 				if (AttributeModel.GetAttributeCodingMethod(i) == AttributeCodingMethod.Summed)
 				{
-					array[i] = false;
+					isEligible[i] = false;
 				}
 			}
 			for (int j = 0; j < attributeCount; j++)
 			{
 				if (BuildExtensions.MissingAllLevels(j))
 				{
-					array[j] = false;
+					isEligible[j] = false;
 				}
 			}
 			for (int k = 0; k < attributeCount; k++)
 			{
-				if (array[k] && BuildExtensions.RequiresExtraBYOParameter(k))
+				if (isEligible[k] && BuildExtensions.RequiresExtraBYOParameter(k))
 				{
-					BuildExtensions.GetBYOIncludedLevels(k, ref list2, ref list3);
-					List<double[]> list4 = new List<double[]>();
-					for (int l = 0; l < list3.Count; l++)
+					BuildExtensions.GetBYOIncludedLevels(k, ref includedLevels, ref excludedLevels);
+					List<double[]> concepts = new List<double[]>();
+					for (int l = 0; l < excludedLevels.Count; l++)
 					{
-						list4.Clear();
-						list4.Add(BuildExtensions.CodeBYOBoundary(k).ToArray<double>());
-						list4.Add(BuildExtensions.CodeBYOConcept(k, list3[l], 0.0, null).ToArray<double>());
-						list.Add(new BuildRespondent.Task
+						concepts.Clear();
+						concepts.Add(BuildExtensions.CodeBYOBoundary(k).ToArray<double>());
+						concepts.Add(BuildExtensions.CodeBYOConcept(k, excludedLevels[l], 0.0, null).ToArray<double>());
+						tasks.Add(new BuildRespondent.Task
 						{
 							Type = TaskType.BYO,
-							X = list4.ToArray(),
+							X = concepts.ToArray(),
 							Y = new double[]
 							{
 								dBYOExcludedLevelTaskWeight,
@@ -879,15 +879,15 @@ namespace BRASATEC.Analysis.ACBC
 							}
 						});
 					}
-					for (int m = 0; m < list2.Count; m++)
+					for (int m = 0; m < includedLevels.Count; m++)
 					{
-						list4.Clear();
-						list4.Add(BuildExtensions.CodeBYOBoundary(k).ToArray<double>());
-						list4.Add(BuildExtensions.CodeBYOConcept(k, list2[m], 0.0, null).ToArray<double>());
-						list.Add(new BuildRespondent.Task
+						concepts.Clear();
+						concepts.Add(BuildExtensions.CodeBYOBoundary(k).ToArray<double>());
+						concepts.Add(BuildExtensions.CodeBYOConcept(k, includedLevels[m], 0.0, null).ToArray<double>());
+						tasks.Add(new BuildRespondent.Task
 						{
 							Type = TaskType.BYO,
-							X = list4.ToArray(),
+							X = concepts.ToArray(),
 							Y = new double[]
 							{
 								0.0,
@@ -897,7 +897,7 @@ namespace BRASATEC.Analysis.ACBC
 					}
 				}
 			}
-			return list;
+			return tasks;
 		}
 		/// <summary>
 		/// Each concept becomes a two-row task comparing the concept with a row that has only the
@@ -906,14 +906,14 @@ namespace BRASATEC.Analysis.ACBC
 		/// </summary>
 		private static IEnumerable<BuildRespondent.Task> CodeScreenerTasks(Task task)
 		{
-			List<BuildRespondent.Task> list = new List<BuildRespondent.Task>();
-			double[] array = new double[iParameterCount];
+			List<BuildRespondent.Task> tasks = new List<BuildRespondent.Task>();
+			double[] screenerRow = new double[iParameterCount];
 			// The screener slot is always the last parameter, so this assumes the screener
 			// parameter is enabled.
-			array[iParameterCount - 1] = 1.0;
+			screenerRow[iParameterCount - 1] = 1.0;
 			for (int i = 0; i < task.NumConcepts; i++)
 			{
-				List<double> list2 = new List<double>();
+				List<double> concept = new List<double>();
 				for (int j = 0; j < AttributeModel.AttributeCount; j++)
 				{
 					switch (AttributeModel.GetAttributeCodingMethod(j))
@@ -923,22 +923,22 @@ namespace BRASATEC.Analysis.ACBC
 						{
 							// A level of 0 means the attribute is absent and codes to all zeros.
 							// Otherwise the 1-based level becomes 0-based here.
-							list2.AddRange(from v in VariableCoder.Code(enumVarCoding, AttributeModel.GetAttributeLevelCount(j), Convert.ToInt32(task[i, j] - 0.9))
+							concept.AddRange(from v in VariableCoder.Code(enumVarCoding, AttributeModel.GetAttributeLevelCount(j), Convert.ToInt32(task[i, j] - 0.9))
 							select (double)v);
 						}
 						else
 						{
-							list2.AddRange(new double[VariableCoder.GetCodedVariableLength(enumVarCoding, AttributeModel.GetAttributeLevelCount(j))]);
+							concept.AddRange(new double[VariableCoder.GetCodedVariableLength(enumVarCoding, AttributeModel.GetAttributeLevelCount(j))]);
 						}
 						break;
 					case AttributeCodingMethod.Linear:
-						list2.Add(BuildExtensions.CodeLinearLevel(j, task[i, j]));
+						concept.Add(BuildExtensions.CodeLinearLevel(j, task[i, j]));
 						break;
 					case AttributeCodingMethod.LogLinear:
-						list2.Add(BuildExtensions.CodeLogLinearLevel(j, task[i, j]));
+						concept.Add(BuildExtensions.CodeLogLinearLevel(j, task[i, j]));
 						break;
 					case AttributeCodingMethod.Piecewise:
-						list2.AddRange(BuildExtensions.CodePiecewiseTerms(j, task[i, j]));
+						concept.AddRange(BuildExtensions.CodePiecewiseTerms(j, task[i, j]));
 						break;
 					case AttributeCodingMethod.Ordered:
 						throw new Exception("This feature is not available.");
@@ -946,34 +946,34 @@ namespace BRASATEC.Analysis.ACBC
 				}
 				for (int k = 0; k < AttributeModel.InteractionCount; k++)
 				{
-					int num = 0;
-					int num2 = 0;
-					AttributeModel.GetInteraction(k, ref num, ref num2);
-					if (num > num2)
+					int firstAttribute = 0;
+					int secondAttribute = 0;
+					AttributeModel.GetInteraction(k, ref firstAttribute, ref secondAttribute);
+					if (firstAttribute > secondAttribute)
 					{
-						int num3 = num;
-						num = num2;
-						num2 = num3;
+						int swap = firstAttribute;
+						firstAttribute = secondAttribute;
+						secondAttribute = swap;
 					}
-					double[] array2 = new double[0];
-					double[] array3 = new double[0];
-					switch (AttributeModel.GetAttributeCodingMethod(num))
+					double[] firstCodes = new double[0];
+					double[] secondCodes = new double[0];
+					switch (AttributeModel.GetAttributeCodingMethod(firstAttribute))
 					{
 					case AttributeCodingMethod.Categorical:
-						if (task[i, num] > 0.0)
+						if (task[i, firstAttribute] > 0.0)
 						{
-							array2 = (from v in VariableCoder.Code(enumVarCoding, AttributeModel.GetAttributeLevelCount(num), Convert.ToInt32(task[i, num] - 0.9))
+							firstCodes = (from v in VariableCoder.Code(enumVarCoding, AttributeModel.GetAttributeLevelCount(firstAttribute), Convert.ToInt32(task[i, firstAttribute] - 0.9))
 							select (double)v).ToArray<double>();
 						}
 						else
 						{
-							array2 = new double[VariableCoder.GetCodedVariableLength(enumVarCoding, AttributeModel.GetAttributeLevelCount(num))];
+							firstCodes = new double[VariableCoder.GetCodedVariableLength(enumVarCoding, AttributeModel.GetAttributeLevelCount(firstAttribute))];
 						}
 						break;
 					case AttributeCodingMethod.Linear:
-						array2 = new double[]
+						firstCodes = new double[]
 						{
-							BuildExtensions.CodeLinearLevel(num, task[i, num])
+							BuildExtensions.CodeLinearLevel(firstAttribute, task[i, firstAttribute])
 						};
 						break;
 					case AttributeCodingMethod.Summed:
@@ -981,31 +981,31 @@ namespace BRASATEC.Analysis.ACBC
 					case AttributeCodingMethod.Ordered:
 						throw new Exception("This feature is not available.");
 					case AttributeCodingMethod.LogLinear:
-						array2 = new double[]
+						firstCodes = new double[]
 						{
-							BuildExtensions.CodeLogLinearLevel(num, task[i, num])
+							BuildExtensions.CodeLogLinearLevel(firstAttribute, task[i, firstAttribute])
 						};
 						break;
 					case AttributeCodingMethod.Piecewise:
 						throw new Exception("This feature is not available.");
 					}
-					switch (AttributeModel.GetAttributeCodingMethod(num2))
+					switch (AttributeModel.GetAttributeCodingMethod(secondAttribute))
 					{
 					case AttributeCodingMethod.Categorical:
-						if (task[i, num2] > 0.0)
+						if (task[i, secondAttribute] > 0.0)
 						{
-							array3 = (from v in VariableCoder.Code(enumVarCoding, AttributeModel.GetAttributeLevelCount(num2), Convert.ToInt32(task[i, num2] - 0.9))
+							secondCodes = (from v in VariableCoder.Code(enumVarCoding, AttributeModel.GetAttributeLevelCount(secondAttribute), Convert.ToInt32(task[i, secondAttribute] - 0.9))
 							select (double)v).ToArray<double>();
 						}
 						else
 						{
-							array3 = new double[VariableCoder.GetCodedVariableLength(enumVarCoding, AttributeModel.GetAttributeLevelCount(num2))];
+							secondCodes = new double[VariableCoder.GetCodedVariableLength(enumVarCoding, AttributeModel.GetAttributeLevelCount(secondAttribute))];
 						}
 						break;
 					case AttributeCodingMethod.Linear:
-						array3 = new double[]
+						secondCodes = new double[]
 						{
-							BuildExtensions.CodeLinearLevel(num2, task[i, num2])
+							BuildExtensions.CodeLinearLevel(secondAttribute, task[i, secondAttribute])
 						};
 						break;
 					case AttributeCodingMethod.Summed:
@@ -1013,19 +1013,19 @@ namespace BRASATEC.Analysis.ACBC
 					case AttributeCodingMethod.Ordered:
 						throw new Exception("This feature is not available.");
 					case AttributeCodingMethod.LogLinear:
-						array3 = new double[]
+						secondCodes = new double[]
 						{
-							BuildExtensions.CodeLogLinearLevel(num2, task[i, num2])
+							BuildExtensions.CodeLogLinearLevel(secondAttribute, task[i, secondAttribute])
 						};
 						break;
 					case AttributeCodingMethod.Piecewise:
 						throw new Exception("This feature is not available.");
 					}
-					for (int l = 0; l < array2.Length; l++)
+					for (int l = 0; l < firstCodes.Length; l++)
 					{
-						for (int m = 0; m < array3.Length; m++)
+						for (int m = 0; m < secondCodes.Length; m++)
 						{
-							list2.Add(array2[l] * array3[m]);
+							concept.Add(firstCodes[l] * secondCodes[m]);
 						}
 					}
 				}
@@ -1033,29 +1033,29 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					if (BuildExtensions.RequiresExtraBYOParameter(n))
 					{
-						list2.Add(0.0);
+						concept.Add(0.0);
 					}
 				}
 				// The screener slot is always appended here, whatever the setting, to match the
 				// width of the boundary row.
-				list2.Add(0.0);
+				concept.Add(0.0);
 				double[] y = new double[]
 				{
 					(task.Responses[i] == 1.0) ? 1.0 : 0.0,
 					(task.Responses[i] != 1.0) ? 1.0 : 0.0
 				};
-				list.Add(new BuildRespondent.Task
+				tasks.Add(new BuildRespondent.Task
 				{
 					Type = TaskType.Screener,
 					X = new double[][]
 					{
-						list2.ToArray(),
-						array
+						concept.ToArray(),
+						screenerRow
 					},
 					Y = y
 				});
 			}
-			return list;
+			return tasks;
 		}
 		/// <summary>
 		/// Codes all concepts into a single choice task. Responses are copied unchanged, and a task
@@ -1063,14 +1063,14 @@ namespace BRASATEC.Analysis.ACBC
 		/// </summary>
 		private static IEnumerable<BuildRespondent.Task> CodeStandardTasks(Task task)
 		{
-			List<double[]> list = new List<double[]>();
+			List<double[]> concepts = new List<double[]>();
 			if (task.Responses.Where((double r) => r == 1.0).Count<double>() > 1)
 			{
 				throw new Exception("The task has more than one response.");
 			}
 			for (int i = 0; i < task.NumConcepts; i++)
 			{
-				List<double> list2 = new List<double>();
+				List<double> concept = new List<double>();
 				for (int j = 0; j < AttributeModel.AttributeCount; j++)
 				{
 					switch (AttributeModel.GetAttributeCodingMethod(j))
@@ -1078,22 +1078,22 @@ namespace BRASATEC.Analysis.ACBC
 					case AttributeCodingMethod.Categorical:
 						if (task[i, j] > 0.0)
 						{
-							list2.AddRange(from v in VariableCoder.Code(enumVarCoding, AttributeModel.GetAttributeLevelCount(j), Convert.ToInt32(task[i, j] - 0.9))
+							concept.AddRange(from v in VariableCoder.Code(enumVarCoding, AttributeModel.GetAttributeLevelCount(j), Convert.ToInt32(task[i, j] - 0.9))
 							select (double)v);
 						}
 						else
 						{
-							list2.AddRange(new double[VariableCoder.GetCodedVariableLength(enumVarCoding, AttributeModel.GetAttributeLevelCount(j))]);
+							concept.AddRange(new double[VariableCoder.GetCodedVariableLength(enumVarCoding, AttributeModel.GetAttributeLevelCount(j))]);
 						}
 						break;
 					case AttributeCodingMethod.Linear:
-						list2.Add(BuildExtensions.CodeLinearLevel(j, task[i, j]));
+						concept.Add(BuildExtensions.CodeLinearLevel(j, task[i, j]));
 						break;
 					case AttributeCodingMethod.LogLinear:
-						list2.Add(BuildExtensions.CodeLogLinearLevel(j, task[i, j]));
+						concept.Add(BuildExtensions.CodeLogLinearLevel(j, task[i, j]));
 						break;
 					case AttributeCodingMethod.Piecewise:
-						list2.AddRange(BuildExtensions.CodePiecewiseTerms(j, task[i, j]));
+						concept.AddRange(BuildExtensions.CodePiecewiseTerms(j, task[i, j]));
 						break;
 					case AttributeCodingMethod.Ordered:
 						throw new Exception("This feature is not available.");
@@ -1101,34 +1101,34 @@ namespace BRASATEC.Analysis.ACBC
 				}
 				for (int k = 0; k < AttributeModel.InteractionCount; k++)
 				{
-					int num = 0;
-					int num2 = 0;
-					AttributeModel.GetInteraction(k, ref num, ref num2);
-					if (num > num2)
+					int firstAttribute = 0;
+					int secondAttribute = 0;
+					AttributeModel.GetInteraction(k, ref firstAttribute, ref secondAttribute);
+					if (firstAttribute > secondAttribute)
 					{
-						int num3 = num;
-						num = num2;
-						num2 = num3;
+						int swap = firstAttribute;
+						firstAttribute = secondAttribute;
+						secondAttribute = swap;
 					}
-					double[] array = new double[0];
-					double[] array2 = new double[0];
-					switch (AttributeModel.GetAttributeCodingMethod(num))
+					double[] firstCodes = new double[0];
+					double[] secondCodes = new double[0];
+					switch (AttributeModel.GetAttributeCodingMethod(firstAttribute))
 					{
 					case AttributeCodingMethod.Categorical:
-						if (task[i, num] > 0.0)
+						if (task[i, firstAttribute] > 0.0)
 						{
-							array = (from v in VariableCoder.Code(enumVarCoding, AttributeModel.GetAttributeLevelCount(num), Convert.ToInt32(task[i, num] - 0.9))
+							firstCodes = (from v in VariableCoder.Code(enumVarCoding, AttributeModel.GetAttributeLevelCount(firstAttribute), Convert.ToInt32(task[i, firstAttribute] - 0.9))
 							select (double)v).ToArray<double>();
 						}
 						else
 						{
-							array = new double[VariableCoder.GetCodedVariableLength(enumVarCoding, AttributeModel.GetAttributeLevelCount(num))];
+							firstCodes = new double[VariableCoder.GetCodedVariableLength(enumVarCoding, AttributeModel.GetAttributeLevelCount(firstAttribute))];
 						}
 						break;
 					case AttributeCodingMethod.Linear:
-						array = new double[]
+						firstCodes = new double[]
 						{
-							BuildExtensions.CodeLinearLevel(num, task[i, num])
+							BuildExtensions.CodeLinearLevel(firstAttribute, task[i, firstAttribute])
 						};
 						break;
 					case AttributeCodingMethod.Summed:
@@ -1136,31 +1136,31 @@ namespace BRASATEC.Analysis.ACBC
 					case AttributeCodingMethod.Ordered:
 						throw new Exception("This feature is not available.");
 					case AttributeCodingMethod.LogLinear:
-						array = new double[]
+						firstCodes = new double[]
 						{
-							BuildExtensions.CodeLogLinearLevel(num, task[i, num])
+							BuildExtensions.CodeLogLinearLevel(firstAttribute, task[i, firstAttribute])
 						};
 						break;
 					case AttributeCodingMethod.Piecewise:
 						throw new Exception("This feature is not available.");
 					}
-					switch (AttributeModel.GetAttributeCodingMethod(num2))
+					switch (AttributeModel.GetAttributeCodingMethod(secondAttribute))
 					{
 					case AttributeCodingMethod.Categorical:
-						if (task[i, num2] > 0.0)
+						if (task[i, secondAttribute] > 0.0)
 						{
-							array2 = (from v in VariableCoder.Code(enumVarCoding, AttributeModel.GetAttributeLevelCount(num2), Convert.ToInt32(task[i, num2] - 0.9))
+							secondCodes = (from v in VariableCoder.Code(enumVarCoding, AttributeModel.GetAttributeLevelCount(secondAttribute), Convert.ToInt32(task[i, secondAttribute] - 0.9))
 							select (double)v).ToArray<double>();
 						}
 						else
 						{
-							array2 = new double[VariableCoder.GetCodedVariableLength(enumVarCoding, AttributeModel.GetAttributeLevelCount(num2))];
+							secondCodes = new double[VariableCoder.GetCodedVariableLength(enumVarCoding, AttributeModel.GetAttributeLevelCount(secondAttribute))];
 						}
 						break;
 					case AttributeCodingMethod.Linear:
-						array2 = new double[]
+						secondCodes = new double[]
 						{
-							BuildExtensions.CodeLinearLevel(num2, task[i, num2])
+							BuildExtensions.CodeLinearLevel(secondAttribute, task[i, secondAttribute])
 						};
 						break;
 					case AttributeCodingMethod.Summed:
@@ -1168,19 +1168,19 @@ namespace BRASATEC.Analysis.ACBC
 					case AttributeCodingMethod.Ordered:
 						throw new Exception("This feature is not available.");
 					case AttributeCodingMethod.LogLinear:
-						array2 = new double[]
+						secondCodes = new double[]
 						{
-							BuildExtensions.CodeLogLinearLevel(num2, task[i, num2])
+							BuildExtensions.CodeLogLinearLevel(secondAttribute, task[i, secondAttribute])
 						};
 						break;
 					case AttributeCodingMethod.Piecewise:
 						throw new Exception("This feature is not available.");
 					}
-					for (int l = 0; l < array.Length; l++)
+					for (int l = 0; l < firstCodes.Length; l++)
 					{
-						for (int m = 0; m < array2.Length; m++)
+						for (int m = 0; m < secondCodes.Length; m++)
 						{
-							list2.Add(array[l] * array2[m]);
+							concept.Add(firstCodes[l] * secondCodes[m]);
 						}
 					}
 				}
@@ -1188,21 +1188,21 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					if (BuildExtensions.RequiresExtraBYOParameter(n))
 					{
-						list2.Add(0.0);
+						concept.Add(0.0);
 					}
 				}
 				if (bIncludeScreener)
 				{
-					list2.Add(0.0);
+					concept.Add(0.0);
 				}
-				list.Add(list2.ToArray());
+				concepts.Add(concept.ToArray());
 			}
 			return new BuildRespondent.Task[]
 			{
 				new BuildRespondent.Task
 				{
 					Type = TaskType.Standard,
-					X = list.ToArray(),
+					X = concepts.ToArray(),
 					Y = (double[])task.Responses.Clone()
 				}
 			};
