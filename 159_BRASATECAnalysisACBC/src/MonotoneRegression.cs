@@ -112,14 +112,14 @@ namespace BRASATEC.Analysis.ACBC
 				double[] adGradient = new double[iNumVariables];
 				List<double> residualsA = new List<double>();
 				oComputeGradientHelpers.adDeltaX = new double[iNumVariables];
-				bool flag = false;
+				bool anyLevelsOmitted = false;
 				// If any attribute uses LevelsOmitted, omitted levels are later given extrapolated
 				// values and the normalization runs over all levels.
-				for (int i = 0; i < iNumAttributes && !flag; i++)
+				for (int i = 0; i < iNumAttributes && !anyLevelsOmitted; i++)
 				{
 					if (lstOmissions[i] == OmittedLevelOption.LevelsOmitted)
 					{
-						flag = true;
+						anyLevelsOmitted = true;
 					}
 				}
 				oExtrapolateHelpers.adUnaccExtrap = new double[iNumAttributes];
@@ -253,14 +253,14 @@ namespace BRASATEC.Analysis.ACBC
 									break;
 								}
 							}
-							double theta2 = 0.0;
-							double theta3 = 0.0;
-							ComputeTheta(adRawUtthBest, ref theta2, ref theta3);
+							double countGood = 0.0;
+							double countBad = 0.0;
+							ComputeTheta(adRawUtthBest, ref countGood, ref countBad);
 							// This is (discordant - concordant) / (discordant + concordant) in
 							// terms of how the counters are filled. With 30 in dCountGood and 10
 							// in dCountBad, resA is (30-10)/40 = 0.5. It is NaN when there are no
 							// informative pairs, and NaN fails the > 0 test.
-							double resA = (theta2 - theta3) / (theta2 + theta3);
+							double resA = (countGood - countBad) / (countGood + countBad);
 							// Replications are averaged with weight resA. A non-positive or NaN
 							// tau still contributes with the tiny weight 0.0001, so numeratorA
 							// stays positive and the later division is defined even when every
@@ -308,7 +308,7 @@ namespace BRASATEC.Analysis.ACBC
 						numeratorUtils[outer] /= numeratorA;
 					}
 					double[] final = ZeroMissingAttributes(Expand(numeratorUtils));
-					if (flag)
+					if (anyLevelsOmitted)
 					{
 						ExtrapolateInferiorValues(ref final);
 						final = NormalizeZCD(final);
@@ -514,12 +514,11 @@ namespace BRASATEC.Analysis.ACBC
 							{
 								xbeta += adUtilities[variable] * (task.X[i][variable] - task.X[j][variable]);
 							}
-							// A pair counts as "good" here when the predicted difference has the
-							// opposite sign to the observed one; these are tallied in dCountBad
-							// and added to the numerator, so the name of the flag and the name of
-							// the counter are swapped in meaning.
-							bool goodpair = (dy * xbeta < 0.0);
-							if (goodpair)
+							// A pair counts as bad when the predicted difference has the opposite
+							// sign to the observed one; these are tallied in dCountBad and added
+							// to the numerator.
+							bool badpair = (dy * xbeta < 0.0);
+							if (badpair)
 							{
 								dCountBad++;
 							}
@@ -530,7 +529,7 @@ namespace BRASATEC.Analysis.ACBC
 							if (Settings.UseQuadraticFit)
 							{
 								denominator += xbeta * xbeta;
-								if (goodpair)
+								if (badpair)
 								{
 									numerator += xbeta * xbeta;
 								}
@@ -538,7 +537,7 @@ namespace BRASATEC.Analysis.ACBC
 							else
 							{
 								denominator += Math.Abs(xbeta);
-								if (goodpair)
+								if (badpair)
 								{
 									numerator += Math.Abs(xbeta);
 								}
@@ -885,15 +884,15 @@ namespace BRASATEC.Analysis.ACBC
 				{
 					case AttributeCodingMethod.Nominal:
 					case AttributeCodingMethod.Effects:
-						bool flag = true;
-						for (int level = 0; level < aiNumLevels[att] && flag; level++)
+						bool noLevelIncluded = true;
+						for (int level = 0; level < aiNumLevels[att] && noLevelIncluded; level++)
 						{
 							if (oCurrentRespondent.IncludedLevels[MatrixProgress + level])
 							{
-								flag = false;
+								noLevelIncluded = false;
 							}
 						}
-						if (flag)
+						if (noLevelIncluded)
 						{
 							for (int level = 0; level < aiNumLevels[att]; level++)
 							{
@@ -907,15 +906,15 @@ namespace BRASATEC.Analysis.ACBC
 					case AttributeCodingMethod.LogLinear:
 						if (att == iSummedAttribute)
 						{
-							bool flag2 = true;
-							for (int level = 0; level < aiNumLevels[att] && flag2; level++)
+							bool noSummedLevelIncluded = true;
+							for (int level = 0; level < aiNumLevels[att] && noSummedLevelIncluded; level++)
 							{
 								if (oCurrentRespondent.IncludedLevels[MatrixProgress + level])
 								{
-									flag2 = false;
+									noSummedLevelIncluded = false;
 								}
 							}
-							if (flag2)
+							if (noSummedLevelIncluded)
 							{
 								for (int level = 0; level < aiNumLevels[att]; level++)
 								{
