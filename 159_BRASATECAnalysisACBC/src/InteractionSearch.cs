@@ -407,14 +407,14 @@ namespace BRASATEC.Analysis.ACBC
                 }
             }
 
-            var list = new List<double>();
+            var interactions = new List<double>();
             // Everything after the main effects is treated as an interaction term. This includes
             // any trailing parameters that the provider adds.
             while (index < adUtilities.Length)
             {
-                list.Add(adUtilities[index++]);
+                interactions.Add(adUtilities[index++]);
             }
-            adInteractions = list.ToArray();
+            adInteractions = interactions.ToArray();
         }
 
         private static IAttributeModel GenerateAttributeTable(IAttributeModel originalmodel, int iAtt1 = -1, int iAtt2 = -1)
