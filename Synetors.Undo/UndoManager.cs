@@ -1,5 +1,5 @@
 // The suite's undo framework (namespace Synetors.Undo), which no part holds: written from the
-// callers in 136 (TextDocument.CreateNextSnapshot, ClearUndoRedoHistory) and the undo/redo job.
+// callers in 136 (TextDocument.CreateNextSnapshot, ClearUndoRedoHistory).
 using System;
 using System.Collections.Generic;
 
