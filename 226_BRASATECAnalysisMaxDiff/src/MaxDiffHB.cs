@@ -25,11 +25,11 @@ namespace BRASATEC.Analysis.MaxDiff
 		public static EstimationResult Estimate(IMaxDiffDataProvider provider, IHBSettings settings, IHBProgress progress, 
 			ref IHBUtilities utilities, ref int iTotalIterations, ref double dFit, ref double dIterationsPerSecond, ref string strResults)
 		{
-			MaxDiffHB obj = new MaxDiffHB();
+			MaxDiffHB estimator = new MaxDiffHB();
 			// Utilities is assigned before estimation runs, so the caller gets the instance even
 			// when the run is canceled or fails.
-			utilities = obj;
-			return obj.Estimate(provider, settings, progress, ref iTotalIterations, ref dFit, ref dIterationsPerSecond, ref strResults);
+			utilities = estimator;
+			return estimator.Estimate(provider, settings, progress, ref iTotalIterations, ref dFit, ref dIterationsPerSecond, ref strResults);
 		}
 
 
