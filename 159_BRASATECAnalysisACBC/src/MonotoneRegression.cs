@@ -97,7 +97,6 @@ namespace BRASATEC.Analysis.ACBC
 
 		private EstimationResult Estimate(string strBuildFile, IMonotoneRegressionSettings settings, IMonotoneRegressionProgress progress, ref string strResults)
 		{
-			EstimationResult result;
 			try
 			{
 				Initialize(strBuildFile, settings);
@@ -362,20 +361,17 @@ namespace BRASATEC.Analysis.ACBC
             }
 			catch (OperationCanceledException)
 			{
-				result = EstimationResult.Cancelled;
-				return result;
+				return EstimationResult.Cancelled;
 			}
 			catch (EstimationException ex)
 			{
 				strResults = ex.Message;
-				result = ex.Result;
-				return result;
+				return ex.Result;
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				strResults = ex2.Message;
-				result = EstimationResult.Error;
-				return result;
+				strResults = ex.Message;
+				return EstimationResult.Error;
 			}
 			finally
 			{
