@@ -1416,11 +1416,11 @@ namespace BRASATEC.Analysis.MaxDiff
 
             for (iIter = 0; iIter < 10000; iIter++)
             {
-                for (int konstrain = 0; konstrain < Settings.Constraints.Length; konstrain++)
+                for (int constraintIndex = 0; constraintIndex < Settings.Constraints.Length; constraintIndex++)
                 {
                     // Each constraint is a pair of zero-based indices.
-                    int iIdx1 = Settings.Constraints[konstrain][0];         //get posb1 index number (zero based)
-                    int iIdx2 = Settings.Constraints[konstrain][1];         //get posb2 index number (zero based)
+                    int iIdx1 = Settings.Constraints[constraintIndex][0];         //get posb1 index number (zero based)
+                    int iIdx2 = Settings.Constraints[constraintIndex][1];         //get posb2 index number (zero based)
 
                     // int.MaxValue as the second index means the first utility must be
                     // non-negative. int.MinValue means non-positive. Any other value means the
@@ -1430,11 +1430,11 @@ namespace BRASATEC.Analysis.MaxDiff
                         if (adUtilities[iIdx1] < 0)
                         {
                             adUtilities[iIdx1] = DELTA;
-                            adGamma[konstrain] = 0;
+                            adGamma[constraintIndex] = 0;
                         }
                         else
                         {
-                            adGamma[konstrain] = 1;
+                            adGamma[constraintIndex] = 1;
                         }
                     }
                     else if (iIdx2 == int.MinValue)
@@ -1442,18 +1442,18 @@ namespace BRASATEC.Analysis.MaxDiff
                         if (adUtilities[iIdx1] > 0)
                         {
                             adUtilities[iIdx1] = -1 * DELTA;
-                            adGamma[konstrain] = 0;
+                            adGamma[constraintIndex] = 0;
                         }
                         else
                         {
-                            adGamma[konstrain] = 1;
+                            adGamma[constraintIndex] = 1;
                         }
                     }
                     else
                     {
                         if (adUtilities[iIdx1] < adUtilities[iIdx2])
                         {
-                            adGamma[konstrain] = 0;
+                            adGamma[constraintIndex] = 0;
                             // Both values move to their midpoint and are split by DELTA. For
                             // example, 0.3 and 0.5 become 0.4001 and 0.3999.
                             double dTemp = (adUtilities[iIdx1] + adUtilities[iIdx2]) / 2.0;
@@ -1462,7 +1462,7 @@ namespace BRASATEC.Analysis.MaxDiff
                         }
                         else
                         {
-                            adGamma[konstrain] = 1;
+                            adGamma[constraintIndex] = 1;
                         }
                     }
                 }
