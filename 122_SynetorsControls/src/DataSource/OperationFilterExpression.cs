@@ -344,139 +344,139 @@ namespace Synetors.Controls.DataSource
 		}
 
 		/// <summary>
-		/// Compares Left to Right and reduces the result to num, read as the left side relative to
-		/// the right (&lt;0, 0, &gt;0). The operator then maps num to a bool. A missing side
+		/// Compares Left to Right and reduces the result to comparison, read as the left side relative to
+		/// the right (&lt;0, 0, &gt;0). The operator then maps comparison to a bool. A missing side
 		/// evaluates as null.
 		/// </summary>
 		private object EvaluateComparisonWithEnvironment(object item, IDataSourceDataProvider dataProvider, IDataSourceSchema schema, IFilterExpressionEnvironment environment)
 		{
-			object obj = null;
-			object obj2 = null;
-			int num = -1;
+			object leftValue = null;
+			object rightValue = null;
+			int comparison = -1;
 			if (this.Left != null)
 			{
-				obj = this.Left.EvaluateWithEnvironment(item, dataProvider, schema, environment);
+				leftValue = this.Left.EvaluateWithEnvironment(item, dataProvider, schema, environment);
 			}
 			if (this.Right != null)
 			{
-				obj2 = this.Right.EvaluateWithEnvironment(item, dataProvider, schema, environment);
+				rightValue = this.Right.EvaluateWithEnvironment(item, dataProvider, schema, environment);
 			}
-			if (obj == null && obj2 == null)
+			if (leftValue == null && rightValue == null)
 			{
-				num = 0;
+				comparison = 0;
 			}
 			// Any NaN operand makes every comparison false, NotEqual included.
-			if ((obj is float && float.IsNaN((float)obj)) || (obj2 is float && float.IsNaN((float)obj2)) || (obj is double && double.IsNaN((double)obj)) || (obj2 is double && double.IsNaN((double)obj2)))
+			if ((leftValue is float && float.IsNaN((float)leftValue)) || (rightValue is float && float.IsNaN((float)rightValue)) || (leftValue is double && double.IsNaN((double)leftValue)) || (rightValue is double && double.IsNaN((double)rightValue)))
 			{
 				return false;
 			}
 			// When one side is double, the other goes through ConvertToDouble. So int 5 equals
 			// 5.0, a DateTime becomes its tick count, and a null opposite a double becomes 0.
-			if (obj is double && !(obj2 is double))
+			if (leftValue is double && !(rightValue is double))
 			{
-				obj2 = OperationFilterExpression.ConvertToDouble(obj2);
+				rightValue = OperationFilterExpression.ConvertToDouble(rightValue);
 			}
-			if (obj2 is double && !(obj is double))
+			if (rightValue is double && !(leftValue is double))
 			{
-				obj = OperationFilterExpression.ConvertToDouble(obj);
+				leftValue = OperationFilterExpression.ConvertToDouble(leftValue);
 			}
 			// A DateTimeOffset paired with a DateTime is reduced to a DateTime. A zero offset
 			// gives the UTC value, and an offset that matches the local zone at that wall time
 			// gives a Local value. Any other offset keeps the wall-clock time and drops the
 			// offset. DateTime.CompareTo ignores Kind, so 10:00 +00:00 equals a DateTime of 10:00.
-			if (obj is DateTime && obj2 is DateTimeOffset)
+			if (leftValue is DateTime && rightValue is DateTimeOffset)
 			{
-				DateTimeOffset dateTimeOffset = (DateTimeOffset)obj2;
-				if (dateTimeOffset.Offset.Equals(TimeSpan.Zero))
+				DateTimeOffset rightDateTimeOffset = (DateTimeOffset)rightValue;
+				if (rightDateTimeOffset.Offset.Equals(TimeSpan.Zero))
 				{
-					obj2 = dateTimeOffset.UtcDateTime;
+					rightValue = rightDateTimeOffset.UtcDateTime;
 				}
-				else if (dateTimeOffset.Offset.Equals(TimeZoneInfo.Local.GetUtcOffset(dateTimeOffset.DateTime)))
+				else if (rightDateTimeOffset.Offset.Equals(TimeZoneInfo.Local.GetUtcOffset(rightDateTimeOffset.DateTime)))
 				{
-					obj2 = DateTime.SpecifyKind(dateTimeOffset.DateTime, DateTimeKind.Local);
+					rightValue = DateTime.SpecifyKind(rightDateTimeOffset.DateTime, DateTimeKind.Local);
 				}
 				else
 				{
-					obj2 = dateTimeOffset.DateTime;
+					rightValue = rightDateTimeOffset.DateTime;
 				}
 			}
 			// Same reduction when the DateTimeOffset is on the left.
-			if (obj is DateTimeOffset && obj2 is DateTime)
+			if (leftValue is DateTimeOffset && rightValue is DateTime)
 			{
-				DateTimeOffset dateTimeOffset2 = (DateTimeOffset)obj;
-				if (dateTimeOffset2.Offset.Equals(TimeSpan.Zero))
+				DateTimeOffset leftDateTimeOffset = (DateTimeOffset)leftValue;
+				if (leftDateTimeOffset.Offset.Equals(TimeSpan.Zero))
 				{
-					obj = dateTimeOffset2.UtcDateTime;
+					leftValue = leftDateTimeOffset.UtcDateTime;
 				}
-				else if (dateTimeOffset2.Offset.Equals(TimeZoneInfo.Local.GetUtcOffset(dateTimeOffset2.DateTime)))
+				else if (leftDateTimeOffset.Offset.Equals(TimeZoneInfo.Local.GetUtcOffset(leftDateTimeOffset.DateTime)))
 				{
-					obj = DateTime.SpecifyKind(dateTimeOffset2.DateTime, DateTimeKind.Local);
+					leftValue = DateTime.SpecifyKind(leftDateTimeOffset.DateTime, DateTimeKind.Local);
 				}
 				else
 				{
-					obj = dateTimeOffset2.DateTime;
+					leftValue = leftDateTimeOffset.DateTime;
 				}
 			}
-			IComparable comparable = null;
-			IComparable comparable2 = null;
-			if (obj is IComparable)
+			IComparable leftComparable = null;
+			IComparable rightComparable = null;
+			if (leftValue is IComparable)
 			{
-				comparable = (IComparable)obj;
+				leftComparable = (IComparable)leftValue;
 			}
-			if (obj2 is IComparable)
+			if (rightValue is IComparable)
 			{
-				comparable2 = (IComparable)obj2;
+				rightComparable = (IComparable)rightValue;
 			}
 			// When the left side is comparable, only its CompareTo is used, so the right value
 			// must be a type that CompareTo accepts.
-			if (comparable != null)
+			if (leftComparable != null)
 			{
-				if (obj2 == null)
+				if (rightValue == null)
 				{
 					// A CompareTo(null) result of 0 is forced to -1, so a non-null comparable
 					// never equals null.
-					num = comparable.CompareTo(null);
-					if (num == 0)
+					comparison = leftComparable.CompareTo(null);
+					if (comparison == 0)
 					{
-						num = -1;
+						comparison = -1;
 					}
 				}
 				else
 				{
-					num = comparable.CompareTo(obj2);
+					comparison = leftComparable.CompareTo(rightValue);
 				}
 			}
-			else if (comparable2 != null)
+			else if (rightComparable != null)
 			{
-				// With a null left, num is -1 only when the right value reports itself greater
+				// With a null left, comparison is -1 only when the right value reports itself greater
 				// than null; otherwise it is 1.
-				if (obj == null)
+				if (leftValue == null)
 				{
-					int num2 = comparable2.CompareTo(null);
-					if (num2 == 0)
+					int rightToNull = rightComparable.CompareTo(null);
+					if (rightToNull == 0)
 					{
-						num = 1;
+						comparison = 1;
 					}
 					else
 					{
-						num = 1;
-						if (num2 > 0)
+						comparison = 1;
+						if (rightToNull > 0)
 						{
-							num = -1;
+							comparison = -1;
 						}
 					}
 				}
 				else
 				{
-					int num3 = comparable2.CompareTo(obj);
-					num = 1;
-					if (num3 == 0)
+					int rightToLeft = rightComparable.CompareTo(leftValue);
+					comparison = 1;
+					if (rightToLeft == 0)
 					{
-						num = 0;
+						comparison = 0;
 					}
-					if (num3 > 0)
+					if (rightToLeft > 0)
 					{
-						num = -1;
+						comparison = -1;
 					}
 				}
 			}
@@ -484,34 +484,34 @@ namespace Synetors.Controls.DataSource
 			{
 				// Neither side is IComparable, so both are compared as their ToString() text, with
 				// null below any text.
-				string text = null;
-				string text2 = null;
-				if (obj != null)
+				string leftText = null;
+				string rightText = null;
+				if (leftValue != null)
 				{
-					text = obj.ToString();
+					leftText = leftValue.ToString();
 				}
-				if (obj2 != null)
+				if (rightValue != null)
 				{
-					text2 = obj2.ToString();
+					rightText = rightValue.ToString();
 				}
-				if (text != null)
+				if (leftText != null)
 				{
-					if (text2 == null)
+					if (rightText == null)
 					{
-						num = 1;
+						comparison = 1;
 					}
 					else
 					{
-						num = text.CompareTo(text2);
+						comparison = leftText.CompareTo(rightText);
 					}
 				}
-				else if (text2 != null)
+				else if (rightText != null)
 				{
-					num = -1;
+					comparison = -1;
 				}
 				else
 				{
-					num = 0;
+					comparison = 0;
 				}
 			}
 			switch (this.Operator)
@@ -519,65 +519,65 @@ namespace Synetors.Controls.DataSource
 			    // None is treated as Equal.
 			    case FilterExpressionOperatorType.None:
 			    case FilterExpressionOperatorType.Equal:
-			        return num == 0;
+			        return comparison == 0;
 			    case FilterExpressionOperatorType.GreaterThan:
-			        return num > 0;
+			        return comparison > 0;
 			    case FilterExpressionOperatorType.GreaterThanOrEqual:
-			        return num >= 0;
+			        return comparison >= 0;
 			    case FilterExpressionOperatorType.LessThan:
-			        return num < 0;
+			        return comparison < 0;
 			    case FilterExpressionOperatorType.LessThanOrEqual:
-			        return num <= 0;
+			        return comparison <= 0;
 			    case FilterExpressionOperatorType.NotEqual:
-			        return num != 0;
+			        return comparison != 0;
 			    default:
 			        throw new InvalidOperationException();
 			}
 		}
 
-		internal static double ConvertToDouble(object x)
+		internal static double ConvertToDouble(object value)
 		{
-			if (x is DateTime)
+			if (value is DateTime)
 			{
-				return ((DateTime)x).Ticks;
+				return ((DateTime)value).Ticks;
 			}
-			return Convert.ToDouble(x);
+			return Convert.ToDouble(value);
 		}
 
-		internal static float ConvertToFloat(object x)
+		internal static float ConvertToFloat(object value)
 		{
-			if (x is DateTime)
+			if (value is DateTime)
 			{
-				return ((DateTime)x).Ticks;
+				return ((DateTime)value).Ticks;
 			}
-			return (float)Convert.ToDouble(x);
+			return (float)Convert.ToDouble(value);
 		}
 
-		internal static int ConvertToInt(object x)
+		internal static int ConvertToInt(object value)
 		{
-			if (x is DateTime)
+			if (value is DateTime)
 			{
-                return (int)((DateTime)x).Ticks;
+                return (int)((DateTime)value).Ticks;
 			}
-			return Convert.ToInt32(x);
+			return Convert.ToInt32(value);
 		}
 
-		internal static short ConvertToShort(object x)
+		internal static short ConvertToShort(object value)
 		{
-			if (x is DateTime)
+			if (value is DateTime)
 			{
-				return (short)((DateTime)x).Ticks;
+				return (short)((DateTime)value).Ticks;
 			}
-			return (short)Convert.ToInt32(x);
+			return (short)Convert.ToInt32(value);
 		}
 
-		internal static long ConvertToLong(object x)
+		internal static long ConvertToLong(object value)
 		{
-			if (x is DateTime)
+			if (value is DateTime)
 			{
-				return ((DateTime)x).Ticks;
+				return ((DateTime)value).Ticks;
 			}
-			return Convert.ToInt64(x);
+			return Convert.ToInt64(value);
 		}
 
 		/// <summary>
@@ -587,40 +587,40 @@ namespace Synetors.Controls.DataSource
 		/// </summary>
 		private object EvaluateLogicalWithEnvironment(object item, IDataSourceDataProvider dataProvider, IDataSourceSchema schema, IFilterExpressionEnvironment environment)
 		{
-			object obj = null;
-			object obj2 = null;
+			object leftValue = null;
+			object rightValue = null;
 			if (this.Left != null)
 			{
-				obj = this.Left.EvaluateWithEnvironment(item, dataProvider, schema, environment);
+				leftValue = this.Left.EvaluateWithEnvironment(item, dataProvider, schema, environment);
 			}
 			if (this.Right != null)
 			{
-				obj2 = this.Right.EvaluateWithEnvironment(item, dataProvider, schema, environment);
+				rightValue = this.Right.EvaluateWithEnvironment(item, dataProvider, schema, environment);
 			}
-			if (obj2 == null && obj == null)
+			if (rightValue == null && leftValue == null)
 			{
 				return false;
 			}
-			if (obj2 == null)
+			if (rightValue == null)
 			{
-				obj2 = false;
+				rightValue = false;
 			}
-			if (obj == null)
+			if (leftValue == null)
 			{
-				obj = false;
+				leftValue = false;
 			}
 			switch (this.Operator)
 			{
 			    case FilterExpressionOperatorType.And:
-				    return (bool)obj && (bool)obj2;
+				    return (bool)leftValue && (bool)rightValue;
 			    case FilterExpressionOperatorType.Not:
 			        if (this.Left == null)
 			        {
-			            return !(bool)obj2;
+			            return !(bool)rightValue;
 			        }
-			        return !(bool)obj;
+			        return !(bool)leftValue;
 			    case FilterExpressionOperatorType.Or:
-			        return (bool)obj || (bool)obj2;
+			        return (bool)leftValue || (bool)rightValue;
 			    default:
 				    return false;
 			}
@@ -632,159 +632,159 @@ namespace Synetors.Controls.DataSource
 		/// </summary>
 		private object EvaluateArithmeticWithEnvironment(object item, IDataSourceDataProvider dataProvider, IDataSourceSchema schema, IFilterExpressionEnvironment environment)
 		{
-			object obj = null;
-			object obj2 = null;
+			object leftValue = null;
+			object rightValue = null;
 			if (this.Left != null)
 			{
-				obj = this.Left.EvaluateWithEnvironment(item, dataProvider, schema, environment);
+				leftValue = this.Left.EvaluateWithEnvironment(item, dataProvider, schema, environment);
 			}
 			if (this.Right != null)
 			{
-				obj2 = this.Right.EvaluateWithEnvironment(item, dataProvider, schema, environment);
+				rightValue = this.Right.EvaluateWithEnvironment(item, dataProvider, schema, environment);
 			}
-			if (obj == null)
+			if (leftValue == null)
 			{
-				return obj2;
+				return rightValue;
 			}
-			if (obj2 == null)
+			if (rightValue == null)
 			{
-				return obj;
+				return leftValue;
 			}
 			// The first of decimal, double, float, long, int and short found on either side
 			// decides the arithmetic, and the other side is converted to it. So int + double gives
 			// a double, and decimal + double gives a decimal.
-			if (obj is decimal || obj2 is decimal)
+			if (leftValue is decimal || rightValue is decimal)
 			{
-				obj = Convert.ToDecimal(obj);
-				obj2 = Convert.ToDecimal(obj2);
+				leftValue = Convert.ToDecimal(leftValue);
+				rightValue = Convert.ToDecimal(rightValue);
 				FilterExpressionOperatorType @operator = this.Operator;
 				switch (@operator)
 				{
 					case FilterExpressionOperatorType.Add:
-						return (decimal)obj + (decimal)obj2;
+						return (decimal)leftValue + (decimal)rightValue;
 					case FilterExpressionOperatorType.Subtract:
-						return (decimal)obj - (decimal)obj2;
+						return (decimal)leftValue - (decimal)rightValue;
 					case FilterExpressionOperatorType.Multiply:
-						return (decimal)obj * (decimal)obj2;
+						return (decimal)leftValue * (decimal)rightValue;
 					case FilterExpressionOperatorType.Divide:
-						return (decimal)obj / (decimal)obj2;
+						return (decimal)leftValue / (decimal)rightValue;
 					case FilterExpressionOperatorType.Modulo:
-						return (decimal)obj % (decimal)obj2;
+						return (decimal)leftValue % (decimal)rightValue;
 				}
 			}
 			// Double division by zero gives infinity or NaN, whereas the decimal, long and int
 			// branches throw DivideByZeroException.
-			if (obj is double || obj2 is double)
+			if (leftValue is double || rightValue is double)
 			{
-				obj = OperationFilterExpression.ConvertToDouble(obj);
-				obj2 = OperationFilterExpression.ConvertToDouble(obj2);
+				leftValue = OperationFilterExpression.ConvertToDouble(leftValue);
+				rightValue = OperationFilterExpression.ConvertToDouble(rightValue);
 				FilterExpressionOperatorType @operator = this.Operator;
 				switch (@operator)
 				{
 					case FilterExpressionOperatorType.Add:
-						return (double)obj + (double)obj2;
+						return (double)leftValue + (double)rightValue;
 					case FilterExpressionOperatorType.Subtract:
-						return (double)obj - (double)obj2;
+						return (double)leftValue - (double)rightValue;
 					case FilterExpressionOperatorType.Multiply:
-						return (double)obj * (double)obj2;
+						return (double)leftValue * (double)rightValue;
 					case FilterExpressionOperatorType.Divide:
-						return (double)obj / (double)obj2;
+						return (double)leftValue / (double)rightValue;
 					case FilterExpressionOperatorType.Modulo:
-						return (double)obj % (double)obj2;
+						return (double)leftValue % (double)rightValue;
 				}
 			}
-			if (obj is float || obj2 is float)
+			if (leftValue is float || rightValue is float)
 			{
-				obj = OperationFilterExpression.ConvertToFloat(obj);
-				obj2 = OperationFilterExpression.ConvertToFloat(obj2);
+				leftValue = OperationFilterExpression.ConvertToFloat(leftValue);
+				rightValue = OperationFilterExpression.ConvertToFloat(rightValue);
 				FilterExpressionOperatorType @operator = this.Operator;
 				switch (@operator)
 				{
 					case FilterExpressionOperatorType.Add:
-						return (float)obj + (float)obj2;
+						return (float)leftValue + (float)rightValue;
 					case FilterExpressionOperatorType.Subtract:
-						return (float)obj - (float)obj2;
+						return (float)leftValue - (float)rightValue;
 					case FilterExpressionOperatorType.Multiply:
-						return (float)obj * (float)obj2;
+						return (float)leftValue * (float)rightValue;
 					case FilterExpressionOperatorType.Divide:
-						return (float)obj / (float)obj2;
+						return (float)leftValue / (float)rightValue;
 					case FilterExpressionOperatorType.Modulo:
-						return (float)obj % (float)obj2;
+						return (float)leftValue % (float)rightValue;
 				}
 			}
-			if (obj is long || obj2 is long)
+			if (leftValue is long || rightValue is long)
 			{
-				obj = OperationFilterExpression.ConvertToLong(obj);
-				obj2 = OperationFilterExpression.ConvertToLong(obj2);
+				leftValue = OperationFilterExpression.ConvertToLong(leftValue);
+				rightValue = OperationFilterExpression.ConvertToLong(rightValue);
 				FilterExpressionOperatorType @operator = this.Operator;
 				switch (@operator)
 				{
 					case FilterExpressionOperatorType.Add:
-						return (long)obj + (long)obj2;
+						return (long)leftValue + (long)rightValue;
 					case FilterExpressionOperatorType.Subtract:
-						return (long)obj - (long)obj2;
+						return (long)leftValue - (long)rightValue;
 					case FilterExpressionOperatorType.Multiply:
-						return (long)obj * (long)obj2;
+						return (long)leftValue * (long)rightValue;
 					case FilterExpressionOperatorType.Divide:
-						return (long)obj / (long)obj2;
+						return (long)leftValue / (long)rightValue;
 					case FilterExpressionOperatorType.Modulo:
-						return (long)obj % (long)obj2;
+						return (long)leftValue % (long)rightValue;
 				}
 			}
-			if (obj is int || obj2 is int)
+			if (leftValue is int || rightValue is int)
 			{
-				obj = OperationFilterExpression.ConvertToInt(obj);
-				obj2 = OperationFilterExpression.ConvertToInt(obj2);
+				leftValue = OperationFilterExpression.ConvertToInt(leftValue);
+				rightValue = OperationFilterExpression.ConvertToInt(rightValue);
 				FilterExpressionOperatorType @operator = this.Operator;
 				switch (@operator)
 				{
 					case FilterExpressionOperatorType.Add:
-						return (int)obj + (int)obj2;
+						return (int)leftValue + (int)rightValue;
 					case FilterExpressionOperatorType.Subtract:
-						return (int)obj - (int)obj2;
+						return (int)leftValue - (int)rightValue;
 					case FilterExpressionOperatorType.Multiply:
-						return (int)obj * (int)obj2;
+						return (int)leftValue * (int)rightValue;
 					case FilterExpressionOperatorType.Divide:
-						return (int)obj / (int)obj2;
+						return (int)leftValue / (int)rightValue;
 					case FilterExpressionOperatorType.Modulo:
-						return (int)obj % (int)obj2;
+						return (int)leftValue % (int)rightValue;
 				}
 			}
 			// C# promotes short operands to int, so this branch returns a boxed int.
-			if (obj is short || obj2 is short)
+			if (leftValue is short || rightValue is short)
 			{
-				obj = OperationFilterExpression.ConvertToShort(obj);
-				obj2 = OperationFilterExpression.ConvertToShort(obj2);
+				leftValue = OperationFilterExpression.ConvertToShort(leftValue);
+				rightValue = OperationFilterExpression.ConvertToShort(rightValue);
 				FilterExpressionOperatorType @operator = this.Operator;
 				switch (@operator)
 				{
 					case FilterExpressionOperatorType.Add:
-						return (short)obj + (short)obj2;
+						return (short)leftValue + (short)rightValue;
 					case FilterExpressionOperatorType.Subtract:
-						return (short)obj - (short)obj2;
+						return (short)leftValue - (short)rightValue;
 					case FilterExpressionOperatorType.Multiply:
-						return (short)obj * (short)obj2;
+						return (short)leftValue * (short)rightValue;
 					case FilterExpressionOperatorType.Divide:
-						return (short)obj / (short)obj2;
+						return (short)leftValue / (short)rightValue;
 					case FilterExpressionOperatorType.Modulo:
-						return (short)obj % (short)obj2;
+						return (short)leftValue % (short)rightValue;
 				}
 			}
-			if (obj is byte || obj2 is byte)
+			if (leftValue is byte || rightValue is byte)
 			{
 				FilterExpressionOperatorType @operator = this.Operator;
 				switch (@operator)
 				{
 					case FilterExpressionOperatorType.Add:
-						return (byte)obj + (byte)obj2;
+						return (byte)leftValue + (byte)rightValue;
 					case FilterExpressionOperatorType.Subtract:
-						return (byte)obj - (byte)obj2;
+						return (byte)leftValue - (byte)rightValue;
 					case FilterExpressionOperatorType.Multiply:
-						return (byte)obj * (byte)obj2;
+						return (byte)leftValue * (byte)rightValue;
 					case FilterExpressionOperatorType.Divide:
-						return (byte)obj / (byte)obj2;
+						return (byte)leftValue / (byte)rightValue;
 					case FilterExpressionOperatorType.Modulo:
-						return (byte)obj % (byte)obj2;
+						return (byte)leftValue % (byte)rightValue;
 				}
 			}
 			// Operand types outside the chain above, such as two strings, throw.
