@@ -79,8 +79,7 @@ namespace Synetors.Controls.DataSource
 		{
 			get
 			{
-				FilterExpressionOperatorType @operator = this.Operator;
-				switch (@operator)
+				switch (this.Operator)
 				{
 				    case FilterExpressionOperatorType.None:
 				    case FilterExpressionOperatorType.Equal:
@@ -226,7 +225,7 @@ namespace Synetors.Controls.DataSource
 		{
 			get
 			{
-				return (int)this._operator != 0;
+				return this._operator != FilterExpressionOperatorType.None;
 			}
 		}
 
@@ -234,8 +233,7 @@ namespace Synetors.Controls.DataSource
 		{
 			get
 			{
-				FilterExpressionOperatorType @operator = this.Operator;
-				switch (@operator)
+				switch (this.Operator)
 				{
 				    case FilterExpressionOperatorType.Equal:
 				    case FilterExpressionOperatorType.NotEqual:
@@ -657,8 +655,7 @@ namespace Synetors.Controls.DataSource
 			{
 				leftValue = Convert.ToDecimal(leftValue);
 				rightValue = Convert.ToDecimal(rightValue);
-				FilterExpressionOperatorType @operator = this.Operator;
-				switch (@operator)
+				switch (this.Operator)
 				{
 					case FilterExpressionOperatorType.Add:
 						return (decimal)leftValue + (decimal)rightValue;
@@ -678,8 +675,7 @@ namespace Synetors.Controls.DataSource
 			{
 				leftValue = OperationFilterExpression.ConvertToDouble(leftValue);
 				rightValue = OperationFilterExpression.ConvertToDouble(rightValue);
-				FilterExpressionOperatorType @operator = this.Operator;
-				switch (@operator)
+				switch (this.Operator)
 				{
 					case FilterExpressionOperatorType.Add:
 						return (double)leftValue + (double)rightValue;
@@ -697,8 +693,7 @@ namespace Synetors.Controls.DataSource
 			{
 				leftValue = OperationFilterExpression.ConvertToFloat(leftValue);
 				rightValue = OperationFilterExpression.ConvertToFloat(rightValue);
-				FilterExpressionOperatorType @operator = this.Operator;
-				switch (@operator)
+				switch (this.Operator)
 				{
 					case FilterExpressionOperatorType.Add:
 						return (float)leftValue + (float)rightValue;
@@ -716,8 +711,7 @@ namespace Synetors.Controls.DataSource
 			{
 				leftValue = OperationFilterExpression.ConvertToLong(leftValue);
 				rightValue = OperationFilterExpression.ConvertToLong(rightValue);
-				FilterExpressionOperatorType @operator = this.Operator;
-				switch (@operator)
+				switch (this.Operator)
 				{
 					case FilterExpressionOperatorType.Add:
 						return (long)leftValue + (long)rightValue;
@@ -735,8 +729,7 @@ namespace Synetors.Controls.DataSource
 			{
 				leftValue = OperationFilterExpression.ConvertToInt(leftValue);
 				rightValue = OperationFilterExpression.ConvertToInt(rightValue);
-				FilterExpressionOperatorType @operator = this.Operator;
-				switch (@operator)
+				switch (this.Operator)
 				{
 					case FilterExpressionOperatorType.Add:
 						return (int)leftValue + (int)rightValue;
@@ -755,8 +748,7 @@ namespace Synetors.Controls.DataSource
 			{
 				leftValue = OperationFilterExpression.ConvertToShort(leftValue);
 				rightValue = OperationFilterExpression.ConvertToShort(rightValue);
-				FilterExpressionOperatorType @operator = this.Operator;
-				switch (@operator)
+				switch (this.Operator)
 				{
 					case FilterExpressionOperatorType.Add:
 						return (short)leftValue + (short)rightValue;
@@ -772,8 +764,7 @@ namespace Synetors.Controls.DataSource
 			}
 			if (leftValue is byte || rightValue is byte)
 			{
-				FilterExpressionOperatorType @operator = this.Operator;
-				switch (@operator)
+				switch (this.Operator)
 				{
 					case FilterExpressionOperatorType.Add:
 						return (byte)leftValue + (byte)rightValue;
