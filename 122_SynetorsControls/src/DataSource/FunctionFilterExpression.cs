@@ -58,8 +58,7 @@ namespace Synetors.Controls.DataSource
 		{
 			get
 			{
-				FilterExpressionFunctionType functionType = this.FunctionType;
-				switch (functionType)
+				switch (this.FunctionType)
 				{
 				    case FilterExpressionFunctionType.Contains:
 				    case FilterExpressionFunctionType.EndsWith:
@@ -90,9 +89,9 @@ namespace Synetors.Controls.DataSource
 
 		public override object EvaluateWithEnvironment(object item, IDataSourceDataProvider dataProvider, IDataSourceSchema schema, IFilterExpressionEnvironment environment)
 		{
-			object obj = null;
-			object obj2 = null;
-			object obj3 = null;
+			object firstValue = null;
+			object secondValue = null;
+			object thirdValue = null;
 			// Only the first three argument values are kept. Arguments at index 3 and 4 are still
 			// evaluated and then discarded, and evaluation stops after index 4. A null argument
 			// evaluates as null.
@@ -102,21 +101,21 @@ namespace Synetors.Controls.DataSource
 				int i = 0;
 				while (i < all.Count)
 				{
-					object obj4 = null;
+					object argumentValue = null;
 					if (all[i] != null)
 					{
-						obj4 = all[i].EvaluateWithEnvironment(item, dataProvider, schema, environment);
+						argumentValue = all[i].EvaluateWithEnvironment(item, dataProvider, schema, environment);
 					}
 					switch (i)
 					{
 					    case 0:
-					        obj = obj4;
+					        firstValue = argumentValue;
 					        break;
 					    case 1:
-					        obj2 = obj4;
+					        secondValue = argumentValue;
 					        break;
 					    case 2:
-					        obj3 = obj4;
+					        thirdValue = argumentValue;
 					        break;
 					}
 					if (i > 3)
@@ -132,228 +131,222 @@ namespace Synetors.Controls.DataSource
 				// String functions treat null as empty text, so Length of null is 0. A non-string
 				// value makes the string cast throw.
 				case FilterExpressionFunctionType.Length:
-					if (obj == null)
+					if (firstValue == null)
 					{
-                        obj = "";
+                        firstValue = "";
 					}
-					return ((string)obj).Length;
+					return ((string)firstValue).Length;
 				case FilterExpressionFunctionType.IndexOf:
-					if (obj == null)
+					if (firstValue == null)
 					{
-                        obj = "";
+                        firstValue = "";
 					}
-					if (obj2 == null)
+					if (secondValue == null)
 					{
-                        obj2 = "";
+                        secondValue = "";
 					}
-					return ((string)obj).IndexOf((string)obj2);
+					return ((string)firstValue).IndexOf((string)secondValue);
 				case FilterExpressionFunctionType.Replace:
-					if (obj == null)
+					if (firstValue == null)
 					{
-                        obj = "";
+                        firstValue = "";
 					}
-					if (obj2 == null)
+					if (secondValue == null)
 					{
-                        obj2 = "";
+                        secondValue = "";
 					}
-					if (obj3 == null)
+					if (thirdValue == null)
 					{
-                        obj3 = "";
+                        thirdValue = "";
 					}
-					return ((string)obj).Replace((string)obj2, (string)obj3);
+					return ((string)firstValue).Replace((string)secondValue, (string)thirdValue);
 				// Start defaults to 0 and length is optional. Both must be boxed ints, and
 				// out-of-range values make Substring throw.
 				case FilterExpressionFunctionType.Substring:
-					if (obj == null)
+					if (firstValue == null)
 					{
-                        obj = "";
+                        firstValue = "";
 					}
-					if (obj2 == null)
+					if (secondValue == null)
 					{
-                        obj2 = 0;
+                        secondValue = 0;
 					}
-					if (obj3 != null)
+					if (thirdValue != null)
 					{
-						return ((string)obj).Substring((int)obj2, (int)obj3);
+						return ((string)firstValue).Substring((int)secondValue, (int)thirdValue);
 					}
-					return ((string)obj).Substring((int)obj2);
+					return ((string)firstValue).Substring((int)secondValue);
 				case FilterExpressionFunctionType.Contains:
-					if (obj == null)
+					if (firstValue == null)
 					{
-                        obj = "";
+                        firstValue = "";
 					}
-					if (obj2 == null)
+					if (secondValue == null)
 					{
-                        obj2 = "";
+                        secondValue = "";
 					}
-					return ((string)obj).Contains((string)obj2);
+					return ((string)firstValue).Contains((string)secondValue);
 				// ToLower and ToUpper follow the current culture.
 				case FilterExpressionFunctionType.ToLower:
-					if (obj == null)
+					if (firstValue == null)
 					{
-                        obj = "";
+                        firstValue = "";
 					}
-					return ((string)obj).ToLower();
+					return ((string)firstValue).ToLower();
 				case FilterExpressionFunctionType.ToUpper:
-					if (obj == null)
+					if (firstValue == null)
 					{
-                        obj = "";
+                        firstValue = "";
 					}
-					return ((string)obj).ToUpper();
+					return ((string)firstValue).ToUpper();
 				case FilterExpressionFunctionType.Trim:
-					if (obj == null)
+					if (firstValue == null)
 					{
-                        obj = "";
+                        firstValue = "";
 					}
-					return ((string)obj).Trim();
+					return ((string)firstValue).Trim();
 				case FilterExpressionFunctionType.Concat:
-					if (obj == null)
+					if (firstValue == null)
 					{
-                        obj = "";
+                        firstValue = "";
 					}
-					if (obj2 == null)
+					if (secondValue == null)
 					{
-                        obj2 = "";
+                        secondValue = "";
 					}
-					return (string)obj + (string)obj2;
+					return (string)firstValue + (string)secondValue;
 				// Date parts of null are 0. A DateTimeOffset reports parts in its own offset, not
 				// converted to local time.
 				case FilterExpressionFunctionType.Day:
-					if (obj == null)
+					if (firstValue == null)
 					{
 						return 0;
 					}
-					if (obj is System.DateTimeOffset)
+					if (firstValue is System.DateTimeOffset)
 					{
-						return ((System.DateTimeOffset)obj).Day;
+						return ((System.DateTimeOffset)firstValue).Day;
 					}
-					return ((System.DateTime)obj).Day;
+					return ((System.DateTime)firstValue).Day;
 				case FilterExpressionFunctionType.Hour:
-					if (obj == null)
+					if (firstValue == null)
 					{
 						return 0;
 					}
-					if (obj is System.DateTimeOffset)
+					if (firstValue is System.DateTimeOffset)
 					{
-						return ((System.DateTimeOffset)obj).Hour;
+						return ((System.DateTimeOffset)firstValue).Hour;
 					}
-					return ((System.DateTime)obj).Hour;
+					return ((System.DateTime)firstValue).Hour;
 				case FilterExpressionFunctionType.Minute:
-					if (obj == null)
+					if (firstValue == null)
 					{
 						return 0;
 					}
-					if (obj is System.DateTimeOffset)
+					if (firstValue is System.DateTimeOffset)
 					{
-						return ((System.DateTimeOffset)obj).Minute;
+						return ((System.DateTimeOffset)firstValue).Minute;
 					}
-					return ((System.DateTime)obj).Minute;
+					return ((System.DateTime)firstValue).Minute;
 				case FilterExpressionFunctionType.Month:
-					if (obj == null)
+					if (firstValue == null)
 					{
 						return 0;
 					}
-					if (obj is System.DateTimeOffset)
+					if (firstValue is System.DateTimeOffset)
 					{
-						return ((System.DateTimeOffset)obj).Month;
+						return ((System.DateTimeOffset)firstValue).Month;
 					}
-					return ((System.DateTime)obj).Month;
+					return ((System.DateTime)firstValue).Month;
 				case FilterExpressionFunctionType.Year:
-					if (obj == null)
+					if (firstValue == null)
 					{
 						return 0;
 					}
-					if (obj is System.DateTimeOffset)
+					if (firstValue is System.DateTimeOffset)
 					{
-						return ((System.DateTimeOffset)obj).Year;
+						return ((System.DateTimeOffset)firstValue).Year;
 					}
-					return ((System.DateTime)obj).Year;
+					return ((System.DateTime)firstValue).Year;
 				case FilterExpressionFunctionType.Second:
-					if (obj == null)
+					if (firstValue == null)
 					{
 						return 0;
 					}
-					if (obj is System.DateTimeOffset)
+					if (firstValue is System.DateTimeOffset)
 					{
-						return ((System.DateTimeOffset)obj).Second;
+						return ((System.DateTimeOffset)firstValue).Second;
 					}
-					return ((System.DateTime)obj).Second;
+					return ((System.DateTime)firstValue).Second;
 				case FilterExpressionFunctionType.Date:
-					if (obj == null)
+					if (firstValue == null)
 					{
 						return 0;
 					}
-					if (obj is System.DateTimeOffset)
+					if (firstValue is System.DateTimeOffset)
 					{
-						return ((System.DateTimeOffset)obj).Date;
+						return ((System.DateTimeOffset)firstValue).Date;
 					}
-					return ((System.DateTime)obj).Date;
+					return ((System.DateTime)firstValue).Date;
 				case FilterExpressionFunctionType.Time:
-					if (obj == null)
+					if (firstValue == null)
 					{
 						return 0;
 					}
-					if (obj is System.DateTimeOffset)
+					if (firstValue is System.DateTimeOffset)
 					{
-						return (System.DateTimeOffset)obj;
+						return (System.DateTimeOffset)firstValue;
 					}
-					return (System.DateTime)obj;
+					return (System.DateTime)firstValue;
 				// Math.Round without a mode rounds halves to even, so 2.5 gives 2 and 3.5 gives 4.
 				// Null counts as 0. A decimal stays decimal; other values become double, a
 				// DateTime as its tick count.
 				case FilterExpressionFunctionType.Round:
 				{
-					if (obj == null)
+					if (firstValue == null)
 					{
-						obj = 0.0;
+						firstValue = 0.0;
 					}
-					if (obj is decimal)
+					if (firstValue is decimal)
 					{
-						decimal val = (decimal)obj;
-						return System.Math.Round(val);
+						return System.Math.Round((decimal)firstValue);
 					}
-					if (!(obj is double))
+					if (!(firstValue is double))
 					{
-						obj = OperationFilterExpression.ConvertToDouble(obj);
+						firstValue = OperationFilterExpression.ConvertToDouble(firstValue);
 					}
-					double val2 = (double)obj;
-					return System.Math.Round(val2);
+					return System.Math.Round((double)firstValue);
 				}
 				case FilterExpressionFunctionType.Ceiling:
 				{
-					if (obj == null)
+					if (firstValue == null)
 					{
-						obj = 0.0;
+						firstValue = 0.0;
 					}
-					if (obj is decimal)
+					if (firstValue is decimal)
 					{
-						decimal val3 = (decimal)obj;
-						return System.Math.Ceiling(val3);
+						return System.Math.Ceiling((decimal)firstValue);
 					}
-					if (!(obj is double))
+					if (!(firstValue is double))
 					{
-						obj = OperationFilterExpression.ConvertToDouble(obj);
+						firstValue = OperationFilterExpression.ConvertToDouble(firstValue);
 					}
-					double val4 = (double)obj;
-					return System.Math.Ceiling(val4);
+					return System.Math.Ceiling((double)firstValue);
 				}
 				case FilterExpressionFunctionType.Floor:
 				{
-					if (obj == null)
+					if (firstValue == null)
 					{
-						obj = 0.0;
+						firstValue = 0.0;
 					}
-					if (obj is decimal)
+					if (firstValue is decimal)
 					{
-						decimal val5 = (decimal)obj;
-						return System.Math.Floor(val5);
+						return System.Math.Floor((decimal)firstValue);
 					}
-					if (!(obj is double))
+					if (!(firstValue is double))
 					{
-						obj = OperationFilterExpression.ConvertToDouble(obj);
+						firstValue = OperationFilterExpression.ConvertToDouble(firstValue);
 					}
-					double val6 = (double)obj;
-					return System.Math.Floor(val6);
+					return System.Math.Floor((double)firstValue);
 				}
 				// The nested switches continue the dispatch. A function type matched by none of
 				// them throws at the end.
@@ -361,25 +354,25 @@ namespace Synetors.Controls.DataSource
 					switch (functionType)
 					{
 						case FilterExpressionFunctionType.EndsWith:
-							if (obj == null)
+							if (firstValue == null)
 							{
-								obj = "";
+								firstValue = "";
 							}
-							if (obj2 == null)
+							if (secondValue == null)
 							{
-								obj2 = "";
+								secondValue = "";
 							}
-							return ((string)obj).EndsWith((string)obj2);
+							return ((string)firstValue).EndsWith((string)secondValue);
 						case FilterExpressionFunctionType.StartsWith:
-							if (obj == null)
+							if (firstValue == null)
 							{
-								obj = "";
+								firstValue = "";
 							}
-							if (obj2 == null)
+							if (secondValue == null)
 							{
-								obj2 = "";
+								secondValue = "";
 							}
-							return ((string)obj).StartsWith((string)obj2);
+							return ((string)firstValue).StartsWith((string)secondValue);
 						default:
 							switch (functionType)
 							{
@@ -387,9 +380,8 @@ namespace Synetors.Controls.DataSource
 								// types that CoerceType does not list return the value unchanged.
 								case FilterExpressionFunctionType.Cast:
 								{
-									System.Type targetType = this.GetTargetType(obj2, obj);
-									object obj5 = obj;
-									if (obj5 == null)
+									System.Type targetType = this.GetTargetType(secondValue, firstValue);
+									if (firstValue == null)
 									{
 										return null;
 									}
@@ -397,24 +389,23 @@ namespace Synetors.Controls.DataSource
 									{
 										return null;
 									}
-									return this.CoerceType(obj5, targetType);
+									return this.CoerceType(firstValue, targetType);
 								}
 								// True when the value's runtime type is assignable to the target.
 								// An unrecognised type name resolves to object and so matches any
 								// non-null value.
 								case FilterExpressionFunctionType.IsOf:
 								{
-									System.Type targetType2 = this.GetTargetType(obj2, obj3);
-									object obj6 = obj;
-									if (obj6 == null)
+									System.Type targetType = this.GetTargetType(secondValue, thirdValue);
+									if (firstValue == null)
 									{
 										return true;
 									}
-									if (targetType2 == null)
+									if (targetType == null)
 									{
 										return false;
 									}
-									if (targetType2.IsAssignableFrom(obj6.GetType()))
+									if (targetType.IsAssignableFrom(firstValue.GetType()))
 									{
 										return true;
 									}
@@ -429,13 +420,13 @@ namespace Synetors.Controls.DataSource
 								// Without an environment, or without the named variable, the
 								// result is null.
 								case FilterExpressionFunctionType.Env:
-									if (obj == null)
+									if (firstValue == null)
 									{
-										obj = "";
+										firstValue = "";
 									}
-									if (environment != null && environment.HasVariable((string)obj))
+									if (environment != null && environment.HasVariable((string)firstValue))
 									{
-										return environment.GetVariableValue((string)obj);
+										return environment.GetVariableValue((string)firstValue);
 									}
 									return null;
 							}
@@ -454,8 +445,7 @@ namespace Synetors.Controls.DataSource
 		{
 			get
 			{
-				FilterExpressionFunctionType functionType = this.FunctionType;
-				switch (functionType)
+				switch (this.FunctionType)
 				{
 					case FilterExpressionFunctionType.IsOf:
 						return 15;
