@@ -47,31 +47,31 @@ namespace Synetors.Controls.DataSource
         }
         public override ISummaryResult ItemAdded(object item, ISummaryResult previousResult, int currentCount)
         {
-            double num = base.GetItemAsDouble(item);
+            double itemValue = base.GetItemAsDouble(item);
             // An unreadable value counts as 0, so the running sum is unchanged. This matches
             // Aggregate, which skips such values.
-            if (double.IsNaN(num))
+            if (double.IsNaN(itemValue))
             {
-                num = 0.0;
+                itemValue = 0.0;
             }
             if (previousResult == null)
             {
                 // With no earlier result, the first row's value is the sum.
-                return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Sum, base.GetExpectedTypeFromDouble(num), this.ShouldDisplay);
+                return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Sum, base.GetExpectedTypeFromDouble(itemValue), this.ShouldDisplay);
             }
-            double d = base.GetValueAsDouble(previousResult.Value) + num;
-            return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Sum, base.GetExpectedTypeFromDouble(d), this.ShouldDisplay);
+            double sum = base.GetValueAsDouble(previousResult.Value) + itemValue;
+            return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Sum, base.GetExpectedTypeFromDouble(sum), this.ShouldDisplay);
         }
         public override ISummaryResult ItemRemoved(object item, ISummaryResult previousResult, int currentCount)
         {
-            double num = base.GetItemAsDouble(item);
-            if (double.IsNaN(num))
+            double itemValue = base.GetItemAsDouble(item);
+            if (double.IsNaN(itemValue))
             {
-                num = 0.0;
+                itemValue = 0.0;
             }
             // previousResult must not be null here, since it is dereferenced without a check.
-            double d = base.GetValueAsDouble(previousResult.Value) - num;
-            return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Sum, base.GetExpectedTypeFromDouble(d), this.ShouldDisplay);
+            double sum = base.GetValueAsDouble(previousResult.Value) - itemValue;
+            return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Sum, base.GetExpectedTypeFromDouble(sum), this.ShouldDisplay);
         }
     }
     [System.Runtime.CompilerServices.DontHide]
@@ -164,8 +164,8 @@ namespace Synetors.Controls.DataSource
         {
             // An empty column, or one where no value could be read as a number, averages to 0
             // instead of dividing by zero.
-            double d = ((double)this._count > 0.0) ? (this._sum / (double)this._count) : 0.0;
-            return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Average, base.GetExpectedTypeFromDouble(d), this.ShouldDisplay);
+            double average = ((double)this._count > 0.0) ? (this._sum / (double)this._count) : 0.0;
+            return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Average, base.GetExpectedTypeFromDouble(average), this.ShouldDisplay);
         }
         public override void Aggregate(object item)
         {
@@ -180,35 +180,35 @@ namespace Synetors.Controls.DataSource
         }
         public override ISummaryResult ItemAdded(object item, ISummaryResult previousResult, int currentCount)
         {
-            double num = base.GetItemAsDouble(item);
-            if (double.IsNaN(num))
+            double itemValue = base.GetItemAsDouble(item);
+            if (double.IsNaN(itemValue))
             {
-                num = 0.0;
+                itemValue = 0.0;
             }
             if (previousResult == null)
             {
                 // For the first row, its own value is the average.
-                return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Average, base.GetExpectedTypeFromDouble(num), this.ShouldDisplay);
+                return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Average, base.GetExpectedTypeFromDouble(itemValue), this.ShouldDisplay);
             }
             // currentCount already includes the new row, so the old average is scaled by
             // currentCount - 1 to recover the old sum. Example: an average of 4 over 2 rows plus a
             // new 7, with currentCount 3, gives (4 * 2 + 7) / 3 = 5.
-            double d = (base.GetValueAsDouble(previousResult.Value) * (double)(currentCount - 1) + num) / (double)currentCount;
-            return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Average, base.GetExpectedTypeFromDouble(d), this.ShouldDisplay);
+            double average = (base.GetValueAsDouble(previousResult.Value) * (double)(currentCount - 1) + itemValue) / (double)currentCount;
+            return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Average, base.GetExpectedTypeFromDouble(average), this.ShouldDisplay);
         }
         public override ISummaryResult ItemRemoved(object item, ISummaryResult previousResult, int currentCount)
         {
             // An unreadable value counts as 0 in the recovered sum.
-            double num = base.GetItemAsDouble(item);
-            if (double.IsNaN(num))
+            double itemValue = base.GetItemAsDouble(item);
+            if (double.IsNaN(itemValue))
             {
-                num = 0.0;
+                itemValue = 0.0;
             }
             // currentCount already excludes the removed row, so the old sum is recovered with
             // currentCount + 1. Example: an average of 5 over 3 rows minus a removed 7, with
             // currentCount 2, gives (5 * 3 - 7) / 2 = 4.
-            double d = (currentCount > 0) ? ((base.GetValueAsDouble(previousResult.Value) * (double)(currentCount + 1) - num) / (double)currentCount) : 0.0;
-            return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Average, base.GetExpectedTypeFromDouble(d), this.ShouldDisplay);
+            double average = (currentCount > 0) ? ((base.GetValueAsDouble(previousResult.Value) * (double)(currentCount + 1) - itemValue) / (double)currentCount) : 0.0;
+            return DefaultSummaryResult.CreateWithDisplay(base.PropertyName, DataSourceSummaryOperand.Average, base.GetExpectedTypeFromDouble(average), this.ShouldDisplay);
         }
     }
     [System.Runtime.CompilerServices.DontHide]
