@@ -304,7 +304,7 @@ namespace Synetors.Controls.DataSource.Transactions
 
 		public override int Commit(bool isPending, bool clearPendingTransactions)
 		{
-			int num = -1;
+			int commitID = -1;
 			// With no changes, no commit is made, -1 is returned, and the log is still cleared.
 			if (this._states.Count > 0)
 			{
@@ -326,10 +326,10 @@ namespace Synetors.Controls.DataSource.Transactions
 				{
 					this.OnStateChanged(TransactionEvent.Commit, transactionCommit);
 				}
-				num = transactionCommit.ID;
+				commitID = transactionCommit.ID;
 			}
 			this.Clear(clearPendingTransactions, null);
-			return num;
+			return commitID;
 		}
 
 		public override void AcceptCommit(int commitID)
