@@ -130,7 +130,7 @@ namespace Synetors
 		/// <summary>
 		/// Whether the segments a1-a2 and b1-b2 cross or touch.
 		/// </summary>
-		public static bool AreLinesIntersectingIntersecting(Point a1, Point a2, Point b1, Point b2)
+		public static bool AreLinesIntersecting(Point a1, Point a2, Point b1, Point b2)
 		{
 			double d1 = Cross(b1, b2, a1);
 			double d2 = Cross(b1, b2, a2);

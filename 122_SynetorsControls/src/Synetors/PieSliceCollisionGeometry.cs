@@ -243,19 +243,19 @@ namespace Synetors
             Point endOuter = new Point(_centerX + _radius * cosEnd, _centerY + _radius * sinEnd);
 
             // Any box edge crossing the start radial edge.
-            if (GeometryUtil.AreLinesIntersectingIntersecting(startInner, startOuter, topLeft, topRight)
-                || GeometryUtil.AreLinesIntersectingIntersecting(startInner, startOuter, topLeft, bottomLeft)
-                || GeometryUtil.AreLinesIntersectingIntersecting(startInner, startOuter, bottomRight, topRight)
-                || GeometryUtil.AreLinesIntersectingIntersecting(startInner, startOuter, bottomLeft, bottomRight)
+            if (GeometryUtil.AreLinesIntersecting(startInner, startOuter, topLeft, topRight)
+                || GeometryUtil.AreLinesIntersecting(startInner, startOuter, topLeft, bottomLeft)
+                || GeometryUtil.AreLinesIntersecting(startInner, startOuter, bottomRight, topRight)
+                || GeometryUtil.AreLinesIntersecting(startInner, startOuter, bottomLeft, bottomRight)
                 )
             {
                 return true;
             }
 
-            if (GeometryUtil.AreLinesIntersectingIntersecting(endInner, endOuter, topLeft, topRight)
-                || GeometryUtil.AreLinesIntersectingIntersecting(endInner, endOuter, topLeft, bottomLeft)
-                || GeometryUtil.AreLinesIntersectingIntersecting(endInner, endOuter, bottomRight, topRight)
-                || GeometryUtil.AreLinesIntersectingIntersecting(endInner, endOuter, bottomLeft, bottomRight)
+            if (GeometryUtil.AreLinesIntersecting(endInner, endOuter, topLeft, topRight)
+                || GeometryUtil.AreLinesIntersecting(endInner, endOuter, topLeft, bottomLeft)
+                || GeometryUtil.AreLinesIntersecting(endInner, endOuter, bottomRight, topRight)
+                || GeometryUtil.AreLinesIntersecting(endInner, endOuter, bottomLeft, bottomRight)
                 )
             {
                 return true;
