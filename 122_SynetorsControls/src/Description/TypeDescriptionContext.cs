@@ -296,13 +296,13 @@ namespace Synetors.Controls.Description
             string[] parts = value.Split(':');
             TypeDescriptionWellKnownType knownType;
             result.KnownType = Enum.TryParse(parts[0], true, out knownType) ? knownType : TypeDescriptionWellKnownType.Unknown;
-            string a = parts.Length > 1 && parts[1].Length > 0 ? parts[1] : null;
-            string b = parts.Length > 2 && parts[2].Length > 0 ? parts[2] : null;
-            result.SpecificExternalType = a ?? b;
-            result.SpecificType = b ?? a;
+            string firstTypeName = parts.Length > 1 && parts[1].Length > 0 ? parts[1] : null;
+            string secondTypeName = parts.Length > 2 && parts[2].Length > 0 ? parts[2] : null;
+            result.SpecificExternalType = firstTypeName ?? secondTypeName;
+            result.SpecificType = secondTypeName ?? firstTypeName;
             if (result.KnownType == TypeDescriptionWellKnownType.Collection)
             {
-                result.CollectionElementType = a;
+                result.CollectionElementType = firstTypeName;
             }
             return result;
         }
