@@ -189,8 +189,8 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
 		private List<BreakEvenPoints> ToPointList(List<List<Point>> points)
 		{
 			var list = new List<BreakEvenPoints>();
-			var obj = new BreakEvenPoints { Points = points };
-			list.Add(obj);
+			var breakEvenPoints = new BreakEvenPoints { Points = points };
+			list.Add(breakEvenPoints);
 			return list;
 		}
 
