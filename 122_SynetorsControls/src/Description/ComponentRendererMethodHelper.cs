@@ -189,7 +189,7 @@ namespace Synetors.Controls.Description
 					{
 						// Each element goes through CoercePrimitive, so plain values and reference
 						// objects may be mixed in one array.
-						retArr[i] = (object)CoercePrimitive(arr.Items[i]);
+						retArr[i] = CoercePrimitive(arr.Items[i]);
 					}
 					return retArr;
 				}
@@ -442,7 +442,7 @@ namespace Synetors.Controls.Description
 				{
 					// CoercePrimitive returns either an EmbeddedRefDescription or the same object,
 					// so the string check below never matches for results taken from this branch.
-					val = (object)CoercePrimitive(val);
+					val = CoercePrimitive(val);
 					if (val is String)
 					{
 						String str = (String)val;
