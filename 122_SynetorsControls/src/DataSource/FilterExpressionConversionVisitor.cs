@@ -148,8 +148,7 @@ namespace Synetors.Controls.DataSource
 		/// </summary>
 		private FilterExpression GetArgumentFromSyntax(int index, FilterSyntaxExpressionSyntax[] arguments) {
 			this.Visit(arguments[index]);
-			var expr = _conversionStack.Pop();
-			return (FilterExpression)expr;
+			return (FilterExpression)_conversionStack.Pop();
 		}
 
 		/// <summary>

@@ -103,9 +103,7 @@ namespace Synetors.Controls.DataSource
 						var source = new TaskCompletionSource<object>();
 
 						PageRequested(requestId, requestIndex, pageSize, source);
-						var result = source.Task.Result;
-
-						return result;
+						return source.Task.Result;
 					}
 				);
 

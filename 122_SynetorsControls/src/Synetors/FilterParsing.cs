@@ -657,8 +657,7 @@ namespace Synetors    {
 				return EmptyError("expected string at: " + currPosition, currPosition);
 			// hold on to the unescaped value.
 			FilterSyntaxPrimitiveValueExpressionSyntax val = new FilterSyntaxPrimitiveValueExpressionSyntax() { Value = Unescape((string)tok.Value), ValueType = FilterSyntaxTokenType.StringLiteral };
-			FilterSyntaxParseResult result = new FilterSyntaxParseResult() { Result = val, CurrPosition = currPosition };
-			return result;
+			return new FilterSyntaxParseResult() { Result = val, CurrPosition = currPosition };
 		}
 
 		private FilterSyntaxParseResult ParseDateTime(List<FilterSyntaxToken> tokens, int currPosition, int fullLen)
@@ -674,8 +673,7 @@ namespace Synetors    {
 			FilterSyntaxPrimitiveValueExpressionSyntax val = new FilterSyntaxPrimitiveValueExpressionSyntax() { ValueType = tok.Type };
 			val.Value = tok.Value;
 
-			FilterSyntaxParseResult result = new FilterSyntaxParseResult() { Result = val, CurrPosition = currPosition };
-			return result;
+			return new FilterSyntaxParseResult() { Result = val, CurrPosition = currPosition };
 		}
 
 		// handle escaped values

@@ -2775,8 +2775,7 @@ namespace Synetors
 
 			if (result)
 			{
-				LabelCollisionInfo info = (LabelCollisionInfo)col.Data;
-				return info;
+				return (LabelCollisionInfo)col.Data;
 			}
 			else
 			{

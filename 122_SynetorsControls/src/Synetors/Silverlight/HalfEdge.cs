@@ -79,8 +79,7 @@ namespace Synetors.Silverlight
 
         public bool Contains(HalfEdge edge)
         {
-            bool ret = this.edges.ContainsKey(edge);
-            return ret;
+            return this.edges.ContainsKey(edge);
         }
     }
 

@@ -351,8 +351,7 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
 
         private bool PieChartIsSuitable(string numericColumn, DataSeriesAdapterRunContext context)
         {
-            bool ok = context.Analyzer.NumericColumnHasDiverseValues(numericColumn);
-            return ok;
+            return context.Analyzer.NumericColumnHasDiverseValues(numericColumn);
         }
 
         /// <summary>
