@@ -21,8 +21,7 @@ namespace Synetors.Windows.DataPresenter.DataSources
             ICustomTypeDescriptor parent = base.GetTypeDescriptor(objectType, instance);
             if (instance != null)
             {
-                ICustomTypeDescriptor retVal = new DynamicDataItemTypeDescriptor(parent, instance);
-                return retVal;
+                return new DynamicDataItemTypeDescriptor(parent, instance);
             }
 
             return parent;
