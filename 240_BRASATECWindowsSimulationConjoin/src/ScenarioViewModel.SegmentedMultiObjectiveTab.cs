@@ -36,17 +36,17 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         /// </summary>
         private void SegmentedSummaryMultiObjectiveTab(ISimulatorReportGrid report, ConjointScenario scenario, IAttributeInfo attinfo, IUtilityDataProvider utilityprovider, ObjectiveFunction[] objectives)
         {
-            // array1 holds the row labels of each metric table and array2 the segment column
+            // rowLabels holds the row labels of each metric table and segments the segment column
             // headers. Every pair of a segment and a row label must have an entry in Results that
             // holds this objective, or the lookups below throw.
-            string[] array1 = CollectionExtensions.AsArray(this.SimulationResult.MainReportLabels);
-            string[] array2 = Enumerable.ToArray(this.SimulationResult.SegmentLabels);
+            string[] rowLabels = CollectionExtensions.AsArray(this.SimulationResult.MainReportLabels);
+            string[] segments = Enumerable.ToArray(this.SimulationResult.SegmentLabels);
             // An "Other" segment with zero respondents is removed from every table in this report.
             // An "Other" segment with one or more respondents is kept. SegmentCounts must hold an
             // "Other" key whenever SegmentLabels contains it, or the indexer throws.
-            if (Enumerable.Contains(array2, "Other") && this.SimulationResult.SegmentCounts["Other"] == 0)
+            if (Enumerable.Contains(segments, "Other") && this.SimulationResult.SegmentCounts["Other"] == 0)
             {
-                array2 = Enumerable.ToArray(Enumerable.Where(array2, l => l != "Other"));
+                segments = Enumerable.ToArray(Enumerable.Where(segments, l => l != "Other"));
             }
 
             report.AddTab("Results Summary");
@@ -69,15 +69,15 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             report.Write("Segment Sizes", ReportGridAlignment.Center, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.SimulatorInfo, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
             report.LineFeed();
             report.Write();
-            foreach (string str in array2)
+            foreach (string segment in segments)
             {
-                report.Write(str, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                report.Write(segment, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
             }
             report.LineFeed();
             report.Write("Respondent Count", ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
-            foreach (string index in array2)
+            foreach (string segment in segments)
             {
-                report.Write(this.SimulationResult.SegmentCounts[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                report.Write(this.SimulationResult.SegmentCounts[segment], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
             }
             // Weighted totals and effective sample size rows appear only when respondent weights
             // are used. Otherwise SegmentWeights and SegmentESS are never read.
@@ -85,15 +85,15 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 report.LineFeed();
                 report.Write("Weighted Respondent Total", ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
-                foreach (string index in array2)
+                foreach (string segment in segments)
                 {
-                    report.Write(this.SimulationResult.SegmentWeights[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                    report.Write(this.SimulationResult.SegmentWeights[segment], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                 }
                 report.LineFeed();
                 report.Write("Effective Sample Size", ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
-                foreach (string index in array2)
+                foreach (string segment in segments)
                 {
-                    report.Write(this.SimulationResult.SegmentESS[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                    report.Write(this.SimulationResult.SegmentESS[segment], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                 }
             }
             report.LineFeed(3);
@@ -109,7 +109,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     title = "Metric: " + title;
                 }
                 // True for metrics whose table omits the None row.
-                bool flag = CollectionExtensions.IsOneOf(objective, ObjectiveFunction.Share);
+                bool omitsNoneRow = CollectionExtensions.IsOneOf(objective, ObjectiveFunction.Share);
                 // The metric's own cell style is used for numeric values only; labels and "N/A"
                 // cells use the normal style.
                 SimulatorGridCellStyles gridCellStyle = objective.ToCellStyle(scenario.Settings.SimulationMethod);
@@ -118,27 +118,26 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 report.Write(title, ReportGridAlignment.Center, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.SimulatorInfo, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                 report.LineFeed();
                 report.Write("Label", ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
-                foreach (string index in array2)
+                foreach (string segment in segments)
                 {
-                    report.Write(index, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                    report.Write(segment, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                 }
                 report.LineFeed();
-                for (int index = 0; index < array1.Length; ++index)
+                for (int index = 0; index < rowLabels.Length; ++index)
                 {
                     // The None row is dropped only for the relative importance and share of
                     // preference metrics; every other metric keeps it. The single '&' evaluates
                     // both sides, which is harmless here because both are plain comparisons. The
                     // same filter is used for the standard errors and the details tables, so the
                     // rows line up across tables.
-                    if (!(array1[index] == this.SimulationResult.NoneLabel & flag))
+                    if (!(rowLabels[index] == this.SimulationResult.NoneLabel & omitsNoneRow))
                     {
-                        report.Write(array1[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
-                        foreach (string str in array2)
+                        report.Write(rowLabels[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                        foreach (string segment in segments)
                         {
                             // Results is keyed by the pair {segment, row label}, and each entry
-                            // maps an objective to its value and error. The cast assumes every
-                            // entry is that dictionary type.
-                            report.Write(((Dictionary<ObjectiveFunction, ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Value, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
+                            // maps an objective to its value and error.
+                            report.Write(this.SimulationResult.Results[new string[] { segment, rowLabels[index] }][objective].Value, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                         }
                         report.LineFeed();
                     }
@@ -150,26 +149,26 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 report.Write("Standard Errors", ReportGridAlignment.Center, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.SimulatorInfo, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                 report.LineFeed();
                 report.Write("Label", ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
-                foreach (string index in array2)
+                foreach (string segment in segments)
                 {
-                    report.Write(index, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                    report.Write(segment, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                 }
                 report.LineFeed();
-                for (int index = 0; index < array1.Length; ++index)
+                for (int index = 0; index < rowLabels.Length; ++index)
                 {
-                    if (!(array1[index] == this.SimulationResult.NoneLabel & flag))
+                    if (!(rowLabels[index] == this.SimulationResult.NoneLabel & omitsNoneRow))
                     {
-                        report.Write(array1[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
-                        foreach (string str in array2)
+                        report.Write(rowLabels[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                        foreach (string segment in segments)
                         {
                             // A standard error is shown only when the segment has more than one
                             // respondent and the stored Error is not exactly double.Epsilon.
                             // Either failure prints "N/A" in the normal cell style instead of the
                             // metric's style. The same rule is repeated in the segment details and
                             // netted share tables, so change all three together.
-                            if (this.SimulationResult.SegmentCounts[str] > 1 && ((Dictionary<ObjectiveFunction, ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Error != double.Epsilon)
+                            if (this.SimulationResult.SegmentCounts[segment] > 1 && this.SimulationResult.Results[new string[] { segment, rowLabels[index] }][objective].Error != double.Epsilon)
                             {
-                                report.Write(((Dictionary<ObjectiveFunction, ValueErrorPair>)this.SimulationResult.Results[new string[] { str, array1[index] }])[objective].Error, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
+                                report.Write(this.SimulationResult.Results[new string[] { segment, rowLabels[index] }][objective].Error, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                             }
                             else
                             {
@@ -198,29 +197,29 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 report.Write(option.Label, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                 for (int attribute = 0; attribute < attinfo.AttributeCount; ++attribute)
                 {
-                    report.Write((object)option[attribute], ReportGridAlignment.Left, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                    report.Write(option[attribute], ReportGridAlignment.Left, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                 }
                 report.LineFeed();
             }
             // The second tab repeats the summary figures for one segment at a time, with the
             // filtered segment list, followed by CI columns and any netted shares.
             report.AddTab("Details by Segment");
-            foreach (string str1 in array2)
+            foreach (string segment in segments)
             {
-                report.Write(str1, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.SimulatorInfo, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                report.Write(segment, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.SimulatorInfo, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                 report.LineFeed();
                 report.Write("Respondent Count", ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
-                report.Write(this.SimulationResult.SegmentCounts[str1], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                report.Write(this.SimulationResult.SegmentCounts[segment], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                 // As on the summary tab, the weighted total and effective sample size are shown
                 // only when respondent weights are in use.
                 if (this.SimulationResult.UsingRespondentWeights)
                 {
                     report.LineFeed();
                     report.Write("Weighted Respondent Total", ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
-                    report.Write(this.SimulationResult.SegmentWeights[str1], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                    report.Write(this.SimulationResult.SegmentWeights[segment], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                     report.LineFeed();
                     report.Write("Effective Sample Size", ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
-                    report.Write(this.SimulationResult.SegmentESS[str1], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                    report.Write(this.SimulationResult.SegmentESS[segment], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.Normal, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                 }
                 report.LineFeed(2);
                 // Each metric gets its own five-column table: label, value, standard error, lower
@@ -228,7 +227,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 foreach (ObjectiveFunction objective in objectives)
                 {
                     string title = objective.ToReportTitle(scenario.Settings.SimulationMethod, true);
-                    bool flag = CollectionExtensions.IsOneOf(objective, ObjectiveFunction.Share);
+                    bool omitsNoneRow = CollectionExtensions.IsOneOf(objective, ObjectiveFunction.Share);
                     SimulatorGridCellStyles gridCellStyle = objective.ToCellStyle(scenario.Settings.SimulationMethod);
                     report.Write("Label", ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                     report.Write(title, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
@@ -236,18 +235,18 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     report.Write("Lower 95% CI", ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                     report.Write("Upper 95% CI", ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                     report.LineFeed();
-                    for (int index = 0; index < array1.Length; ++index)
+                    for (int index = 0; index < rowLabels.Length; ++index)
                     {
-                        if (!(array1[index] == this.SimulationResult.NoneLabel & flag))
+                        if (!(rowLabels[index] == this.SimulationResult.NoneLabel & omitsNoneRow))
                         {
-                            ValueErrorPair valueErrorPair = ((Dictionary<ObjectiveFunction, ValueErrorPair>)this.SimulationResult.Results[new string[] { str1, array1[index] }])[objective];
-                            report.Write(array1[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                            ValueErrorPair valueErrorPair = this.SimulationResult.Results[new string[] { segment, rowLabels[index] }][objective];
+                            report.Write(rowLabels[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                             report.Write(valueErrorPair.Value, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                             // Same test as the summary standard errors table: a segment of one
                             // respondent, or an Error equal to double.Epsilon, gives three "N/A"
                             // cells. This keeps the row five columns wide, matching the header,
                             // with no CI values shown.
-                            if (this.SimulationResult.SegmentCounts[str1] > 1 && valueErrorPair.Error != double.Epsilon)
+                            if (this.SimulationResult.SegmentCounts[segment] > 1 && valueErrorPair.Error != double.Epsilon)
                             {
                                 report.Write(valueErrorPair.Error, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                                 report.Write(valueErrorPair.LowerCI, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
@@ -267,15 +266,15 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     // each metric inside each segment's block.
                     if (scenario.Settings.NettedShareVariables.Count > 0)
                     {
-                        foreach (string str2 in this.SimulationResult.NettedShareLabels)
+                        foreach (string nettedShareLabel in this.SimulationResult.NettedShareLabels)
                         {
                             // NettedShareLabels must match the keys of NettedShareVariables, or
                             // this lookup throws. The listed variables become the rows of the
                             // netted table, and each one needs a Results entry for the current
                             // segment.
-                            string[] strArray = scenario.Settings.NettedShareVariables[str2];
-                            this.SimulationResult.GetSimulationResultsBySegment("Total", objective, (IEnumerable<string>)strArray);
-                            report.Write("Netted Share: " + str2, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.SimulatorInfo, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                            string[] nettedVariables = scenario.Settings.NettedShareVariables[nettedShareLabel];
+                            this.SimulationResult.GetSimulationResultsBySegment("Total", objective, nettedVariables);
+                            report.Write("Netted Share: " + nettedShareLabel, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.SimulatorInfo, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                             report.LineFeed();
                             report.Write("Label", ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                             report.Write(title, ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
@@ -283,17 +282,17 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             report.Write("Lower 95% CI", ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                             report.Write("Upper 95% CI", ReportGridAlignment.Left, ReportGridFontStyle.Bold, ReportGridCellStyles.TopSection | ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                             report.LineFeed();
-                            for (int index = 0; index < strArray.Length; ++index)
+                            for (int index = 0; index < nettedVariables.Length; ++index)
                             {
                                 // Rows are looked up by the netted variable names rather than by
                                 // the main report labels, so the None filter does not apply here.
-                                ValueErrorPair valueErrorPair = ((Dictionary<ObjectiveFunction, ValueErrorPair>)this.SimulationResult.Results[new string[] { str1, strArray[index] }])[objective];
-                                report.Write(strArray[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
+                                ValueErrorPair valueErrorPair = this.SimulationResult.Results[new string[] { segment, nettedVariables[index] }][objective];
+                                report.Write(nettedVariables[index], ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, SimulatorGridCellStyles.Normal, new int?(), new System.Windows.Media.Color?(), new int?());
                                 report.Write(valueErrorPair.Value, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                                 // Uses the segment's respondent count, not anything tied to the
                                 // netted group, to decide whether the error and CI columns are
                                 // shown.
-                                if (this.SimulationResult.SegmentCounts[str1] > 1 && valueErrorPair.Error != double.Epsilon)
+                                if (this.SimulationResult.SegmentCounts[segment] > 1 && valueErrorPair.Error != double.Epsilon)
                                 {
                                     report.Write(valueErrorPair.Error, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
                                     report.Write(valueErrorPair.LowerCI, ReportGridAlignment.Right, ReportGridFontStyle.Normal, ReportGridCellStyles.BaseSection, gridCellStyle, new int?(), new System.Windows.Media.Color?(), new int?());
