@@ -646,8 +646,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             try
             {
-                var num = SelectedRespondents.Count();
-                var message = string.Format("Are you sure you want to delete {0} respondent{1}?", num, num > 1 ? "s" : "");
+                var respondentCount = SelectedRespondents.Count();
+                var message = string.Format("Are you sure you want to delete {0} respondent{1}?", respondentCount, respondentCount > 1 ? "s" : "");
 
                 if(MessageBox.Show(win, message, SimulatorApp.MessageBoxTitle, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.No)
                     return;
