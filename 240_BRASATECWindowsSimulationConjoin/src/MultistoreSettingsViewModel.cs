@@ -408,8 +408,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                             //a first row without numeric values is a header row
                             if (row.Count(v =>
                                 {
-                                    double num;
-                                    return double.TryParse(v, System.Globalization.NumberStyles.Any, SimulatorApp.AppSettings.CurrentCulture, out num);
+                                    double parsedValue;
+                                    return double.TryParse(v, System.Globalization.NumberStyles.Any, SimulatorApp.AppSettings.CurrentCulture, out parsedValue);
                                 }) <= 1)
                                 row = csvreader.ReadLine();
                             while (row != null)
