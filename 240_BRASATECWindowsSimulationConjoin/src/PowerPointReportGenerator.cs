@@ -93,10 +93,10 @@ using System.Threading;
                 {
                     var s = presentation.AddNewSlide();
                     s.AddTextArea(exercise.AttributeInfo.GetAttributeLabel(a), new RectangleF(SLIDEPADDING, SLIDEPADDING, size.Width - 2 * SLIDEPADDING, TITLEHEIGHT));
-                    var i = exercise.AttributeInfo.GetAttributeLevelLabels(a);
+                    var levelLabels = exercise.AttributeInfo.GetAttributeLevelLabels(a);
                     // Attributes with no level labels still get a titled slide, just without a
                     // list.
-                    if (i.Count() > 0)
+                    if (levelLabels.Count() > 0)
                     {
                         s.AddNumberedList(exercise.AttributeInfo.GetAttributeLevelLabels(a), new RectangleF(SLIDEPADDING, TITLEHEIGHT + SLIDEPADDING, size.Width - 2 * SLIDEPADDING, size.Height - TITLEHEIGHT - 3 * SLIDEPADDING));
                     }
@@ -1032,7 +1032,7 @@ using System.Threading;
             }
 
             // The header row is added to the data rows, and all rows share the height equally.
-            var rowheights = Enumerable.Repeat(rect.Height / ((double)rowlabels.Count() + 1), ((int)rowlabels.Count()) + 1).ToArray();
+            var rowheights = Enumerable.Repeat(rect.Height / ((double)rowlabels.Count() + 1), rowlabels.Count() + 1).ToArray();
             var columnwidths = new double[columnlabels.Count()];
             // The label column takes 20% of the width. Each value column takes 80% split evenly
             // but is capped at 20%, and the table is centred. For example, width 1000 with 2 value
