@@ -29,9 +29,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
         {
             // Only a boxed true in value[1] selects value[4]; null, DependencyProperty.UnsetValue
             // or any non-bool value falls through to the project check.
-            object appsMostRecentProject = value[1];
-            var isAllowBackgroundSimulations = (appsMostRecentProject is bool) ? (bool)appsMostRecentProject : false;
-            if (appsMostRecentProject is bool && isAllowBackgroundSimulations)
+            object allowBackgroundSimulationsValue = value[1];
+            var isAllowBackgroundSimulations = (allowBackgroundSimulationsValue is bool) ? (bool)allowBackgroundSimulationsValue : false;
+            if (allowBackgroundSimulationsValue is bool && isAllowBackgroundSimulations)
             {
                 // if background simulations are allowed, show results view by default
                 return value[4];
