@@ -266,12 +266,12 @@ namespace BRASATEC.Windows.Simulation.Conjoint
     {
         protected override void OnAttached()
         {
-            ((System.Windows.Controls.TabControl)base.AssociatedObject).SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.SelectionChanged);
+            base.AssociatedObject.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.SelectionChanged);
             base.OnAttached();
         }
         protected override void OnDetaching()
         {
-            ((System.Windows.Controls.TabControl)base.AssociatedObject).SelectionChanged -= new System.Windows.Controls.SelectionChangedEventHandler(this.SelectionChanged);
+            base.AssociatedObject.SelectionChanged -= new System.Windows.Controls.SelectionChangedEventHandler(this.SelectionChanged);
             base.OnDetaching();
         }
 
