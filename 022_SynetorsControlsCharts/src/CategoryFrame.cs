@@ -22,7 +22,7 @@ namespace Synetors.Controls.Charts
 		/// </summary>
 		public CategoryFrame(int count)
 		{
-			_cnt = count;
+			_bucketLength = count;
 			IncrementFrameVersion();
 		}
 
@@ -62,74 +62,74 @@ namespace Synetors.Controls.Charts
 		public static int _categoryFrameVersion = 0;
 
 
-		private int _cnt;
+		private int _bucketLength;
 		public override void Interpolate(float p, Frame min, Frame max)
 		{
 			//Since this generated a new frame, increment the Frame Version to prepare points existing on this frame
 			// to forget their point planes which will trigger the point to be relegrated again.
 			this.IncrementFrameVersion();			
 
-			CategoryFrame c = min as CategoryFrame;
-			CategoryFrame c2 = max as CategoryFrame;
+			CategoryFrame minFrame = min as CategoryFrame;
+			CategoryFrame maxFrame = max as CategoryFrame;
 
-			int count = c.Buckets.Count;
-			int maxCount = c2.Buckets.Count;
-			int count2 = Math.Max(count, maxCount);
-			int count3 = Math.Max(c.Markers.Count, c2.Markers.Count);
-			int count4 = Math.Max(c.Trend.Count, c2.Trend.Count);
+			int minCount = minFrame.Buckets.Count;
+			int maxCount = maxFrame.Buckets.Count;
+			int bucketCount = Math.Max(minCount, maxCount);
+			int markerCount = Math.Max(minFrame.Markers.Count, maxFrame.Markers.Count);
+			int trendCount = Math.Max(minFrame.Trend.Count, maxFrame.Trend.Count);
 
 
-			int count5 = Math.Max(c.ErrorBuckets.Count, c2.ErrorBuckets.Count);
-			int count6 = Math.Max(c.ErrorBars.Count, c2.ErrorBars.Count);
+			int errorBucketCount = Math.Max(minFrame.ErrorBuckets.Count, maxFrame.ErrorBuckets.Count);
+			int errorBarCount = Math.Max(minFrame.ErrorBars.Count, maxFrame.ErrorBars.Count);
 
 
 
 			// Only the min frame decides whether speed modifiers apply; a max frame with modifiers
 			// but a min frame without them is interpolated at plain progress p.
-			bool useSpeeds = (c.SpeedModifiers.Count > 0);
-			bool useMarkers = (c.MarkerSpeedModifiers.Count > 0);
-			bool useTrend = (c.TrendSpeedModifiers.Count > 0);	
-			bool useError = (c.ErrorSpeedModifiers.Count > 0);
-			bool useErrorBars = (c.ErrorBarsSpeedModifiers.Count > 0);
+			bool useSpeeds = (minFrame.SpeedModifiers.Count > 0);
+			bool useMarkers = (minFrame.MarkerSpeedModifiers.Count > 0);
+			bool useTrend = (minFrame.TrendSpeedModifiers.Count > 0);	
+			bool useError = (minFrame.ErrorSpeedModifiers.Count > 0);
+			bool useErrorBars = (minFrame.ErrorBarsSpeedModifiers.Count > 0);
 
 			if (useSpeeds)
 			{
-				this.ReconcileSpeedModifiers(this.SpeedModifiers, p, c.SpeedModifiers, c2.SpeedModifiers, count2);
+				this.ReconcileSpeedModifiers(this.SpeedModifiers, p, minFrame.SpeedModifiers, maxFrame.SpeedModifiers, bucketCount);
 			}
 			if (useMarkers)
 			{
-				this.ReconcileSpeedModifiers(this.MarkerSpeedModifiers, p, c.MarkerSpeedModifiers, c2.MarkerSpeedModifiers, count3);
+				this.ReconcileSpeedModifiers(this.MarkerSpeedModifiers, p, minFrame.MarkerSpeedModifiers, maxFrame.MarkerSpeedModifiers, markerCount);
 			}
 			if (useTrend)
 			{
-				this.ReconcileSpeedModifiers(this.TrendSpeedModifiers, p, c.TrendSpeedModifiers, c2.TrendSpeedModifiers, count4);
+				this.ReconcileSpeedModifiers(this.TrendSpeedModifiers, p, minFrame.TrendSpeedModifiers, maxFrame.TrendSpeedModifiers, trendCount);
 			}
 			if (useError)
 			{
-				this.ReconcileSpeedModifiers(this.ErrorSpeedModifiers, p, c.ErrorSpeedModifiers, c2.ErrorSpeedModifiers, Math.Max(count5, count6));
+				this.ReconcileSpeedModifiers(this.ErrorSpeedModifiers, p, minFrame.ErrorSpeedModifiers, maxFrame.ErrorSpeedModifiers, Math.Max(errorBucketCount, errorBarCount));
 			}
 			if (useErrorBars)
 			{
-				this.ReconcileSpeedModifiers(this.ErrorBarsSpeedModifiers, p, c.ErrorBarsSpeedModifiers, c2.ErrorBarsSpeedModifiers, count6);
+				this.ReconcileSpeedModifiers(this.ErrorBarsSpeedModifiers, p, minFrame.ErrorBarsSpeedModifiers, maxFrame.ErrorBarsSpeedModifiers, errorBarCount);
 			}
 
 			// Buckets is grown or trimmed to the larger of the two source counts so every index
 			// written below exists.
-			if (this.Buckets.Count < count2)
+			if (this.Buckets.Count < bucketCount)
 			{
-				while (this.Buckets.Count < count2)
+				while (this.Buckets.Count < bucketCount)
 				{
-					this.Buckets.Add(new double[this._cnt]);
+					this.Buckets.Add(new double[this._bucketLength]);
 				}
 			}
 
-			if (this.Buckets.Count > count2)
+			if (this.Buckets.Count > bucketCount)
 			{
-				this.Buckets.RemoveRange(count2, this.Buckets.Count - count2);
+				this.Buckets.RemoveRange(bucketCount, this.Buckets.Count - bucketCount);
 			}
 			
-			Rect rect = c.CustomClip;
-			Rect rect2 = c2.CustomClip;
+			Rect rect = minFrame.CustomClip;
+			Rect rect2 = maxFrame.CustomClip;
 
 			double x = rect.Left + (rect2.Left - rect.Left) * p;
 			double y = rect.Top + (rect2.Top - rect.Top) * p;
@@ -141,99 +141,99 @@ namespace Synetors.Controls.Charts
 
 			if (useSpeeds)
 			{
-				double num8 = 0.0;
+				double progress = 0.0;
 				// Each bucket advances at p times its speed modifier, capped at 1 so a fast bucket
 				// stops at its target. Example: p = 0.6 with modifier 2.0 gives 1.2, clamped to
 				// 1.0.
-				for (int i = 0; i < Math.Min(count, maxCount); i++)
+				for (int i = 0; i < Math.Min(minCount, maxCount); i++)
 				{
-					double[] array = this.Buckets[i];
-					num8 = p * this.SpeedModifiers[i];
-					num8 = num8 > 1.0 ? 1.0 : num8;
-					for (int j = 0; j < this._cnt; j++)
+					double[] bucket = this.Buckets[i];
+					progress = p * this.SpeedModifiers[i];
+					progress = progress > 1.0 ? 1.0 : progress;
+					for (int j = 0; j < this._bucketLength; j++)
 					{
-						array[j] = c.Buckets[i][j] + num8 * (c2.Buckets[i][j] - c.Buckets[i][j]);
+						bucket[j] = minFrame.Buckets[i][j] + progress * (maxFrame.Buckets[i][j] - minFrame.Buckets[i][j]);
 					}
 				}
 			}
 			else
 			{
-				for (int i = 0; i < Math.Min(count, maxCount); i++)
+				for (int i = 0; i < Math.Min(minCount, maxCount); i++)
 				{
-					double[] array = this.Buckets[i];
-					for (int j = 0; j < this._cnt; j++)
+					double[] bucket = this.Buckets[i];
+					for (int j = 0; j < this._bucketLength; j++)
 					{
-						array[j] = c.Buckets[i][j] + p * (c2.Buckets[i][j] - c.Buckets[i][j]);
+						bucket[j] = minFrame.Buckets[i][j] + p * (maxFrame.Buckets[i][j] - minFrame.Buckets[i][j]);
 					}
 				}
 			}
 
 			// Buckets that exist only in the max frame grow out of the min frame's last bucket, or
 			// out of zeros when the min frame has none.
-			if (count < maxCount)
+			if (minCount < maxCount)
 			{
-				double[] array3 = new double[this._cnt];
-				for (int j = this._cnt - 1; j >= 0; j--)
+				double[] startBucket = new double[this._bucketLength];
+				for (int j = this._bucketLength - 1; j >= 0; j--)
 				{
-					array3[j] = (c.Buckets.Count > 0) ? c.Buckets[c.Buckets.Count - 1][j] : 0.0;
+					startBucket[j] = (minFrame.Buckets.Count > 0) ? minFrame.Buckets[minFrame.Buckets.Count - 1][j] : 0.0;
 				}
 				if (useSpeeds)
 				{
-					double num10 = 0.0;
-					for (int i = count; i < maxCount; i++)
+					double progress = 0.0;
+					for (int i = minCount; i < maxCount; i++)
 					{
-						double[] array = this.Buckets[i];
-						num10 = p * this.SpeedModifiers[i];
-						num10 = num10 > 1.0 ? 1.0 : num10;
-						for (int j = this._cnt - 1; j >= 0; j--)
+						double[] bucket = this.Buckets[i];
+						progress = p * this.SpeedModifiers[i];
+						progress = progress > 1.0 ? 1.0 : progress;
+						for (int j = this._bucketLength - 1; j >= 0; j--)
 						{
-							array[j] = array3[j] + num10 * (c2.Buckets[i][j] - array3[j]);
+							bucket[j] = startBucket[j] + progress * (maxFrame.Buckets[i][j] - startBucket[j]);
 						}
 					}
 				}
 				else
 				{
-					for (int i = count; i < maxCount; i++)
+					for (int i = minCount; i < maxCount; i++)
 					{
-						double[] array = this.Buckets[i];
-						for (int j = this._cnt - 1; j >= 0; j--)
+						double[] bucket = this.Buckets[i];
+						for (int j = this._bucketLength - 1; j >= 0; j--)
 						{
-							array[j] = array3[j] + p * (c2.Buckets[i][j] - array3[j]);
+							bucket[j] = startBucket[j] + p * (maxFrame.Buckets[i][j] - startBucket[j]);
 						}
 					}
 				}
 			}
 			// Buckets that exist only in the min frame shrink toward the max frame's last bucket,
 			// or toward zeros when the max frame has none.
-			if (count > maxCount)
+			if (minCount > maxCount)
 			{
-				double[] array4 = new double[this._cnt];
-				for (int j = this._cnt - 1; j >= 0; j--)
+				double[] endBucket = new double[this._bucketLength];
+				for (int j = this._bucketLength - 1; j >= 0; j--)
 				{
-					array4[j] = (c2.Buckets.Count > 0) ? c2.Buckets[c2.Buckets.Count - 1][j] : 0.0;
+					endBucket[j] = (maxFrame.Buckets.Count > 0) ? maxFrame.Buckets[maxFrame.Buckets.Count - 1][j] : 0.0;
 				}
 				if (useSpeeds)
 				{
-					double num11 = 0.0;
-					for (int i = maxCount; i < count; i++)
+					double progress = 0.0;
+					for (int i = maxCount; i < minCount; i++)
 					{
-						double[] array = this.Buckets[i];
-						num11 = p * this.SpeedModifiers[i];
-						num11 = num11 > 1.0 ? 1.0 : num11;
-						for (int j = this._cnt - 1; j >= 0; j--)
+						double[] bucket = this.Buckets[i];
+						progress = p * this.SpeedModifiers[i];
+						progress = progress > 1.0 ? 1.0 : progress;
+						for (int j = this._bucketLength - 1; j >= 0; j--)
 						{
-							array[j] = c.Buckets[i][j] + num11 * (array4[j] - c.Buckets[i][j]);
+							bucket[j] = minFrame.Buckets[i][j] + progress * (endBucket[j] - minFrame.Buckets[i][j]);
 						}
 					}
 				}
 				else
 				{
-					for (int i = maxCount; i < count; i++)
+					for (int i = maxCount; i < minCount; i++)
 					{
-						double[] array = this.Buckets[i];
-						for (int j = this._cnt - 1; j >= 0; j--)
+						double[] bucket = this.Buckets[i];
+						for (int j = this._bucketLength - 1; j >= 0; j--)
 						{
-							array[j] = c.Buckets[i][j] + p * (array4[j] - c.Buckets[i][j]);
+							bucket[j] = minFrame.Buckets[i][j] + p * (endBucket[j] - minFrame.Buckets[i][j]);
 						}
 					}
 				}
@@ -241,75 +241,75 @@ namespace Synetors.Controls.Charts
 
 			if (useMarkers)
 			{
-				Frame.InterpolateWithSpeed(this.Markers, p, c.Markers, c2.Markers, this.MarkerSpeedModifiers);
+				Frame.InterpolateWithSpeed(this.Markers, p, minFrame.Markers, maxFrame.Markers, this.MarkerSpeedModifiers);
 			}
 			else
 			{
-				Frame.Interpolate(this.Markers, p, c.Markers, c2.Markers);
+				Frame.Interpolate(this.Markers, p, minFrame.Markers, maxFrame.Markers);
 			}
 
 			if (useTrend)
 			{
-				Frame.InterpolateWithSpeed(this.Trend, p, c.Trend, c2.Trend, this.TrendSpeedModifiers);
+				Frame.InterpolateWithSpeed(this.Trend, p, minFrame.Trend, maxFrame.Trend, this.TrendSpeedModifiers);
 			}
 			else
 			{
-				Frame.Interpolate(this.Trend, p, c.Trend, c2.Trend);
+				Frame.Interpolate(this.Trend, p, minFrame.Trend, maxFrame.Trend);
 			}
 
 			if (useError)
 			{
-				Frame.InterpolateWithSpeed(this.ErrorBuckets, p, c.ErrorBuckets, c2.ErrorBuckets, this.ErrorSpeedModifiers);
-				Frame.InterpolateWithSpeed(this.ErrorBars, p, c.ErrorBars, c2.ErrorBars, this.ErrorSpeedModifiers);
+				Frame.InterpolateWithSpeed(this.ErrorBuckets, p, minFrame.ErrorBuckets, maxFrame.ErrorBuckets, this.ErrorSpeedModifiers);
+				Frame.InterpolateWithSpeed(this.ErrorBars, p, minFrame.ErrorBars, maxFrame.ErrorBars, this.ErrorSpeedModifiers);
 			}
 			else
 			{
-				Frame.Interpolate(this.ErrorBuckets, p, c.ErrorBuckets, c2.ErrorBuckets);
-				Frame.Interpolate(this.ErrorBars, p, c.ErrorBars, c2.ErrorBars);
+				Frame.Interpolate(this.ErrorBuckets, p, minFrame.ErrorBuckets, maxFrame.ErrorBuckets);
+				Frame.Interpolate(this.ErrorBars, p, minFrame.ErrorBars, maxFrame.ErrorBars);
 			}
 
 			if (useErrorBars)
 			{
-				Frame.InterpolateWithSpeed(this.ErrorBarPositiveSizes, p, c.ErrorBarPositiveSizes, c2.ErrorBarPositiveSizes, this.ErrorBarsSpeedModifiers);
-				Frame.InterpolateWithSpeed(this.ErrorBarNegativeSizes, p, c.ErrorBarNegativeSizes, c2.ErrorBarNegativeSizes, this.ErrorBarsSpeedModifiers);
+				Frame.InterpolateWithSpeed(this.ErrorBarPositiveSizes, p, minFrame.ErrorBarPositiveSizes, maxFrame.ErrorBarPositiveSizes, this.ErrorBarsSpeedModifiers);
+				Frame.InterpolateWithSpeed(this.ErrorBarNegativeSizes, p, minFrame.ErrorBarNegativeSizes, maxFrame.ErrorBarNegativeSizes, this.ErrorBarsSpeedModifiers);
 			}
 			else
 			{
-				Frame.Interpolate(this.ErrorBarPositiveSizes, p, c.ErrorBarPositiveSizes, c2.ErrorBarPositiveSizes);
-				Frame.Interpolate(this.ErrorBarNegativeSizes, p, c.ErrorBarNegativeSizes, c2.ErrorBarNegativeSizes);
+				Frame.Interpolate(this.ErrorBarPositiveSizes, p, minFrame.ErrorBarPositiveSizes, maxFrame.ErrorBarPositiveSizes);
+				Frame.Interpolate(this.ErrorBarNegativeSizes, p, minFrame.ErrorBarNegativeSizes, maxFrame.ErrorBarNegativeSizes);
 			}
 
 			// When only one side carries Indexes, the other side gets an empty list so the
 			// interpolation has two inputs; this changes the source frames as a side effect.
-			if (c.Indexes != null || c2.Indexes != null)
+			if (minFrame.Indexes != null || maxFrame.Indexes != null)
 			{
 				if (this.Indexes == null)
 				{
 					this.Indexes = new List<double>();
 				}
-				if (c.Indexes == null)
+				if (minFrame.Indexes == null)
 				{
-					c.Indexes = new List<double>();
+					minFrame.Indexes = new List<double>();
 				}
-				if (c2.Indexes == null)
+				if (maxFrame.Indexes == null)
 				{
-					c2.Indexes = new List<double>();
+					maxFrame.Indexes = new List<double>();
 				}
 				if (useSpeeds)
 				{
-					Frame.InterpolateWithSpeed(this.Indexes, p, c.Indexes, c2.Indexes, this.SpeedModifiers);
-					Frame.InterpolateWithSpeed(this.Indexes, p, c.Indexes, c2.Indexes, this.SpeedModifiers);
+					Frame.InterpolateWithSpeed(this.Indexes, p, minFrame.Indexes, maxFrame.Indexes, this.SpeedModifiers);
+					Frame.InterpolateWithSpeed(this.Indexes, p, minFrame.Indexes, maxFrame.Indexes, this.SpeedModifiers);
 				}
 				else
 				{
-					Frame.Interpolate(this.Indexes, p, c.Indexes, c2.Indexes);
-					Frame.Interpolate(this.Indexes, p, c.Indexes, c2.Indexes);
+					Frame.Interpolate(this.Indexes, p, minFrame.Indexes, maxFrame.Indexes);
+					Frame.Interpolate(this.Indexes, p, minFrame.Indexes, maxFrame.Indexes);
 				}
 			}
 			// The loop covers the largest of the three counts, and any of this, min or max that is
 			// short gets empty lists appended, so the source frames can grow here.
-			int num14 = Math.Max(Math.Max(c.AlternateTrends.Count, c2.AlternateTrends.Count), this.AlternateTrends.Count);
-			for (int n = 0; n < num14; n++)
+			int alternateTrendCount = Math.Max(Math.Max(minFrame.AlternateTrends.Count, maxFrame.AlternateTrends.Count), this.AlternateTrends.Count);
+			for (int n = 0; n < alternateTrendCount; n++)
 			{
 				List<Point> outValue = null;
 				if (this.AlternateTrends.Count <= n)
@@ -322,24 +322,24 @@ namespace Synetors.Controls.Charts
 					outValue = this.AlternateTrends[n];
 				}
 				List<Point> previousValue = null;
-				if (c.AlternateTrends.Count <= n)
+				if (minFrame.AlternateTrends.Count <= n)
 				{
 					previousValue = new List<Point>();
-					c.AlternateTrends.Add(previousValue);
+					minFrame.AlternateTrends.Add(previousValue);
 				}
 				else
 				{
-					previousValue = c.AlternateTrends[n];
+					previousValue = minFrame.AlternateTrends[n];
 				}
 				List<Point> value = null;
-				if (c2.AlternateTrends.Count <= n)
+				if (maxFrame.AlternateTrends.Count <= n)
 				{
 					value = new List<Point>();
-					c2.AlternateTrends.Add(value);
+					maxFrame.AlternateTrends.Add(value);
 				}
 				else
 				{
-					value = c2.AlternateTrends[n];
+					value = maxFrame.AlternateTrends[n];
 				}
 				List<double> outSpeedModifiers = null;
 				if (this.AlternateTrendSpeedModifiers.Count <= n)
@@ -353,33 +353,33 @@ namespace Synetors.Controls.Charts
 				}
 				List<double> previousSpeedModifiers = null;
 				
-				if (c.AlternateTrendSpeedModifiers.Count <= n)
+				if (minFrame.AlternateTrendSpeedModifiers.Count <= n)
 				{
 					previousSpeedModifiers = new List<double>();
-					c.AlternateTrendSpeedModifiers.Add(previousSpeedModifiers);
+					minFrame.AlternateTrendSpeedModifiers.Add(previousSpeedModifiers);
 				}
 				else
 				{
-					previousSpeedModifiers = c.AlternateTrendSpeedModifiers[n];
+					previousSpeedModifiers = minFrame.AlternateTrendSpeedModifiers[n];
 				}
 				List<double> speedModifiers = null;
 
-				if (c2.AlternateTrendSpeedModifiers.Count <= n)
+				if (maxFrame.AlternateTrendSpeedModifiers.Count <= n)
 				{
 					speedModifiers = new List<double>();
-					c2.AlternateTrendSpeedModifiers.Add(speedModifiers);
+					maxFrame.AlternateTrendSpeedModifiers.Add(speedModifiers);
 				}
 				else
 				{
-					speedModifiers = c2.AlternateTrendSpeedModifiers[n];
+					speedModifiers = maxFrame.AlternateTrendSpeedModifiers[n];
 				}
 
 
-				int count15 = Math.Max(previousValue.Count, value.Count);
+				int pointCount = Math.Max(previousValue.Count, value.Count);
 				bool withSpeed = previousSpeedModifiers.Count > 0;
 				if (withSpeed)
 				{
-					this.ReconcileSpeedModifiers(outSpeedModifiers, p, previousSpeedModifiers, speedModifiers, count15);
+					this.ReconcileSpeedModifiers(outSpeedModifiers, p, previousSpeedModifiers, speedModifiers, pointCount);
 				}
 				if (withSpeed)
 				{
@@ -420,8 +420,8 @@ namespace Synetors.Controls.Charts
 			// Padding uses 1.0 so that entries without a modifier move at plain progress p.
 			if (modifiers.Count < count)
 			{
-				int num = modifiers.Count;
-				for (int j = 0; j < count - num; j++)
+				int existingCount = modifiers.Count;
+				for (int j = 0; j < count - existingCount; j++)
 				{
 					modifiers.Add(1.0);
 				}
