@@ -84,9 +84,9 @@ namespace Synetors.Controls.Barcodes
             // string is added to res.
             while (ind >= 0 && ind < vals.Length - minPatternLength)
             {
-                int firstPatternPos = this.FindPattern(vals, ind, Interleaved2Of5Algorithm.StartPattern, 0);
+                int firstPatternPos = this.FindPattern(vals, ind, Interleaved2Of5Algorithm.StartPattern, Black);
 
-                if (firstPatternPos.Equals(-1))
+                if (firstPatternPos.Equals(NotFound))
                 {
                     return res;
                 }
@@ -133,8 +133,7 @@ namespace Synetors.Controls.Barcodes
                             foreach (double thresh in thresholds)
                             {
                                 // parse all the pixels from all bars.
-                                int thresh2 = (int)thresh;
-                                string[] chars = ParsePair(pairSeq, thresh2);
+                                string[] chars = ParsePair(pairSeq, (int)thresh);
 
                                 if (chars != null && I2Of5ReverseLookupChars.ContainsKey(chars[0]) && I2Of5ReverseLookupChars.ContainsKey(chars[1]))
                                 {
@@ -155,7 +154,7 @@ namespace Synetors.Controls.Barcodes
 
                                 ind += stopPatternLength;
 
-                                if (stopPatternLength != -1 && str.Length > 0 && HasQuietZone(vals, ind, thresholds, false))
+                                if (stopPatternLength != NotFound && str.Length > 0 && HasQuietZone(vals, ind, thresholds, false))
                                 {
                                     this.LastPixelOfPattern.Add(ind);
                                     res.Add(str.ToString());
@@ -186,12 +185,12 @@ namespace Synetors.Controls.Barcodes
                         }
 
                         // augment the index to register the patterns - Needed when convert them.
-                        int stopPatternLength2 = FindFinalPattern(vals, ind, thresholds);
+                        int trailingStopPatternLength = FindFinalPattern(vals, ind, thresholds);
 
-                        if (stopPatternLength2 != -1 && str.Length > 0)
+                        if (trailingStopPatternLength != NotFound && str.Length > 0)
                         {
                             bool isQuiet = true;
-                            ind += stopPatternLength2;
+                            ind += trailingStopPatternLength;
 
                             // A stop pattern that reaches the end of the line counts as quiet.
                             if (vals.Length > ind)
@@ -234,13 +233,13 @@ namespace Synetors.Controls.Barcodes
             int actualTotal = pattern.Aggregate(0, (current, b) => current + b);
             // Pixels per module scaled by 256. Both deltas are in the same 8.8 fixed point, so the
             // 204/256 and 107/256 limits apply as fractions.
-            int throughputModule = (desiredTotal << 8) / actualTotal;
-            int moduleWidthThreshold = I2Of5ModuleMaxIndividualVariance * throughputModule >> 8;
+            int throughputModule = (desiredTotal << IntShift) / actualTotal;
+            int moduleWidthThreshold = I2Of5ModuleMaxIndividualVariance * throughputModule >> IntShift;
             int avgDelta = 0;
 
             for (int i = 0; i < charPixels.Length; i++)
             {
-                int desiredModuleWidth = charPixels[i] << 8;
+                int desiredModuleWidth = charPixels[i] << IntShift;
                 int actualModuleWidth = pattern[i] * throughputModule;
                 int moduleDelta = desiredModuleWidth > actualModuleWidth
                     ? desiredModuleWidth - actualModuleWidth
@@ -295,7 +294,7 @@ namespace Synetors.Controls.Barcodes
                 }
             }
 
-            return -1;
+            return NotFound;
         }
 
         /// <summary>
@@ -309,23 +308,23 @@ namespace Synetors.Controls.Barcodes
             int pos = 0;
             // 255 marks the current run as a bar and 0 as a gap. Bars go to the first character
             // and gaps to the second.
-            byte pos2 = 255;
-            int flapIn = 0;
+            byte runEndColor = White;
+            int runStart = 0;
 
             // order matters
-            var stack = new List<byte>();
-            var stack2 = new List<byte>();
-            var moduleList1 = new List<int>();
-            var moduleList2 = new List<int>();
+            var barModules = new List<byte>();
+            var gapModules = new List<byte>();
+            var narrowWidths = new List<int>();
+            var wideWidths = new List<int>();
 
             while (pos < pairBytes.Length)
             {
-                while (pos < pairBytes.Length && pairBytes[pos] != pos2)
+                while (pos < pairBytes.Length && pairBytes[pos] != runEndColor)
                 {
                     pos++;
                 }
 
-                int pixelsCount = pos - flapIn;
+                int pixelsCount = pos - runStart;
                 // Every run has to fall between half the cutoff and three times it, both rounded.
                 // For example, a cutoff of 7 allows 4 to 21 pixels.
                 if (!IsModuleInRange(pixelsCount, thresh))
@@ -333,43 +332,43 @@ namespace Synetors.Controls.Barcodes
                     return null;
                 }
 
-                byte pos3;
+                byte module;
 
                 if (pixelsCount < thresh)
                 {
-                    moduleList1.Add(pixelsCount);
-                    pos3 = NarrowBar;
+                    narrowWidths.Add(pixelsCount);
+                    module = NarrowBar;
                 }
                 else
                 {
-                    moduleList2.Add(pixelsCount);
-                    pos3 = WideBar;
+                    wideWidths.Add(pixelsCount);
+                    module = WideBar;
                 }
 
-                if (pos2 == 255)
+                if (runEndColor == White)
                 {
-                    stack.Add(pos3);
+                    barModules.Add(module);
                 }
                 else
                 {
-                    stack2.Add(pos3);
+                    gapModules.Add(module);
                 }
 
-                flapIn = pos;
-                pos2 = pos2 == 0 ? (byte)255 : (byte)0;
+                runStart = pos;
+                runEndColor = runEndColor == Black ? White : Black;
             }
 
             // Each character needs exactly its module count, and the narrow and the wide widths
             // each have to be consistent.
-            if (stack.Count != I2Of5CharLength || stack2.Count != I2Of5CharLength || !AreBarsSimilar(moduleList2, thresh) || !AreBarsSimilar(moduleList1, thresh))
+            if (barModules.Count != I2Of5CharLength || gapModules.Count != I2Of5CharLength || !AreBarsSimilar(wideWidths, thresh) || !AreBarsSimilar(narrowWidths, thresh))
             {
                 return null;
             }
 
-            string str = BarcodeDecoder.GetByteSequenceString(stack.ToArray());
-            string str2 = BarcodeDecoder.GetByteSequenceString(stack2.ToArray());
+            string barChar = BarcodeDecoder.GetByteSequenceString(barModules.ToArray());
+            string gapChar = BarcodeDecoder.GetByteSequenceString(gapModules.ToArray());
 
-            return new[] { str, str2 };
+            return new[] { barChar, gapChar };
         }
 
         /// <summary>
@@ -382,10 +381,10 @@ namespace Synetors.Controls.Barcodes
         /// </returns>
         private static bool IsModuleInRange(int barPixels, double threshold)
         {
-            double threshold2 = System.Math.Round(threshold / 2);
-            double threshold3 = System.Math.Round(threshold * 2 * 3 / 2);
+            double minPixels = System.Math.Round(threshold / 2);
+            double maxPixels = System.Math.Round(threshold * 2 * 3 / 2);
 
-            return barPixels >= threshold2 && barPixels <= threshold3;
+            return barPixels >= minPixels && barPixels <= maxPixels;
         }
 
         /// <summary>
@@ -408,11 +407,11 @@ namespace Synetors.Controls.Barcodes
             double low = firstThresh - threshold;
             double high = firstThresh + threshold;
 
-            foreach (int num in barsPixels)
+            foreach (int pixels in barsPixels)
             {
-                double num2 = (double)num / thresh;                
+                double width = (double)pixels / thresh;                
 
-                if (num2 < low || num2 > high)
+                if (width < low || width > high)
                 {
                     return false;
                 }
@@ -432,7 +431,7 @@ namespace Synetors.Controls.Barcodes
         /// </returns>
         private bool IsStartPatternValid(byte[] vals, int startPos, double[] thresholds)
         {
-            int[] headerPixels = BarcodeDecoder.GetCharPixels(vals, startPos, Interleaved2Of5Algorithm.StartPattern.Length, 0);
+            int[] headerPixels = BarcodeDecoder.GetCharPixels(vals, startPos, Interleaved2Of5Algorithm.StartPattern.Length, Black);
 
             // The thresholds are not passed on, so every pass runs the same match and the result
             // is settled by the first one.
@@ -440,8 +439,7 @@ namespace Synetors.Controls.Barcodes
             {
                 if (this.DoPatternsMatch(headerPixels, Interleaved2Of5Algorithm.StartPattern))
                 {
-                    bool isValid = HasQuietZone(vals, startPos, thresholds, true);
-                    return isValid;
+                    return HasQuietZone(vals, startPos, thresholds, true);
                 }
             }
 
@@ -477,13 +475,11 @@ namespace Synetors.Controls.Barcodes
 
             if (!isLeft)
             {
-                bool result = BarcodeDecoder.HasRightQuietZone(pixels, patternStartPos, threshold, 10);
-                return result;
+                return BarcodeDecoder.HasRightQuietZone(pixels, patternStartPos, threshold, 10);
             }
             else
             {
-                bool result = BarcodeDecoder.HasLeftQuietZone(pixels, patternStartPos, threshold, 10);
-                return result;
+                return BarcodeDecoder.HasLeftQuietZone(pixels, patternStartPos, threshold, 10);
             }
         }
 
@@ -501,29 +497,29 @@ namespace Synetors.Controls.Barcodes
                 return null;
             }
 
-            int num = startPos;
-            byte val = 255;
-            int num2 = 0;
+            int pos = startPos;
+            byte color = White;
+            int colorChanges = 0;
 
             // Advances to each colour change. Reaching the end before the full count returns null,
             // which means no further pair.
-            while (num2 < pairModulesLength)
+            while (colorChanges < pairModulesLength)
             {
-                while (num < pixels.Length && pixels[num] != val)
+                while (pos < pixels.Length && pixels[pos] != color)
                 {
-                    num++;
+                    pos++;
                 }
 
-                if (num == pixels.Length)
+                if (pos == pixels.Length)
                 {
                     return null;
                 }
 
-                val = val == 0 ? (byte)255 : (byte)0;
-                num2++;
+                color = color == Black ? White : Black;
+                colorChanges++;
             }
 
-            byte[] foundPortion = new byte[num - startPos];
+            byte[] foundPortion = new byte[pos - startPos];
             System.Array.Copy(pixels, startPos, foundPortion, 0, foundPortion.Length);
 
             return foundPortion;
