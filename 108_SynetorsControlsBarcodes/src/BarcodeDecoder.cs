@@ -97,7 +97,7 @@ namespace Synetors.Controls.Barcodes
                 }
 
                 int pixelLength = GetCharacterPixelsNumber(vals, curPos, pattern, firstModuleColor);
-                if (pixelLength != -1)
+                if (pixelLength != NotFound)
                 {
                     this.StartCharPixelsCount = pixelLength;
                     break;
@@ -416,9 +416,9 @@ namespace Synetors.Controls.Barcodes
                 {
                     while (enumerator1.MoveNext() && enumerator2.MoveNext())
                     {
-                        int num1 = int.Parse(enumerator1.Current.ToString());
-                        int num2 = int.Parse(enumerator2.Current.ToString());
-                        if (num1 != num2)
+                        int value1 = int.Parse(enumerator1.Current.ToString());
+                        int value2 = int.Parse(enumerator2.Current.ToString());
+                        if (value1 != value2)
                         {
                             return false;
                         }
@@ -474,7 +474,7 @@ namespace Synetors.Controls.Barcodes
 
             // A null result means the histogram has no two peaks far enough apart to separate bars
             // from spaces.
-            if (threshold == -1)
+            if (threshold == NotFound)
             {
                 return null;
             }
@@ -514,7 +514,7 @@ namespace Synetors.Controls.Barcodes
             int size = histogram.Length;
             int maxValue = 0;
             int maxIndex = 0;
-            int total = 0;
+            int peakHeight = 0;
 
             for (int i = 0; i < size; i++)
             {
@@ -523,10 +523,10 @@ namespace Synetors.Controls.Barcodes
                     maxIndex = i;
                     maxValue = histogram[i];
                 }
-                // total ends up as the height of the tallest bucket, not the sum of all counts.
-                if (histogram[i] > total)
+                // peakHeight ends up as the height of the tallest bucket, not the sum of all counts.
+                if (histogram[i] > peakHeight)
                 {
-                    total = histogram[i];
+                    peakHeight = histogram[i];
                 }
             }
 
@@ -564,7 +564,7 @@ namespace Synetors.Controls.Barcodes
             {
                 int diff = i - first;
                 // The weights favour valley points far from the lower peak and with low counts.
-                int sum = diff * diff * (second - i) * (total - histogram[i]);
+                int sum = diff * diff * (second - i) * (peakHeight - histogram[i]);
                 if (sum > divSum)
                 {
                     thresholdPoint = i;
