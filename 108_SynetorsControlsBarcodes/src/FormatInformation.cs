@@ -71,8 +71,8 @@ namespace Synetors.Controls.Barcodes
 			{
 				// On failure, XOR with 0x5412 and retry, so input in either masked or unmasked
 				// form can be decoded.
-				int num = int.Parse(BarcodeAlgorithm.BaseConvert(10, formatInfoBits, 2), CultureInfoHelper.CultureToUse);
-				int decoded = num ^ 0x5412;
+				int formatInfo = int.Parse(BarcodeAlgorithm.BaseConvert(10, formatInfoBits, 2), CultureInfoHelper.CultureToUse);
+				int decoded = formatInfo ^ 0x5412;
 				inf = Decode(BarcodeAlgorithm.BaseConvert(2, decoded.ToString(), 10));
 			}
 
@@ -81,10 +81,10 @@ namespace Synetors.Controls.Barcodes
 
 		private static FormatInformation Decode(string formatInfoBits)
 		{
-			int num = int.Parse(Synetors.Controls.Barcodes.BarcodeAlgorithm.BaseConvert(10, formatInfoBits, 2));
-			if (DecodeTable.ContainsKey(num))
+			int formatInfo = int.Parse(Synetors.Controls.Barcodes.BarcodeAlgorithm.BaseConvert(10, formatInfoBits, 2));
+			if (DecodeTable.ContainsKey(formatInfo))
 			{
-				return new FormatInformation(DecodeTable[num]);
+				return new FormatInformation(DecodeTable[formatInfo]);
 			}
 
 			// Nearest-match search: keeps the table entry with the fewest differing bits; ties
