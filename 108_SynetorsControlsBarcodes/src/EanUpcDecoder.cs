@@ -68,8 +68,8 @@ namespace Synetors.Controls.Barcodes
             while (pos >= 0 && pos < vals.Length - patternLengthAdditionalThresh)
             {
                 int barsAndSpacesCount = 0;
-                int patternPos = FindPattern(vals, pos, EanUpcAlgorithm.FinderPattern, 0); //black start pattern
-                if (patternPos.Equals(-1))
+                int patternPos = FindPattern(vals, pos, EanUpcAlgorithm.FinderPattern, Black); //black start pattern
+                if (patternPos.Equals(NotFound))
                     return result;
 
                 // A start pattern at pixel 0 has no room for a quiet zone, so it is accepted
