@@ -129,37 +129,37 @@ namespace Synetors.Controls.Barcodes
             int count = 0;
 
             // errors that were found are pushed into these.
-            int[] loc = new int[2 * 1024];
+            int[] roots = new int[2 * 1024];
 
             // Find the roots of the locater poly (greater than 0)
-            int[] root = FindRootsOfLocatorPolynomial(dataCodewordsNumber, errorCodewordsNumber, lambda, degreeLamda, ref loc, ref count);
+            int[] locations = FindRootsOfLocatorPolynomial(dataCodewordsNumber, errorCodewordsNumber, lambda, degreeLamda, ref roots, ref count);
 
             // If we don't have enough errors to make us happy, push the receiver
             // back up and get out of here
-            if ((degreeLamda != count) || (root == null))
+            if ((degreeLamda != count) || (locations == null))
             {
                 // A root count that differs from the locator degree means the errors can't be
                 // located, so -1 is returned.
                 count = Error;
-                return Finish(erasuresPositions, count, root);
+                return Finish(erasuresPositions, count, locations);
             }
 
             // Setup the evaluator poly.
             int degOmega = 0;
             // Lambda must already be in log form here, because ComputeEvaluatorPoly adds its
             // entries to syndrome logs as exponents.
-            int[] omega2 = ComputeEvaluatorPoly(errorCodewordsNumber, s, lambda, degreeLamda, ref degOmega);
+            int[] omega = ComputeEvaluatorPoly(errorCodewordsNumber, s, lambda, degreeLamda, ref degOmega);
 
             // Correct the errors.
-            if (!CorrectErrorValues(data, dataCodewordsNumber, omega2, degOmega, loc, count, root))
+            if (!CorrectErrorValues(data, dataCodewordsNumber, omega, degOmega, roots, count, locations))
             {
                 count = Error;
-                return Finish(erasuresPositions, count, root);
+                return Finish(erasuresPositions, count, locations);
             }
 
             // On success the return value is the number of located errors, and their positions are
             // copied into the erasure array as far as it has room.
-            return Finish(erasuresPositions, count, root);
+            return Finish(erasuresPositions, count, locations);
         }
         #endregion //Internal Methods
 
@@ -206,15 +206,15 @@ namespace Synetors.Controls.Barcodes
             // This applies Forney's formula once for each located error.
             for (int j = count - 1; j >= 0; j--)
             {
-                int num = 0;
+                int numerator = 0;
                 int i;
                 for (i = degOmega; i >= 0; i--)
                 {
                     if (omega[i] != A0)
                     {
-                        // num evaluates omega at this error's root. Only nonzero coefficients
+                        // numerator evaluates omega at this error's root. Only nonzero coefficients
                         // contribute, and all sums are taken mod 929.
-                        num = (num + AlphaTo[ModBase(omega[i] + (i + 1) * root[j])]) % 929;
+                        numerator = (numerator + AlphaTo[ModBase(omega[i] + (i + 1) * root[j])]) % 929;
                     }
                 }
 
@@ -225,10 +225,10 @@ namespace Synetors.Controls.Barcodes
                     if (i != j)
                     {
                         // (930 - v) % 929 is 1 - v mod 929. For example, v = 3 gives 927.
-                        int tmp1 = (930 - AlphaTo[ModBase(A0 - root[i] + root[j])]) % 929;
+                        int factor = (930 - AlphaTo[ModBase(A0 - root[i] + root[j])]) % 929;
                         // This multiplies in the log domain by adding exponents. An accumulated 0
                         // would have the log A0.
-                        denom1 = AlphaTo[ModBase(IndexOf[denom1] + IndexOf[tmp1])];
+                        denom1 = AlphaTo[ModBase(IndexOf[denom1] + IndexOf[factor])];
                     }
                 }
 
@@ -241,11 +241,11 @@ namespace Synetors.Controls.Barcodes
                 }
 
                 // And here's the real calculation.
-                int errorValue = AlphaTo[ModBase(IndexOf[num] + IndexOf[denom] + 929 - 1 - IndexOf[denom1])] % 929;
+                int errorValue = AlphaTo[ModBase(IndexOf[numerator] + IndexOf[denom] + 929 - 1 - IndexOf[denom1])] % 929;
 
                 // Only a nonzero error value at a position inside the data range changes a
                 // codeword.
-                if ((num != 0) && (loc[j] < dataCodewordsNumber + 1))
+                if ((numerator != 0) && (loc[j] < dataCodewordsNumber + 1))
                 {
                     int fixerPos = (dataCodewordsNumber - loc[j]);
 
@@ -278,7 +278,7 @@ namespace Synetors.Controls.Barcodes
             // terms. Odd lambda terms are subtracted, even ones added.
             for (int i = 0; i < errorCodewordsNumber; i++)
             {
-                int omega1 = 0;
+                int coefficient = 0;
                 // j is bounded by the smaller of the locator degree and i, so s[i + 1 - j] stays
                 // between 1 and errorCodewordsNumber.
                 for (int j = degLambda < i ? degLambda : i; j >= 0; j--)
@@ -287,16 +287,16 @@ namespace Synetors.Controls.Barcodes
                     {
                         if (j % 2 == 1)
                         {
-                            omega1 = (omega1 + 929 - AlphaTo[ModBase(s[i + 1 - j] + lambda[j])]) % 929;
+                            coefficient = (coefficient + 929 - AlphaTo[ModBase(s[i + 1 - j] + lambda[j])]) % 929;
                         }
                         else
                         {
-                            omega1 = (omega1 + AlphaTo[ModBase(s[i + 1 - j] + lambda[j])]) % 929;
+                            coefficient = (coefficient + AlphaTo[ModBase(s[i + 1 - j] + lambda[j])]) % 929;
                         }
                     }
                 }
 
-                if (omega1 != 0)
+                if (coefficient != 0)
                 {
                     // degOmega ends as the highest index with a nonzero coefficient and stays 0 if
                     // every coefficient is zero.
@@ -305,7 +305,7 @@ namespace Synetors.Controls.Barcodes
 
                 // Coefficients are stored as logs. The top slot is forced to the zero marker
                 // below.
-                omega[i] = IndexOf[omega1];
+                omega[i] = IndexOf[coefficient];
             }
 
             omega[errorCodewordsNumber] = A0;
@@ -327,7 +327,7 @@ namespace Synetors.Controls.Barcodes
             // Chien search: find the roots of the error location polynomial =>
             // this tells us where the errors are - we push 'em through backwards
             // so we get them in the right order.
-            int[] log = new int[2 * 1024];
+            int[] locations = new int[2 * 1024];
 
             // The extra element makes sure that the calculation
             // loop below can have variables assigned and not go off the end
@@ -395,7 +395,7 @@ namespace Synetors.Controls.Barcodes
                     // to figure out what the error is).
                     root[count] = j;
                     // The stored location is A0 - j, the inverse exponent of the root.
-                    log[count] = A0 - j;
+                    locations[count] = A0 - j;
                     // Finding more roots than there are check codewords can't be corrected, so
                     // null is returned and the caller reports failure.
                     if (count < errorCodewordsNumber)
@@ -421,7 +421,7 @@ namespace Synetors.Controls.Barcodes
                 j++;
             }
 
-            return log;
+            return locations;
         }
 
         /// <summary>
@@ -455,7 +455,7 @@ namespace Synetors.Controls.Barcodes
                     // Find the location of the xi within erasures and
                     // use that to compute the lambda.  Use it in a poly
                     // to eval (x - xi) and get that into the lambda value.
-                    int num1 = ModBase(erasuresPositions[i]);
+                    int erasureLog = ModBase(erasuresPositions[i]);
                     for (int j = i + 1; j > 0; j--)
                     {
                         int tmp = IndexOf[lambda[j - 1]];
@@ -463,7 +463,7 @@ namespace Synetors.Controls.Barcodes
                         {
                             // Term j gains lambda[j-1] times alpha^position. Zero coefficients are
                             // skipped because their log is A0.
-                            lambda[j] = (lambda[j] + AlphaTo[ModBase(num1 + tmp)]) % 929;
+                            lambda[j] = (lambda[j] + AlphaTo[ModBase(erasureLog + tmp)]) % 929;
                         }
                     }
                 }
