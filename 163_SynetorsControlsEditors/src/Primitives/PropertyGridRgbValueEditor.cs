@@ -217,26 +217,26 @@ namespace Synetors.Controls.Editors.Primitives
 			add
 			{
 				EventHandler handler = this.__valueChanged;
-				EventHandler handler2;
+				EventHandler expected;
 				do
 				{
-					handler2 = handler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(handler2, value);
-					handler = Interlocked.CompareExchange<EventHandler>(ref this.__valueChanged, value2, handler2);
+					expected = handler;
+					EventHandler updated = (EventHandler)Delegate.Combine(expected, value);
+					handler = Interlocked.CompareExchange<EventHandler>(ref this.__valueChanged, updated, expected);
 				}
-				while (handler != handler2);
+				while (handler != expected);
 			}
 			remove
 			{
 				EventHandler handler = this.__valueChanged;
-				EventHandler handler2;
+				EventHandler expected;
 				do
 				{
-					handler2 = handler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(handler2, value);
-					handler = Interlocked.CompareExchange<EventHandler>(ref this.__valueChanged, value2, handler2);
+					expected = handler;
+					EventHandler updated = (EventHandler)Delegate.Remove(expected, value);
+					handler = Interlocked.CompareExchange<EventHandler>(ref this.__valueChanged, updated, expected);
 				}
-				while (handler != handler2);
+				while (handler != expected);
 			}
 		}
 		private void RaiseValueChanged()
