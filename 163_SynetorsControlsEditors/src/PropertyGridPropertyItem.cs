@@ -107,7 +107,7 @@ namespace Synetors.Controls.Editors
 		{
 			get
 			{
-				return (object)this.GetValue(PropertyGridPropertyItem.EditorValueProperty);
+				return this.GetValue(PropertyGridPropertyItem.EditorValueProperty);
 			}
 			set
 			{
@@ -245,7 +245,7 @@ namespace Synetors.Controls.Editors
 		{
 			get
 			{
-				return (object)this.GetValue(PropertyGridPropertyItem.ValueProperty);
+				return this.GetValue(PropertyGridPropertyItem.ValueProperty);
 			}
 			set
 			{
@@ -3175,7 +3175,7 @@ namespace Synetors.Controls.Editors
 			/// </summary>
 			public object SourcePropertyValue
 			{
-				get { return (object)this.GetValue(SourcePropertyValueProperty); }
+				get { return this.GetValue(SourcePropertyValueProperty); }
 				set { this.SetValue(SourcePropertyValueProperty, value); }
 			}
 			#endregion //SourcePropertyValue
