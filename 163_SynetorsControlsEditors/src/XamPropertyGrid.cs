@@ -84,7 +84,7 @@ namespace Synetors.Controls.Editors
                 DependencyPropertyUtilities.CreateMetadata((PropertyGridItem)null, new PropertyChangedCallback(OnSelectedItemPropertyChanged)));
 
             XamPropertyGrid.SelectedObjectProperty = DependencyPropertyUtilities.Register("SelectedObject", typeof(object), typeof(XamPropertyGrid),
-                DependencyPropertyUtilities.CreateMetadata((object)null, new PropertyChangedCallback(OnSelectedObjectPropertyChanged)));
+                DependencyPropertyUtilities.CreateMetadata(null, new PropertyChangedCallback(OnSelectedObjectPropertyChanged)));
 
             XamPropertyGrid.SelectedObjectsProperty = DependencyPropertyUtilities.Register("SelectedObjects", typeof(IEnumerable), typeof(XamPropertyGrid),
                 DependencyPropertyUtilities.CreateMetadata((IEnumerable)null, new PropertyChangedCallback(OnSelectedObjectsPropertyChanged)));
