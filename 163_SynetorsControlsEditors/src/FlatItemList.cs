@@ -325,9 +325,7 @@ namespace Synetors.Controls.Editors
 
 		internal double GetOverallVerticalOffsetThatPositionsItemAtTop( PropertyGridItem targetItem )
 		{
-			var verticalOffsetOfItemResolved = this.GetVerticalOffsetOfItem( targetItem );
-
-			return verticalOffsetOfItemResolved;
+			return this.GetVerticalOffsetOfItem( targetItem );
 		}
 
 		internal double GetVerticalOffsetOfItem( PropertyGridItem item )
