@@ -16,9 +16,9 @@ namespace Synetors.Controls.Maps
         private const string WorldRectPropertyName = "WorldRect";
         private Rect _worldRect;
         private const string ShapefileSourcePropertyName = "ShapefileSource";
-        public static readonly DependencyProperty ShapefileSourceProperty = DependencyProperty.Register(ShapefileSourcePropertyName, typeof(Uri), typeof(ShapefileConverter), new PropertyMetadata((object)null, (sender, e) => ((ShapefileConverter)sender).PropertyUpdated(ShapefileSourcePropertyName, e.OldValue, e.NewValue)));
+        public static readonly DependencyProperty ShapefileSourceProperty = DependencyProperty.Register(ShapefileSourcePropertyName, typeof(Uri), typeof(ShapefileConverter), new PropertyMetadata(null, (sender, e) => ((ShapefileConverter)sender).PropertyUpdated(ShapefileSourcePropertyName, e.OldValue, e.NewValue)));
         private const string DatabaseSourcePropertyName = "DatabaseSource";
-        public static readonly DependencyProperty DatabaseSourceProperty = DependencyProperty.Register(DatabaseSourcePropertyName, typeof(Uri), typeof(ShapefileConverter), new PropertyMetadata((object)null, (sender, e) => ((ShapefileConverter)sender).PropertyUpdated(DatabaseSourcePropertyName, e.OldValue, e.NewValue)));
+        public static readonly DependencyProperty DatabaseSourceProperty = DependencyProperty.Register(DatabaseSourcePropertyName, typeof(Uri), typeof(ShapefileConverter), new PropertyMetadata(null, (sender, e) => ((ShapefileConverter)sender).PropertyUpdated(DatabaseSourcePropertyName, e.OldValue, e.NewValue)));
         private AsyncCompletedEventHandler _ImportCompleted;
 
         #region Constructors
@@ -474,8 +474,8 @@ namespace Synetors.Controls.Maps
 
             if (dbfReader != null)
             {
-                int i1 = dbfReader.ReadByte();
-                if (i1 != (int)XBaseControlChars.Version3WithoutMemo)
+                int version = dbfReader.ReadByte();
+                if (version != (int)XBaseControlChars.Version3WithoutMemo)
                 {
                     throw new Exception("Corrupt Dbf file - wrong version number");
                 }
@@ -498,7 +498,7 @@ namespace Synetors.Controls.Maps
 
                 // Each descriptor is 11+1+4+1+15 = 32 bytes. The loop stops once the summed field
                 // lengths reach headerLength - 1.
-                for (int i2 = 0; i2 < headerLength - 1; )
+                for (int totalFieldLength = 0; totalFieldLength < headerLength - 1; )
                 {
                     var f = new XBaseField();
                     // The name occupies 11 bytes, of which only the first 10 are decoded. Padding
@@ -512,7 +512,7 @@ namespace Synetors.Controls.Maps
                     dbfReader.ReadBytes(15);
 
                     retVal.dbfBaseFields.Add(f);
-                    i2 += f.Length;
+                    totalFieldLength += f.Length;
                 }
                 // A 0x0D byte must follow the last descriptor. Otherwise the record data would be
                 // read from the wrong offset.
@@ -630,18 +630,18 @@ namespace Synetors.Controls.Maps
 
         private static ShapefileRecord ReadPathZ(BinaryReader shpReader)
         {
-            int dummy, dummy2;
-            var record = ReadPath(shpReader, out dummy, out dummy2);
+            int numParts, numPoints;
+            var record = ReadPath(shpReader, out numParts, out numPoints);
 
             // After the XY data, a Z record carries a Z range (two doubles), one Z per point, an M
             // range and one M per point. All of it is read and discarded so the next record header
             // lines up.
             shpReader.ReadDouble();
             shpReader.ReadDouble();
-            for (int i = 0; i < dummy2; ++i) shpReader.ReadDouble();
+            for (int i = 0; i < numPoints; ++i) shpReader.ReadDouble();
             shpReader.ReadDouble();
             shpReader.ReadDouble();
-            for (int i = 0; i < dummy2; ++i) shpReader.ReadDouble();
+            for (int i = 0; i < numPoints; ++i) shpReader.ReadDouble();
 
             return record;
         }
@@ -693,16 +693,16 @@ namespace Synetors.Controls.Maps
 
         private static ShapefileRecord ReadSurfaceZ(BinaryReader shpReader)
         {
-            int dummy, dummy2;
-            var record = ReadSurface(shpReader, out dummy, out dummy2);
+            int numParts, numPoints;
+            var record = ReadSurface(shpReader, out numParts, out numPoints);
             // The Z range, Z values, M range and M values are consumed for the same reason as in
             // ReadPathZ. Only the XY rings are kept.
             shpReader.ReadDouble();
             shpReader.ReadDouble();
-            for (int i = 0; i < dummy2; ++i) shpReader.ReadDouble();
+            for (int i = 0; i < numPoints; ++i) shpReader.ReadDouble();
             shpReader.ReadDouble();
             shpReader.ReadDouble();
-            for (int i = 0; i < dummy2; ++i) shpReader.ReadDouble();
+            for (int i = 0; i < numPoints; ++i) shpReader.ReadDouble();
             return record;
         }
 
