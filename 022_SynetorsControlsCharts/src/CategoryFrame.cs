@@ -128,14 +128,14 @@ namespace Synetors.Controls.Charts
 				this.Buckets.RemoveRange(bucketCount, this.Buckets.Count - bucketCount);
 			}
 			
-			Rect rect = minFrame.CustomClip;
-			Rect rect2 = maxFrame.CustomClip;
+			Rect minClip = minFrame.CustomClip;
+			Rect maxClip = maxFrame.CustomClip;
 
-			double x = rect.Left + (rect2.Left - rect.Left) * p;
-			double y = rect.Top + (rect2.Top - rect.Top) * p;
+			double x = minClip.Left + (maxClip.Left - minClip.Left) * p;
+			double y = minClip.Top + (maxClip.Top - minClip.Top) * p;
 			// Width and height are clamped at zero because Rect rejects negative sizes.
-			double width = Math.Max(0.0, rect.Width + (rect2.Width - rect.Width) * p);
-			double height = Math.Max(0.0, rect.Height + (rect2.Height - rect.Height) * p);
+			double width = Math.Max(0.0, minClip.Width + (maxClip.Width - minClip.Width) * p);
+			double height = Math.Max(0.0, minClip.Height + (maxClip.Height - minClip.Height) * p);
 
 			this.CustomClip = new Rect(x, y, width, height);
 
