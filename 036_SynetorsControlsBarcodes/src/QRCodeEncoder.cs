@@ -1696,12 +1696,12 @@ namespace Synetors.Controls.Barcodes
                 isModeEncoded = true;
             }
 
-            byte[] bytes2 = this.QrEncoding.GetBytes(data[start].ToString());
+            byte[] charBytes = this.QrEncoding.GetBytes(data[start].ToString());
             // -2 marks a character that produced no bytes, and it matches none of the sets.
-            int intValue1 = (bytes2.Length > 0) ? (int)bytes2[0] : -2;
+            int charByteValue = (charBytes.Length > 0) ? (int)charBytes[0] : -2;
 
             // try to do conversion to Byte mode - find first non-alphanumeric
-            if (!isModeEncoded && QRCodeEncoder.IsInByteExclSubset(intValue1))
+            if (!isModeEncoded && QRCodeEncoder.IsInByteExclSubset(charByteValue))
             {
                 sequence.EncodingType.Add(EncodingMode.Byte);
                 sequence.BytesNumber.Add(1);
@@ -1709,7 +1709,7 @@ namespace Synetors.Controls.Barcodes
             }
 
             // try to do conversion to alphanumeric mode - find first non-numeric
-            if (!isModeEncoded && QRCodeEncoder.IsInAlphanumericExclSubset(intValue1))
+            if (!isModeEncoded && QRCodeEncoder.IsInAlphanumericExclSubset(charByteValue))
             {
                 sequence.EncodingType.Add(EncodingMode.Alphanumeric);
                 sequence.BytesNumber.Add(1);
