@@ -110,8 +110,8 @@ namespace Synetors.Controls.Maps
             if (dbfReader != null)
             {
                 //only parse DBF header if it is found
-                int version2 = dbfReader.ReadByte(); //03 version number
-                if (version2 != 3)
+                int dbfVersion = dbfReader.ReadByte(); //03 version number
+                if (dbfVersion != 3)
                 {
                     throw new Exception(SR.GetString("Exception_CorruptDbfFileWrongVersion"));
                 }
