@@ -140,8 +140,8 @@ namespace Synetors.Controls.Gauges
         /// </summary>
         private static PropertyChangedCallback LabelChanged = delegate(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
-            LinearGraphTooltipDataContext obj = o as LinearGraphTooltipDataContext;
-            obj.RaisePropertyChanged("Label", e.OldValue, e.NewValue);
+            LinearGraphTooltipDataContext dataContext = o as LinearGraphTooltipDataContext;
+            dataContext.RaisePropertyChanged("Label", e.OldValue, e.NewValue);
         };
         #endregion
 
@@ -149,8 +149,8 @@ namespace Synetors.Controls.Gauges
 
         private static PropertyChangedCallback ItemChanged = delegate(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
-            LinearGraphTooltipDataContext obj = o as LinearGraphTooltipDataContext;
-            obj.RaisePropertyChanged("Item", e.OldValue, e.NewValue);
+            LinearGraphTooltipDataContext dataContext = o as LinearGraphTooltipDataContext;
+            dataContext.RaisePropertyChanged("Item", e.OldValue, e.NewValue);
         };
         #endregion
 
@@ -159,8 +159,8 @@ namespace Synetors.Controls.Gauges
 
         private static PropertyChangedCallback ItemNameChanged = delegate(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
-            LinearGraphTooltipDataContext obj = o as LinearGraphTooltipDataContext;
-            obj.RaisePropertyChanged("ItemName", e.OldValue, e.NewValue);
+            LinearGraphTooltipDataContext dataContext = o as LinearGraphTooltipDataContext;
+            dataContext.RaisePropertyChanged("ItemName", e.OldValue, e.NewValue);
         };
         #endregion
 
@@ -172,8 +172,8 @@ namespace Synetors.Controls.Gauges
         /// </summary>
         private static PropertyChangedCallback ItemBrushChanged = delegate(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
-            LinearGraphTooltipDataContext obj = o as LinearGraphTooltipDataContext;
-            obj.RaisePropertyChanged("Brush", e.OldValue, e.NewValue);
+            LinearGraphTooltipDataContext dataContext = o as LinearGraphTooltipDataContext;
+            dataContext.RaisePropertyChanged("Brush", e.OldValue, e.NewValue);
         };
         #endregion
 
@@ -181,8 +181,8 @@ namespace Synetors.Controls.Gauges
 
         private static PropertyChangedCallback ThicknessChanged = delegate(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
-            LinearGraphTooltipDataContext obj = o as LinearGraphTooltipDataContext;
-            obj.RaisePropertyChanged("Thickness", e.OldValue, e.NewValue);
+            LinearGraphTooltipDataContext dataContext = o as LinearGraphTooltipDataContext;
+            dataContext.RaisePropertyChanged("Thickness", e.OldValue, e.NewValue);
         };
         #endregion
 
@@ -190,8 +190,8 @@ namespace Synetors.Controls.Gauges
 
         private static PropertyChangedCallback OutlineChanged = delegate(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            LinearGraphTooltipDataContext obj = sender as LinearGraphTooltipDataContext;
-            obj.RaisePropertyChanged("Outline", e.OldValue, e.NewValue);
+            LinearGraphTooltipDataContext dataContext = sender as LinearGraphTooltipDataContext;
+            dataContext.RaisePropertyChanged("Outline", e.OldValue, e.NewValue);
         };
         #endregion
 
