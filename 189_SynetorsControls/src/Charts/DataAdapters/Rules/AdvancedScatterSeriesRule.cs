@@ -382,8 +382,8 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
 
                             // The "[ss]" segment is the index of this shape within the record's
                             // shape collection.
-                            var provider2 = context.GetSubProvider(point, "[" + ss + "]");
-                            var cCount = provider2.ActualCount;
+                            var shapeProvider = context.GetSubProvider(point, "[" + ss + "]");
+                            var cCount = shapeProvider.ActualCount;
                             if (cCount == 0)
                             {
                                 context.PopSubProvider();
@@ -403,7 +403,7 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                             if (shapeData.ShapeType == ShapeType.None)
                             {
                                 // A shape holding a single point is classed as a point.
-                                if (provider2.ActualCount == 1)
+                                if (shapeProvider.ActualCount == 1)
                                 {
                                     shapeData.ShapeType = ShapeType.Point;
                                 }
@@ -413,9 +413,9 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                                     // as a closed ring, and so as a polygon. The comparison uses
                                     // the items' own Equals, so it depends on how the point type
                                     // defines equality.
-                                    object p1 = provider2.GetItemAtIndex(0);
-                                    object p2 = provider2.GetItemAtIndex(cCount - 1);
-                                    if (p1.Equals(p2))
+                                    object firstPoint = shapeProvider.GetItemAtIndex(0);
+                                    object lastPoint = shapeProvider.GetItemAtIndex(cCount - 1);
+                                    if (firstPoint.Equals(lastPoint))
                                     {
                                         shapeData.ShapeType = ShapeType.Polygon;
                                     }
