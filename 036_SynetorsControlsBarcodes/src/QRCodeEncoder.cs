@@ -890,9 +890,7 @@ namespace Synetors.Controls.Barcodes
             // through GfArithmetics.CalculateSumOfBits.
             string mp = BaseConvert(2, 21522.ToString(), 10).PadLeft(15, '0');
             // exor by mask pattern
-            byte[] bitsArray = GfArithmetics.CalculateSumOfBits(GetBitsArray(formatInfo.ToString()), GetBitsArray(mp));
-
-            return bitsArray;
+            return GfArithmetics.CalculateSumOfBits(GetBitsArray(formatInfo.ToString()), GetBitsArray(mp));
         }
 
         /// <summary>
