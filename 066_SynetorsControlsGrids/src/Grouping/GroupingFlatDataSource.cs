@@ -503,8 +503,7 @@ namespace Synetors.Controls.Grids.Grouping
                 IList<IAreaItemViewModel> rowsGroups = GetRowsGroups();
                 IList<IAreaItemViewModel> rows = GetContextAreaItems(ExecutionContext.RowsContext);
                 IList<IAreaItemViewModel> areaItems = rowsGroups.Concat(rows).ToList();
-                IFilterMember filterMember = base.FindFilterMember(tupleMember, areaItems);
-                return filterMember;
+                return base.FindFilterMember(tupleMember, areaItems);
             }
 
             return base.FindFilterMember(executionContext, tupleMember);
@@ -880,9 +879,7 @@ namespace Synetors.Controls.Grids.Grouping
             }
 
             ResultAxis columnAxis = new ResultAxis(newColumnTuples);
-            IResult result = new Result(sourceResult.RowAxis, columnAxis, cells);
-
-            return result;
+            return new Result(sourceResult.RowAxis, columnAxis, cells);
         }
 
         /// <summary>
