@@ -113,9 +113,7 @@ namespace Synetors.Controls.Gauges
                 relative = 1 - relative;
             }
 
-            double result = this._minimumValue + (this._maximumValue - this._minimumValue) * relative;
-
-            return result;
+            return this._minimumValue + (this._maximumValue - this._minimumValue) * relative;
         }
         #endregion // Unscale
     } // LinearGraphScaler
