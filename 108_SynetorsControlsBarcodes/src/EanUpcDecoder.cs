@@ -316,8 +316,8 @@ namespace Synetors.Controls.Barcodes
                 var tmpKeys = new Dictionary<string, string>(temp);
                 foreach (string str in tmpKeys.Keys)
                 {
-                    StringBuilder tmpStr = new StringBuilder(tmpKeys[str]);
-                    StringBuilder tmpStr1 = new StringBuilder(str);
+                    StringBuilder codeSetVariant = new StringBuilder(tmpKeys[str]);
+                    StringBuilder dataVariant = new StringBuilder(str);
 
                     List<string> testDigitsForPos = VariableDigitsInfo[pos];
 
@@ -325,8 +325,8 @@ namespace Synetors.Controls.Barcodes
                     {
                         // Only position pos is replaced, so each variant keeps the digit it
                         // already had at earlier positions.
-                        tempVal = tmpStr1.Replace(tmpStr1[pos], strDigit[0], pos, 1).ToString();
-                        tempCodeSets = tmpStr.Replace(tmpStr[pos], strDigit[1], pos, 1).ToString();
+                        tempVal = dataVariant.Replace(dataVariant[pos], strDigit[0], pos, 1).ToString();
+                        tempCodeSets = codeSetVariant.Replace(codeSetVariant[pos], strDigit[1], pos, 1).ToString();
                         
                         potentialResult = CheckData(tempVal, tempCodeSets);
 
