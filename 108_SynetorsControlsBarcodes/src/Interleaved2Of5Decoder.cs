@@ -18,7 +18,7 @@ namespace Synetors.Controls.Barcodes
         /// 16 / 1.75, about 9.14, is the divisor that turns a pair's pixel length into the
         /// narrow/wide cutoff.
         /// </summary>
-        private const double I2Of5ThresholdMeasure = 16 / (double)1.75;
+        private const double I2Of5ThresholdMeasure = 16 / 1.75;
 
         /// <summary>
         /// About 42% out of 256 <c>int</c>
