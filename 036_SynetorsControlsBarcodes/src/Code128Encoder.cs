@@ -339,8 +339,8 @@ namespace Synetors.Controls.Barcodes
                 else
                 {
                     digitsNum -= 2;
-                    int digit1 = (int)((code[textIndex++]) - '0');
-                    int digit2 = (int)((code[textIndex++]) - '0');
+                    int digit1 = code[textIndex++] - '0';
+                    int digit2 = code[textIndex++] - '0';
                     result.Append((char)(digit1 * 10 + digit2));
                 }
             }
