@@ -1935,7 +1935,7 @@ namespace Synetors.Controls.Barcodes
                 charsNumberToCheck = GetCharsNumberByVersion(new int[] { 6, 7, 8 }, (int)version);
                 bytesMode = this.CheckBytesTypeByVersion(charsNumberToCheck, "EA", data.Substring(1, data.Length - 1), 0);
 
-                if (bytesMode != AllInclusive && bytesMode != InvalidValue && QRCodeEncoder.IsInByteExclSubset((int)bytesMode))
+                if (bytesMode != AllInclusive && bytesMode != InvalidValue && QRCodeEncoder.IsInByteExclSubset(bytesMode))
                 {
                     return EncodingMode.Byte;
                 }
@@ -1945,7 +1945,7 @@ namespace Synetors.Controls.Barcodes
                 {
                     // following data length is smaller than selected determinant
                     bytesMode = this.CheckBytesTypeByVersion(data.Length - 1, "EA", data.Substring(1, data.Length - 1), 0);
-                    if (QRCodeEncoder.IsInByteExclSubset((int)bytesMode))
+                    if (QRCodeEncoder.IsInByteExclSubset(bytesMode))
                     {
                         return EncodingMode.Byte;
                     }
@@ -1962,7 +1962,7 @@ namespace Synetors.Controls.Barcodes
                 // determine following alphanumeric group
                 bytesMode = this.CheckBytesTypeByVersion(charsNumberToCheck, "N", data.Substring(1, data.Length - 1), 0);
 
-                if (bytesMode != InvalidValue && bytesMode != AllInclusive && QRCodeEncoder.IsInByteExclSubset((int)bytesMode))
+                if (bytesMode != InvalidValue && bytesMode != AllInclusive && QRCodeEncoder.IsInByteExclSubset(bytesMode))
                 {
                     // byte mode is the only possibility 
                     return EncodingMode.Byte;
@@ -1974,7 +1974,7 @@ namespace Synetors.Controls.Barcodes
                     bytesMode = this.CheckBytesTypeByVersion(data.Length - 1, "N", data.Substring(1, data.Length - 1), 0);
 
                     // if all are alphanum, then alphanum mode
-                    if (QRCodeEncoder.IsInByteExclSubset((int)bytesMode))
+                    if (QRCodeEncoder.IsInByteExclSubset(bytesMode))
                     {
                         // byte mode
                         return EncodingMode.Byte;
@@ -1986,7 +1986,7 @@ namespace Synetors.Controls.Barcodes
                 bytesMode = this.CheckBytesTypeByVersion(charsNumberToCheck, "N", data.Substring(1, data.Length - 1), 0);
 
                 // if value different from numeric mode after numeric sequence was found
-                if (bytesMode != InvalidValue && bytesMode != AllInclusive && QRCodeEncoder.IsInAlphanumericExclSubset((int)bytesMode))
+                if (bytesMode != InvalidValue && bytesMode != AllInclusive && QRCodeEncoder.IsInAlphanumericExclSubset(bytesMode))
                 {
                     // alphanumeric mode 
                     return EncodingMode.Alphanumeric;
@@ -1998,7 +1998,7 @@ namespace Synetors.Controls.Barcodes
                     // check if there is alphanum until the end
                     bytesMode = this.CheckBytesTypeByVersion(data.Length - 1, "N", data.Substring(1, data.Length - 1), 0);
                     // if everything after is alphanum
-                    if (QRCodeEncoder.IsInAlphanumericExclSubset((int)bytesMode))
+                    if (QRCodeEncoder.IsInAlphanumericExclSubset(bytesMode))
                     {
                         // alphanumeric
                         return EncodingMode.Alphanumeric;
@@ -2188,7 +2188,7 @@ namespace Synetors.Controls.Barcodes
 
             foreach (byte byteValue in dataBytes)
             {
-                encodedData.Append(BaseConvert(2, ((int)(byteValue & 0xFF)).ToString(), 10).PadLeft(8, '0'));
+                encodedData.Append(BaseConvert(2, (byteValue & 0xFF).ToString(), 10).PadLeft(8, '0'));
             }
 
             return encodedData.ToString();
