@@ -19,7 +19,7 @@ namespace Synetors.Controls.Editors
 			"CanAddEntryToList",
 			typeof(bool),
 			typeof(PropertyGridPropertyItem),
-			Synetors.KnownBoxes.FalseBox, (System.Windows.PropertyChangedCallback)null
+			Synetors.KnownBoxes.FalseBox, null
 			);
 		public static readonly System.Windows.DependencyProperty CanAddEntryToListProperty = CanAddEntryToListPropertyKey.DependencyProperty;
 
@@ -31,7 +31,7 @@ namespace Synetors.Controls.Editors
 			"CanCreateExpandableObjectInstance",
 			typeof(bool),
 			typeof(PropertyGridPropertyItem),
-			Synetors.KnownBoxes.FalseBox, (System.Windows.PropertyChangedCallback)null
+			Synetors.KnownBoxes.FalseBox, null
 			);
 		public static readonly System.Windows.DependencyProperty CanCreateExpandableObjectInstanceProperty = CanCreateExpandableObjectInstancePropertyKey.DependencyProperty;
 
@@ -43,7 +43,7 @@ namespace Synetors.Controls.Editors
 			"CanRemoveEntriesFromList",
 			typeof(bool),
 			typeof(PropertyGridPropertyItem),
-			Synetors.KnownBoxes.FalseBox, (System.Windows.PropertyChangedCallback)null
+			Synetors.KnownBoxes.FalseBox, null
 			);
 		public static readonly System.Windows.DependencyProperty CanRemoveEntriesFromListProperty = CanRemoveEntriesFromListPropertyKey.DependencyProperty;
 
@@ -55,7 +55,7 @@ namespace Synetors.Controls.Editors
             "CanResetValue",
             typeof(bool),
             typeof(PropertyGridPropertyItem),
-            Synetors.KnownBoxes.FalseBox, (System.Windows.PropertyChangedCallback)null
+            Synetors.KnownBoxes.FalseBox, null
             );
 		public static readonly System.Windows.DependencyProperty CanResetValueProperty = CanResetValuePropertyKey.DependencyProperty;
 
@@ -125,7 +125,7 @@ namespace Synetors.Controls.Editors
 			"ExpandableObjectValueDescription",
 			typeof(string),
 			typeof(PropertyGridPropertyItem),
-			null, (System.Windows.PropertyChangedCallback)null
+			null, null
 			);
 		public static readonly System.Windows.DependencyProperty ExpandableObjectValueDescriptionProperty = ExpandableObjectValueDescriptionPropertyKey.DependencyProperty;
 
@@ -137,7 +137,7 @@ namespace Synetors.Controls.Editors
 			"IsExpandableWithCustomEditor",
 			typeof(bool),
 			typeof(PropertyGridPropertyItem),
-			Synetors.KnownBoxes.FalseBox, (System.Windows.PropertyChangedCallback)null
+			Synetors.KnownBoxes.FalseBox, null
 			);
 		public static readonly System.Windows.DependencyProperty IsExpandableWithCustomEditorProperty = IsExpandableWithCustomEditorPropertyKey.DependencyProperty;
 
@@ -150,7 +150,7 @@ namespace Synetors.Controls.Editors
 			"IsRemoveableFromList",
 			typeof(bool),
 			typeof(PropertyGridPropertyItem),
-			Synetors.KnownBoxes.FalseBox, (System.Windows.PropertyChangedCallback)null
+			Synetors.KnownBoxes.FalseBox, null
 			);
 
 		/// <exclude/>
@@ -164,7 +164,7 @@ namespace Synetors.Controls.Editors
 			"IsValueResetSupported",
 			typeof(bool),
 			typeof(PropertyGridPropertyItem),
-			Synetors.KnownBoxes.FalseBox, (System.Windows.PropertyChangedCallback)null
+			Synetors.KnownBoxes.FalseBox, null
 			);
 		public static readonly System.Windows.DependencyProperty IsValueResetSupportedProperty = IsValueResetSupportedPropertyKey.DependencyProperty;
 
@@ -176,7 +176,7 @@ namespace Synetors.Controls.Editors
 			"ListValueDescription",
 			typeof(string),
 			typeof(PropertyGridPropertyItem),
-			null, (System.Windows.PropertyChangedCallback)null
+			null, null
 			);
 		public static readonly System.Windows.DependencyProperty ListValueDescriptionProperty = ListValueDescriptionPropertyKey.DependencyProperty;
 
@@ -188,7 +188,7 @@ namespace Synetors.Controls.Editors
 			"PropertyName",
 			typeof(string),
 			typeof(PropertyGridPropertyItem),
-			string.Empty, (System.Windows.PropertyChangedCallback)null
+			string.Empty, null
 			);
 		public static readonly System.Windows.DependencyProperty PropertyNameProperty = PropertyNamePropertyKey.DependencyProperty;
 
