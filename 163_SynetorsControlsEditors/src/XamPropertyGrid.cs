@@ -46,7 +46,7 @@ namespace Synetors.Controls.Editors
                     DependencyPropertyUtilities.CreateMetadata(KnownBoxes.VisibilityVisibleBox, new PropertyChangedCallback(OnDescriptionAreaVisibilityPropertyChanged)));
 
             XamPropertyGrid.EditorDefinitionsProperty = DependencyPropertyUtilities.Register("EditorDefinitions", typeof(PropertyGridEditorDefinitionCollection), typeof(XamPropertyGrid),
-                DependencyPropertyUtilities.CreateMetadata((PropertyGridEditorDefinitionCollection)null));
+                DependencyPropertyUtilities.CreateMetadata(null));
 
             XamPropertyGrid.FilterAreaVisibilityProperty = DependencyPropertyUtilities.Register("FilterAreaVisibility", typeof(System.Windows.Visibility), typeof(XamPropertyGrid),
                 DependencyPropertyUtilities.CreateMetadata(KnownBoxes.VisibilityVisibleBox, new PropertyChangedCallback(OnFilterAreaVisibilityPropertyChanged)));
@@ -58,36 +58,36 @@ namespace Synetors.Controls.Editors
                 DependencyPropertyUtilities.CreateMetadata(KnownBoxes.TrueBox, new PropertyChangedCallback(OnIsCategorizedPropertyChanged)));
             
             XamPropertyGrid.ItemFiltersProperty = DependencyPropertyUtilities.Register("ItemFilters", typeof(Synetors.Windows.Controls.ICondition), typeof(XamPropertyGrid),
-                DependencyPropertyUtilities.CreateMetadata((Synetors.Windows.Controls.ICondition)null, new PropertyChangedCallback(OnItemFiltersPropertyChanged)));
+                DependencyPropertyUtilities.CreateMetadata(null, new PropertyChangedCallback(OnItemFiltersPropertyChanged)));
 
 			XamPropertyGrid.ItemsProperty = DependencyPropertyUtilities.Register("Items", typeof(PropertyGridItemCollection), typeof(XamPropertyGrid),
-				DependencyPropertyUtilities.CreateMetadata((PropertyGridItemCollection)null));
+				DependencyPropertyUtilities.CreateMetadata(null));
 
 			XamPropertyGrid.NameColumnWidthProperty = DependencyPropertyUtilities.Register("NameColumnWidth", typeof(double), typeof(XamPropertyGrid),
                 DependencyPropertyUtilities.CreateMetadata(NAME_COLUMN_DEFAULT_WIDTH, new PropertyChangedCallback(OnNameColumnWidthPropertyChanged)));
 
             XamPropertyGrid.OptionsMenuProperty = DependencyPropertyUtilities.Register("OptionsMenu",
                     typeof(ContextMenu), typeof(XamPropertyGrid),
-                    DependencyPropertyUtilities.CreateMetadata((ContextMenu)null, new PropertyChangedCallback(OnOptionsMenuPropertyChanged)));
+                    DependencyPropertyUtilities.CreateMetadata(null, new PropertyChangedCallback(OnOptionsMenuPropertyChanged)));
 
             XamPropertyGrid.OptionsMenuVisibilityProperty = DependencyPropertyUtilities.Register("OptionsMenuVisibility",
                     typeof(System.Windows.Visibility), typeof(XamPropertyGrid),
                     DependencyPropertyUtilities.CreateMetadata(KnownBoxes.VisibilityVisibleBox, new PropertyChangedCallback(OnOptionsMenuVisibilityPropertyChanged)));
 
             XamPropertyGrid.PropertyGeneratorProperty = DependencyPropertyUtilities.Register("PropertyGenerator", typeof(PropertyGeneratorBase), typeof(XamPropertyGrid),
-                DependencyPropertyUtilities.CreateMetadata((PropertyGeneratorBase)null, new PropertyChangedCallback(OnPropertyGeneratorPropertyChanged)));
+                DependencyPropertyUtilities.CreateMetadata(null, new PropertyChangedCallback(OnPropertyGeneratorPropertyChanged)));
 
             XamPropertyGrid.ScrollBarVisibilityProperty = DependencyPropertyUtilities.Register("ScrollBarVisibility", typeof(ScrollBarVisibility), typeof(XamPropertyGrid),
                 DependencyPropertyUtilities.CreateMetadata(ScrollBarVisibility.Auto, new PropertyChangedCallback(OnScrollBarVisibilityPropertyChanged)));
 
             XamPropertyGrid.SelectedItemProperty = DependencyPropertyUtilities.Register("SelectedItem", typeof(PropertyGridItem), typeof(XamPropertyGrid),
-                DependencyPropertyUtilities.CreateMetadata((PropertyGridItem)null, new PropertyChangedCallback(OnSelectedItemPropertyChanged)));
+                DependencyPropertyUtilities.CreateMetadata(null, new PropertyChangedCallback(OnSelectedItemPropertyChanged)));
 
             XamPropertyGrid.SelectedObjectProperty = DependencyPropertyUtilities.Register("SelectedObject", typeof(object), typeof(XamPropertyGrid),
                 DependencyPropertyUtilities.CreateMetadata(null, new PropertyChangedCallback(OnSelectedObjectPropertyChanged)));
 
             XamPropertyGrid.SelectedObjectsProperty = DependencyPropertyUtilities.Register("SelectedObjects", typeof(IEnumerable), typeof(XamPropertyGrid),
-                DependencyPropertyUtilities.CreateMetadata((IEnumerable)null, new PropertyChangedCallback(OnSelectedObjectsPropertyChanged)));
+                DependencyPropertyUtilities.CreateMetadata(null, new PropertyChangedCallback(OnSelectedObjectsPropertyChanged)));
 
             FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(XamPropertyGrid),
                     new FrameworkPropertyMetadata(typeof(XamPropertyGrid)));
