@@ -45,7 +45,7 @@ namespace Synetors.Controls.Editors.Primitives
 
 				foreach (var field in fields)
 				{
-					var results = field.GetCustomAttributes(typeof(BrowsableAttribute), false) as object[];
+					var results = field.GetCustomAttributes(typeof(BrowsableAttribute), false);
 					// A field marked [Browsable(false)] is hidden; fields without the attribute
 					// are listed.
 					if (results.Length == 1)
