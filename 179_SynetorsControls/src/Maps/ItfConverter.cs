@@ -60,7 +60,7 @@ namespace Synetors.Controls.Maps
             }
             set
             {
-                if ((object)value != this.TriangulationSource)
+                if (value != this.TriangulationSource)
                 {
                     object originalValue = this._TriangulationSource;
                     this._TriangulationSource = value;
