@@ -367,12 +367,12 @@ namespace Synetors.Controls.Barcodes
                     //if not clean the dictionary and add the digit with lowest variance. 
                     if (VariableDigitsInfo.Keys.Contains(position))
                     {
-                        string tmpExist = VariableDigitsInfo[position][0];
-                        byte[] tmpBytesArr = tmpExist[1] == 'A' ? EanUpcAlgorithm.UpcChars[tmpExist[0]] : ReverseByteArray(EanUpcAlgorithm.UpcChars[tmpExist[0]]);
-                        int tmpEistVariance = GetPatternVariance(charPixels, tmpBytesArr, EanUpcModuleMaxIndividualVariance);
+                        string storedCandidate = VariableDigitsInfo[position][0];
+                        byte[] storedPattern = storedCandidate[1] == 'A' ? EanUpcAlgorithm.UpcChars[storedCandidate[0]] : ReverseByteArray(EanUpcAlgorithm.UpcChars[storedCandidate[0]]);
+                        int storedVariance = GetPatternVariance(charPixels, storedPattern, EanUpcModuleMaxIndividualVariance);
                         // If the stored candidate scores worse than the new best, all stored
                         // ambiguity is dropped, including entries for other positions.
-                        if (tmpEistVariance > minAvgVariance)
+                        if (storedVariance > minAvgVariance)
                             VariableDigitsInfo.Clear();
                     }
 
