@@ -94,12 +94,12 @@ namespace Synetors.Controls.Barcodes
 
 			foreach (int key in DecodeTable.Keys)
 			{
-				string ran = BarcodeAlgorithm.BaseConvert(2, key.ToString(), 10).PadLeft(15, '0');
-				int dif = BitParser.GetBitsDifference(formatInfoBits.PadLeft(15, '0'), ran);
-				if (dif < bitsDifference)
+				string keyBits = BarcodeAlgorithm.BaseConvert(2, key.ToString(), 10).PadLeft(15, '0');
+				int difference = BitParser.GetBitsDifference(formatInfoBits.PadLeft(15, '0'), keyBits);
+				if (difference < bitsDifference)
 				{
 					decoding = DecodeTable[key];
-					bitsDifference = dif;
+					bitsDifference = difference;
 				}
 			}
 
