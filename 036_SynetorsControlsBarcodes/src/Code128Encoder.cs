@@ -133,7 +133,7 @@ namespace Synetors.Controls.Barcodes
                 }
 
                 int length = 0;
-                int aii = 0;
+                int aiLength = 0;
 
                 // AIs are tried as 2, 3 and then 4 digit prefixes. The first one in the table with
                 // a nonzero length wins.
@@ -150,7 +150,7 @@ namespace Synetors.Controls.Barcodes
                         length = Gs1Helper.AIs[ai];
                         if (length != 0)
                         {
-                            aii = i;
+                            aiLength = i;
                             break;
                         }
                     }
@@ -158,18 +158,18 @@ namespace Synetors.Controls.Barcodes
 
                 // When no AI is recognised, the rest of the text is appended as-is after FNC1 and
                 // control chars are stripped.
-                if (length == 0 || aii == 0)
+                if (length == 0 || aiLength == 0)
                     break;
 
-                sb.Append('(').Append(code.Substring(0, aii)).Append(')');
-                code = code.Substring(aii);
+                sb.Append('(').Append(code.Substring(0, aiLength)).Append(')');
+                code = code.Substring(aiLength);
 
                 // A positive table length is the total of AI plus data. Subtracting the AI length
                 // leaves the data length. A negative length means the data is variable and ends at
                 // the next FNC1.
                 if (length > 0)
                 {
-                    length -= aii;
+                    length -= aiLength;
                     if (code.Length <= length)
                         break;
 
