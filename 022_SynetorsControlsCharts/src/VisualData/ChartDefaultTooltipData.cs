@@ -29,11 +29,11 @@ namespace Synetors.Controls.Charts.VisualData
 			var seriesDataString = "[";
 			if (this.SeriesData != null)
 			{
-				bool sfirst = true;
+				bool isFirst = true;
 				foreach (var series in this.SeriesData)
 				{
-					if (sfirst)
-						sfirst = false;
+					if (isFirst)
+						isFirst = false;
 					else
 						seriesDataString += ", ";
 					seriesDataString += series.Serialize();
