@@ -143,37 +143,37 @@ namespace BRASATEC.Analysis.BoxPlots
     {
       // The ordering is lazy, so every Count, First or ElementAt re-sorts and re-enumerates the
       // source.
-      var y = new QuartileResults { orderedValues = values.OrderBy(x => x) };
-      y.count = y.orderedValues.Count();
+      var sorted = new QuartileResults { orderedValues = values.OrderBy(x => x) };
+      sorted.count = sorted.orderedValues.Count();
 
       // An empty sequence never reaches here from the constructor. With one value, all three
       // quartiles equal that value.
-      if (y.count <= 1)
+      if (sorted.count <= 1)
       {
-        var min = y.orderedValues.FirstOrDefault();
+        var min = sorted.orderedValues.FirstOrDefault();
 
         return (min, min, min);
       }
-      else if (y.count == 2)
+      else if (sorted.count == 2)
       {
-        var min = y.orderedValues.First();
-        var dif = y.orderedValues.Last() - min;
+        var min = sorted.orderedValues.First();
+        var dif = sorted.orderedValues.Last() - min;
 
         // With two values, the quartiles sit a quarter and three quarters of the way along the
         // range. For 2 and 10 this gives 4, 6 and 8.
-        return (min + (dif * 0.25), y.orderedValues.Average(), min + (dif * 0.75));
+        return (min + (dif * 0.25), sorted.orderedValues.Average(), min + (dif * 0.75));
       }
-      else if (y.count == 3)
+      else if (sorted.count == 3)
       {
-        var median = StatisticalFunctions.Median(y.orderedValues);
+        var median = StatisticalFunctions.Median(sorted.orderedValues);
 
         // With three values, each quartile is the midpoint of the median and an end value. For 1,
         // 5 and 9 this gives 3, 5 and 7.
-        return ((y.orderedValues.First() + median) * 0.50, median, (y.orderedValues.Last() + median) * 0.50);
+        return ((sorted.orderedValues.First() + median) * 0.50, median, (sorted.orderedValues.Last() + median) * 0.50);
       }
       else
       {
-        return (GetQuartile(0.25, y), GetQuartile(0.50, y), GetQuartile(0.75, y));
+        return (GetQuartile(0.25, sorted), GetQuartile(0.50, sorted), GetQuartile(0.75, sorted));
       }
     }
 
@@ -181,12 +181,12 @@ namespace BRASATEC.Analysis.BoxPlots
     /// Gets the specified quartile.
     /// </summary>
     /// <param name="quartile">The quartile to fetch.</param>
-    /// <param name="y">Object holding the ordered values and their count.</param>
-    private static double GetQuartile(double quartile, QuartileResults y)
+    /// <param name="sorted">Object holding the ordered values and their count.</param>
+    private static double GetQuartile(double quartile, QuartileResults sorted)
     {
       // Position uses the (n + 1) method, 1-based. For n = 4, the first quartile is at 0.25 * 5 =
       // 1.25, giving floor 1 and a fraction of 0.25.
-      double index = quartile * (y.count + 1);
+      double index = quartile * (sorted.count + 1);
       double decimalPart = index % 1;
 
       // Converts the 1-based position to a 0-based index. For n >= 4 and quartiles of 0.25 to 0.75
@@ -195,16 +195,16 @@ namespace BRASATEC.Analysis.BoxPlots
 
       if (decimalPart == 0)
       {
-        return y.orderedValues.ElementAt((int)index);
+        return sorted.orderedValues.ElementAt((int)index);
       }
       else
       {
-        var lower = y.orderedValues.ElementAt((int)index);
+        var lower = sorted.orderedValues.ElementAt((int)index);
         // Linear interpolation between neighbours. With values 1, 2, 3, 4, Q1 = 1 + (2 - 1) * 0.25
         // = 1.25.
-        double result = ((y.orderedValues.ElementAt((int)index + 1) - lower) * decimalPart);
+        double offset = ((sorted.orderedValues.ElementAt((int)index + 1) - lower) * decimalPart);
 
-        return lower + result;
+        return lower + offset;
       }
     }
 
