@@ -52,8 +52,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
         }
 
         /// <summary>
-        /// Rule level meaning the attribute must be N/A; the checks below compare against the
-        /// literal 0 and -1 rather than these constants.
+        /// Rule level meaning the attribute must be N/A.
         /// </summary>
         private const int NA = 0;
         /// <summary>
@@ -489,15 +488,15 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 var val = codedRow[a.Attribute - 1];
                 // Level 0 requires N/A, -1 requires any value except N/A, and
                 // anything else must equal the coded level index.
-                if (a.Level == 0 && val != double.Epsilon)
+                if (a.Level == NA && val != double.Epsilon)
                 {
                     return false;
                 }
-                else if (a.Level == -1 && val == double.Epsilon)
+                else if (a.Level == AllLevels && val == double.Epsilon)
                 {
                     return false;
                 }
-                else if (a.Level != 0 && a.Level != -1 && a.Level != val)
+                else if (a.Level != NA && a.Level != AllLevels && a.Level != val)
                 {
                     return false;
                 }
