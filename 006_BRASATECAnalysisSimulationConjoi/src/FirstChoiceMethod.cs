@@ -35,7 +35,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
             _externaleffects = ExternalEffectsCalculatorFactory.Create(_settings.ExternalEffectsSettings, options.Length, _model, _noneoption, Type);
         }
 
-        public void AdjustShares(string id, double a, ref double[] shares, CancellationToken cancellationToken)
+        public void AdjustShares(string id, double weight, ref double[] shares, CancellationToken cancellationToken)
         {
             _externaleffects.ApplyIndividualAdjustment(id, ref shares, cancellationToken);
 
