@@ -540,19 +540,19 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                         // the count is reported.
                         if (elapsed.TotalSeconds > 10)
                         {
-                            // Despite its name this is respondents per second; the +1 keeps the
+                            // This is respondents per second; the +1 keeps the
                             // rate above zero on the first report. Example: 49 done after 20 s
                             // gives 50/20 = 2.5 per second, and with 200 respondents the remaining
                             // estimate is 151/2.5 = 60.4 s.
-                            double secPerResp = (double)(completed + 1) / (double)elapsed.TotalSeconds;
-                            double secTotal = (double)(respCount - completed) / (double)secPerResp;
+                            double respondentsPerSecond = (double)(completed + 1) / elapsed.TotalSeconds;
+                            double secondsRemaining = (double)(respCount - completed) / respondentsPerSecond;
                             progress.Report(new ProgressUpdate(
                                 ((double)completed / (double)respCount),
                                 string.Format(
                                     "Respondent {0}/{1}, {2} remaining",
                                     completed,
                                     respCount,
-                                    TimeSpan.FromSeconds(secTotal).ToFriendlyTimeString()
+                                    TimeSpan.FromSeconds(secondsRemaining).ToFriendlyTimeString()
                                 )
                             ));
                         }
