@@ -36,7 +36,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.ExcelSimulator
             {
                 // Float and decimal values are converted to double first, so a decimal can lose
                 // precision beyond double range or digits.
-                return Convert.ToDouble(value).ToString((IFormatProvider)_culture);
+                return Convert.ToDouble(value).ToString(_culture);
             }
             return value.ToString();
         }
@@ -96,8 +96,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.ExcelSimulator
             }
 
             // A null or empty sheet name yields a reference without a sheet prefix.
-            var final = !string.IsNullOrEmpty(sheetName) ? sheetName + "!" + result : result;
-            return final;
+            return !string.IsNullOrEmpty(sheetName) ? sheetName + "!" + result : result;
         }
 
         /// <summary>
