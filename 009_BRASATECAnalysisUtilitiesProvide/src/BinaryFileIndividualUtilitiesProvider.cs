@@ -38,24 +38,24 @@ namespace BRASATEC.Analysis.Utilities.Providers.Individual.Binary
                     {
                         // The id order fetched here fixes both the record order and the id order
                         // in the file, so the two loops below must walk the same array.
-                        var respIds = (await ((IUtilityProvider)utilityProvider).GetRespondentIdsAsync(CancellationToken.None).ConfigureAwait(false)).AsArray();
+                        var respIds = (await utilityProvider.GetRespondentIdsAsync(CancellationToken.None).ConfigureAwait(false)).AsArray();
 
                         // write record count and utility count at start of the file
                         writer.Write(respIds.Length);
                         // Every record has exactly this many utilities, and readers rely on that
                         // to compute fixed record lengths.
-                        writer.Write(((IUtilityProvider)utilityProvider).UtilityCount);
+                        writer.Write(utilityProvider.UtilityCount);
 
                         // firstly write all the respondent utilities
                         for (int i = 0; i < respIds.Length; i++)
                         {
-                            var recordData = await ((IUtilityProvider)utilityProvider).GetUtilitiesAsync(respIds[i]).ConfigureAwait(false);
+                            var recordData = await utilityProvider.GetUtilitiesAsync(respIds[i]).ConfigureAwait(false);
 
                             // Fit and utilities are narrowed to float to keep records at a fixed 4
                             // bytes per value, so any precision beyond float is lost.
                             writer.Write(Convert.ToSingle(recordData.Fit));
 
-                            for (int j = 0; j < ((IUtilityProvider)utilityProvider).UtilityCount; j++)
+                            for (int j = 0; j < utilityProvider.UtilityCount; j++)
                                 writer.Write(Convert.ToSingle(recordData.Utilities[j]));
                         }
 
