@@ -171,7 +171,7 @@ namespace BRASATEC.Desktop.Wpf.Data.Segmentation
         /// Also refreshes ErrorText as a side effect, so the message follows each CanExecute query;
         /// saving needs at least one checked variable.
         /// </summary>
-        bool CloseWindowSaveCanExecute(Window e)
+        bool CloseWindowSaveCanExecute(Window window)
         {
             var nConfirmed = this.SelectedVariables.Count(x => x.Checked);
             if (nConfirmed == 0)
