@@ -325,19 +325,19 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
     ///   SeriesBinderInfo_CollectionChanged method
     /// </summary>
     /// <param name="sender">Object.</param>
-    /// <param name="o">NotifyCollectionChangedEventArgs.</param>
-    private void SeriesBinderInfo_CollectionChanged(object sender, NotifyCollectionChangedEventArgs o)
+    /// <param name="e">NotifyCollectionChangedEventArgs.</param>
+    private void SeriesBinderInfo_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
     {
-      switch (o.Action)
+      switch (e.Action)
       {
         case NotifyCollectionChangedAction.Add:
           // Only the first item of a notification is handled; a multi-item Add or Remove leaves
           // the rest unbuilt or still on the chart.
-          AddSeries((CategoricalChartSeries)o.NewItems[0]);
+          AddSeries((CategoricalChartSeries)e.NewItems[0]);
           break;
 
         case NotifyCollectionChangedAction.Remove:
-          RemoveSeries((CategoricalChartSeries)o.OldItems[0]);
+          RemoveSeries((CategoricalChartSeries)e.OldItems[0]);
           break;
 
         case NotifyCollectionChangedAction.Replace:
