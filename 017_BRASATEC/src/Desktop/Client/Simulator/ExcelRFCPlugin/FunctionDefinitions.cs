@@ -185,8 +185,7 @@ namespace BRASATEC.Desktop.Client.Simulator.ExcelRFCPlugin
                     _rfc.AdjustShares(id, 1.0, ref utilities, System.Threading.CancellationToken.None);
                 }
 
-                object result = utilities.Unmask(include);
-                return result;
+                return utilities.Unmask(include);
             }
             catch (Exception ex)
             {
