@@ -69,9 +69,7 @@ namespace PropertyGrid.Generator
         {
             // Gives the base class's result back unchanged, so the item list it returns is used as
             // is.
-            List<PropertyGridPropertyItem> properties = base.GenerateProperties(forObject, generationOptions, forPropertyItem);
-
-            return properties;
+            return base.GenerateProperties(forObject, generationOptions, forPropertyItem);
         }
     }
 
