@@ -129,12 +129,12 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 // max 6 and draw 0.25 give 3.
                 double[] createRandomCentroid()
                 {
-                    double[] array = new double[VariableCount];
+                    double[] centroid = new double[VariableCount];
                     for (int i = 0; i < VariableCount; i++)
                     {
-                        array[i] = (_rand.NextDouble() * (maxs[i] - mins[i])) + mins[i];
+                        centroid[i] = (_rand.NextDouble() * (maxs[i] - mins[i])) + mins[i];
                     }
-                    return array;
+                    return centroid;
                 }
 
                 double[][] centroids = new double[GroupCount][];
