@@ -472,7 +472,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
             /// rotation it recurses toward the root. If headnode ends up with no parent, it becomes
             /// the new tree head for this objective.
             /// </summary>
-            void Rebalance(BoundedBinaryTree headnode, int obj)
+            void Rebalance(BoundedBinaryTree headnode, int objective)
             {
                 _flipbit = false;
 
@@ -596,11 +596,11 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                     // The search continues toward the root only when a rotation happened here. A
                     // node that was already balanced stops the upward pass.
                     if (_flipbit)
-                    Rebalance(headnode.Parent, obj);
+                    Rebalance(headnode.Parent, objective);
                 }
                 else
                 {
-                    _treehead[obj] = headnode;
+                    _treehead[objective] = headnode;
                 }
             }
 
@@ -772,9 +772,9 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
                 _mergesort.LexicographicalOrder = _lexicographicalorder;
 
-                for (var obj = 1; obj < _objectivecount; obj++)
+                for (var objective = 1; objective < _objectivecount; objective++)
                 {
-                    _mergesort.SortSpecific(obj);
+                    _mergesort.SortSpecific(objective);
                 }
             }
 
