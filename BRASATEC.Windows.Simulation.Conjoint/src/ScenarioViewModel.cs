@@ -37,7 +37,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
         #region Public Members
 
-#if false // other version: ScenarioViewModel.2.cs holds these members
+#if false // other version: ScenarioViewModel.SettingsDialogs.cs holds these members
         public ObservableCollection<SegmentsViewModel> SegmentOptions { get; set; }
         public ObservableCollection<CheckBoxOption> WeightOptions { get; set; }
 
