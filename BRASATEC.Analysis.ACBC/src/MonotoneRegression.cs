@@ -255,7 +255,7 @@ namespace BRASATEC.Analysis.ACBC
 							double countGood = 0.0;
 							double countBad = 0.0;
 							ComputeTheta(adRawUtthBest, ref countGood, ref countBad);
-							// This is (discordant - concordant) / (discordant + concordant) in
+							// This is (concordant - discordant) / (concordant + discordant) in
 							// terms of how the counters are filled. With 30 in dCountGood and 10
 							// in dCountBad, resA is (30-10)/40 = 0.5. It is NaN when there are no
 							// informative pairs, and NaN fails the > 0 test.
