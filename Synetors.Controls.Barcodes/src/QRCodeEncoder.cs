@@ -2026,7 +2026,7 @@ namespace Synetors.Controls.Barcodes
             }
             else
             {
-                Encoding qrEncoding = QrEncoding as Encoding;
+                Encoding qrEncoding = QrEncoding;
                 if (qrEncoding != null)
                 {
                     encoding = QrEncoding.WebName;
