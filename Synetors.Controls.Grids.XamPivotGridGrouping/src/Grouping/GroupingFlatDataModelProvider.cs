@@ -207,7 +207,7 @@ namespace Synetors.Controls.Grids.Grouping
 
 				foreach (IMember member in hierarchyLevelToBeCleared.Members)
 				{
-					ClearMemberChildren( (Olap.Data.Base.Member)(Member)member );
+					ClearMemberChildren( (Member)member );
 					((Member)member).IsLoaded = false;
 				}
 			}
