@@ -412,7 +412,7 @@ namespace Synetors.Controls.Maps
 
         public IEnumerator<object> GetEnumerator()
         {
-            return (IEnumerator<object>)Values.GetEnumerator();
+            return Values.GetEnumerator();
         }
 
         #endregion IEnumerable<object> Members
