@@ -115,9 +115,7 @@ namespace Synetors.Controls.Charts.DataAdapters
 
 				if ( item == null )
 				{
-					// The null is cast so the call binds to the IDataSeriesAdapterRule overload of
-					// Insert.
-					this.Inner.Insert( index, (IDataSeriesAdapterRule)null );
+					this.Inner.Insert( index, null );
 				}
 				else
 				{
@@ -153,7 +151,7 @@ namespace Synetors.Controls.Charts.DataAdapters
 
 				if ( item == null )
 				{
-					this.Inner[index] = (IDataSeriesAdapterRule)null;
+					this.Inner[index] = null;
 				}
 				else
 				{
