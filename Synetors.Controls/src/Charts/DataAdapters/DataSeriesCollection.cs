@@ -87,7 +87,7 @@ namespace Synetors.Controls.Charts.DataAdapters
 					this.Clear();
 					for ( int i = 0; i < this.Inner.Count; i++ )
 					{
-						this.Add( (DataSeries)this.Inner[i] );
+						this.Add( this.Inner[i] );
 					}
 					break;
 			}
@@ -124,8 +124,7 @@ namespace Synetors.Controls.Charts.DataAdapters
 
 				if ( item == null )
 				{
-					// The null is cast so the call binds to the DataSeries overload of Insert.
-					this.Inner.Insert( index, (DataSeries)null );
+					this.Inner.Insert( index, null );
 				}
 				else
 				{
@@ -160,7 +159,7 @@ namespace Synetors.Controls.Charts.DataAdapters
 
 				if ( item == null )
 				{
-					this.Inner[index] = (DataSeries)null;
+					this.Inner[index] = null;
 				}
 				else
 				{
