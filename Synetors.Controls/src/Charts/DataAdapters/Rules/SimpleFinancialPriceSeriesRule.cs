@@ -163,7 +163,7 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
 
             // A complete OHLC series is only possible for as many sets as the shortest of the four
             // intent lists. Volume is optional and is left out of this count.
-            int iterationCount = (int)Math.Min(openProps.Count, Math.Min(highProps.Count, Math.Min(lowProps.Count, closeProps.Count)));
+            int iterationCount = Math.Min(openProps.Count, Math.Min(highProps.Count, Math.Min(lowProps.Count, closeProps.Count)));
             if (iterationCount > 0)
             {
                 fitness = 1.2;
