@@ -253,7 +253,7 @@ namespace Synetors.Controls.DataSource
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
             ItemsSourcePropertyName,
             typeof(IEnumerable), typeof(AggregatedDataProvider),
-            new PropertyMetadata((object)null, (DependencyObject sender, DependencyPropertyChangedEventArgs e) =>
+            new PropertyMetadata(null, (DependencyObject sender, DependencyPropertyChangedEventArgs e) =>
             {
                 ((AggregatedDataProvider)sender).OnPropertyChanged(ItemsSourcePropertyName, e.OldValue, e.NewValue);
             }));
