@@ -16,7 +16,7 @@ namespace Synetors.Controls.DataSource
                     && s1.Operand == s2.Operand
                     && s1.Calculator == s2.Calculator
                     && s1.Alias == s2.Alias
-                    && (object)s1.DataSourceSummaryDesc == (object)s2;
+                    && s1.DataSourceSummaryDesc == s2;
             };
 
             this.CreateFrom = (s2) => new DataSourceSummaryDescription(s2.PropertyName)
