@@ -176,7 +176,7 @@ namespace Synetors.Controls.DataSource
 
                 // Setting the same instance again raises nothing, so the notifier is not rewrapped
                 // and no refresh is queued.
-                if ((object)oldValue != (object)_targetDataSource)
+                if (oldValue != _targetDataSource)
                     OnPropertyChanged(TargetDataSourcePropertyName, oldValue, _targetDataSource);
             }
         }
@@ -192,7 +192,7 @@ namespace Synetors.Controls.DataSource
                 IDataSource oldValue = _rightDataSource;
                 _rightDataSource = value;
 
-                if ((object)oldValue != (object)_rightDataSource)
+                if (oldValue != _rightDataSource)
                     OnPropertyChanged(RightDataSourcePropertyName, oldValue, _rightDataSource);
             }
         }
@@ -348,7 +348,7 @@ namespace Synetors.Controls.DataSource
         /// </summary>
         public static readonly DependencyProperty ItemsSourceProperty =
             DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(FlatDataProvider),
-            new PropertyMetadata((object)null, (sender, e) =>
+            new PropertyMetadata(null, (sender, e) =>
             {
                 ((FlatDataProvider)sender).OnPropertyChanged(
                     ItemsSourcePropertyName,
