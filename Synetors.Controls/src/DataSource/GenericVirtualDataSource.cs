@@ -96,7 +96,7 @@ namespace Synetors.Controls.DataSource
 		/// </summary>
 		public void FillPageStart(int requestId)
 		{
-			_activeDataSource = (GenericInternalVirtualDataSource)_trackedSources[requestId];
+			_activeDataSource = _trackedSources[requestId];
 			_trackedSources.Remove(requestId);
 			_activeDataSource.FillPageStart(requestId);
 		}
