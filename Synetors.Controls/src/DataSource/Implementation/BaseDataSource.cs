@@ -1059,7 +1059,7 @@ namespace Synetors.Controls.DataSource.Implementation
             {
                 IDataSourceSchema oldValue = _actualSchema;
                 _actualSchema = value;
-                if ((object)oldValue != _actualSchema)
+                if (oldValue != _actualSchema)
                 {
                     OnPropertyUpdated(ActualSchemaPropertyName, oldValue, _actualSchema);
                 }
@@ -1131,7 +1131,7 @@ namespace Synetors.Controls.DataSource.Implementation
             {
                 IDataSourceUpdateNotifier oldValue = _updateNotifier;
                 _updateNotifier = value;
-                if ((object)oldValue != _updateNotifier)
+                if (oldValue != _updateNotifier)
                 {
                     OnPropertyUpdated(UpdateNotifierPropertyName, oldValue, _updateNotifier);
                 }
@@ -1516,7 +1516,7 @@ namespace Synetors.Controls.DataSource.Implementation
                 {
                     ActualBaseDataProvider.ExecutionContext = value;
                 }
-                if ((object)_executionContext != oldValue)
+                if (_executionContext != oldValue)
                 {
                     OnPropertyUpdated(ExecutionContextPropertyName, oldValue, _executionContext);
                 }
