@@ -591,7 +591,7 @@ namespace Synetors.Controls.DataSource
 		public override IDataSource Clone()
 		{
 			LocalDataSource clone = new LocalDataSource();
-			IDataSourceClonableDataProvider clonable = this.ActualDataProvider as IDataSourceClonableDataProvider;
+			IDataSourceClonableDataProvider clonable = this.ActualDataProvider;
 			if (this.DataProvider != null && clonable != null)
 			{
 				clone.DataProvider = (IDataSourceLocalDataProvider)clonable.Clone();
