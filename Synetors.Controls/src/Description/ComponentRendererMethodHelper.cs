@@ -291,7 +291,7 @@ namespace Synetors.Controls.Description
 				return new EmbeddedRefDescription()
 				{
 					RefType = "name",
-					Value = (String)((JsonDictionaryValue)dictionary["id"]).Value.ToString()
+					Value = ((JsonDictionaryValue)dictionary["id"]).Value.ToString()
 				};
 			}
 			return null;
@@ -317,7 +317,7 @@ namespace Synetors.Controls.Description
 						EmbeddedRefDescription ref1 = new EmbeddedRefDescription()
 						{
 							RefType = "name",
-							Value = (String)((JsonDictionaryValue)obj["id"]).Value.ToString()
+							Value = ((JsonDictionaryValue)obj["id"]).Value.ToString()
 						};
 						retArr[i] = ref1;
 					}
@@ -392,7 +392,7 @@ namespace Synetors.Controls.Description
 				return new EmbeddedRefDescription()
 				{
 					RefType = "name",
-					Value = (String)((JsonDictionaryValue)dictionary["id"]).Value.ToString()
+					Value = ((JsonDictionaryValue)dictionary["id"]).Value.ToString()
 				};
 			}
 			return null;
@@ -476,7 +476,7 @@ namespace Synetors.Controls.Description
 					return new EmbeddedRefDescription()
 					{
 						RefType = "name",
-						Value = (String)((JsonDictionaryValue)obj["id"]).Value.ToString()
+						Value = ((JsonDictionaryValue)obj["id"]).Value.ToString()
 					};
 				}
 				if (((JsonDictionaryValue)obj["refType"]).Value.ToString() == "uuid")
@@ -484,7 +484,7 @@ namespace Synetors.Controls.Description
 					return new EmbeddedRefDescription()
 					{
 						RefType = "uuid",
-						Value = (String)((JsonDictionaryValue)obj["id"]).Value.ToString()
+						Value = ((JsonDictionaryValue)obj["id"]).Value.ToString()
 					};
 				}
 			}
