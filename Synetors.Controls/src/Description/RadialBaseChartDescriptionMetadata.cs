@@ -29,7 +29,7 @@ namespace Synetors.Controls.Description
             {
                 // Ordinal comparison keeps property names case-sensitive, so "angleAxisTitle" and
                 // "AngleAxisTitle" are distinct keys.
-                RadialBaseChartDescriptionMetadata._metadata = new Dictionary<string, string>((IEqualityComparer<string>)StringComparer.Ordinal);
+                RadialBaseChartDescriptionMetadata._metadata = new Dictionary<string, string>(StringComparer.Ordinal);
                 RadialBaseChartDescriptionMetadata.FillMetadata(RadialBaseChartDescriptionMetadata._metadata);
             }
             // A context that has already seen this dictionary returns early, which keeps repeated
