@@ -46,7 +46,7 @@ namespace Synetors.Controls.Description
 			EnsureMetadata(context);
 			// The factory is keyed by the modeled type name, so this string must match what other
 			// platforms send.
-			context.RegisterDescriptionConstructor("SeriesLayerPropertyOverlayValueResolvingEventArgs", (Func<object>)delegate() { return new SeriesLayerPropertyOverlayValueResolvingEventArgsDescription(); });
+			context.RegisterDescriptionConstructor("SeriesLayerPropertyOverlayValueResolvingEventArgs", delegate() { return new SeriesLayerPropertyOverlayValueResolvingEventArgsDescription(); });
 			context.Register("SeriesLayerPropertyOverlayValueResolvingEventArgs", _metadata);
 		}
 	}	

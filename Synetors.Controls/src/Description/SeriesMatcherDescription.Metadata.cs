@@ -49,7 +49,7 @@ namespace Synetors.Controls.Description
 			EnsureMetadata(context);
 			// Register the factory before the metadata so that a context holding the metadata can
 			// also build the instance.
-			context.RegisterDescriptionConstructor("SeriesMatcher", (Func<object>)delegate() { return new SeriesMatcherDescription(); });
+			context.RegisterDescriptionConstructor("SeriesMatcher", delegate() { return new SeriesMatcherDescription(); });
 			context.Register("SeriesMatcher", _metadata);
 		}
 	}	

@@ -42,7 +42,7 @@ namespace Synetors.Controls.Description
 		public static void Register(TypeDescriptionContext context)
 		{
 			EnsureMetadata(context);
-			context.RegisterDescriptionConstructor("SeriesViewerManipulationEventArgs", (Func<object>)delegate() { return new SeriesViewerManipulationEventArgsDescription(); });
+			context.RegisterDescriptionConstructor("SeriesViewerManipulationEventArgs", delegate() { return new SeriesViewerManipulationEventArgsDescription(); });
 			context.Register("SeriesViewerManipulationEventArgs", _metadata);
 		}
 	}	

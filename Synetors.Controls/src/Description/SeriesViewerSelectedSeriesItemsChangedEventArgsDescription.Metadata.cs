@@ -40,7 +40,7 @@ namespace Synetors.Controls.Description
 		public static void Register(TypeDescriptionContext context)
 		{
 			EnsureMetadata(context);
-			context.RegisterDescriptionConstructor("SeriesViewerSelectedSeriesItemsChangedEventArgs", (Func<object>)delegate() { return new SeriesViewerSelectedSeriesItemsChangedEventArgsDescription(); });
+			context.RegisterDescriptionConstructor("SeriesViewerSelectedSeriesItemsChangedEventArgs", delegate() { return new SeriesViewerSelectedSeriesItemsChangedEventArgsDescription(); });
 			context.Register("SeriesViewerSelectedSeriesItemsChangedEventArgs", _metadata);
 		}
 	}	

@@ -42,7 +42,7 @@ namespace Synetors.Controls.Description
 			// derived type refers to them.
 			SeriesViewerSelectedSeriesItemsChangedEventArgsDescriptionMetadata.Register(context);
 			EnsureMetadata(context);
-			context.RegisterDescriptionConstructor("SeriesViewerSelectedSeriesItemsChangingEventArgs", (Func<object>)delegate() { return new SeriesViewerSelectedSeriesItemsChangingEventArgsDescription(); });
+			context.RegisterDescriptionConstructor("SeriesViewerSelectedSeriesItemsChangingEventArgs", delegate() { return new SeriesViewerSelectedSeriesItemsChangingEventArgsDescription(); });
 			context.Register("SeriesViewerSelectedSeriesItemsChangingEventArgs", _metadata);
 		}
 	}	

@@ -55,7 +55,7 @@ namespace Synetors.Controls.Description
 		public static void Register(TypeDescriptionContext context)
 		{
 			EnsureMetadata(context);
-			context.RegisterDescriptionConstructor("ShapeDataSource", (Func<object>)delegate() { return new ShapeDataSourceDescription(); });
+			context.RegisterDescriptionConstructor("ShapeDataSource", delegate() { return new ShapeDataSourceDescription(); });
 			context.Register("ShapeDataSource", _metadata);
 		}
 	}	

@@ -41,7 +41,7 @@ namespace Synetors.Controls.Description
 		public static void Register(TypeDescriptionContext context)
 		{
 			EnsureMetadata(context);
-			context.RegisterDescriptionConstructor("ShapeFilterRecordEventArgs", (Func<object>)delegate() { return new ShapeFilterRecordEventArgsDescription(); });
+			context.RegisterDescriptionConstructor("ShapeFilterRecordEventArgs", delegate() { return new ShapeFilterRecordEventArgsDescription(); });
 			context.Register("ShapeFilterRecordEventArgs", _metadata);
 		}
 	}	

@@ -38,7 +38,7 @@ namespace Synetors.Controls.Description
 		public static void Register(TypeDescriptionContext context)
 		{
 			EnsureMetadata(context);
-			context.RegisterDescriptionConstructor("ShapefileRecord", (Func<object>)delegate() { return new ShapefileRecordDescription(); });
+			context.RegisterDescriptionConstructor("ShapefileRecord", delegate() { return new ShapefileRecordDescription(); });
 			context.Register("ShapefileRecord", _metadata);
 		}
 	}	

@@ -42,7 +42,7 @@ namespace Synetors.Controls.Description
 		public static void Register(TypeDescriptionContext context)
 		{
 			EnsureMetadata(context);
-			context.RegisterDescriptionConstructor("SliceEventArgs", (Func<object>)delegate() { return new SliceEventArgsDescription(); });
+			context.RegisterDescriptionConstructor("SliceEventArgs", delegate() { return new SliceEventArgsDescription(); });
 			context.Register("SliceEventArgs", _metadata);
 		}
 	}	

@@ -40,7 +40,7 @@ namespace Synetors.Controls.Description
 			// The empty metadata is still marked seen and registered, so the type name resolves to
 			// a factory.
 			EnsureMetadata(context);
-			context.RegisterDescriptionConstructor("SortIndicatorRenderCompletedEventArgs", (Func<object>)delegate() { return new SortIndicatorRenderCompletedEventArgsDescription(); });
+			context.RegisterDescriptionConstructor("SortIndicatorRenderCompletedEventArgs", delegate() { return new SortIndicatorRenderCompletedEventArgsDescription(); });
 			context.Register("SortIndicatorRenderCompletedEventArgs", _metadata);
 		}
 	}	
