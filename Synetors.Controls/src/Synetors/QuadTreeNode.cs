@@ -383,9 +383,9 @@ namespace Synetors
 
                 // The force points away from the mass and falls off as 1/distance; for example an
                 // offset of (3,4) with mass 5 gives (0.6,0.8).
-                double gravityFactor = (targetX - this.CenterOfMassX) * (double)this.Mass / (distance * distance);
+                double gravityFactor = (targetX - this.CenterOfMassX) * this.Mass / (distance * distance);
 
-                double gravityFactorY = (targetY - this.CenterOfMassY) * (double)this.Mass / (distance * distance);
+                double gravityFactorY = (targetY - this.CenterOfMassY) * this.Mass / (distance * distance);
 
                 return new QuadTreeForceVector()
                 {
