@@ -25,7 +25,7 @@ namespace Synetors.Silverlight
     {
         public IEnumerator<HalfEdge> GetEnumerator()
         {
-            return (IEnumerator<HalfEdge>)edges.Keys.GetEnumerator();
+            return edges.Keys.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
