@@ -613,7 +613,7 @@ namespace Synetors.Documents
 
 				// Returns null when the buffer reports no last line.
 				return line == null
-					? (Token?)null
+					? null
 					: line.Value.LastToken;
 			}
 		} 
