@@ -1191,7 +1191,7 @@ namespace Synetors.SyntaxParsing.Internal
                     //
                     currentInsert = insertAt + linesRemoved.Count;
 					LineInfo? nextLine = currentInsert < this.LineCount ? this.GetLineAtIndex(currentInsert) : (LineInfo?)null;
-					var firstToken = nextLine == null ? (Token?)null : nextLine.Value.FirstToken;
+					var firstToken = nextLine == null ? null : nextLine.Value.FirstToken;
 					LexerState firstTokenLexerState = firstToken == null ? null : firstToken.Value.LexerState;
 
 					// Neither the new text nor the next untouched line is inside a lexer state, so
