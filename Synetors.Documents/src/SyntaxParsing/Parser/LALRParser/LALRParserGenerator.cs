@@ -969,7 +969,7 @@ namespace Synetors.SyntaxParsing.Parser.LALRParser
 			List<int> starts = null;
 
 			var productions = rule.Productions;
-			DeriveSententialForm(productionTable, rule, (SyntaxRule)nts.NonTerminalRule, productions, ref starts);
+			DeriveSententialForm(productionTable, rule, nts.NonTerminalRule, productions, ref starts);
 
 			return rule;
 		}
