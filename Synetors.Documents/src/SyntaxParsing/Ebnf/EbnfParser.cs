@@ -1131,13 +1131,13 @@ namespace Synetors.SyntaxParsing.Ebnf
                             // the declaration token built here. The token is inserted at that
                             // index and the one pushed to the next slot is removed, so the list
                             // keeps the same length and every later index stays valid.
-                            statement.FlatList.Insert(statement.declarationTokenIndex, (StatementToken)sid);
+                            statement.FlatList.Insert(statement.declarationTokenIndex, sid);
                             statement.FlatList.RemoveAt(statement.declarationTokenIndex + 1);
                         }
                         statement.Key = resultSymId;
                         // The statement Key is set to the declared name here; LoadHelper later
                         // uses this Key to fill StatementTable.
-                        this.SymbolDeclarationTable.Add(resultSymId, (StatementToken)sid);
+                        this.SymbolDeclarationTable.Add(resultSymId, sid);
                     }
 
                     candidateSpecialSequences.Clear();
