@@ -664,7 +664,7 @@ namespace Synetors.SyntaxParsing
 		{
 			// Starts at the owning rule itself, so a collection directly under a NonTerminalRule
 			// finds that rule's symbol.
-			for ( SyntaxRuleBase rule = (SyntaxRuleBase)this.parentRule; rule != null; rule = rule.Parent )
+			for ( SyntaxRuleBase rule = this.parentRule; rule != null; rule = rule.Parent )
 			{
 				var nts = rule as NonTerminalRule;
 				if ( nts != null )
