@@ -513,7 +513,7 @@ namespace Synetors.Calculations.Engine
 					RefBase rbRoot = FindRoot();
 
 					// Stops the recursion once the root itself is handling the request.
-					if ((ICalculationReference)rbRoot != (ICalculationReference)this)
+					if (rbRoot != this)
 					{
 						return rbRoot.CreateReference(inReference);
 					}

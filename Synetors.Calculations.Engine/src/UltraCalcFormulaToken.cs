@@ -116,7 +116,7 @@ namespace Synetors.Calculations.Engine
 		/// </summary>
 		/// <param name="function">Built-in function or user-defined function.</param>
 		/// <param name="argumentCount">Number of arguments the function accepts.</param>
-		internal UltraCalcFunctionToken(CalculationFunction function, int argumentCount) : this(function, argumentCount, (UltraCalcOperatorFunction?)null)
+		internal UltraCalcFunctionToken(CalculationFunction function, int argumentCount) : this(function, argumentCount, null)
 		{
 		}
 
