@@ -3227,7 +3227,7 @@ namespace Synetors.Olap
                 SetOrderedRows(keyValuePairs, sortDirections, tempOrderedResultRows);
                 foreach (var orderedRow in tempOrderedResultRows)
                 {
-                    var row = (TupleIndexInfo) orderedRow.Key;
+                    var row = orderedRow.Key;
 
                     if (!parentInFront)
                         GetTuplesListSortedByValues(levelIndex + 1, row.Key, tupleIndexInfo, ParentInFrontForRows, orderedResultRows, resultRows, sortDirections);

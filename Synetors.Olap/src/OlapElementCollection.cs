@@ -45,7 +45,7 @@ namespace Synetors.Olap
 				// see if it equals the UniqueName, which can contain/represent any casing
 				for (int i = 0; i < this.Items.Count; i++)
 				{
-					IOlapElement item = (IOlapElement)this.Items[i];
+					IOlapElement item = this.Items[i];
 					// Plain string equality, so the match is case-sensitive and ordinal.
 					if (item != null && item.UniqueName == name)
 						return item as T;
@@ -57,7 +57,7 @@ namespace Synetors.Olap
 
 				for (int i = 0; i < this.Items.Count; i++)
 				{
-					IOlapElement item = (IOlapElement)this.Items[i];
+					IOlapElement item = this.Items[i];
 					// The first element whose Name matches wins, even if later elements share the
 					// same Name.
 					if (item != null && item.Name == name)
