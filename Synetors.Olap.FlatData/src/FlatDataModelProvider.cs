@@ -1902,7 +1902,7 @@ namespace Synetors.Olap.FlatData
 			// the rows already in the metadata table.
 			_liveChangedData.Clear();
 			ICollectionView asICollectionView = args.ItemsSource as ICollectionView;
-			IList asList = args.ItemsSource as IList;
+			IList asList = args.ItemsSource;
 
 			if (asICollectionView != null || asList != null)
 			{

@@ -68,7 +68,7 @@ namespace Synetors.Olap.FlatData
         {
             // While the parent has uncommitted changes, its pending selection is copied instead of
             // the committed state.
-            if (this.ParentMember != null && ((ISupportTransactions)this.ParentMember).HasPendingChanges)
+            if (this.ParentMember != null && this.ParentMember.HasPendingChanges)
             {
                 this.IsSelected = this.ParentMember.IsSelected;
                 return;
