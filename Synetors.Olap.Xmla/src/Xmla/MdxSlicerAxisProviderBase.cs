@@ -151,7 +151,7 @@ namespace Synetors.Olap.Xmla
 								filterParentMember = new MdxDimensionMember(    filterMember.UniqueName,
 																				filterMember.UniqueName,
 																				filterMember.Member.LevelDepth,
-																				((IOlapElement)filterViewModel.Hierarchy).UniqueName,
+																				filterViewModel.Hierarchy.UniqueName,
 																				null);
 								members.Add(filterMember.UniqueName, filterParentMember);
 							}
@@ -249,7 +249,7 @@ namespace Synetors.Olap.Xmla
 					member = new MdxDimensionMember(childFilterMember.UniqueName,
 														childFilterMember.UniqueName,
 														childFilterMember.Member.LevelDepth,
-														((IOlapElement)filterMember.FilterViewModel.Hierarchy).UniqueName,
+														filterMember.FilterViewModel.Hierarchy.UniqueName,
 														parent);
 
 					if (childFilterMember.IsSelected == true)

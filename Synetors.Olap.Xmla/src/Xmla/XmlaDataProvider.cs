@@ -584,7 +584,7 @@ namespace Synetors.Olap.Xmla
             if (xmlaLevel == null)
                 return;
             var discovery = new Dictionary<string, object>();
-            discovery.Add(LevelUniqueNameStringConstant, ((IOlapElement)level).UniqueName);
+            discovery.Add(LevelUniqueNameStringConstant, level.UniqueName);
             LoadMembersAsyncImpl(cube, xmlaLevel, discovery);
             }
 
@@ -606,7 +606,7 @@ namespace Synetors.Olap.Xmla
             if (xmlaHierarchy == null)
                 return;
             var discovery = new Dictionary<string, object>();
-            discovery.Add(XmlaDataProvider.HierarchyUniqueNameStringConstant, ((IOlapElement)hierarchy).UniqueName);
+            discovery.Add(XmlaDataProvider.HierarchyUniqueNameStringConstant, hierarchy.UniqueName);
             LoadMembersAsyncImpl(cube, xmlaHierarchy, discovery);
             }
 
@@ -1176,7 +1176,7 @@ namespace Synetors.Olap.Xmla
                             {
                             DataProviderBase.AddMember(member, castMember);
                             }
-                        ((Data.Xmla.SqlAnalysisServices2008.Member)member).IsLoaded = true;
+                        member.IsLoaded = true;
                         }
                     }
                 }

@@ -764,7 +764,7 @@ namespace Synetors.Olap.Xmla
             IPosition<string, object> position = positionItem.Position;
             var positionUniqueNames = position.GetItems().Select(i => i.Key).ToList();
 
-            var children = ((PositionResolver<string, object>)tupleResolver).GetChildren(position, position.IndexOf(positionItem));
+            var children = tupleResolver.GetChildren(position, position.IndexOf(positionItem));
             var uniqueNames = children.Select(tii => tii.Key).ToList();
             uniqueNames.Add(member.UniqueName);
 
