@@ -206,7 +206,7 @@ namespace Synetors.Olap.Xmla.Oracle
                 }
 
                 calcFilterMemberName = string.Format("{0}.[Filter{1}]",
-                    ((MdxSingleElement)dimensionMember).ElementUniqueName, nameUniqueIndex);
+                    dimensionMember.ElementUniqueName, nameUniqueIndex);
 
             }
             else

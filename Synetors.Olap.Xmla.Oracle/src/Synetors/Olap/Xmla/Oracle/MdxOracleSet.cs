@@ -55,9 +55,9 @@ namespace Synetors.Olap.Xmla.Oracle
                     // members is a direct child of this element. Only the first matching filter is
                     // used.
                     if (filterDimensionMember != null &&
-                        filterDimensionMember.ParentHierarchyUniqueName == ((MdxDimensionMember)childrenCollection).ParentHierarchyUniqueName &&
-                        ((MdxSingleElement)filterDimensionMember.Parent).ElementUniqueName ==
-                        ((MdxSingleElement)childrenCollection).ElementUniqueName)
+                        filterDimensionMember.ParentHierarchyUniqueName == childrenCollection.ParentHierarchyUniqueName &&
+                        filterDimensionMember.Parent.ElementUniqueName ==
+                        childrenCollection.ElementUniqueName)
                     {
                         filterCollection = filter;
                         break;
@@ -74,7 +74,7 @@ namespace Synetors.Olap.Xmla.Oracle
                 return;
             }
 
-            int memberDepth = ((MdxSingleElement)childrenCollection).MemberDepth;
+            int memberDepth = childrenCollection.MemberDepth;
             StringBuilder ancestorsStringBuilder = new StringBuilder();
 
             bool needUnionElements = false;
@@ -86,9 +86,9 @@ namespace Synetors.Olap.Xmla.Oracle
                 // Only members exactly one level below this element contribute. Each one is nested
                 // into a growing Union, e.g. for a, b and c the result is Union(Union(A(a), A(b)),
                 // A(c)).
-                if (((MdxSingleElement)filterDimensionMember).MemberDepth == (memberDepth + 1) &&
-                    ((MdxSingleElement)filterDimensionMember.Parent).ElementUniqueName ==
-                    ((MdxSingleElement)childrenCollection).ElementUniqueName)
+                if (filterDimensionMember.MemberDepth == (memberDepth + 1) &&
+                    filterDimensionMember.Parent.ElementUniqueName ==
+                    childrenCollection.ElementUniqueName)
                 {
                     if (needUnionElements)
                     {
@@ -97,7 +97,7 @@ namespace Synetors.Olap.Xmla.Oracle
                     }
 
                     ancestorsStringBuilder.Append("Ancestors(" +
-                        filterMemberElement.MdxExpression + ", " + ((MdxSingleElement)filterDimensionMember).MemberDepth + ")");
+                        filterMemberElement.MdxExpression + ", " + filterDimensionMember.MemberDepth + ")");
 
                     if (needUnionElements)
                         ancestorsStringBuilder.Append(")");
@@ -118,9 +118,9 @@ namespace Synetors.Olap.Xmla.Oracle
             {
                 MdxElementCollectionElement ancestorsCollection = new MdxElementCollectionElement();
                 MdxSingleElement ancestorElement = new MdxSingleElement(
-                    ((MdxSingleElement)childrenCollection).ElementUniqueName,
-                    ((MdxSingleElement)childrenCollection).ElementUniqueName,
-                    ((MdxSingleElement)childrenCollection).MemberDepth);
+                    childrenCollection.ElementUniqueName,
+                    childrenCollection.ElementUniqueName,
+                    childrenCollection.MemberDepth);
 
                 ancestorsCollection.AddElement(ancestorElement);
                 ancestorsCollection.AddElement(mdxElement);
