@@ -22,7 +22,7 @@ namespace Synetors.Olap.Xmla.Sap
             var qbSap = new MdxQueryBuilder(query.MdxSettings);
             // The cube's unique name goes in so the query targets it; the query's MDX settings
             // shape the output.
-            var q = qbSap.BuildMdxQuery(query.ColumnAxis, query.RowAxis, query.SlicerAxis, query.CalculatedMembersCache, ((IOlapElement)query.Cube).UniqueName);
+            var q = qbSap.BuildMdxQuery(query.ColumnAxis, query.RowAxis, query.SlicerAxis, query.CalculatedMembersCache, query.Cube.UniqueName);
 
             return q;
         }
