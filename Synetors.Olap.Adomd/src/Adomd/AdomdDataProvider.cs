@@ -116,7 +116,7 @@ namespace Synetors.Olap.Adomd
             oConnection.Open();
 
             var restrictions = new AdomdRestrictionCollection();
-            restrictions.Add("CATALOG_NAME", ((Data.Base.Cube)(Data.Xmla.SqlAnalysisServices2008.Cube)cube).CatalogName);
+            restrictions.Add("CATALOG_NAME", ((Data.Xmla.SqlAnalysisServices2008.Cube)cube).CatalogName);
             // Restricts the rowset to one hierarchy of one cube. The member depth is filtered per
             // level later on.
             restrictions.Add("CUBE_NAME", cube.Name);
@@ -144,7 +144,7 @@ namespace Synetors.Olap.Adomd
             oConnection.Open();
 
             var restrictions = new AdomdRestrictionCollection();
-            restrictions.Add("CATALOG_NAME", ((Data.Base.Cube)(Data.Xmla.SqlAnalysisServices2008.Cube)cube).CatalogName);
+            restrictions.Add("CATALOG_NAME", ((Data.Xmla.SqlAnalysisServices2008.Cube)cube).CatalogName);
             restrictions.Add("CUBE_NAME", cube.Name);
             // TREE_OP picks which relatives of MEMBER_UNIQUE_NAME the rowset returns. The value is
             // passed through as the caller gives it.
@@ -172,7 +172,7 @@ namespace Synetors.Olap.Adomd
                 newItem.IsSelected = false;
                 newItem.Child = tempChild;
                 newItem.Parent = null;
-                tempChild.Parent = newItem as PrefilteredMemberInfo;
+                tempChild.Parent = newItem;
                 tempChild = newItem;
             }
 
