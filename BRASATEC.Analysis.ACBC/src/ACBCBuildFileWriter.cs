@@ -197,7 +197,7 @@ namespace BRASATEC.Analysis.ACBC
 				writer.Seek(0x10, SeekOrigin.Begin);
 				writer.Write(uiRespondentDataOffset);
 				writer.Seek(Convert.ToInt32(uiRespondentDataOffset + 8), SeekOrigin.Begin);
-				writer.Write((uint)i);
+				writer.Write(i);
 				writer.Write(iRespondentsWritten);
 				writer.Seek(0, SeekOrigin.End);
 
@@ -440,7 +440,7 @@ namespace BRASATEC.Analysis.ACBC
 			writer.Seek(12, SeekOrigin.Begin);                                              // Go back and write section length    
 			writer.Write(uiProjectOffset);
 			writer.Seek(Convert.ToInt32(uiProjectOffset + 8), SeekOrigin.Begin);
-			writer.Write((uint)i);                                          
+			writer.Write(i);                                          
 			writer.Seek(0, SeekOrigin.End);
 		}
 

@@ -383,7 +383,7 @@ namespace BRASATEC.Analysis.ACBC
             // Parameters are laid out attribute by attribute in model order, followed by the
             // interaction terms. The index must skip every other attribute's parameter count to
             // stay aligned.
-            for (int att = 0; att < ((IAttributeInfo)AttributeModel).AttributeCount; att++)
+            for (int att = 0; att < AttributeModel.AttributeCount; att++)
             {
                 if (att == iAtt1)
                 {
@@ -496,7 +496,7 @@ namespace BRASATEC.Analysis.ACBC
                     int iNewUtilityCounter = 0;
                     int iOriginalUtilityCounter = 0;
 
-                    for (int iAtt = 0; iAtt < ((IAttributeInfo)AttributeModel).AttributeCount; iAtt++)
+                    for (int iAtt = 0; iAtt < AttributeModel.AttributeCount; iAtt++)
                     {
                         if (SummedAttribute == iAtt)
                         {
