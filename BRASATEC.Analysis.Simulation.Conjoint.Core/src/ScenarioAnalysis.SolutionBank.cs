@@ -339,7 +339,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core {
 
             // Sorting with the same comparer gives a fixed order regardless of set enumeration
             // order or thread timing, so runs with the same Random are repeatable.
-            return solutionbank.OrderBy(x => (GeneticOrganismBase)x, new GeneticOrganismComparer());
+            return solutionbank.OrderBy(x => x, new GeneticOrganismComparer());
         }
     }
 }
