@@ -67,7 +67,7 @@ public class CsvFileReader : IDisposable
 		Filename = file;
 		// The reader owns this StreamReader, so disposing the reader closes the file.
 		Reader = new CsvReader(new StreamReader(file), new CsvConfiguration(locale ?? CultureInfo.InvariantCulture) { HasHeaderRecord = hasheader });
-		((IParserConfiguration)Reader.Configuration).Delimiter = (locale ?? CultureInfo.InvariantCulture).TextInfo.ListSeparator;
+		Reader.Configuration.Delimiter = (locale ?? CultureInfo.InvariantCulture).TextInfo.ListSeparator;
 		
 		// With a header, the first row is consumed here, so the first ReadRecord call returns the
 		// first data row.
@@ -93,7 +93,7 @@ public class CsvFileReader : IDisposable
 			Reader.Dispose();
 			// The new configuration carries the same delimiter, and the header row is re-read here.
 			Reader = new CsvReader(new StreamReader(Filename), new CsvConfiguration(locale) { HasHeaderRecord = hasheader });
-			((IParserConfiguration)Reader.Configuration).Delimiter = delimiter;
+			Reader.Configuration.Delimiter = delimiter;
 			if (hasheader)
 			{
 				Reader.Read();

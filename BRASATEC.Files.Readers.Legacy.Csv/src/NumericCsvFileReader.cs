@@ -80,7 +80,7 @@ public class NumericCsvFileReader : CsvFileReader
 		// This property hides the base ColumnLabels, so base-class code such as
 		// ReadRecordAsDictionary still reads the reader's header record.
 		ColumnLabels = firstRow;
-		((IParserConfiguration)Reader.Configuration).Delimiter = locale.TextInfo.ListSeparator;
+		Reader.Configuration.Delimiter = locale.TextInfo.ListSeparator;
 
 		if (hasheader)
 		{
