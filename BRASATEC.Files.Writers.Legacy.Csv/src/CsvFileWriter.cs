@@ -12,7 +12,7 @@ namespace BRASATEC.Files.Writers.Legacy.Csv
         /// Always creates or truncates the file, since append is false; the open stream is owned
         /// and disposed through the writer.
         /// </summary>
-        public CsvFileWriter(string file, System.Text.Encoding encoding, System.Globalization.CultureInfo locale = null) : base((TextWriter)new StreamWriter(file, false, encoding), encoding, locale)
+        public CsvFileWriter(string file, System.Text.Encoding encoding, System.Globalization.CultureInfo locale = null) : base(new StreamWriter(file, false, encoding), encoding, locale)
         {
         }
     }
