@@ -64,7 +64,7 @@ namespace BRASATEC.Files.Writers.StructuredData
         /// <param name="header">A StructuredDataSectionHeader.</param>
         public void AddSectionHeader(StructuredDataSectionHeader header)
         {
-            this.AddSectionHeader(header.Label, (IDictionary<string, string>)header);
+            this.AddSectionHeader(header.Label, header);
         }
 
 
