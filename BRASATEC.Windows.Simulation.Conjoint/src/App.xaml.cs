@@ -110,7 +110,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             }
 
 
-            ((IWPFApplicationSettings)AppSettings).WindowStateManager?.Attach("MainWindow", window);
+            AppSettings.WindowStateManager?.Attach("MainWindow", window);
             window.ShowInTaskbar = appmenuvisible;
             ProjectViewModel vm =
                 ProjectViewModel.CreateFromInterface(appmenuvisible, windowtitle, project);
@@ -321,7 +321,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 MainWindow window = new MainWindow();
 
 
-                ((IWPFApplicationSettings)AppSettings).WindowStateManager.Attach("MainWindow", window);
+                AppSettings.WindowStateManager.Attach("MainWindow", window);
 
                 ProjectViewModel vm = ProjectViewModel.CreateNew(true, null);
 
