@@ -146,7 +146,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             List<string> memberNames = null;
             var isPopulation = false;
-            var dataSource = dataPresenter.DataSource as IEnumerable;
+            var dataSource = dataPresenter.DataSource;
             if (dataSource is DynamicDictionaryCollection)
             {
                 var collection = dataSource as DynamicDictionaryCollection;
