@@ -54,7 +54,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
         public static BasicDemographicProvider CreateFromObject(IDemographicProvider provider)
         {
             BasicDemographicProvider newprovider = new BasicDemographicProvider();
-            newprovider.DemographicVariables = ((IDemographicVariableInfo)provider).DemographicVariables;
+            newprovider.DemographicVariables = provider.DemographicVariables;
             foreach (string respondentid in provider.RespondentIDs)
             {
                 Dictionary<string, string> demographics = provider.GetRespondent(respondentid);
