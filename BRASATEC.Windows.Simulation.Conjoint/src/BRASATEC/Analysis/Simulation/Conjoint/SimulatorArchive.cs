@@ -82,7 +82,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint
                 AdditionalSettings = new SerializableDictionary<string, string>(),
                 UtilityRuns = new SimArchiveUtilityRunInfo[0]
             };
-            CopySettings(((IConjointExerciseInfo)exercise).AdditionalSettings, result.AdditionalSettings);
+            CopySettings(exercise.AdditionalSettings, result.AdditionalSettings);
 
             var runs = new UtilityRunManagerSource(archive, result);
             foreach (var label in exercise.UtilityManager.RunLabels.Where(l => utilityruns == null || utilityruns.Contains(l)).ToList())
