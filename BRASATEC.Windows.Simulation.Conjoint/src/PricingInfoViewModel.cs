@@ -745,7 +745,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 					this.ErrorText = "A user-defined variable is missing a label.";
 					return false;
 				}
-				else if (udf.Label.IsNumber(((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture, false))
+				else if (udf.Label.IsNumber(SimulatorApp.AppSettings.CurrentCulture, false))
 				{
 					this.ErrorText = "A user-defined variable cannot have a number as a label.";
 					return false;
