@@ -169,7 +169,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                         attribute.AddLevel(new AttributeLevel
                         {
                             Label = lvl.Label,
-                            Value = att.IsContinuous ? Convert.ToDouble(lvl.Value, ((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture) : j++
+                            Value = att.IsContinuous ? Convert.ToDouble(lvl.Value, SimulatorApp.AppSettings.CurrentCulture) : j++
                         }); ;
                     }
 
@@ -482,7 +482,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 {
                     if(run != null && run is IDisposable)
                     {
-                        (run as IDisposable).Dispose();
+                        run.Dispose();
                     }
                 }
             }
@@ -679,8 +679,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                 // Values are compared as culture-formatted strings without
                                 // scientific notation, so two doubles that print the same count as
                                 // matching.
-                                var exvalues = this.AttributeInfo.GetAttributeLevelValues(mm, false).Select(v => v.NoScientificNotation(((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture)).ToList();
-                                var urvalues = attdata.GetAttributeLevelValues(mm, false).Select(v => v.NoScientificNotation(((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture)).ToList();
+                                var exvalues = this.AttributeInfo.GetAttributeLevelValues(mm, false).Select(v => v.NoScientificNotation(SimulatorApp.AppSettings.CurrentCulture)).ToList();
+                                var urvalues = attdata.GetAttributeLevelValues(mm, false).Select(v => v.NoScientificNotation(SimulatorApp.AppSettings.CurrentCulture)).ToList();
 
                                 List<int> indices = new List<int>();
                                 for (int v = 0; v < exvalues.Count; v++)
@@ -882,7 +882,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 {
                     if(this.UtilitiesProvider is IDisposable)
                     {
-                        (this.UtilitiesProvider as IDisposable).Dispose();
+                        this.UtilitiesProvider.Dispose();
                     }
                     this.UtilitiesProvider = null;
                 }
@@ -977,8 +977,8 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                                             //fixup the default levels added by the legacy utility file provider
                                             var min_lvl = val.LevelValues[i].Min();
                                             var max_lvl = val.LevelValues[i].Max();
-                                            attributes.AddAttributeLevel(i, min_lvl.NoScientificNotation(((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture), min_lvl);
-                                            attributes.AddAttributeLevel(i, max_lvl.NoScientificNotation(((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture), max_lvl);
+                                            attributes.AddAttributeLevel(i, min_lvl.NoScientificNotation(SimulatorApp.AppSettings.CurrentCulture), min_lvl);
+                                            attributes.AddAttributeLevel(i, max_lvl.NoScientificNotation(SimulatorApp.AppSettings.CurrentCulture), max_lvl);
                                         }
                                         else
                                         {
@@ -2417,7 +2417,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     userapplyenabled = (this.PermissionsManager[SimulatorPermission.ConditionalPrice] == PermissionLevel.ReadOnly);
                 }
 
-                ConditionalPricingViewModel vm = ConditionalPricingViewModel.Create(this.Exercise.ConditionalPriceInfo, this.Exercise.LocalConditionalPriceInfo, this.Exercise.AttributeInfo, ((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture, userapplyenabled);
+                ConditionalPricingViewModel vm = ConditionalPricingViewModel.Create(this.Exercise.ConditionalPriceInfo, this.Exercise.LocalConditionalPriceInfo, this.Exercise.AttributeInfo, SimulatorApp.AppSettings.CurrentCulture, userapplyenabled);
                 WindowViewLoadService.ShowWindow(vm, true, (parameter as Window));
 
                 if (vm.IsDirty)
@@ -2464,7 +2464,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     readonlymode = this.PermissionsManager[SimulatorPermission.PricingInfo] == PermissionLevel.ReadOnly;
                 }
 
-                PricingInfoViewModel vm = PricingInfoViewModel.Create(this.Exercise, ((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture, readonlymode);
+                PricingInfoViewModel vm = PricingInfoViewModel.Create(this.Exercise, SimulatorApp.AppSettings.CurrentCulture, readonlymode);
                 WindowViewLoadService.ShowWindow(vm, true, (parameter as Window), this.Project.AdditionalSettings, this.SelectedExerciseLabel);
                 if (vm.IsDirty)
                 {
@@ -2590,7 +2590,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                 Workbook wb = new Workbook
                 {
-                    Culture = ((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture
+                    Culture = SimulatorApp.AppSettings.CurrentCulture
                 };
                 UniqueLabelManager ulm = new UniqueLabelManager();
                 foreach(var k in selected.Keys)
