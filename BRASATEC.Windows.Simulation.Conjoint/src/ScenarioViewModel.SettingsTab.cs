@@ -34,7 +34,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             // Finish minus start can be negative if the stored times are out of order. A negative
             // span also falls into the short branch below.
             var simulationTimeSpan = SimulationResult.FinishTime - SimulationResult.StartTime;
-            var culture = ( (IApplicationSettings)SimulatorApp.AppSettings ).CurrentCulture;
+            var culture = SimulatorApp.AppSettings.CurrentCulture;
             
             //Less than 5 seconds or so, we can assume the scenario wasn't simulated without actual simulation settings change
             if( simulationTimeSpan.TotalSeconds < 5 )
