@@ -350,7 +350,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 // The utility provider is disposed only after the report has been generated,
                 // because GenerateReport reads from it.
                 if (utilities != null && utilities is IDisposable)
-                    ((IDisposable)utilities).Dispose();
+                    utilities.Dispose();
             }
 
             RaisePropertyChanged("Scenarios");
