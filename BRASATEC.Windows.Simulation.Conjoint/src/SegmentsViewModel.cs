@@ -98,7 +98,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             else if (this.SubCategories.Count(x => x.IsChecked == false) == this.SubCategories.Count)
                 return false;
 
-            return (bool?)null;
+            return null;
         }
 
         private SegmentsViewModel parent;
