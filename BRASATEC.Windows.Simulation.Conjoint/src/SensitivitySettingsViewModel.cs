@@ -23,7 +23,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 string replacetext = "Range(start, end, [increment], [default])";
                 // The texts use the current culture's list separator, so with ";" the hint reads
                 // "Range(start; end; [increment]; [default])".
-                string separator = ((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture.TextInfo.ListSeparator;
+                string separator = SimulatorApp.AppSettings.CurrentCulture.TextInfo.ListSeparator;
                 if (separator != ",")
                 {
                     replacetext = replacetext.Replace(",", separator);
@@ -37,7 +37,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             get
             {
                 string replacetext = "Formulas can be combined, such as \"1-3,DefaultValue(1)\"";
-                string separator = ((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture.TextInfo.ListSeparator;
+                string separator = SimulatorApp.AppSettings.CurrentCulture.TextInfo.ListSeparator;
                 if (separator != ",")
                 {
                     replacetext = replacetext.Replace(",", separator);
