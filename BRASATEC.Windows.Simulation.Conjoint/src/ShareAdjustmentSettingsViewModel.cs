@@ -371,7 +371,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                 // failure.
                 if (utilityrun is IDisposable)
                 {
-                    ((IDisposable)utilityrun).Dispose();
+                    utilityrun.Dispose();
                 }
             }
         }
