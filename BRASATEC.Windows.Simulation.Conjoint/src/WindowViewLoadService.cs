@@ -47,7 +47,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
                     window.Owner = owner;
 
                 if (!string.IsNullOrEmpty(key))
-                    ((IWPFApplicationSettings)SimulatorApp.AppSettings).WindowStateManager.Attach(key, window);
+                    SimulatorApp.AppSettings.WindowStateManager.Attach(key, window);
 
                 // if the viewmodel is an IPersistUIStateInfo, then pass in the stateinfostore collection to
                 // load the state information, and save it out when the window closes
