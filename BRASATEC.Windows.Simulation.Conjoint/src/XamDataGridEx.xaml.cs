@@ -39,7 +39,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
             // Sets the grid language from the app culture so numbers and dates format per the
             // user's setting; skipped in the designer where app settings are not available.
-            Language = System.Windows.Markup.XmlLanguage.GetLanguage(((IApplicationSettings)SimulatorApp.AppSettings).CurrentCulture.IetfLanguageTag);
+            Language = System.Windows.Markup.XmlLanguage.GetLanguage(SimulatorApp.AppSettings.CurrentCulture.IetfLanguageTag);
         }
 
         public ClipboardOption ClipboardOptions
