@@ -65,7 +65,7 @@ namespace Synetors.Documents.Tests
             var manager = new DocumentManager(ST_ConformanceClass.transitional) { ActivePart = new Part() };
             var reader = PngPartManager.Instance.CloneForSerialization(manager, new MemoryStream(new byte[] { 1, 2, 3 }));
 
-            var image = (ImageData)((WorkItem<object>)reader.Load()).Result;
+            var image = (ImageData)reader.Load().Result;
             var output = new MemoryStream();
             PngPartManager.Instance.CloneForSerialization(manager, output).Save(image);
 
