@@ -39,7 +39,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
         {
             _externaleffects.ApplyIndividualAdjustment(id, ref shares, cancellationToken);
 
-            if (!_settings.ExternalEffectsSettings.UseMultistore)
+            if (!(_settings.ExternalEffectsSettings.UseMultistore && _settings.ExternalEffectsSettings.MultiStoreSettings.HasInfo))
             {
                 // Individual adjustment runs first, so the winner is picked from the adjusted
                 // values; an empty array makes Max throw.

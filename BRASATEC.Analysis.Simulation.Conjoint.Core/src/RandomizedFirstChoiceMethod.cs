@@ -320,7 +320,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
         // With multistore the adjusted utilities are accumulated as they are, without the
         // first-choice step.
-        if (!_scenariosettings.ExternalEffectsSettings.UseMultistore)
+        if (!(_scenariosettings.ExternalEffectsSettings.UseMultistore && _scenariosettings.ExternalEffectsSettings.MultiStoreSettings.HasInfo))
         {
           foreach (var dupes in _duplicateoptions)
           {

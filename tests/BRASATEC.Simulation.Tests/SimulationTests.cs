@@ -70,6 +70,23 @@ namespace BRASATEC.Simulation.Tests
             Assert.Equal(0.0, Fixture.Shares(Fixture.Run(scenario, Fixture.TwoRespondents()))[1]);
         }
 
+        [Theory]
+        [InlineData(SimulationMethod.FirstChoice)]
+        [InlineData(SimulationMethod.RandomizedFirstChoice)]
+        public void B14_MultistoreWithoutStoreDataStillPicksOneProductPerRespondent(SimulationMethod method)
+        {
+            // Multistore is on but its settings hold no stores: each respondent still takes the
+            // product he likes best, not its raw utility.
+            var scenario = Fixture.Scenario(method, ("P1", "A", "Mid"), ("P2", "B", "Mid"));
+            scenario.Settings.RFCSettings.AutoCalibrateAttributeError = false;
+            scenario.Settings.RFCSettings.AttributeErrorMultiplier = 0;
+            scenario.Settings.RFCSettings.ApplyProductError = false;
+            scenario.Settings.RFCSettings.AttributesUsingCorrelatedError = new int[0];
+            scenario.Settings.ExternalEffectsSettings.UseMultistore = true;
+
+            Assert.Equal(new[] { 0.5, 0.5 }, Fixture.Shares(Fixture.Run(scenario, Fixture.TwoRespondents())));
+        }
+
         /// <summary>
         /// The program reads the whole sample as "Total" (results grid, Excel and PowerPoint
         /// reports); a real segment called "Total" keeps its name beside "Total [Auto]".
