@@ -52,7 +52,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 
         /// <summary>
         /// Concurrent collections allow AddWarnings and segment updates from several callers at
-        /// once, since AddSearchResult locks only the run list.
+        /// once, since AddSearchResult locks only the run list and the summary info.
         /// </summary>
         private readonly ConcurrentBag<string> _warnings = new ConcurrentBag<string>();
 
@@ -984,9 +984,12 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
             {
                 runinfo.ObjectiveScores[SegmentationProviderConstants.FixSegmentLabel(key, objectivescores.Keys)] = objectivescores[key];
             }
-            foreach (var key in output.SummaryInfo.Keys)
+            lock (_lockobj)
             {
-                SummaryInfo[key] = output.SummaryInfo[key];
+                foreach (var key in output.SummaryInfo.Keys)
+                {
+                    SummaryInfo[key] = output.SummaryInfo[key];
+                }
             }
             var optionlabels = OptionLabels.ToArray();
             // Results are built in a local dictionary and reach the shared run list only through
@@ -1145,8 +1148,8 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
                 runinfo.OptionResults[key] = rawresults[key];
             }
 
-            // Only adding to the run list is locked. Warnings and segment figures go into
-            // concurrent collections.
+            // Only adding to the run list and the summary info is locked. Warnings and segment
+            // figures go into concurrent collections.
             lock (_lockobj)
             {
                 _searchRuns.Add(runinfo);
