@@ -31,10 +31,10 @@ namespace Synetors.Controls.Gauges.VisualData
 		}
 
 		/// <summary>
-		/// Hides the base Serialize rather than overriding it, so a call through a
-		/// LinearGraphVisualData reference drops the extra entries.
+		/// Overrides the base Serialize, so a call through a LinearGraphVisualData reference
+		/// also writes the extra entries.
 		/// </summary>
-		public new string Serialize()
+		public override string Serialize()
 		{
 			string serializeResult = base.Serialize();
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();

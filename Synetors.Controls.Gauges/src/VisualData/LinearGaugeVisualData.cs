@@ -31,7 +31,7 @@ namespace Synetors.Controls.Gauges.VisualData
         /// <summary>
         /// Serialized the info in json format.
         /// </summary>
-        public string Serialize()
+        public override string Serialize()
         {
             // The base output is expected to end with a closing brace, which is dropped so the
             // needle entries can be added inside the same object.

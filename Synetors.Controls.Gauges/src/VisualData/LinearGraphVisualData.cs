@@ -64,7 +64,7 @@ namespace Synetors.Controls.Gauges.VisualData
 		/// firstItem puts ", " before every entry except the first. The viewport entry is always
 		/// written, so the record is never empty.
 		/// </summary>
-		public string Serialize()
+		public virtual string Serialize()
 		{
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
 			bool firstItem = true;
