@@ -4,7 +4,7 @@ namespace Synetors.Controls.Charts
     /// Empty type with no members; it is registered as the factory result for
     /// IAnnotationInfoProvider.
     /// </summary>
-    class AnnotationInfoProvider
+    class AnnotationInfoProvider : IAnnotationInfoProvider
     {
     }
 }
