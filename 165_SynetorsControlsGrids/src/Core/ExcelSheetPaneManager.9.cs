@@ -21,6 +21,17 @@ namespace Synetors.Controls.Grids.Core
             WorksheetCellFormatData format,
             bool canUseFormatForegroundBrush = true)
         {
+            // When formulas are shown, a cell's formula text replaces its value. Cells with no
+            // formula fall back to the value.
+            if (this._showFormulasInCells)
+            {
+                info.Value = info.RowWithValue.GetCellFormula((int)info.ColumnIndexForValue)
+                    ?? info.RowWithValue.GetCellValue((int)info.ColumnIndexForValue);
+            }
+            else
+            {
+                info.Value = info.RowWithValue.GetCellValue((int)info.ColumnIndexForValue);
+            }
             HorizontalCellAlignment horizontalAlignment = format.AlignmentResolved;
             if (horizontalAlignment == HorizontalCellAlignment.General)
             {
@@ -38,17 +49,6 @@ namespace Synetors.Controls.Grids.Core
             var computedWrapText = format.ComputedWrapText;
             info.ComputedWrapText = computedWrapText;
             info.WrapText = format.WrapTextResolved == ExcelDefaultableBoolean.True;
-            // When formulas are shown, a cell's formula text replaces its value. Cells with no
-            // formula fall back to the value.
-            if (this._showFormulasInCells)
-            {
-                info.Value = info.RowWithValue.GetCellFormula((int)info.ColumnIndexForValue)
-                    ?? info.RowWithValue.GetCellValue((int)info.ColumnIndexForValue);
-            }
-            else
-            {
-                info.Value = info.RowWithValue.GetCellValue((int)info.ColumnIndexForValue);
-            }
 
             // Fill repeats the plain text, so a FormattedString is reduced to its unformatted
             // string and its runs are dropped.

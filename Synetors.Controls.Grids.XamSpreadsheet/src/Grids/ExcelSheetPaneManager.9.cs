@@ -64,6 +64,12 @@ namespace Synetors.Controls.Grids
                 WorksheetCellFormatData format,
                 bool canUseFormatForegroundBrush = true)
             {
+                // A cell with no formula falls back to its plain value.
+                if (this._showFormulasInCells)
+                    info.Value = info.RowWithValue.GetCellFormula(info.ColumnIndexForValue) ?? info.RowWithValue.GetCellValue(info.ColumnIndexForValue);
+                else
+                    info.Value = info.RowWithValue.GetCellValue(info.ColumnIndexForValue);
+
                 HorizontalCellAlignment horizontalAlignment = format.AlignmentResolved;
 
                 if (horizontalAlignment == HorizontalCellAlignment.General)
@@ -82,12 +88,6 @@ namespace Synetors.Controls.Grids
                 info.VerticalAlignment = format.ComputedVerticalAlignment;
                 info.ComputedWrapText = format.ComputedWrapText;
                 info.WrapText = format.WrapTextResolved == EDW.True;
-
-                // A cell with no formula falls back to its plain value.
-                if (this._showFormulasInCells)
-                    info.Value = info.RowWithValue.GetCellFormula(info.ColumnIndexForValue) ?? info.RowWithValue.GetCellValue(info.ColumnIndexForValue);
-                else
-                    info.Value = info.RowWithValue.GetCellValue(info.ColumnIndexForValue);
 
                 info.ValueStartColumnIndex = info.StartColumnIndex;
                 info.ValueEndColumnIndex = info.EndColumnIndex;
