@@ -769,7 +769,7 @@ namespace Synetors.Controls.Grids.Primitives
 			{
 				TextBox tempTextBox = _textBox;
 				string name = _textBox.Text;
-				Worksheet ws = _tab.Worksheet;
+				Worksheet ws = cancel ? null : _tab.Worksheet;
 
 				if (!cancel)
 				{
