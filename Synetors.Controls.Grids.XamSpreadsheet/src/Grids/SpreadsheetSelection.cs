@@ -72,11 +72,11 @@ namespace Synetors.Controls.Grids
 				switch (property)
 				{
 					case "AvailableColumnRange":
-						_selectedColumns.Dirty();
+						_selectedRows.Dirty();
 						break;
 
 					case "AvailableRowRange":
-						_selectedRows.Dirty();
+						_selectedColumns.Dirty();
 						break;
 				}
 			}
