@@ -59,12 +59,15 @@ namespace Synetors.Documents.Parsing {
                             return false;
                     }
 
-                    // The nearest preceding keyword that opens a block decides the result.
+                    // The nearest preceding block keyword decides the result, including the
+                    // second word of an "End ..." line.
                     return IsEndableKeyword(keyword);
                 });
 
-                // If no such keyword is found, the position is treated as outside an interface.
-                return foundToken != null && String.Equals(foundToken.Value.Text, InterfaceKeyword, StringComparison.InvariantCultureIgnoreCase);
+                // If no such keyword is found, or it closes the interface ("End Interface"), the
+                // position is treated as outside an interface.
+                return foundToken != null && String.Equals(foundToken.Value.Text, InterfaceKeyword, StringComparison.InvariantCultureIgnoreCase)
+                    && !String.Equals(EndKeyword, GetPreviousTokenKeyword(foundToken.Value, line), StringComparison.InvariantCultureIgnoreCase);
             }
         }
     }
