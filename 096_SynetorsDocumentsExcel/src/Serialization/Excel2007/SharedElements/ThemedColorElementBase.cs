@@ -283,7 +283,7 @@ namespace Synetors.Documents.Excel.Serialization.Excel2007.SharedElements
 
 	#region DarkLightColors
 	/// <summary>
-	/// Reads dk1 into Background_1. Paired with lt1 -&gt; Text_1, dk2 -&gt; Text_2 and lt2 -&gt;
+	/// Reads dk1 into Text_1. Paired with lt1 -&gt; Background_1, dk2 -&gt; Text_2 and lt2 -&gt;
 	/// Background_2, so changing one pairing means checking the other three.
 	/// </summary>
 	internal class Dark1Element : ThemedColorElementBase
@@ -307,7 +307,7 @@ namespace Synetors.Documents.Excel.Serialization.Excel2007.SharedElements
 
 		protected override WorkbookThemeColorType ThemeColorType
 		{
-			get { return WorkbookThemeColorType.Background_1; }
+			get { return WorkbookThemeColorType.Text_1; }
 		}
 
 		#endregion //ThemeColorType
@@ -350,7 +350,7 @@ namespace Synetors.Documents.Excel.Serialization.Excel2007.SharedElements
 
 
 	/// <summary>
-	/// Reads lt1 into Text_1; see the pairing noted on Dark1Element.
+	/// Reads lt1 into Background_1; see the pairing noted on Dark1Element.
 	/// </summary>
 	internal class Light1Element : ThemedColorElementBase
 	{
@@ -372,7 +372,7 @@ namespace Synetors.Documents.Excel.Serialization.Excel2007.SharedElements
 
 		protected override WorkbookThemeColorType ThemeColorType
 		{
-			get { return WorkbookThemeColorType.Text_1; }
+			get { return WorkbookThemeColorType.Background_1; }
 		}
 
 		#endregion //ThemeColorType
