@@ -53,13 +53,13 @@ namespace Synetors.Documents.Excel.Serialization
 			// first slot.
 			_orderedExternalReferences = new List<WorkbookReferenceBase> { this.Workbook.CurrentWorkbookReference };
 
-			// A null options object counts as optimized; the next statement still reads options
-			// unless an override factory is given.
+			// A null options object counts as optimized, and the default package factory is used
+			// when no override factory is given.
 			this.IsDuplicateFormulaParsingOptimized = null == loadOptions || loadOptions.IsDuplicateFormulaParsingOptimized;
 
 			// We need a private manager instance per load manager so the load managers can be loading
 			// workbooks simultaneously.
-			_commonData = new WorkbookSerializationDataExcel2007( new ObjectModelExcelDocumentManager( this, packageFactoryOverride ?? loadOptions.PackageFactoryResolved, stream, conformance ) );
+			_commonData = new WorkbookSerializationDataExcel2007( new ObjectModelExcelDocumentManager( this, packageFactoryOverride ?? ( null == loadOptions ? new PackageFactory( ) : loadOptions.PackageFactoryResolved ), stream, conformance ) );
 		}
 
 		#endregion // Constructor
