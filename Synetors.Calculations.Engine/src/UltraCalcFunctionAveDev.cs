@@ -39,6 +39,11 @@ namespace Synetors.Calculations.Engine
                 }
             }
 
+            // With no numeric values, for example only text or empty cells, the result is a #NUM!
+            // error rather than a number.
+            if( numbers.Count == 0 )
+                return new CalculationValue( new CalculationErrorValue( CalculationErrorCode.Num ) );
+
             // Example: 1, 2 and 6 give a mean of 3, deviations of 2, 1 and 3, and a result of 6/3
             // = 2.
             double mean = sum/numbers.Count;

@@ -64,6 +64,12 @@ namespace Synetors.Calculations.Tests
 		}
 
 		[Fact]
+		public void S26_AveDevOfNoNumbersIsAnError( )
+		{
+			Assert.Equal( "#NUM!", Evaluate( "AVEDEV(\"a\", \"b\")" ).ToString( ) );
+		}
+
+		[Fact]
 		public void S29_FormulaErrorsAreReported( )
 		{
 			Assert.Equal( "#DIV/0!", Evaluate( "1/0" ).ToString( ) );
