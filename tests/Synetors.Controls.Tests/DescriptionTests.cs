@@ -59,6 +59,18 @@ namespace Synetors.Controls.Tests
             Assert.Equal("Brush", ((SeriesLayerDescription)result.Result).PropertyOverlays[0].PropertyName);
         }
 
+        [Fact]
+        public void S62_PropertyEditorObjectPropertiesReadBackInAFreshContext()
+        {
+            var context = new TypeDescriptionContext(TypeDescriptionPlatform.WPF);
+            PropertyEditorDescriptionObjectDescriptionMetadata.Register(context);
+            var editorObject = new PropertyEditorDescriptionObjectDescription { Properties = new[] { new PropertyEditorPropertyDescriptionDescription { PropertyPath = "Brush" } } };
+
+            var result = new DescriptionSerializer().Deserialize(context, new DescriptionSerializer().Serialize(context, editorObject));
+            Assert.Empty(result.Warnings);
+            Assert.Equal("Brush", ((PropertyEditorDescriptionObjectDescription)result.Result).Properties[0].PropertyPath);
+        }
+
         [Theory]
         [InlineData("styleKey", "hot")]
         [InlineData("properties[1].propertyName", "Foreground")]

@@ -43,6 +43,7 @@ namespace Synetors.Controls.Description
 				return;
 
 			context.MarkSeen(_metadata);
+			PropertyEditorPropertyDescriptionDescriptionMetadata.Register(context);
         }
         internal static void FillMetadata(Dictionary<string, string> metadata)
         {
