@@ -1483,7 +1483,7 @@ namespace Synetors.Olap.FlatData
 							if (totalTuples.Count == 0)
 							{
 								IAggregationResult total;
-								if (!totals.TryGetValue(rIndex, out total))
+								if (!totals.TryGetValue(partIndex, out total))
 								{
 									IAggregateable partMeasure = ((FlatTuple)tuplesWithMeasure[partIndex]).Measure;
 									IAggregator partAggregator = partMeasure.Aggregator;
@@ -1500,7 +1500,7 @@ namespace Synetors.Olap.FlatData
 										total = partAggregator.Evaluate(total, partResultValue);
 									}
 
-									totals.Add(rIndex, total);
+									totals.Add(partIndex, total);
 								}
 
 								partTotals.Add(total);
@@ -1541,7 +1541,7 @@ namespace Synetors.Olap.FlatData
 							if (totalTuples.Count == 0)
 							{
 								IAggregationResult total;
-								if (!totals.TryGetValue(cIndex, out total))
+								if (!totals.TryGetValue(partIndex, out total))
 								{
 									IAggregateable partMeasure = ((FlatTuple)tuplesWithMeasure[partIndex]).Measure;
 									IAggregator partAggregator = partMeasure.Aggregator;
@@ -1558,7 +1558,7 @@ namespace Synetors.Olap.FlatData
 										total = partAggregator.Evaluate(total, partResultValue);
 									}
 
-									totals.Add(cIndex, total);
+									totals.Add(partIndex, total);
 								}
 
 								partTotals.Add(total);

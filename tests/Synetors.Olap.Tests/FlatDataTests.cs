@@ -145,6 +145,42 @@ namespace Synetors.Olap.Tests
             Assert.Equal(expected, Convert.ToDouble(Cell(Sales, "Sale", settings, "North", "Tea", out result)));
         }
 
+        /// <summary>A compound measure whose value is the total of its last part.</summary>
+        private class LastPartTotalAggregator : ICompoundAggregator
+        {
+            public LastPartTotalAggregator(params IAggregator[] parts) { Parts = parts.ToList(); }
+            public List<IAggregator> Parts { get; private set; }
+            public string Identity { get { return null; } }
+            public IAggregationResult Evaluate(IList<IAggregationResult> totalsCache, IList<IAggregationResult> cellsCache) { return totalsCache.Last(); }
+            public IAggregationResult Evaluate(IAggregationResult oldResult, IAggregateable aggregateable, IEnumerable items) { throw new NotSupportedException(); }
+            public IAggregationResult Evaluate(IAggregationResult oldResult, object value) { throw new NotSupportedException(); }
+        }
+
+        [Fact]
+        public void S37_CompoundMeasureGetsTheTotalOfEachOfItsParts()
+        {
+            var sum = new DoubleSumAggregator { Identity = "sum" };
+            var max = new DoubleMaxAggregator { Identity = "max" };
+            var settings = new CubeMetadata { DataTypeFullName = typeof(Sale).FullName, DisplayName = "Sale" };
+            settings.DimensionSettings.Add(new DimensionMetadata { SourcePropertyName = "Amount", DisplayName = "Amount", DimensionType = DimensionType.Measure, Aggregator = sum });
+            settings.DimensionSettings.Add(new DimensionMetadata { SourcePropertyName = "Amount", DisplayName = "Top", DimensionType = DimensionType.Measure, Aggregator = max });
+            settings.DimensionSettings.Add(new DimensionMetadata { DisplayName = "TopOfAll", DimensionType = DimensionType.Measure, Aggregator = new LastPartTotalAggregator(sum, max) });
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            var dataSource = new FlatDataSource
+            {
+                ItemsSource = Sales.Where(s => s.Product == "Tea").ToList(),
+                Cube = DataSourceBase.GenerateInitialCube("Sale"),
+                DimensionsGenerationMode = DimensionsGenerationMode.Mixed,
+                Rows = DataSourceBase.GenerateInitialItems("[Region].[Region]"),
+                Columns = DataSourceBase.GenerateInitialItems("[Product].[Product]"),
+                Measures = DataSourceBase.GenerateInitialItems("Amount, Amount1, TopOfAll"),
+            };
+            dataSource.CubesSettings.Add(settings);
+            Func<IResult, ICell> topOfAll = r => r.ColumnAxis.Tuples.Count < 3 || r.RowAxis.Tuples.Count < 2 ? null : r.Cells[0, r.ColumnAxis.Tuples.IndexOf(r.ColumnAxis.Tuples.First(t => t.Members.Last().Caption == "TopOfAll"))];
+            var result = WaitForResult(dataSource, r => topOfAll(r) != null, dataSource.LoadSchemaAsync);
+            Assert.Equal(11.0, Convert.ToDouble(topOfAll(result).Value));
+        }
+
         [Fact]
         public void S36_ResultTupleIsFoundByItsMembersUniqueNames()
         {
