@@ -1545,7 +1545,7 @@ namespace Synetors.Olap.FlatData
 								{
 									IAggregateable partMeasure = ((FlatTuple)tuplesWithMeasure[partIndex]).Measure;
 									IAggregator partAggregator = partMeasure.Aggregator;
-									for (int rIndex = 0; rIndex < cells.GetLength(0); rIndex++)
+									for (int rIndex = 0; rIndex < cells.GetLength(1); rIndex++)
 									{
 										object partResultValue = null;
                                         

@@ -182,6 +182,31 @@ namespace Synetors.Olap.Tests
         }
 
         [Fact]
+        public void S37_PercentOfTotalWithMeasuresOnRowsTakesTheTotalOfEveryColumn()
+        {
+            var sum = new DoubleSumAggregator { Identity = "sum" };
+            var percent = new PercentOfTotalAggregator();
+            percent.Parts.Add(sum);
+            var settings = new CubeMetadata { DataTypeFullName = typeof(Sale).FullName, DisplayName = "Sale" };
+            settings.DimensionSettings.Add(new DimensionMetadata { SourcePropertyName = "Amount", DisplayName = "Amount", DimensionType = DimensionType.Measure, Aggregator = sum });
+            settings.DimensionSettings.Add(new DimensionMetadata { DisplayName = "Percent", DimensionType = DimensionType.Measure, Aggregator = percent });
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            var dataSource = new FlatDataSource
+            {
+                ItemsSource = Sales.Where(s => s.Product == "Tea").Concat(new[] { new Sale { Region = "East", Product = "Tea", Amount = 16 } }).ToList(),
+                Cube = DataSourceBase.GenerateInitialCube("Sale"),
+                DimensionsGenerationMode = DimensionsGenerationMode.Mixed,
+                Rows = DataSourceBase.GenerateInitialItems("[Product].[Product]"),
+                Columns = DataSourceBase.GenerateInitialItems("[Region].[Region]"),
+                Measures = DataSourceBase.GenerateInitialItems("Amount, Percent"),
+                MeasureListLocation = MeasureListLocation.Rows,
+            };
+            dataSource.CubesSettings.Add(settings);
+            var result = WaitForResult(dataSource, r => r.RowAxis.Tuples.Count == 2 && r.ColumnAxis.Tuples.Count == 3 && r.Cells[1, 0] != null, dataSource.LoadSchemaAsync);
+            Assert.Equal(new[] { 15.625, 34.375, 50.0 }, Enumerable.Range(0, 3).Select(c => Convert.ToDouble(result.Cells[1, c].Value)));
+        }
+
+        [Fact]
         public void S36_ResultTupleIsFoundByItsMembersUniqueNames()
         {
             IResult result;
