@@ -1495,9 +1495,8 @@ namespace Synetors.Olap.FlatData
 										if (partResult != null)
 										{
 											partResultValue = partResult.Value;
+											total = partAggregator.Evaluate(total, partResultValue);
 										}
-
-										total = partAggregator.Evaluate(total, partResultValue);
 									}
 
 									totals.Add(partIndex, total);
@@ -1553,9 +1552,8 @@ namespace Synetors.Olap.FlatData
 										if (aggregationResult != null)
 										{
 											partResultValue = aggregationResult.Value;
+											total = partAggregator.Evaluate(total, partResultValue);
 										}
-
-										total = partAggregator.Evaluate(total, partResultValue);
 									}
 
 									totals.Add(partIndex, total);

@@ -207,6 +207,32 @@ namespace Synetors.Olap.Tests
         }
 
         [Fact]
+        public void S37_PercentOfTotalIsReckonedWhenARowHasNoSalesOfAProduct()
+        {
+            var sum = new DoubleSumAggregator { Identity = "sum" };
+            var percent = new PercentOfTotalAggregator();
+            percent.Parts.Add(sum);
+            var settings = new CubeMetadata { DataTypeFullName = typeof(Sale).FullName, DisplayName = "Sale" };
+            settings.DimensionSettings.Add(new DimensionMetadata { SourcePropertyName = "Amount", DisplayName = "Amount", DimensionType = DimensionType.Measure, Aggregator = sum });
+            settings.DimensionSettings.Add(new DimensionMetadata { DisplayName = "Percent", DimensionType = DimensionType.Measure, Aggregator = percent });
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            var dataSource = new FlatDataSource
+            {
+                ItemsSource = Sales,
+                Cube = DataSourceBase.GenerateInitialCube("Sale"),
+                DimensionsGenerationMode = DimensionsGenerationMode.Mixed,
+                Rows = DataSourceBase.GenerateInitialItems("[Region].[Region]"),
+                Columns = DataSourceBase.GenerateInitialItems("[Product].[Product]"),
+                Measures = DataSourceBase.GenerateInitialItems("Amount, Percent"),
+            };
+            dataSource.CubesSettings.Add(settings);
+            Func<IResult, ICell> teaPercent = r => r.ColumnAxis.Tuples.Count < 4 ? null : r.Cells[0, r.ColumnAxis.Tuples.IndexOf(r.ColumnAxis.Tuples.First(t => t.Members[0].Caption == "Tea" && t.Members.Last().Caption == "Percent"))];
+            var result = WaitForResult(dataSource, r => teaPercent(r) != null, dataSource.LoadSchemaAsync);
+            Assert.Equal("North", Caption(result.RowAxis.Tuples[0]));
+            Assert.Equal(31.25, Convert.ToDouble(teaPercent(result).Value));
+        }
+
+        [Fact]
         public void S36_ResultTupleIsFoundByItsMembersUniqueNames()
         {
             IResult result;
