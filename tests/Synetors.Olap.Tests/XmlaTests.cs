@@ -85,6 +85,28 @@ namespace Synetors.Olap.Tests
         }
 
         [Fact]
+        public void S38_TwoMeasuresOfAnXmlaCubeAreQueriedSideBySide()
+        {
+            using (var server = new XmlaStandInServer(new StandInCube("Shop", "Sales")
+                .Dimension("Region", "North", "South")
+                .Measure("Amount").Measure("Cost")
+                .Fact("Region", "North", "Amount", 2, "Cost", 1)))
+            {
+                var dataSource = new XmlaDataSource
+                {
+                    ServerUri = new Uri(server.Url),
+                    Database = XmlaDataSource.GenerateInitialDatabase("Shop"),
+                    Cube = DataSourceBase.GenerateInitialCube("Sales"),
+                    Rows = DataSourceBase.GenerateInitialItems("[Region].[Region]"),
+                    Measures = DataSourceBase.GenerateInitialItems("Amount, Cost"),
+                };
+                var changed = Wait<ResultChangedEventArgs>(h => dataSource.ResultChanged += h, dataSource.LoadSchemaAsync);
+                Assert.Null(changed.Error);
+                Assert.Equal(new[] { "[Measures].[Amount]", "[Measures].[Cost]" }, changed.Result.ColumnAxis.Tuples.Select(t => t.Members[0].UniqueName));
+            }
+        }
+
+        [Fact]
         public void S41_SapCommandQueriesTheCubeByItsUniqueName()
         {
             var command = new Synetors.Olap.Xmla.Sap.XmlaSapCommand(new Synetors.Olap.Xmla.Sap.XmlaSapConnection(

@@ -115,7 +115,7 @@ namespace Synetors.Olap.Data.Base
     /// <summary>
     /// A measure of a cube.
     /// </summary>
-    public class Measure : IMeasure, IOlapElement
+    public class Measure : IMeasure, IOlapElement, ICoreOlapElement
     {
         public Measure(string name, string uniqueName, string caption, string description, string groupName, AggregatorType aggregatorType)
         {
