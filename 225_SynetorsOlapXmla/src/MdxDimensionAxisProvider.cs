@@ -571,7 +571,7 @@ namespace Synetors.Olap.Xmla
             ICoreOlapElement coi = GetOlapSourceElement(member, areaItems[i]);
 
             vm.RegisterKey = coi;
-            vm.Name = coi.UniqueName;
+            vm.Name = member.UniqueName;
 
             vm.IsHierarchyRoot = true;
             vm.HierarchyRoot = vm;
@@ -923,7 +923,7 @@ namespace Synetors.Olap.Xmla
             }
 
             // Measures and other elements are written by unique name at depth 0.
-            return new MdxSingleElement(visualMember.RegisterKey.UniqueName, visualMember.RegisterKey.UniqueName, 0);
+            return new MdxSingleElement(visualMember.Name, visualMember.Name, 0);
         }
         #endregion 
 

@@ -107,6 +107,35 @@ namespace Synetors.Olap.Tests
         }
 
         [Fact]
+        public void S38_DrillUnderAMeasureTakenOffTheListNamesThatMeasure()
+        {
+            using (var server = new XmlaStandInServer(new StandInCube("Shop", "Sales")
+                .Dimension("Region", "North", "South")
+                .Measure("Amount").Measure("Cost").Measure("Tax")
+                .Fact("Region", "North", "Amount", 2, "Cost", 1, "Tax", 1)))
+            {
+                var dataSource = new XmlaDataSource
+                {
+                    ServerUri = new Uri(server.Url),
+                    Database = XmlaDataSource.GenerateInitialDatabase("Shop"),
+                    Cube = DataSourceBase.GenerateInitialCube("Sales"),
+                    Rows = DataSourceBase.GenerateInitialItems("[Region].[Region]"),
+                    Measures = DataSourceBase.GenerateInitialItems("Amount, Cost, Tax"),
+                    MeasureListLocation = MeasureListLocation.Rows,
+                    MeasureListIndex = 0,
+                };
+                var changed = Wait<ResultChangedEventArgs>(h => dataSource.ResultChanged += h, dataSource.LoadSchemaAsync);
+                ITuple costTuple = changed.Result.RowAxis.Tuples.Single(t => t.Members[0].UniqueName == "[Measures].[Cost]");
+                dataSource.DeferredLayoutUpdate = true;
+                dataSource.Measures.Remove(dataSource.Measures.Single(m => m.Caption == "Cost"));
+                var state = new DataSourceBase.DataSourceState(dataSource.Rows, dataSource.Columns, dataSource.Filters, dataSource.Measures, 0, MeasureListLocation.Rows, null,
+                    new SwitchAxisMemberResult { TupleMember = costTuple.Members[1], ExecutionContext = ExecutionContext.Rows, SwitchAction = SwitchAxisMemberAction.Drilldown });
+                IMdxAxis extended = new MdxDimensionAxisProvider(state, dataSource.HierarchyExpansionMode, new MdxSettings()).ExtendAxis(new MdxAxis(1), 1);
+                Assert.Contains("{[Measures].[Cost]}," + Environment.NewLine + "{[Region].[Region].[All].Children}", extended.MdxExpression);
+            }
+        }
+
+        [Fact]
         public void S41_SapCommandQueriesTheCubeByItsUniqueName()
         {
             var command = new Synetors.Olap.Xmla.Sap.XmlaSapCommand(new Synetors.Olap.Xmla.Sap.XmlaSapConnection(

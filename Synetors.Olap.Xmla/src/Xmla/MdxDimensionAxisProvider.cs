@@ -369,7 +369,7 @@ namespace Synetors.Olap.Xmla
 
             ICoreOlapElement coreOlapElement = this.GetOlapSourceElement(member, areaItems[i]);
             visualMember.RegisterKey = coreOlapElement;
-            visualMember.Name = coreOlapElement.UniqueName;
+            visualMember.Name = member.UniqueName;
             visualMember.IsHierarchyRoot = true;
             visualMember.HierarchyRoot = visualMember;
 
@@ -436,7 +436,7 @@ namespace Synetors.Olap.Xmla
                 var measure = measureViewModel.Measures.FirstOrDefault(m => m.UniqueName == member.UniqueName);
 
                 // This can return null when no measure has the same unique name.
-                // CreateVisualMember reads UniqueName on the result without checking it.
+                // CreateVisualMember then takes the name from the result member, and CreateMdxElement writes that name.
                 return (ICoreOlapElement)measure;
             }
 
@@ -1000,7 +1000,7 @@ namespace Synetors.Olap.Xmla
                     return new MdxSingleElement(calculateMember.Expression, calculateMember.UniqueName, 0, MdxElementType.Calculated);
                 }
 
-                return new MdxSingleElement(visualMember.RegisterKey.UniqueName, visualMember.RegisterKey.UniqueName, 0);
+                return new MdxSingleElement(visualMember.Name, visualMember.Name, 0);
             }
 
             #endregion
