@@ -43,7 +43,7 @@ namespace Synetors.Olap.Tests
                 }
             };
             dataSource.ResultChanged += handler;
-            start();
+            UiThread.Run(start);
             Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
             dataSource.ResultChanged -= handler;
             return dataSource.Result;
@@ -55,7 +55,7 @@ namespace Synetors.Olap.Tests
         /// </summary>
         private static FlatDataSource Pivot(IEnumerable items, string cube, CubeMetadata settings, string row, string column)
         {
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            SynchronizationContext.SetSynchronizationContext(UiThread.Context);
             var dataSource = new FlatDataSource
             {
                 ItemsSource = items,
@@ -165,7 +165,7 @@ namespace Synetors.Olap.Tests
             settings.DimensionSettings.Add(new DimensionMetadata { SourcePropertyName = "Amount", DisplayName = "Amount", DimensionType = DimensionType.Measure, Aggregator = sum });
             settings.DimensionSettings.Add(new DimensionMetadata { SourcePropertyName = "Amount", DisplayName = "Top", DimensionType = DimensionType.Measure, Aggregator = max });
             settings.DimensionSettings.Add(new DimensionMetadata { DisplayName = "TopOfAll", DimensionType = DimensionType.Measure, Aggregator = new LastPartTotalAggregator(sum, max) });
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            SynchronizationContext.SetSynchronizationContext(UiThread.Context);
             var dataSource = new FlatDataSource
             {
                 ItemsSource = Sales.Where(s => s.Product == "Tea").ToList(),
@@ -190,7 +190,7 @@ namespace Synetors.Olap.Tests
             var settings = new CubeMetadata { DataTypeFullName = typeof(Sale).FullName, DisplayName = "Sale" };
             settings.DimensionSettings.Add(new DimensionMetadata { SourcePropertyName = "Amount", DisplayName = "Amount", DimensionType = DimensionType.Measure, Aggregator = sum });
             settings.DimensionSettings.Add(new DimensionMetadata { DisplayName = "Percent", DimensionType = DimensionType.Measure, Aggregator = percent });
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            SynchronizationContext.SetSynchronizationContext(UiThread.Context);
             var dataSource = new FlatDataSource
             {
                 ItemsSource = Sales.Where(s => s.Product == "Tea").Concat(new[] { new Sale { Region = "East", Product = "Tea", Amount = 16 } }).ToList(),
@@ -215,7 +215,7 @@ namespace Synetors.Olap.Tests
             var settings = new CubeMetadata { DataTypeFullName = typeof(Sale).FullName, DisplayName = "Sale" };
             settings.DimensionSettings.Add(new DimensionMetadata { SourcePropertyName = "Amount", DisplayName = "Amount", DimensionType = DimensionType.Measure, Aggregator = sum });
             settings.DimensionSettings.Add(new DimensionMetadata { DisplayName = "Percent", DimensionType = DimensionType.Measure, Aggregator = percent });
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            SynchronizationContext.SetSynchronizationContext(UiThread.Context);
             var dataSource = new FlatDataSource
             {
                 ItemsSource = Sales,

@@ -18,7 +18,7 @@ namespace Synetors.Olap.Tests
 
         public XmlaTests()
         {
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            SynchronizationContext.SetSynchronizationContext(UiThread.Context);
             _server = new XmlaStandInServer(new StandInCube("Shop", "Sales")
                 .Dimension("Region", "North", "South")
                 .Dimension("Product", "Tea", "Milk")
@@ -40,7 +40,7 @@ namespace Synetors.Olap.Tests
             T result = null;
             var done = new ManualResetEventSlim();
             subscribe((s, e) => { result = e; done.Set(); });
-            start();
+            UiThread.Run(start);
             Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
             return result;
         }
