@@ -16,6 +16,7 @@ namespace Synetors.Olap.Tests
         public double Amount { get; set; }
     }
 
+    [Collection("OlapContainer")]
     public class FlatDataTests
     {
         private static readonly List<Sale> Sales = new List<Sale>

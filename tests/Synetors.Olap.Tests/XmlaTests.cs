@@ -11,6 +11,7 @@ using Xunit;
 
 namespace Synetors.Olap.Tests
 {
+    [Collection("OlapContainer")]
     public class XmlaTests : IDisposable
     {
         private readonly XmlaStandInServer _server;
