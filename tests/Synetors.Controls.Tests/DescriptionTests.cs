@@ -71,6 +71,16 @@ namespace Synetors.Controls.Tests
             Assert.Equal("Brush", ((PropertyEditorDescriptionObjectDescription)result.Result).Properties[0].PropertyPath);
         }
 
+        [Fact]
+        public void S62_BoolMethodArgumentIsSentAsBoolean()
+        {
+            string call = ComponentRendererMethodHelper.Call("SetEnabled").Argument().AsBool(true).Build();
+
+            var arg = (JsonDictionaryObject)((JsonDictionaryArray)((JsonDictionaryObject)new JsonDictionaryParser().Parse(call))["args"]).Items[0];
+            Assert.Equal("Boolean", arg.GetString("knownType"));
+            Assert.True(arg.GetBoolean("value"));
+        }
+
         [Theory]
         [InlineData("styleKey", "hot")]
         [InlineData("properties[1].propertyName", "Foreground")]

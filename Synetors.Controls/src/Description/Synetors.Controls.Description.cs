@@ -605,9 +605,9 @@ namespace Synetors.Controls.Description {
 
         public ComponentRendererMethodHelperArgumentBuilder AsBool(bool value)
         {
-            // Booleans keep a JSON boolean value, while the kind is String and the external type
-            // is "boolean".
-            _wellKnownType = TypeDescriptionWellKnownType.String;
+            // Booleans keep a JSON boolean value, with the kind Boolean and the external type
+            // "boolean".
+            _wellKnownType = TypeDescriptionWellKnownType.Boolean;
             _specificType = null;
             _specificExternalType = "boolean";
             _value = new JsonDictionaryValue() { Type = JsonDictionaryValueType.BooleanValue, Value = value };
