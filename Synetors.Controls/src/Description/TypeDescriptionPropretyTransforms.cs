@@ -41,13 +41,19 @@ namespace Synetors.Controls.Description
 						o = ((string)o).Substring(3);
 					}
                     DateTime dt;
-                    // The date is tried before the number, so a string that parses as both becomes
-                    // a DateTime; anything else is returned unchanged.
+                    double dbl;
+                    // Numeric text such as "1.5" also parses as a date, so text that reads as a
+                    // number in the invariant form the descriptions are written in is a number.
+                    if(double.TryParse((String)o, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dbl))
+                    {
+                        return dbl;
+                    }
+                    // Then the date, then a number in the current culture; anything else is
+                    // returned unchanged.
                     if(DateTime.TryParse((String)o, out dt))
                     {
                         return dt;
                     }
-                    double dbl;
                     if(double.TryParse((String)o, out dbl))
                     {
                         return dbl;
