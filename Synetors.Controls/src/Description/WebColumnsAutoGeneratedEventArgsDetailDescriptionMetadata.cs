@@ -19,9 +19,9 @@ namespace Synetors.Controls.Description
             if (context.HasMetadata(_metadata))
                 return;
 
-            // Only marks the type as seen; WebColumn is not registered here, so it must already be
-            // registered elsewhere.
             context.MarkSeen(_metadata);
+            // Registers WebColumn, the element type of the Columns entry.
+            WebColumnDescriptionMetadata.Register(context);
         }
 
         internal static void FillMetadata(System.Collections.Generic.Dictionary<string, string> metadata)
