@@ -27,8 +27,9 @@ namespace Synetors.Controls.Description
                 return;
             }
             context.MarkSeen(_metadata);
-            // Registers the type named by the Grid entry.
+            // Registers the types named by the Grid and Tools entries.
             Synetors.Controls.Description.WebGridBaseDirectiveDescriptionMetadata.Register(context);
+            Synetors.Controls.Description.WebGridToolbarContentDescriptionMetadata.Register(context);
         }
 
         internal static void FillMetadata(Dictionary<string, string> metadata)
