@@ -24,9 +24,9 @@ namespace Synetors.Controls.Description
         public static void Register(TypeDescriptionContext context) 
         {
             // Registers the module of WebInputBaseDescription, the type
-            // WebMaskInputBaseDescription derives from. No WebMaskInputBase entries are added
-            // here.
+            // WebMaskInputBaseDescription derives from, then the WebMaskInputBase metadata.
             WebInputBaseDescriptionModule.Register(context);
+            WebMaskInputBaseDescriptionMetadata.Register(context);
         }
     }
 }
