@@ -166,6 +166,19 @@ S = { ""a"" | ""#"" | rest };
         }
 
         [Fact]
+        public void S06_CompiledGrammarRefusesAStateOrSymbolWithoutAddingIt()
+        {
+            var grammar = Read(Calculator);
+            Assert.NotNull(grammar.LALRParseTable);
+
+            Assert.ThrowsAny<Exception>(() => grammar.LexerStates.Add("late"));
+            Assert.ThrowsAny<Exception>(() => grammar.TerminalSymbols.Add("late", "late", TerminalSymbolComparison.Literal));
+
+            Assert.False(grammar.LexerStates.Exists("late"));
+            Assert.Equal(new[] { "num", "+", "(", ")" }, grammar.TerminalSymbols.Select(t => t.Name));
+        }
+
+        [Fact]
         public void S07_DocumentParsesIntoSyntaxTree()
         {
             var root = Parsed("1 + (2+3)").SyntaxTree.RootNode;

@@ -110,6 +110,8 @@ namespace Synetors.SyntaxParsing
                     throw new Exception(Utilities.GetString("EbnfParseError_Description_LexerStateAlreadySet", enterSymbol, name));
             }
 
+            OnCollectionChanged();
+
             lexerState.InitCollection(this);
 
             // Dictionary.Add still throws on a duplicate name, even for a child state that skipped
@@ -120,8 +122,7 @@ namespace Synetors.SyntaxParsing
             if (string.IsNullOrEmpty(parent) && !string.IsNullOrEmpty(enterSymbol))
                 grammar.LexerStateStartSymbolTable.Add(enterSymbol, lexerState.Name);
 
-            // Throws once the grammar is compiled, but only after the table has already been
-            // changed.
+            // A compiled grammar has already been refused above, before the tables were changed.
             OnCollectionChanged();
         }
 

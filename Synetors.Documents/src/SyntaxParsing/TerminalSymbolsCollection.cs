@@ -119,6 +119,8 @@ namespace Synetors.SyntaxParsing
 			if (this.Exists(name, true, out dummy))
 				throw new Exception(Utilities.GetString("TerminalSymbolsCollection_Exception_DuplicateKey", name));
 
+			this.OnCollectionChanged();
+
 			this.table.Add(name, symbol);
 
 			this.OnCollectionChanged();
@@ -337,8 +339,8 @@ namespace Synetors.SyntaxParsing
 		}
 
 		/// <summary>
-		/// Runs after the table has already been changed, so a compiled grammar throws only once
-		/// the change has been made.
+		/// AddHelper runs it before the table is changed; Clear and Remove run it only after the
+		/// change, so there a compiled grammar throws once the change has been made.
 		/// </summary>
 		private void OnCollectionChanged()
 		{
