@@ -173,8 +173,11 @@ S = { ""a"" | ""#"" | rest };
 
             Assert.ThrowsAny<Exception>(() => grammar.LexerStates.Add("late"));
             Assert.ThrowsAny<Exception>(() => grammar.TerminalSymbols.Add("late", "late", TerminalSymbolComparison.Literal));
+            Assert.ThrowsAny<Exception>(() => grammar.NonTerminalSymbols.Add("late"));
+            Assert.ThrowsAny<Exception>(() => grammar.TerminalSymbols.Clear());
 
             Assert.False(grammar.LexerStates.Exists("late"));
+            Assert.False(grammar.NonTerminalSymbols.Exists("late"));
             Assert.Equal(new[] { "num", "+", "(", ")" }, grammar.TerminalSymbols.Select(t => t.Name));
         }
 

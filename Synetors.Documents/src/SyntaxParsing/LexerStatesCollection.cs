@@ -178,13 +178,13 @@ namespace Synetors.SyntaxParsing
 
 		internal void ClearHelper()
 		{
-			table.Clear();
 			OnCollectionChanged();
+			table.Clear();
 		}
 		internal void RemoveHelper(string value)
 		{
-            table.Remove(value);
-			OnCollectionChanged();
+            OnCollectionChanged();
+			table.Remove(value);
 		}
 
         internal Dictionary<string, LexerState>.ValueCollection Values

@@ -96,13 +96,14 @@ namespace Synetors.SyntaxParsing
         }
 
         /// <summary>
-        /// Duplicate names throw; the change check runs after the insert, so on a compiled grammar
-        /// the symbol is already in the table when the exception is thrown.
+        /// Duplicate names throw, and a compiled grammar is refused before the symbol is added.
         /// </summary>
         internal void AddHelper(string name, NonTerminalSymbol symbol)
         {
             if (table.ContainsKey(name))
                 throw new Exception(Utilities.GetString("NonTerminalSymbolsCollection_Exception_DuplicateKey", name));
+
+            this.OnCollectionChanged();
 
             table.Add(name, symbol);
 
@@ -175,14 +176,14 @@ namespace Synetors.SyntaxParsing
 
 		internal void ClearHelper()
 		{
-			table.Clear();
 			this.OnCollectionChanged();
+			table.Clear();
 		}
 
 		internal void RemoveHelper(string name)
 		{
-			table.Remove(name);
 			this.OnCollectionChanged();
+			table.Remove(name);
 		}
 
 		internal Dictionary<string, NonTerminalSymbol>.ValueCollection Values

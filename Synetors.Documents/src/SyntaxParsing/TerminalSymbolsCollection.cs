@@ -237,15 +237,15 @@ namespace Synetors.SyntaxParsing
 
 		internal void ClearHelper()
 		{
-			this.table.Clear();
-
 			this.OnCollectionChanged();
+
+			this.table.Clear();
 		}
 
 		internal void RemoveHelper(string value)
 		{
-			this.table.Remove(value);
 			this.OnCollectionChanged();
+			this.table.Remove(value);
 		}
 
 				#endregion //Helper Methods
@@ -339,8 +339,7 @@ namespace Synetors.SyntaxParsing
 		}
 
 		/// <summary>
-		/// AddHelper runs it before the table is changed; Clear and Remove run it only after the
-		/// change, so there a compiled grammar throws once the change has been made.
+		/// Runs before the table is changed, so a compiled grammar throws and stays as it was.
 		/// </summary>
 		private void OnCollectionChanged()
 		{
