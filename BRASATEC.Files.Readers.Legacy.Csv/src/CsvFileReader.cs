@@ -33,7 +33,7 @@ public class CsvFileReader : IDisposable
 	/// <summary>
 	/// Column labels.
 	/// </summary>
-	public string[] ColumnLabels => Reader.Context.HeaderRecord;
+	public virtual string[] ColumnLabels => Reader.Context.HeaderRecord;
 	/// <summary>
 	/// Line count.
 	/// </summary>

@@ -20,7 +20,7 @@ public class NumericCsvFileReader : CsvFileReader
 	/// <summary>
 	/// Column labels.
 	/// </summary>
-	public string[] ColumnLabels { get; private set; }
+	public override string[] ColumnLabels { get; }
 
 	/// <summary>
 	/// Constructor. 
@@ -77,8 +77,8 @@ public class NumericCsvFileReader : CsvFileReader
 		Filename = file;
 		Reader = new CsvReader(new StreamReader(file), new CsvConfiguration(locale) { HasHeaderRecord = hasheader });
 		HasHeader = hasheader;
-		// This property hides the base ColumnLabels, so base-class code such as
-		// ReadRecordAsDictionary still reads the reader's header record.
+		// This property overrides the base ColumnLabels, so base-class code such as
+		// ReadRecordAsDictionary and ColumnCount reads these labels, the generated ones too.
 		ColumnLabels = firstRow;
 		Reader.Configuration.Delimiter = locale.TextInfo.ListSeparator;
 

@@ -103,6 +103,17 @@ namespace BRASATEC.Shared.Tests
         }
 
         [Fact]
+        public void B37_NumericCsvWithoutHeaderReadsDictionariesByColumnLabels()
+        {
+            using (var folder = new TempFolder())
+            using (var numbers = new NumericCsvFileReader(folder.File("numbers.csv", "1,2\n3,4\n"), CultureInfo.InvariantCulture))
+            {
+                Assert.Equal(2, numbers.ColumnCount);
+                Assert.Equal("2", numbers.ReadRecordAsDictionary()["Column 2"]);
+            }
+        }
+
+        [Fact]
         public void B37_CsvSeekToBeginAndBadRowsKeepTheRecords()
         {
             using (var folder = new TempFolder())
