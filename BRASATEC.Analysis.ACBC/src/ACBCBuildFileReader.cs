@@ -345,8 +345,8 @@ namespace BRASATEC.Analysis.ACBC
                             int attribute = accessor.ReadInt16(offset);
                             offset += sizeof(short);
 
-                            // Type 0 is a level constraint. Both 16-bit fields are read so that
-                            // the offset advances by 4 bytes.
+                            // Type 0 is a level constraint: its two levels follow as 16-bit
+                            // fields, Level1 then Level2.
                             if (type == 0)
                             {
                                 resp.Constraints[i] = new Constraint();
@@ -355,7 +355,7 @@ namespace BRASATEC.Analysis.ACBC
                                 resp.Constraints[i].Attribute = attribute;
                                 resp.Constraints[i].Level1 = accessor.ReadInt16(offset);
                                 offset += sizeof(short);
-                                resp.Constraints[i].Level1 = accessor.ReadInt16(offset);
+                                resp.Constraints[i].Level2 = accessor.ReadInt16(offset);
                                 offset += sizeof(short);
                             }
                             else

@@ -124,6 +124,37 @@ namespace BRASATEC.Estimation.Tests
         }
 
         [Fact]
+        public void B43_OriginalBuildFileKeepsBothLevelsOfALevelConstraint()
+        {
+            using (var folder = new TempFolder())
+            {
+                string file = folder.File("original.bld");
+                using (var writer = new System.IO.BinaryWriter(System.IO.File.Create(file)))
+                {
+                    // Header (version 0x10000, respondent data at 32), then one respondent with
+                    // the level constraint "attribute 1: level 2 over level 3" and no tasks.
+                    writer.Write(System.Text.Encoding.ASCII.GetBytes("ACBCBILD"));
+                    writer.Write(new uint[] { 0x10000, 0, 32, 0, 0, 0 }.SelectMany(BitConverter.GetBytes).ToArray());
+                    writer.Write(System.Text.Encoding.ASCII.GetBytes("RESPDATA"));
+                    writer.Write(0);
+                    writer.Write(1);
+                    writer.Write(7);
+                    writer.Write(1.0);
+                    foreach (short value in new short[] { 1, 0, 1, 2, 3 })
+                        writer.Write(value);
+                    writer.Write(0);
+                }
+
+                using (var reader = ACBCBuildFileReader.Open(file))
+                {
+                    BuildRespondent built = null;
+                    reader.GetRespondent(0, ref built);
+                    Assert.Equal(new[] { 1, 2, 3 }, new[] { built.Constraints[0].Attribute, built.Constraints[0].Level1, built.Constraints[0].Level2 });
+                }
+            }
+        }
+
+        [Fact]
         public void B43_BuildYourOwnTaskCodesLinearLevelValues()
         {
             var model = AttributeModel.Create(new[] { 3 }, new[] { "Size" }, new[] { AttributeCodingMethod.Linear });
