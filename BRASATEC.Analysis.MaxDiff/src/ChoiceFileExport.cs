@@ -47,8 +47,8 @@ namespace BRASATEC.Analysis.MaxDiff
             c.AnchorMethod = anchor;
             c.Responses = responses;
             // Direct-binary anchoring drops one coded column because the last item serves as the
-            // reference, so 10 items give 9 parameters; the other methods code all 10 and add an
-            // anchor column.
+            // reference, so 10 items give 9 parameters; the other methods code all 10, with the
+            // anchor as the all-zero alternative.
             if (c.AnchorMethod == AnchorMethod.DirectBinary)
                 c.CodedParameterCount = itemcount - 1;
             else
@@ -132,21 +132,13 @@ namespace BRASATEC.Analysis.MaxDiff
             using (StreamWriter aw = new StreamWriter(Path.ChangeExtension(strFile, ".att"), false, Encoding.UTF8))
             {
                 // itemlabels must hold at least this many entries; under direct-binary the last
-                // item has no column and so no label.
+                // item has no column and so no label. The anchor is the all-zero alternative, so it
+                // has no column and no label either.
                 for (int i = 0; i < (this.AnchorMethod == AnchorMethod.DirectBinary ? ItemCount - 1 : ItemCount); i++)
                 {
                     aw.WriteLine(itemlabels[i]);
                     aw.WriteLine();
                     aw.WriteLine(itemlabels[i]);
-                    aw.WriteLine();
-                    aw.WriteLine();
-                }
-                // The extra column for the non-direct-binary methods is labelled "Anchor".
-                if (this.AnchorMethod != AnchorMethod.DirectBinary)
-                {
-                    aw.WriteLine("Anchor");
-                    aw.WriteLine();
-                    aw.WriteLine("Anchor");
                     aw.WriteLine();
                     aw.WriteLine();
                 }

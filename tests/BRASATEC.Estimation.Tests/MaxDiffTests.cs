@@ -185,5 +185,28 @@ namespace BRASATEC.Estimation.Tests
                 File.Delete(Path.ChangeExtension(file, ".att"));
             }
         }
+
+        [Fact]
+        public void B56_LabelFileNamesEachColumnOfTheChoiceFile()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                string results = string.Empty;
+                using (var export = ChoiceFileExport.Create(file, 3, AnchorMethod.DualResponse, MaxDiffIncludedResponses.Best))
+                {
+                    Assert.True(export.AddRespondent(new Respondent { ID = "7", Tasks = new[] { new Task { Items = new[] { 2, 1, 0 }, Best = 1, Worst = 0 } } }, ref results));
+                    export.WriteAttributeFile(new[] { "A", "B", "C" });
+                }
+
+                Assert.Equal(" 0 0 1", File.ReadAllLines(file)[2]);
+                Assert.Equal(new[] { "A", "A", "B", "B", "C", "C" }, File.ReadAllLines(Path.ChangeExtension(file, ".att")).Where(line => line != string.Empty));
+            }
+            finally
+            {
+                File.Delete(file);
+                File.Delete(Path.ChangeExtension(file, ".att"));
+            }
+        }
     }
 }
