@@ -46,10 +46,10 @@ namespace BRASATEC.Analysis.MaxDiff
             c.ItemCount = itemcount;
             c.AnchorMethod = anchor;
             c.Responses = responses;
-            // Direct-binary anchoring drops one coded column because the last item serves as the
-            // reference, so 10 items give 9 parameters; the other methods code all 10, with the
+            // Without an anchor one coded column is dropped because the last item serves as the
+            // reference, so 10 items give 9 parameters; the anchored methods code all 10, with the
             // anchor as the all-zero alternative.
-            if (c.AnchorMethod == AnchorMethod.DirectBinary)
+            if (c.AnchorMethod == AnchorMethod.None)
                 c.CodedParameterCount = itemcount - 1;
             else
                 c.CodedParameterCount = itemcount;
@@ -131,10 +131,10 @@ namespace BRASATEC.Analysis.MaxDiff
             // columns.
             using (StreamWriter aw = new StreamWriter(Path.ChangeExtension(strFile, ".att"), false, Encoding.UTF8))
             {
-                // itemlabels must hold at least this many entries; under direct-binary the last
+                // itemlabels must hold at least this many entries; without an anchor the last
                 // item has no column and so no label. The anchor is the all-zero alternative, so it
                 // has no column and no label either.
-                for (int i = 0; i < (this.AnchorMethod == AnchorMethod.DirectBinary ? ItemCount - 1 : ItemCount); i++)
+                for (int i = 0; i < (this.AnchorMethod == AnchorMethod.None ? ItemCount - 1 : ItemCount); i++)
                 {
                     aw.WriteLine(itemlabels[i]);
                     aw.WriteLine();
@@ -217,7 +217,7 @@ namespace BRASATEC.Analysis.MaxDiff
             }
             if (this.AnchorMethod == AnchorMethod.DirectBinary || this.AnchorMethod == AnchorMethod.Both)
             {
-                // Direct-binary answers must cover every item, including the reference item.
+                // Direct-binary answers must cover every item, the last item too.
                 if (resp.ItemAnchorResponses == null || resp.ItemAnchorResponses.Length != ItemCount)
                     throw new Exception("The responses to use for direct-binary anchoring are invalid.");
                 for (int i = 0; i < ItemCount; i++)
@@ -232,8 +232,8 @@ namespace BRASATEC.Analysis.MaxDiff
                         tsk.X = 2.AllocateMatrix<double>(CodedParameterCount);
                         tsk.Y = new double[] { 0, 0 };
 
-                        // Codes with the anchor flag set, so the array is ItemCount long; only the
-                        // first CodedParameterCount entries are copied.
+                        // Codes with the anchor flag set, so even the last item gets its own
+                        // column; CodedParameterCount is ItemCount here, as the method is anchored.
                         var arr = Code(ItemCount, i, true, 1).ToArray();
                         for (int j = 0; j < CodedParameterCount; j++)
                             tsk.X[0][j] = arr[j];
@@ -265,7 +265,7 @@ namespace BRASATEC.Analysis.MaxDiff
                 tsk.Y = new double[task.Items.Length];
                 for (int i = 0; i < task.Items.Length; i++)
                 {
-                    var arr = Code(ItemCount, task.Items[i], this.AnchorMethod != AnchorMethod.DirectBinary, 1);
+                    var arr = Code(ItemCount, task.Items[i], this.AnchorMethod != AnchorMethod.None, 1);
                     for (int j = 0; j < CodedParameterCount; j++)
                         tsk.X[i][j] = arr.ElementAt(j);
                 }
@@ -281,7 +281,7 @@ namespace BRASATEC.Analysis.MaxDiff
                 tskw.Y = new double[task.Items.Length];
                 for (int i = 0; i < task.Items.Length; i++)
                 {
-                    var arrw = Code(ItemCount, task.Items[i], this.AnchorMethod != AnchorMethod.DirectBinary, -1).ToArray();
+                    var arrw = Code(ItemCount, task.Items[i], this.AnchorMethod != AnchorMethod.None, -1).ToArray();
                     for (int j = 0; j < CodedParameterCount; j++)
                         tskw.X[i][j] = arrw[j];
                 }
@@ -304,7 +304,7 @@ namespace BRASATEC.Analysis.MaxDiff
             tsk.Y = new double[task.Items.Length + 1];
             for (int i = 0; i < task.Items.Length; i++)
             {
-                var arr = Code(ItemCount, task.Items[i], this.AnchorMethod != AnchorMethod.DirectBinary, -1).ToArray();
+                var arr = Code(ItemCount, task.Items[i], this.AnchorMethod != AnchorMethod.None, -1).ToArray();
                 for (int j = 0; j < CodedParameterCount; j++)
                     tsk.X[i][j] = arr[j];
             }
@@ -328,7 +328,7 @@ namespace BRASATEC.Analysis.MaxDiff
                 tsk.Y = new double[task.Items.Length + 1];
                 for (int i = 0; i < task.Items.Length; i++)
                 {
-                    var arr = Code(ItemCount, task.Items[i], this.AnchorMethod != AnchorMethod.DirectBinary, 1).ToArray();
+                    var arr = Code(ItemCount, task.Items[i], this.AnchorMethod != AnchorMethod.None, 1).ToArray();
                     for (int j = 0; j < CodedParameterCount; j++)
                         tsk.X[i][j] = arr[j];
                 }
@@ -342,7 +342,7 @@ namespace BRASATEC.Analysis.MaxDiff
                 tskw.Y = new double[task.Items.Length + 1];
                 for (int i = 0; i < task.Items.Length; i++)
                 {
-                    var arr = Code(ItemCount, task.Items[i], this.AnchorMethod != AnchorMethod.DirectBinary, -1).ToArray();
+                    var arr = Code(ItemCount, task.Items[i], this.AnchorMethod != AnchorMethod.None, -1).ToArray();
                     for (int j = 0; j < CodedParameterCount; j++)
                         tskw.X[i][j] = arr[j];
                 }
@@ -365,7 +365,7 @@ namespace BRASATEC.Analysis.MaxDiff
             tsk.Y = new double[task.Items.Length + 1];
             for (int i = 0; i < task.Items.Length; i++)
             {
-                var arr = Code(ItemCount, task.Items[i], this.AnchorMethod != AnchorMethod.DirectBinary, 1).ToArray();
+                var arr = Code(ItemCount, task.Items[i], this.AnchorMethod != AnchorMethod.None, 1).ToArray();
                 for (int j = 0; j < CodedParameterCount; j++)
                     tsk.X[i][j] = arr[j];
             }
@@ -375,7 +375,7 @@ namespace BRASATEC.Analysis.MaxDiff
         }
         /// <summary>
         /// Returns a one-hot vector holding code at the item's position. An item index beyond the
-        /// vector, such as the reference item under direct-binary, stays all zeros. Example:
+        /// vector, such as the reference item without an anchor, stays all zeros. Example:
         /// itemcount 4, item 3, anchor false gives [0,0,0].
         /// </summary>
         private static IEnumerable<double> Code(int itemcount, int item, bool anchor, double code = 1)

@@ -177,7 +177,29 @@ namespace BRASATEC.Estimation.Tests
                     Assert.True(export.AddRespondent(new Respondent { ID = "7", Tasks = new[] { new Task { Items = new[] { 3, 1, 0 }, Best = 1, Worst = 0 } } }, ref results));
 
                 var lines = File.ReadAllLines(file);
-                Assert.Equal(new[] { "7 0 4 1 0", "3 1", " 0 0 0 1", " 0 1 0 0", " 1 0 0 0", "2 99" }, lines);
+                Assert.Equal(new[] { "7 0 3 1 0", "3 1", " 0 0 0", " 0 1 0", " 1 0 0", "2 99" }, lines);
+            }
+            finally
+            {
+                File.Delete(file);
+                File.Delete(Path.ChangeExtension(file, ".att"));
+            }
+        }
+
+        [Fact]
+        public void B56_DirectBinaryExportKeepsTheLastItemsAnchorAnswer()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                string results = string.Empty;
+                var respondent = new Respondent { ID = "7", Tasks = new[] { new Task { Items = new[] { 2, 1, 0 }, Best = 1, Worst = 0 } } };
+                respondent.ItemAnchorResponses = new[] { BinaryAnchorResponse.LessThan, BinaryAnchorResponse.LessThan, BinaryAnchorResponse.GreaterThan };
+                using (var export = ChoiceFileExport.Create(file, 3, AnchorMethod.DirectBinary, MaxDiffIncludedResponses.Best))
+                    Assert.True(export.AddRespondent(respondent, ref results), results);
+
+                var lines = File.ReadAllLines(file);
+                Assert.Equal(new[] { "2 1", " 0 0 1", " 0 0 0", "1 99" }, lines.Skip(lines.Length - 4));
             }
             finally
             {
