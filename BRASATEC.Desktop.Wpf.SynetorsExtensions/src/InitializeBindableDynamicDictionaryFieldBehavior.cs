@@ -115,9 +115,9 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
                 var editorStyleFields = default(string[]);
                 if (EditorStyle != null)
                 {
-                    // The names are split on '|'. When FieldsUsingEditorStyle is null this gives
-                    // one empty entry, so no field matches and none gets the style.
-                    editorStyleFields = (FieldsUsingEditorStyle ?? string.Empty).Split('|');
+                    // The names are split on '|'. When FieldsUsingEditorStyle is null the list
+                    // stays null, so every field gets the style.
+                    editorStyleFields = FieldsUsingEditorStyle?.Split('|');
                 }
                 e.FieldLayout.Fields.Clear();
                 foreach (var propertyName in propertyNames)
@@ -162,8 +162,7 @@ namespace BRASATEC.Desktop.Wpf.SynetorsExtensions
 
                     if (EditorStyle != null)
                     {
-                        // editorStyleFields is never null here because EditorStyle was checked
-                        // when it was filled, so the list alone decides.
+                        // A null list (no FieldsUsingEditorStyle) styles every field.
                         if (editorStyleFields == null || editorStyleFields.Contains(propertyName))
                         {
                             field.EditorStyle = EditorStyle;

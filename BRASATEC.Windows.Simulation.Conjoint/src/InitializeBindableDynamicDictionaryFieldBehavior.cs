@@ -133,10 +133,9 @@ namespace BRASATEC.Windows.Simulation.Conjoint
             {
                 return;
             }
-            // Null means every field gets EditorStyle; an unset FieldsUsingEditorStyle turns into
-            // a single empty name, so no real key matches. For "A|B" only keys A and B match, by
-            // exact and case-sensitive comparison.
-            var editorStyleFields = EditorStyle == null ? null : (FieldsUsingEditorStyle ?? string.Empty).Split('|');
+            // Null means every field gets EditorStyle, as when FieldsUsingEditorStyle is unset.
+            // For "A|B" only keys A and B match, by exact and case-sensitive comparison.
+            var editorStyleFields = EditorStyle == null ? null : FieldsUsingEditorStyle?.Split('|');
 
             // Clearing first keeps columns from being added twice when the layout is initialized
             // again.
