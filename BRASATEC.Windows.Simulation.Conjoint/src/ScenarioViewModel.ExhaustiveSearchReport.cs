@@ -489,10 +489,10 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                             for (int attidx = 0; attidx < attinfo.AttributeCount; attidx++)
                             {
-                                // The search result's variables are matched on their attribute
-                                // (variable) index here, and on their option index above. A value
-                                // is only shown when a variable carries this attribute index.
-                                var variable = variables.Where(tmp => tmp.Variable == attidx);
+                                // The search result's variables are matched on this option's
+                                // index and their attribute (variable) index. A value is only
+                                // shown when a variable of this option carries this attribute index.
+                                var variable = variables.Where(tmp => tmp.Option == optionidx && tmp.Variable == attidx);
                                 if (variable.Count() > 0)
                                 {
                                     var value = variable.Single().Value;
@@ -557,7 +557,7 @@ namespace BRASATEC.Windows.Simulation.Conjoint
 
                                 for (int attidx = 0; attidx < attinfo.AttributeCount; attidx++)
                                 {
-                                    var variable = variables.Where(tmp => tmp.Variable == attidx);
+                                    var variable = variables.Where(tmp => tmp.Option == optionidx && tmp.Variable == attidx);
                                     if (variable.Count() > 0)
                                     {
                                         var value = variable.Single().Value;
