@@ -116,6 +116,16 @@ namespace Synetors.Charts.Tests
             Assert.Equal(50, bubbles.Count);
         }
 
+        [Fact]
+        public void S101_SubCollectionsRuleRunsTheRulesOnAFewNestedCollections()
+        {
+            var nested = Enumerable.Range(0, 3).Select(Cities).ToList();
+
+            var series = Run(nested, new AdvancedScatterSeriesRule(), new AdvancedSubCollectionsRule());
+
+            Assert.Equal(3, series.Count(d => d.SuggestedSeries == DataSeriesType.GeographicBubble));
+        }
+
         /// <summary>
         /// What the chart control hands the adapter: a provider over each items source asked for.
         /// </summary>

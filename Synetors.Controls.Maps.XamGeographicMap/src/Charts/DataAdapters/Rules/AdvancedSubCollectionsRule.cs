@@ -29,7 +29,7 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
         /// </summary>
 		public int Priority { get; set; }
         /// <summary>
-        /// Gets or sets the number of items to have before checking for anything inside it.
+        /// Gets or sets the largest number of items a source may have for its sub-collections to be analyzed.
         /// </summary>
         public int CollectionTransformationThreshold { get; set; }
 		#endregion
@@ -45,9 +45,9 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
         {
             var source = context.GetCurrentDataSource();
             if( source == null ) { return; }
-            // Sources with fewer items than the threshold, or with no items, are left to the other
+            // Sources with more items than the threshold, or with no items, are left to the other
             // rules.
-            if (source.ActualCount == 0 || source.ActualCount < this.CollectionTransformationThreshold)
+            if (source.ActualCount == 0 || source.ActualCount > this.CollectionTransformationThreshold)
             {
                 return;
             }
