@@ -312,7 +312,7 @@ namespace Synetors.Controls.Maps
 					return State.Arm;
 
 				case MapStateTrigger.Element_MouseLeave:
-					this.hover = element;
+					this.hover = null;
 					this.Map.OnElementUnhover(new MapElementHoverEventArgs(element));
 					return State.Arm;
 
