@@ -135,9 +135,8 @@ namespace Synetors.Controls.Maps
 			Point offset;
 
 			// Under a ScaleTransform the element keeps its layout size but draws scaled about its
-			// centre. The offset is taken for the scaled size and then shifted by half the growth.
-			// For example, a 40x10 caption at scale 2 draws as 80x20, and the offset moves by (20,
-			// 5).
+			// centre. The bounds are the scaled size at the offset taken for it, which is where the
+			// element is drawn. For example, a 40x10 caption at scale 2 draws as 80x20.
 			if (Element.RenderTransform != null && Element.RenderTransform is ScaleTransform)
 			{
 				var scaleTransform = (ScaleTransform)Element.RenderTransform;
@@ -146,8 +145,6 @@ namespace Synetors.Controls.Maps
 				h *= scaleTransform.ScaleY;
 
 				offset = GetOffset(position, w, h);
-				offset.X += (w - size.Width) / 2;
-				offset.Y += (h - size.Height) / 2;
 			}
 			else
 			{
@@ -217,8 +214,8 @@ namespace Synetors.Controls.Maps
             {
                 return smartPosition; 
             }
-            // The same scale compensation as GetSmartBounds is used here, so the bounds that were
-            // tested match where the element is actually placed.
+            // The layout position is shifted by half the growth, so the element scaled about its
+            // centre is drawn on the bounds that GetSmartBounds gives.
             set
             {
 				smartPosition = value; 

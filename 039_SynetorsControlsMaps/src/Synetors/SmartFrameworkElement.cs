@@ -116,12 +116,9 @@ namespace Synetors
 				width *= scale.ScaleX;
 				height *= scale.ScaleY;
 
+				// The element is scaled about its centre, so it is drawn at the offset taken for
+				// the scaled size; for example width 100 at ScaleX 1.2 draws 120 wide there.
 				offset = this.GetOffset(position, width, height);
-				// A ScaleTransform scales around the element's own top-left by default. Adding
-				// half the growth centers the box; for example width 100 at ScaleX 1.2 shifts the
-				// box right by 10.
-				offset.X += (width - size.Width) / 2.0;
-				offset.Y += (height - size.Height) / 2.0;
 			}
 			else
 			{
