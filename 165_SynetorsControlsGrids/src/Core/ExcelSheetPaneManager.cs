@@ -451,10 +451,6 @@ namespace Synetors.Controls.Grids.Core
                 return;
             }
 
-            // Merged regions found in the selection are unmerged before formats are cleared.
-            foreach (WorksheetMergedCellsRegion mergedRegion in mergedRegions)
-                mergedRegion.Worksheet.MergedCellsRegions.Remove(mergedRegion);
-
             SpreadsheetSelection selection = activePane.Selection;
             if (verifyCanClearFormats)
             {
@@ -477,6 +473,11 @@ namespace Synetors.Controls.Grids.Core
                     }
                 }
             }
+
+            // Merged regions found in the selection are unmerged before formats are cleared, once
+            // the protection check lets the clear go ahead.
+            foreach (WorksheetMergedCellsRegion mergedRegion in mergedRegions)
+                mergedRegion.Worksheet.MergedCellsRegions.Remove(mergedRegion);
 
             WorkbookStyle normalStyle = this._worksheet.Workbook.Styles.GetBuiltInStyle(BuiltInStyleType.Normal);
 

@@ -367,14 +367,9 @@ namespace Synetors.Controls.Grids
             HashSet<WorksheetMergedCellsRegion> regionsToExpandSelectionFor = new HashSet<WorksheetMergedCellsRegion>();
             // Merged regions the selection partly covers are gathered first. If the selection had
             // to be widened, the method stops here. Otherwise the regions collected, if any, are
-            // unmerged before formats are cleared.
+            // unmerged before formats are cleared, once the protection check lets the clear go ahead.
             if (DoesSelectionIntersectMergedCells(true, verifyNotIntersectingMergedCells, regionsToExpandSelectionFor))
                 return;
-
-            foreach(WorksheetMergedCellsRegion region in regionsToExpandSelectionFor)
-            {
-                region.Worksheet.MergedCellsRegions.Remove(region);
-            }
 
             SpreadsheetSelection selection = pane.Selection;
 
@@ -402,6 +397,11 @@ namespace Synetors.Controls.Grids
                 }
             }
             #endregion //VerifyCanClearFormats
+
+            foreach(WorksheetMergedCellsRegion region in regionsToExpandSelectionFor)
+            {
+                region.Worksheet.MergedCellsRegions.Remove(region);
+            }
 
             // Every cleared cell is reset to the workbook's Normal style with no format options of
             // its own. Formats equal to it are treated as already clear.
