@@ -334,7 +334,8 @@ namespace Synetors.Controls.Charts
 
 			int iCurrentGroup = 0;
 			// iCurrentGroup counts the stops passed so far. With three group values and stops at
-			// the nodes valued 5 and 9, the sorted values 1,2,5,6,9 get group indexes 0,0,1,1,2.
+			// the nodes valued 6 and 2, the values sorted largest first, 9,6,5,2,1, get group
+			// indexes 0,1,1,2,2.
 			foreach (TreemapNodeInfo nodeInfo in MappedValues)
 			{
 				if (iCurrentGroup < groupStops.Count && nodeInfo == groupStops[iCurrentGroup])
@@ -347,14 +348,14 @@ namespace Synetors.Controls.Charts
 					object mapValue = null;
 					if (Order == ListSortDirection.Ascending)
 					{
-						// Ascending reads from the end of the list, so group 0 takes the last
-						// group value. For example, three values and group 0 give index 3 - 0 - 1
-						// = 2.
-						mapValue = GroupValues[GroupValues.Count - iCurrentGroup - 1];
+						mapValue = GroupValues[iCurrentGroup];
 					}
 					else
 					{
-						mapValue = GroupValues[iCurrentGroup];
+						// Descending reads from the end of the list, so group 0 takes the last
+						// group value. For example, three values and group 0 give index 3 - 0 - 1
+						// = 2.
+						mapValue = GroupValues[GroupValues.Count - iCurrentGroup - 1];
 					}
 
 					if (nodeInfo.Node != null)
