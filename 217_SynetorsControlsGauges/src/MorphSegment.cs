@@ -196,10 +196,10 @@ namespace Synetors.Controls.Gauges
             {
 				// An arc segment with a single point is still added to the figure as an arc with
 				// default values.
+                ArcSegment arc = new ArcSegment();
+                segment = arc;
 				if (count > 1)
 				{
-                    ArcSegment arc = new ArcSegment();
-                    segment = arc;
                     Point point = points[1];
                     arc.Point = new Point(centerX + radius * point.X, centerY + radius * point.Y);
                     arc.IsLargeArc = currentSegment.IsLargeArc;

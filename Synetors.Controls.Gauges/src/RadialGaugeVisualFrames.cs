@@ -141,11 +141,12 @@ namespace Synetors.Controls.Gauges
             }
             if (this.IsArcPhase)
             {
-                // An arc with a single point adds a null segment to the figure below.
+                // An arc with a single point is still added to the figure as an arc with default
+                // values.
+                ArcSegment a = new ArcSegment();
+                seg = a;
                 if (pointCount > 1)
                 {
-                    ArcSegment a = new ArcSegment();
-                    seg = a;
                     Point end = points[1];
                     a.Point = new Point(centerX + (radius * end.X), centerY + (radius * end.Y));
                     a.IsLargeArc = this.IsLargeArc;
