@@ -126,7 +126,7 @@ namespace Synetors.Documents.RichText.Rtf
 			m[ "tlth" ] = ( i, t ) => { SetPendingTabStopLeader( i, TabStopLeader.Thickline ); };
 			m[ "tlhyph" ] = ( i, t ) => { SetPendingTabStopLeader( i, TabStopLeader.Hyphens ); };
 			m[ "tlmdot" ] = ( i, t ) => { SetPendingTabStopLeader( i, TabStopLeader.MiddleDots ); };
-			m[ "tlul" ] = ( i, t ) => { SetPendingTabStopLeader( i, TabStopLeader.Thickline ); };
+			m[ "tlul" ] = ( i, t ) => { SetPendingTabStopLeader( i, TabStopLeader.Underline ); };
 			m[ "tb" ] = ( i, t ) => { SetTabStopPositionTwips( i, t.ValueAsNumber, true ); };
 			m[ "tqc" ] = ( i, t ) => { SetPendingTabStopAlignment( i, TabStopAlignment.Center ); };
 			m[ "tqdec" ] = ( i, t ) => { SetPendingTabStopAlignment( i, TabStopAlignment.Decimal ); };
