@@ -121,9 +121,6 @@ namespace Synetors.SyntaxParsing
             // If the lexerstate isn't a child of another lexer state, then add it to the start symbol table
             if (string.IsNullOrEmpty(parent) && !string.IsNullOrEmpty(enterSymbol))
                 grammar.LexerStateStartSymbolTable.Add(enterSymbol, lexerState.Name);
-
-            // A compiled grammar has already been refused above, before the tables were changed.
-            OnCollectionChanged();
         }
 
 		public LexerState Add(string name)
@@ -183,8 +180,8 @@ namespace Synetors.SyntaxParsing
 		}
 		internal void RemoveHelper(string value)
 		{
-            OnCollectionChanged();
-			table.Remove(value);
+			OnCollectionChanged();
+            table.Remove(value);
 		}
 
         internal Dictionary<string, LexerState>.ValueCollection Values

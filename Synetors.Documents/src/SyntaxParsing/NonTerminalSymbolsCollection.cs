@@ -106,8 +106,6 @@ namespace Synetors.SyntaxParsing
             this.OnCollectionChanged();
 
             table.Add(name, symbol);
-
-            this.OnCollectionChanged();
         }
 
         /// <summary>

@@ -122,8 +122,6 @@ namespace Synetors.SyntaxParsing
 			this.OnCollectionChanged();
 
 			this.table.Add(name, symbol);
-
-			this.OnCollectionChanged();
 		}
 
 		/// <summary>
