@@ -224,8 +224,9 @@ namespace Synetors
 
 		/// <summary>
 		/// SmartSize is the gap between the anchor and the box. For example, TopLeft with w=40,
-		/// h=10 and SmartSize 5 gives (-45, -15). The default case covers BottomRight and any value
-		/// not listed.
+		/// h=10 and SmartSize 5 gives (-45, -15). A Near position keeps the gap on its first side
+		/// only and runs the box along the anchor toward its second: NearTopRight gives (0, -15).
+		/// The default case covers BottomRight and any value not listed.
 		/// </summary>
 		private Point GetOffset(SmartPosition position, double w, double h)
 		{
@@ -239,6 +240,15 @@ namespace Synetors
 				case SmartPosition.MiddleRight: return new Point(this.SmartSize, -0.5 * h);
 				case SmartPosition.BottomLeft: return new Point(-w - this.SmartSize, this.SmartSize);
 				case SmartPosition.BottomCenter: return new Point(-0.5 * w, this.SmartSize);
+				case SmartPosition.NearCenter: return new Point(-0.5 * w, -0.5 * h);
+				case SmartPosition.NearTopLeft: return new Point(-w, -h - this.SmartSize);
+				case SmartPosition.NearTopRight: return new Point(0, -h - this.SmartSize);
+				case SmartPosition.NearBottomLeft: return new Point(-w, this.SmartSize);
+				case SmartPosition.NearBottomRight: return new Point(0, this.SmartSize);
+				case SmartPosition.NearLeftTop: return new Point(-w - this.SmartSize, -h);
+				case SmartPosition.NearLeftBottom: return new Point(-w - this.SmartSize, 0);
+				case SmartPosition.NearRightTop: return new Point(this.SmartSize, -h);
+				case SmartPosition.NearRightBottom: return new Point(this.SmartSize, 0);
 				default: return new Point(this.SmartSize, this.SmartSize);
 			}
 		}
