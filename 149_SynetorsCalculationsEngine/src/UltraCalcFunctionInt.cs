@@ -19,9 +19,9 @@ namespace Synetors.Calculations.Engine
             // Errors are not checked here. The value goes straight to ToDecimal.
             decimal arg0 = numberStack.Pop().ToDecimal();
 
-            // Floor rounds toward negative infinity, so -2.5 becomes -3. The cast to int can fail
-            // for values outside the Int32 range.
-            return new CalculationValue((int)Decimal.Floor(arg0));
+            // Floor rounds toward negative infinity, so -2.5 becomes -3. The result is kept as a
+            // decimal, so values outside the Int32 range are floored too.
+            return new CalculationValue(Decimal.Floor(arg0));
         }
 
         #region Properties
