@@ -81,6 +81,16 @@ namespace Synetors.Controls.Tests
             Assert.True(arg.GetBoolean("value"));
         }
 
+        [Fact]
+        public void S62_PrimitiveArrayResultKeepsNumbersStringsAndReferences()
+        {
+            object[] values = ComponentRendererMethodHelper.ReturnAsPrimitiveArray("{ \"result\": [1.5, \"a\", { \"refType\": \"name\", \"id\": \"chart1\" }] }");
+
+            Assert.Equal(1.5, values[0]);
+            Assert.Equal("a", values[1]);
+            Assert.Equal("chart1", ((EmbeddedRefDescription)values[2]).Value);
+        }
+
         [Theory]
         [InlineData("styleKey", "hot")]
         [InlineData("properties[1].propertyName", "Foreground")]

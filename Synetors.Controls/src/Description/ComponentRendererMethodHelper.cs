@@ -44,8 +44,8 @@ namespace Synetors.Controls.Description
 		/// <summary>
 		/// Unwraps the "result" member of a reply object. Returns null when the reply does not
 		/// parse, is not an object, or has no "result" member; callers treat null as "no value" and
-		/// fall back to their sentinel. A nested object or array stays a JsonDictionaryObject; any
-		/// other item is cast to JsonDictionaryValue and its raw Value returned.
+		/// fall back to their sentinel. A nested object or array stays a JsonDictionaryObject or
+		/// JsonDictionaryArray; any other item is cast to JsonDictionaryValue and its raw Value returned.
 		/// </summary>
 		private static object ExtractValue(String returnValue)
 		{
@@ -56,9 +56,9 @@ namespace Synetors.Controls.Description
 				JsonDictionaryObject dict = (JsonDictionaryObject)item;
 				if (dict.ContainsKey("result"))
 				{
-					if (dict["result"] is JsonDictionaryObject)
+					if (dict["result"] is JsonDictionaryObject || dict["result"] is JsonDictionaryArray)
 					{
-						return (JsonDictionaryObject)dict["result"];
+						return dict["result"];
 					}
 					return ((JsonDictionaryValue)dict["result"]).Value;
 				}
@@ -187,9 +187,9 @@ namespace Synetors.Controls.Description
 					Object[] retArr = new Object[arr.Items.Length];
 					for (int i = 0; i < arr.Items.Length; i++)
 					{
-						// Each element goes through CoercePrimitive, so plain values and reference
-						// objects may be mixed in one array.
-						retArr[i] = CoercePrimitive(arr.Items[i]);
+						// Plain values come back as their raw Value and objects go through
+						// CoercePrimitive, so plain values and reference objects may be mixed in one array.
+						retArr[i] = arr.Items[i] is JsonDictionaryValue ? ((JsonDictionaryValue)arr.Items[i]).Value : CoercePrimitive(arr.Items[i]);
 					}
 					return retArr;
 				}
