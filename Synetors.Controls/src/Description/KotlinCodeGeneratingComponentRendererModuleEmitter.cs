@@ -123,7 +123,6 @@ namespace Synetors.Controls.Description
                 DescriptionRegisterWriter.WriteLine("return this._componentRenderer;");
                 DescriptionRegisterWriter.WriteLine("}");
                 DescriptionRegisterWriter.DecreaseIndent();
-                DescriptionRegisterWriter.WriteLine("}");
             }
 
         }
