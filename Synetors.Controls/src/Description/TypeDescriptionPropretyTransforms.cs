@@ -279,10 +279,9 @@ namespace Synetors.Controls.Description
                         val = val.Replace("px","");
                     }
                     double result = double.NaN;
-                    // When parsing fails the result is 0, not NaN, because TryParse writes 0 to
-                    // its out value on failure.
-                    Double.TryParse(val, out result);
-                    return result;
+                    // Text that does not parse as a number, such as "auto", gives NaN (automatic
+                    // size), not the 0 that TryParse writes to its out value on failure.
+                    return Double.TryParse(val, out result) ? result : double.NaN;
                 };
                 this._transforms["AxisLabelTransform"] = (l, m) =>
                 {
