@@ -119,9 +119,9 @@ namespace Synetors.Controls.Description
                 string fontStyleValueOld = "Normal";
                 string fontWeightValueOld = "Normal";
                 double fontSizeValueOld = 14.0;
-                // The old values are parsed from the same input as the new ones, so each Old and
-                // New pair comes out equal.
-                Synetors.FontStringInfo io = Synetors.FontStringUtil.ParseCSSFontString((String)l);
+                // The old values are parsed from the action's old value; when there is none, as on
+                // a first set, the defaults above stand.
+                Synetors.FontStringInfo io = Synetors.FontStringUtil.ParseCSSFontString((String)m.OldValue) ?? new Synetors.FontStringInfo() { FontSize = double.NaN };
                 if(io.FontFamily != null)
                 {
                     fontFamilyValueOld = io.FontFamily;
