@@ -22,6 +22,9 @@ namespace BRASATEC.Files.Writers.StructuredData
 		/// </summary>
 		~StructuredDataWriter()
 		{
+            // The writer and its stream may be finalized already, so Dispose is given nothing to
+            // write or close.
+            this._writer = null;
             this.Dispose();
 		}
 

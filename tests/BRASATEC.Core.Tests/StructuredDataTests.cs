@@ -60,5 +60,18 @@ namespace BRASATEC.Core.Tests
             var stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes("[Study]\nName=Cars\n"));
             Assert.Throws<System.Exception>(() => new StructuredDataReader(stream, false));
         }
+
+        [Fact]
+        public void B39_AWriterFinalizedAfterItsStreamLeavesTheStreamAlone()
+        {
+            // At finalization the stream may be finalized first; here it is closed first.
+            var stream = new MemoryStream();
+            var writer = new StructuredDataWriter(stream, true);
+            writer.AddRecord(new[] { "1" });
+            stream.Dispose();
+            var finalize = typeof(StructuredDataWriter).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+            Assert.Null(Record.Exception(() => finalize.Invoke(writer, null)));
+        }
     }
 }
