@@ -92,7 +92,7 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core {
         for (var i = 0; i < points.RowCount(); ++i) {
           var ispareto = true;
           for (var j = i + 1; j < points.RowCount(); ++j) {
-            // Drops point i if any later point beats it in at least one coordinate.
+            // Drops point i if a later point is no worse in every coordinate (dominates it).
             if (IsLessThan(points[j], points[i])) {
               ispareto = false;
               break;
@@ -127,11 +127,11 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core {
 
       private static bool IsLessThan(double[] x, double[] y) {
         for (var i = 0; i < x.Length; ++i) {
-          if (x[i] < y[i])
-            return true;
+          if (x[i] > y[i])
+            return false;
         }
 
-        return false;
+        return true;
       }
 
       public static double[] TakeLast(double[] vec, int count) {

@@ -70,6 +70,16 @@ namespace BRASATEC.Simulation.Tests
         }
 
         [Fact]
+        public void B18_HypervolumeCountsEveryPointOfAThreeObjectiveFront()
+        {
+            // Boxes 3x1x2, 2x3x1 and 1x2x3 from the origin: 6 each, 2 for each pair's overlap and
+            // 1 shared by all three, so together 18 - 6 + 1 = 13.
+            var points = new[] { new[] { 3.0, 1, 2 }, new[] { 2.0, 3, 1 }, new[] { 1.0, 2, 3 } };
+
+            Assert.Equal(13, HyperVolumeCalculator.HSOAlgorithm.Compute(points), 9);
+        }
+
+        [Fact]
         public void B17_WillingnessToPayIsThePriceRiseThatKeepsTheShare()
         {
             // Brand B is worth one utility unit, as much as one price step of 10: against P2 (A at
