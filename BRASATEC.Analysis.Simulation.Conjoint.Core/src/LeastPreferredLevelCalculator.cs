@@ -116,9 +116,9 @@ namespace BRASATEC.Analysis.Simulation.Conjoint.Core
 					case AttributeCodingMethod.Quadratic: // constant still counts as a utility
 					case AttributeCodingMethod.Counted: // constant still counts as a utility
 						{
-							// An average exp below 1 means the slope is mostly negative, so the
-							// first level is least liked; otherwise the last level is.
-							if (expUtilityAverage[u] < 1D)
+							// An average exp above 1 means the slope is mostly positive, so the
+							// first (lowest) level is least liked; otherwise the last level is.
+							if (expUtilityAverage[u] > 1D)
 							{
 								leastPreferredLevelInfo.LeastPreferredLevels[a] = _attributeModel[a][0].Value;
 							}

@@ -1,6 +1,8 @@
 using System.Linq;
+using System.Threading;
 using BRASATEC.Analysis.Simulation.Conjoint.Abstractions;
 using BRASATEC.Analysis.Simulation.Conjoint.Core;
+using BRASATEC.Data.Conjoint.Attributes.Abstractions;
 using Xunit;
 
 namespace BRASATEC.Simulation.Tests
@@ -94,6 +96,18 @@ namespace BRASATEC.Simulation.Tests
             Assert.Equal((0, 1.0, 2.0), (wtp.Attribute, wtp.ReferenceValue, wtp.LevelValue));
             Assert.Equal(10, wtp.WtpAverage, 3);
             Assert.Equal(0, wtp.ExtrapolationPct);
+        }
+
+        [Fact]
+        public void B17_ALinearPriceWithANegativeSlopeHasItsHighestPriceLeastPreferred()
+        {
+            // Price (10, 20, 30) is linear with a slope of -0.1: the lowest price is liked best.
+            var model = Fixture.Model();
+            model.AttributeCodingMethods[1] = AttributeCodingMethod.Linear;
+            var utilities = new Utilities(model, false, ("1", new[] { 0.0, 1, -0.1 }));
+            var info = new LeastPreferredLevelCalculator(utilities, model).CalculateAsync(CancellationToken.None).Result;
+
+            Assert.Equal(30, info.LeastPreferredLevels[1]);
         }
     }
 }
