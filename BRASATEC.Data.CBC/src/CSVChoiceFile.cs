@@ -123,6 +123,9 @@ namespace BRASATEC.Data.CBC
         public void SeekToBegin()
         {
             filData.SeekToBegin();
+            // The row held for the next respondent is dropped and a header line is passed again.
+            astrLastLine = null;
+            ReadHeader();
         }
         #endregion
 
@@ -218,7 +221,7 @@ namespace BRASATEC.Data.CBC
                 else
                 {
                     // With no header, rewind so the first line is read again as data.
-                    SeekToBegin();
+                    filData.SeekToBegin();
                 }
             }
             catch

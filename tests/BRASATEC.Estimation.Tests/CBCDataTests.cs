@@ -141,6 +141,22 @@ namespace BRASATEC.Estimation.Tests
         }
 
         [Fact]
+        public void B30_CsvChoiceFileRewoundGivesItsRespondentsAgain()
+        {
+            using (var folder = new TempFolder())
+            using (var file = CSVChoiceFile.Open(folder.File("choices.csv", ChoiceCsv), CultureInfo.InvariantCulture))
+            {
+                Assert.True(file.ReadNextRespondent(out CBCRespondent first));
+                file.SeekToBegin();
+                Assert.True(file.ReadNextRespondent(out CBCRespondent again));
+                AssertSameTasks(first, again);
+                Assert.True(file.ReadNextRespondent(out CBCRespondent second));
+                Assert.Equal("2", second.ID);
+                Assert.False(file.ReadNextRespondent(out CBCRespondent none));
+            }
+        }
+
+        [Fact]
         public void B31_ChoFileConvertsToCsvAndGivesItsDemographics()
         {
             using (var folder = new TempFolder())
