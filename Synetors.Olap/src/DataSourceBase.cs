@@ -3052,11 +3052,11 @@ namespace Synetors.Olap
                         _columnsTuplesCache.Insert(currentColumnFullId, tuple);
                         _visibleColumnsTuples.Insert(currentId, tuple);
                     }
-                }
 
-                // The new size counts every returned tuple, even when the result holds only the
-                // empty tuple. In that case the loop below leaves those slots null.
-                calculatedFullColumnCount += calculatedColumnCount;
+                    // The new size counts the inserted tuples only. A result that holds only the
+                    // empty tuple adds nothing, and the cache keeps its size.
+                    calculatedFullColumnCount += calculatedColumnCount;
+                }
             }
             else
             {
@@ -3073,9 +3073,9 @@ namespace Synetors.Olap
                         _rowsTuplesCache.Insert(currentRowFullId, tuple);
                         _visibleRowsTuples.Insert(currentId, tuple);
                     }
-                }
 
-                calculatedFullRowCount += calculatedRowCount;
+                    calculatedFullRowCount += calculatedRowCount;
+                }
             }
 
             
