@@ -226,7 +226,12 @@ namespace Synetors.Olap
 		public void FillConditions()
 		{
 			var ol = OlapViewModel as ISupportFilters;
-			if (ol != null && ol.FilterExpressions != null)
+			// Without filter support LabelConditionViewModels is null; there is nothing to fill,
+			// as ApplyConditions has nothing to apply.
+			if (ol == null)
+				return;
+
+			if (ol.FilterExpressions != null)
 			{
 				// On the first call the tracking lists are still null, which ClearLabelConditions
 				// would dereference if any conditions existed.

@@ -462,7 +462,12 @@ namespace Synetors.Olap
 		public void FillConditions()
 		{
 			var filterSupport = this.OlapViewModel as Data.ISupportFilters;
-			if (filterSupport != null && filterSupport.FilterExpressions != null)
+			// Without filter support the instance holds no condition list, so there is nothing to
+			// fill, as ApplyConditions has nothing to apply.
+			if (filterSupport == null)
+				return;
+
+			if (filterSupport.FilterExpressions != null)
 			{
 				this.ClearValueConditionsImpl();
 				// The shared notifier state, keyed by level, is cleared before the conditions are

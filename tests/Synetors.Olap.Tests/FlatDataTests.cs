@@ -127,6 +127,18 @@ namespace Synetors.Olap.Tests
         }
 
         [Fact]
+        public void S34_FillingConditionsOfAViewModelWithoutFiltersLeavesNone()
+        {
+            var dataSource = new FlatDataSource();
+            var measureConditions = new FilterableMeasureViewModel(dataSource, null);
+            measureConditions.FillConditions();
+            Assert.False(measureConditions.HasConditions);
+            var labelConditions = new AdvancedFilterViewModel(null, dataSource, null);
+            labelConditions.FillConditions();
+            Assert.False(labelConditions.HasConditions);
+        }
+
+        [Fact]
         public void S32_ItemsSwappedInWithANewOneLandBeforeTheTarget()
         {
             var items = new SwapCollection<string>(new[] { "a", "b", "c", "d" });
