@@ -414,16 +414,18 @@ namespace Synetors.Olap.FlatData
 						if (relevantRows != null)
 						{
 							this.CreateLevelAndMetadata(relevantRows, levelExpression, nextLevel, parentMember);
-                            if (!parentLevelDescriptor.AllowNullDataLevelMember)
-                            {
-                                int upperLevelCacheIndex = this.GetLevelCacheIndex(level);
-                                IEnumerable<DataRowMetadata> nullLevelRows = this.DataTableMetadata.DataRows.Where(drm =>
-                                    drm.DataLevels[upperLevelCacheIndex] == null
-                                );
-                                this.CreateLevelMetadata(nullLevelRows, levelExpression);
-                            }
 						}
 					}
+					// The rows without a parent value belong to no parent member, so they get their
+					// value at this level once, as in BuildMembers.
+                    if (!parentLevelDescriptor.AllowNullDataLevelMember)
+                    {
+                        int upperLevelCacheIndex = this.GetLevelCacheIndex(level);
+                        IEnumerable<DataRowMetadata> nullLevelRows = this.DataTableMetadata.DataRows.Where(drm =>
+                            drm.DataLevels[upperLevelCacheIndex] == null
+                        );
+                        this.CreateLevelMetadata(nullLevelRows, levelExpression);
+                    }
 				}
 				else
 				{
@@ -3484,15 +3486,15 @@ namespace Synetors.Olap.FlatData
 							{
 								this.CreateLevelAndMetadata(relevantRows, levelExpression, level, parentMember);
 							}
+						}
 
-							if (!parentLevelDescriptor.AllowNullDataLevelMember)
-							{
-								int upperLevelCacheIndex = this.GetLevelCacheIndex(upperLevel);
-								IEnumerable<DataRowMetadata> nullLevelRows = addedItems.Where(drm =>
-											drm.DataLevels[upperLevelCacheIndex] == null
-										);
-								this.CreateLevelMetadata(nullLevelRows, levelExpression);
-							}
+						if (!parentLevelDescriptor.AllowNullDataLevelMember)
+						{
+							int upperLevelCacheIndex = this.GetLevelCacheIndex(upperLevel);
+							IEnumerable<DataRowMetadata> nullLevelRows = addedItems.Where(drm =>
+										drm.DataLevels[upperLevelCacheIndex] == null
+									);
+							this.CreateLevelMetadata(nullLevelRows, levelExpression);
 						}
 					}
 				}
