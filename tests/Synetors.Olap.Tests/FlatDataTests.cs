@@ -246,6 +246,29 @@ namespace Synetors.Olap.Tests
         }
 
         [Fact]
+        public void S37_ExpandingARowMemberOfATwoLevelHierarchyShowsItsChildren()
+        {
+            SynchronizationContext.SetSynchronizationContext(UiThread.Context);
+            var dataSource = new FlatDataSource
+            {
+                ItemsSource = Sales,
+                Cube = DataSourceBase.GenerateInitialCube("Sale"),
+                Rows = DataSourceBase.GenerateInitialItems("[Region].[Region]"),
+                Columns = DataSourceBase.GenerateInitialItems("[Product].[Product]"),
+                Measures = DataSourceBase.GenerateInitialItems("Amount"),
+            };
+            var regions = new HierarchyDescriptor<Sale>(s => s.Region) { HierarchyName = "Region" };
+            regions.AddLevel(s => "All", "All");
+            regions.AddLevel(s => s.Region, "Region");
+            dataSource.AddHierarchyDescriptor(regions);
+            WaitForResult(dataSource, r => CellAt(r, "All", "Tea") != null, dataSource.LoadSchemaAsync);
+            IMember all = dataSource.Result.RowAxis.Tuples[0].Members[0];
+            var result = WaitForResult(dataSource, r => r.RowAxis.Tuples.Count == 3, () => dataSource.SwitchAxisMember(all));
+            Assert.Equal(new[] { "North", "South", "All" }, result.RowAxis.Tuples.Select(Caption));
+            Assert.Equal(5.0, Convert.ToDouble(CellAt(result, "North", "Tea")));
+        }
+
+        [Fact]
         public void S36_ResultTupleIsFoundByItsMembersUniqueNames()
         {
             IResult result;

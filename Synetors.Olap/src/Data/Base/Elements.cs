@@ -169,6 +169,7 @@ namespace Synetors.Olap.Data.Base
     {
         private static readonly Member empty = new Member(string.Empty, string.Empty, string.Empty, null, string.Empty, 0, null, 0, false, false, false);
         private readonly ObservableCollection<IMember> _members = new ObservableCollection<IMember>();
+        private Member _source;
 
         private static int lastUniqueId = -1;
 
@@ -204,6 +205,7 @@ namespace Synetors.Olap.Data.Base
 
         /// <summary>
         /// A copy of this member with the same unique id; its children are copied too when asked.
+        /// The copy has children whenever this member has them, also ones loaded after the copy.
         /// </summary>
         public Member Clone(bool withChildren)
         {
@@ -214,6 +216,7 @@ namespace Synetors.Olap.Data.Base
             clone.Ordinal = Ordinal;
             clone.Tag = Tag;
             clone.IsLoaded = IsLoaded;
+            clone._source = this;
             if (withChildren)
             {
                 foreach (IMember child in Members)
@@ -242,7 +245,7 @@ namespace Synetors.Olap.Data.Base
         public object Tag { get; set; }
         // Members are not calculated unless a derived member says so.
         public virtual bool IsCalculated { get { return false; } }
-        public bool HasChildren { get { return ChildCount > 0 || _members.Count > 0; } }
+        public bool HasChildren { get { return ChildCount > 0 || _members.Count > 0 || (_source != null && _source.HasChildren); } }
         public int ParentUniqueId { get { return ParentMember != null ? ParentMember.UniqueId : -1; } }
         public int Ordinal { get; set; }
         // Set once the children of this member have been loaded.
