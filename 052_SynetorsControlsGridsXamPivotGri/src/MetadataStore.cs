@@ -71,18 +71,6 @@ namespace Synetors.Controls.Grids.XamPivotGridDesign
 
 		#endregion // ConstructToolboxBrowsableAttribute
 
-		#region MemberProperty Initialization
-
-		/// <summary>
-		/// Raw enum values kept as bytes and turned into ToolboxBrowsableBehaviorType values with
-		/// Enum.ToObject.
-		/// </summary>
-		private static byte _toolBoxBrowsableBehaviur_AddedByDefault;
-		private static byte _toolBoxBrowsableBehavior_CanBeAdded;
-		private static byte _toolBoxBrowsableBehaviur_Disabled;
-		internal static System.Type ToolboxBrowsableBehaviorType;
-		#endregion
-
 	}
 	#endregion
 }
