@@ -178,7 +178,7 @@ namespace Synetors.Controls.Grids.Core
 			return new ShapeDrawingVisual(shape);
 		}
 
-		protected Point GetParentLocation(SpreadsheetShape shape)
+		protected virtual Point GetParentLocation(SpreadsheetShape shape)
         {
 			var collection = shape.Shape.Collection;
 			// Only shapes whose collection is owned by a shape group get a non-zero parent
@@ -196,7 +196,7 @@ namespace Synetors.Controls.Grids.Core
 			return new Point();
 		}
 
-        protected bool ShouldAdjustRectForRotation(SpreadsheetShape shape)
+        protected virtual bool ShouldAdjustRectForRotation(SpreadsheetShape shape)
         {
             // Shapes inside a group never get the rotation rectangle adjustment.
             if (shape.Shape.Collection.Owner is WorksheetShapeGroup)
