@@ -726,6 +726,17 @@ namespace Synetors.Controls.Maps
 							}
 
 							break;
+						case XBaseDataType.Logical:
+							string l = str_value.Trim().ToUpperInvariant();
+							if (l == "T" || l == "Y" || l == "F" || l == "N")
+							{
+								row.Attributes.Add(new KeyValuePair<string, object>(base_field.Name, l == "T" || l == "Y"));
+							}
+							break;
+
+						case XBaseDataType.Integer:
+							row.Attributes.Add(new KeyValuePair<string, object>(base_field.Name, BitConverter.ToInt32(b, 0)));
+							break;
 						default:
 							throw new Exception(SR.GetString("Exception_UnrecognizedFieldType"));
 					}

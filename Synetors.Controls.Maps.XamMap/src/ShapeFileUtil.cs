@@ -224,6 +224,20 @@ namespace Synetors.Controls.Maps
                                 }
                                 break;
                             }
+                        case XBaseDataType.Logical:
+                            {
+                                string lValue = strValue.Trim().ToUpperInvariant();
+                                if (lValue == "T" || lValue == "Y" || lValue == "F" || lValue == "N")
+                                {
+                                    s.Attributes.Add(new KeyValuePair<string, object>(field.Name, lValue == "T" || lValue == "Y"));
+                                }
+                                break;
+                            }
+                        case XBaseDataType.Integer:
+                            {
+                                s.Attributes.Add(new KeyValuePair<string, object>(field.Name, BitConverter.ToInt32(value, 0)));
+                                break;
+                            }
                         default:
                             throw new Exception(SR.GetString("Exception_UnrecognizedFieldType"));
                     }

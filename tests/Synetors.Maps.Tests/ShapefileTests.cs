@@ -44,6 +44,26 @@ namespace Synetors.Maps.Tests
         }
 
         [Fact]
+        public void S103_ReadsLogicalAndIntegerAttributes()
+        {
+            byte[] shp = ShapeFiles.Polygon(new Point(0, 0), new Point(0, 10), new Point(10, 10), new Point(10, 0), new Point(0, 0));
+            byte[] dbf = ShapeFiles.Table(
+                Tuple.Create("OPEN", 'L', "T"),
+                Tuple.Create("SHUT", 'L', "n"),
+                Tuple.Create("COUNT", 'I', "*\0\0\0"));
+
+            var shpReader = new BinaryReader(new MemoryStream(shp));
+            var dbfReader = new BinaryReader(new MemoryStream(dbf));
+            ShapeFileUtil.Header header = ShapeFileUtil.ReadHeader(shpReader, dbfReader);
+            ShapefileRow row = ShapeFileUtil.ReadShape(header, shpReader, dbfReader);
+
+            Dictionary<string, object> attributes = row.Attributes.ToDictionary(a => a.Key, a => a.Value);
+            Assert.Equal(true, attributes["OPEN"]);
+            Assert.Equal(false, attributes["SHUT"]);
+            Assert.Equal(42, attributes["COUNT"]);
+        }
+
+        [Fact]
         public void S103_RejectsAFileThatIsNoShapefile()
         {
             byte[] shp = ShapeFiles.Polygon(new Point(0, 0), new Point(1, 1), new Point(0, 0));

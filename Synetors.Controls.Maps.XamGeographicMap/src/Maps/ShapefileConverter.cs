@@ -573,8 +573,8 @@ namespace Synetors.Controls.Maps
                     // while numbers rely on TryParse to handle padding.
                     string str = System.Text.Encoding.UTF8.GetString(bytes, 0, field.Length);
 
-                    // Date, float and number fields that fail to parse are left out entirely. A
-                    // record can then have fewer keys than the header declares. Logical, memo and
+                    // Date, float, number and logical fields that fail to parse are left out
+                    // entirely. A record can then have fewer keys than the header declares. Memo and
                     // the other types throw.
                     switch (field.Type)
                     {
@@ -601,6 +601,16 @@ namespace Synetors.Controls.Maps
                             {
                                 retVal.Fields.Add(field.Name, dbl);
                             }
+                            break;
+                        case XBaseDataType.Logical:
+                            string lgc = str.Trim().ToUpperInvariant();
+                            if (lgc == "T" || lgc == "Y" || lgc == "F" || lgc == "N")
+                            {
+                                retVal.Fields.Add(field.Name, lgc == "T" || lgc == "Y");
+                            }
+                            break;
+                        case XBaseDataType.Integer:
+                            retVal.Fields.Add(field.Name, BitConverter.ToInt32(bytes, 0));
                             break;
                         default:
                             throw new Exception("Unrecognized field type");
