@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows;
 using GeographicMap::Synetors.Controls.Charts;
+using GeographicMap::Synetors.Controls.Maps;
 using Xunit;
 using ShapeFileUtil = GeographicMap::Synetors.Controls.Maps.ShapeFileUtil;
 
@@ -42,6 +43,23 @@ namespace Synetors.Maps.Tests
             {
                 Thread.CurrentThread.CurrentCulture = culture;
             }
+        }
+
+        [Fact]
+        public void S94_ImportAfterASourceChangeReplacesTheRecords()
+        {
+            // The import reads its sources through WPF's Application, which Mono lacks, so the
+            // parse that each import ends with is run here: first the old file, then the new one.
+            byte[] small = ShapeFiles.Polygon(new Point(0, 0), new Point(0, 1), new Point(1, 1), new Point(0, 0));
+            byte[] large = ShapeFiles.Polygon(new Point(0, 0), new Point(0, 10), new Point(10, 10), new Point(0, 0));
+            byte[] dbf = ShapeFiles.Table(Tuple.Create("NAME", 'C', "Box "));
+            var converter = new ShapefileConverter();
+            MethodInfo parse = typeof(ShapefileConverter).GetMethod("ParseShapes", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            parse.Invoke(converter, new object[] { new BinaryReader(new MemoryStream(small)), new BinaryReader(new MemoryStream(dbf)) });
+            parse.Invoke(converter, new object[] { new BinaryReader(new MemoryStream(large)), new BinaryReader(new MemoryStream(dbf)) });
+
+            Assert.Equal(10, converter.Single().Points.Single().Max(p => p.Y));
         }
 
         [Fact]

@@ -82,8 +82,7 @@ namespace Synetors.Controls.Maps
                 case ShapefileSourcePropertyName:
                 case DatabaseSourcePropertyName:
                     // Import starts only once both sources are set. A later change to either one
-                    // starts another import, which adds to the existing Records without clearing
-                    // them.
+                    // starts another import, which replaces the existing Records.
                     if (ShapefileSource != null && DatabaseSource != null)
                     {
                         ImportAsync();
@@ -178,6 +177,7 @@ namespace Synetors.Controls.Maps
             var shpHeader = ShapeFileUtil.ReadHeader(shpReader, dbfReader);
 
             WorldRect = shpHeader.Bounds;
+            Records.Clear();
 
             while (shpReader.BaseStream.Position < shpReader.BaseStream.Length)
             {
