@@ -127,6 +127,16 @@ S = { ""a"" | ""#"" | rest };
         }
 
         [Fact]
+        public void S05_ExceptionInsideAnAlternationStaysWithItsOperand()
+        {
+            var grammar = Read("A = \"c\" | \"a\" - \"b\" | \"d\";\n");
+
+            var alternation = grammar.NonTerminalSymbols["A"].Rules.Single();
+            Assert.Equal(SyntaxRuleType.Alternation, alternation.RuleType);
+            Assert.Equal(new[] { SyntaxRuleType.Terminal, SyntaxRuleType.Conjunction, SyntaxRuleType.Terminal }, alternation.GetRules().Select(r => r.RuleType).ToArray());
+        }
+
+        [Fact]
         public void S06_CompiledTableAcceptsAfterTheStartSymbol()
         {
             var grammar = Read(Calculator);

@@ -1318,8 +1318,8 @@ namespace Synetors.SyntaxParsing.Ebnf
         }
 
         /// <summary>
-        /// negationPresent reflects only the last token of the list. Negation parenting is skipped
-        /// inside a conjunction group.
+        /// negationPresent is set when any token of the list is a negation group. Negation
+        /// parenting is skipped inside a conjunction group.
         /// </summary>
         internal void TransformGroups(OperationGroup parent, List<StatementToken> tokenList)
         {
@@ -1330,7 +1330,7 @@ namespace Synetors.SyntaxParsing.Ebnf
 
                 // Let's not transform the token, transform it's children.
                 OperationGroup group = token as OperationGroup;
-                negationPresent = token is NegationGroup;
+                negationPresent |= token is NegationGroup;
 
                 if (group != null)
                 {
