@@ -28,7 +28,7 @@ namespace BRASATEC.Data.CBC
             /// A row needs at least 5 fields; every field between concept and the last field is an
             /// attribute, so 8 fields give 4 attributes.
             /// </summary>
-            public static CSVChoiceFileLine Create(string[] astrTokens)
+            public static CSVChoiceFileLine Create(string[] astrTokens, CultureInfo locale)
             {
                 if (astrTokens == null)
                 {
@@ -51,13 +51,13 @@ namespace BRASATEC.Data.CBC
                         // Blank attribute and response fields stay 0.
                         if (string.IsNullOrWhiteSpace(astrTokens[nToken]) == false)
                         {
-                            line.Attributes[i] = Convert.ToDouble(astrTokens[nToken]);
+                            line.Attributes[i] = Convert.ToDouble(astrTokens[nToken], locale);
                         }
                         nToken++;
                     }
                     if (string.IsNullOrWhiteSpace(astrTokens[nToken]) == false)
                     {
-                        line.Response = Convert.ToDouble(astrTokens[nToken]);
+                        line.Response = Convert.ToDouble(astrTokens[nToken], locale);
                     }
                     nToken++;
                     if (nToken != astrTokens.Length)
@@ -77,6 +77,7 @@ namespace BRASATEC.Data.CBC
 
         #region Member Variables
         private string strFileName = string.Empty;
+        private CultureInfo cultLocale;
         private BRASATEC.Data.IO.CSVFileReader filData;
         /// <summary>
         /// Holds the first row of the next respondent, read while finding where the current one
@@ -103,6 +104,7 @@ namespace BRASATEC.Data.CBC
             CSVChoiceFile rval = (new CSVChoiceFile()
             {
                 strFileName = strFileName,
+                cultLocale = locale,
                 filData = BRASATEC.Data.IO.CSVFileReader.Open(strFileName, locale),
                 enumNoneType = GetQuickNoneOption(strFileName, locale),
             });
@@ -143,7 +145,7 @@ namespace BRASATEC.Data.CBC
                 // Starts the group with the row already read past the previous respondent.
                 if ((astrLastLine != null) && (astrLastLine.Length > 0))
                 {
-                    lstDesign.Add(CSVChoiceFileLine.Create(astrLastLine));
+                    lstDesign.Add(CSVChoiceFileLine.Create(astrLastLine, cultLocale));
                 }
                 while (true)
                 {
@@ -152,7 +154,7 @@ namespace BRASATEC.Data.CBC
                     {
                         break;
                     }
-                    CSVChoiceFileLine line = CSVChoiceFileLine.Create(astrLastLine);
+                    CSVChoiceFileLine line = CSVChoiceFileLine.Create(astrLastLine, cultLocale);
                     // Groups end when the respondent text changes, so rows for one respondent must
                     // be consecutive; a later repeat becomes a separate respondent.
                     if ((lstDesign.Count >= 1) && (lstDesign[0].Respondent != line.Respondent))
@@ -193,7 +195,7 @@ namespace BRASATEC.Data.CBC
                 foreach (string str in astrLine)
                 {
                     double val = 0;
-                    if (double.TryParse(str, out val) == false)
+                    if (double.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, cultLocale, out val) == false)
                     {
                         bFoundOneNotNumber = true;
                         break;
@@ -289,6 +291,7 @@ namespace BRASATEC.Data.CBC
                     using (CSVChoiceFile rdCSV = new CSVChoiceFile())
                     {
                         rdCSV.strFileName = strFile;
+                        rdCSV.cultLocale = locale;
                         rdCSV.filData = BRASATEC.Data.IO.CSVFileReader.Open(strFile, locale);
                         rdCSV.ReadHeader();
 

@@ -157,6 +157,17 @@ namespace BRASATEC.Estimation.Tests
         }
 
         [Fact]
+        public void B30_CsvChoiceFileParsesItsValuesWithTheGivenLocale()
+        {
+            using (var folder = new TempFolder())
+            using (var file = CSVChoiceFile.Open(folder.File("choices.csv", "Resp;Task;Concept;Brand;Price;Response\n1;1;1;1;0,5;1\n1;1;2;2;1,5;0\n"), new CultureInfo("de-DE")))
+            {
+                Assert.True(file.ReadNextRespondent(out CBCRespondent respondent));
+                Assert.Equal(new double[,] { { 1, 0.5 }, { 2, 1.5 } }, respondent.Tasks[0].Concepts);
+            }
+        }
+
+        [Fact]
         public void B31_ChoFileConvertsToCsvAndGivesItsDemographics()
         {
             using (var folder = new TempFolder())
