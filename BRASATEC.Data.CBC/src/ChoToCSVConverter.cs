@@ -77,9 +77,9 @@ namespace BRASATEC.Data.CBC
                                 wrCSV.Write(string.Format("{0}{1}{0}{2}", locale.TextInfo.ListSeparator, i + 1, j + 1));
                                 for (int k = 0; k < resp.Tasks[i].NumAttributes; k++)
                                 {
-                                    wrCSV.Write(string.Format("{0}{1}", locale.TextInfo.ListSeparator, resp.Tasks[i].Concepts[j, k]));
+                                    wrCSV.Write(string.Format(locale, "{0}{1}", locale.TextInfo.ListSeparator, resp.Tasks[i].Concepts[j, k]));
                                 }
-                                wrCSV.WriteLine(string.Format("{0}{1}", locale.TextInfo.ListSeparator, resp.Tasks[i].Responses[j]));
+                                wrCSV.WriteLine(string.Format(locale, "{0}{1}", locale.TextInfo.ListSeparator, resp.Tasks[i].Responses[j]));
                             }
                         }
                     }
