@@ -16,6 +16,7 @@ namespace BRASATEC.Data.CBC
 	{
 		private CSVFileReader filData = null;
 		private String strFileName = String.Empty;
+		private CultureInfo cultLocale;
 
 		private RespondentFile()
 		{
@@ -34,6 +35,7 @@ namespace BRASATEC.Data.CBC
 		{
 			RespondentFile fil = new RespondentFile();
 			fil.strFileName = strFileName;
+			fil.cultLocale = locale;
 			fil.filData = CSVFileReader.Open( strFileName, locale );
 			fil.ReadHeader();
 			return fil;
@@ -99,7 +101,7 @@ namespace BRASATEC.Data.CBC
 					adResponses[ iResponse ] = 0;
 					if( astrTokens[ iToken ].Trim().Length > 0 )
 					{
-						adResponses[ iResponse ] = double.Parse( astrTokens[ iToken ] );
+						adResponses[ iResponse ] = double.Parse( astrTokens[ iToken ], cultLocale );
 					}
 					iToken++;
 				}// end loop on tokens
@@ -137,8 +139,7 @@ namespace BRASATEC.Data.CBC
 				foreach( string fld in flds )
 				{
 					double value = 0;
-					// TryParse uses the current culture, not the locale passed to Open.
-					if( !Double.TryParse( fld, out value ) )
+					if( !Double.TryParse( fld, NumberStyles.Float | NumberStyles.AllowThousands, cultLocale, out value ) )
 					{
 						bHeaderLine = true;
 						break;

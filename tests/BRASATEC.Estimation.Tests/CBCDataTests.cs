@@ -168,6 +168,17 @@ namespace BRASATEC.Estimation.Tests
         }
 
         [Fact]
+        public void B30_RespondentFileParsesItsResponsesWithTheGivenLocale()
+        {
+            using (var folder = new TempFolder())
+            using (var file = RespondentFile.Open(folder.File("r.csv", "ID;Version;T1;T2\n10;1;0,5;1,5\n"), new CultureInfo("de-DE")))
+            {
+                Assert.True(file.ReadNextRespondent(out string id, out int version, out double[] responses));
+                Assert.Equal(new[] { 0.5, 1.5 }, responses);
+            }
+        }
+
+        [Fact]
         public void B31_ChoFileConvertsToCsvAndGivesItsDemographics()
         {
             using (var folder = new TempFolder())
