@@ -2914,7 +2914,8 @@ namespace Synetors.Olap.FlatData
 				int memberUniqueId = grouping.Key;
 				DataMemberMetadata memberData = this.DataTableMetadata.GetMemberMetadata(memberUniqueId);
 				IMember member;
-				if (level.TryGetMember(memberData.Member.UniqueName, out member))
+				// Rows without a member at this level (Int32.MinValue) have no member metadata.
+				if (memberData != null && level.TryGetMember(memberData.Member.UniqueName, out member))
 				{
 					foreach (DataRowMetadata drm in grouping)
 					{

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Threading;
 using Synetors.Olap.Data;
@@ -266,6 +268,38 @@ namespace Synetors.Olap.Tests
             var result = WaitForResult(dataSource, r => r.RowAxis.Tuples.Count == 3, () => dataSource.SwitchAxisMember(all));
             Assert.Equal(new[] { "North", "South", "All" }, result.RowAxis.Tuples.Select(Caption));
             Assert.Equal(5.0, Convert.ToDouble(CellAt(result, "North", "Tea")));
+        }
+
+        [Fact]
+        public void S37_RemovingAnItemWithoutARegionOnALevelThatAllowsNoNullMembersKeepsTheResult()
+        {
+            var items = new ObservableCollection<Sale>(Sales);
+            var noRegion = new Sale { Product = "Tea", Amount = 1 };
+            items.Add(noRegion);
+            SynchronizationContext.SetSynchronizationContext(UiThread.Context);
+            var dataSource = new FlatDataSource
+            {
+                ItemsSource = items,
+                Cube = DataSourceBase.GenerateInitialCube("Sale"),
+                Rows = DataSourceBase.GenerateInitialItems("[Region].[Region]"),
+                Columns = DataSourceBase.GenerateInitialItems("[Product].[Product]"),
+                Measures = DataSourceBase.GenerateInitialItems("Amount"),
+            };
+            var regions = new HierarchyDescriptor<Sale>(s => s.Region) { HierarchyName = "Region" };
+            regions.AddLevel(s => s.Region, "Region");
+            regions.LevelDescriptors[0].AllowNullDataLevelMember = false;
+            dataSource.AddHierarchyDescriptor(regions);
+            // WPF subscribes the settings to the collection when ItemsSource is set; Mono's WindowsBase raises no property callback.
+            items.CollectionChanged += (NotifyCollectionChangedEventHandler)Delegate.CreateDelegate(typeof(NotifyCollectionChangedEventHandler), dataSource.ConnectionSettings, "OnCollectionChanged");
+            WaitForResult(dataSource, r => CellAt(r, "North", "Tea") != null, dataSource.LoadSchemaAsync);
+            // Applied by hand, so an error of the update reaches the test and not the UI thread's loop.
+            dataSource.AutoUpdate = false;
+            var changed = new ManualResetEventSlim();
+            dataSource.ResultChanged += (s, e) => changed.Set();
+            UiThread.Run(() => items.Remove(noRegion));
+            Assert.True(SpinWait.SpinUntil(() => { UiThread.Run(dataSource.ApplyLiveUpdates); return changed.Wait(100); }, TimeSpan.FromSeconds(20)));
+            Assert.Equal(new[] { "North", "South" }, dataSource.Result.RowAxis.Tuples.Select(Caption));
+            Assert.Equal(5.0, Convert.ToDouble(CellAt(dataSource.Result, "North", "Tea")));
         }
 
         [Fact]
