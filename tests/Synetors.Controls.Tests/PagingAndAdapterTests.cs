@@ -132,6 +132,34 @@ namespace Synetors.Controls.Tests
             Assert.Equal("", series.DataPath);
         }
 
+        public class Reading
+        {
+            public double X { get; set; }
+            public double Y { get; set; }
+        }
+
+        [Fact]
+        public void S60_ScatterRuleChecksMorePointsThanTheFirstBeforeSuggestingAMap()
+        {
+            var readings = new List<Reading>
+            {
+                new Reading { X = 10, Y = 20 },
+                new Reading { X = 500, Y = 60 },
+                new Reading { X = 30, Y = 10 },
+            };
+            var provider = new DataSourceLocalDataProvider();
+            provider.ItemsSource = readings;
+            var adapter = new Synetors.Controls.Charts.DataAdapters.Implementation.DataSeriesAdapter();
+            adapter.ExternalObject = new ChartHost(provider);
+            adapter.ItemsSource = readings;
+            adapter.Rules.Clear();
+            adapter.Rules.Add(new Synetors.Controls.Charts.DataAdapters.Rules.ScatterDataRule { SupportGeographicSeries = true });
+
+            // X = 500 lies off the globe, so the points are not geographic.
+            var series = Assert.Single(adapter.DataSeries);
+            Assert.Equal(DataSeriesType.ScatterPoint, series.SuggestedSeries);
+        }
+
         [Fact]
         public void S66_LabelsAimedAtOnePointAreMovedApart()
         {

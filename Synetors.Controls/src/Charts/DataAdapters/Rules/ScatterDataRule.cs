@@ -515,7 +515,8 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                 }
 
                 // Without a shapes path each item is a single point, so the point total equals the
-                // item count and the loop ends after the first item.
+                // item count; the loop ends after the first item, or after the first
+                // GeographicPointCheckThreshold items when geographic series are supported.
                 if (!data.BindingShapes.HasPath()) {
                     data.PointsTotal = data.ItemsTotal;
                     if (data.ScatterType == ScatterType.Unknown)
@@ -536,6 +537,10 @@ namespace Synetors.Controls.Charts.DataAdapters.Rules
                             }
                         }
 
+                        if (this.SupportGeographicSeries && i + 1 < Math.Min(data.ItemsTotal, this.GeographicPointCheckThreshold))
+                        {
+                            continue;
+                        }
                         data.ScatterType = ScatterType.Point;
                         break;
                     }
