@@ -87,6 +87,17 @@ namespace Synetors.Charts.Tests
         }
 
         [Fact]
+        public void S81_TooltipSeriesDataKeepsLineBreaksInsideItsStrings()
+        {
+            var data = new ChartDefaultTooltipSeriesData { SeriesTitle = "Sales\r\nEast", AxisLabel = "Q1\n2024" };
+
+            string text = data.Serialize();
+
+            Assert.Contains("seriesTitle: \"Sales\\r\\nEast\"", text);
+            Assert.Contains("axisLabel: \"Q1\\n2024\"", text);
+        }
+
+        [Fact]
         public void S82_CategoryFrameInterpolatesBucketsAndMarkersOfDifferentLengths()
         {
             var min = new CategoryFrame(2) { CustomClip = new Rect(0, 0, 10, 10) };

@@ -107,8 +107,8 @@ namespace Synetors.Controls.Charts.VisualData
 			sb.AppendLine("{");
 			if (this.SeriesTitle != null)
 			{
-				// Text values are placed inside quotes, with backslashes and quotes in the text
-				// escaped.
+				// Text values are placed inside quotes, with backslashes, quotes and line breaks in
+				// the text escaped.
 				sb.Append("seriesTitle: \"" + this.SeriesTitle.Escape() + "\"");
 				sb.AppendLine(", ");
 			}
