@@ -37,11 +37,14 @@ namespace Synetors.Controls.Gauges.VisualData
         {
             StringBuilder indicator = new StringBuilder();
             indicator.Append("{ item: ");
-            // When no item is set, "item:" is followed directly by a comma with no value. Callers
-            // reading the output must handle that case.
+            // When no item is set, "item:" is followed by null.
             if(this.Item != null)
             {
                 indicator.Append(this.Item.Serialize());
+            }
+            else
+            {
+                indicator.Append("null");
             }
             indicator.Append(", ");
             indicator.Append("outline: ");
