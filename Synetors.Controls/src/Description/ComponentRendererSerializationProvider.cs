@@ -188,9 +188,8 @@ namespace Synetors.Controls.Description
                         sb.Append(g == null ? "null" : "\"" + JsonDictionaryItem.Escape(g.ToString()) + "\"");
                         break;
                     case DataSourceSchemaPropertyType.BooleanValue:
-                        // Booleans here are written quoted, unlike the bare true and false of the
-                        // primitive path.
-                        sb.Append(g == null ? "null" : "\"" + g.ToString() + "\"");
+                        // Booleans are written as the bare true and false, as on the primitive path.
+                        sb.Append(g == null ? "null" : g.ToString().ToLower());
                         break;
                     case DataSourceSchemaPropertyType.DoubleValue:
                     case DataSourceSchemaPropertyType.IntValue:
