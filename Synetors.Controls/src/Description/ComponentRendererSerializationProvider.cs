@@ -198,9 +198,8 @@ namespace Synetors.Controls.Description
                     case DataSourceSchemaPropertyType.ShortValue:
                     case DataSourceSchemaPropertyType.SingleValue:
                     case DataSourceSchemaPropertyType.ByteValue:
-                        // Numbers use the current culture's ToString here, not the invariant
-                        // culture used on the primitive path.
-                        sb.Append(g == null ? "null" : g.ToString());
+                        // Numbers use the invariant culture, as on the primitive path.
+                        sb.Append(g == null ? "null" : Convert.ToString(g, CultureInfo.InvariantCulture));
                         break;
                     case DataSourceSchemaPropertyType.DateTimeOffsetValue:
                         sb.Append(g == null ? "null" : "\"" + ((DateTimeOffset)g).ToString("o") + "\"");
