@@ -3209,14 +3209,13 @@ namespace Synetors.Controls.Description
 					{
 						return DescriptionSerializer.ConvertObjToPoint(this.Context, jda0);
 					}
-					// Rect and Size objects are also converted with ConvertObjToPoint.
 					if (knownType == TypeDescriptionWellKnownType.Rect)
 					{
-						return DescriptionSerializer.ConvertObjToPoint(this.Context, jda0);
+						return DescriptionSerializer.ConvertObjToRect(this.Context, jda0);
 					}
 					if (knownType == TypeDescriptionWellKnownType.Size)
 					{
-						return DescriptionSerializer.ConvertObjToPoint(this.Context, jda0);
+						return DescriptionSerializer.ConvertObjToSize(this.Context, jda0);
 					}
 				}
 			}
