@@ -137,6 +137,14 @@ S = { ""a"" | ""#"" | rest };
         }
 
         [Fact]
+        public void S05_ExceptionBeforeAnOperatorStaysWithItsOperand()
+        {
+            var alternation = Read("A = \"a\" - \"b\" | \"c\";\n").NonTerminalSymbols["A"].Rules.Single();
+            Assert.Equal(SyntaxRuleType.Alternation, alternation.RuleType);
+            Assert.Equal(new[] { SyntaxRuleType.Conjunction, SyntaxRuleType.Terminal }, alternation.GetRules().Select(r => r.RuleType).ToArray());
+        }
+
+        [Fact]
         public void S06_CompiledTableAcceptsAfterTheStartSymbol()
         {
             var grammar = Read(Calculator);

@@ -1488,6 +1488,12 @@ namespace Synetors.SyntaxParsing.Ebnf
                                     opStart = i - 1;
 
                                     StatementToken prev = i > 0 ? flatList[i - 1] : null;
+                                    // A negation group belongs with the operand before it.
+                                    if (prev is NegationGroup && i > 1 && StatementToken.IsOperand(flatList[i - 2]))
+                                    {
+                                        opStart = i - 2;
+                                        tokenList.Add(flatList[i - 2]);
+                                    }
                                     if (prev != null)
                                         tokenList.Add(prev);
                                 }
